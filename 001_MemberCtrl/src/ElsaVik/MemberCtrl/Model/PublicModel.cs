@@ -1,0 +1,234 @@
+namespace MemberCtrl.Models
+{
+    /// <summary>
+    /// 支付方式模型
+    /// </summary>
+    public class PayMethodModel
+    {
+        /// <summary>
+        /// 支付名称
+        /// </summary>
+        public string name { get; set; }
+
+        /// <summary>
+        /// ID
+        /// </summary>
+        public string id { get; set; }
+
+        /// <summary>
+        /// 图标
+        /// </summary>
+        public string icons { get; set; }
+
+        /// <summary>
+        /// 背景色
+        /// </summary>
+        public string backcolor { get; set; }
+
+        /// <summary>
+        /// 前景色
+        /// </summary>
+        public string forecolor { get; set; }
+
+        /// <summary>
+        /// 已拥有
+        /// </summary>
+        public string isHave { get; set; }
+
+        /// <summary>
+        /// 超过储值金额
+        /// </summary>
+        public string isExceedMoney { get; set; }
+
+        /// <summary>
+        /// 类型
+        /// </summary>
+        public string type { get; set; }
+
+        /// <summary>
+        /// 支付类型
+        /// </summary>
+        public string payType { get; set; }
+
+        /// <summary>
+        /// 在场返还
+        /// </summary>
+        public string isReceived { get; set; }
+
+        /// <summary>
+        /// 无卡消费
+        /// </summary>
+        public string isNoCardPay { get; set; }
+
+        /// <summary>
+        /// 无卡消费会员认证方式
+        /// </summary>
+        public string noCardValidMethod { get; set; }
+
+        /// <summary>
+        /// 无卡消费会员认证方式名称
+        /// </summary>
+        public string noCardValidMethodName { get; set; }
+
+        /// <summary>
+        /// 无卡消费手机号验证
+        /// </summary>
+        public string isNoCardPhoneValid { get; set; }
+
+        /// <summary>
+        /// 会员刷卡验证手机
+        /// </summary>
+        public string isCardPhoneValid { get; set; }
+    }
+
+    /// <summary>
+    /// 销售记录详情
+    /// </summary>
+    public class SaleListModel
+    {
+        public string id { get; set; }
+
+        /// <summary>
+        /// 流水号（充值、消费、赠送记录的编码，取决于积分ioType）
+        /// </summary>
+        public string recordNo { get; set; }
+
+        /// <summary>
+        /// 会员卡（可以为空，没有会员卡信息，则为散客或为修改的开卡、发卡、补卡等消费记录）
+        /// </summary>
+        public string cardId { get; set; }
+
+        /// <summary>
+        /// 卡号
+        /// </summary>
+        public string cardNo { get; set; }
+
+        /// <summary>
+        /// 卡类型
+        /// </summary>
+        public string cardTypeName { get; set; }
+
+        /// <summary>
+        /// 会员姓名（冗余会员资料姓名，不允许修改）
+        /// </summary>
+        public string memeberName { get; set; }
+
+        /// <summary>
+        /// 会员手机号
+        /// </summary>
+        public string phone { get; set; }
+
+        /// <summary>
+        /// ioType类型：1充值、2赠送、3消费、4结转、5转换、99其余
+        /// </summary>
+        public int ioType { get; set; }
+
+        /// <summary>
+        /// 类型描述
+        /// </summary>
+        public string ioTypeName { get; set; }
+
+        /// <summary>
+        /// 发生时间
+        /// </summary>
+        public string happenTime { get; set; }
+
+        /// <summary>
+        /// 操作员（用ID关联操作员id、姓名，操作员可以删除，但姓名冗余不可以删除，是操作记录员）
+        /// </summary>
+        public string staffName { get; set; }
+
+        /// <summary>
+        /// 实收（不包括赠送、积分的唯一实际收取金额）
+        /// </summary>
+        public double payAmout { get; set; }
+
+        /// <summary>
+        /// 赠送
+        /// </summary>
+        public double donation { get; set; }
+
+        /// <summary>
+        /// 余额
+        /// </summary>
+        public double amount { get; set; }
+
+        /// <summary>
+        /// 支付方式
+        /// </summary>
+        public string payTypeName { get; set; }
+
+        /// <summary>
+        /// 操作员
+        /// </summary>
+        public string createrName { get; set; }
+    }
+
+    /// <summary>
+    /// 会员账户总消费信息
+    /// </summary>
+    public class TotalInfoModel
+    {
+        /// <summary>
+        /// 账户总总额
+        /// </summary>
+        public double totalAmount { get; set; }
+
+        /// <summary>
+        /// 账户已经消费了
+        /// </summary>
+        public double payAmount { get; set; }
+
+        /// <summary>
+        /// 账户里面还剩多少
+        /// </summary>
+        public double noPayAmount { get; set; }
+    }
+
+    /// <summary>
+    /// 会员项目使用次数
+    /// </summary>
+    public class VIPItemCountModel
+    {
+        /// <summary>
+        /// 服务项目或产品或卡类型名称
+        /// </summary>
+        public string serverItemName { get; set; }
+
+        /// <summary>
+        /// 期初次数（卡为期初余额次数，服务项目产品项目为期初可做次数）
+        /// </summary>
+        public int totalNum { get; set; }
+
+        /// <summary>
+        /// 套餐名称
+        /// </summary>
+        public string pkgName { get; set; }
+    }
+
+    /// <summary>
+    /// 会员卡赠送临时对象
+    /// </summary>
+    public class RcgGiveModel
+    {
+        /// <summary>
+        /// ID
+        /// </summary>
+        public string id { get; set; }
+
+        /// <summary>
+        /// 充值规则ID
+        /// </summary>
+        public string typeId { get; set; }
+
+        /// <summary>
+        /// 充值
+        /// </summary>
+        public double payAmt { get; set; }
+
+        /// <summary>
+        /// 赠送金额
+        /// </summary>
+        public double giveAmt { get; set; }
+    }
+}

@@ -1,0 +1,59 @@
+using MemberCtrl.Bll;
+using System;
+using System.Collections.Generic;
+using System.Threading;
+using System.Threading.Tasks;
+using System.Windows;
+using System.Windows.Controls;
+using System.Windows.Input;
+
+namespace MemberCtrl.Views
+{
+    /// <summary>
+    /// MemberChangeView.xaml 的交互逻辑
+    /// </summary>
+    public partial class MemberChangeView : Window
+    {
+
+        /// <summary>
+        /// 构造函数
+        /// </summary>
+        public MemberChangeView(string cardId, Dictionary<string, object> pData)
+        {
+            InitializeComponent();
+        }
+        /// <summary>
+        /// 快捷建按下
+        /// </summary>
+        private void btnChangeMemberCheck_KeyDown(object sender, System.Windows.Input.KeyEventArgs e)
+        {
+            if (RegularEnum.KeyRegular(e, RegularEnum.ENTER))
+            {
+                this.DialogResult = true;
+                this.Close();
+            }
+        }
+        /// <summary>
+        /// 关闭窗口
+        /// </summary>
+        public void OnCloseWindow()
+        {
+            var searchTask = Task.Factory.StartNew(() => {Thread.Sleep(TimeSpan.FromSeconds(1));});
+            searchTask.ContinueWith((p) =>
+            {
+                this.Close();
+            }, TaskScheduler.FromCurrentSynchronizationContext());
+        }
+        /// <summary>
+        /// 退出或返回
+        /// </summary>
+        private void btn_close_Click(object sender, RoutedEventArgs e)
+        {
+            if ((e.OriginalSource as Button).Tag != null)
+            {
+                this.DialogResult = true;
+                this.Close();
+            }
+        }
+    }
+}

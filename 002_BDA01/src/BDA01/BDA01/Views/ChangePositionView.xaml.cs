@@ -1,0 +1,68 @@
+namespace BDA01.Views
+{
+  using System.Windows.Input;
+  using DRAROTRA.Models;
+  using Newtonsoft.Json.Linq;
+  using BBA01.Configs;
+  using BN.Base;
+  using Utility.Tool.Controls;
+  using MaterialDesignThemes.Wpf;
+  using System.Windows.Controls.Primitives;
+
+  /// <summary>
+  /// ChangePositionView.xaml 的交互逻辑
+  /// </summary>
+  public partial class ChangePositionView
+  {
+    private bool isClosing;
+
+    public ChangePositionView(string staffId, string typeId)
+    {
+      this.InitializeComponent();
+      if (typeId == "PositionTypeId")
+      {
+        this.inputText.Tag = "请输入职位";
+      }
+      this.changePositionSnackeBar.IsActiveChanged += (o, s) =>
+      {
+        if (this.changePositionSnackeBar.IsActive == false && this.isClosing == true)
+        {
+          this.isClosing = false;
+          this.Close();
+        }
+      };
+    }
+    private void ThisWindowPreviewKeyDown(object o, KeyEventArgs s)
+    {
+      if (s.Key == System.Windows.Input.Key.Escape)
+      {
+        if (this.changePositionSnackeBar.IsActive == false && this.isClosing == false)
+        {
+          this.isClosing = true;
+          this.changePositionSnackeBar.IsActive = true;
+        }
+      }
+    }
+
+    private void ThisWindowClose(object o, MouseButtonEventArgs s)
+    {
+      if (this.changePositionSnackeBar.IsActive == false && this.isClosing == false)
+      {
+        this.isClosing = true;
+        this.changePositionSnackeBar.IsActive = true;
+      }
+    }
+
+    public void OnCloseWindow()
+    {
+    }
+    private void btnCancelClick(object o, System.Windows.RoutedEventArgs s)
+    {
+      if (this.changePositionSnackeBar.IsActive == false && this.isClosing == false)
+      {
+        this.isClosing = true;
+        this.changePositionSnackeBar.IsActive = true;
+      }
+    }
+  }
+}

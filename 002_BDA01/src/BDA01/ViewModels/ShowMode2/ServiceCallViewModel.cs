@@ -1,0 +1,93 @@
+using System;
+using System.Collections.ObjectModel;
+using System.Threading.Tasks;
+using BDA01.Models;
+using BN_Base.Commands;
+using Newtonsoft.Json;
+using Utility.Tool.Controls.Util;
+
+namespace BDA01.ViewModels.ShowMode2
+{
+    public class ServiceCallViewModel
+    {
+        ServiceCallModel _model;
+        public ServiceCallModel model
+        {
+            get { return _model; }
+            set { _model = value; }
+        }
+
+        ShowMode2ViewModel _vm;
+        public ShowMode2ViewModel vm
+        {
+            get { return _vm; }
+            set { _vm = value; }
+        }
+
+        public DelegateCommand OnClickFinishCommand { get; set; }
+
+        public DelegateCommand OnCancelCallCommand { get; set; }
+
+        public ServiceCallViewModel(ShowMode2ViewModel vm, ServiceCallModel model)
+        {
+            this.vm = vm;
+            this.model = model;
+            OnClickFinishCommand = new DelegateCommand(OnClickFinish, o => true);
+            OnCancelCallCommand = new DelegateCommand(OnCancelCall);
+        }
+
+
+
+        private async void OnClickFinish(object o)
+        {
+            try
+            {
+                BN_Base.AppUpdater.Instance.ShowBusy("请稍等...");
+                await Task.Run(() =>
+                {
+                    ReturnModel<ResBase> ret = DRAROTRA.WebApi.AdminApi.ServiceCallDispose(vm.model.currentAdminToken, model.ServiceCallId, model.OpenId, true);
+                    if (!ret.IsOk || ret.Content.ErcdId != "1001")
+                    {
+                        throw new Exception(@"操作失败, <" + ret.Content?.ErrMsg + @">");
+                    }
+
+                });
+                vm.model.VisitorHisStaffModels =
+                    new ObservableCollection<BDA01.Models.ShowMode2.VisitorHisStaffModel>();
+                BN_Base.AppUpdater.Instance.HideBusy();
+                vm.CommandBack.Execute(null);
+               
+            }
+            catch (Exception ex)
+            {
+                BN_Base.AppUpdater.Instance.HideBusy();
+                await MessageBoxEx.ShowErrorAsync(ex.Message);
+            }
+        }
+
+
+        private async void OnCancelCall(object o)
+        {
+            try
+            {
+                BN_Base.AppUpdater.Instance.ShowBusy("请稍等...");
+                await Task.Run(() =>
+                {
+                    ReturnModel<ResBase> ret = DRAROTRA.WebApi.AdminApi.ServiceCallDispose(vm.model.currentAdminToken, model.ServiceCallId, model.OpenId, false);
+                    if (!ret.IsOk)
+                    {
+                        throw new Exception(@"操作失败, <" + ret.Content?.ErrMsg + @">");
+                    }
+                });
+                BN_Base.AppUpdater.Instance.HideBusy();
+                vm.CommandBack.Execute(null);
+            }
+            catch (Exception ex)
+            {
+                BN_Base.AppUpdater.Instance.HideBusy();
+                await MessageBoxEx.ShowErrorAsync(ex.Message);
+            }
+        }
+
+    }
+}

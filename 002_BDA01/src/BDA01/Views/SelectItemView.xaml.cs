@@ -1,0 +1,143 @@
+using BDA01.Models;
+using System.Collections.Generic;
+using System.Windows;
+using System.Windows.Controls;
+using System.Windows.Input;
+using System.Windows.Media.Animation;
+
+namespace BDA01.Views
+{
+    /// <summary>
+    /// 选择项目窗口
+    /// </summary>
+    public partial class SelectItemView : Window
+    {
+        #region 成员变量
+
+        /// <summary>
+        /// 选择的项目
+        /// </summary>
+        private ServerItemModel _selectItem = null;
+
+        /// <summary>
+        /// 卡号
+        /// </summary>
+        private string _cardNo = "";
+
+        /// <summary>
+        /// 卡ID
+        /// </summary>
+        private string _cardId;
+
+        /// <summary>
+        /// 房间ID
+        /// </summary>
+        private string _roomId;
+
+        /// <summary>
+        /// 消息推送用的ID
+        /// </summary>
+        private string _pushId;
+
+        /// <summary>
+        /// 打印数量
+        /// </summary>
+        private int _num;
+
+        #endregion
+
+        #region 成员属性
+
+        /// <summary>
+        /// 选择的项目
+        /// </summary>
+        public ServerItemModel SelectItem { get => _selectItem; set => _selectItem = value; }
+
+        /// <summary>
+        /// 卡号
+        /// </summary>
+        public string CardNo { get => _cardNo; set => _cardNo = value; }
+
+        /// <summary>
+        /// 卡ID
+        /// </summary>
+        public string CardId { get => _cardId; set => _cardId = value; }
+
+        /// <summary>
+        /// 房间ID
+        /// </summary>
+        public string RoomId { get => _roomId; set => _roomId = value; }
+
+        /// <summary>
+        /// 消息推送用的ID
+        /// </summary>
+        public string PushId { get => _pushId; set => _pushId = value; }
+
+        /// <summary>
+        /// 打印数量
+        /// </summary>
+        public int Num { get => _num; set => _num = value; }
+
+        #endregion
+
+        /// <summary>
+        /// 选择项目构造函数
+        /// </summary>
+        public SelectItemView(List<ServerItemModel> list, string oldItemId, string staffNo = null, string typeId = null, int type = 0)
+        {
+            InitializeComponent();
+        }
+
+        /// <summary>
+        /// 关闭窗口
+        /// </summary>
+        public void OnCloseWindow()
+        {
+            DRAROTRA.CommonUtils.LogUtils.WriteLog($"旧卡选择：DialogResult{DialogResult}");
+            DialogResult = null;
+            Close();
+        }
+
+        /// <summary>
+        /// 关闭按钮
+        /// </summary>
+        private void Btn_Close_Click(object sender, RoutedEventArgs e)
+        {
+            OnCloseWindow();
+        }
+
+        /// <summary>
+        /// 键盘按下事件
+        /// </summary>
+        private void Window_PreviewKeyDown(object sender, KeyEventArgs e)
+        {
+            if (e.Key == Key.Enter)
+            {
+                if (DialogResult != null && (bool)DialogResult)
+                    DialogResult = false;
+                else
+                    DialogResult = true;
+
+                Close();
+            }
+            if (e.Key == Key.Escape)
+            {
+                DialogResult = false;
+                Close();
+            }
+        }
+
+        /// <summary>
+        /// 新卡
+        /// </summary>
+        private void NewPatTb_OnMouseDown(object sender, MouseButtonEventArgs e)
+        {
+            DRAROTRA.CommonUtils.LogUtils.WriteLog("选择页面：点击查询卡号");
+            this.DialogResult = true;
+            this.Close();
+        }
+
+
+
+    }
+}

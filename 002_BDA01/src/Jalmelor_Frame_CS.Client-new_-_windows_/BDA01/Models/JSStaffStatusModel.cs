@@ -1,0 +1,11 @@
+using System.Runtime.CompilerServices;
+
+namespace BDA01.Models
+{
+    public class JSStaffStatusModel
+    {
+        public string code { get; set; }
+        public string name { get; set; }
+        public int count { get; set; }
+    }
+}

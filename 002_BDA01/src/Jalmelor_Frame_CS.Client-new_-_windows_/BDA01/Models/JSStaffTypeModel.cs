@@ -1,0 +1,11 @@
+using System.Runtime.CompilerServices;
+
+namespace BDA01.Models
+{
+    public class JSStaffTypeModel
+    {
+        public string id { get; set; }
+        public int count { get; set; }
+        public string name { get; set; }
+    }
+}

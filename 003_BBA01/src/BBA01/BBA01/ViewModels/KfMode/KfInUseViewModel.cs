@@ -1,0 +1,66 @@
+using BBA01.Common;
+using BBA01.Models;
+using BN_Base.Message;
+
+namespace BBA01.ViewModels.KfMode
+{
+    public class KfInUseViewModel : BN_Base.ViewModels.BaseViewModel
+    {
+
+        private KfInUseModel _Model;
+        private bool _IsChecked;
+
+        public KfInUseModel model
+        {
+            get { return _Model; }
+            set { _Model = value;
+                OnPropertyChanged("model");
+            }
+        }
+
+        /// <summary>
+        /// 入住日期時間
+        /// </summary>
+        public string RoomTime
+        {
+            get { return LangTran.dt(model.entryTime); }
+        }
+
+        public string StatusVal
+        {
+            get { return model.custName; }
+        }
+
+        public string BackColor
+        {
+            get { return "#FFFFFFFF"; }
+        }
+
+        public bool IsChecked
+        {
+            get
+            {
+                if (CommVariable.string_KfModel == "check")
+                {
+                    Messenger.Send(model.roomNo, "PlusGroupKey");
+                    Messenger.Send(true, "SendIncludeBtn");
+                    return true;
+                }
+                return false;
+            }
+            set { _IsChecked = value;
+                if (value)
+                {
+                    Messenger.Send(model.roomNo, "GetRoomData");
+                }
+                    OnPropertyChanged("IsChecked");
+            }
+        }
+
+        public KfInUseViewModel(KfInUseModel model)
+        {
+            this.model = model;
+        }
+
+    }
+}

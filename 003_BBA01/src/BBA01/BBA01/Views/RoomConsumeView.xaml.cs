@@ -1,0 +1,44 @@
+using System.Windows;
+using System.Windows.Controls;
+using BN_Base.Utils;
+using BN_Base.Service;
+using BCA01.Entities;
+using BN_Base.Dlg;
+using BBA01.ViewModels.RoomDetial1;
+
+namespace BBA01.Views
+{
+    /// <summary>
+    /// RoomConsumeView.xaml 的交互逻辑
+    /// </summary>
+    public partial class RoomConsumeView : Window
+    {
+        //. 构造函数 
+        public RoomConsumeView( string cardNo, string kfRoomNo = null
+            )
+        {
+            InitializeComponent();
+
+            if ( EventButler.MainWinViewModel.View != null )
+                Owner = EventButler.MainWinViewModel.View;
+
+            RoomConsumeViewModel viewModel = new RoomConsumeViewModel();
+            DataContext = viewModel;
+            if ( kfRoomNo == null )
+            {
+                viewModel.InitRoomInfo( cardNo, this );
+            }
+            else
+            {
+                viewModel.InitRoomInfo( cardNo, kfRoomNo, this );
+            }
+        }
+
+        //. 事件処理関数：関閉窗口
+        public void OnCloseFunc()
+        {
+            //. 関閉窗口
+            this.Close();
+        }
+    }
+}

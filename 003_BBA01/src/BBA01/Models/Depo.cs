@@ -1,0 +1,54 @@
+namespace BBA01.Models
+{
+    public class Depo
+    {
+        private string _depoId;
+        private string _cardno;
+        private string _payTypeName;
+        private double _amount;
+        public string depoId
+        {
+            get
+            {
+                return _depoId;
+            }
+            set
+            {
+                _depoId = value;
+            }
+        }
+        public string cardno
+        {
+            get
+            {
+                return _cardno;
+            }
+            set
+            {
+                _cardno = value;
+            }
+        }
+        public string payTypeName
+        {
+            get
+            {
+                return _payTypeName;
+            }
+            set
+            {
+                _payTypeName = value;
+            }
+        }
+        public double amount
+        {
+            get
+            {
+                return _amount;
+            }
+            set
+            {
+                _amount = value;
+            }
+        }
+    }
+}

@@ -1,0 +1,13 @@
+namespace BBA01.Models
+{
+	public class KfAreaModel
+	{
+		public int level { get; set; }
+
+		public string parentId { get; set; }
+
+		public string areaName { get; set; }
+
+		public string areaId { get; set; }
+	}
+}

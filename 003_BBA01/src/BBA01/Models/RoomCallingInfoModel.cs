@@ -1,0 +1,33 @@
+namespace BBA01.Models
+{
+    /// <summary>
+    /// 房间呼叫详情模型
+    /// </summary>
+    public class RoomCallingInfoModel
+    {
+        /// <summary>
+        /// ID
+        /// </summary>
+        public string id { get; set; }
+        /// <summary>
+        /// 内容ID
+        /// </summary>
+        public string contId { get; set; }
+        /// <summary>
+        /// 呼叫内容
+        /// </summary>
+        public string cont { get; set; }
+        /// <summary>
+        /// 数量
+        /// </summary>
+        public double num { get; set; }
+        /// <summary>
+        /// 发送时间
+        /// </summary>
+        public string sendTime { get; set; }
+        /// <summary>
+        /// roomId
+        /// </summary>
+        public string roomId { get; set; }
+    }
+}

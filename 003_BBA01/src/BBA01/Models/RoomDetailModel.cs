@@ -1,0 +1,104 @@
+using Newtonsoft.Json;
+using System.Collections.Generic;
+
+namespace BBA01.Models
+{
+    /// <summary>
+    /// 钟点房房间详情
+    /// </summary>
+    public class RoomDetailModel
+    {
+        /// <summary>
+        /// 房间已开时长
+        /// </summary>
+        public int hours { get; set; }
+        /// <summary>
+        /// 房间状态
+        /// </summary>
+        public string status { get; set; }
+        /// <summary>
+        /// 房间号
+        /// </summary>
+        public string roomNo { get; set; }
+        /// <summary>
+        /// 房间名
+        /// </summary>
+        public string roomName { get; set; }
+        /// <summary>
+        /// 楼层名
+        /// </summary>
+        public string floorName { get; set; }
+        /// <summary>
+        /// 开房时间
+        /// </summary>
+        public string startTime { get; set; }
+        /// <summary>
+        /// 房间已使用时间
+        /// </summary>
+        public double useTime { get; set; }
+        /// <summary>
+        /// 是否超时
+        /// </summary>
+        public int overTime { get; set; }
+        /// <summary>
+        /// 计划剩余时间
+        /// </summary>
+        public int surplus { get; set; }
+        /// <summary>
+        /// 产品计划表ID
+        /// </summary>
+        public string id { get; set; }
+        /// <summary>
+        /// 计划方案表ID
+        /// </summary>
+        public string planId { get; set; }
+        /// <summary>
+        /// 计划方案名
+        /// </summary>
+        public string planName { get; set; }
+        /// <summary>
+        /// 产品计划表房间状态
+        /// </summary>
+        public string statusStr { get; set; }
+        /// <summary>
+        /// 展示用备注
+        /// </summary>
+        public string remark { get; set; }
+        /// <summary>
+        /// 产品计划表计划结束原因
+        /// </summary>
+        public string cooRemark { get; set; }
+        /// <summary>
+        /// 登记的身份证紧急信息
+        /// </summary>
+        public List<CardInfo> cardlist { get; set; }
+        /// <summary>
+        /// 分组键
+        /// </summary>
+        public string group_key { get; set; }
+        /// <summary>
+        /// 下单员工工号
+        /// </summary>
+        public string staffNo { get; set; }
+        /// <summary>
+        /// 下单员工的姓名
+        /// </summary>
+        public string staffName { get; set; }
+        /// <summary>
+        /// 服务计划起始时间
+        /// </summary>
+        public string start_time { get; set; }
+        /// <summary>
+        /// 下单人与客户关系
+        /// </summary>
+        public string occType { get; set; }
+        /// <summary>
+        /// 锁编号
+        /// </summary>
+        public string lockNo { get; set; }
+        /// <summary>
+        /// 呼叫次数
+        /// </summary>
+        public long dai { get; set; }
+    }
+}

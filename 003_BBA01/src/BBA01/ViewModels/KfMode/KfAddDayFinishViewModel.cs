@@ -1,0 +1,197 @@
+using System;
+using System.Collections.Generic;
+using System.Linq;
+using System.Windows;
+using Newtonsoft.Json;
+using BN_Base;
+using BN_Base.Construction;
+using BN_Base.Commands;
+using BN_Base.ViewModels;
+using BN_Utils;
+using BBA01.Views.OpenRoom2;
+using BBA01.IServices;
+using BBA01.Models;
+using System.Collections.ObjectModel;
+using MessageBoxDlg;
+using DRAROTRA.IServices;
+
+namespace BBA01.ViewModels.KfMode
+{
+    public class KfAddDayFinishViewModel : BaseViewModel
+    {
+        public KfDRoomModel model { get; set; }
+        public String TextInfo { get; set; }
+        public String IsVisDepositInfo { get; set; }
+        public ObservableCollection<KfAddDayFinishCustInfo> SourceCustInfo { get; set; }
+        public KfAddDayFinishView view { get; set; }
+        public DelegateCommand OnAddDepositCommand { get; set; }
+
+        public string expectTime { get; set; }
+
+        public IBBA01Service bba01Service { get; set; }
+
+        public KfAddDayFinishViewModel(KfAddDayFinishView view, KfDRoomModel model, int type, int days, double money, string expectTime)
+        {
+            this.view = view;
+
+            this.model = model;
+
+            this.SourceCustInfo = new ObservableCollection<KfAddDayFinishCustInfo>();
+
+            this.expectTime = expectTime;
+
+            this.OnAddDepositCommand = new DelegateCommand((e) =>
+            {
+                this.view.ShowLoading(this.view, async () =>
+                {
+                    try
+                    {
+                        // 登録したお客様を調べる
+                        List<KfAddDayFinishCustInfo> dataList = new List<KfAddDayFinishCustInfo>();
+                        foreach (KfAddDayFinishCustInfo item in this.SourceCustInfo)
+                        {
+                            String sRfid;
+
+                            // ルームカードを登録する。
+                            int ret = this.view.BLL_PrecallProccess(item.Param, out sRfid);
+                            if (ret < 0)
+                            {
+                                Dictionary<string, string> param = new Dictionary<string, string>
+                                {
+                                    { "RoomNo", item.RoomNo },
+                                    { "CheckInWay", "05" },
+                                    { "CheckOutWay", "05" }
+                                };
+                                int index = this.SourceCustInfo.IndexOf(this.SourceCustInfo.Single(p => p.RoomNo == item.RoomNo));
+                                this.bba01Service.RollbackUserInfo(param);
+                                this.SourceCustInfo.RemoveAt(index);
+                                Dictionary<string, string> param1 = new Dictionary<string, string>
+                                {
+                                    { "RoomNo", item.RoomNo }
+                                };
+                                this.bba01Service.SetEmptyCheckInRoom(param1);
+                                this.bba01Service.SetEmptyCheckOutRoom(param1);
+                                this.ShowErrMsg("PMSが失敗しました。");
+                                return;
+                            }
+                            else
+                            {
+                                this.model.RfidUUID = sRfid;
+
+                                dataList.Add(item);
+                                this.view.Hide();
+                                this.SetRoomCard(item.RoomNo, item.LeaveTime, item.FuncName == "登録" ? 1 : 2, sRfid);
+                            }
+                        }
+                        if (this.SourceCustInfo.Count > 0 && dataList.Count == this.SourceCustInfo.Count)
+                        {
+                            //  リザベ予約対応の場合  2017-02-15
+                            if (this.view.PreArriveSaveRoom(this.model.RoomNo) == false)
+                            {
+                                // リザーブ情報を解除する
+                                PreArrivedCust[] datas = this.view.PreArrivedCustList.Where(p => p.roomno == this.model.RoomNo && p.postflag != 1).ToArray();
+                                foreach (PreArrivedCust item in datas)
+                                {
+                                    item.postflag = 2;
+                                    item.cfmflag = false;
+                                    this.view.BLL_StorePreArrivedCust(item);
+                                }
+                            }
+
+                            this.view.PreArrivedCustList.RefreshData();
+
+                            this.view.InsertOperate("303", "", "", "", "今日中");
+
+                            await this.view.Dispatcher.Invoke(async () =>
+                            {
+                                // メインUIで今日中メッセージ処理を実行
+                                foreach (KfAddDayFinishCustInfo item in dataList)
+                                {
+                                    this.view.MainPanel.ShowOrderMsgManual(item.RoomNo, "今日中", 9, "");
+                                }
+
+                                MessageSender messageSender = new MessageSender();
+                                string content = "再可能時間　" + this.expectTime;
+                                messageSender.Send(content);
+
+                                this.view.RefreshRoomList();
+
+                                this.view.Hide();
+
+                                this.ShowErrMsg(String.Empty, true);
+
+                                this.view.Close();
+                            });
+                        }
+                    }
+                    catch (Exception ex)
+                    {
+                        await this.view.Dispatcher.Invoke(async () =>
+                        {
+                            this.ShowErrMsg("エラー:" + ex.Message);
+                        });
+                    }
+                });
+            });
+
+            if (days == 0)
+            {
+                this.TextInfo = "今日中清掃から解除しますか。";
+                this.IsVisDepositInfo = "Collapsed";
+            }
+            else if (days < 0)
+            {
+                this.TextInfo = "終日清掃から解除しますか。";
+                this.IsVisDepositInfo = "Collapsed";
+            }
+            else
+            {
+                if (type == 3)
+                {
+                    this.TextInfo = "チェックインから" + days + "日延泊しますか。\r\n" + "延長料金" + "：" + money;
+                }
+                else if (type == 2)
+                {
+                    this.TextInfo = "値札変更から" + days + "日延泊しますか。\r\n" + "延長料金" + "：" + money;
+                }
+                else
+                {
+                    this.TextInfo = "" + days + "日延泊しますか。\r\n" + "延長料金" + "：" + money;
+                }
+
+            }
+        }
+
+        public void ShowErrMsg(string msg, bool flg = false)
+        {
+            this.view.ERR_MSG = msg;
+            this.view.ErrMsg.Text = this.view.ERR_MSG;
+            this.view.IsVisErrMsg = flg == false ? Visibility.Visible : Visibility.Collapsed;
+            this.view.ErrMsg.Visibility = this.view.IsVisErrMsg;
+            this.view.ErrMsg.Foreground = System.Windows.Media.Brushes.Red;
+        }
+
+        private void UpdateErrMsgVisibility(object e)
+        {
+            this.view.ErrMsg.Visibility = this.view.ERR_MSG == string.Empty ? Visibility.Collapsed : Visibility.Visible;
+        }
+
+        public void SetRoomCard(string roomId, string endTime, int type, string rfid)
+        {
+            switch (type)
+            {
+                case 1:
+                    this.view.RoomCardPanel.ShowRoomCardWithTime(roomId, endTime, "02");
+                    this.view.RfidPort = "";
+                    break;
+                case 2:
+                    this.view.RfidPort = "";
+                    if (string.IsNullOrEmpty(rfid) == false)
+                    {
+                        this.view.RoomCardPanel.ShowRfidCardWithTime(roomId, endTime, "02", rfid);
+                    }
+                    break;
+            }
+        }
+    }
+}

@@ -1,0 +1,38 @@
+using System.Windows;
+using System.Windows.Input;
+using BCA01.Payments;
+using BN_Utils;
+
+namespace BBA01.Views.OpenRoom2
+{
+    /// <summary>
+    /// 添加分组的界面
+    /// </summary>
+    public partial class KfAddGroupView : Window
+    {
+        #region[控件业务实现--] 
+
+        public KfAddGroupView(string roomId)
+        {
+            InitializeComponent();
+        }
+
+        #endregion
+
+        private void OnKeyDownHandler(object e, KeyEventArgs m)
+        {
+            if (m.Key == Key.Escape) OnCloseWindow();
+        }
+
+        private void BtnGroupAdd(object e, RoutedEventArgs m)
+        {
+        }
+
+
+        public void OnCloseWindow()
+        {
+
+            Close();
+        }
+    }
+}

@@ -1,0 +1,39 @@
+using System.Windows;
+using System.Windows.Input;
+using BBA01.Models;
+using BN_Utils;
+
+namespace BBA01.Views.OpenRoom2
+{
+    /// <summary>
+    /// 添加入住人数的界面
+    /// </summary>
+    public partial class KfAddPersonView : Window
+    {
+        #region[控件业务实现--] 
+        public KfAddPersonView(KfDRoomModel custInfo, string enterId = null)
+        {
+            InitializeComponent();
+        }
+
+        #endregion
+
+
+        private void OnKeyDownHandler(object e, KeyEventArgs m)
+        {
+            if (m.Key == Key.Escape) OnCloseWindow();
+        }
+
+        private void BtnPersonAdd(object e, RoutedEventArgs m)
+        {
+            DialogResult = true;
+            Close();
+        }
+
+        public void OnCloseWindow()
+        {
+            Close();
+        }
+    }
+
+}

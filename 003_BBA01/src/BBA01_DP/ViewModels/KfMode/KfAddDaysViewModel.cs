@@ -1,0 +1,565 @@
+using BN_Base.Commands;
+using BN_Base.Utils;
+using BN_Base.ViewModels;
+using ContextData;
+using Elsa.Component;
+using Elsa.Consts;
+using Elsa.Entity;
+using Elsa.ToolUtil;
+using BBA01.Models;
+using BBA01.Utils;
+using BBA01.ViewModels.Page1;
+using BBA01.Views;
+using BBA01.Views.OpenRoom2;
+using MessageBoxDlg;
+using Newtonsoft.Json;
+using System;
+using System.Collections.Generic;
+using BBA01.IServices;
+using System.Net;
+using System.Windows;
+using System.Collections.ObjectModel;
+using System.Linq;
+using BBA01.Helper;
+using BBA01.Views.OpenRoom;
+using static BBA01.Utils.LangFactory;
+
+namespace BBA01.ViewModels.KfMode
+{
+    public partial class KfAddDaysViewModel : BaseViewModel
+    {
+        KfDRoomModel _model;
+        /// <summary>
+        /// 延租VM
+        /// </summary>
+        public KfDRoomModel model
+        {
+            get
+            {
+                return _model;
+            }
+            set
+            {
+                _model = value;
+            }
+        }
+
+        KfAddDaysView _view;
+        /// <summary>
+        /// 延租页面
+        /// </summary>
+        public KfAddDaysView view
+        {
+            get
+            {
+                return _view;
+            }
+            set
+            {
+                _view = value;
+            }
+        }
+
+        public string EndTime
+        {
+            get
+            {
+                if (IsAheadChecked)//提前
+                {
+                    return model.checkout_time.AddDays(-1 * StayDays).ToString("yyyy/MM/dd");
+                }
+                else
+                {
+                    return model.checkout_time.AddDays(StayDays).ToString("yyyy/MM/dd");
+                }
+            }
+        }
+
+        /// <summary>
+        /// 天数
+        /// </summary>
+        public int StayDays { get; set; }
+        public string SelectedDate { get; set; }
+
+        private string remark;
+        /// <summary>
+        /// 备注
+        /// </summary>
+        public string Remark
+        {
+            get
+            {
+                return remark;
+            }
+            set
+            {
+                remark = value;
+            }
+        }
+
+        bool _isAheadChecked = true;
+        /// <summary>
+        /// 提前
+        /// </summary>
+        public bool IsAheadChecked
+        {
+            get
+            {
+                return _isAheadChecked;
+            }
+            set
+            {
+                _isAheadChecked = value;
+            }
+        }
+
+        bool _isDelayChecked = true;
+        /// <summary>
+        /// 延后
+        /// </summary>
+        public bool IsDelayChecked
+        {
+            get
+            {
+                return _isDelayChecked;
+            }
+            set
+            {
+                _isDelayChecked = value;
+            }
+        }
+        string _IsVisDelay = "Collapsed";
+
+        /// <summary>
+        /// 调价显示
+        /// </summary>
+        public string IsVisDelay
+        {
+            get
+            {
+                return _IsVisDelay;
+            }
+            set
+            {
+                _IsVisDelay = value;
+            }
+        }
+
+        ObservableCollection<KfPlanViewModel> _sourceRoomPlan = new ObservableCollection<KfPlanViewModel>();
+
+        /// <summary>
+        /// 房态方案
+        /// </summary>
+        public ObservableCollection<KfPlanViewModel> SourceRoomPlan
+        {
+            get
+            {
+                return _sourceRoomPlan;
+            }
+            set
+            {
+                _sourceRoomPlan = value;
+            }
+        }
+
+        //选择的房态方案
+        KfPlanViewModel _selectRoomPlan;
+        public KfPlanViewModel SelectRoomPlan
+        {
+            get { return _selectRoomPlan; }
+            set
+            {
+                _selectRoomPlan = value;
+            }
+        }
+
+        public DateTime origEndDate;
+
+        public DateTime origStartDate;
+
+        private string funcText;
+
+        public string FuncText
+        {
+            get { return funcText; }
+            set
+            {
+                funcText = value;
+            }
+        }
+
+        bool _isPopupOpen = false;
+        /// <summary>
+        /// 弹出选择房态
+        /// </summary>
+        public bool IsPopupOpen
+        {
+            get
+            {
+                return _isPopupOpen;
+            }
+            set
+            {
+                _isPopupOpen = value;
+            }
+        }
+
+        bool _isOnDoing = false;
+        public bool IsOnDoing
+        {
+            get { return _isOnDoing; }
+            set { _isOnDoing = value; }
+        }
+
+        public IBBA01Service bba01Service { get; set; }
+
+        /// <summary>
+        /// 天数选择按钮
+        /// </summary>
+        public DelegateCommand OnClickStayDayCommand
+        {
+            get;
+            set;
+        }
+
+        /// <summary>
+        /// 提交按钮
+        /// </summary>
+        public DelegateCommand OnSubmitCommand
+        {
+            get;
+            set;
+        }
+
+        /// <summary>
+        /// 弹出按钮
+        /// </summary>
+        public DelegateCommand OnClickPopCommand
+        {
+            get;
+            set;
+        }
+
+        /// <summary>
+        /// 调价
+        /// </summary>
+        public DelegateCommand OnSubmitChgPriceCommand
+        {
+            get;
+            set;
+        }
+
+        public KfAddDaysViewModel(KfAddDaysView view, KfDRoomModel model)
+        {
+            this.view = view;
+            this.model = model;
+
+            InitRoomPlanList();
+
+            OnClickStayDayCommand = new DelegateCommand(OnClickStayDay);
+            OnSubmitCommand = new DelegateCommand(OnSubmit);
+            OnClickPopCommand = new DelegateCommand(OnClickPop);
+            OnSubmitChgPriceCommand = new DelegateCommand(OnSubmitChgPrice);
+        }
+
+        private void OnClickStayDay()
+        {
+            int buf;
+            if (view.txtDaysName!=null && int.TryParse(view.txtDaysName.Text, out buf))
+            {
+                StayDays = buf;
+            }
+            else
+            {
+                StayDays = 0;
+            }         
+        }
+
+        private void OnClickPop(object obj)
+        {
+            IsPopupOpen = !IsPopupOpen;
+        }
+
+        /// <summary>
+        /// 初始化房间方案
+        /// </summary>
+        public void InitRoomPlanList()
+        {
+            if (SourceRoomPlan.Count == 0)
+            {
+                foreach (KfPlanViewModel items in model.room_plan_conf)
+                {
+                    items.IsSelected = items.id == model.room_plan_id;
+                    SourceRoomPlan.Add(items);
+                }
+                if (SourceRoomPlan.Count > 0)
+                {
+                    SelectRoomPlan = SourceRoomPlan.FirstOrDefault(o => o.id == model.room_plan_id);
+                }
+            }
+        }
+
+        /// <summary>
+        /// 提交
+        /// </summary>
+        public async void OnSubmit(object obj)
+        {//IsAheadChecked -- "提前退房";false--"延迟退房";
+
+            if (IntervalDays == DateTime.MinValue && IsAheadChecked)
+            {
+                MessageBoxDialog msgB = new MessageBoxDialog("请先延长天数后再操作!");
+                msgB.ShowDialog();
+                return;
+            }
+            int stayDays;
+            if (IsAheadChecked)
+            {
+                stayDays = -1 * StayDays;
+            }
+            else
+            {
+                stayDays = StayDays;
+            }
+            if (BBUtils.HasChineseChar(Remark))
+            {
+                foreach (var items in Remark)
+                {
+                    if (Remark.Length > 5)
+                    {
+                        MessageBoxDialog msgb = new MessageBoxDialog("中文长度不能大于5个长度!");
+                        msgb.ShowDialog();
+                        return;
+                    }
+                }
+            }
+            else
+            {
+                if ((Remark ?? "").Length > 10)
+                {
+                    MessageBoxDialog msgb = new MessageBoxDialog("英文长度不能大于10个长度!");
+                    msgb.ShowDialog();
+                    return;
+                }
+            }
+            try
+            {
+                var par = new Dictionary<string, object>();
+                par["code"] = model.code;
+                string serUrl = string.Format(ServerUrl.AddDay, GlobalVars.apiClient.CompanyInfo.C005);
+                ServerResponse serverRsp = await GlobalVars.serverSender.SendPostJsonStr(par, serUrl, GlobalVars.apiClient);
+                if (serverRsp.retFlag && ParseBasic.CheckJsonMsgIsDataResult(serverRsp.msg))
+                {
+                    DataObj r = JsonConvert.DeserializeObject<DataObj>(serverRsp.msg);
+                    string eTime = r.data_result.return_value;
+                    if (eTime != "false")
+                    {
+                        par = new Dictionary<string, object>();
+                        if (IntervalDays == DateTime.MinValue)
+                        {
+                            eTime = BaseUtils.GetDateBySetDate(DateTime.Parse(eTime), stayDays, out int monthBuf).ToString(ShareUtils.Instance.GetDayFormat());
+                        }
+                        if (IsAheadChecked)
+                        {
+                            if (StayDays == 0)
+                            {
+                                stayDays = -1;
+                            }
+                            else if (IntervalDays != DateTime.MinValue)
+                            {
+                                stayDays = -1 * StayDays;
+                            }
+                            string message = "";
+                            if (StayDays == 0)
+                            {
+                                //提前退房一天
+                                message = String.Format(Lang.ReductionDay, 1);
+
+                            }
+                            else if (IntervalDays == DateTime.MinValue)
+                            {
+                                //提前退房{0}天
+                                message = String.Format(Lang.DaysAgo, stayDays * -1);
+                            }
+                            else
+                            {
+                                var sw = String.Format(Lang.ToAgoCheckOut, ((DateTime)GetEndDate()).ToString("yyyy-MM-dd HH:mm:ss"));
+
+                                if (ContextConfig.language == "cn")
+                                {
+                                    message = IsOnDoing == true ? String.Format(Lang.AheadCheckOut, eTime) : sw;
+                                }
+                                else
+                                {
+                                    message = IsOnDoing == true ? String.Format(Lang.AheadCheckOut, Convert.ToDateTime(eTime).ToString(ContextConfig.culture.DateTimeFormat.ShortDatePattern + " " + ContextConfig.culture.DateTimeFormat.LongTimePattern)) : sw;
+                                }
+
+                            }
+                            if (!((DateTime)GetEndDate()).ToString("yyyy-MM-dd").Equals(((DateTime)model.checkout_time).ToString("yyyy-MM-dd")))
+                            {
+                                MessageBoxDialog msgB = new MessageBoxDialog(message);
+                                msgB.ShowDialog();
+                                if (msgB.DialogResult == false)
+                                {
+                                    view.btnSubmit.IsEnabled = true;
+                                    return;
+                                }
+                            }
+                        }
+
+                        par["room_code"] = model.code;
+                        par["is_air"] = model.is_air;
+                        par["start_time"] = ((DateTime)model.checkin_time).ToString("yyyy-MM-dd HH:mm:ss");
+                        par["plan_id"] = SelectRoomPlan?.id ?? 0;
+                        par["plan_name"] = SelectRoomPlan == null ? "" : SelectRoomPlan.conf_name;
+                        par["remark"] = Remark ?? "";
+                        par["room_type"] = model.room_type;
+                        par["end_time"] = ((DateTime)GetEndDate()).ToString(ShareUtils.Instance.GetDayFormat());
+                        double amount = calculatePrice(model.len, StayDays, model.roomRates);
+                        par["rate_price"] = amount;
+                        par["is_update_price"] = 1;
+                        serverRsp = await GlobalVars.serverSender.SendPostJsonStr(par, String.Format(ServerUrl.ChgCheckOutTime, GlobalVars.apiClient.CompanyInfo.C005), GlobalVars.apiClient);
+                        if (serverRsp.retFlag && serverRsp.code == HttpStatusCode.OK && ParseBasic.CheckJsonMsgIsDataResult(serverRsp.msg))//修改退房
+                        {
+                            view.DialogResult = true;
+                        }
+                        else
+                        {
+                            MessageBoxDialog msgb = new MessageBoxDialog(serverRsp.msg);
+                            msgb.ShowDialog();
+                        }
+                    }
+                    else
+                    {
+                        MessageBoxDialog msgb = new MessageBoxDialog(Lang.ErrorServer + ",\n\nerrorCode:" + r.data_result.errorCode + "\n\nerrorMsg:" + r.data_result.errorMsg);
+                        msgb.ShowDialog();
+                    }
+                }
+                else
+                {
+                    MessageBoxDialog msgb = new MessageBoxDialog("修改退房时间失败!");
+                    msgb.ShowDialog();
+                }
+            }
+            catch (Exception e1)
+            {
+                MessageBoxDialog msgb = new MessageBoxDialog(e1.Message);
+                msgb.ShowDialog();
+            }
+        }
+
+
+        /// <summary>
+        /// 请求调价
+        /// </summary>
+        public void UpdateChgPriceList()
+        {
+            //调价控件加时间和房价
+            List<KfPlanViewModel> dList = new List<KfPlanViewModel>();
+
+            foreach (var item in SelectRoomPlan.room_rate_conf)
+            {
+                foreach (var item2 in item.item_rate_conf)
+                {
+                    if (!item2.newItem)
+                    {
+                        continue;
+                    }
+
+                    int paySum = 0;
+
+                    if (model.pay_mode == 1)
+                    {
+                        paySum = StayDays * item2.every_rates;
+                    }
+                    else if (model.pay_mode == 2)
+                    {
+                        paySum = StayDays * item2.lease_mode_price;
+                    }
+                    else
+                    {
+                        return;
+                    }
+
+                    dList.Add(new KfPlanViewModel() {
+                        IsSelected = true,
+                        conf_id = 0,
+                        start_time = model.checkout_time,
+                        end_time = (DateTime)GetEndDate(),
+                        pay_mode = model.pay_mode,
+                        conf_name = item2.item_name,
+                        plan_price = paySum,
+                        rateConf = item2
+                    });
+                }
+            }
+
+            OpenChgPriceList win = new OpenChgPriceList(model);
+            win.InitData(dList);
+            if (win.ShowDialog() == true)
+            {
+                SourceRoomPlan.Clear();
+                foreach (KfPlanViewModel items in model.room_plan_conf)
+                {
+                    items.IsSelected = items.id == model.room_plan_id;
+                    SourceRoomPlan.Add(items);
+                }
+                SourceRoomPlan.Add(new KfPlanViewModel() { conf_name = "方案调整", conf_id = 0, FirstItemName = "【方案调整】", Amount = win.viewModel.totalAmount, room_rate_conf = win.viewModel.SourceRoomPlan, IsSelected = true , IsChgPrice=true});
+                SelectRoomPlan = SourceRoomPlan.FirstOrDefault(o => o.IsChgPrice);
+                view.btnTabControl.SelectedIndex = 0;
+            }
+        }
+
+
+        /// <summary>
+        /// 调价
+        /// </summary>
+        public async void OnSubmitChgPrice(object obj)
+        {
+            var par = new Dictionary<string, object>();
+            par["code"] = model.code;
+            string serUrl = string.Format(ServerUrl.AddDay, GlobalVars.apiClient.CompanyInfo.C005);
+            ServerResponse serverRsp = await GlobalVars.serverSender.SendPostJsonStr(par, serUrl, GlobalVars.apiClient);
+            if (serverRsp.retFlag && ParseBasic.CheckJsonMsgIsDataResult(serverRsp.msg))
+            {
+                DataObj r = JsonConvert.DeserializeObject<DataObj>(serverRsp.msg);
+                if (r.baseResult.baseResult == "true")
+                {
+                    string et = r.data_result.return_value;
+                    par = new Dictionary<string, object>();
+
+                    par["room_code"] = model.code;
+                    par["is_air"] = model.is_air;
+                    par["start_time"] = ((DateTime)model.checkin_time).ToString("yyyy-MM-dd HH:mm:ss");
+                    par["plan_id"] = SelectRoomPlan.id;
+                    par["plan_name"] = SelectRoomPlan.conf_name;
+                    par["remark"] = Remark ?? "";
+                    par["room_type"] = model.room_type;
+                    par["end_time"] = ((DateTime)model.checkout_time).ToString("yyyy-MM-dd HH:mm:ss");
+                    par["rate_price"] = SelectRoomPlan.Amount;
+                    par["is_update_price"] = 0;
+
+                    //调价
+                    par["ratePlace"] = SelectRoomPlan.conf_id.ToString();
+                    par["ratePlan"] = new { plan_name = SelectRoomPlan.conf_name, room_rate = SelectRoomPlan.room_rate_conf, plan_id = SelectRoomPlan.conf_id };
+
+                    ServerResponse serverRsp2 = await GlobalVars.serverSender.SendPostJsonStr(par, String.Format(ServerUrl.ChgCheckOutTime,GlobalVars.apiClient.CompanyInfo.C005), GlobalVars.apiClient);
+                    if (serverRsp2.retFlag && serverRsp2.code == HttpStatusCode.OK && ParseBasic.CheckJsonMsgIsDataResult(serverRsp2.msg))
+                    {
+                        view.DialogResult = true;
+                        return;
+                    }
+                    MessageBoxDialog msgb2 = new MessageBoxDialog(serverRsp2.msg);
+                    msgb2.ShowDialog();
+                    return;
+                }
+                MessageBoxDialog msgb = new MessageBoxDialog("修改退房时间失败!");
+                msgb.ShowDialog();
+                return;
+            }
+
+            MessageBoxDialog msgb4 = new MessageBoxDialog("修改退房时间失败!");
+            msgb4.ShowDialog();
+        }
+
+    }
+}

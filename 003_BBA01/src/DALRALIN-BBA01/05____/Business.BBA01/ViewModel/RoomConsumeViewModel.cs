@@ -1,0 +1,24 @@
+using BBA01.Views;
+using BCA01.Views;
+using BN_Base.Commands;
+using BN_Base.ViewModels;
+
+namespace BBA01.ViewModels
+{
+    public class RoomConsumeViewModel : BaseViewModel
+    {
+        /// <summary>
+        /// 选中的View 
+        /// </summary>
+        private BCA01MainView _view = null ;
+
+        public BCA01MainView SelectedView
+        {
+            get { return _view; }
+            set { _view = value; }
+        }
+        public RoomConsumeViewModel(RoomConsumeView view, string cardNo, string kfRoomNo) {
+            this.SelectedView = new BCA01MainView("/Views/BCA01MainView.xaml");
+        }
+    }
+}

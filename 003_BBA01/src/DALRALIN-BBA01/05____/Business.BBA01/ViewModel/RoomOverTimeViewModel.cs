@@ -1,0 +1,23 @@
+using BBA01.Models;
+using BN_Base.ViewModels;
+
+namespace BBA01.ViewModels
+{
+    public class RoomOverTimeViewModel : BaseViewModel
+    {
+        /// <summary>
+        /// 客房卡详情
+        /// </summary>
+        public RoomOverTimeModel model { get; set; }
+
+        public string RoomNo { get { return this.model.roomNo; } }
+
+        public string RoomOverTime { get { return this.model.overTimeMinute.ToString(); } }
+
+        /// <summary>
+        /// 构造函数
+        /// </summary>
+
+        public RoomOverTimeViewModel() { }
+    }
+}

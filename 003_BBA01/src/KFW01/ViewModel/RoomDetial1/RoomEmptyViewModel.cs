@@ -1,0 +1,22 @@
+using BBA01.Models;
+using BCA01.Logic;
+using BN_Base.ViewModels;
+
+namespace BBA01.ViewModel.RoomDetial1
+{
+    public class RoomEmptyViewModel : BaseViewModel
+    {
+        public RoomEmptyModel model;
+        private bool _isChecked;
+        public string RoomDesc => LogicConver.RoomDesc(model.RoomType);
+
+        public bool IsChecked { get => _isChecked; set => _isChecked = value; }
+        private string backColor;
+        public string BackColor { get => backColor; set => backColor = value; }
+
+        public RoomEmptyViewModel()
+        {
+
+        }
+    }
+}

@@ -1,0 +1,6 @@
+namespace BEA01.Dto
+{
+    public class CouponInfo
+    {
+    }
+}

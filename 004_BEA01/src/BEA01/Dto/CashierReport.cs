@@ -1,0 +1,41 @@
+using System.Collections.Generic;
+using BCA01.Common.Util;
+using BEA01.Models.CashierReport;
+
+namespace BEA01.Dto
+{
+    public class CashierReport
+    {
+		#region Members
+
+		private List<CouponRecordModel> couponRecordsValue;
+		private List<PayTotalModel> payTotalRecordsValue;
+		private List<PayInfoRecordModel> payInfoRecordsValue;
+		#endregion
+
+		#region Constructors
+
+		#endregion
+
+		#region Properties
+
+		public List<CouponRecordModel> couponRecords
+		{
+			get { return this.couponRecordsValue; }
+			set { this.couponRecordsValue = value; }
+		}
+
+		public List<PayTotalModel> payTotalRecords
+		{
+			get { return this.payTotalRecordsValue; }
+			set { this.payTotalRecordsValue = value; }
+		}
+
+		public List<PayInfoRecordModel> payInfoRecords
+		{
+			get { return this.payInfoRecordsValue; }
+			set { this.payInfoRecordsValue = value; }
+		}
+		#endregion
+	}
+}

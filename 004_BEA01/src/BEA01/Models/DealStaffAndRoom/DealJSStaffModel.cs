@@ -1,0 +1,44 @@
+using BN_Utils.CheckUtil;
+
+namespace BEA01.Models.DealStaffAndRoom
+{
+    /// <summary>
+    /// 加钟人员（已登记的）实体Model
+    /// </summary>
+    public class DealJSStaffModel
+    {
+
+        public string orderId { get; set; }
+        
+        public string staffId { get; set; }
+    
+        public string roomId { get; set; }
+        
+        public string staffNo { set; get; }
+        
+        public string roomNo { set; get; }
+        
+        public string cardId { set; get; }
+        
+        public string cardNo { set; get; }
+        
+        public string itemId { set; get; }
+        
+        public string itemName { set; get; }
+      
+        public string endTime { set; get; }
+        
+        public string type { set; get; }
+       
+        public int sex { set; get; }
+        
+        public int status { set; get; }
+      
+        public string statusVal { set; get; }
+        
+        public int times { set; get; }
+       
+        public int statusFlg { get; set; }
+
+    }
+}

@@ -1,0 +1,18 @@
+using System.Collections.Generic;
+
+namespace BEA01.Models.ServiceEval
+{
+    public class ServiceEvalModel
+    {
+        public List<AssessOrder> assessOrders
+        {
+            get;
+            set;
+        }
+        public List<AssessInfo> assessInfos
+        {
+            get;
+            set;
+        }
+    }
+}

@@ -1,0 +1,25 @@
+namespace BEA01.Models.ExceptPayTransaction
+{
+    /// <summary>
+    /// 订单状态Model
+    /// </summary>
+    public class PayStatusModel
+    {
+        /// <summary>
+        /// Id
+        /// </summary>
+        public string id { get; set; }
+        /// <summary>
+        /// 标签编码
+        /// </summary>
+        public string code { get; set; }
+        /// <summary>
+        /// 标签值
+        /// </summary>
+        public string vals { get; set; }
+        /// <summary>
+        /// 标签类型
+        /// </summary>
+        public string type { get; set; }
+    }
+}

@@ -1,0 +1,9 @@
+namespace TakeOutCtrl.IServices
+{
+    public interface IWmCtrlService
+    {
+        object SettleAccount(object req);
+
+        string ConfirmOrder(object req);
+    }
+}

@@ -1,0 +1,50 @@
+namespace BCA01.Models
+{
+    /// <summary>
+    /// 批量修改订单条件传输的对象
+    /// </summary>
+    public class BatchUpdateOrderModel
+    {
+        private string _orderArea;
+        public string orderArea
+        {
+            get { return _orderArea; }
+            set { _orderArea = value; }
+        }
+
+        private string _orderDate;
+        public string orderDate
+        {
+            get { return _orderDate; }
+            set { _orderDate = value; }
+        }
+
+        private string _workNo;
+        public string workNo
+        {
+            get { return _workNo; }
+            set { _workNo = value; }
+        }
+
+        private string _roomNo;
+        public string roomNo
+        {
+            get { return _roomNo; }
+            set { _roomNo = value; }
+        }
+
+        private string _deskNo;
+        public string deskNo
+        {
+            get { return _deskNo; }
+            set { _deskNo = value; }
+        }
+        private int _mode;
+        public int mode
+        {
+            get { return _mode; }
+            set { _mode = value; }
+        }
+
+    }
+}

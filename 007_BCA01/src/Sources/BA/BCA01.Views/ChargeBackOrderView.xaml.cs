@@ -1,0 +1,26 @@
+using System.Windows;
+using System.Windows.Controls;
+using BCA01.ViewModels;
+
+namespace BCA01.Views
+{
+    /// <summary>
+    /// ChargeBackOrderView.xaml 的交互逻辑
+    /// </summary>
+    public partial class ChargeBackOrderView : Window
+    {
+        public ChargeBackOrderView()
+        {
+            this.DataContext = new
+
+                              {
+                                  vm = new ChargeBackOrderViewModel(this.OnCloseFunc)
+                              };
+            this.InitializeComponent();
+        }
+
+        private void Btn_close_Click(object sender, RoutedEventArgs e) => this.OnCloseFunc();
+
+        public void OnCloseFunc() => this.Close();
+    }
+}

@@ -1,0 +1,13 @@
+namespace QUARARO.Models
+{
+    public class ReprintModel
+    {
+        public string cardno { get; set; }
+        public string itemName { get; set; }
+        public string areaName { get; set; }
+        public double num { get; set; }
+        public string wrokNo { get; set; }
+        public string createtime { get; set; }
+        public double total { get; set; }
+    }
+}

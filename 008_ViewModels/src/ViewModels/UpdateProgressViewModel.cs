@@ -1,0 +1,6 @@
+namespace BNManagerProject.ViewModel
+{
+    public class UpdateProgressViewModel : BN_Base.ViewModels.BaseViewModel
+    {
+    }
+}

@@ -1,0 +1,107 @@
+using System;
+using System.Collections.Generic;
+using System.Windows;
+using System.Windows.Controls;
+using System.Windows.Input;
+using BN_Base.Tools;
+using BN_Base.ViewModel;
+using BN_Utils;
+using BN_Utils.Model;
+
+namespace BN_Base.Views
+{
+	/// <summary>
+	/// JsAppointAssignView.xaml 的交互逻辑
+	/// </summary>
+	public partial class JsAppointAssignView
+	{
+		public JsAppointAssignView(string orderId)
+		{
+			InitializeComponent();
+
+			//设置订单号
+			Dictionary<string , object> keyvals = new Dictionary<string, object>( ) { { "orderId" , orderId } };
+
+			//获取订单数据
+			OrderDto genericOr = BaseViewModel.GetListBy<OrderDto, BaseViewModel>(GlobalBasicConfig.GET_ORDER_CONTACT_INFO, " GetOrderBy", "data" , keyvals);
+
+			if (genericOr.Code == "200")
+			{
+				textWoman.Text = genericOr.WomenCnt.ToString();
+				textMan.Text = genericOr.ManCnt.ToString();
+				textOther.Text = genericOr.OtherCnt.ToString();
+			}
+			else
+			{
+				SnackbarTools.ShowTip(genericOr.Msg, jsAppointAssignSnackeBar);
+			}
+		}
+		private void TextWoman_PreviewKeyDown(object sender, KeyEventArgs e)
+		{
+			string pattern = @"[\d]"; //正则表达式 0-9
+			int maxLen = 1;
+			WindowsTools.defCheckTheRegexValParse(sender as TextBox , e , pattern , maxLen , jsAppointAssignSnackeBar);
+		}
+		/// <summary>
+		/// 保存 js 到全局配置
+		/// </summary>
+		/// <param name="sender"></param>
+		/// <param name="e"></param>
+		private void Btn_save_Click(object sender, RoutedEventArgs e)
+		{
+			//保存数据
+			GlobalBasicConfig.modifyLocOrders["jsBm"] = Convert.ToInt32(textWoman.Text);
+			GlobalBasicConfig.modifyLocOrders["jsBx"] = Convert.ToInt32(textOther.Text);
+			GlobalBasicConfig.modifyLocOrders["jsBnan"] = Convert.ToInt32(textMan.Text); 
+			SnackbarTools.ShowTip("分配结果保存成功" , jsAppointAssignSnackeBar);
+		}
+		/// <summary>
+		/// 刷新
+		/// </summary>
+		/// <param name="sender"></param>
+		/// <param name="e"></param>
+		private void Btn_refresh_Click(object sender, RoutedEventArgs e)
+		{
+			//重新加载
+			JsAppointAssignView jsAppointAssignView = new JsAppointAssignView(GlobalBasicConfig.modifyOrder.OrderId);
+			WindowsTools.WindowCenter(jsAppointAssignView , true);
+			//关闭本窗口
+			Close();
+		}
+
+		private void TextWoman_PreviewKeyDown1(object sender, KeyEventArgs e)
+		{
+			TextWoman_PreviewKeyDown(sender , e);
+		}
+
+		private void TextWoman_PreviewKeyDown2(object sender, KeyEventArgs e)
+		{
+			TextWoman_PreviewKeyDown(sender , e);
+		}
+
+		private void PreviewKeyDown1(object sender, KeyEventArgs e)
+		{
+			if (e.Key == Key.Escape)
+			{
+				Close();
+			}
+		}
+
+		private void btn_save_Click1(object sender, RoutedEventArgs e)
+		{
+			Btn_save_Click(sender , e);
+		}
+
+		private void btn_refresh_Click1(object sender, RoutedEventArgs e)
+		{
+			Btn_refresh_Click(sender , e);
+		}
+		/// <summary>
+		/// hook回调关闭函数处理
+		/// </summary>
+		public void OnCloseWindow()
+		{
+			Close();
+		}
+	}
+}

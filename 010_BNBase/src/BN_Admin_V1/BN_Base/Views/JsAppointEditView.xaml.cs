@@ -1,0 +1,238 @@
+using System;
+using System.Collections.Generic; 
+using System.Windows;
+using System.Windows.Controls; 
+using System.Windows.Input; 
+using BN_Base.Tools;
+using BN_Base.ViewModel;
+using BN_Utils;
+using BN_Utils.Model; 
+using MessageBox = System.Windows.MessageBox;
+
+namespace BN_Base.Views
+{
+	/// <summary>
+	/// JsAppointEditView.xaml 的交互逻辑
+	/// </summary>
+	public partial class JsAppointEditView 
+	{
+		private string _orderId;
+
+		public string OrderId
+		{
+			get => _orderId;
+			set => _orderId = value;
+		}
+
+		public JsAppointEditView(string title = null , string orderId = null)
+		{
+			InitializeComponent();
+			this.Title = title;
+			OrderId = orderId;
+			LoadOrderData(OrderId);
+		}
+
+
+		private void BtnSave_Click(object sender, RoutedEventArgs e)
+		{
+			if (string.IsNullOrEmpty(name.Text)) {
+				SnackbarTools.ShowTip("联系人不能为空..." , jsAppointSnackeBar);
+				return;
+			}
+			if (string.IsNullOrEmpty(phone.Text)) {
+				SnackbarTools.ShowTip("联系人电话不能为空..." , jsAppointSnackeBar);
+				return;
+			}
+			if (string.IsNullOrEmpty(textWoman.Text)) {
+				SnackbarTools.ShowTip("女生数量不能为空..." , jsAppointSnackeBar);
+				return;
+			}
+			if (string.IsNullOrEmpty(textMan.Text)) {
+				SnackbarTools.ShowTip("男生数量不能为空..." , jsAppointSnackeBar);
+				return;
+			}
+			if (string.IsNullOrEmpty(textOther.Text)) {
+				SnackbarTools.ShowTip("其他数量不能为空..." , jsAppointSnackeBar);
+				return;
+			}
+
+			var jsAppointInfo = new OrderDto
+			{
+				ContactNm = name.Text,
+				ContactMobile = phone.Text,
+				WomenCnt = Convert.ToInt32(textWoman.Text),
+				ManCnt = Convert.ToInt32(textMan.Text),
+				OtherCnt = Convert.ToInt32(textOther.Text),
+				OrderId = _orderId                           //订单号ID要设置
+			};
+
+			#region 数据外呼
+			int addNum = Convert.ToInt32(textWoman.Text) + Convert.ToInt32(textMan.Text) + Convert.ToInt32(textOther.Text);
+			MessageBoxResult result = MessageBox.Show($"共{addNum}人".DateStrAddNum(), "提示", MessageBoxButton.OKCancel, MessageBoxImage.Question, MessageBoxResult.OK);
+			if(result == MessageBoxResult.Cancel)
+			{
+				return;
+			}
+			#endregion
+			#region 操作数据
+			(string ok, string msg)  = BaseViewModel.OnFuncCmd("前台", "修改");    //临时公共指定
+			if(ok != "200") {
+				SnackbarTools.ShowTip(msg , jsAppointSnackeBar);
+				return;
+			}
+
+
+			Dictionary<string, dynamic> loctity = BaseViewModel.LogAddOperation(0, $"修改{jsAppointInfo.OrderId}订单信息", "", "");
+			Dictionary<string , dynamic> dictionary = jsAppointInfo.ToDictionaryFunc(false , true);
+			Dictionary<string , object> results = BaseViewModel.ModifyPostOjBoolBy<BaseViewModel>(GlobalBasicConfig.MODIFY_ORDER , " FloatAccountsList" , "data" , loctity, dictionary);
+			if((bool)results["ok"])
+			{
+				SnackbarTools.ShowTip($"订单{_orderId}修改成功" , jsAppointSnackeBar);
+
+				//重新加载(0 关闭/1 刷新数据)
+				if(GlobalBasicConfig.SYS_MODIFTY_CODE == "0")
+				{
+					JsAppointEditView jsAppointEditView = new JsAppointEditView("修改预约信息" , OrderId);
+					jsAppointEditView.ShowDialog();
+					//关闭本窗口
+					Close();
+				}
+				else
+				{
+					btn_close.IsEnabled = false;
+					//关闭本窗口
+					Close();
+					BaseAdmin.BatchFreshend();
+				}
+			}
+			else
+			{
+				SnackbarTools.ShowTip(results["msg"].ToString() , jsAppointSnackeBar);
+			}
+			#endregion
+		}
+
+		private void PreviewKeyDown_Prompt(object sender, KeyEventArgs e)
+		{
+			if (e.Key == Key.Escape)
+			{
+				Close();
+			}
+		}
+
+		private void BtnAddPreson_Click(object sender, RoutedEventArgs e)
+		{
+			BtnAddPresonFunc();
+		}
+		/// <summary>
+		/// 人数统计
+		/// </summary>
+		private void BtnAddPresonFunc()
+		{
+			if((string.IsNullOrEmpty(textWoman.Text) || textWoman.Text == "0") 
+			   &&(string.IsNullOrEmpty(textMan.Text) || textMan.Text == "0")
+			   &&(string.IsNullOrEmpty(textOther.Text) || textOther.Text == "0")) {
+				SnackbarTools.ShowTip("人数未录入..." , jsAppointSnackeBar);
+				return;
+			}
+			int womanNum = string.IsNullOrEmpty(textWoman.Text) ? 0 : Convert.ToInt32(textWoman.Text);
+			int manNum = string.IsNullOrEmpty(textMan.Text) ? 0 : Convert.ToInt32(textMan.Text);
+			int otherNum = string.IsNullOrEmpty(textOther.Text) ? 0 : Convert.ToInt32(textOther.Text);
+			int addNum = womanNum + manNum + otherNum;
+			MessageBox.Show($"共{addNum}人");
+		}
+
+
+		//概览家政排期【状态】
+		private void LoadOrderData(string orderId)
+
+		{
+			Dictionary<string , dynamic> keyvals = new Dictionary<string , dynamic>( ) {
+				{"orderId", orderId},
+				{"session", GlobalBasicConfig.SYS_ADMIN_SESSION},
+			};
+			//获取订单数据
+			OrderDto genericOr = BaseViewModel.GetOrderObjBoolBy<OrderDto, BaseViewModel>(GlobalBasicConfig.GET_ORDER_CONTACT_INFO, GlobalBasicConfig.SYS_ADMIN_API, keyvals);
+
+			if (genericOr.Code == "200")
+			{
+				name.Text = genericOr.ContactNm;
+				phone.Text = genericOr.ContactMobile;
+				textWoman.Text = genericOr.WomenCnt.ToString();
+				textMan.Text = genericOr.ManCnt.ToString();
+				textOther.Text = genericOr.OtherCnt.ToString();
+			}
+			else
+			{
+				SnackbarTools.ShowTip(genericOr.Msg, jsAppointSnackeBar);
+			}
+		}
+
+		private void Txt_Tap(object sender, RoutedEventArgs e)
+		{
+			if (sender is TextBox textBox)
+			{
+				textBox.SelectAll(); // 选中所有文本
+			}
+		}
+		private void PreviewKeyDown_Save(object sender, KeyEventArgs e)
+		{
+			if (e.Key == Key.Up) {
+				textWoman.Focus();
+			} 
+		}
+
+		private void PreviewKeyDown2(object sender, KeyEventArgs e)
+		{
+			if (e.Key == Key.Escape)
+			{
+				Close();
+			}
+		}
+
+		private void btn_save_Click1(object sender, RoutedEventArgs e)
+		{
+			BtnSave_Click(null, null);
+		}
+
+		private void btn_cancel_Click1(object sender, RoutedEventArgs e)
+		{
+			BtnAddPresonFunc();
+		}
+
+		/// <summary>
+		/// hook回调关闭函数处理
+		/// </summary>
+		public void OnCloseWindow()
+		{
+			Close();
+		}
+
+
+		//鼠标滚动
+		private void ScrollViewer1_PreviewMouseWheel(object sender, MouseWheelEventArgs e)
+		{
+			if (e.Delta > 0) {            // 判断滚动方向，向上滚动时向上滚动
+				scrollViewer1.LineUp( ); // 向上滚动一行
+			} else {                     // 否则向下滚动
+				scrollViewer1.LineDown( ); // 向下滚动一行
+			}
+		}
+
+
+		private void textWoman_PreviewKeyDown(object sender, KeyEventArgs e)
+		{
+			PreviewKeyDown_Save(null, e);
+		}
+
+		private void textMan_PreviewKeyDown(object sender, KeyEventArgs e)
+		{
+			WindowsTools.DefMobilePreNKeyDown(sender as TextBox, e);
+		}
+
+		private void phone_PreviewKeyDown(object sender, KeyEventArgs e)
+		{
+			WindowsTools.DefMobilePreNKeyDown(sender as TextBox, e);
+		}
+	}
+}

@@ -1,0 +1,72 @@
+namespace BN_Base.Model
+{
+    public class HandCardInfoModel
+    {
+        /// <summary>
+        /// Id
+        /// </summary>
+        private string _id;
+        public string id { get => _id; set => _id = value; }
+
+
+        /// <summary>
+        /// 编号
+        /// </summary>
+        private string _cardno;
+        public string cardno { get => _cardno; set => _cardno = value; }
+
+
+        /// <summary>
+        /// 名称
+        /// </summary>
+        private string _name;
+        public string name { get => _name; set => _name = value; }
+
+
+        /// <summary>
+        /// 状态
+        /// </summary>
+        private int _status;
+        public int status { get => _status; set => _status = value; }
+
+
+        /// <summary>
+        /// 类型
+        /// </summary>
+        private int _type;
+        public int type { get => _type; set => _type = value; }
+
+
+        /// <summary>
+        /// 创建时间
+        /// </summary>
+        private string _createtime;
+        public string createtime { get => _createtime; set => _createtime = value; }
+
+
+        /// <summary>
+        /// 备注
+        /// </summary>
+        private string _remark;
+        public string remark { get => _remark; set => _remark = value; }
+
+        /// <summary>
+        ///用卡时间
+        /// </summary>
+        private string _openCardTime;
+        public string openCardTime { get => _openCardTime; set => _openCardTime = value; }
+
+        /// <summary>
+        ///绑定的使用的卡的ID
+        /// </summary>
+        private string _cardIds;
+        public string cardIds { get => _cardIds; set => _cardIds = value; }
+
+        /// <summary>
+        ///绑定的使用的卡的编号
+        /// </summary>
+        private string _cardnos;
+        public string cardnos { get => _cardnos; set => _cardnos = value; }
+
+    }
+}

@@ -1,0 +1,178 @@
+using BN_Base.Commands;
+using BN_Base.Help;
+using BN_Base.IServices;
+using BN_Base.Service;
+using BN_Base.Views;
+using Newtonsoft.Json;
+using Newtonsoft.Json.Linq;
+using System;
+using System.Collections.Generic;
+using System.Collections.ObjectModel;
+using System.Runtime.Serialization.Json;
+using System.Threading.Tasks;
+using System.Windows;
+
+namespace BN_Base.ViewModels.ChangeItem
+{
+    public class ChangeItemViewModel : BaseViewModel
+    {
+
+        public ObservableCollection<ItemViewModel> SourceItems
+        {
+            get;
+            set;
+        }
+
+        public ItemViewModel SelectItem
+        {
+            get;
+            set;
+
+        }
+
+        public ChangeItemView view
+        {
+            get;
+            set;
+        }
+
+        /// <summary>
+        /// 商品model
+        /// </summary>
+        public dynamic ItemModel
+        {
+            get;
+            set;
+        }
+
+
+        public IBNBaseService bnService
+        {
+            get;
+            set;
+
+        }
+        // 修改菜品还是酒水
+        public int mode
+        {
+            get;
+            set;
+        }
+
+        public DelegateCommand OnClickSubmitCommand
+        {
+            get;
+            set;
+        }
+
+
+
+        public ChangeItemViewModel(ChangeItemView view, dynamic itemModel, int mode)
+        {
+            SourceItems = new ObservableCollection<ItemViewModel>();
+
+            this.view = view;
+            SelectItem = new ItemViewModel();
+
+            OnClickSubmitCommand = new DelegateCommand(OnClickSubmit);
+
+            bnService = new BNBaseService();
+
+            this.ItemModel = itemModel;
+            this.mode = mode;
+            BaseResult br = bnService.doJsonServiceNoLogin(ConstDefine.getServiceInfo("BaseData/StoreList"), new { tag = 1 });
+            if (0 == br.errorCode)
+            {
+
+                GetJsServerItems(((dynamic)br.data).hotel_sid);
+
+            }
+            else
+            {
+                ShowErrMsg(br.message);
+            }
+
+
+
+
+
+        }
+
+        public async void OnClickSubmit(object obj)
+        {
+            ItemModel.itemId = view.curItemId.Text;
+            ItemModel.itemName = view.curItemName.Text;
+            ItemModel.itemPrice = view.curItemPrice.Text;
+
+
+
+
+            //先删除，再插入
+            bnService.deleteCmnSettingsItem(this.ItemModel, mode);
+            bnService.submitCmnSettingsItem(this.ItemModel, mode);
+
+            Task task = Task.Factory.StartNew(() =>
+            {
+                return;
+            }).ContinueWith((t1) =>
+            {
+
+                Action frm = new Action(delegate { view.Close(); });
+                view.Dispatcher.Invoke(frm);
+
+                return;
+            });
+            await task;
+            ((BNMainView)view.Owner).setDataForDgv();
+
+
+
+
+
+        }
+
+        public void GetJsServerItems(string staffNo)
+        {
+
+            if (null != bnService)
+            {
+
+                BaseResult br;
+
+
+                Dictionary<string, Object> vals = new Dictionary<string, Object>();
+                vals.Add("staff_no", staffNo);
+
+
+                br = bnService.doJsonService2(ConstDefine.getServiceInfo("WebPosItemSetting/ItemList"), vals);
+
+
+                if (br.errorCode == 0 && null != br.data)
+                {
+                    List<ItemViewModel> ItemList = new List<ItemViewModel>();
+
+                    foreach (var item in ((dynamic)br.data).item_list)
+                    {
+                        ItemViewModel ivm = new ItemViewModel();
+                        ivm.ItemId = item.item_id;
+                        ivm.ItemName = item.item_name;
+                        ivm.BackColor = item.back_color;
+                        ivm.NameColor = item.name_color;
+                        ivm.ItemPrice = Convert.ToDouble(item.item_price);
+                        ItemList.Add(ivm);
+
+                    }
+
+                    SourceItems = new ObservableCollection<ItemViewModel>(ItemList);
+                }
+            }
+
+        }
+
+        public void ShowErrMsg(string msg)
+        {
+
+            MessageBox.Show(msg, "错误", MessageBoxButton.OK, MessageBoxImage.Information);
+        }
+    }
+}

@@ -1,0 +1,127 @@
+using BN_Base.Commands;
+using BN_Base.Model;
+using BN_Base.Net;
+using BN_Base.Util;
+using Newtonsoft.Json;
+using System;
+using System.Collections.Generic;
+
+namespace BN_Base.ViewModels.JsAppoint
+{
+    /// <summary>
+    /// 预约页面向右滑动时的 view model
+    /// </summary>
+    public class AppointDateViewModel : BaseViewModel
+    {
+        /// <summary>
+        /// 真实的时间
+        /// </summary>
+        private string _date;
+
+        /// <summary>
+        /// 是否默认选择最近几天
+        /// </summary>
+        private bool _isChecked;
+
+        /// <summary>
+        /// 日期点击事件
+        /// </summary>
+        private DelegateCommand _onDateClickedCommand;
+
+        private object _viewModel;
+
+        /// <summary>
+        /// 日期
+        /// </summary>
+        public string Date
+        {
+            get { return _date; }
+            set
+            {
+                _date = value;
+                OnPropertyChanged("Date");
+            }
+        }
+
+        /// <summary>
+        /// 选中状态
+        /// </summary>
+        public bool IsChecked
+        {
+            get { return _isChecked; }
+            set
+            {
+                _isChecked = value;
+                OnPropertyChanged("IsChecked");
+            }
+        }
+
+        /// <summary>
+        /// 日期点击事件
+        /// </summary>
+        public DelegateCommand OnDateClickedCommand
+        {
+            get { return _onDateClickedCommand; }
+            set
+            {
+                _onDateClickedCommand = value;
+                OnPropertyChanged("OnDateClickedCommand");
+            }
+        }
+
+        public object viewModel
+        {
+            get { return _viewModel; }
+            set
+            {
+                _viewModel = value;
+                OnPropertyChanged("viewModel");
+            }
+        }
+
+        /// <summary>
+        /// 构造函数
+        /// </summary>
+        public AppointDateViewModel(object viewModel, string date)
+        {
+            this.viewModel = viewModel;
+            this.Date = date;
+            this.IsChecked = false;
+            OnDateClickedCommand = new DelegateCommand(OnDateClicked, 
+                delegate (object o)
+                {
+                    return true;
+                });
+        }
+
+        /// <summary>
+        /// 当其中某个日期被点击后，该model将会对view进行更新
+        /// </summary>
+        public async void OnDateClicked(object obj)
+        {
+            dynamic vm = viewModel;
+            foreach (AppointDateViewModel item in vm.DateList)
+            {
+                if (item.IsChecked)
+                    item.IsChecked = false;
+            }
+            IsChecked = true;
+
+            // 加载数据
+            vm.ActivationText = string.Empty;
+            vm.DowntrodText = string.Empty;
+            vm.AddUpData.Clear();
+            vm.AppointWeekDateData.Clear();
+
+            // 适配器选择列表
+            List<AppointItemData> datas = await NetProxy.GetInstances().GetJsonResult<List<AppointItemData>>("http://appoint-service.example/BNMobileAPI/api/taskdata/jspracticearranges", CSUtils.Encrypt(JsonConvert.SerializeObject(new
+            {
+                orgId = vm.OrgId,
+                studycar = vm.StudyCarId,
+                date = DateTimeFormat.ConvertDate(Date)
+            })));
+            vm.AppointWeekDateData.Clear();
+            vm.AppointWeekDateData = JsGlobalResource.ConvertAppointWeekDateList(datas);
+        }
+    }
+}

@@ -1,0 +1,79 @@
+using System.Windows;
+using System.Windows.Controls;
+using BN_Base.Commands;
+using BN_Utils.Common;
+using BN_Base.ViewModels.Base;
+using Newtonsoft.Json.Linq;
+using BN_Base.Message;
+using BN_Utils.Windows.Messager;
+using BN_Base.UserControls.Jssb;
+using BN_Utils.Windows.Dialog;
+namespace BN_Base.ViewModels.JsAppoint
+{
+    public class AppointTimeViewModel:BaseViewModel
+    {
+        private string _appointTime;
+        public string AppointTime
+        {
+            get { return _appointTime; }
+            set
+            {
+                _appointTime = value;
+            }
+        }
+
+        private string _appointNote;
+        public string AppointNote
+        {
+            get { return _appointNote; }
+            set
+            {
+                _appointNote = value;
+            }
+        }
+
+
+        private bool _isChecked;
+        public bool IsChecked
+        {
+            get { return _isChecked; }
+            set
+            {
+                _isChecked = value;
+            }
+        }
+
+        private bool _isEnableSelect;
+        public bool IsEnableSelect
+        {
+            get { return _isEnableSelect; }
+            set
+            {
+                _isEnableSelect = value;
+            }
+        }
+
+        public DelegateCommand OnSelectTimeCommand { get; set; }
+
+        public object viewModel { get; set; }
+
+        public AppointTimeViewModel(object viewModel)
+        {
+            this.viewModel = viewModel;
+            AppointStaffViewModel vm = this.viewModel as AppointStaffViewModel;
+            if (vm != null)
+            {
+                AppointPanelViewModel panel = vm.ViewModel as AppointPanelViewModel;
+                if (panel != null)
+                {
+                    panel.IsLock = true;
+                }
+            }
+
+        }
+
+        public void OnSelectTime(object obj)
+        {
+        }
+    }
+}

@@ -1,0 +1,285 @@
+using System;
+using System.Collections.Generic;
+using System.Linq;
+using System.Runtime.CompilerServices;
+using System.Windows;
+using System.Collections.ObjectModel;
+using System.Windows.Input;
+using System.Windows.Controls;
+using System.Windows.Media.Animation;
+using BN_Base.Commands;
+using BN_Base.Managers;
+using BN_Base.Model;
+using BN_Base.Model.SellOut;
+using BN_Base.Utils;
+using BN_Base.Views;
+using BN_Base.Managers.Helpers;
+using System.Windows.Threading;
+
+namespace BN_Base.ViewModels.SellOut
+{
+	public class SellOutViewModel : BaseViewModel
+	{
+		private ObservableCollection<ItemModel> sourceItems = new ObservableCollection<ItemModel>();
+		private ObservableCollection<ItemModel> sourcePluItems = new ObservableCollection<ItemModel>();
+		private ObservableCollection<SellItemViewModel> sourceSellItems = new ObservableCollection<SellItemViewModel>();
+		private string inputPLU;
+		private SellOutView _view;
+		private IServices.IBNBaseService _service;
+		private DelegateCommand onSubmitInputCommand;
+
+		public SellOutViewModel(SellOutView view)
+		{
+			this.view = view;
+			OnSubmitInputCommand = new DelegateCommand((d) =>
+			{
+				string pluCode = (d as string);
+				this.InputPLUCode(pluCode);
+
+			}, (v) =>
+			{
+				return true;
+			});
+			this.bnService = ManagerFactory.CreateBNBaseManager();
+		}
+		public ObservableCollection<ItemModel> SourceItems
+		{
+			get { return sourceItems; }
+			set { sourceItems = value; }
+		}
+		public ObservableCollection<ItemModel> SourcePluItems
+		{
+			get { return sourcePluItems; }
+			set { sourcePluItems = value; }
+		}
+
+		private ItemModel selectItem;
+		public ItemModel SelectItem
+		{
+			get { return selectItem; }
+			set
+			{
+				selectItem = value;
+				if (value is ItemModel)
+				{
+					InputPLUCode(value.ScanBarCode);
+				}
+			}
+		}
+		public ObservableCollection<SellItemViewModel> SourceSellItems
+		{
+			get { return sourceSellItems; }
+			set { sourceSellItems = value; }
+		}
+		public string InputPLU
+		{
+			get { return inputPLU; }
+			set
+			{
+				inputPLU = value;
+
+			}
+		}
+		private SellOutView view
+		{
+			get => _view;
+			set => _view = value;
+		}
+		public IServices.IBNBaseService bnService
+		{
+			get => _service;
+			set => _service = value;
+		}
+		public DelegateCommand OnSubmitInputCommand { get => onSubmitInputCommand; set => onSubmitInputCommand = value; }
+
+		/// <summary>
+		/// 获取清单列表
+		/// 可以多次发送将数据解析到列表中
+		/// </summary>
+		public void GetSellList()
+		{
+
+			var SourceSalesLists = this.bnService.GetReturnPluList();
+			SourceItems.Clear();
+			SourcePluItems.Clear();
+			SourceSalesLists.Items.ToList().ForEach((o) =>
+			{
+				if (o.Head.Type == "GCH")
+				{
+					SourceSellItems.Clear();
+					if (o.Body.Count() > 0 )
+					{
+						o.Body.GroupBy((pgk) =>
+						{
+							return new SellItemKey
+							{
+								ScanBarCode = pgk.PluCode,
+								SalesUnitPrice = pgk.Amount
+							};
+						}).ToList().ForEach((c) =>
+						{
+							SourceSellItems.Add(new SellItemViewModel
+							{
+								model = new SellItemModel
+								{
+									ScanBarCode = c.Key.ScanBarCode,
+									Qty = c.Count().ToString(),
+									SalesUnitPrice = Convert.ToDouble(c.Key.SalesUnitPrice).ToString("f2"),
+									TotalPrice = Convert.ToDouble(c.Sum((sum) => Convert.ToDecimal(sum.TotalPrice))).ToString("f2"),
+								}
+							});
+						});
+
+						//如果没有向下数据。自动刷新列表到上一笔记录
+						if (o.IsNext == 0)
+						{
+							if (view.InvokeRequired)
+							{
+								view.Dispatcher.Invoke(() =>
+								{
+									SourceItems.AddRange(SourceSellItems);
+								});
+							}
+						}
+					}
+
+				}
+			});
+			// 如果向下有数据。持续查询
+			if (SourceSalesLists.IsNext > 0)
+			{
+				SourceSalesLists = this.bnService.GetReturnPluList(true);
+
+				SourceSalesLists.Items.ToList().ForEach((o) =>
+				{
+					if (o.Head.Type == "GCH")
+					{
+						SourceSellItems.Clear();
+						if (o.Body.Count() > 0)
+						{
+
+							o.Body.GroupBy((pgk) =>
+							{
+								return new SellItemKey
+								{
+									ScanBarCode = pgk.PluCode,
+									SalesUnitPrice = pgk.Amount
+								};
+							}).ToList().ForEach((c) =>
+							{
+								SourceSellItems.Add(new SellItemViewModel
+								{
+									model = new SellItemModel
+									{
+										ScanBarCode = c.Key.ScanBarCode,
+										Qty = c.Count().ToString(),
+										SalesUnitPrice = Convert.ToDouble(c.Key.SalesUnitPrice).ToString("f2"),
+										TotalPrice = Convert.ToDouble(c.Sum((sum) => Convert.ToDecimal(sum.TotalPrice))).ToString("f2"),
+									}
+								});
+							});
+						}
+
+					}
+				});
+			}
+			if (view.InvokeRequired)
+			{
+				view.Dispatcher.Invoke(() =>
+				{
+					if (SourceSellItems != null && SourceSellItems.Count > 0)
+						SourceItems.AddRange(SourceSellItems);
+				});
+			}
+		}
+
+		/// <summary>
+		/// 根据记录ID删除 发送至下位机执行
+		/// </summary>
+		/// <param name="id"></param>
+		public void DeleteRecord(string id)
+		{
+			var item = SourceItems.FirstOrDefault((f) => f.ScanBarCode == id);
+			if ((item is ItemModel) == false)
+				return;
+			var msg = this.bnService.DeleteRecord(id);
+			if (msg.ResultCode == 0)
+			{
+				SourceItems.Remove(item);
+				this.SelectItem = null;
+				//刷新内存
+				this.GetSellList();
+			}
+			else
+				System.Windows.Application.Current.Dispatcher.Invoke(() => { ShowErrMsg(msg.Message); });
+		}
+		private void InputPLUCode(string pluCode)
+		{
+			if (!string.IsNullOrWhiteSpace(pluCode))
+			{
+				//判断是不是客户筛选
+				List<ItemModel> onlyitems = null;
+
+				onlyitems = SourcePluItems.Where((w) => w.ScanBarCode == pluCode || w.Name.Contains(pluCode) || w.PYCode.Contains(pluCode)).ToList();
+
+				if (onlyitems != null && onlyitems.Count > 0)
+				{
+					if(onlyitems.Count == 1)
+					{
+						var onlyitem = onlyitems.FirstOrDefault();
+						if (view.InvokeRequired)
+						{
+							//查询或者第一次进入界面录入
+							view.Dispatcher.Invoke(DispatcherPriority.ApplicationIdle, new Action(() =>
+							{
+								onlyitem.Qty = "1";
+								this.SourceItems.Insert(0, onlyitem);
+							}));
+						}
+					}
+					else
+					{
+						if (view.InvokeRequired)
+						{
+							//查询或者第一次进入界面录入
+							view.Dispatcher.Invoke(DispatcherPriority.ApplicationIdle, new Action(() =>
+							{
+								this.SourcePluItems = new ObservableCollection<ItemModel>(onlyitems);
+							}));
+						}
+					}
+					
+				}
+				else
+				{
+					ShowErrMsg("未能从服务器中获取到对应商品数据...");
+				}
+			}
+		}
+		private void ValidationStatus(ItemModel item)
+		{
+
+		}
+		public void ShowErrMsg(string msg)
+		{
+			view.txtErrors.IsOpen = true;
+			var storyboard = new Storyboard();
+
+			var animation = new DoubleAnimation
+			{
+				From = 1,
+				To = 0,
+				BeginTime = TimeSpan.FromSeconds(10),
+				Duration = TimeSpan.FromSeconds(2),
+			};
+			view.txtErrors.SetValue(ToolTip.OpacityProperty, 1d);
+			view.txtErrors.SetValue(ToolTip.ContentProperty, msg);
+			Storyboard.SetTargetProperty(animation, new PropertyPath("(ToolTip.Opacity)"));
+
+			storyboard.Children.Add(animation);
+
+			storyboard.Begin(view.txtErrors);
+
+		}
+	}
+}

@@ -1,0 +1,41 @@
+using BN_Base.Configs;
+using BN_Base.Views;
+using BN_Base.Controls;
+using BN_Base.ViewModels;
+using System.Windows;
+using System.Windows.Input;
+using BN_Base.Enum;
+using BN_Base.Events;
+using BN_Base.Models;
+using BN_Utils.LogHelper.Helper;
+using BN_Utils.LogHelper.Model;
+
+namespace BN_Base.Views
+{
+    public partial class SyncDisplayView : Window
+    {
+        public SyncDisplayView()
+        {
+            InitializeComponent();
+            DataContext = new SyncDisplayViewModel();
+            CommonEvents.OnSettleAccount(this, "2");  //型態 0:暫存、1:結帳、 2:改格式
+        }
+
+        private void Window_MouseDown(object sender, RoutedEventArgs e)
+        {
+            this.DragMove();
+        }
+
+        // 設置顳示之帳單資料
+        public void SetSettleAccount(object data)
+        {
+            Dispatcher.Invoke(() => ((SyncDisplayViewModel)DataContext).SetSettleAccount((dynamic)data));
+        }
+
+        private void ScrollViewer_MouseWheel(object sender, MouseWheelEventArgs e)
+        {
+            scrollViewer.ScrollToVerticalOffset(scrollViewer.VerticalOffset - e.Delta);
+            e.Handled = true;
+        }
+    }
+}

@@ -1,0 +1,10 @@
+using Newtonsoft.Json;
+
+namespace BrivaLia.Dto
+{
+    public class CreditReturnOnline
+    {
+        public string outTradeNo { get; set; }
+        public string name { get; set; }
+    }
+}

@@ -1,0 +1,14 @@
+using BrivaLia.Model;
+using Newtonsoft.Json;
+
+namespace BrivaLia.Dto
+{
+    public class DepositPrint
+    {
+        [JsonProperty("no")]
+        public string DepositNo { get; set; }
+        public string orderNo { get; set; }
+        public string payName { get; set; }
+        public double payAmount { get; set; }
+    }
+}

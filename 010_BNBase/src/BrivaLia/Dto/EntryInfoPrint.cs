@@ -1,0 +1,14 @@
+using Newtonsoft.Json;
+
+namespace BrivaLia.Dto
+{
+    public class EntryInfoPrint
+    {
+
+        public string timeStr { get; set; }
+        public string cardno { get; set; }
+        public string serverName { get; set; }
+        public double serverPrice { get; set; }
+
+    }
+}

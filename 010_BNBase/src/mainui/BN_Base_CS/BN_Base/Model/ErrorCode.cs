@@ -1,0 +1,7 @@
+namespace BN_Base.Model
+{
+    public abstract class ErrorCode
+    {
+        public static string ERR_001;
+    }
+}

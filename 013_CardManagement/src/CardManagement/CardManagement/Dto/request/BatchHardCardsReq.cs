@@ -1,0 +1,9 @@
+using System.Collections.Generic;
+
+namespace CardManagement.Dto.request
+{
+    public class BatchHardCardsReq
+    {
+        public List<CardInfo> cardinfo { get; set; }
+    }
+}

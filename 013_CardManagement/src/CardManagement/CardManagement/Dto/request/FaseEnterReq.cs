@@ -1,0 +1,16 @@
+using System;
+using System.Collections.Generic;
+
+namespace CardManagement.Dto.request
+{
+    public class FaseEnterReq
+    {
+        /// <summary>
+        /// 手牌唯一编号
+        /// 示例值: 32f06ab0366e4c6684d3f6d1e3a6b6d1
+        /// </summary>
+        public String id { get; set; }
+
+        public List<FastItem> items { get; set; }
+    }
+}

@@ -1,0 +1,86 @@
+using System.Windows;
+using System.Windows.Controls;
+using System.Windows.Media.Animation;
+namespace CardManagement.Models
+{
+    public class HandCardModel
+    {
+        private string _cardno;
+        private string _name;
+        private int _typeId;
+        private int _id;
+        private int _status;
+        private int _sex;
+        private string _createtime;
+        private double _amount;
+        private int _child;
+        private string _remark;
+        private int _stayFlg;
+
+        public string cardno
+        {
+            get { return _cardno; }
+            set { _cardno = value; }
+        }
+
+        public string name
+        {
+            get { return _name; }
+            set { _name = value; }
+        }
+
+        public int typeId
+        {
+            get { return _typeId; }
+            set { _typeId = value; }
+        }
+
+        public int id
+        {
+            get { return _id; }
+            set { _id = value; }
+        }
+
+        public int status
+        {
+            get { return _status; }
+            set { _status = value; }
+        }
+
+        public int sex
+        {
+            get { return _sex; }
+            set { _sex = value; }
+        }
+
+        public string createtime
+        {
+            get { return _createtime; }
+            set { _createtime = value; }
+        }
+
+        public double amount
+        {
+            get { return _amount; }
+            set { _amount = value; }
+        }
+
+        public int child
+        {
+            get { return _child; }
+            set { _child = value; }
+        }
+
+        public string remark
+        {
+            get { return _remark; }
+            set { _remark = value; }
+        }
+
+        public int stayFlg
+        {
+            get { return _stayFlg; }
+            set { _stayFlg = value; }
+        }
+    }
+}

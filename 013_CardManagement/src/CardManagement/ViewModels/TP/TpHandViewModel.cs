@@ -1,0 +1,212 @@
+using CardManagement.Methods;
+using CardManagement.Models;
+using BN_Base.Commands;
+using BN_Base.Model.ChgTpItem;
+using BN_Base.Utils;
+using System.Collections.Generic;
+using System.Collections.ObjectModel;
+using System.Threading.Tasks;
+using System.Windows;
+
+namespace CardManagement.ViewModels.TP
+{
+    public class TpHandViewModel : BN_Base.ViewModels.BaseViewModel
+    {
+        #region Field
+
+        private TpCardModel _model;
+
+        private ObservableCollection<TpCont> _sourceContList;
+
+        private DelegateCommand _onSelectFuncCommand;
+
+        private DelegateCommand _onMouseEnterCommand;
+
+        private TpViewModel _viewModel;
+
+        #endregion Field
+
+        #region Property
+
+        public TpCardModel model
+        {
+            get { return _model; }
+            set { _model = value; RaisePropertyChanged(nameof(model)); }
+        }
+
+        public string CardNo
+        {
+            get { return _model.CardNo; }
+        }
+
+        public string CardType
+        {
+            get { return _model.CardType; }
+        }
+
+        public string ItemName
+        {
+            get { return _model.ItemName; }
+        }
+
+        public double ItemPrice
+        {
+            get { return _model.ItemPrice; }
+        }
+
+        public string StaffNo
+        {
+            get { return _model.StaffNo; }
+        }
+
+        public bool IsEnableTpTip
+        {
+            get { return Config.Properties.TpTip; }
+        }
+
+        public ObservableCollection<TpCont> SourceContList
+        {
+            get { return _sourceContList; }
+            set { _sourceContList = value; RaisePropertyChanged(nameof(SourceContList)); }
+        }
+
+        public DelegateCommand OnSelectFuncCommand
+        {
+            get { return _onSelectFuncCommand; }
+            set { _onSelectFuncCommand = value; RaisePropertyChanged(nameof(OnSelectFuncCommand)); }
+        }
+
+        public DelegateCommand OnMouseEnterCommand
+        {
+            get { return _onMouseEnterCommand; }
+            set { _onMouseEnterCommand = value; RaisePropertyChanged(nameof(OnMouseEnterCommand)); }
+        }
+
+        public TpViewModel viewModel
+        {
+            get { return _viewModel; }
+            set { _viewModel = value; RaisePropertyChanged(nameof(viewModel)); }
+        }
+        #endregion Property
+
+        #region Constractor
+
+        public TpHandViewModel(TpViewModel viewModel, TpCardModel model)
+        {
+            this.viewModel = viewModel;
+            this.model = model;
+            OnSelectFuncCommand = new DelegateCommand(OnSelectFunc, (e) => true);
+
+            if (Config.Properties.TpTip)
+            {
+                OnMouseEnterCommand = new DelegateCommand((e) => ShowSelectedBackground(), (e) => true);
+            }
+        }
+        #endregion Constractor
+
+        #region CommandMethod
+
+        public async void OnSelectFunc(object obj)
+        {
+            if (Config.Properties.TpTip)
+            {
+                var result = await TpUtil.RequestTpContList(CardNoUtil.convertCardToLong(CardNo), CardType, 3, OnContListMessage);
+
+                ObservableCollection<TpCont> rtnList = new ObservableCollection<TpCont>();
+
+                if (result != null && result.Data.Count > 0)
+                {
+                    int index = 0;
+                    while (index < 3 && index < result.Data.Count)
+                    {
+                        rtnList.Add(result.Data[index]);
+                        index++;
+                    }
+                }
+                SourceContList = rtnList;
+            }
+
+            Card_1_MouseUpEvent();
+        }
+
+        #endregion CommandMethod
+
+        #region PrivateMethod
+
+        private void OnContListMessage(object e)
+        {
+            List<TpDetailModel> details = new List<TpDetailModel>();
+            switch ((MsgType)e)
+            {
+                case MsgType.StaffSearch:
+                    BN_Base.Views.StaffSearchView staffSearchView = new BN_Base.Views.StaffSearchView(
+                        (searchResult) =>
+                        {
+                            if (!string.IsNullOrWhiteSpace(searchResult))
+                            {
+                                MessageBox.Show($"当前工号来源 : {searchResult}");
+                            }
+                            else
+                            {
+                                MessageBox.Show("请输入充值工号");
+                            }
+                        }
+                    );
+
+                    staffSearchView.Owner = (Window)PublicDeclare.Host;
+                    staffSearchView.InitForm(((Window)PublicDeclare.Host).ActualWidth, ((Window)PublicDeclare.Host).ActualHeight);
+                    if (staffSearchView.ShowDialog() == true)
+                    {
+                        if (staffSearchView.GetResult() == "refresh")
+                        {
+                            AsyncUtil.ExecuteAsync(async () =>
+                            {
+                                await viewModel.LoadTp(viewModel.GetDataIndex());
+                            },
+                            (error) =>
+                            {
+                            });
+
+                        }
+                    }
+                    break;
+                case MsgType.TpSearch:
+
+                    details.ForEach(item =>
+                    {
+                        viewModel.AddDetailItem(item);
+                    });
+
+                    viewModel.ShowDetailMsg("充值记录");
+                    break;
+            }
+        }
+
+        private void Card_1_MouseUpEvent()
+        {
+            NoticeService.FireChg_5_View((int)BN_Base.Methods.MsgId.再购, model,
+                new NCallBack(() =>
+            {
+                return Task.Run(() =>
+                {
+
+                });
+            }, (e) =>
+            {
+                return Task.Run(() =>
+                {
+
+                });
+            }), null);
+        }
+
+        private void ShowSelectedBackground()
+        {
+        }
+
+        private void ShowNormalBackground()
+        {
+        }
+        #endregion PrivateMethod
+    }
+}

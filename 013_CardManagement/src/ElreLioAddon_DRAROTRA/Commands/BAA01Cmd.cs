@@ -1,0 +1,9 @@
+namespace DRAROTRA.Commands
+{
+    public enum WrapPanelAlignment
+    {
+        Left,
+        Right,
+        Center
+    }
+}

@@ -1,0 +1,24 @@
+namespace FoodCtrl.Views
+{
+    using System.Diagnostics; // for debug output
+    using System.Windows;
+    using System.Windows.Controls;
+
+
+    /// <summary>
+    /// FoodCtrlView.xaml에 대한 상호 작용 논리
+    /// 타입명.inc
+    /// </summary>
+    public partial class FoodCtrlView : UserControl
+    {
+        #region << Constructors >>
+        /// <summary>
+        /// 생성자
+        /// </summary>
+        public FoodCtrlView()
+        {
+            this.InitializeComponent();
+        }
+        #endregion << Constructors >>
+    }
+}

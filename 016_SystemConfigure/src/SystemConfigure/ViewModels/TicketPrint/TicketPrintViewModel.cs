@@ -1,0 +1,125 @@
+using System.Collections.Generic;
+using System.Collections.ObjectModel;
+using BN_Base;
+using BN_Base.Commands;
+using BN_Base.IServices;
+using BN_Base.Model.TicketPrint;
+using BN_Base.Utils;
+using BN_Base.ViewModels;
+using Microsoft.Win32;
+using Newtonsoft.Json;
+using SystemConfigure.Views;
+using SystemConfigure.Views.ShopParams;
+
+namespace SystemConfigure.ViewModels.TicketPrint {
+    public class TicketPrintViewModel : BaseViewModel {
+        private List<string> _printList;
+        private ObservableCollection<TicketTypeViewModel> _ticket_type_models;
+        private int _selm;
+        private IBNBaseService _bnService;
+        private TicketPrintView _view;
+        public DelegateCommand OnTestPrintCommand { get; set; }
+        public DelegateCommand OnResetPrintCommand { get; set; } //重置打印机
+
+        public List<string> PrintList {
+            get => _printList;
+            set {
+                _printList = value;
+                RaisePropertyChanged();
+            }
+        }
+
+        public string SelectPrint { get; set; }
+
+        public ObservableCollection<TicketTypeViewModel> SourceTypes {
+            get => _ticket_type_models;
+            set {
+                _ticket_type_models = value;
+                RaisePropertyChanged();
+            }
+        }
+
+        public int SelectedModeIndex {
+            get => _selm;
+            set {
+                _selm = value;
+                RaisePropertyChanged();
+            }
+        }
+
+        public IBNBaseService bnService {
+            get => _bnService;
+            set {
+                _bnService = value;
+                RaisePropertyChanged();
+            }
+        }
+
+        public TicketPrintView view {
+            get => _view;
+            set {
+                _view = value;
+                RaisePropertyChanged();
+            }
+        }
+
+        public TicketPrintViewModel(TicketPrintView view) {
+            _bnService = BNGlobal.GetBNBaseService();
+            _view = view;
+            OnTestPrintCommand = new DelegateCommand(OnTestPrint, o => true);
+            OnResetPrintCommand = new DelegateCommand(OnResetPrint, o => true);
+
+            getPrintList();
+            GetGiveTypeList();
+        }
+
+        public void getPrintList()
+        {
+            List<string> pp=new List<string>();
+            pp.Add("EPSON TM-T20(0") ;
+            PrintList = pp;
+        }
+
+
+        public void GetGiveTypeList() {
+            LoadFormModel formModel = new LoadFormModel("ticket/getWastebook", new Dictionary<string, string>());
+            Complex complex = new Complex(new List<BN_Base.IStates.Status> {new LoadingStatus("Get", formModel)});
+            change(complex);
+        }
+
+
+        public void OnTestPrint(object obj) {
+            if (!string.IsNullOrEmpty(
+                _bnService.YTryouLzmj(BnCmdProperties.LocalGetValue,
+                        new Dictionary<string, string> {{"propertyKey", "YYJL06"}})
+                    ?.PropertyValue)) {
+                LoadFormModel formModel = new LoadFormModel("ticket/testPrintTicket",
+                    new Dictionary<string, string>());
+                Complex complex = new Complex(new List<BN_Base.IStates.Status> {new LoadingStatus("Get", formModel)});
+                change(complex);
+            } else {
+                ShowErrMsg("未打开打印服务，请联系服务商开通。");
+            }
+        }
+
+        //重置打印机
+        public void OnResetPrint(object obj) {
+            var mResult = ServiceProvider.Instance.BNPrintService.ResetPrinter();
+            var o = JsonConvert.DeserializeObject<GenArgMap>(mResult);
+            if (o != null) {
+                ShowErrMsg(o.result == 0 ? "重置打印机成功" : o.message);
+            }
+        }
+
+        public void ShowErrMsg(string msg) {
+            _view.ErrorMsg.Text =
+                msg;
+        }
+
+        public void SetReg(string key, object value, string subKey = "BN_SAAS") {
+            var reg = Registry.LocalMachine.OpenSubKey(@"Software\" + subKey, true) ??
+                      Registry.LocalMachine.CreateSubKey(@"Software\" + subKey);
+            reg?.SetValue(key, value);
+        }
+    }
+}
