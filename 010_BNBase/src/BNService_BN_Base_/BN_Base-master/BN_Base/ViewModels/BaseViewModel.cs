@@ -1,4 +1,6 @@
+using System;
 using System.ComponentModel;
+using System.Linq.Expressions;
 using System.Runtime.CompilerServices;
 
 namespace BN_Base.ViewModels {
@@ -24,5 +26,62 @@ namespace BN_Base.ViewModels {
             return true;
         }
 
+        public virtual bool SetProperty<T>(ref T member, T value, [CallerMemberName] string propertyName = null) {
+            if (Equals(member, value)) {
+                return false;
+            }
+            member = value;
+            RaisePropertyChanged(propertyName);
+            return true;
+        }
+
+        public bool Set<T>(ref T member, T value, [CallerMemberName] string propertyName = null) {
+            return SetProperty(ref member, value, propertyName);
+        }
+
+        public bool Set<T>(string propertyName, ref T member, T value) {
+            return SetProperty(ref member, value, propertyName);
+        }
+
+        public bool SetValue<T>(ref T member, T value, [CallerMemberName] string propertyName = null) {
+            return SetProperty(ref member, value, propertyName);
+        }
+
+        public void SetValue(string propertyName) {
+            RaisePropertyChanged(propertyName);
+        }
+
+        public void OnPropertyChanged([CallerMemberName] string propertyName = null) {
+            RaisePropertyChanged(propertyName);
+        }
+
+        public void OnPropertyChanged(PropertyChangedEventArgs e) {
+            PropertyChanged?.Invoke(this, e);
+        }
+
+        public void OnPropertyChanged<T>(Expression<Func<T>> property) {
+            RaisePropertyChanged(((MemberExpression)property.Body).Member.Name);
+        }
+
+        public void NotifyPropertyChanged([CallerMemberName] string propertyName = null) {
+            RaisePropertyChanged(propertyName);
+        }
+
+        public void NotifyPropertyChanged(string propertyName, bool notify) {
+            if (notify) {
+                RaisePropertyChanged(propertyName);
+            }
+        }
+
+        public void DoPropertyChanged(string propertyName) {
+            RaisePropertyChanged(propertyName);
+        }
+
+    }
+
+    public static class BaseViewModelExtensions {
+        public static void NotifyPropertyChanged<TViewModel, T>(this TViewModel viewModel, Expression<Func<TViewModel, T>> property) where TViewModel : BaseViewModel {
+            viewModel.RaisePropertyChanged(((MemberExpression)property.Body).Member.Name);
+        }
     }
 }

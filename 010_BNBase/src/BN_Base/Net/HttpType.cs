@@ -1,0 +1,10 @@
+namespace BN_Base.Net
+{
+    /// <summary>
+    /// 请求方式
+    /// </summary>
+    public enum HttpType
+    {
+        Post
+    }
+}
