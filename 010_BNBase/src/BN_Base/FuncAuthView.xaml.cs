@@ -5,7 +5,6 @@ using System.Windows.Controls;
 using System.Windows.Input;
 using System.Windows.Media;
 using System.Windows.Media.Imaging;
-using BN_Base.Tools;
 using BN_Base.ViewModel;
 using BN_Utils;
 using MessageBox = System.Windows.MessageBox;

@@ -1,6 +1,6 @@
 using System;
 
-namespace BrivaLia.Dto
+namespace BN_Base.Dto
 {
     /// <summary>
     /// 优惠券

@@ -1,4 +1,4 @@
-namespace BrivaLia.Dto
+namespace BN_Base.Dto
 {
     /// <summary>
     /// 挂账客户信息

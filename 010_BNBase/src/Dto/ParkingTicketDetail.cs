@@ -1,4 +1,4 @@
-namespace BrivaLia.Dto
+namespace BN_Base.Dto
 {
     /// <summary>
     /// 停车券详细信息

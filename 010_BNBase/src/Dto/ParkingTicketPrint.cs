@@ -1,7 +1,7 @@
 using System;
 using System.Collections.Generic;
 
-namespace BrivaLia.Dto
+namespace BN_Base.Dto
 {
     /// <summary>
     /// 停车券打印

@@ -1,4 +1,3 @@
-using BN_Utils.Util;
 using System.Windows;
 using System.Windows.Controls;
 

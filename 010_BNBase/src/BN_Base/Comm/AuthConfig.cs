@@ -1,7 +1,6 @@
 using System.Collections.Generic;
 using System.Windows;
 using System.Windows.Controls;
-using BN_Utils.Utils.Rsa;
 using Newtonsoft.Json;
 
 namespace BN_Base.Comm

@@ -10,8 +10,6 @@ using System.Windows.Controls;
 using BN_Base.Views;
 using RestSharp.Deserializers;
 using System.Net;
-using BN_Utils.Utils.Extension;
-using BN_Utils.CommonView;
 
 namespace BN_Base.Comm
 {

@@ -1,7 +1,5 @@
 using BN_Base.Commands;
-using BN_Base.Help;
 using BN_Base.IServices;
-using BN_Base.Service;
 using BN_Base.Views;
 using Newtonsoft.Json;
 using Newtonsoft.Json.Linq;

@@ -6,14 +6,10 @@ using System.Threading.Tasks;
 using System.Windows;
 using Newtonsoft.Json;
 using BN_Base.Model;
-using BN_Utils.NetSql;
 using System.Data;
-using BN_Utils.Excel;
-using BN_Utils.Configs;
 using BN_Utils.Utils;
 using BN_Base.IServices;
 using BN_Base.Services;
-using BN_Utils.TxtConfig;
 using BN_Base.Views;
 
 

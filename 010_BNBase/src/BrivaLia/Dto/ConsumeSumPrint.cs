@@ -1,6 +1,6 @@
 using System.Collections.Generic;
 
-namespace BrivaLia.Dto
+namespace BN_Base.Dto
 {
     /// <summary>
     /// 消费汇总单

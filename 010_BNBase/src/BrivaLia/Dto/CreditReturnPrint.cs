@@ -1,4 +1,4 @@
-namespace BrivaLia.Dto
+namespace BN_Base.Dto
 {
     /// <summary>
     /// 款台小票回结单模型。

@@ -1,7 +1,7 @@
-using BrivaLia.Model;
+using BN_Base.Model;
 using Newtonsoft.Json;
 
-namespace BrivaLia.Dto
+namespace BN_Base.Dto
 {
     public class DepositPrint
     {

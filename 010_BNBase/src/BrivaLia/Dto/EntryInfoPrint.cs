@@ -1,6 +1,6 @@
 using Newtonsoft.Json;
 
-namespace BrivaLia.Dto
+namespace BN_Base.Dto
 {
     public class EntryInfoPrint
     {

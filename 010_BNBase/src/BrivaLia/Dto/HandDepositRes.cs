@@ -1,7 +1,7 @@
-using BrivaLia.Model;
+using BN_Base.Model;
 using System.Collections.Generic;
 
-namespace BrivaLia.Dto
+namespace BN_Base.Dto
 {
     public class HandDepositRes
     {

@@ -1,7 +1,7 @@
-using BrivaLia.Model.JsAssign;
+using BN_Base.Model.JsAssign;
 using System.Collections.Generic;
 
-namespace BrivaLia.Dto
+namespace BN_Base.Dto
 {
     public class JSItemTypeListRes
     {

@@ -1,8 +1,8 @@
-using BrivaLia.Model;
+using BN_Base.Model;
 using Newtonsoft.Json;
 using System.Collections.Generic;
 
-namespace BrivaLia.Dto
+namespace BN_Base.Dto
 {
     public class JsAssignListRes
     {

@@ -1,8 +1,8 @@
 using Newtonsoft.Json;
-using BrivaLia.Model;
+using BN_Base.Model;
 using System.Collections.Generic;
 
-namespace BrivaLia.Dto
+namespace BN_Base.Dto
 {
     public class KfDepositRes
     {

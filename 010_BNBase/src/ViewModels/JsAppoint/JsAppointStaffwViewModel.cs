@@ -1,14 +1,9 @@
 using System.Windows;
 using BN_Base.Model.JsAppoint;
-using BN_Base.Utils;
 using BN_Base.Views;
-using BN_Base.Views.frm;
 using Newtonsoft.Json;
 using System.Collections.ObjectModel;
-using AuthorizationWeb;
-using Common;
 using BN_Base.Commands;
-using BN_Base.Controls;
 
 namespace BN_Base.ViewModels.JsAppoint
 {

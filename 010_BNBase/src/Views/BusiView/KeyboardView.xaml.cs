@@ -2,7 +2,6 @@ using System;
 using System.Windows;
 using System.Windows.Controls;
 using BN_Base.ViewModels;
-using BN_Base.Models.CustomToast;
 
 namespace BN_Base.Views
 {

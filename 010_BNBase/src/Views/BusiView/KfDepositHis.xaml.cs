@@ -1,7 +1,6 @@
 using System.Windows;
 using System.Windows.Controls;
 using System.Windows.Input;
-using BN_Base.ViewModels.KfDeposit;
 
 namespace BN_Base.Views
 {

@@ -6,7 +6,7 @@ using System.Collections.Generic;
 using System.Runtime.InteropServices;
 using System.Text;
 
-namespace BrivaLia.Comm.MemberCardTypes
+namespace BN_Base.Comm.MemberCardTypes
 {
     /// <summary>
     /// 明王蓝牙刷卡器通用接口

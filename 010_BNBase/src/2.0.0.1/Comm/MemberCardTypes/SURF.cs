@@ -4,7 +4,7 @@ using BN_Utils.Utils.MemberCard;
 using System;
 using System.Runtime.InteropServices;
 
-namespace BrivaLia.Comm.MemberCardTypes
+namespace BN_Base.Comm.MemberCardTypes
 {
     //先型卡接口
     public partial class SURF : IMemberCardService

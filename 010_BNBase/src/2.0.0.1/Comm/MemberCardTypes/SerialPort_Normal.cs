@@ -5,7 +5,7 @@ using BN_Utils.UI;
 using BN_Utils.Api.MemberCard;
 using BN_Utils.Utils.MemberCard;
 
-namespace BrivaLia.Comm.MemberCardTypes
+namespace BN_Base.Comm.MemberCardTypes
 {
     /// <summary>
     /// 串口会员卡通讯

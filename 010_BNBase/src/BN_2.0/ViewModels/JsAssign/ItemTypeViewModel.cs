@@ -2,22 +2,13 @@ using System;
 using System.Linq;
 
 
-using wss;
 
 using BN_Base.Models;
-using BN_Base.Models.RequestModel;
-using BN_Base.Models.ComboxItem;
-using BN_Base.Models.ResponeModel;
-using BN_Base.Models.Stumockups;
-using BN_Base.Models.Enums;
 
-using BN_Base.Utils;
 using BN_Base.Services;
 using BN_Base.Commands;
 
-using BN_Base.View.JsAssign.ResidueList;
 
-using BN_Base.ViewModels.JsAssign.ResidueList;
 
 namespace BN_Base.ViewModels.JsAssign
 {

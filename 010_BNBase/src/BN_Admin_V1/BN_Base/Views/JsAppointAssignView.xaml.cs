@@ -3,10 +3,8 @@ using System.Collections.Generic;
 using System.Windows;
 using System.Windows.Controls;
 using System.Windows.Input;
-using BN_Base.Tools;
 using BN_Base.ViewModel;
 using BN_Utils;
-using BN_Utils.Model;
 
 namespace BN_Base.Views
 {

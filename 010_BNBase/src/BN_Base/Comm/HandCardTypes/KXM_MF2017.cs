@@ -3,8 +3,6 @@ using System.Collections.Concurrent;
 using System.Collections.Generic;
 using System.Runtime.InteropServices;
 using BN_Base.IServices;
-using BN_Utils.Report;
-using BN_Utils.ToolsHelper;
 using BN_Utils.Utils.HandCard;
  
 namespace BN_Base.Comm.HandCardTypes

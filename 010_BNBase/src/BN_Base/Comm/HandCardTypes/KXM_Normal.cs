@@ -2,8 +2,6 @@ using System.Collections.Concurrent;
 using System.Collections.Generic;
 using System.Runtime.InteropServices;
 using BN_Base.IServices;
-using BN_Utils.Report;
-using BN_Utils.ToolsHelper;
 using BN_Utils.Utils.HandCard;
  
 using DispatcherPriority = System.Windows.Threading.DispatcherPriority;

@@ -1,7 +1,6 @@
 using BN_Base.Commands;
 using BN_Base.Model;
 using BN_Base.Net;
-using BN_Base.Util;
 using Newtonsoft.Json;
 using System;
 using System.Collections.Generic;

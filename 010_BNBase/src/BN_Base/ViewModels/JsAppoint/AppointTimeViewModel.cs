@@ -2,12 +2,7 @@ using System.Windows;
 using System.Windows.Controls;
 using BN_Base.Commands;
 using BN_Utils.Common;
-using BN_Base.ViewModels.Base;
 using Newtonsoft.Json.Linq;
-using BN_Base.Message;
-using BN_Utils.Windows.Messager;
-using BN_Base.UserControls.Jssb;
-using BN_Utils.Windows.Dialog;
 namespace BN_Base.ViewModels.JsAppoint
 {
     public class AppointTimeViewModel:BaseViewModel

@@ -2,10 +2,7 @@ using System.Windows;
 using System.Windows.Controls;
 using BN_Base.Commands;
 using BN_Utils.Common;
-using BN_Base.ViewModels.Base;
 using Newtonsoft.Json.Linq;
-using BN_Base.Message;
-using BN_Utils.Windows.Messager;
 
 namespace BN_Base.ViewModels.JsAppoint
 {

@@ -4,11 +4,7 @@ using System.Collections.ObjectModel;
 using System.Linq;
 using System.Windows;
 using BN_Base.Commands;
-using BN_Base.CommonResource;
 using BN_Base.Model.JsAppoint;
-using BN_Base.Utils;
-using BN_Base.ViewModels.CustomerManage;
-using BN_Base.Views.CustomerManage;
 
 namespace BN_Base.ViewModels.JsAppoint
 {

@@ -1,7 +1,4 @@
-using BN_Base.Command;
 using BN_Base.Commands;
-using BN_Base.Common;
-using BN_Base.Entity;
 using BN_Base.IServices;
 using BN_Base.Services;
 using BN_Base.Views;

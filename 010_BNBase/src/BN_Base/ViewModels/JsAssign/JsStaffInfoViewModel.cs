@@ -3,7 +3,6 @@ namespace BN_Base.ViewModels.JsAssign
     using BN_Base.Commands;
     using BN_Base.Model.JsAssign;
     using BN_Base.Net;
-    using BN_Base.Util;
     using System.Collections.Generic;
 
     /// <summary>

@@ -8,12 +8,9 @@ using System.Windows.Input;
 using System.Windows.Controls;
 using System.Windows.Media.Animation;
 using BN_Base.Commands;
-using BN_Base.Managers;
 using BN_Base.Model;
 using BN_Base.Model.SellOut;
-using BN_Base.Utils;
 using BN_Base.Views;
-using BN_Base.Managers.Helpers;
 using System.Windows.Threading;
 
 namespace BN_Base.ViewModels.SellOut

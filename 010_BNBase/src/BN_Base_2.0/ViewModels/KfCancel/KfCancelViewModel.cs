@@ -6,12 +6,10 @@ using System.Windows;
 using System.Windows.Threading;
 
 using BN_Base.Views;
-using BN_Base.Utils;
 using BN_Base.Commands;
 using BN_Base.Models;
 using BN_Base.IServices;
 using BN_Base.Services;
-using BN_Base.Models.Stumockups;
 namespace BN_Base.ViewModels.KfCancel
 {
     public class KfCancelViewModel : BaseViewModel

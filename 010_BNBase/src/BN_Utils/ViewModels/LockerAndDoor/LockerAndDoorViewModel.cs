@@ -6,7 +6,6 @@ using System.Windows.Controls;
 using System.Collections.ObjectModel;
 using BN_Base.Commands;
 using BN_Base.Model.LockerAndDoorModel;
-using BN_Base.Managers;
 using System.Threading;
 using BN_Base.Views;
 using System.Windows.Threading;

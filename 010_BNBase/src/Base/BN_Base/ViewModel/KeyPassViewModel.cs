@@ -1,15 +1,9 @@
 using BN_Base.Commands;
-using BN_Base.Configs;
 using BN_Base.Views;
-using BN_Utils.GlobalVariants;
 using BN_Utils.Utils.StaffCard;
 using System.Windows;
 using BN_Base.ViewModels;
 using BN_Base.Models;
-using BN_Base.Helper;
-using BN_Base.Enum;
-using BN_Utils.LogHelper.Model;
-using BN_Utils.LogHelper.Helper;
 
 namespace BN_Base.ViewModel
 {

@@ -1,6 +1,3 @@
-using BN_Base.Configs;
-using BN_Base.Enum;
-using BN_Base.Helper;
 using BN_Base.Views;
 using BN_Base.Models;
 using BN_Base.ViewModel;
@@ -13,9 +10,6 @@ using System.Windows.Controls;
 using System.Windows.Input;
 using System.Windows.Media;
 using System.Security.Principal;
-using BN_Utils.LogHelper.Model;
-using BN_Utils.LogHelper.Helper;
-using BN_Base.WebAPI;
 
 namespace BN_Base.Views
 {

@@ -1,14 +1,8 @@
-using BN_Base.Configs;
 using BN_Base.Views;
-using BN_Base.Controls;
 using BN_Base.ViewModels;
 using System.Windows;
 using System.Windows.Input;
-using BN_Base.Enum;
-using BN_Base.Events;
 using BN_Base.Models;
-using BN_Utils.LogHelper.Helper;
-using BN_Utils.LogHelper.Model;
 
 namespace BN_Base.Views
 {

@@ -1,4 +1,3 @@
-using BN_Base.Configs;
 using BN_Base.ViewModel;
 using System.Windows;
 using System.Windows.Input;

@@ -1,6 +1,6 @@
 using System.Collections.Generic;
 
-namespace BrivaLia.Dto
+namespace BN_Base.Dto
 {
     public class ChgVipPrint
     {

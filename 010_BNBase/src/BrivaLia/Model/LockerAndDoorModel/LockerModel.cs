@@ -1,4 +1,4 @@
-namespace BrivaLia.Model.LockerAndDoorModel
+namespace BN_Base.Model.LockerAndDoorModel
 {
     /// <summary>
     /// 储物柜

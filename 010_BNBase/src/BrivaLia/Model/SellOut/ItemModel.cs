@@ -1,4 +1,4 @@
-namespace BrivaLia.Model.SellOut
+namespace BN_Base.Model.SellOut
 {
     /// <summary>
     /// 销售项目

@@ -1,6 +1,6 @@
 using System.Collections.Generic;
 
-namespace BrivaLia.Model.TicketPrint
+namespace BN_Base.Model.TicketPrint
 {
     /// <summary>
     /// 卡券种类

@@ -1,5 +1,5 @@
-using BrivaLia.IServices;
-using BrivaLia.Model;
+using BN_Base.IServices;
+using BN_Base.Model;
 using BN_Utils.Utils;
 using BN_Utils.Utils.HandCard;
 using Newtonsoft.Json;
@@ -11,11 +11,11 @@ using System.Runtime.InteropServices;
 using System.Text;
 using System.Threading;
 using System.Threading.Tasks;
-using BrivaLia.Comm.Log;
+using BN_Base.Comm.Log;
 
-namespace BrivaLia.Comm.HandCardTypes
+namespace BN_Base.Comm.HandCardTypes
 {
-    using Log = BrivaLia.Comm.Log.Log;
+    using Log = BN_Base.Comm.Log.Log;
 
     /// <summary>
     /// 标准读卡器

@@ -1,5 +1,5 @@
-using BrivaLia.IServices;
-using BrivaLia.Model;
+using BN_Base.IServices;
+using BN_Base.Model;
 using BN_Utils.Utils;
 using BN_Utils.Utils.HandCard;
 using System;
@@ -8,7 +8,7 @@ using System.Collections.Generic;
 using System.IO.Ports;
 using System.Text;
 
-namespace BrivaLia.Comm.HandCardTypes
+namespace BN_Base.Comm.HandCardTypes
 {
     public partial class SerialPort_Normal : IHandCardService
     {

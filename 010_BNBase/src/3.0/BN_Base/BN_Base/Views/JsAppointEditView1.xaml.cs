@@ -1,5 +1,3 @@
-using BN_Base.Apis;
-using BN_Base.Functions;
 using MaterialDesignThemes.Wpf;
 using Newtonsoft.Json.Linq;
 using System;

@@ -2,8 +2,6 @@ using System.Linq;
 using System.Windows;
 using System.Windows.Controls;
 using System.Windows.Input;
-using BN_Base.Apis;
-using BN_Base.Functions;
 using MaterialDesignThemes.Wpf;
 using Newtonsoft.Json.Linq;
 

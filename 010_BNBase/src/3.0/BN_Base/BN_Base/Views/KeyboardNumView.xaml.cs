@@ -1,5 +1,3 @@
-using BN_Base.Functions;
-using BN_Base.Libs;
 using MaterialDesignThemes.Wpf;
 using System;
 using System.Linq;

@@ -4,7 +4,6 @@ using BN_Base.IServices;
 using BN_Base.Model;
 using BN_Base.Models;
 using BN_Base.Services;
-using BN_Base.Util;
 using BN_Base.Views;
 using MaterialDesignThemes.Wpf;
 using System;

@@ -6,12 +6,9 @@ using System.Threading.Tasks;
 using System.Windows;
 using System.Windows.Controls;
 using BN_Base.Commands;
-using BN_Base.Common.Tools;
 using BN_Base.Dto;
-using BN_Base.Dto.NJSStaff;
 using BN_Base.IServices;
 using BN_Base.Model.JsAssign;
-using BN_Base.Properties;
 using BN_Base.Views;
 
 namespace BN_Base.ViewModels.JsAssign

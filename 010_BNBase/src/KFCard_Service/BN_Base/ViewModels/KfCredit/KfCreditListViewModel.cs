@@ -1,5 +1,4 @@
 using BN_Base.Commands;
-using BN_Base.CustomizeUI;
 using BN_Base.IServices;
 using BN_Base.Model;
 using BN_Base.Views;

@@ -2,7 +2,6 @@ using BN_Base.Commands;
 using BN_Base.Dto;
 using BN_Base.IServices;
 using BN_Base.Model.JsAppoint;
-using BN_Base.Utilities;
 using BN_Base.Views;
 using System;
 using System.Collections.Generic;

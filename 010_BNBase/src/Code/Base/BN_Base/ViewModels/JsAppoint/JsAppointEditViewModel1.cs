@@ -6,7 +6,6 @@ using System.Linq;
 using System.Windows;
 using System.Windows.Threading;
 using BN_Base.Commands;
-using BN_Base.Common;
 using BN_Base.IServices;
 using BN_Base.Model.JsAppoint;
 using BN_Base.Views;

@@ -2,7 +2,6 @@ using BN_Base.Commands;
 using BN_Base.IServices;
 using BN_Base.Views;
 using BN_Utils.Helpers;
-using BN_Utils.Serivces;
 using MaterialDesignThemes.Wpf;
 using System;
 using System.Collections.Generic;
