@@ -1,0 +1,8 @@
+namespace MessageBoxDlg.enums
+{
+    public enum ResultEnumValue
+    {
+        yes,
+        no,
+    }
+}
