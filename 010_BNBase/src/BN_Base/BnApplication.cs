@@ -4,9 +4,6 @@ using System.Windows.Controls;
 using System.Windows.Interop;
 using System.Windows.Threading;
 using BN_Utils.Utils.RestSharp;
-using static BN_Utils.CoreModule.Dialog.BnDialogModule;
-using static BN_Utils.CoreModule.MainWindow.W3MainWindowModule;
-using static BN_Utils.CoreModule.View.BnViewModule;
 using static BN_Utils.CoreModule.AppInvoke.BnAppInvokeModule;
 
 namespace BN_Base.Comm

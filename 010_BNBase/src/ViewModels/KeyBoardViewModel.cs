@@ -7,7 +7,6 @@ using Newtonsoft.Json;
 using System;
 using System.Windows;
 using System.Windows.Controls;
-using System.Windows.Forms.Integration;
 using System.Runtime.CompilerServices;
 
 namespace BN_Base.ViewModels {

@@ -6,7 +6,6 @@ using System.Windows;
 using System.Windows.Threading;
 using System.Collections.Generic;
 using System.Collections.ObjectModel;
-using BN_Base.Services;
  
 namespace BN_Base.ViewModels
 {

@@ -5,7 +5,6 @@ using System;
 using System.Linq;
 using System.Windows;
 using System.Windows.Threading;
-using BN_Base.Services;
 
 namespace BN_Base.ViewModels
 {

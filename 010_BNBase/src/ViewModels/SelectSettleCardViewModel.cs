@@ -4,7 +4,6 @@ using System.Collections.ObjectModel;
 using System.Windows;
 using BN_Base.ViewModels;
 using BN_Base.IServices;
-using BN_Base.Services;
 using BN_Base.Commands;
 using BN_Base.Model;
 using BN_Base.Views;

@@ -6,8 +6,8 @@ using BN_Base.Model.TicketPrint;
 using BN_Base.Model.JsAppoint;
 using BN_Base.Model.TodaySum;
 using BN_Base.Model.LockerAndDoorModel;
-using BN_Base.Model.JsAssign;
 using System.Collections.Generic;
+using RoomModel = BN_Base.Model.JsAppoint.JsRoomModel;
 
 namespace BN_Base.IServices
 {

@@ -1,6 +1,9 @@
+using System.Collections.Generic;
+using BN_Utils.Utils.HandCard;
+
 namespace BN_Base.Model
 {
-    public class HandCardInfoModel
+    public class HandCardInfoModel : IHandCardExecute
     {
         /// <summary>
         /// Id
@@ -68,5 +71,43 @@ namespace BN_Base.Model
         private string _cardnos;
         public string cardnos { get => _cardnos; set => _cardnos = value; }
 
+        /// <summary>
+        /// 手牌类型
+        /// </summary>
+        public string HandType { get; set; }
+
+        /// <summary>
+        /// 卡内码 (十六进制)
+        /// </summary>
+        public string RFID { get; set; }
+
+        /// <summary>
+        /// 锁定状态
+        /// </summary>
+        public int IsLock { get; set; }
+
+        /// <summary>
+        /// 读卡事件
+        /// </summary>
+        public string Event { get; set; }
+
+        public string Location { get; set; }
+
+        public string WO { get; set; }
+
+        public string MO { get; set; }
+
+        public string Color { get; set; }
+
+        public string Size { get; set; }
+
+        /// <summary>
+        /// 作为写卡的执行体: 记下读到的卡内码
+        /// </summary>
+        public bool Execute(Dictionary<string, object> parameters)
+        {
+            this.RFID = parameters["rfid"] as string;
+            return true;
+        }
     }
 }

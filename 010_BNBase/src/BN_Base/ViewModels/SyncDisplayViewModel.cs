@@ -9,7 +9,6 @@ using BN_Base.Model;
 using System.Data;
 using BN_Utils.Utils;
 using BN_Base.IServices;
-using BN_Base.Services;
 using BN_Base.Views;
 
 

@@ -1,4 +1,5 @@
 using BN_Base.Model.JsAssign;
+using BDA01.Models;
 using System.Collections.Generic;
 
 namespace BN_Base.Dto

@@ -3,9 +3,7 @@ using System.Linq;
 
 
 
-using BN_Base.Models;
 
-using BN_Base.Services;
 using BN_Base.Commands;
 
 

@@ -2,13 +2,13 @@ using BN_Base.Dto;
 using BN_Base.Model;
 using BN_Base.Model.ChgTpItem;
 using BN_Base.Model.JsAppoint;
-using BN_Base.Model.JsAssign;
 using BN_Base.Model.LockerAndDoorModel;
 using BN_Base.Model.TicketPrint;
 using BN_Base.Model.TodaySum;
 using BN_Base.Model.SellOut;
 using System;
 using System.Collections.Generic;
+using RoomModel = BN_Base.Model.JsAppoint.JsRoomModel;
 using System.Runtime.CompilerServices;
 
 namespace BN_Base.IServices.BNBaseService

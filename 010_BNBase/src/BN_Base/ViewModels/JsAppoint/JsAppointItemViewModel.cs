@@ -1,6 +1,5 @@
 using BN_Base.Commands;
 using BN_Base.IServices;
-using BN_Base.Services;
 using BN_Base.Views;
 using MaterialDesignThemes.Wpf;
 using System;

@@ -2,7 +2,6 @@ using BN_Base.Commands;
 using BN_Base.Dto;
 using BN_Base.IServices;
 using BN_Base.Model;
-using BN_Base.Services;
 using BN_Base.Views;
 using MaterialDesignThemes.Wpf;
 using Newtonsoft.Json;

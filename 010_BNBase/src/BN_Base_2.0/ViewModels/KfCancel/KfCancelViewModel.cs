@@ -7,9 +7,7 @@ using System.Windows.Threading;
 
 using BN_Base.Views;
 using BN_Base.Commands;
-using BN_Base.Models;
 using BN_Base.IServices;
-using BN_Base.Services;
 namespace BN_Base.ViewModels.KfCancel
 {
     public class KfCancelViewModel : BaseViewModel

@@ -3,7 +3,6 @@ using BN_Base.Views;
 using BN_Utils.Utils.StaffCard;
 using System.Windows;
 using BN_Base.ViewModels;
-using BN_Base.Models;
 
 namespace BN_Base.ViewModel
 {

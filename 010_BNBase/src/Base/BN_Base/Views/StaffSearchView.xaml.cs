@@ -1,5 +1,4 @@
 using BN_Base.Views;
-using BN_Base.Models;
 using BN_Base.ViewModel;
 using System;
 using System.Net.Http;

@@ -2,7 +2,6 @@ using BN_Base.Views;
 using BN_Base.ViewModels;
 using System.Windows;
 using System.Windows.Input;
-using BN_Base.Models;
 
 namespace BN_Base.Views
 {

@@ -9,11 +9,10 @@ using System.Runtime.InteropServices;
 using System.Text;
 using System.Threading;
 using System.Threading.Tasks;
-using BN_Base.Comm.Log;
 
 namespace BN_Base.Comm.HandCardTypes
 {
-    using Log = BN_Base.Comm.Log.Log;
+    using Log = BN_Utils.LogHelper;
 
     public partial class AS_Normal : IHandCardService
     {

@@ -11,11 +11,10 @@ using System.Runtime.InteropServices;
 using System.Text;
 using System.Threading;
 using System.Threading.Tasks;
-using BN_Base.Comm.Log;
 
 namespace BN_Base.Comm.HandCardTypes
 {
-    using Log = BN_Base.Comm.Log.Log;
+    using Log = BN_Utils.LogHelper;
 
     /// <summary>
     /// 标准读卡器

@@ -8,6 +8,7 @@ using System.Windows.Controls;
 using BN_Base.Commands;
 using BN_Base.Dto;
 using BN_Base.IServices;
+using RoomModel = BN_Base.Model.JsAppoint.JsRoomModel;
 using BN_Base.Model.JsAssign;
 using BN_Base.Views;
 

@@ -1,14 +1,12 @@
 using BN_Base.Commands;
 using BN_Base.IServices;
 using BN_Base.Model;
-using BN_Base.Services;
 using BN_Base.Views;
 using System;
 using System.Collections.Generic;
 using System.Collections.ObjectModel;
 using System.Runtime.CompilerServices;
 using System.Windows;
-using System.Windows.Forms;
 
 namespace BN_Base.ViewModels.TransferList
 {

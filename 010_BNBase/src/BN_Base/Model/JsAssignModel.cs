@@ -1,0 +1,23 @@
+namespace BN_Base.Model
+{
+    /// <summary>
+    /// 派工信息
+    /// </summary>
+    public class JsAssignModel
+    {
+        /// <summary>
+        /// 字体颜色 (不带 #)
+        /// </summary>
+        public string ForeColor { get; set; }
+
+        /// <summary>
+        /// 背景颜色 (不带 #)
+        /// </summary>
+        public string BackColor { get; set; }
+
+        /// <summary>
+        /// 员工字号
+        /// </summary>
+        public int StaffFontSize { get; set; }
+    }
+}
