@@ -43,6 +43,8 @@ namespace BN_Utils
 
         public static void Error(string msg, Exception ex) => Write("ERROR", msg + Environment.NewLine + ex);
 
+        public static void Error(Exception ex) => Write("ERROR", ex?.ToString());
+
         public static void Error(Type type, string msg) => Write("ERROR", type?.FullName + " " + msg);
 
         public static void ELog(string msg) => Write("ERROR", msg);

@@ -26,9 +26,9 @@ namespace BN_Utils
         }
 
         /// <summary>
-        /// 取得已打开的 T 类型窗口; count = 已打开的个数
+        /// 取得已打开的 T 类型 (窗口类或窗口实现的接口) 窗口; count = 已打开的个数
         /// </summary>
-        public static T GetWindowThroughType<T>(out int count) where T : Window
+        public static T GetWindowThroughType<T>(out int count) where T : class
         {
             var windows = Application.Current == null ? new T[0] : Application.Current.Windows.OfType<T>().ToArray();
             count = windows.Length;

@@ -6,6 +6,7 @@ using System.Windows.Input;
 using System.Windows.Media;
 using System.Windows.Media.Imaging;
 using BN_Base.ViewModel;
+using BN_Base.ViewModels;
 using BN_Utils;
 using MessageBox = System.Windows.MessageBox;
 

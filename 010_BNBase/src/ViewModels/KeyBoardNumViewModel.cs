@@ -99,13 +99,13 @@ namespace BN_Base.ViewModels {
                     ShowErrMsg("输入数量不能超过 " + (TotalNum - DefaultNum));
                     return;
                 }
-                view.vm_out = a;
+                view.InputNo = a;
             } else {
-                view.vm_out = double.Parse(InputNo);
+                view.InputNo = double.Parse(InputNo);
             }
 
-            if (view.NavigationService.CanGoBack) {
-                view.NavigationService.GoBack();
+            if (view.IsVisible) {
+                view.OnCloseAsTrue();
             }
 
             

@@ -120,15 +120,15 @@ namespace BN_Base.ViewModels {
         [MethodImpl(MethodImplOptions.NoInlining)]
         private void Submit(object d) {
             string buttonName = d.ToString();
-            view.vm_out = InputNo;
+            view.InputNo = InputNo;
             if (buttonName.Equals("Submit")) {
-                if (view.NavigationService.CanGoBack) {
-                    view.NavigationService.GoBack();
+                if (view.IsVisible) {
+                    view.OnCloseAsTrue();
                 }
             } else if (buttonName.Equals("Next")) {
-                if (bnService.curIndex == (bnService.reqMedication.Count - 1)) {
-                    if (view.NavigationService.CanGoBack) {
-                        view.NavigationService.GoBack();
+                if (view.IsVisible) {
+                    if (view.IsVisible) {
+                        view.OnCloseAsTrue();
                     }
                 }
                 return;

@@ -19,9 +19,9 @@ namespace BN_Base.Comm
         public IdCardThread(int idCardType)
         {
             if (idCardType.Equals(1))
-                this.idCardService = new ZKIdCardService();
+                this.idCardService = new IdCardTyps.CvrIdCardReader();
             else
-                this.idCardService = new ZZIdCardService();
+                this.idCardService = new IdCardTyps.CvrIdCardReader();
         }
         /// <summary>
         /// 读二代证1
@@ -29,16 +29,16 @@ namespace BN_Base.Comm
         /// <returns></returns>
         public bool Read(ref Dictionary<string, object> req)
         {
-            var key = Task.Factory.StartNew(() => this.idCardService.ConnectReader());
+            var key = Task.Factory.StartNew(() => this.idCardService.isComOpen);
             key.Wait();
             if (key.Result)
             {
-                idCardService.Read(ref req);
+                idCardService.ReadIdCard(ref req);
                 return true;
             }
             else
             {
-                string msg = key.Result == false ? this.idCardService.ErrMsg : "读取证件失败";
+                string msg = key.Result == false ? "读卡器未连接" : "读取证件失败";
                 ShowErrMsg(msg);
                 return false;
             }

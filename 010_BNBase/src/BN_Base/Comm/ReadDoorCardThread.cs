@@ -19,24 +19,24 @@ namespace BN_Base.Comm
         public ReadDoorCardThread(int doorType)
         {
             if (doorType.Equals(1))
-                this.doorCardService = new CYDoorCardCardService();
+                this.doorCardService = new DoorCardTypes.AS_Door();
             else
                 if (doorType.Equals(2))
-                this.doorCardService = new BhDoorCardService();
+                this.doorCardService = new DoorCardTypes.DP_Door();
         }
 
         public bool WriteDoor(Dictionary<string, string> req, ref Dictionary<string, string> resp)
         {
-            var key = Task.Factory.StartNew(() => this.doorCardService.Connect());
+            var key = Task.Factory.StartNew(() => this.doorCardService != null);
             key.Wait();
             if (key.Result)
             {
-                doorCardService.WriteCpuToDoor(req, ref resp);
+                doorCardService.WriteDoorCard(req, ref resp);
                 return true;
             }
             else
             {
-                string msg = key.Result == false ? this.doorCardService.ErrMsg : "读取证件失败";
+                string msg = key.Result == false ? "未设置门卡发卡器" : "读取证件失败";
                 ShowErrMsg(msg);
                 return false;
             }
@@ -44,16 +44,16 @@ namespace BN_Base.Comm
 
         public bool WriteDoorToge(Dictionary<string, string> req, ref Dictionary<string, string> resp)
         {
-            var key = Task.Factory.StartNew(() => this.doorCardService.Connect());
+            var key = Task.Factory.StartNew(() => this.doorCardService != null);
             key.Wait();
             if (key.Result)
             {
-                doorCardService.WriteDoorToge(req, ref resp);
+                doorCardService.WriteDoorTogeCard(req, ref resp);
                 return true;
             }
             else
             {
-                string msg = key.Result == false ? this.doorCardService.ErrMsg : "读取证件失败";
+                string msg = key.Result == false ? "未设置门卡发卡器" : "读取证件失败";
                 ShowErrMsg(msg);
                 return false;
             }
@@ -61,16 +61,16 @@ namespace BN_Base.Comm
 
         public bool ClearDoor(Dictionary<string, string> req, ref Dictionary<string, string> resp)
         {
-            var key = Task.Factory.StartNew(() => this.doorCardService.Connect());
+            var key = Task.Factory.StartNew(() => this.doorCardService != null);
             key.Wait();
             if (key.Result)
             {
-                doorCardService.ClearDoor(req, ref resp);
+                doorCardService.ClearDoorCard(req, ref resp);
                 return true;
             }
             else
             {
-                string msg = key.Result == false ? this.doorCardService.ErrMsg : "读取证件失败";
+                string msg = key.Result == false ? "未设置门卡发卡器" : "读取证件失败";
                 ShowErrMsg(msg);
                 return false;
             }

@@ -10,6 +10,7 @@ using System.Windows.Controls;
 using BN_Base.Views;
 using RestSharp.Deserializers;
 using System.Net;
+using MaterialDesignThemes.Wpf;
 
 namespace BN_Base.Comm
 {
@@ -125,7 +126,7 @@ namespace BN_Base.Comm
             var request = new RestSharp.RestRequest(RestSharp.Method.POST);
             request.RequestFormat = RestSharp.DataFormat.Json;
 
-            request.AddHeader("unionsaas-username", StaffInformation.開單人代號);
+            request.AddHeader("unionsaas-username", Common.userInfo.code);
 
             if (header != null)
             {
@@ -172,7 +173,7 @@ namespace BN_Base.Comm
             var request = new RestSharp.RestRequest(RestSharp.Method.GET);
             request.RequestFormat = RestSharp.DataFormat.Json;
 
-            request.AddHeader("unionsaas-username", StaffInformation.開單人代號);
+            request.AddHeader("unionsaas-username", Common.userInfo.code);
 
             if (header != null)
             {
@@ -203,6 +204,17 @@ namespace BN_Base.Comm
         }
 
         /// <summary>
+        /// param 的各属性作为请求参数
+        /// </summary>
+        static void AddParam(RestSharp.IRestRequest request, object param)
+        {
+            foreach (var property in param.GetType().GetProperties())
+            {
+                request.AddParameter(property.Name, property.GetValue(param));
+            }
+        }
+
+        /// <summary>
         /// MD5加密
         /// </summary>
         public static string Auth(string token, string timestamp, string nonce, string data, string key)
@@ -228,9 +240,7 @@ namespace BN_Base.Comm
         /// </summary>
         private static bool ShowUpdatingDialog(dynamic d)
         {
-            return new BrowserSpineView {
-                Explain = 固定代碼.正在更新資料
-            }.CallDialog();
+            return DialogHost.Show(new ProgressDialog(), "RootDialog") != null;
         }
 
     }

@@ -1,5 +1,6 @@
 using System;
 using System.Windows.Input;
+using System.Windows.Threading;
 
 namespace BN_Base.Commands
 {
@@ -27,6 +28,19 @@ namespace BN_Base.Commands
         {
         }
 
+        /// <summary>
+        /// 在 dispatcher 的线程上执行
+        /// </summary>
+        public DelegateCommand(Func<object, bool> canExecuteFunc, Dispatcher dispatcher, Action<object> executeAction)
+            : this(o => Invoke(dispatcher, executeAction, o), canExecuteFunc)
+        {
+        }
+
+        public DelegateCommand(Func<object, bool> canExecuteFunc, Action<object> executeAction, Dispatcher dispatcher)
+            : this(canExecuteFunc, dispatcher, executeAction)
+        {
+        }
+
         public DelegateCommand(Action executeAction)
             : this(o => executeAction())
         {
@@ -40,6 +54,18 @@ namespace BN_Base.Commands
         public void Execute(object parameter)
         {
             ExecuteAction?.Invoke(parameter);
+        }
+
+        private static void Invoke(Dispatcher dispatcher, Action<object> executeAction, object parameter)
+        {
+            if (dispatcher == null || dispatcher.CheckAccess())
+            {
+                executeAction(parameter);
+            }
+            else
+            {
+                dispatcher.Invoke(() => executeAction(parameter));
+            }
         }
 
         public void RaiseCanExecuteChanged()

@@ -214,7 +214,7 @@ namespace BN_Base.ViewModels.FuchAuth
                 }
                 catch (Exception ex)
                 {
-                    BN_Utils.Common.Logger.Error("读取员工卡异常", ex);
+                    BN_Utils.Utils.Logger.Error("读取员工卡异常", ex);
                 }
 
             }).ContinueWith((t) =>
@@ -295,7 +295,7 @@ namespace BN_Base.ViewModels.FuchAuth
                 }
                 catch (Exception ex)
                 {
-                    BN_Utils.Common.Logger.Error("验证授权异常:" + ex);
+                    BN_Utils.Utils.Logger.Error("验证授权异常:" + ex);
                     ShowErrMsg("授权错误:" + ex);
                 }
                 App.Current.Dispatcher.Invoke(

@@ -368,7 +368,7 @@ namespace BN_Base.Comm
 			set;
 		}
 
-		public static SyncDisplayView SyncDlg
+		public static System.Windows.Window SyncDlg
 		{
 			get;
 			set;

@@ -2,6 +2,9 @@ using System;
 using System.Windows;
 using System.Windows.Controls;
 using BN_Base.ViewModels;
+using BN_Base.Net;
+using LoggerHelper = BN_Utils.LogHelper;
+using MWarningMessageBox = MessageBoxDlg.MessageBoxDlg;
 
 namespace BN_Base.Views
 {
@@ -33,7 +36,7 @@ namespace BN_Base.Views
                 this.Topmost = true;
 
                 this.DataContext = this;
-                LoggerHelper.Info("CISRegisterController->const:"+ApiService.Instance.serverUrl+":"+ Utils.GetIPAddress());
+                LoggerHelper.Info("CISRegisterController->const:"+NetUtil.ServerUrl+":"+ Utils.客戶端.GetIPAddress());
 
                 this.Loaded += delegate
                 {

@@ -2,6 +2,8 @@ using System;
 using System.Windows;
 using System.Windows.Controls;
 using BN_Base.ViewModels;
+using LoggerHelper = BN_Utils.LogHelper;
+using MWarningMessageBox = MessageBoxDlg.MessageBoxDlg;
 
 namespace BN_Base.Views
 {
@@ -41,7 +43,7 @@ namespace BN_Base.Views
                 if (IsStaffReading)
                 {
                     // 将DataContext设置为RfidWindowViewModel
-                    this.DataContext = new RfidReaderViewModel(this);
+                    this.DataContext = new KeyBoardViewModel(this, title, IsStaffReading);
                 }
                 else //手牌号键盘
                 {

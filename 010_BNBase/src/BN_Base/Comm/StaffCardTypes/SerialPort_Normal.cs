@@ -1,5 +1,6 @@
 using System.IO.Ports;
 using System.Text;
+using BN_Utils.Utils.StaffCard;
 
 namespace BN_Base.Comm.StaffCardTypes
 {
@@ -11,6 +12,7 @@ namespace BN_Base.Comm.StaffCardTypes
         SerialPort sport = null;
         private bool IsStart { get; set; }
         private string LastCardHex { get; set; }
+        private BN_Utils.Utils.StaffCard.IStaffCardExecute DataExecute { get; set; }
 
         StringBuilder strBuilderHex;
 
@@ -22,7 +24,7 @@ namespace BN_Base.Comm.StaffCardTypes
         public void Start()
         {
             sport = new SerialPort();
-            var 串口名 = new BN_Base.Models.BnSerialPortModel().串口名;
+            var 串口名 = Common.StaffCardTypeCom;
             if (串口名 == null)
             {
                 return;
@@ -51,6 +53,7 @@ namespace BN_Base.Comm.StaffCardTypes
         /// </summary>
         public bool ReadCardUid(BN_Utils.Utils.StaffCard.IStaffCardExecute dataExecute)
         {
+            this.DataExecute = dataExecute;
             return true;
         }
 
@@ -64,9 +67,9 @@ namespace BN_Base.Comm.StaffCardTypes
             int length = 40;
             byte[] buffer = new byte[length];
 
-            sport.Read(buffer, 0, length);
+            int count = sport.Read(buffer, 0, length);
 
-            strBuilderHex = ToHexString(buffer, 0, length);
+            strBuilderHex = ToHexString(buffer, 0, count);
 
             if (strBuilderHex.Length != 24)
             {
@@ -82,7 +85,7 @@ namespace BN_Base.Comm.StaffCardTypes
 
             var id = LastCardHex.Substring(12, 10);
 
-            var dataExecute = e as BN_Utils.Utils.StaffCard.IStaffCardExecute;
+            var dataExecute = this.DataExecute;
             dataExecute.DeliverMessage(id);
         }
 

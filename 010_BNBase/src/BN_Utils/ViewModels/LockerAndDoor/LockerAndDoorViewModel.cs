@@ -5,6 +5,7 @@ using System.Windows;
 using System.Windows.Controls;
 using System.Collections.ObjectModel;
 using BN_Base.Commands;
+using BN_Base.IServices;
 using BN_Base.Model.LockerAndDoorModel;
 using System.Threading;
 using BN_Base.Views;

@@ -46,13 +46,13 @@ namespace BN_Base.ViewModel
         public void StaffExecute(string rfid)
         {
             view.DialogResult = false;
-            view.UserPassword = rfid;
-            view.OnCloseFunc();
+            view.Passwd = rfid;
+            view.OnCloseAsTrue();
         }
 
         void Close()
         {
-            view.OnCloseFunc();
+            view.OnCloseAsTrue();
         }
     }
 }

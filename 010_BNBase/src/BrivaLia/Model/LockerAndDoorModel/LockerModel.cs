@@ -25,5 +25,34 @@ namespace BN_Base.Model.LockerAndDoorModel
         /// 鞋技师状态
         /// </summary>
         public int shoeStatus { get; set; }
+        /// <summary>
+        /// 柜号
+        /// </summary>
+        public string LockerCode { get; set; }
+        /// <summary>
+        /// 名称
+        /// </summary>
+        public string Name { get; set; }
+        /// <summary>
+        /// 锁控板地址
+        /// </summary>
+        public int SDLAddress { get; set; }
+        /// <summary>
+        /// 锁控板状态 (0 休眠)
+        /// </summary>
+        public int SDLStatus { get; set; }
+        /// <summary>
+        /// 显示状态
+        /// </summary>
+        public int BinState { get; set; }
+        /// <summary>
+        /// 是否待归还
+        /// </summary>
+        public bool IsReturnBin { get; set; }
+        /// <summary>
+        /// 图标
+        /// </summary>
+        public string GuiImage { get; set; }
+        public string GUIImage { get => GuiImage; set => GuiImage = value; }
     }
 } 

@@ -82,7 +82,7 @@ namespace BN_Base.Comm.HandCardTypes
                         {
                             IHandCardExecute writeExecute = this._BnService.CreateHandCardExecute(handCardInfo.HandType, handCardInfo);
 
-                            int result = SetCard(writeExecute.ToHandCardModel().RFID);
+                            int result = SetCard(ConvertHelper.HexString2Bytes(writeExecute.ToHandCardModel().RFID));
                             if (result != 0)
                             {
                                 this.ShowErrMsg("设置卡输入通道时发生错误-A!");
@@ -227,7 +227,7 @@ namespace BN_Base.Comm.HandCardTypes
                     {
                         IHandCardExecute writeExecute = this._BnService.CreateHandCardExecute(handCardInfo.HandType, handCardInfo);
 
-                        int result = SetCard(writeExecute.ToHandCardModel().RFID);
+                        int result = SetCard(ConvertHelper.HexString2Bytes(writeExecute.ToHandCardModel().RFID));
                         if (result != 0)
                         {
                             this.ShowErrMsg("设置卡输入通道时发生错误-A!");

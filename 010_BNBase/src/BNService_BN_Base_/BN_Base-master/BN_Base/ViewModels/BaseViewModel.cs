@@ -1,5 +1,8 @@
 using System;
+using System.Collections.Generic;
 using System.ComponentModel;
+using BN_Base.Comm;
+using BN_Base.IServices;
 using System.Linq.Expressions;
 using System.Runtime.CompilerServices;
 
@@ -75,6 +78,19 @@ namespace BN_Base.ViewModels {
 
         public void DoPropertyChanged(string propertyName) {
             RaisePropertyChanged(propertyName);
+        }
+
+        /// <summary>
+        /// 授权员验证 (IBNBaseService.LoginMod): "ok" 是否通过, "msg" 未通过的原因
+        /// </summary>
+        public static Dictionary<string, object> AuthOperation(string userName, string password) {
+            try {
+                var res = Ioc.Container.Instance.Resolve<IBNBaseService>().LoginMod(new { userName, password });
+                return new Dictionary<string, object> { { "ok", res != null }, { "msg", string.Empty } };
+            }
+            catch (BnException ex) {
+                return new Dictionary<string, object> { { "ok", false }, { "msg", ex.Message } };
+            }
         }
 
     }

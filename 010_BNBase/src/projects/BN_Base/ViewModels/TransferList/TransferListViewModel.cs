@@ -8,6 +8,8 @@ using System.Collections.ObjectModel;
 using System.Runtime.CompilerServices;
 using System.Windows;
 
+using BN_Base.IServices.BNBaseService;
+
 namespace BN_Base.ViewModels.TransferList
 {
     public class TransferListViewModel : BaseViewModel

@@ -1,0 +1,82 @@
+using System.Collections.Generic;
+using System.Linq;
+using System.Threading.Tasks;
+using BN_Base.Comm;
+using BN_Base.Dto;
+using BN_Base.Model;
+using BN_Base.Model.LockerAndDoorModel;
+using BN_Utils.Log;
+using BN_Utils.Utils.HandCard;
+
+namespace BN_Base.IServices
+{
+    /// <summary>
+    /// 调用方的写法 => IBNBaseService 已声明的成员
+    /// </summary>
+    public static class BNBaseServiceExtensions
+    {
+        /// <summary>
+        /// 系统设置 code 的值 (GetSysCode)
+        /// </summary>
+        public static string GetSystemSetting(this IBNBaseService service, string code)
+        {
+            return service.GetSysCode(new { code })?.FirstOrDefault(c => c.code == code)?.vals ?? string.Empty;
+        }
+
+        /// <summary>
+        /// 显示系统错误
+        /// </summary>
+        public static void ShowSysErr(this IBNBaseService service, string msg)
+        {
+            AppInvoke.BnEventInvokeAuto(() => AppInvoke.BnErrInvoke(service, msg));
+        }
+
+        /// <summary>
+        /// 写卡用的执行体: 该类型的手牌
+        /// </summary>
+        public static IHandCardExecute CreateHandCardExecute(this IBNBaseService service, string handType, HandCardInfoModel handCardInfo)
+        {
+            handCardInfo.HandType = handType;
+            return handCardInfo;
+        }
+            /// <summary>
+        /// 授权员验证 (LoginMod): "auth" 是否通过, "ReturnValue" 未通过的原因
+        /// </summary>
+        public static Dictionary<string, object> RightCodeNoLogText(this IBNBaseService service, Dictionary<string, object> req)
+        {
+            try
+            {
+                return new Dictionary<string, object> { { "auth", service.LoginMod(req) != null }, { "ReturnValue", null } };
+            }
+            catch (BnException ex)
+            {
+                return new Dictionary<string, object> { { "auth", false }, { "ReturnValue", ex.Message } };
+            }
+        }
+
+        /// <summary>
+        /// 员工卡 (RFIDNum) 的员工 (GetStaffInfoByStaffNoOrStaffUid)
+        /// </summary>
+        public static JSStaffDetail StaffCard(this IBNBaseService service, Dictionary<string, object> req)
+        {
+            return service.GetStaffInfoByStaffNoOrStaffUid(req);
+        }
+
+        /// <summary>
+        /// 转账记录 (GetTransLog)
+        /// </summary>
+        public static Task<List<TransferHisModel>> GetTransferList(this IBNBaseService service)
+        {
+            return Task.Run(() => service.GetTransLog(null) ?? new List<TransferHisModel>());
+        }
+
+        /// <summary>
+        /// 某类 (0 储物柜, 1 门) 的柜门状态 (GetHardCardsStatus)
+        /// </summary>
+        public static LockerListModel GetLockers(this IBNBaseService service, int type)
+        {
+            var status = service.GetHardCardsStatus();
+            return new LockerListModel { Items = status == null ? new List<LockerModel>() : status.Values.Where(l => l.type == type).ToList() };
+        }
+    }
+}
