@@ -6,6 +6,7 @@ using BN_Base.Model.LockerAndDoorModel;
 using BN_Base.Model.TicketPrint;
 using BN_Base.Model.TodaySum;
 using BN_Base.Model.SellOut;
+using BN_Base.Net;
 using System;
 using System.Collections.Generic;
 using RoomModel = BN_Base.Model.JsAppoint.JsRoomModel;
@@ -54,19 +55,19 @@ namespace BN_Base.IServices.BNBaseService
         [MethodImpl(MethodImplOptions.NoInlining)]
         public List<RoomModel> GetRoomList(dynamic req)
         {
-            return default(List<RoomModel>);
+            return NetUtil.httpRequest<List<RoomModel>>("bnbase/getroomlist", HttpType.Post, req);
         }
 
         [MethodImpl(MethodImplOptions.NoInlining)]
         public JSStaffDetail GetStaffInfoByStaffNoOrStaffUid(dynamic req)
         {
-            return default(JSStaffDetail);
+            return NetUtil.httpRequest<JSStaffDetail>("bnbase/getstaffinfobystaffnoorstaffuid", HttpType.Post, req);
         }
 
         [MethodImpl(MethodImplOptions.NoInlining)]
         public HandCardInfoModel GetHardInfo(dynamic req)
         {
-            return default(HandCardInfoModel);
+            return NetUtil.httpRequest<HandCardInfoModel>("bnbase/gethardinfo", HttpType.Post, req);
         }
 
         [MethodImpl(MethodImplOptions.NoInlining)]
@@ -173,7 +174,7 @@ namespace BN_Base.IServices.BNBaseService
         [MethodImpl(MethodImplOptions.NoInlining)]
         public AuthLoginRes LoginMod(dynamic req)
         {
-            return default(AuthLoginRes);
+            return NetUtil.httpRequest<AuthLoginRes>("bnbase/loginmod", HttpType.Post, req);
         }
 
         [MethodImpl(MethodImplOptions.NoInlining)]
@@ -190,7 +191,7 @@ namespace BN_Base.IServices.BNBaseService
         [MethodImpl(MethodImplOptions.NoInlining)]
         public Dictionary<string, LockerModel> GetHardCardsStatus()
         {
-            return default(Dictionary<string, LockerModel>);
+            return NetUtil.httpRequest<Dictionary<string, LockerModel>>("bnbase/gethardcardsstatus", HttpType.Post, null);
         }
 
         /// <summary>
@@ -244,7 +245,7 @@ namespace BN_Base.IServices.BNBaseService
         [MethodImpl(MethodImplOptions.NoInlining)]
         public List<SysInfoCodeModel> GetSysCode(dynamic req)
         {
-            return default(List<SysInfoCodeModel>);
+            return NetUtil.httpRequest<List<SysInfoCodeModel>>("bnbase/getsyscode", HttpType.Post, req);
         }
         [MethodImpl(MethodImplOptions.NoInlining)]
         public JsAssignListRes GetAssignList()
@@ -270,7 +271,7 @@ namespace BN_Base.IServices.BNBaseService
         /// </summary>
         public List<TransferHisModel> GetTransLog(dynamic req)
         {
-            return default(List<TransferHisModel>);
+            return NetUtil.httpRequest<List<TransferHisModel>>("bnbase/gettranslog", HttpType.Post, req);
         }
 
         [MethodImpl(MethodImplOptions.NoInlining)]
