@@ -1,6 +1,6 @@
+using ICSharpCode.SharpZipLib.Core;
+using ICSharpCode.SharpZipLib.Zip;
 using System.IO;
-using System.IO.Compression;
-using System.Security.Cryptography;
 namespace FenreNo.SharpZipLib.Core
 {
 	public interface INameTransform

@@ -5,15 +5,10 @@ using System.Timers;
 using PrideTro.Views;
 using System.Windows;
 using System.Windows.Threading;
-using BN_Utils.Utils;
-using System.Media;
-using Newtonsoft.Json;
-using System.Management;
-using MaterialDesignThemes.Wpf;
 
 namespace PrideTro.ViewModel
 {
-    public class MainWindowViewModel : BaseViewModel
+    public partial class MainWindowViewModel : BaseViewModel
     {
         private string _WifiOn;
         private string _WifiOff;

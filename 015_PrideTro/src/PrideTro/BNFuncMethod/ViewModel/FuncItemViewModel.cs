@@ -4,7 +4,6 @@ using System.Collections.Generic;
 using System.Linq;
 using System.Threading.Tasks;
 using System.Windows.Controls;
-using BN_Base.Helpers;
 using BN_Base.Commands;
 using BN_Base.ViewModels;
 

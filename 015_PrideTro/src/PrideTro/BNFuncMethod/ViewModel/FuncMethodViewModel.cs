@@ -7,7 +7,6 @@ using System.Data;
 using System.Linq;
 using System.Threading.Tasks;
 using System.Windows.Controls;
-using BN_Base.Helpers;
 using BN_Base.Commands;
 using BN_Base.ViewModels;
 
@@ -31,6 +30,7 @@ namespace PrideTro.ViewModel
             set
             {
                 this._SourceFuncMenu = value;
+                OnPropertyChanged("SourceFuncMenu");
             }
         }
 
@@ -150,10 +150,13 @@ namespace PrideTro.ViewModel
                 this.vm.v_OnShowCustomerCommand(null);
             });
 
+            this.InitAuthCodeMap();
+            this.InitFuncMenu();
         }
 
         public void InitAuthCodeMap()
         {
+            this.AuthCodeMap = new Dictionary<string, string>();
             var temData = DbHandler.GetInstance().Query("select Descp,RightCode    from MethodRight");
             List<string> keyList = new List<string>();
             foreach (var item in temData.Tables[0].AsEnumerable())
@@ -176,6 +179,10 @@ namespace PrideTro.ViewModel
             new Task(async () => {
 
                 List<FuncItemViewModel> tempList = new List<FuncItemViewModel>();
+                foreach (var auth in this.AuthCodeMap)
+                {
+                    tempList.Add(new FuncItemViewModel(this) { FuncName = auth.Key, FuncCode = auth.Value, Obj = auth.Value });
+                }
                 SourceFuncMenu = new ObservableCollection<FuncItemViewModel>(tempList);
 
                 List<Dictionary<string, string>> dic_list = new List<Dictionary<string, string>>();
