@@ -1,7 +1,8 @@
-using BrivaLia.Model.JsAssign;
+using BN_Base.Model.JsAssign;
+using BDA01.Models;
 using System.Collections.Generic;
 
-namespace BrivaLia.Dto
+namespace BN_Base.Dto
 {
     public class JSStaffTypeListRes
     {

@@ -1,22 +1,14 @@
-using BN_Base.Common;
 using BN_Base.Dto;
-using BN_Base.Enum;
-using BN_Base.Hardware;
 using BN_Base.Model;
 using BN_Base.Model.ChgTpItem;
 using BN_Base.Model.JsAppoint;
-using BN_Base.Model.JsAssign;
 using BN_Base.Model.LockerAndDoorModel;
 using BN_Base.Model.TicketPrint;
 using BN_Base.Model.TodaySum;
 using BN_Base.Model.SellOut;
-using BN_Utils.Common.ModeChgStatus;
-using BN_Utils.Common.Network;
-using BN_Utils.Common.Network.RestSharpProxy;
-using BN_Utils.LocalLog;
-using BN_Utils.Models;
 using System;
 using System.Collections.Generic;
+using RoomModel = BN_Base.Model.JsAppoint.JsRoomModel;
 using System.Runtime.CompilerServices;
 
 namespace BN_Base.IServices.BNBaseService

@@ -1,9 +1,5 @@
-using BN_Base.Command;
 using BN_Base.Commands;
-using BN_Base.Common;
-using BN_Base.Entity;
 using BN_Base.IServices;
-using BN_Base.Services;
 using BN_Base.Views;
 using MaterialDesignThemes.Wpf;
 using System;

@@ -1,8 +1,4 @@
-using BN_Base.Configs;
-using BN_Base.Enum;
-using BN_Base.Helper;
 using BN_Base.Views;
-using BN_Base.Models;
 using BN_Base.ViewModel;
 using System;
 using System.Net.Http;
@@ -13,9 +9,6 @@ using System.Windows.Controls;
 using System.Windows.Input;
 using System.Windows.Media;
 using System.Security.Principal;
-using BN_Utils.LogHelper.Model;
-using BN_Utils.LogHelper.Helper;
-using BN_Base.WebAPI;
 
 namespace BN_Base.Views
 {

@@ -1,5 +1,5 @@
-using BrivaLia.IServices;
-using BrivaLia.Model;
+using BN_Base.IServices;
+using BN_Base.Model;
 using BN_Utils.Utils;
 using BN_Utils.Utils.HandCard;
 using System;
@@ -9,11 +9,10 @@ using System.Runtime.InteropServices;
 using System.Text;
 using System.Threading;
 using System.Threading.Tasks;
-using BrivaLia.Comm.Log;
 
-namespace BrivaLia.Comm.HandCardTypes
+namespace BN_Base.Comm.HandCardTypes
 {
-    using Log = BrivaLia.Comm.Log.Log;
+    using Log = BN_Utils.LogHelper;
 
     public partial class AS_Normal : IHandCardService
     {
@@ -83,7 +82,7 @@ namespace BrivaLia.Comm.HandCardTypes
                         {
                             IHandCardExecute writeExecute = this._BnService.CreateHandCardExecute(handCardInfo.HandType, handCardInfo);
 
-                            int result = SetCard(writeExecute.ToHandCardModel().RFID);
+                            int result = SetCard(ConvertHelper.HexString2Bytes(writeExecute.ToHandCardModel().RFID));
                             if (result != 0)
                             {
                                 this.ShowErrMsg("设置卡输入通道时发生错误-A!");
@@ -228,7 +227,7 @@ namespace BrivaLia.Comm.HandCardTypes
                     {
                         IHandCardExecute writeExecute = this._BnService.CreateHandCardExecute(handCardInfo.HandType, handCardInfo);
 
-                        int result = SetCard(writeExecute.ToHandCardModel().RFID);
+                        int result = SetCard(ConvertHelper.HexString2Bytes(writeExecute.ToHandCardModel().RFID));
                         if (result != 0)
                         {
                             this.ShowErrMsg("设置卡输入通道时发生错误-A!");

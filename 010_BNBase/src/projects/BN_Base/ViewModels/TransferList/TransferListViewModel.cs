@@ -1,14 +1,14 @@
 using BN_Base.Commands;
 using BN_Base.IServices;
 using BN_Base.Model;
-using BN_Base.Services;
 using BN_Base.Views;
 using System;
 using System.Collections.Generic;
 using System.Collections.ObjectModel;
 using System.Runtime.CompilerServices;
 using System.Windows;
-using System.Windows.Forms;
+
+using BN_Base.IServices.BNBaseService;
 
 namespace BN_Base.ViewModels.TransferList
 {
