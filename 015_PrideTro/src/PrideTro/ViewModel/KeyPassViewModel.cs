@@ -95,10 +95,10 @@ namespace PrideTro.ViewModel
         {
             this.View = view;
 
-            this.OnClickButtonCommand = new DelegateCommand(o => true);
+            this.OnClickButtonCommand = new DelegateCommand(null, o => true);
             this.OnClickButtonCommand.ExecuteAction = (o) => OnClickButton(o);
 
-            this.OnClickSubmitCommand = new DelegateCommand(o => true);
+            this.OnClickSubmitCommand = new DelegateCommand(null, o => true);
             this.OnClickSubmitCommand.ExecuteAction = (o) => OnClickSubmit(o);
         }
 
