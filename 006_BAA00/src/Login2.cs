@@ -1,7 +1,8 @@
 using BN_Base.Comm;
 using BN_Base.Commands;
 using BN_Base.ViewModels;
-using BN_Utils;
+using BN_Base.Dto;
+using BAA00.Services;
 using System;
 using System.Threading.Tasks;
 using System.Windows;
@@ -137,7 +138,9 @@ namespace Login2
 		{
 			this.ParentWindow = d;
 			this.LoginCommand = new DelegateCommand(p => this.LoginFunc(p), (o) => true);
-			this.CopyRight = "Copyright(C) 2020-" + DateTime.Now.Year.ToString() + "  DormeTro WPF Version-" + AppVersion.CurrentVersion.CurrentDefaultVersion;
+			this.BtnName = "登录";
+			this.ShowProgress = Visibility.Hidden;
+			this.CopyRight = "Copyright(C) 2020-" + DateTime.Now.Year.ToString() + "  DormeTro WPF Version-" + Common.CurrentVersion;
 		}
 
 		private async void LoginFunc(object d)
@@ -180,9 +183,14 @@ namespace Login2
 								this.ShowProgress = Visibility.Visible;
 								this.BtnName = "登陆中";
 								await Task.Factory.StartNew(this.StartTime);
+								// 登录, 保留会话 (令牌在 NetUtil, 登录员在 Common.userInfo), 进入主界面
+								AuthLoginRes res = await Task.Factory.StartNew(() => new BAA00Service().Login(username_input, password_input));
+								Common.userInfo = res.userInfo;
+								this.ParentWindow.DialogResult = true;
 							}
-							catch (BnException)
+							catch (BnException ex)
 							{
+								this.ErrMsg = ex.Message;
 								this.ShowProgress = Visibility.Hidden;
 								this.BtnName = "登录";
 							}

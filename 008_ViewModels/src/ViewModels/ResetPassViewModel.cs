@@ -1,15 +1,8 @@
 using System;
-using BN_Base.Commands;
-using BN_Base.Constant;
-using BN_Base.ViewModels;
-using System.Security.Cryptography;
-using BNManagerProject.Views;
+using BN_Base.Comm;
 using BN_Base.Encryption;
 using BAA00.IServices;
-using Newtonsoft.Json;
-using BAA00.DataModel;
-using BN_Utils;
-using BN_Base.Enums;
+using BAA00.Services;
 
 namespace BNManagerProject.ViewModel
 {
@@ -33,6 +26,8 @@ namespace BNManagerProject.ViewModel
         public ResetPassViewModel(BNManagerProject.Views.ResetPassView view)
         {
             this.view = view;
+            this.baa00Service = new BAA00Service();
+            this.OnSubmitCommand = new BN_Base.Commands.DelegateCommand(this.OnSubmit);
         }
 
         public async void OnSubmit(object obj)
@@ -40,7 +35,7 @@ namespace BNManagerProject.ViewModel
             string oldPasswd = MD5Helper.getMD5FromString(this.OldPasswd);
             string newPasswd = MD5Helper.getMD5FromString(this.NewPasswd);
             string confirmPasswd = MD5Helper.getMD5FromString(this.ConfirmPasswd);
-            string userName = GlobalStaticObj.CurrentAccount.Account;
+            string userName = Common.userInfo.code;
 
             if (this.NewPasswd != this.ConfirmPasswd)
             {

@@ -1,16 +1,9 @@
-using BN_Base.Constant;
-using BN_Base.ViewModels;
-using BN_Base.Commands;
 using System.ComponentModel;
-using BAA00.DataModel;
-using BN_Base.Enums;
-using System.Net.Http;
-using System.Net.Http.Headers;
 namespace BNManagerProject.ViewModel
 {
     public class ToolBarViewModel : BN_Base.ViewModels.BaseViewModel
     {
-        private string _content = "";
+        private object _content = "";
         private string _keyEnter = "";
         private string _param = "";
         private string _menuIcon = "";
@@ -21,7 +14,7 @@ namespace BNManagerProject.ViewModel
         private BN_Base.Commands.DelegateCommand _onBtnClickedCommand;
         private MainWindowViewModel _viewModel;
 
-        public string Content {
+        public object Content {
             get => _content;
             set
             {
@@ -96,6 +89,49 @@ namespace BNManagerProject.ViewModel
         {
             this.viewModel = viewModel;
         }
+
+        public ToolBarViewModel()
+        {
+        }
+
+        #region 主界面的菜单项
+        private string _title = "";
+        private string _location = "";
+        private System.Windows.Visibility _isVisible = System.Windows.Visibility.Visible;
+
+        /// <summary>
+        /// 菜单名称
+        /// </summary>
+        public string Title { get => _title; set { _title = value; OnPropertyChanged(new PropertyChangedEventArgs("Title")); } }
+        /// <summary>
+        /// 视图位置 (模块路由或视图名, 与 mqtt 的主题对应)
+        /// </summary>
+        public string Location { get => _location; set { _location = value; OnPropertyChanged(new PropertyChangedEventArgs("Location")); } }
+        /// <summary>
+        /// 图标字符
+        /// </summary>
+        public string IconCls { get; set; }
+        public string BackgroundColor { get; set; }
+        public string BackgroundColor2 { get; set; }
+        public string BorderColor { get; set; }
+        public System.Windows.Visibility IsVisible { get => _isVisible; set { _isVisible = value; OnPropertyChanged(new PropertyChangedEventArgs("IsVisible")); } }
+        /// <summary>
+        /// 视图正在操作 (打印等) 时不刷新
+        /// </summary>
+        public bool IsOpreationing { get; set; }
+        /// <summary>
+        /// 未选中时收到 mqtt 更新, 选中时再刷新
+        /// </summary>
+        public bool IsMqttUpdate { get; set; }
+        /// <summary>
+        /// 视图的上下文, 收到 mqtt 更新时刷新
+        /// </summary>
+        public ISecondaryViewModel SecondaryViewModel { get; set; }
+        /// <summary>
+        /// 选中的前台自助点单号
+        /// </summary>
+        public SelfPlaceViewModel SelfPlaceViewModel { get; set; }
+        #endregion
         
 
     }

@@ -1,6 +1,5 @@
 using System.Windows;
 using BAA00.ViewModels;
-using BAA00_Shared;
 
 namespace BAA00.Views
 {

@@ -1,7 +1,6 @@
 using System.Windows;
 using System.Windows.Input;
 using Login2;
-using BAA00_Shared;
 
 namespace BAA00.Views
 {

@@ -1,6 +1,5 @@
 using BN_Base.Model;
-using System.Net.Http;
-using SystemConfigure;
+using ToolBarModel = BNManagerProject.ViewModel.ToolBarViewModel;
 
 
 namespace BNManagerProject.Models

@@ -6,17 +6,10 @@ using System.Threading.Tasks;
 using System.Windows;
 
 using BN_Base.Commands;
-using BN_Base.Controls;
 using BN_Base.ViewModels;
 using BAA00.Models;
 using BNManagerProject.Views;
-using SystemConfigure;
-using Newtonsoft.Json.Linq;
-using BN_Base.Util;
-using BusinessControlUtils;
-using System.Net.Http;
-using Lierda.WPFHelper;
-using Newtonsoft.Json;
+using BN_Utils.Utils;
 
 namespace BNManagerProject.ViewModel
 {
@@ -264,6 +257,7 @@ namespace BNManagerProject.ViewModel
                     this._isVisDownLoading = "True";
                     this._downLoadingText = "更新文件下载中";
                     this._isVisClose = "false";
+                    this.OnPropertyChanged(string.Empty);
                     return true;
                 })).ToString();
                 this.DownloadUpdateFile3();
@@ -275,6 +269,7 @@ namespace BNManagerProject.ViewModel
                     this._isVisbutton = "True";
                     this._isVisbtn1 = "True";
                     this._isVisDownLoading = "False";
+                    this.OnPropertyChanged(string.Empty);
                     return true;
                 })).ToString();
                 this.ShowErrMsg("和服务器连接中断！");
@@ -320,6 +315,7 @@ namespace BNManagerProject.ViewModel
                             DispatcherHelper.CallOnUIThread(async delegate
                             {
                                 this.UpdateProcess(current, total);
+                                this.OnPropertyChanged(string.Empty);
                                 return true;
                             });
                         });
@@ -341,6 +337,7 @@ namespace BNManagerProject.ViewModel
                                 this._isVisbutton = "True";
                                 this._isVisbtn1 = "True";
                                 this._isVisDownLoading = "False";
+                                this.OnPropertyChanged(string.Empty);
                                 return true;
                             });
                         }
@@ -359,6 +356,7 @@ namespace BNManagerProject.ViewModel
                         this._isVisbtn1 = "True";
                         this._isVisDownLoading = "False";
                         this.ShowErrMsg(ex.Message);
+                        this.OnPropertyChanged(string.Empty);
                         return true;
                     });
                     return;
@@ -405,6 +403,7 @@ namespace BNManagerProject.ViewModel
                               this._isVisbutton = "True";
                               this._isVisbtn1 = "True";
                               this._isVisDownLoading = "False";
+                              this.OnPropertyChanged(string.Empty);
                               return true;
                           });
                       }, delegate (long position, long total, long current, int state, Exception error)
@@ -419,6 +418,7 @@ namespace BNManagerProject.ViewModel
                                {
                                    this.ShowErrMsg(ex.Message);
                                }
+                               this.OnPropertyChanged(string.Empty);
                                return true;
                            });
                        });
@@ -434,6 +434,7 @@ namespace BNManagerProject.ViewModel
                             this._isVisDownLoading = "False";
                             this.ShowErrMsg(ex.Message);
                         }
+                        this.OnPropertyChanged(string.Empty);
                         return true;
                     });
                 }

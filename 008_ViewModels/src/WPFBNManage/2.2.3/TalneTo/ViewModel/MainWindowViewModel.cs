@@ -1,30 +1,23 @@
 using BAA00.IServices;
 using BAA00.Models;
 using BAA00.Services;
-using BN_Base.Components;
 using BN_Base.ViewModels;
-using BN_Utils.IServices;
+using BN_Utils;
 using BN_Utils.Services;
 using BN_Utils.Utils;
 using BNManagerProject.Models;
 using BNManagerProject.Views;
-using Certpub;
-using Lierda.WPFHelper.WPFDialog;
 using MaterialDesignThemes.Wpf;
 using Newtonsoft.Json;
 using Newtonsoft.Json.Linq;
-using SystemConfigure.Models;
-using SystemConfigure.models;
 using System;
 using System.Collections;
 using System.Collections.Concurrent;
 using System.Collections.Generic;
 using System.Collections.ObjectModel;
-using System.Dynamic;
 using System.IO;
 using System.Linq;
 using System.Net.Http;
-using System.Runtime.CompilerServices;
 using System.Runtime.InteropServices;
 using System.Threading;
 using System.Threading.Tasks;
@@ -35,7 +28,7 @@ namespace BNManagerProject.ViewModel {
     /// <summary>
     /// MainWindow的上下文，主要实现加载右键渲染视图
     /// </summary>
-    public class MainWindowViewModel : BaseViewModel, IMqttFuncInterface {
+    public partial class MainWindowViewModel : BaseViewModel, IMqttFuncInterface {
         #region 变量声明
         ObservableCollection<ToolBarViewModel> _sourceCollection;//视图模型的集合
         ObservableCollection<SelfPlaceViewModel> _sourceSelfPlace;//视图模型的集合
@@ -324,6 +317,7 @@ namespace BNManagerProject.ViewModel {
             try
             {
                 SourceCollection = new ObservableCollection<ToolBarViewModel>();
+                InitPartToolBars();//各部分的入口
                 if (GetConfigValue("ren_qi_all_view") == "Y")
                 {
                     SourceCollection.Add(new ToolBarViewModel()
@@ -1420,7 +1414,7 @@ namespace BNManagerProject.ViewModel {
                 }
                 else
                 {
-                    this.SourceCollection.Where(story => story.Title == "4321星河大厅").FirstOrDefault().IsSelected = true;
+                    (this.SourceCollection.Where(story => story.Title == "4321星河大厅").FirstOrDefault() ?? new ToolBarViewModel()).IsSelected = true;
                 }
                 if (GetConfigValue("gty_ordering_open").ToLower() == "y")
                 {
@@ -1585,11 +1579,13 @@ namespace BNManagerProject.ViewModel {
             var yds = notices.Where(d => d.DELMARK == 1).OrderBy(d => d.DELDATE).ToList();
             dys.ForEach(d =>
             {
+                SourceNotice.Add(d);
                 tysubView(d);
             });
             yds.ForEach(d =>
             {
                 d.ST = d.DELDATE;
+                SourceNotice.Add(d);
                 tysubView(d);
             });
         }

@@ -1,4 +1,5 @@
 using System;
+using System.Collections;
 using System.Collections.Generic;
 using System.ComponentModel;
 using BN_Base.Comm;
@@ -9,6 +10,11 @@ using System.Runtime.CompilerServices;
 namespace BN_Base.ViewModels {
     public class BaseViewModel : INotifyPropertyChanged {
         public event PropertyChangedEventHandler PropertyChanged;
+
+        /// <summary>
+        /// 已弹出的提示 (键: 来源 + 时间)
+        /// </summary>
+        public static IDictionary TipsDictionary { get; } = Hashtable.Synchronized(new Hashtable());
         [MethodImpl(MethodImplOptions.NoInlining)]
         public void RaisePropertyChanged([CallerMemberName] string propertyName = null) {
             var handler = PropertyChanged;

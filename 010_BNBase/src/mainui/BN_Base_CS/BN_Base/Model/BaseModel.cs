@@ -12,6 +12,10 @@ namespace BN_Base.Model
         {
             PropertyChanged?.Invoke(this, new PropertyChangedEventArgs(propertyName));
         }
+        public void NotifyPropertyChanged([CallerMemberName] string propertyName = null)
+        {
+            RaisePropertyChanged(propertyName);
+        }
         public virtual bool SetProperty<T>(ref T member, T value, [CallerMemberName] string propertyName = null)
         {
             bool isSet;

@@ -1,0 +1,68 @@
+using System.Configuration;
+using System.Runtime.CompilerServices;
+using System.Windows;
+using System.Windows.Threading;
+using BAA00.Views;
+using BN_Base.Comm;
+using BN_Base.Net;
+using BN_Utils;
+using BN_Utils.Utils;
+using BNManagerProject.Views;
+
+namespace BNManagerProject
+{
+    /// <summary>
+    /// 程序: 读设置 → BnApplication → 登录 → 主界面
+    /// </summary>
+    public partial class App : BN_Base.App
+    {
+        protected override void OnStartup(StartupEventArgs e)
+        {
+            base.OnStartup(e);
+            this.DispatcherUnhandledException += OnDispatcherUnhandledException;
+            LoadSettings();
+            // 错误处理与接口 (BnApplication 的静态构造)
+            RuntimeHelpers.RunClassConstructor(typeof(BnApplication).TypeHandle);
+            // 读卡器 (手牌/员工卡/会员卡): 按设置选择驱动的工厂 (BN_Base) 在此调用一次
+
+            if (new LoginView().ShowDialog() == true)
+            {
+                this.ShutdownMode = ShutdownMode.OnMainWindowClose;
+                this.MainWindow = new MainWindow();
+                this.MainWindow.Show();
+            }
+            else
+            {
+                this.Shutdown();
+            }
+        }
+
+        /// <summary>
+        /// 程序设置 (BN_SAAS.exe.config): 服务端, 版本, mqtt
+        /// </summary>
+        private static void LoadSettings()
+        {
+            var settings = ConfigurationManager.AppSettings;
+            NetUtil.ServerUrl = settings["ServerUrl"] ?? NetUtil.ServerUrl;
+            Common.baseUrl = NetUtil.ServerUrl;
+            Common.CurrentVersion = settings["CurrentVersion"];
+            Common.mqttUrl = settings["mqttUrl"] ?? Common.mqttUrl;
+            Common.mqttUserName = settings["mqttUserName"] ?? Common.mqttUserName;
+            Common.mqttPassword = settings["mqttPassword"] ?? Common.mqttPassword;
+            if (int.TryParse(settings["mqttPort"], out int port))
+            {
+                Common.mqttPort = port;
+            }
+            MqttNetApi.DefaultIP = Common.mqttUrl;
+            MqttNetApi.DefaultPort = Common.mqttPort;
+            MqttNetApi.DefaultUserName = Common.mqttUserName;
+            MqttNetApi.DefaultPassword = Common.mqttPassword;
+        }
+
+        private void OnDispatcherUnhandledException(object sender, DispatcherUnhandledExceptionEventArgs e)
+        {
+            LogHelper.Error("未处理的异常", e.Exception);
+            e.Handled = true;
+        }
+    }
+}

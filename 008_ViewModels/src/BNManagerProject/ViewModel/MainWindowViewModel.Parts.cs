@@ -1,0 +1,52 @@
+using System;
+using System.Reflection;
+using BN_Base.Comm;
+using BN_Utils;
+
+namespace BNManagerProject.ViewModel
+{
+    /// <summary>
+    /// 各部分的入口视图加入菜单
+    /// </summary>
+    public partial class MainWindowViewModel
+    {
+        /// <summary>
+        /// 一行一个部分: AddPart(路由, 菜单名称, () => new 入口视图());
+        /// </summary>
+        void InitPartToolBars()
+        {
+        }
+
+        /// <summary>
+        /// 加入部分的入口: 键为模块路由 (BN_Base.Comm.Modules), 设置中该键为 N 时不显示
+        /// </summary>
+        void AddPart(Modules module, string title, Func<object> view)
+        {
+            AddPart(typeof(Modules).GetField(module.ToString()).GetCustomAttribute<ValueAttribute>().Value, title, view);
+        }
+
+        /// <summary>
+        /// 加入部分的入口: 键为路由 (无模块路由的部分用其名, 如 "/foodctrl")
+        /// </summary>
+        void AddPart(string route, string title, Func<object> view)
+        {
+            if (GetConfigValue(route, "Y") == "N")
+                return;
+            try
+            {
+                SourceCollection.Add(new ToolBarViewModel()
+                {
+                    IsSelected = false,
+                    Title = title,
+                    Location = route,
+                    IconCls = "\ue604",
+                    Content = view()
+                });
+            }
+            catch (Exception ex)
+            {
+                LogHelper.Instance.Error("加载[" + title + "]出错", ex);
+            }
+        }
+    }
+}

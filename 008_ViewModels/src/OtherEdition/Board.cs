@@ -1,0 +1,25 @@
+// 另一版本 (餐饮/零售) 的菜单视图: 首次提交中没有, 在本程序中不显示内容
+using System.Windows.Controls;
+
+namespace BNManagerProject.Board
+{
+    public class FetchMealView : UserControl
+    {
+    }
+
+    public class MakeFoodBoardView : UserControl
+    {
+    }
+
+    public class PrintHandleBoardView : UserControl
+    {
+    }
+
+    public class PrintHandleBoardView2 : UserControl
+    {
+    }
+
+    public class TableIpControlView : UserControl
+    {
+    }
+}

@@ -1,0 +1,10 @@
+// 另一版本 (餐饮/零售) 的菜单视图: 首次提交中没有, 在本程序中不显示内容
+using System.Windows.Controls;
+
+namespace BNManagerProject.HJKGHGL
+{
+    public class PanelForm_Template : UserControl
+    {
+        public string Code { get; set; }
+    }
+}
