@@ -34,6 +34,14 @@ namespace BN_Utils.Helpers
             }
         }
 
+        /// <summary>
+        /// 汇总对账按钮的文字
+        /// </summary>
+        public static string GetUpAccountString()
+        {
+            return "汇总对账";
+        }
+
         public static void CloseLoading()
         {
             if (DialogHost.IsDialogOpen(RootDialog))

@@ -14,5 +14,28 @@ namespace BN_Utils.Utils
         public static void Error(string msg, Exception ex) => LogHelper.Error(msg, ex);
 
         public static void Error(Exception ex, string msg) => LogHelper.Error(msg, ex);
+
+        public enum LogType
+        {
+            Debug,
+            Info,
+            Error
+        }
+
+        /// <summary>
+        /// 带出处 (类, 方法) 的日志
+        /// </summary>
+        public static void LogTxt(LogType type, string cls, string method, string msg, Exception ex)
+        {
+            string text = cls + "." + method + " " + msg;
+            if (type == LogType.Error || ex != null)
+            {
+                LogHelper.Error(text, ex);
+            }
+            else
+            {
+                LogHelper.Info(text);
+            }
+        }
     }
 }

@@ -24,6 +24,7 @@ namespace BCA01.ViewModels
         public double MaxNum
         {
             get { return _MaxNum; }
+            set { _MaxNum = value; }
         }
 
         DelegateCommand _OnClickSubmitCommand;
@@ -42,12 +43,17 @@ namespace BCA01.ViewModels
             set { _view = value; OnPropertyChanged(); }
         }
 
+        /// <summary>
+        /// 关闭 (不确定)
+        /// </summary>
+        public DelegateCommand OnCloseWindowCommand { get; set; }
+
         #endregion
         public RefundNumViewModel(RefundNumView view)
         {
             this.view = view;
             this.OnCloseWindowCommand = new DelegateCommand(OnSingleCallBack);
-            _OnClickSubmitCommand = new DelegateCommand(OnClickSubmit);
+            _OnClickSubmitCommand = new DelegateCommand(o => OnClickSubmit(o as string));
         }
 
         private void OnSingleCallBack(object d)

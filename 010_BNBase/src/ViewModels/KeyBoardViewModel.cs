@@ -71,6 +71,13 @@ namespace BN_Base.ViewModels {
             set { _bnService = value; base.RaisePropertyChanged(); }
         }
 
+        /// <summary>
+        /// 点击确定后执行 (resultText 为输入的内容)
+        /// </summary>
+        public Action AfterClickAction { get; set; }
+
+        public string resultText => InputNo;
+
         public KeyboardView view {
             [MethodImpl(MethodImplOptions.NoInlining)]
             get { return _view; }
@@ -121,6 +128,7 @@ namespace BN_Base.ViewModels {
         private void Submit(object d) {
             string buttonName = d.ToString();
             view.InputNo = InputNo;
+            AfterClickAction?.Invoke();
             if (buttonName.Equals("Submit")) {
                 if (view.IsVisible) {
                     view.OnCloseAsTrue();

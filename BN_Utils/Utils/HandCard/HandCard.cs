@@ -22,7 +22,10 @@ namespace BN_Utils.Utils.HandCard
                 { "HandCardInfo", this },
                 { "raw", this.rfid },
                 { "rfid", this.rfid },
-                { "handCard", this.rfid }
+                { "handCard", this.rfid },
+                { "CardNo", this.rfid },
+                { "CardUid", this.rfid },
+                { "Authority", null }
             };
         }
     }

@@ -28,5 +28,17 @@ namespace BCA01.Dto
         {
             get; set;
         }
+
+        /// <summary>
+        /// 服务费 (大于 0 时用它, 否则用系统服务费)
+        /// </summary>
+        public double ServiceCharge { get; set; }
+
+        public double SysServiceCharge { get; set; }
+
+        /// <summary>
+        /// 服务费类型: 0 比例, 其他 金额
+        /// </summary>
+        public int ServiceChargeType { get; set; }
     }
 }

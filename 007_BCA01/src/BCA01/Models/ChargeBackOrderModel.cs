@@ -1,18 +1,7 @@
 using System;
 
-using System.Windows;
-using System.Windows.Controls;
-
-using MaterialDesignThemes.Wpf;
-
-using Utility.Tool.Controls.Helpers;
-using Utility.Tool.Controls.Views;
-
 using BN_Base.Commands;
 using BN_Base.ViewModels;
-using BN_Base.Helpers;
-
-using BN_Utils.Helpers;
 
 namespace BCA01.Models
 {

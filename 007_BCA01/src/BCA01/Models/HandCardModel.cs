@@ -1,3 +1,5 @@
+using Newtonsoft.Json;
+
 namespace BCA01.Models
 {
     public class HandCardModel
@@ -18,6 +20,31 @@ namespace BCA01.Models
 
         private string _room_Id = null;
         public string room_id { get => this._room_Id; set => this._room_Id = value; }
+
+        #endregion
+
+        #region 认卡状态
+
+        /// <summary>
+        /// 刷到的手牌卡号
+        /// </summary>
+        [JsonIgnore]
+        public string HtmlContent { get; set; }
+
+        /// <summary>
+        /// 读卡是否开启
+        /// </summary>
+        [JsonIgnore]
+        public bool IsOpen { get; set; }
+
+        [JsonIgnore]
+        public string ErrMsg { get; set; }
+
+        /// <summary>
+        /// 卡的内码
+        /// </summary>
+        [JsonIgnore]
+        public string CardUid { get; set; }
 
         #endregion
     }

@@ -1,6 +1,3 @@
-using BN_Utils.Helpers;
-using BN_Utils.DataProvider;
-
 namespace BCA01.Models
 {
     public class PrintItem

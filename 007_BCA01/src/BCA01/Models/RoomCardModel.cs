@@ -1,3 +1,5 @@
+using Newtonsoft.Json;
+
 namespace BCA01.Models
 {
     public class RoomCardModel
@@ -6,5 +8,8 @@ namespace BCA01.Models
         {
             get; set;
         }
+
+        [JsonIgnore]
+        public string CardNo { get => this.cardno; set => this.cardno = value; }
     }
 }

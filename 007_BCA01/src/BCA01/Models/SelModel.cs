@@ -1,3 +1,5 @@
+using Newtonsoft.Json;
+
 namespace BCA01.Models
 {
     public class SelModel
@@ -10,6 +12,9 @@ namespace BCA01.Models
         {
             get; set;
         }
+
+        [JsonIgnore]
+        public string SelName { get => this.name; set => this.name = value; }
     }
 
 }

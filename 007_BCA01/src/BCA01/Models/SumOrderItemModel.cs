@@ -1,3 +1,5 @@
+using Newtonsoft.Json;
+
 namespace BCA01.Models
 {
     public class SumOrderItemModel
@@ -34,5 +36,22 @@ namespace BCA01.Models
         {
             get; set;
         }
+
+        /// <summary>
+        /// 所属营业区域
+        /// </summary>
+        [JsonIgnore]
+        public string m_area_name { get; set; }
+
+        [JsonIgnore]
+        public double AMOUNT { get => this.amount; set => this.amount = value; }
+
+        [JsonIgnore]
+        public double BUSSINESS_NO { get => this.num; set => this.num = value; }
+
+        /// <summary>
+        /// 收件类型: 0 体系件, 其他 散件
+        /// </summary>
+        public int RECEPT_TYPE { get; set; }
     }
 }

@@ -1,3 +1,5 @@
+using Newtonsoft.Json;
+
 namespace BCA01.Models
 {
     public class TagModel
@@ -19,5 +21,14 @@ namespace BCA01.Models
         {
             get; set;
         }
+
+        [JsonIgnore]
+        public long TagNum { get => this.id; set => this.id = value; }
+
+        [JsonIgnore]
+        public string TagName { get => this.name; set => this.name = value; }
+
+        [JsonIgnore]
+        public int MulFlg { get => this.mulFlg; set => this.mulFlg = value; }
     }
 }

@@ -5,6 +5,7 @@ using System.Collections.ObjectModel;
 using BCA01.Views;
 using System.Windows;
 using BN_Base.Model;
+using BN_Base.Comm;
 
 namespace BCA01.ViewModels
 {
@@ -40,7 +41,8 @@ namespace BCA01.ViewModels
         {         
             _view = view;
             List<WorkAreaInfoViewModel> logicalTypeVms = new List<WorkAreaInfoViewModel>();
-            SourceSelArea = null;
+            Common.workAreaList.ForEach(a => logicalTypeVms.Add(new WorkAreaInfoViewModel(this, a)));
+            SourceSelArea = new ObservableCollection<WorkAreaInfoViewModel>(logicalTypeVms);
 
             if (logicalTypeVms.Count > 0)
                 SelectItem = logicalTypeVms[0].model;

@@ -29,7 +29,7 @@ namespace BCA01.ViewModels
         /// </summary>
         public string StaffNo
         {
-            get { return staffModel.staff_code; }
+            get { return staffModel.staffNo; }
         }
 
         /// <summary>
@@ -37,7 +37,7 @@ namespace BCA01.ViewModels
         /// </summary>
         public string StaffName
         {
-            get { return staffModel.staff_name; }
+            get { return staffModel.staffName; }
         }
 
         /// <summary>

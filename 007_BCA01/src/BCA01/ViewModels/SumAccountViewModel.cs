@@ -6,6 +6,7 @@ using BCA01.Models;
 using BCA01.Views;
 using System.Windows;
 using BN_Base.Commands;
+using BCA01.IService;
 
 namespace BCA01.ViewModels
 {
@@ -158,7 +159,7 @@ namespace BCA01.ViewModels
         /// <summary>
         /// 打印时的数据集合
         /// </summary>
-        public Dictionary<string, object> PrintDataDic { get; set; }
+        public Dictionary<string, object> PrintDataDic { get; set; } = new Dictionary<string, object> { { "AreaCode", string.Empty } };
 
         private IService.IBCA01Service clientService
         {
@@ -197,7 +198,7 @@ namespace BCA01.ViewModels
         public SumAccountViewModel(SumAccountView view)
         {
             this.view = view;
-            clientService = BN_Base.Utils.ControlTools.GetService<IService.IBCA01Service>();
+            clientService = new IService.BCA01Service.BCA01Service();
             OnClickSubmitCommand = new DelegateCommand(OnClickSubmit);
 
             OnClickSubmit(null);

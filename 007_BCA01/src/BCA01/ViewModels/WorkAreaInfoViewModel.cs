@@ -1,7 +1,7 @@
 using BN_Base.Commands;
 using BN_Base.Model;
 using BN_Base.ViewModels;
-using BN_Utils;
+using BN_Utils.Utils;
 using System;
 
 namespace BCA01.ViewModels
@@ -48,7 +48,10 @@ namespace BCA01.ViewModels
 
         private void OnSelAreaCommand(object d)
         {
-            Logger.LogTxt(Logger.LogType.Debug, "SelectSelAreaViewModel", "OnSelAreaCommand", "选择工作区域: " + this.model.Name, null);
+            Logger.LogTxt(Logger.LogType.Debug, "SelectSelAreaViewModel", "OnSelAreaCommand", "选择工作区域: " + this.model.areaName, null);
+            this.viewModel.SelectItem = this.model;
+            this.viewModel.view.selectedWorkArea = this.model;
+            this.viewModel.view.OnCloseWindow();
         }
     }
 }

@@ -4,9 +4,7 @@ namespace BCA01.Views
     using System.Windows;
     using System.Windows.Controls;
     using BCA01.ExtensionMethods;
-    using BN_Base.Consts;
-    using BN_Base.Logging;
-    using BN_Base.Models.Globals;
+    using Log = BN_Utils.LogHelper;
 
     /// <summary>
     /// 数量を変更、もしくは返品数を指定する画面
@@ -17,6 +15,11 @@ namespace BCA01.Views
         /// 入力数量
         /// </summary>
         public double refundNum { get; set; }
+
+        /// <summary>
+        /// 数字键盘关闭时的回调 (true: 确定)
+        /// </summary>
+        public Action<object> EndCallBack { get; set; }
 
         /// <summary>
         /// コンストラクタ

@@ -2,8 +2,7 @@ namespace BCA01.Views
 {
     using System;
     using System.Windows;
-    using BCA01.ExtensionMethods;
-    using BN_Base.Logging;
+    using Log = BN_Utils.LogHelper;
 
     /// <summary>
     /// RemarkView.xaml の相互作用ロジック

@@ -3,9 +3,6 @@ namespace BCA01.Views
     using System;
     using System.Windows;
     using System.Windows.Input;
-    using BN_Base.Logging;
-    using BN_Base.Models;
-    using BN_Base.Models.Globals;
 
     /// <summary>
     /// テーブル選択を行う画面
@@ -23,6 +20,7 @@ namespace BCA01.Views
         public SelectSelAreaView()
         {
             this.InitializeComponent();
+            this.DataContext = new ViewModels.SelectSelAreaViewModel(this);
         }
 
         /// <summary>

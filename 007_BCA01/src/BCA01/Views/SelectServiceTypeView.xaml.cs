@@ -3,7 +3,7 @@ namespace BCA01.Views
     using System;
     using System.Windows;
     using System.Windows.Input;
-    using BN_Base.Logging;
+    using Log = BN_Utils.LogHelper;
 
     /// <summary>
     /// サービス区分選択画面

@@ -4,7 +4,7 @@ namespace BCA01.Views
     using System.Windows;
     using System.Windows.Controls;
     using System.Windows.Input;
-    using BN_Base.Logging;
+    using Log = BN_Utils.LogHelper;
 
     /// <summary>
     /// SumAccountView.xaml の相互作用ロジック

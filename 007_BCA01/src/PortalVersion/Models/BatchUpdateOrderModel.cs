@@ -1,3 +1,5 @@
+using System.Collections.Generic;
+
 namespace BCA01.Models
 {
     /// <summary>
@@ -46,5 +48,34 @@ namespace BCA01.Models
             set { _mode = value; }
         }
 
+
+        /// <summary>
+        /// 要修改的订单
+        /// </summary>
+        public List<OrderTemp> aryUpd { get; set; }
+
+        /// <summary>
+        /// 批量修改的存储过程语句
+        /// </summary>
+        public string sqlCmd { get; set; }
+
+        /// <summary>
+        /// 一笔要修改的订单
+        /// </summary>
+        public class OrderTemp
+        {
+            public string TransDate { get; set; }
+
+            public string TransTime { get; set; }
+
+            public string ReMark { get; set; }
+
+            public string OrderId { get; set; }
+        }
+
+        /// <summary>
+        /// 建立的订单号
+        /// </summary>
+        public string orderId { get; set; }
     }
 }

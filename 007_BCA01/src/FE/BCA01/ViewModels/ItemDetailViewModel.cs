@@ -1,13 +1,8 @@
 using BCA01.Models;
-using BN_Base.Action;
 using BN_Base.ViewModels;
-using BN_Utils.StaticData;
-using Newtonsoft.Json;
-using ProtoItem;
 using System;
-using Utility.Tool.Controls;
 using BN_Base.Commands;
-using Utility.Tool.Controls.Action;
+using System.Collections.Generic;
 
 namespace BCA01.ViewModels
 {
@@ -22,6 +17,7 @@ namespace BCA01.ViewModels
         public string ItemName
         {
             get { return itemModel == null ? "" : itemModel.ProductName; }
+            set { itemModel.ProductName = value; }
         }
         public string ItemUnit
         {
@@ -62,7 +58,46 @@ namespace BCA01.ViewModels
 
         private void OnSelectItemFunc()
         {
-            viewModel.sellItemCVS.Add(itemModel);
+            viewModel.AddNewOrder(this);
         }
+
+        #region 认退单用的商品
+
+        public ItemDetailViewModel() : this(null, new ItemModel())
+        {
+        }
+
+        public string ItemId { get => this.itemModel.id; set => this.itemModel.id = value; }
+
+        public string TypeId { get => this.itemModel.typeId; set => this.itemModel.typeId = value; }
+
+        public double SalePrice { get => this.itemModel.price; set => this.itemModel.price = value; }
+
+        /// <summary>
+        /// 商品
+        /// </summary>
+        public string ItemNo { get; set; }
+
+        public string PluNo { get; set; }
+
+        public string ItemTypeName { get; set; }
+
+        public double Qty { get; set; }
+
+        public string AreaId { get; set; }
+
+        public int Seq { get; set; }
+
+        /// <summary>
+        /// 是否套餐 (多于一笔已订商品)
+        /// </summary>
+        public bool IsCombo { get; set; }
+
+        /// <summary>
+        /// 该商品的已订商品
+        /// </summary>
+        public List<OrderItemModel> OrderItems { get; set; } = new List<OrderItemModel>();
+
+        #endregion
     }
 }

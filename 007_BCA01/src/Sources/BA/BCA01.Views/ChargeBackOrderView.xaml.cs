@@ -1,6 +1,7 @@
 using System.Windows;
 using System.Windows.Controls;
 using BCA01.ViewModels;
+using ChargeBackOrderViewModel = BCA01.Models.ChargeBackOrderModel;
 
 namespace BCA01.Views
 {
@@ -14,7 +15,7 @@ namespace BCA01.Views
             this.DataContext = new
 
                               {
-                                  vm = new ChargeBackOrderViewModel(this.OnCloseFunc)
+                                  vm = new ChargeBackOrderViewModel(o => this.OnCloseFunc())
                               };
             this.InitializeComponent();
         }

@@ -17,6 +17,7 @@ namespace BCA01.Views
         public DeskNoView()
         {
             this.InitializeComponent();
+            this.DataContext = new DeskNoViewModel(this);
         }
 
         private void Window_KeyDown(object sender, KeyEventArgs e)

@@ -2,17 +2,12 @@ using System;
 using System.Collections.Generic;
 using System.Collections.ObjectModel;
 using BN_Base.Commands;
-using BN_Base.Services;
 using BN_Base.ViewModels;
-using BCA01.Services;
 using BCA01.Views;
 using BN_Utils;
 using System.Windows;
-using BCA01.Enums;
 using BN_Base;
-using BN_Base.UIExtension;
 using Newtonsoft.Json;
-using BN_Base.Converter;
 using Point = System.Windows.Point;
 using Rect = System.Windows.Rect;
 using Size = System.Windows.Size;
@@ -90,5 +85,22 @@ namespace BCA01.ViewModels
         private void LoadDish()
         {
         }
+
+        #region 新单商品 (认退单)
+
+        public ItemViewModel() : this(null)
+        {
+        }
+
+        /// <summary>
+        /// 商品码
+        /// </summary>
+        public string ItemCode { get => this.ItemId; set => this.ItemId = value; }
+
+        public double SalePrice { get => this.ItemPrice; set => this.ItemPrice = value; }
+
+        public double Qty { get => this.ItemNum; set => this.ItemNum = value; }
+
+        #endregion
     }
 }

@@ -18,14 +18,29 @@ namespace BCA01.ViewModels
             set { model_ = value; }
         }
 
-        public string ItemName { get { return model_.ItemName; } }
-        public double ItemNum { get { return model_.ItemNum; } }
-        public double ItemPrice { get { return model_.ItemPrice; } }
-        public string ItemUnit { get { return model_.ItemUnit; } }
-        public double ItemAmount { get { return model_.ItemAmount; } }
+        public string ItemName { get { return model_.name; } }
+        public double ItemNum { get { return model_.num; } }
+        public double ItemPrice { get { return model_.price; } }
+        public string ItemUnit { get { return model_.unit; } }
+        public double ItemAmount { get { return model_.amount; } }
 
         public SumOrderItemViewModel()
         {
         }
+
+        /// <summary>
+        /// 一种收件类型的明细
+        /// </summary>
+        public SumOrderItemViewModel(System.Collections.Generic.List<SumOrderItemModel> items)
+        {
+            this.Items = items;
+        }
+
+        /// <summary>
+        /// 收件类型 (体系件 / 散件)
+        /// </summary>
+        public string ReceptName { get; set; }
+
+        public System.Collections.Generic.List<SumOrderItemModel> Items { get; }
     }
 }

@@ -12,6 +12,7 @@ using BCA01.Models;
 
 using BCA01.IService;
 using CurrentContext = BCA01.Utils.AppContext;
+using logger = BN_Utils.LogHelper;
 namespace BCA01.ViewModels
 {
     public class TagViewModel : BaseViewModel

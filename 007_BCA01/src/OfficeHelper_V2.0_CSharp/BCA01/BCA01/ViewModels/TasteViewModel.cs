@@ -11,6 +11,7 @@ using BCA01.Models;
 
 using BCA01.IService;
 using CurrentContext = BCA01.Utils.AppContext;
+using logger = BN_Utils.LogHelper;
 
 namespace BCA01.ViewModels
 {
@@ -74,7 +75,7 @@ namespace BCA01.ViewModels
             OnClickSubmitCommand = new DelegateCommand(Summary, (obj) => true);
 
             if (null == service_)
-                service_ = new BCA01.Service.BCA01Service();
+                service_ = new BCA01.IService.BCA01Service.BCA01Service();
 
             Task.Factory.StartNew(() =>
             {

@@ -1,5 +1,6 @@
 using BCA01.Dto;
 using BCA01.Models;
+using BN_Base.Dto;
 using System;
 using System.Collections.Generic;
 

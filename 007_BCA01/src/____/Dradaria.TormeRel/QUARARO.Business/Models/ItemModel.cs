@@ -1,4 +1,6 @@
-namespace QUARARO.Models
+using Newtonsoft.Json;
+
+namespace BCA01.Models
 {
     public class ItemModel
     {
@@ -18,5 +20,17 @@ namespace QUARARO.Models
         public long tagId { get; set; }
         public int sell_flg { get; set; }
         public int is_pack_ticket { get; set; }
+
+        [JsonIgnore]
+        public string ProductName { get => this.name; set => this.name = value; }
+
+        [JsonIgnore]
+        public string Unit { get => this.unit; set => this.unit = value; }
+
+        [JsonIgnore]
+        public string ProductImg { get => this.pic_path; set => this.pic_path = value; }
+
+        [JsonIgnore]
+        public double ProductPrice { get => this.price; set => this.price = value; }
     }
 }

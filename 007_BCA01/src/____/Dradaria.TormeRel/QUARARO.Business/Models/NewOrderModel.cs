@@ -1,4 +1,4 @@
-namespace QUARARO.Models
+namespace BCA01.Models
 {
     public class NewOrderModel
     {

@@ -1,4 +1,4 @@
-namespace QUARARO.Models
+namespace BCA01.Models
 {
     public class ReprintModel
     {
@@ -9,5 +9,15 @@ namespace QUARARO.Models
         public string wrokNo { get; set; }
         public string createtime { get; set; }
         public double total { get; set; }
+
+        /// <summary>
+        /// 单号
+        /// </summary>
+        public string BillNo { get; set; }
+
+        /// <summary>
+        /// 打印次数
+        /// </summary>
+        public int BillPrintNum { get; set; }
     }
 }

@@ -9,6 +9,22 @@ using System.Runtime.CompilerServices;
 namespace BN_Base.ViewModels {
     public class BaseViewModel : INotifyPropertyChanged {
         public event PropertyChangedEventHandler PropertyChanged;
+
+        public BaseViewModel() {
+        }
+
+        /// <summary>
+        /// closeAction: 关闭其界面
+        /// </summary>
+        public BaseViewModel(Action<object> closeAction) {
+            CloseAction = closeAction;
+        }
+
+        /// <summary>
+        /// 关闭其界面
+        /// </summary>
+        public Action<object> CloseAction { get; }
+
         [MethodImpl(MethodImplOptions.NoInlining)]
         public void RaisePropertyChanged([CallerMemberName] string propertyName = null) {
             var handler = PropertyChanged;

@@ -1,16 +1,13 @@
+using BCA01.Comm;
 using BCA01.Dto;
 using BCA01.IService;
 using BCA01.Models;
 using BCA01.Views;
 using BN_Base.Commands;
 using BN_Base.Model;
-using BN_Base.Services;
-using BN_Base.Services.ApiConfigs;
 using BN_Base.ViewModels;
 using BN_Base.Views;
-using BN_Utils.DataModel;
 using BN_Utils.Fixed;
-using BN_Utils.Model.BFFModel;
 using BN_Utils.Utils.HandCard;
 using BN_Utils.Utils.StaffCard;
 using MaterialDesignThemes.Wpf;
@@ -19,14 +16,19 @@ using Newtonsoft.Json.Linq;
 using System;
 using System.Collections.Generic;
 using System.Collections.ObjectModel;
+using System.Data.SqlClient;
 using System.Linq;
 using System.Threading;
 using System.Threading.Tasks;
 using System.Windows;
 using System.Windows.Media;
-using Utility.Tool.Controls;
-using static BN_Base.Fixed.TypeEnum;
 using static BN_Base.Services.ApiResponseOutput;
+using BCA01Service = BCA01.IService.BCA01Service.BCA01Service;
+using CommonService = BCA01.IService.BCA01Service.BCA01Service;
+using ItemTypeViewModel = BCA01.Models.ItemTypeModel;
+using OrderItemViewModel = BCA01.Models.OrderItemModel;
+using OrderViewModel = BCA01.ViewModels.BCA01MainViewModel;
+using KeyboardViewModel = BN_Base.ViewModels.KeyBoardViewModel;
 
 namespace BCA01.ViewModels
 {
@@ -358,7 +360,7 @@ namespace BCA01.ViewModels
 
         public void StopReading()
         {
-
+            ActDllHandler.StopReadMode();
         }
 
         #region 商品碼操作區
@@ -1079,7 +1081,7 @@ namespace BCA01.ViewModels
                 Serilogclass.WriteLog(message, "BCA01_進度");
 
                 req1.sqlCmd = sqlCmd;
-                var response = commonService.BatchUpdateOrder(req1);
+                var response = commonService.Call(s => s.BatchUpdateOrder(req1));
 
                 if (response.message != "")
                 {
@@ -1293,7 +1295,7 @@ namespace BCA01.ViewModels
                             new SqlParameter("EmpNo", "BCA01"),
                             new SqlParameter("posNo", "0"));
                         req1.sqlCmd = sqlCmd;
-                        var response = commonService.BatchUpdateOrder(req1);
+                        var response = commonService.Call(s => s.BatchUpdateOrder(req1));
                         this.HideLoading();
 
                         if (response.message != "")
@@ -1518,7 +1520,7 @@ namespace BCA01.ViewModels
                         var orderMsg = "客戶端訪問/Order/BillInfo";
                         Serilogclass.WriteLog(orderMsg, "BCA01");
 
-                        IOrderService rt1 = RestProvider.GetService<IOrderService>(ApiConfigDefind.Set1);
+                        IBCA01Service rt1 = this.bca01Service;
 
                         var list = string.Join("", this.SourceNewItems.Select(i => i.ItemCode + ":" + (i.Qty + Convert.ToInt32(this.TotalAmount))).ToList());
                         this.ShowLoading(-1);
@@ -1609,7 +1611,7 @@ namespace BCA01.ViewModels
                 var orderMsg = "客戶端訪問/Order/BillInfo";
                 Serilogclass.WriteLog(orderMsg, "BCA01");
 
-                IOrderService rt1 = RestProvider.GetService<IOrderService>(ApiConfigDefind.Set1);
+                IBCA01Service rt1 = this.bca01Service;
 
                 var list = string.Join("", this.SourceNewItems.Select(i => i.ItemCode + ":" + (i.Qty + Convert.ToInt32(this.TotalAmount))).ToList());
                 this.ShowLoading(-1);
@@ -1693,11 +1695,13 @@ namespace BCA01.ViewModels
             this.ShowKeyboardCommand();
 
             KeyboardView keyboardView = new KeyboardView();
+            keyboardView.DataContext = new KeyboardViewModel(keyboardView, "请输入商品码", false);
 
             (keyboardView.DataContext as KeyboardViewModel).AfterClickAction = () =>
             {
                 this.InputSearch = (keyboardView.DataContext as KeyboardViewModel).resultText;
             };
+            keyboardView.ShowDialog();
         }
 
         /// <summary>
@@ -1822,6 +1826,187 @@ namespace BCA01.ViewModels
         private bool IsEmpty(string str)
         {
             return string.IsNullOrWhiteSpace(str);
+        }
+
+        #endregion
+
+        #region 界面与流程
+
+        /// <summary>
+        /// 读到的卡 (内码)
+        /// </summary>
+        public HandCardModel CardData { get; set; } = new HandCardModel();
+
+        /// <summary>
+        /// 商品码输入区: PLU 商品码, SearchNo 货号, OpenType 选旧单
+        /// </summary>
+        public string InputArea { get; set; } = "PLU";
+
+        /// <summary>
+        /// 货号输入
+        /// </summary>
+        public string InputSearch { get; set; }
+
+        /// <summary>
+        /// 选中的新单商品码
+        /// </summary>
+        public string SelectMenu { get; set; }
+
+        /// <summary>
+        /// 服务费
+        /// </summary>
+        public double ServiceCharge { get; set; }
+
+        /// <summary>
+        /// 服务费 (显示用)
+        /// </summary>
+        public string ServiceCharge1 { get; set; }
+
+        /// <summary>
+        /// 状态讯息
+        /// </summary>
+        public string StatusMsg { get; set; }
+
+        public Brush StatusColor { get; set; } = Brushes.White;
+
+        /// <summary>
+        /// 进度讯息
+        /// </summary>
+        public string ProgressMsg { get; set; }
+
+        /// <summary>
+        /// 所在的对话框
+        /// </summary>
+        private DialogHostCloser _dialogHost { get; } = new DialogHostCloser();
+
+        /// <summary>
+        /// 开始认刷手牌: 读卡器读到的卡交给本界面
+        /// </summary>
+        public void StartReading()
+        {
+            ActDllHandler.Execute = this;
+            ActDllHandler.SetReadMode();
+        }
+
+        /// <summary>
+        /// 扫码枪扫到的手牌 (界面的 barCode): 与读卡器读到的一样处理
+        /// </summary>
+        public void HandleUpMoney()
+        {
+            var code = (this.view as BCA01MainView)?.barCode;
+            if (!this.IsEmpty(code))
+            {
+                this.Execute(new HandCard { rfid = code.Trim() }.ToParameters());
+            }
+        }
+
+        /// <summary>
+        /// 工作卡所在的房号 (查询不到时为空)
+        /// </summary>
+        private Task<string> GetRoomByCard(IBCA01Service service, string cardNo)
+        {
+            return Task.Run(() =>
+            {
+                var res = service.GetRoomStatus(cardNo);
+                return res.message == string.Empty && res.data != null ? res.data.roomNo ?? string.Empty : string.Empty;
+            });
+        }
+
+        /// <summary>
+        /// 以货号/条码查询商品, 查到后交给 onReceive
+        /// </summary>
+        private void CommonEvtSearchItem(string barCode, int proMode, string firstCode, Action<string> onReceive)
+        {
+            onReceive(barCode);
+        }
+
+        /// <summary>
+        /// 条码查到的商品加入新单
+        /// </summary>
+        private void OnReceiveSearchItemByScanCode(string barCode)
+        {
+            this.UpdateItemList(this.SelAreaId, string.Empty, string.Empty, barCode);
+        }
+
+        /// <summary>
+        /// 商品码输入改为货号输入 (键盘输入的内容放入 InputSearch)
+        /// </summary>
+        private void ShowKeyboardCommand()
+        {
+            this.InputArea = "SearchNo";
+        }
+
+        public void ShowLoading(int timeout)
+        {
+            BN_Utils.Helpers.UIHelper.ShowLoading();
+        }
+
+        public void HideLoading()
+        {
+            BN_Utils.Helpers.UIHelper.CloseLoading();
+        }
+
+        public void UpdateProgressMsg(string msg)
+        {
+            this.ProgressMsg = msg;
+        }
+
+        public void AddLog(string msg)
+        {
+            Serilogclass.WriteLog(msg, "BCA01");
+        }
+
+        /// <summary>
+        /// 状态讯息; type 为 Error 时以红色显示
+        /// </summary>
+        public void UpdateStatusMsg(string msg, string type = "Info")
+        {
+            this.StatusMsg = msg;
+            this.StatusColor = type == "Error" ? Brushes.Red : Brushes.White;
+        }
+
+        /// <summary>
+        /// 关闭本界面
+        /// </summary>
+        public void CloseForm()
+        {
+            Application.Current?.Dispatcher.Invoke(() => this.closeWindow?.Invoke());
+        }
+
+        /// <summary>
+        /// 模式切换后刷新界面
+        /// </summary>
+        public void InitUI()
+        {
+            this.OnPropertyChanged(nameof(this.IsVisRoomCons));
+            this.OnPropertyChanged(nameof(this.IsVisKfRoom));
+        }
+
+        /// <summary>
+        /// 流程的下一步 (delay 毫秒后): bip 提示音, show 显示操作区, resetCard|卡号 清除已刷的手牌, next 清空, 等下一位
+        /// </summary>
+        public void NextStep(string step, int delay = 0)
+        {
+            if (delay > 0)
+            {
+                Thread.Sleep(delay);
+            }
+            switch (step.Split('|')[0])
+            {
+                case "bip":
+                    System.Media.SystemSounds.Beep.Play();
+                    break;
+                case "show":
+                    this.IsShowData = "Visible";
+                    break;
+                case "resetCard":
+                    this.handCardModel.IsOpen = false;
+                    this.handCardModel.HtmlContent = "";
+                    break;
+                case "next":
+                    Application.Current?.Dispatcher.Invoke(this.Reset);
+                    break;
+            }
         }
 
         #endregion

@@ -5,10 +5,11 @@ using BN_Base.Commands;
 using BN_Base.ViewModels;
 using BN_Base.Model;
 using BN_Base.Utils;
-using TakeOutCtrl.Views;
-using BN_Utils.Utils;
+using BCA01.Views;
+using BN_Base.Comm;
+using Log = BN_Utils.LogHelper;
 
-namespace TakeOutCtrl.ViewModels
+namespace BCA01.ViewModels
 {
     public class AreaDialogViewModel: BaseViewModel
     {
@@ -46,11 +47,11 @@ namespace TakeOutCtrl.ViewModels
             try
             {
 
-                if (EnumRuntimeData.SelectItemsEnumItem != null)
+                if (Common.workAreaList != null)
                 {
-                    EnumRuntimeData.SelectItemsEnumItem.ForEach(area =>
+                    Common.workAreaList.ForEach(area =>
                     {
-                        SourceSelArea.Add(new WorkAreaModel(area.FuncCode, area.FuncCodeName));
+                        SourceSelArea.Add(area);
                     });
                 }
             }catch(Exception er)
