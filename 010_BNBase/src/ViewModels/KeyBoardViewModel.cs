@@ -115,6 +115,11 @@ namespace BN_Base.ViewModels {
                     InputNo = InputNo + d;
                 }
             });
+
+            if (IsStaffReading) {
+                StaffCardHandler.SetReadMode(this);
+                view.Closed += delegate { StaffCardHandler.StopReadMode(); };
+            }
         }
 
         [MethodImpl(MethodImplOptions.NoInlining)]

@@ -1,3 +1,4 @@
+using System;
 using System.Threading.Tasks;
 
 namespace BN_Utils.Utils.HandCard
@@ -24,8 +25,29 @@ namespace BN_Utils.Utils.HandCard
             {
                 return;
             }
-            reader.Start();
-            Task.Run(() => reader.ReadAndWriteCard(Execute, false));
+            IHandCardExecute execute = Execute;
+            Task.Run(() =>
+            {
+                try
+                {
+                    reader.Start();
+                    reader.ReadAndWriteCard(execute, false);
+                }
+                catch (Exception ex)
+                {
+                    LogHelper.Error("手牌读卡器开启失败", ex);
+                }
+            });
+        }
+
+        /// <summary>
+        /// 为 execute 开启读卡; 未设定读卡器时返回 false
+        /// </summary>
+        public static bool SetReadMode(IHandCardExecute execute)
+        {
+            Execute = execute;
+            SetReadMode();
+            return Reader != null;
         }
 
         public static void StopReadMode()

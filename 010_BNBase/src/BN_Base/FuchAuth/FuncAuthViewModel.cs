@@ -164,12 +164,14 @@ namespace BN_Base.ViewModels.FuchAuth
         //开启授权模式-使用手卡和 员工卡授权
         public void SetReadMode()
         {
-            ActDllHandler.SetReadMode();//开启授权
+            ActDllHandler.SetReadMode(this);//开启授权
+            StaffCardHandler.SetReadMode(this);
         }
         //关闭授权模式-使用手卡和 员工卡授权
         public void StopReadMode()
         {
             ActDllHandler.StopReadMode();//关闭授权
+            StaffCardHandler.StopReadMode();
         }
 
         //手卡事件

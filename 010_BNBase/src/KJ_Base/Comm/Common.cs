@@ -278,6 +278,15 @@ namespace BN_Base.Comm
 			set;
 		}
 
+		/// <summary>
+		/// 手牌读卡器 (驱动类名, 如 TG_Normal; 见 CardReaderFactory)
+		/// </summary>
+		public static string handCardType
+		{
+			get;
+			set;
+		}
+
 		public static string START_FUNCVAL
 		{
 			get;
