@@ -96,5 +96,10 @@ namespace BCA01.ViewModels
                                                                                   ReceptName = g.Key == 0 ? "体系件" : "散件"
                                                                               });
         }
+
+        /// <summary>
+        /// 是否展开 (当前营业区域)
+        /// </summary>
+        public bool IsOpen { get; set; }
     }
 }

@@ -2,8 +2,11 @@ using System;
 using System.Windows;
 using System.Windows.Controls;
 using System.Windows.Input;
+using BCA01.Comm;
 using BCA01.ViewModels;
 using BN_Base;
+using BN_Utils;
+using BN_Utils.Helpers;
 using BN_Utils.Utils;
 using MaterialDesignThemes.Wpf;
 using System.Media;
@@ -38,9 +41,10 @@ namespace BCA01.Views
             this.DataContext = new
 
                               {
-                                  vm = new BCA01MainViewModel(closeWindow, roomNo, kfRoomNo)
+                                  vm = new BCA01MainViewModel(null, roomNo, closeWindow, this, kfRoomNo)
                               };
             this.InitializeComponent();
+            (((dynamic)this.DataContext).vm as BCA01MainViewModel).snackbar = this.mainSnackbar;
             this.btn_sumAccount.Content = UIHelper.GetUpAccountString();
             if (LocalCacheHelper.IICDevice == null && BasicInfo.Instance.OpenICCardEnableFlag == 1)
             {
@@ -60,6 +64,7 @@ namespace BCA01.Views
                 this.keyListen.BeginScaner();
                 this.keyListen.OnScaned += new BarScannerHook.ScanedHandle(KeyListen_OnScaned);
                 this.isFirst = false;
+                (((dynamic)this.DataContext).vm as BCA01MainViewModel).StartReading();
             }
 
         }
@@ -92,7 +97,7 @@ namespace BCA01.Views
         }
         void KeyListen_OnScaned(BarScannerHook.ScanerCodes value)
         {
-            if (value == BarScannerHook.ScanerCodes.UP)
+            if (value == BarScannerHook.ScanerCodes.SCAN_SUCCESS)
             {
                 if(this.keyListen.codes.IndexOf("96") != -1)
                 {
@@ -117,8 +122,9 @@ namespace BCA01.Views
         {
             LogHelper.Info("BCA01 ==========================================卖扣界面关闭 ================");
             var controller = ((dynamic)this.DataContext).vm as BCA01MainViewModel;
-            if (controller.CloseFunc != null)
-                controller.CloseFunc();
+            controller.StopReading();
+            if (controller.closeWindow != null)
+                controller.closeWindow();
 
             MainWindow.Instance.doWorkTask();
             if (this.keyListen != null)

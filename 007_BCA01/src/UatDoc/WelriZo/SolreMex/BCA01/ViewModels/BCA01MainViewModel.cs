@@ -361,6 +361,7 @@ namespace BCA01.ViewModels
         public void StopReading()
         {
             ActDllHandler.StopReadMode();
+            StaffCardHandler.StopReadMode();
         }
 
         #region 商品碼操作區
@@ -1120,6 +1121,11 @@ namespace BCA01.ViewModels
                 await Task.Run(() =>
                 {
                     this.AddLog("重印工作卡");
+                    var res = this.bca01Service.Call(s => s.GetRePrintOrderList(new { orderId }));
+                    if (res.message != string.Empty)
+                    {
+                        this.ShowErrMsg("發生錯誤: " + res.message);
+                    }
                 });
             }
         }
@@ -1880,12 +1886,12 @@ namespace BCA01.ViewModels
         private DialogHostCloser _dialogHost { get; } = new DialogHostCloser();
 
         /// <summary>
-        /// 开始认刷手牌: 读卡器读到的卡交给本界面
+        /// 开始认刷手牌与员工卡: 读卡器读到的卡交给本界面
         /// </summary>
         public void StartReading()
         {
-            ActDllHandler.Execute = this;
-            ActDllHandler.SetReadMode();
+            ActDllHandler.SetReadMode(this);
+            StaffCardHandler.SetReadMode(this);
         }
 
         /// <summary>

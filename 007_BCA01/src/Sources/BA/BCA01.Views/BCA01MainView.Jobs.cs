@@ -1,0 +1,190 @@
+using System;
+using System.Linq;
+using System.Windows;
+using System.Windows.Controls;
+using BCA01.IService;
+using BCA01.Models;
+using BCA01.ViewModels;
+
+namespace BCA01.Views
+{
+    /// <summary>
+    /// 卖扣界面上各按钮打开的对话框
+    /// </summary>
+    public partial class BCA01MainView
+    {
+        private BCA01MainViewModel Controller => ((dynamic)this.DataContext).vm as BCA01MainViewModel;
+
+        private T ShowOwned<T>(T window) where T : Window
+        {
+            window.Owner = Window.GetWindow(this);
+            window.ShowDialog();
+            return window;
+        }
+
+        /// <summary>
+        /// 选择营业区域, 再取该区域的商品分类
+        /// </summary>
+        private void Btn_area_Click(object sender, RoutedEventArgs e)
+        {
+            var area = this.ShowOwned(new SelectSelAreaView()).selectedWorkArea;
+            if (area != null)
+            {
+                this.Controller.SelAreaId = area.areaId;
+                this.Controller.SelAreaName = area.areaName;
+                this.Controller.SourceItemType.Clear();
+                this.Controller.UpdateItemTypeList(area.areaId);
+            }
+        }
+
+        /// <summary>
+        /// 选中的商品分类的商品
+        /// </summary>
+        private void ItemType_SelectionChanged(object sender, SelectionChangedEventArgs e)
+        {
+            if (!string.IsNullOrEmpty(this.Controller.SelectedItemType))
+            {
+                this.Controller.SourceItemDetail.Clear();
+                this.Controller.UpdateItemList(this.Controller.SelAreaId, this.Controller.SelectedItemType, string.Empty);
+            }
+        }
+
+        /// <summary>
+        /// 输入数量后把商品加入新单
+        /// </summary>
+        private void Btn_item_Click(object sender, RoutedEventArgs e)
+        {
+            var item = (sender as FrameworkElement).DataContext as ItemDetailViewModel;
+            var input = this.ShowOwned(new InputPriceView(item.ItemName, item.ItemImg));
+            if (input.Num > 0)
+            {
+                item.Qty = input.Num;
+                this.Controller.AddNewOrder(item);
+            }
+        }
+
+        /// <summary>
+        /// 旧单的一笔: 输入认退数量
+        /// </summary>
+        private void Btn_refund_Click(object sender, RoutedEventArgs e)
+        {
+            var line = (sender as FrameworkElement).DataContext as OrderItemModel;
+            var numView = new RefundNumView(line.CanRefundQty);
+            var numViewModel = new RefundNumViewModel(numView) { MaxNum = line.CanRefundQty };
+            numView.DataContext = numViewModel;
+            numView.EndCallBack = o => numView.refundNum = o != null && bool.Parse(o.ToString()) ? numViewModel.ReFundNum : 0;
+            this.ShowOwned(numView);
+            if (numView.refundNum > 0 && numView.refundNum <= line.CanRefundQty)
+            {
+                line.RefundQty = numView.refundNum;
+                this.Controller.SelectOldItem = line;
+                this.Controller.RefundOrder(line);
+            }
+        }
+
+        /// <summary>
+        /// 旧单的一笔: 退单 (数量加减)
+        /// </summary>
+        private void Btn_chargeBack_Click(object sender, RoutedEventArgs e)
+        {
+            var line = (sender as FrameworkElement).DataContext as OrderItemModel;
+            var view = new ChargeBackOrderView();
+            var model = ((dynamic)view.DataContext).vm as ChargeBackOrderModel;
+            model.CardNo = line.CardNO;
+            model.RoomNo = line.RoomNo;
+            model.ItemName = line.ItemName;
+            model.Num = line.CanRefundQty;
+            model.OrderId = line.OrderId;
+            model.ItemId = line.ItemId;
+            model.AreaId = line.AreaId;
+            model.Price = line.Price;
+            this.ShowOwned(view);
+            if (model.ChargeBackNum > 0)
+            {
+                line.RefundQty = model.ChargeBackNum;
+                this.Controller.SelectOldItem = line;
+                this.Controller.RefundOrder(line);
+            }
+        }
+
+        /// <summary>
+        /// 新单的一笔: 桌号
+        /// </summary>
+        private void Btn_deskNo_Click(object sender, RoutedEventArgs e)
+        {
+            var line = (sender as FrameworkElement).DataContext as ItemViewModel;
+            var view = new DeskNoView();
+            if (this.ShowOwned(view).DialogResult == true)
+            {
+                line.DeskNo = view.DeskNo;
+            }
+        }
+
+        /// <summary>
+        /// 新单的一笔: 备注
+        /// </summary>
+        private void Btn_remark_Click(object sender, RoutedEventArgs e)
+        {
+            var line = (sender as FrameworkElement).DataContext as ItemViewModel;
+            line.Remark = this.ShowOwned(new RemarkView()).Remark;
+        }
+
+        /// <summary>
+        /// 新单的一笔: 口味
+        /// </summary>
+        private void Btn_taste_Click(object sender, RoutedEventArgs e)
+        {
+            var line = (sender as FrameworkElement).DataContext as ItemViewModel;
+            var view = new TasteView(line.ItemCode, line.ItemName, string.Empty, line.SalePrice);
+            if (this.ShowOwned(view).DialogResult == true)
+            {
+                var taste = (TasteViewModel)view.DataContext;
+                line.TagIds = taste.SourceTasteType.SelectMany(t => t.SourceSel).Where(s => s.IsChecked).Select(s => s.model.id).ToList();
+            }
+        }
+
+        /// <summary>
+        /// 汇总对账
+        /// </summary>
+        private void Btn_sumAccount_Click(object sender, RoutedEventArgs e)
+        {
+            var view = new SumAccountView();
+            var model = new SumAccountViewModel(view);
+            model.PrintDataDic["AreaCode"] = this.Controller.SelAreaName ?? string.Empty;
+            view.DataContext = model;
+            this.ShowOwned(view);
+        }
+
+        /// <summary>
+        /// 补打选中旧单的单据
+        /// </summary>
+        private void Btn_reprint_Click(object sender, RoutedEventArgs e)
+        {
+            this.Controller.RePrintOrderList(this.Controller.SelectOldItem?.OrderId);
+        }
+
+        /// <summary>
+        /// 认刷手牌 / 手动输入 切换
+        /// </summary>
+        private void Btn_mode_Click(object sender, RoutedEventArgs e)
+        {
+            this.Controller.mode = this.Controller.IsCardMode ? 3 : 1;
+            this.Controller.SetReadingMode();
+        }
+
+        /// <summary>
+        /// 母手牌: 选择服务类型与员工 (员工列表 GetStaffList)
+        /// </summary>
+        public void OnSelectServiceType()
+        {
+            this.Dispatcher.Invoke(() =>
+            {
+                var staffs = this.Controller.bca01Service.Call(s => s.GetStaffList(new { }));
+                var view = new SelectServiceTypeView();
+                view.DataContext = (staffs.data?.stafflist ?? new System.Collections.Generic.List<BN_Base.Model.StaffSearchModel>()).Select(s => new StaffViewModel(s)).ToList();
+                this.ShowOwned(view);
+                this.Controller.AddLog("服务类型 " + view.serviceType + ", 员工 " + view.staffNo + ", 推送 " + view.pushNo);
+            });
+        }
+    }
+}
