@@ -21,6 +21,7 @@ using System.Linq;
 using System.Threading;
 using System.Threading.Tasks;
 using System.Windows;
+using System.Windows.Data;
 using System.Windows.Media;
 using static BN_Base.Services.ApiResponseOutput;
 using BCA01Service = BCA01.IService.BCA01Service.BCA01Service;
@@ -296,6 +297,7 @@ namespace BCA01.ViewModels
             this.SourceOldItems = new ObservableCollection<OrderItemViewModel>();
             this.SourceItemType = new ObservableCollection<ItemTypeViewModel>();
             this.SourceItemDetail = new ObservableCollection<ItemDetailViewModel>();
+            this.SyncCollections();
 
             this.snackbar = snackbar;
             this.InputRoomNo = roomNo;
@@ -1884,6 +1886,17 @@ namespace BCA01.ViewModels
         /// 所在的对话框
         /// </summary>
         private DialogHostCloser _dialogHost { get; } = new DialogHostCloser();
+
+        /// <summary>
+        /// 列表在后台线程中也会增减: 让界面的绑定可以跨线程读取
+        /// </summary>
+        private void SyncCollections()
+        {
+            BindingOperations.EnableCollectionSynchronization(this.SourceNewItems, this.SourceNewItems);
+            BindingOperations.EnableCollectionSynchronization(this.SourceOldItems, this.SourceOldItems);
+            BindingOperations.EnableCollectionSynchronization(this.SourceItemType, this.SourceItemType);
+            BindingOperations.EnableCollectionSynchronization(this.SourceItemDetail, this.SourceItemDetail);
+        }
 
         /// <summary>
         /// 开始认刷手牌与员工卡: 读卡器读到的卡交给本界面
