@@ -15,6 +15,22 @@ namespace BN_Base.ViewModels {
         /// 已弹出的提示 (键: 来源 + 时间)
         /// </summary>
         public static IDictionary TipsDictionary { get; } = Hashtable.Synchronized(new Hashtable());
+
+        public BaseViewModel() {
+        }
+
+        /// <summary>
+        /// closeAction: 关闭其界面
+        /// </summary>
+        public BaseViewModel(Action<object> closeAction) {
+            CloseAction = closeAction;
+        }
+
+        /// <summary>
+        /// 关闭其界面
+        /// </summary>
+        public Action<object> CloseAction { get; }
+
         [MethodImpl(MethodImplOptions.NoInlining)]
         public void RaisePropertyChanged([CallerMemberName] string propertyName = null) {
             var handler = PropertyChanged;
