@@ -6,6 +6,7 @@ using BAA00.Views;
 using BN_Base.Comm;
 using BN_Base.Net;
 using BN_Utils;
+using BN_Utils.Log;
 using BN_Utils.Utils;
 using BNManagerProject.Views;
 
@@ -23,7 +24,8 @@ namespace BNManagerProject
             LoadSettings();
             // 错误处理与接口 (BnApplication 的静态构造)
             RuntimeHelpers.RunClassConstructor(typeof(BnApplication).TypeHandle);
-            // 读卡器 (手牌/员工卡/会员卡): 按设置选择驱动的工厂 (BN_Base) 在此调用一次
+            // 读卡器 (手牌/员工卡/会员卡/身份证/门锁): 按设置选择驱动
+            CardReaderFactory.InitCardReaders();
 
             if (new LoginView().ShowDialog() == true)
             {
@@ -38,7 +40,7 @@ namespace BNManagerProject
         }
 
         /// <summary>
-        /// 程序设置 (BN_SAAS.exe.config): 服务端, 版本, mqtt
+        /// 程序设置 (BN_SAAS.exe.config): 服务端, 版本, mqtt, 读卡器
         /// </summary>
         private static void LoadSettings()
         {
@@ -53,15 +55,27 @@ namespace BNManagerProject
             {
                 Common.mqttPort = port;
             }
+            Common.handCardType = settings["handCardType"];
+            Common.StaffCardTypeCom = settings["StaffCardTypeCom"];
+            Common.memberCardTypeCom = settings["memberCardTypeCom"];
+            int.TryParse(settings["memberCardType"], out int memberCardType);
+            Common.memberCardType = memberCardType;
+            int.TryParse(settings["IDCARD_TYPE"], out int idCardType);
+            Common.IDCARD_TYPE = idCardType;
             MqttNetApi.DefaultIP = Common.mqttUrl;
             MqttNetApi.DefaultPort = Common.mqttPort;
             MqttNetApi.DefaultUserName = Common.mqttUserName;
             MqttNetApi.DefaultPassword = Common.mqttPassword;
         }
 
+        /// <summary>
+        /// 未处理的异常: 记日志; 服务端的错误 (BnException) 交给 BnApplication 挂上的错误处理显示
+        /// </summary>
         private void OnDispatcherUnhandledException(object sender, DispatcherUnhandledExceptionEventArgs e)
         {
             LogHelper.Error("未处理的异常", e.Exception);
+            if (e.Exception is BnException)
+                AppInvoke.BnErrInvoke(sender, e.Exception.Message);
             e.Handled = true;
         }
     }

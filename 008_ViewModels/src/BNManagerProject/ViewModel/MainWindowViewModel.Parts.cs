@@ -15,6 +15,7 @@ namespace BNManagerProject.ViewModel
         /// </summary>
         void InitPartToolBars()
         {
+            AddPart(Modules.Module03, "消费", () => new BCA01.Views.BCA01MainView());
         }
 
         /// <summary>
