@@ -1,9 +1,7 @@
 using BN_Base.Commands;
-using BN_Base.Status;
 using BN_Base.ViewModels;
 using BN_Utils.Utils;
 using BN_Utils.Utils.StaffCard;
-using Debug;
 using PropertyChanged;
 using T_BuffetCtrl.IServices;
 using T_BuffetCtrl.Models;
@@ -18,8 +16,6 @@ using T_BuffetCtrl.Views;
 using BN_Base.Views;
 using System.Windows.Threading;
 using BN_Base;
-using BN_Utils.Utils.Media;
-using BN_Utils.ViewModels;
 
 namespace T_BuffetCtrl.ViewModels
 {
@@ -97,9 +93,10 @@ namespace T_BuffetCtrl.ViewModels
         {
             this.OnClickButtonCommand = new DelegateCommand(this.OnClickButton, (object value) => MealId != "" && MealId != null && MealId != "-1" && MealId != "0");
             this.OnClickCardCommand = new DelegateCommand(this.OnClickCard);
+            this.buffetService = new IServices.TBuffetService.TBuffetService();
             try
             {
-                StaffCardRead.IsExecute = true;
+                StaffCardHandler.SetReadMode(this);
             }
             catch (Exception ex)
             {
@@ -177,6 +174,31 @@ namespace T_BuffetCtrl.ViewModels
             mealInfo.LUNCHTIME = MealInfo.MealInfoFirst().LUNCHTIME;
             mealInfo.DINNERTIME = MealInfo.MealInfoFirst().DINNERTIME;
             return mealInfo;
+        }
+
+        /// <summary>
+        /// 启动计时器: 每分钟判断就餐时段, 每 3 秒刷新就餐卡信息 (在界面线程执行)
+        /// </summary>
+        public void StartTimer()
+        {
+            StopTimer();
+            StopMealTimer();
+            aTimer = new Timer(60000);
+            aTimer.Elapsed += (s, e) => OnUiThread(() => OnTimerElapsed(s, e));
+            mealTimer = new Timer(3000);
+            mealTimer.Elapsed += (s, e) => OnUiThread(AutoRefresh);
+            OnUiThread(() => OnTimerElapsed(aTimer, null));
+            OnUiThread(AutoRefresh);
+            aTimer.Start();
+            mealTimer.Start();
+        }
+
+        private static void OnUiThread(Action action)
+        {
+            if (Application.Current != null)
+            {
+                Application.Current.Dispatcher.BeginInvoke(action);
+            }
         }
 
         public void StopMealTimer()
@@ -302,7 +324,7 @@ namespace T_BuffetCtrl.ViewModels
             if(StaffCardInfo.CurrentStaff == null)  //退出后进入的新登录界面，不需查询是否在就餐时间，可创卡
             {
                 MealId = rfid;
-                MealCardBuffetModel buffetModel = new MealCardBuffetModel();
+                MealCardBuffetModel buffetModel = new MealCardBuffetModel(MealId, GetMealInfo());
                 try
                 {
                     StopTimer(); 
@@ -382,7 +404,6 @@ namespace T_BuffetCtrl.ViewModels
             }
             else
             {
-                BN_Window bn = new BN_Window();
                 KeyboardView keyboard = new KeyboardView();
                 keyboard.okButton.Click += delegate
                 {
@@ -400,8 +421,7 @@ namespace T_BuffetCtrl.ViewModels
                         keyboard.Show();
                     }
                 };
-                bn.Content = keyboard;
-                bn.ShowDialog();
+                keyboard.ShowDialog();
 
             }
         }

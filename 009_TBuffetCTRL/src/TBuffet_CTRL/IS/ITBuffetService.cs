@@ -1,7 +1,7 @@
 using System.Collections.Generic;
-
-using System.Security;
+using BN_Base.Net;
 using T_BuffetCtrl.Models;
+using T_BuffetCtrl.Services;
 
 namespace T_BuffetCtrl.IServices.TBuffetService
 {
@@ -22,7 +22,7 @@ namespace T_BuffetCtrl.IServices.TBuffetService
         /// </summary>  
         public MealInfoModel GetMealTimesInfo()
         {
-            return null;
+            return NetUtil.httpRequest<MealInfoModel>("tbuffet/getmealtimesinfo", HttpType.Post, null);
         }
 
         /// <summary>
@@ -30,7 +30,7 @@ namespace T_BuffetCtrl.IServices.TBuffetService
         /// </summary>  
         public AddMealModel AddCardMealTimes(object req)
         {
-            return null;
+            return NetUtil.httpRequest<AddMealModel>("tbuffet/addcardmealtimes", HttpType.Post, req);
         }
 
         /// <summary>
@@ -38,7 +38,7 @@ namespace T_BuffetCtrl.IServices.TBuffetService
         /// </summary>  
         public List<MealCardModel> GetMealCards(object req)
         {
-            return null;
+            return NetUtil.httpRequest<List<MealCardModel>>("tbuffet/getmealcards", HttpType.Post, req);
         }
 
         /// <summary>
@@ -46,7 +46,19 @@ namespace T_BuffetCtrl.IServices.TBuffetService
         /// </summary>  
         public List<MealStatisModel> GetMealTimesStatistics(object req)
         {
-            return null;
+            return NetUtil.httpRequest<List<MealStatisModel>>("tbuffet/getmealtimesstatistics", HttpType.Post, req);
+        }
+
+        /// <summary>
+        /// 更新就餐卡的使用状态 (本地数据库)
+        /// </summary>
+        public int Updata(string cardId, string situation)
+        {
+            using (var db = DbFactoryBN.CreateDatabase())
+            {
+                int r = db.Execute("UPDATE MealCard SET SITUATION = @0 WHERE STAFFID = @1", situation, cardId);
+                return r > 0 ? r : -1;
+            }
         }
     }
 }

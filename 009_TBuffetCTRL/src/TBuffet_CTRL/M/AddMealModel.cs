@@ -1,12 +1,15 @@
+using BN_Base.Dto;
+using T_BuffetCtrl.Services;
+
 namespace T_BuffetCtrl.Models
 {
-    public class AddMealModel
+    public class AddMealModel : BuffetPrint
     {
         private string _orderDate;
-        public string orderDate
+        public new string orderDate
         {
-            get{ return null;}
-            set {  }
+            get{ return base.orderDate;}
+            set { base.orderDate = value; }
         }
         /// <summary>
         /// 粮票NO
@@ -15,10 +18,10 @@ namespace T_BuffetCtrl.Models
         /// <summary>
         /// 粮票NO 
         /// </summary> 
-        public string cardNo
+        public new string cardNo
         {
-            get{ return null;}
-            set {  }
+            get{ return base.cardNo;}
+            set { base.cardNo = value; }
         }
         /// <summary>
         /// 用餐时段名称
@@ -27,10 +30,10 @@ namespace T_BuffetCtrl.Models
         /// <summary>
         /// 用餐时段名称 
         /// </summary> 
-        public string itemName
+        public new string itemName
         {
-            get{ return null;}
-            set {  }
+            get{ return base.itemName;}
+            set { base.itemName = value; }
         }
         /// <summary>
         /// 金额
@@ -39,10 +42,10 @@ namespace T_BuffetCtrl.Models
         /// <summary>
         /// 金额 
         /// </summary> 
-        public double price
+        public new double price
         {
-            get{ return 0;}
-            set {  }
+            get{ return base.price;}
+            set { base.price = value; }
         }
         /// <summary>
         /// 人数
@@ -51,10 +54,30 @@ namespace T_BuffetCtrl.Models
         /// <summary>
         /// 人数 
         /// </summary> 
-        public int childNum
+        public new int childNum
         {
-            get{ return 0;}
-            set {  }
+            get{ return base.childNum;}
+            set { base.childNum = value; }
+        }
+        /// <summary>
+        /// 成人人数
+        /// </summary>
+        public string ADULTNUM { get; set; }
+        /// <summary>
+        /// 儿童人数
+        /// </summary>
+        public string CHILDNUM { get; set; }
+        /// <summary>
+        /// 修改时间
+        /// </summary>
+        public string MEALTIME { get; set; }
+
+        /// <summary>
+        /// 保存为当前的用餐人数
+        /// </summary>
+        public int Change()
+        {
+            return MealInfo.Change(this);
         }
         public AddMealModel() { }
     }

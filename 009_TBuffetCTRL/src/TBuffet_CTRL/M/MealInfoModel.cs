@@ -11,8 +11,8 @@ namespace T_BuffetCtrl.Models
         /// </summary> 
         public string mealId
         {
-            get{ return null;}
-            set {  }
+            get{ return _mealId;}
+            set { _mealId = value; }
         }
 
         private string _mealName;
@@ -21,8 +21,8 @@ namespace T_BuffetCtrl.Models
         /// </summary>
         public string mealName
         {
-            get{ return null;}
-            set {  }
+            get{ return _mealName;}
+            set { _mealName = value; }
         }
         private string _startTime;
         /// <summary>
@@ -30,8 +30,8 @@ namespace T_BuffetCtrl.Models
         /// </summary>
         public string startTime
         {
-            get{ return null;}
-            set {  }
+            get{ return _startTime;}
+            set { _startTime = value; }
         }
         private string _endTime;
         /// <summary>
@@ -39,8 +39,8 @@ namespace T_BuffetCtrl.Models
         /// </summary> 
         public string endTime
         {
-            get{ return null;}
-            set {  }
+            get{ return _endTime;}
+            set { _endTime = value; }
         }
         private long _remainingTime = 0;
         /// <summary>
@@ -48,9 +48,26 @@ namespace T_BuffetCtrl.Models
         /// </summary>   
         public long remainingTime
         {
-            get{ return 0;}
-            set {  }
+            get{ return _remainingTime;}
+            set { _remainingTime = value; }
         }
+
+        /// <summary>
+        /// 每次用餐人数
+        /// </summary>
+        public string ADULTNUM { get; set; }
+        /// <summary>
+        /// 儿童人数
+        /// </summary>
+        public string CHILDNUM { get; set; }
+        /// <summary>
+        /// 午餐时段 (如 11:00-14:00)
+        /// </summary>
+        public string LUNCHTIME { get; set; }
+        /// <summary>
+        /// 晚餐时段 (如 17:00-21:00)
+        /// </summary>
+        public string DINNERTIME { get; set; }
 
         public MealInfoModel() { }
     }

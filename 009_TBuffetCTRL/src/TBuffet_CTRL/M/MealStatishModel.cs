@@ -14,8 +14,8 @@ namespace T_BuffetCtrl.Models
         /// </summary> 
         public string sName
         {
-            get{ return null;}
-            set {  }
+            get{ return _sName;}
+            set { _sName = value; }
         }
         /// <summary>
         /// 发票数量
@@ -26,9 +26,22 @@ namespace T_BuffetCtrl.Models
         /// </summary>
         public int MealCount
         {
-            get{ return 0;}
-            set {  }
+            get{ return _mealCount;}
+            set { _mealCount = value; }
         }
+
+        /// <summary>
+        /// 就餐卡编号
+        /// </summary>
+        public string MealCardId { get; set; }
+        /// <summary>
+        /// 当天用餐人数合计
+        /// </summary>
+        public string SUM { get; set; }
+        /// <summary>
+        /// 用餐日期
+        /// </summary>
+        public string MealDate { get; set; }
 
         public MealStatisModel() { }
     }
