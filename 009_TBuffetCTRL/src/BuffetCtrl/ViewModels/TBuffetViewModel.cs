@@ -177,9 +177,9 @@ namespace T_BuffetCtrl.ViewModels
         }
 
         /// <summary>
-        /// 启动计时器: 每分钟判断就餐时段, 每 3 秒刷新就餐卡信息 (在界面线程执行)
+        /// 启动计时器: 每分钟判断就餐时段, 每 3 秒刷新就餐卡信息 (在界面线程执行); now 时立即判断一次
         /// </summary>
-        public void StartTimer()
+        public void StartTimer(bool now = false)
         {
             StopTimer();
             StopMealTimer();
@@ -187,7 +187,10 @@ namespace T_BuffetCtrl.ViewModels
             aTimer.Elapsed += (s, e) => OnUiThread(() => OnTimerElapsed(s, e));
             mealTimer = new Timer(3000);
             mealTimer.Elapsed += (s, e) => OnUiThread(AutoRefresh);
-            OnUiThread(() => OnTimerElapsed(aTimer, null));
+            if (now)
+            {
+                OnUiThread(() => OnTimerElapsed(aTimer, null));
+            }
             OnUiThread(AutoRefresh);
             aTimer.Start();
             mealTimer.Start();

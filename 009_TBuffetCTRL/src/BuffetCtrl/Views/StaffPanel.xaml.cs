@@ -29,7 +29,7 @@ namespace T_BuffetCtrl.Views
             this.Loaded += delegate
             {
                 CurrentWindow = this;
-                this.vm.StartTimer();
+                this.vm.StartTimer(true);
             };
             this.Unloaded += delegate
             {
