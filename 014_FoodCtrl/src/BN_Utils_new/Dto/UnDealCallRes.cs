@@ -1,6 +1,4 @@
 using System.Collections.Generic; 
-using System.Windows.Controls; 
-using System.Windows.Documents; 
 using FoodCtrl.Models;
 
 namespace FoodCtrl.Dto  

@@ -1,6 +1,4 @@
 using System.Collections.Generic; 
-using System.Windows.Controls; 
-using System.Windows.Documents; 
 using FoodCtrl.Models;
 
 namespace FoodCtrl.Dto  
@@ -57,6 +55,17 @@ namespace FoodCtrl.Dto
             set
             {
                 this.orderList_ = value;
+            }
+        }
+
+        /// <summary>
+        /// 包间的标识 (包间号)
+        /// </summary>
+        public string Id
+        {
+            get
+            {
+                return this.roomNo_;
             }
         }
     }

@@ -1,6 +1,6 @@
 using System.Collections.Generic;
-
-using FoodCtrl.IServices.FoodCtrlService;
+using BN_Base.Net;
+using BN_Utils.Utils;
 using FoodCtrl.Models;
 using FoodCtrl.Dto;
 
@@ -15,7 +15,7 @@ namespace FoodCtrl.IServices.FoodCtrlService
         /// <returns></returns>
         public UnDealOrderRes GetUnDealOrderList(dynamic req)
         {
-            return null;
+            return NetUtil.httpRequest<UnDealOrderRes>("foodctrl/getundealorderlist", HttpType.Post, (object)req);
         }
 
         /// <summary>
@@ -25,7 +25,7 @@ namespace FoodCtrl.IServices.FoodCtrlService
         /// <returns></returns>
         public UnDealCallRes GetUnDealCallList(dynamic req)
         {
-            return null;
+            return NetUtil.httpRequest<UnDealCallRes>("foodctrl/getundealcalllist", HttpType.Post, (object)req);
         }
         /// <summary>
         /// 获取包间列表
@@ -34,7 +34,7 @@ namespace FoodCtrl.IServices.FoodCtrlService
         /// <returns></returns>
         public List<RoomInfoModel> GetRoomList(dynamic req)
         {
-            return null;
+            return NetUtil.httpRequest<List<RoomInfoModel>>("foodctrl/getroomlist", HttpType.Post, (object)req);
         }
         /// <summary>
         /// 送餐操作
@@ -43,7 +43,7 @@ namespace FoodCtrl.IServices.FoodCtrlService
 
         public void ServeDishes(dynamic req)
         {
-            
+            NetUtil.httpRequest("foodctrl/servedishes", HttpType.Post, (object)req);
         }
         /// <summary>
         /// 获取已送达的餐的列表
@@ -52,7 +52,7 @@ namespace FoodCtrl.IServices.FoodCtrlService
         /// <returns></returns>
         public DealOrderRes GetCompletedList(dynamic req)
         {
-            return null;
+            return NetUtil.httpRequest<DealOrderRes>("foodctrl/getcompletedlist", HttpType.Post, (object)req);
         }
         /// <summary>
         /// 获取标题文字（警示文字，提示文字等）
@@ -61,7 +61,7 @@ namespace FoodCtrl.IServices.FoodCtrlService
         /// <returns></returns>
         public Dictionary<string, object> GetJsVoiceText(dynamic req)
         {
-            return null;
+            return NetUtil.httpRequest<Dictionary<string, object>>("foodctrl/getjsvoicetext", HttpType.Post, (object)req);
         }
         /// <summary>
         /// 返回判断，获取状态位
@@ -69,7 +69,15 @@ namespace FoodCtrl.IServices.FoodCtrlService
         /// <returns></returns>
         public List<StatusModel> GetStatusList()
         {
-            return null;
+            return NetUtil.httpRequest<List<StatusModel>>("foodctrl/getstatuslist", HttpType.Post, null);
+        }
+
+        /// <summary>
+        /// 推送服务器 (MQTT) 的端口
+        /// </summary>
+        public string User_NetworkPlanA
+        {
+            get { return MqttNetApi.DefaultPort.ToString(); }
         }
     }
 }

@@ -1,11 +1,6 @@
 namespace FoodCtrl.ViewModels
 {
-    using BN_Base.Commands;
-    using BN_Base.Events;
     using BN_Base.ViewModels;
-    using FoodCtrl.ViewModels.Deal;
-    using MaterialDesignThemes.Wpf;
-    using System.Diagnostics; // for debug output
 
     /// <summary>
     /// FoodCtrl ViewModel

@@ -13,7 +13,7 @@ namespace FoodCtrl.ViewModels
     public class LeftViewModel : BaseViewModel
     {
         #region Property
-        private string isVisRoom;
+        private string isVisRoom = "Visible";
         public string IsVisRoom
         {
             get
@@ -70,7 +70,7 @@ namespace FoodCtrl.ViewModels
         {
             if (this.IsVisRoom.Equals("Hidden"))
             {
-                this.IsVisRoom = "Visibility";
+                this.IsVisRoom = "Visible";
             }
             else
             {

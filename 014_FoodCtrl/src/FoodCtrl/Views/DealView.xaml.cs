@@ -1,8 +1,9 @@
 namespace FoodCtrl.Views
 {
-    using System.Diagnostics; // for debug output
     using System.Windows;
     using System.Windows.Controls;
+    using BN_Utils;
+    using FoodCtrl.ViewModels.Deal;
 
 
     /// <summary>
@@ -22,6 +23,9 @@ namespace FoodCtrl.Views
         public DealView()
         {
             this.InitializeComponent();
+            DealViewModel vm = new DealViewModel();
+            vm.Width = vm.DefaultWidth;
+            this.DataContext = vm;
         }
         #endregion << Constructors >>
 
@@ -33,6 +37,16 @@ namespace FoodCtrl.Views
         /// <param name="as">Event 인자, <see cref="RoutedEventArgs"/></param>
         void MyCtrlView_Loaded(object o, RoutedEventArgs @as)
         {
+            DealViewModel vm = this.DataContext as DealViewModel;
+            vm.UpdateDealList();
+            try
+            {
+                vm.GetDealCount();
+            }
+            catch (System.Exception ex)
+            {
+                LogHelper.Error("获取已送达数失败", ex);
+            }
         }
 
         /// <summary>

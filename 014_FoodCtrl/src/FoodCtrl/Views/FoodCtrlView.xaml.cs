@@ -1,8 +1,8 @@
 namespace FoodCtrl.Views
 {
-    using System.Diagnostics; // for debug output
     using System.Windows;
     using System.Windows.Controls;
+    using FoodCtrl.ViewModels;
 
 
     /// <summary>
@@ -18,6 +18,11 @@ namespace FoodCtrl.Views
         public FoodCtrlView()
         {
             this.InitializeComponent();
+            this.DataContext = new FoodCtrlViewModel
+            {
+                DealCtrl = new DealView(),
+                LeftCtrl = new LeftView()
+            };
         }
         #endregion << Constructors >>
     }

@@ -1,8 +1,8 @@
 namespace FoodCtrl.Views
 {
-    using System.Diagnostics; // for debug output
     using System.Windows;
     using System.Windows.Controls;
+    using FoodCtrl.ViewModels;
 
 
     /// <summary>
@@ -18,6 +18,12 @@ namespace FoodCtrl.Views
         public FoodMainView()
         {
             this.InitializeComponent();
+            this.DataContext = new FoodMainViewModel
+            {
+                RoomCtrl = new RoomView(),
+                UnDealCtrl = new UnDealView(),
+                DealCtrl = new DealView()
+            };
         }
         #endregion << Constructors >>
     }

@@ -1,6 +1,8 @@
-using System.Diagnostics; // for debug output
 using System.Windows;
 using System.Windows.Controls;
+using FoodCtrl.ViewModels;
+using FoodCtrl.ViewModels.Room;
+using FoodCtrl.ViewModels.UnDeal;
 
 namespace FoodCtrl.Views
 {
@@ -17,6 +19,12 @@ namespace FoodCtrl.Views
 	    public LeftView()
 	    {
 	        this.InitializeComponent();
+	        this.DataContext = new LeftViewModel
+	        {
+	            Room = new RoomViewModel(new IServices.FoodCtrlService.FoodCtrlService()),
+	            UnDeal = new UnDealViewModel(),
+	            IsVisUnDeal = "Visible"
+	        };
 	    }
 	#endregion << Constructors >>
 		

@@ -1,8 +1,8 @@
 namespace FoodCtrl.Views
 {
-    using System.Diagnostics; // for debug output
     using System.Windows;
     using System.Windows.Controls;
+    using FoodCtrl.ViewModels.Room;
 
 
     /// <summary>
@@ -22,6 +22,7 @@ namespace FoodCtrl.Views
         public RoomView()
         {
             this.InitializeComponent();
+            this.DataContext = new RoomViewModel(new IServices.FoodCtrlService.FoodCtrlService());
         }
         #endregion << Constructors >>
 
@@ -33,6 +34,7 @@ namespace FoodCtrl.Views
         /// <param name="as">Event 인자, <see cref="RoutedEventArgs"/></param>
         void MyCtrlView_Loaded(object o, RoutedEventArgs @as)
         {
+            (this.DataContext as RoomViewModel)?.UpdateRoomList();
         }
 
         /// <summary>

@@ -1,8 +1,9 @@
 namespace FoodCtrl.Views
 {
-    using System.Diagnostics; // for debug output
+    using System.Linq;
     using System.Windows;
     using System.Windows.Controls;
+    using FoodCtrl.ViewModels.UnDeal;
 
 
     /// <summary>
@@ -13,6 +14,11 @@ namespace FoodCtrl.Views
     {
         #region << Properties & Fields >>
         bool hasLoaded = false;
+
+        /// <summary>
+        /// 正在显示的未处理界面
+        /// </summary>
+        public static UnDealView Instance { get; private set; }
         #endregion << Properties & Fields >>
 
         #region << Constructors >>
@@ -22,6 +28,8 @@ namespace FoodCtrl.Views
         public UnDealView()
         {
             this.InitializeComponent();
+            Instance = this;
+            this.DataContext = new UnDealViewModel();
         }
         #endregion << Constructors >>
 
@@ -33,6 +41,23 @@ namespace FoodCtrl.Views
         /// <param name="as">Event 인자, <see cref="RoutedEventArgs"/></param>
         void MyCtrlView_Loaded(object o, RoutedEventArgs @as)
         {
+            UnDealViewModel vm = this.DataContext as UnDealViewModel;
+            Instance = this;
+            if (!hasLoaded)
+            {
+                hasLoaded = true;
+                vm.InitMqtt();
+            }
+            vm.UpdateUnDealOrderList();
+            vm.UpdateUnDealCallList();
+        }
+
+        /// <summary>
+        /// 菜上齐: 处理选中的包间
+        /// </summary>
+        void OnDealServe(object o, RoutedEventArgs @as)
+        {
+            (this.DataContext as UnDealViewModel).DealServe(this.listRoomOrders.SelectedItems.Cast<object>().ToList());
         }
 
         /// <summary>

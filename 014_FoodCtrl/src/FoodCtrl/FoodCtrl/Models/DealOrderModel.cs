@@ -39,5 +39,23 @@ namespace FoodCtrl.Models
 
 
 
+        public string RoomNo => roomNo;
+
+        public string ServeTime => serveTime;
+
+        /// <summary>
+        /// 数量
+        /// </summary>
+        public double MealQuantity => num;
+
+        /// <summary>
+        /// 类别 (图标颜色)
+        /// </summary>
+        public OrderItemType ContentType { get; set; }
+
+        /// <summary>
+        /// 明细类别 (图标)
+        /// </summary>
+        public OrderItemType DetailContentType { get; set; }
     }
 }

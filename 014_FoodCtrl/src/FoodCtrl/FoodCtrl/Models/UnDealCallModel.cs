@@ -37,5 +37,22 @@ namespace FoodCtrl.Models
         /// </summary>
         public double num { get; set; }
 
+
+        public string Id { get => callId; set => callId = value; }
+
+        /// <summary>
+        /// 是否勾选 (完成时处理勾选的呼叫)
+        /// </summary>
+        public bool IsChecked { get; set; }
+
+        /// <summary>
+        /// 处理状态 (Deal 为已处理)
+        /// </summary>
+        public string Status { get; set; }
+
+        /// <summary>
+        /// 包间号
+        /// </summary>
+        public string RoomNumber => roomNo;
     }
 }

@@ -43,5 +43,27 @@ namespace FoodCtrl.Models
         /// 记单员
         /// </summary>
         public string staffNo { get; set; }
+
+        public string Id { get => id; set => id = value; }
+
+        /// <summary>
+        /// 是否勾选 (完成时处理勾选的菜品)
+        /// </summary>
+        public bool IsChecked { get; set; }
+
+        /// <summary>
+        /// 处理状态 (Deal 为已处理)
+        /// </summary>
+        public string Status { get; set; }
+
+        /// <summary>
+        /// 包间号
+        /// </summary>
+        public string Name => roomNo;
+
+        /// <summary>
+        /// 菜品名称
+        /// </summary>
+        public string Title => itemName;
     }
 }

@@ -106,12 +106,13 @@ namespace FoodCtrl.ViewModels.Deal
 
         public DealViewModel()
         {
+            foodCtrlService = new IServices.FoodCtrlService.FoodCtrlService();
             InitMqtt();
         }
 
         public void GetDealCount()
         {
-            foodCtrlService.GetDataCountByState(Models.OrderState.NewAdd);
+            TotalCount = foodCtrlService.GetDataCountByState(Models.OrderState.NewAdd).ToString();
         }
 
 
@@ -189,7 +190,7 @@ namespace FoodCtrl.ViewModels.Deal
         {
             _mqttNetClient = BeagleMqttClient.MqttNetClient;
             _mqttNetClient.SetFuncInterface(this);
-            var Topic = GetSetting(MqttKey.Mqtt_Topic);
+            var Topic = MqttNetApi.DefaultTopic;
 
             _mqttNetClient.Subscribe(Topic, p => IsMqttRunning = p);
 

@@ -1,5 +1,5 @@
 using BN_Base.Commands;
-using BN_Base.Global;
+using FoodCtrl.Utils;
 using BN_Base.ViewModels;
 using FoodCtrl.IServices;
 using FoodCtrl.ViewModels.UnDeal;
@@ -81,7 +81,7 @@ namespace FoodCtrl.ViewModels.UnDeal
         public bool IsCheckedOrder
         {
             get { return _IsCheckedOrder; }
-            set {  _IsCheckedOrder = value; }
+            set {  _IsCheckedOrder = value; RaisePropertyChanged(); }
         }
 
 
@@ -92,7 +92,7 @@ namespace FoodCtrl.ViewModels.UnDeal
         public bool IsCheckedCall
         {
             get { return _IsCheckedCall; }
-            set {  _IsCheckedCall = value; }
+            set {  _IsCheckedCall = value; RaisePropertyChanged(); }
         }
 
         /// <summary>
@@ -105,6 +105,7 @@ namespace FoodCtrl.ViewModels.UnDeal
             set
             {
                 sourceRoomOrderList = value;
+                RaisePropertyChanged();
             }
         }
 
@@ -118,6 +119,7 @@ namespace FoodCtrl.ViewModels.UnDeal
             set
             {
                 sourceRoomCallList = value;
+                RaisePropertyChanged();
             }
         }
 
@@ -203,6 +205,21 @@ namespace FoodCtrl.ViewModels.UnDeal
         /// </summary>
         internal static UnDealViewModel instance;
 
+        /// <summary>
+        /// 处理记录 (服务端)
+        /// </summary>
+        public Classes.FoodCtrlRepository Repository { get; set; }
+
+        /// <summary>
+        /// 最近一次取得的未处理数据
+        /// </summary>
+        public Models.UnDealModel model { get; } = new Models.UnDealModel();
+
+        /// <summary>
+        /// 提示消息
+        /// </summary>
+        public SnackbarMessageQueue MessageQueue { get; } = new SnackbarMessageQueue();
+
         #endregion
 
         /// <summary>
@@ -214,6 +231,10 @@ namespace FoodCtrl.ViewModels.UnDeal
             OnClickHiddingCallCommand = new DelegateCommand(OnClickHiddingCall);
             OnFinishAllOrderCommand = new DelegateCommand(OnFinishAllOrder);
             OnFinishAllCallCommand = new DelegateCommand(OnFinishAllCall);
+            instance = this;
+            foodCtrlService = new IServices.FoodCtrlService.FoodCtrlService();
+            Repository = new Classes.FoodCtrlRepository(foodCtrlService);
+            DataVoiceList = new ConcurrentQueue<Dictionary<string, object>>();
         }
 
         #region =================== 命令 ======================
@@ -353,7 +374,7 @@ namespace FoodCtrl.ViewModels.UnDeal
 
 
             //提示处理结果
-            MainViewModel._MainVM.MessageQueue.Enqueue("菜上齐已处理");
+            this.MessageQueue.Enqueue("菜上齐已处理");
         }
 
         /// <summary>

@@ -37,6 +37,11 @@ namespace FoodCtrl.ViewModels.UnDeal
             set;
         }
 
+        /// <summary>
+        /// 包间的标识 (包间号)
+        /// </summary>
+        public string Id => this.RoomNo;
+
         #endregion
 
         #region ----------------<构造>----------------

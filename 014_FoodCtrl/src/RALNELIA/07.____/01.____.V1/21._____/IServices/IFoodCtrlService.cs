@@ -53,5 +53,10 @@ namespace FoodCtrl.IServices
         /// <returns></returns>
         List<StatusModel> GetStatusList();
 
+        /// <summary>
+        /// 推送服务器 (MQTT) 的端口
+        /// </summary>
+        string User_NetworkPlanA { get; }
+
     }
 }
