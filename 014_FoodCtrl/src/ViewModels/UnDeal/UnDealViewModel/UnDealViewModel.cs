@@ -218,7 +218,8 @@ namespace FoodCtrl.ViewModels.UnDeal
         /// <summary>
         /// 提示消息
         /// </summary>
-        public SnackbarMessageQueue MessageQueue { get; } = new SnackbarMessageQueue();
+        private SnackbarMessageQueue messageQueue;
+        public SnackbarMessageQueue MessageQueue => messageQueue ?? (messageQueue = new SnackbarMessageQueue());
 
         #endregion
 
