@@ -1,11 +1,11 @@
-using System.Windows;
 using T_Quene.Views;
-using T_Consume.Views;
+using TConsumeView1 = BCA01.Views.BCA01MainView;
 
 namespace ConsumeDialogs {
 	internal class ConsumeDialogController {
 		private TConsumeView1 selectedView;
 		public ConsumeDialogController(ConsumeDlgView o, string s) {
+			this.SelectedView = new TConsumeView1(null, o.OnCloseFunc);
 		}
 		// 当前视图
 		public TConsumeView1 SelectedView {

@@ -1,4 +1,3 @@
-using BCA01.Dao.Table;
 using Prism.Commands;
 using Prism.Mvvm;
 using System;
@@ -11,7 +10,6 @@ using T_Quene.IServices;
 using T_Quene.ViewModels;
 using T_Quene.Views;
 using ToCheckoutUtil;
-using ToCheckoutUtil.Log;
 using ToCheckoutUtil.Util;
 
 namespace T_Quene.ViewModels {

@@ -1,6 +1,4 @@
 using System.Windows;
-using System.Windows.Controls;
-using System.Windows.Media.Animation;
 
 namespace T_Quene.Views {
 	/// <summary>
@@ -10,6 +8,7 @@ namespace T_Quene.Views {
 		// 构造函数
 		public ConsumeDlgView(string cardNo) {
 			this.InitializeComponent();
+			this.Content = new ConsumeDialogs.ConsumeDialogController(this, cardNo).SelectedView;
 		}
 		public void OnCloseFunc() {
 			Close();

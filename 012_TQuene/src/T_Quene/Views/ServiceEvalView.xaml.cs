@@ -1,6 +1,6 @@
 using System.Windows;
-using System.Windows.Controls;
-using System.Windows.Media.Animation;
+using BN_Base.Ioc;
+using T_Quene.IServices;
 using T_Quene.ViewModels;
 
 namespace T_Quene.Views {
@@ -10,6 +10,8 @@ namespace T_Quene.Views {
 	public partial class ServiceEvalView : Window {
 		public ServiceEvalView(Dto.AssessListDto dto) {
 			this.InitializeComponent();
+			Container.Instance.Register<ITQueneService>(() => new TQueneService());
+			this.DataContext = new ServiceEvalViewModel(this, dto);
 		}
 
 		private void OnFirstButtonClick(object o, RoutedEventArgs s) {
@@ -21,6 +23,7 @@ namespace T_Quene.Views {
 		}
 
 		private void OnSecondButtonClick(object o, RoutedEventArgs s) {
+			OnCloseWindow();
 		}
 	}
 }

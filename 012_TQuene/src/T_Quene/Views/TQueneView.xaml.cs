@@ -1,6 +1,7 @@
 using System.Windows;
 using System.Windows.Controls;
-using T_Quene.ViewModels;
+using BN_Base.Comm;
+using T_Quene.IServices;
 
 namespace T_Quene.Views {
 	/// <summary>
@@ -12,11 +13,18 @@ namespace T_Quene.Views {
 			InitializeComponent();
 		}
 
+		// 手牌消费
 		private void OnFirstButtonClick(object o, RoutedEventArgs s) {
+			new ConsumeDlgView(this.cardNo.Text).ShowDialog();
 		}
 
+        // 手牌的服务评价
         private void OnSecondButtonClick(object o, RoutedEventArgs s) {
-
+			try {
+				new ServiceEvalView(new Dto.AssessListDto { cardId = this.cardNo.Text, AssessAdmins = new TQueneService().GetAdminsList() }).ShowDialog();
+			} catch (BnException ex) {
+				MessageBoxDlg.MessageBoxDlg.Show(ex.Message);
+			}
 		}
 	}
 }
