@@ -22,7 +22,7 @@ namespace T_Quene.IServices
         }
 
         /// <summary>
-        /// 服务端应答时为 SUCCESS, 状态为其 data; 无应答或拒绝时为 FAIL, message 为原因
+        /// 服务端应答时为 SUCCESS, 状态为其 data (无 data 为 NORMAL); 无应答或拒绝时为 FAIL, message 为原因
         /// </summary>
         public Task<ResultDto<DeviceStatusCode>> QueryDeviceStatusAsync()
         {
@@ -30,8 +30,8 @@ namespace T_Quene.IServices
             {
                 try
                 {
-                    DeviceStatusCode status = NetUtil.httpRequest<DeviceStatusCode>("tquene/querydevicestatus", HttpType.Post, null);
-                    return new ResultDto<DeviceStatusCode> { flag = ResultCodeEnum.SUCCESS, datas = status };
+                    DeviceStatusCode? status = NetUtil.httpRequest<DeviceStatusCode?>("tquene/querydevicestatus", HttpType.Post, null);
+                    return new ResultDto<DeviceStatusCode> { flag = ResultCodeEnum.SUCCESS, datas = status ?? DeviceStatusCode.NORMAL };
                 }
                 catch (BnException ex)
                 {
