@@ -16,6 +16,9 @@ namespace BNManagerProject.ViewModel
         void InitPartToolBars()
         {
             AddPart(Modules.Module03, "消费", () => new BCA01.Views.BCA01MainView());
+            AddPart("/tquene", "排队评价", () => new T_Quene.Views.TQueneView());
+            AddPart("/foodctrl", "出品", () => new FoodCtrl.Views.FoodMainView());
+            AddPart("/tbuffet", "员工餐", () => new T_BuffetCtrl.Views.StaffPanel());
         }
 
         /// <summary>
