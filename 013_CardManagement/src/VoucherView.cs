@@ -1,3 +1,4 @@
+using System;
 using System.Windows;
 
 namespace DRAROTRA.Views
@@ -16,6 +17,17 @@ namespace DRAROTRA.Views
         {
             InitializeComponent();
             _req = req;
+        }
+
+        private Action<object> _callback;
+
+        /// <summary>
+        /// 收款, 关闭时以收款结果回调
+        /// </summary>
+        public PayingView(object req, Action<object> callback) : this(req)
+        {
+            _callback = callback;
+            this.Closed += delegate { _callback?.Invoke(payRes); };
         }
         /// <summary>
         /// 关闭窗口前操作

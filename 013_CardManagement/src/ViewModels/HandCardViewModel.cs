@@ -1,10 +1,11 @@
 using DRAROTRA.IServices;
-using BN_Base.Common;
+using DRAROTRA.Commands;
+using DRAROTRA.Views;
+using BN_Base.Comm;
 using BN_Base.Commands;
 using BN_Base.ViewModels;
 using BN_Base.ViewModels.DbConfig;
 using BN_Base.ViewModels.TodaySum;
-using MaterialDesignThemes.Wpf;
 using DRAROTRA.Models;
 using BN_Utils.Utils.HandCard;
 using BN_Utils.Utils;
@@ -15,8 +16,9 @@ using System.Collections.ObjectModel;
 using System.Diagnostics;
 using System.Linq;
 using System.Threading;
-using System.Timers;
+using System.Threading.Tasks;
 using System.Windows;
+using BAA01Service = DRAROTRA.IServices.BAA01Service.BAA01Service;
 
 namespace DRAROTRA.ViewModels
 {
@@ -252,12 +254,71 @@ namespace DRAROTRA.ViewModels
 
         private static HandCardViewModel m_This = null;
 
+        private string m_SchHandCardType = "";//查询的手卡类型
+
+        /// <summary>
+        /// 手卡状态筛选
+        /// </summary>
+        public HandCardFilterModel schHandCardFilter { get; set; }
+
+        /// <summary>
+        /// 手卡列表
+        /// </summary>
+        public HandCardViewModel HandCardGridViewModel
+        {
+            get { return this; }
+        }
+
+        /// <summary>
+        /// 按筛选条件查询
+        /// </summary>
+        public DelegateCommand SearchCommand { get; set; }
+
+        /// <summary>
+        /// 按手卡类型查询
+        /// </summary>
+        public AsyncCommand SchHandCommand { get; set; }
+
+        /// <summary>
+        /// Mqtt手牌状态主题
+        /// </summary>
+        private string MqttTopic
+        {
+            get { return Common.mqttHandCardStatus; }
+        }
+
+        /// <summary>
+        /// Mqtt服务状态主题
+        /// </summary>
+        private string MqttTopicSvr
+        {
+            get { return Common.mqttCanAddSvr; }
+        }
+
         /// <summary>
         /// 构造函数
         /// </summary>
         public HandCardViewModel()
         {
             OnListenEnterCommand = new DelegateCommand(OnListenEnter);
+            __IServices = new BAA01Service();
+            SearchCommand = new DelegateCommand(o => UpdateCardInfo(m_SchHandCardType));
+            SchHandCommand = new AsyncCommand(o => Task.Run(() =>
+            {
+                m_SchHandCardType = (o as HandCardTypeViewModel)?.HandCardStatus ?? "";
+                UpdateCardInfo1(m_SchHandCardType);
+            }));
+            OnClickFuncButtonCommand = new DelegateCommand(o => OnFuncButtonClickFunc(o as FuncViewModel));
+            SourceFuncs = new ObservableCollection<FuncViewModel>(FuncViewModel.HandCardFuncs());
+        }
+
+        /// <summary>
+        /// 选中卡号的手卡
+        /// </summary>
+        /// <param name="cardId"></param>
+        public void OnHandCardNoChecked(string cardId)
+        {
+            SelectHandCard = SourceHandCard?.FirstOrDefault(h => h.handCardDetailModel.CardId == cardId);
         }
 
         /// <summary>
@@ -354,7 +415,7 @@ namespace DRAROTRA.ViewModels
 
                 GetTodaySum();//今日统计数据
 
-                var t1 = __IServices.PageAsync<HandCardDetailModel>(new PageInfo
+                var t1 = __IServices.PageAsync<HandCardModel>(new PageInfo
                 {
                     Size = 10,
                     PageIndex = __GlobalData.HandCardViewPage,
@@ -370,7 +431,8 @@ namespace DRAROTRA.ViewModels
                     IsAsc = false,
                     SearchKey = null,
                     Size2 = 1000,
-                    PageIndex2 = 1
+                    PageIndex2 = 1,
+                    StatusList = schHandCardFilter?.CardStatusList
                 });
 
                 foreach (var info in t1.PageInfo.List)
@@ -392,8 +454,7 @@ namespace DRAROTRA.ViewModels
 
                         foreach (var model in t1.PageInfo.List.ToList())
                         {
-                            var m1 = new HandCardDetailViewModel();
-                            m1.CopyForm(model);
+                            var m1 = new HandCardDetailViewModel(this, model);
                             v1.Add(m1);
                         }
                         v1.ForEach(this.SourceHandCard.Add);
@@ -434,7 +495,7 @@ namespace DRAROTRA.ViewModels
 
                 foreach (var model in t1.PageInfo.List.ToList())
                 {
-                    var m1 = new HandCardStatusViewModel();
+                    var m1 = new HandCardStatusViewModel(this);
                     m1.HandCardType = model.HandCardType;
                     m1.CardCount = model.CardCount;
 
@@ -452,7 +513,7 @@ namespace DRAROTRA.ViewModels
 
                 foreach (var model in t1.Result.List.ToList())
                 {
-                    var m1 = new HandCardTypeViewModel();
+                    var m1 = new HandCardTypeViewModel(this);
                     m1.HandCardStatus = model.HandCardStatus;
                     m1.CardCount = model.CardCount;
 
@@ -532,7 +593,7 @@ namespace DRAROTRA.ViewModels
 
                 foreach(var dic in BaseDictionaryViewModel.GetTableByCode("D15").List)
                 {
-                    var m1 = new HandCardTypeCountViewModel();
+                    var m1 = new HandCardTypeCountViewModel(null);
                     m1.CardType = dic.DDCode;
                     m1.CardTypeName = dic.DDName;
 
@@ -540,7 +601,7 @@ namespace DRAROTRA.ViewModels
                 }
             });
 
-            var t2 = __IServices.PageAsync<HandCardDetailModel>(new PageInfo
+            var t2 = __IServices.PageAsync<HandCardModel>(new PageInfo
             {
                 Size = 1000,
                 PageIndex = 1,
@@ -565,10 +626,10 @@ namespace DRAROTRA.ViewModels
             //总页数
             int iTotalPage = (t2.PageInfo.Total + icntPer - 1) / icntPer;
 
-            List<HandCardDetailModel> lstHandCardDetail = new List<HandCardDetailModel>();
+            List<HandCardModel> lstHandCardDetail = new List<HandCardModel>();
             for (var i = 1; i <= iTotalPage; i++)
             {
-                var t1 = __IServices.PageAsync<HandCardDetailModel>(new PageInfo
+                var t1 = __IServices.PageAsync<HandCardModel>(new PageInfo
                 {
                     Size = 1000,
                     PageIndex = i,
@@ -826,10 +887,10 @@ namespace DRAROTRA.ViewModels
             if (__MqttNetApi == null)
             {
                 __MqttNetApi = new MqttNetApi();
-                __MqttNetApi.MqttConnect(__GlobalData.GlobalBroadcastConnectInfo.EmqIP,
-                    __GlobalData.GlobalBroadcastConnectInfo.EmqUserName,
-                    __GlobalData.GlobalBroadcastConnectInfo.EmqPassWord,
-                    __GlobalData.GlobalBroadcastConnectInfo.CltID,
+                __MqttNetApi.MqttConnect(Common.mqttUrl,
+                    Common.mqttUserName,
+                    Common.mqttPassword,
+                    Common.deviceId,
                     (topic, payload) =>
                     {
                         //如果在消息段前加上0x12、0x34字节，则为数据消息，否则为广播消息
@@ -837,7 +898,7 @@ namespace DRAROTRA.ViewModels
                         {
                             MqttExecute(topic, System.Text.Encoding.Default.GetString(payload, 2, payload.Length - 2));
                         }
-                    });
+                    }, Common.mqttPort);
 
                 ThreadPool.QueueUserWorkItem(delegate
                 {

@@ -1,7 +1,4 @@
-using System.Windows;
-using System.Windows.Controls;
-using System.Windows.Media.Animation;
-namespace CardManagement.Models
+namespace DRAROTRA.Models
 {
     public class HandCardModel
     {
@@ -82,5 +79,62 @@ namespace CardManagement.Models
             get { return _stayFlg; }
             set { _stayFlg = value; }
         }
+
+        /// <summary>
+        /// 手牌号
+        /// </summary>
+        public string CardId
+        {
+            get { return _cardno; }
+        }
+
+        /// <summary>
+        /// 状态编码（字典 D15）
+        /// </summary>
+        public string CCode1
+        {
+            get { return _status.ToString(); }
+        }
+
+        /// <summary>
+        /// 入场时间
+        /// </summary>
+        public string InTime
+        {
+            get { return _createtime; }
+        }
+
+        /// <summary>
+        /// 消费金额
+        /// </summary>
+        public double TotalAmount
+        {
+            get { return _amount; }
+        }
+
+        /// <summary>
+        /// 牌背颜色
+        /// </summary>
+        public string CardColor { get; set; }
+
+        /// <summary>
+        /// 状态名称
+        /// </summary>
+        public string CStatusSel { get; set; }
+
+        /// <summary>
+        /// 是否接近13小时
+        /// </summary>
+        public bool IsNear13 { get; set; }
+
+        /// <summary>
+        /// 班组编码
+        /// </summary>
+        public string BZCode { get; set; }
+
+        /// <summary>
+        /// 班组名称
+        /// </summary>
+        public string BZText { get; set; }
     }
 }

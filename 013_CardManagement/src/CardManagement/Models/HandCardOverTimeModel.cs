@@ -1,12 +1,4 @@
-using System.Security.Cryptography;
-using System.Windows.Controls;
-using BN_Base;
-using BN_Utils;
-using Newtonsoft.Json;
-using Newtonsoft.Json.Linq;
-using Newtonsoft.Json.Serialization;
-
-namespace CardManagement.Models
+namespace DRAROTRA.Models
 {
     /// <summary>
     /// 手牌超时模型

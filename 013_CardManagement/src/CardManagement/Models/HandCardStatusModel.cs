@@ -1,12 +1,4 @@
-using System.Security.Cryptography;
-using System.Windows.Controls;
-using BN_Base;
-using BN_Utils;
-using Newtonsoft.Json;
-using Newtonsoft.Json.Linq;
-using Newtonsoft.Json.Serialization;
-
-namespace CardManagement.Models
+namespace DRAROTRA.Models
 {
     /// <summary>
     /// 手牌卡状态模型
@@ -27,5 +19,33 @@ namespace CardManagement.Models
             get { return _name; }
             set { _name = value; }
         }
+
+        /// <summary>
+        /// 状态编码
+        /// </summary>
+        public string StatusCode
+        {
+            get { return _code; }
+            set { _code = value; }
+        }
+
+        /// <summary>
+        /// 状态名称
+        /// </summary>
+        public string StatusName
+        {
+            get { return _name; }
+            set { _name = value; }
+        }
+
+        /// <summary>
+        /// 手牌数
+        /// </summary>
+        public string Count { get; set; }
+
+        /// <summary>
+        /// 状态颜色
+        /// </summary>
+        public string Color { get; set; }
     }
 }

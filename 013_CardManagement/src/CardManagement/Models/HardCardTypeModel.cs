@@ -1,11 +1,4 @@
-using System.Security.Cryptography;
-using System.Windows.Controls;
-using BN_Base;
-using BN_Utils;
-using Newtonsoft.Json;
-using Newtonsoft.Json.Linq;
-using Newtonsoft.Json.Serialization;
-namespace CardManagement.Models
+namespace DRAROTRA.Models
 {
     /// <summary>
     /// 硬卡类型模型
@@ -25,6 +18,14 @@ namespace CardManagement.Models
         {
             get { return _name; }
             set { _name = value; }
+        }
+
+        /// <summary>
+        /// 菜单名称
+        /// </summary>
+        public string MenuName
+        {
+            get { return _name; }
         }
     }
 }

@@ -1,12 +1,4 @@
-using System.Security.Cryptography;
-using System.Windows.Controls;
-using BN_Base;
-using BN_Utils;
-using Newtonsoft.Json;
-using Newtonsoft.Json.Linq;
-using Newtonsoft.Json.Serialization;
-
-namespace CardManagement.Models
+namespace DRAROTRA.Models
 {
     /// <summary>
     /// 支付方式模型
@@ -118,5 +110,18 @@ namespace CardManagement.Models
             get { return _isCardPhoneValid; }
             set { _isCardPhoneValid = value; }
         }
+
+        /// <summary>
+        /// 支付方式名称
+        /// </summary>
+        public string PayType
+        {
+            get { return _name; }
+        }
+
+        /// <summary>
+        /// 支付金额上限
+        /// </summary>
+        public double payAmount { get; set; }
     }
 }

@@ -1,13 +1,10 @@
 using System;
-using System.Collections.Generic;
-using BN_Base;
 using BN_Base.Commands;
 using BN_Base.ViewModels;
-using CardManagement.Models;
-using CardManagement.Windows;
+using DRAROTRA.Models;
 using BN_Utils.Common;
 
-namespace CardManagement.ViewModels
+namespace DRAROTRA.ViewModels
 {
   /// <summary>
   /// 매입카드 상태 뷰모적
@@ -70,6 +67,21 @@ namespace CardManagement.ViewModels
     /// 부모 뷰모델
     /// </summary>
     public HandCardViewModel viewModel { get { return _ViewModel; } set { _ViewModel = value; OnPropertyChanged(); } }
+
+    /// <summary>
+    /// 手牌类型
+    /// </summary>
+    public string HandCardType { get { return _HandCardStatusModel.StatusCode; } set { _HandCardStatusModel.StatusCode = value; } }
+
+    /// <summary>
+    /// 手牌数
+    /// </summary>
+    public int CardCount { get { return handCount; } set { handCount = value; HandCardStatusCount = value.ToString(); } }
+
+    /// <summary>
+    /// 手牌类型名称
+    /// </summary>
+    public string HandCardTypeName { get { return HandCardStatusName; } set { _HandCardStatusModel.StatusName = value; OnPropertyChanged(""); } }
 
     /// <summary>
     /// 생성자

@@ -1,13 +1,10 @@
 using System;
 using BN_Base.ViewModels;
-using CardManagement.Models;
-using CardManagement.Windows;
-using BN_Base;
+using DRAROTRA.Models;
+using BN_Utils.Common;
 using BN_Base.Commands;
-using BN_Base.Model.TodaySum;
-using BN_Base.Models;
 
-namespace CardManagement.ViewModels
+namespace DRAROTRA.ViewModels
 {
   /// <summary>
   /// 매입카드 메뉴 뷰모델
@@ -52,6 +49,21 @@ namespace CardManagement.ViewModels
     /// 뷰모델
     /// </summary>
     public HandCardViewModel viewModel { get { return _ViewModel; } set { _ViewModel = value; OnPropertyChanged(); } }
+
+    /// <summary>
+    /// 手牌状态
+    /// </summary>
+    public string HandCardStatus { get { return _HandCardTypeModel.code; } set { _HandCardTypeModel.code = value; } }
+
+    /// <summary>
+    /// 手牌数
+    /// </summary>
+    public int CardCount { get; set; }
+
+    /// <summary>
+    /// 手牌状态名称
+    /// </summary>
+    public string HandCardStatusName { get { return MenuName; } set { _HandCardTypeModel.name = value; OnPropertyChanged(""); } }
 
     /// <summary>
     /// 생성자

@@ -1,9 +1,6 @@
-using BN_Base;
-using BN_Base.Commands;
 using BN_Base.ViewModels;
-using BN_Utils.Common;
 
-namespace CardManagement.ViewModels
+namespace DRAROTRA.ViewModels
 {
   /// <summary>
   /// 의심카드 건 조회
@@ -31,6 +28,14 @@ namespace CardManagement.ViewModels
     /// 상태
     /// </summary>
     public string Status { get { return _Status; } set { _Status = value; OnPropertyChanged(); } }
+    /// <summary>
+    /// 异常名称
+    /// </summary>
+    public string UnusualName { get; set; }
+    /// <summary>
+    /// 异常数量
+    /// </summary>
+    public int UnusualCount { get; set; }
     public HandCardUnusualViewModel()
     {
     }

@@ -2,7 +2,7 @@ using BN_Base.Model.TodaySum;
 using System.Collections.Generic;
 using System.Collections.ObjectModel;
 
-namespace CardManagement.ViewModels
+namespace DRAROTRA.ViewModels
 {
     public class TodaySumViewModel : BN_Base.ViewModels.BaseViewModel
     {

@@ -1,14 +1,8 @@
 using BN_Utils.Utils.HandCard;
-using BN_Utils.Utils.Window;
 using System;
 using System.Windows;
 
-using BN_Base.Views;
 using DRAROTRA.IServices;
-using BN_Utils.Utils;
-using DRAROTRA.Core.Models;
-using System.Windows.Input;
-using BN_Utils.Utils.Print;
 
 namespace DRAROTRA.Views
 {
@@ -20,7 +14,7 @@ namespace DRAROTRA.Views
     {
         string imgUrl = "";
         string nationalCode = "";
-        DRAROTRA.IServices.IBAA01Service _baa01Interface = null;
+        DRAROTRA.IServices.IBAA01Service _baa01Interface = new DRAROTRA.IServices.BAA01Service.BAA01Service();
         string plainText = "";
 
         public CancelAsReadingView(string cardId, string type = "READ_ONLY")
@@ -28,6 +22,9 @@ namespace DRAROTRA.Views
             InitializeComponent();
             this.CardId = cardId;
             this.ReadType = type;
+            //读卡: 读到的卡交给本界面
+            ActDllHandler.SetReadMode(this);
+            this.Closed += delegate { ActDllHandler.StopReadMode(); };
             this.Loaded += (e, o) =>
             {
                 switch (this.ReadType)

@@ -1,10 +1,5 @@
-using DRAROTRA.ViewModels;
-using BN_Utils.Utils.Window;
+using DRAROTRA.ViewModels.Deposit;
 using System.Windows;
-using DRAROTRA.Core.Models;
-using DRAROTRA.IServices;
-using BN_Base.Views;
-using BN_Utils.Utils;
 using System.Windows.Input;
 
 namespace DRAROTRA.Views
@@ -20,6 +15,7 @@ namespace DRAROTRA.Views
         public DepositView(string cardNo = null)
         {
             InitializeComponent();
+            this.DataContext = new DepositViewModel(this, cardNo);
 
             this.KeyDown += (e, o) =>
             {
@@ -41,6 +37,11 @@ namespace DRAROTRA.Views
         public void OnCloseFunc()
         {
             this.Close();
+        }
+
+        private void OnClickClose(object e, RoutedEventArgs o)
+        {
+            OnCloseFunc();
         }
         #endregion
 

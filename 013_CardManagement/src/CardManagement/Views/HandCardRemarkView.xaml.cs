@@ -1,14 +1,6 @@
-using DRAROTRA.ViewModels;
-using BN_Utils.Utils.Window;
+using DRAROTRA.ViewModels.HandCardRemark;
 using System.Windows;
-
-using System.Windows.Threading;
-using BN_Base;
-using BN_Base.Views;
-using BN_Utils.Utils;
-using DRAROTRA;
-using System.Windows.Controls;
-using System.Windows.Input;
+using BN_Utils.Utils.HandCard;
 
 namespace DRAROTRA.Views
 {
@@ -24,6 +16,11 @@ namespace DRAROTRA.Views
         public HandCardRemarkView(string cardNo)
         {
             InitializeComponent();
+            var viewModel = new HandCardRemarkViewModel(this, cardNo);
+            this.DataContext = viewModel;
+            //读卡: 读到手牌后交给视图模型
+            ActDllHandler.SetReadMode(viewModel);
+            this.Closed += delegate { ActDllHandler.StopReadMode(); };
 
             this.KeyDown += (e, o) =>
             {
@@ -39,6 +36,11 @@ namespace DRAROTRA.Views
         /// </summary>
         private void OnClickTp(object e, RoutedEventArgs o)
         {
+        }
+
+        private void OnClickClose(object e, RoutedEventArgs o)
+        {
+            OnCloseFunc();
         }
 
         #endregion

@@ -1,38 +1,13 @@
 using System;
+using System.Collections.Generic;
+using System.ComponentModel;
 using System.Windows;
-using System.Windows.Controls;
 using System.Windows.Input;
-using Mantin.Controls.Wpf.Notification;
-using System.Windows.Threading;
-using BN_Utils.Utils.AgentIdentify;
-using BN_Utils.Utils;
+using BN_Utils;
 
 using DRAROTRA.ViewModels;
-using DRAROTRA.IServices;
-using BN_Base;
-using System.Windows.Interop;
-using BN_Utils.Utils.Window;
-using BN_Base.Views;
-using DRAROTRA.Resources.Messages;
-using BN_Utils.Services;
-
-using System.Windows.Forms;
-using BN_Utils.Utils.HandCard;
-using DRAROTRA.Services;
-using Microsoft.Win32;
-using BN_Utils.Utils.ViewModel;
-using Newtonsoft.Json;
-using DRAROTRA.Core.Models;
-using System.Windows.Resources;
-using System.Windows.Ink;
-using System.Windows.Media.Animation;
-using System.Windows.Media.Effects;
-using System.Windows.Media.TextFormatting;
-using System.Windows.Forms.VisualStyles;
-using DRAROTRA.Providers;
-using BN_Utils.Utils.Print;
+using BN_Base.Comm;
 using MaterialDesignThemes.Wpf;
-using BN_Base.Core.Message;
 
 namespace DRAROTRA.Views
 {
@@ -50,17 +25,77 @@ namespace DRAROTRA.Views
         {
             InitializeComponent();
 
+            this.ViewModel = new HandCardViewModel();
+            this.DataContext = this.ViewModel;
+            this.ViewModel.PropertyChanged += OnViewModelPropertyChanged;
+
             this.Loaded += (e, o) =>
             {
                 try
                 {
-                    NotificationManager.Default.Clear();
+                    this.baa01SnackeBar.MessageQueue?.Clear();
                 }
                 catch (Exception ee)
                 {
-                    Cliver.Log.Error(ee.ToString());
+                    LogHelper.Error(ee.ToString());
                 }
             };
+            this.Loaded += OnLoadHandCards;
+        }
+
+        /// <summary>
+        /// 首次显示: 读取手牌一览, 有MQTT服务器时接收手牌消息
+        /// </summary>
+        private void OnLoadHandCards(object sender, RoutedEventArgs e)
+        {
+            this.Loaded -= OnLoadHandCards;
+            this.ViewModel.UpdateCardInfo("");
+            if (!string.IsNullOrEmpty(Common.mqttUrl))
+            {
+                this.ViewModel.InitMqtt();
+            }
+        }
+
+        /// <summary>
+        /// 选中功能按钮: 打开功能界面
+        /// </summary>
+        private void OnViewModelPropertyChanged(object sender, PropertyChangedEventArgs e)
+        {
+            if (e.PropertyName == "SelectFunc" && this.ViewModel.SelectFunc != null)
+            {
+                OpenFunc(this.ViewModel.SelectFunc.FuncCode);
+            }
+        }
+
+        /// <summary>
+        /// 以选中的手牌（或录入的卡号）打开功能界面, 关闭后刷新一览
+        /// </summary>
+        private void OpenFunc(string funcCode)
+        {
+            var model = this.ViewModel.SelectHandCard?.handCardDetailModel;
+            string cardNo = model?.cardno ?? this.ViewModel.InputCardNo ?? "";
+            string cardId = model?.id.ToString() ?? "";
+            Window view;
+            switch (funcCode)
+            {
+                case "DepositView": view = new DepositView(cardNo); break;
+                case "ManualOpenView": view = this._manualOpenView = new ManualOpenView(); break;
+                case "QuickInsertView": view = new QuickInsertView(cardNo); break;
+                case "QueryCardBillView": view = new QueryCardBillView(cardNo); break;
+                case "SpecialCardTypeView": view = new SpecialCardTypeView(cardNo); break;
+                case "SpecialRemarkView": view = new SpecialRemarkView(cardNo, cardId); break;
+                case "HandCardRemarkView": view = new HandCardRemarkView(cardNo); break;
+                case "ChangeHandCardView": view = new ChangeHandCardView(); break;
+                case "TpView": view = this._tpView = new TpView(); break;
+                case "CancelAsReadingView": view = new CancelAsReadingView(cardId); break;
+                case "OperatorView": view = new OperatorView(cardNo); break;
+                case "QRCodePayView": view = new QRCodePayView(new Dictionary<string, object> { { "cardNo", cardNo } }); break;
+                default: return;
+            }
+            view.Owner = Window.GetWindow(this);
+            view.ShowDialog();
+            __GlobalData.MainTabSelectedIndex = 0;
+            this.ViewModel.SearchCommand.Execute(null);
         }
 
 

@@ -2,7 +2,6 @@ using DRAROTRA.Models;
 using DRAROTRA.Utils;
 using BN_Base.Commands;
 using BN_Base.ViewModels;
-using BN_Utils.Utils;
 
 
 namespace DRAROTRA.ViewModels
@@ -84,9 +83,9 @@ namespace DRAROTRA.ViewModels
              
 
             this.OnSelectCardNoCommand = new DelegateCommand((o) => {
-                if (this.vm is CreditOfflineCardViewModel)
+                if (this.vm is HandCardViewModel)
                 {
-                    ((CreditOfflineCardViewModel)this.vm).OnHandCardNoChecked(this.handCardDetailModel.CardId);
+                    ((HandCardViewModel)this.vm).OnHandCardNoChecked(this.handCardDetailModel.CardId);
                 }
             }, (o) => true);
         }

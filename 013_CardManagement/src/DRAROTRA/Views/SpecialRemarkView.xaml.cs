@@ -1,8 +1,4 @@
-using DRAROTRA.Utils;
-using BN_Base.ViewModels;
-using MaterialDesignThemes.Wpf;
 using System.Windows;
-using System.Windows.Controls;
 using System.Windows.Input;
 
 namespace DRAROTRA.Views

@@ -4,6 +4,7 @@ using BN_Base.Dto;
 using BN_Base.Model.ChgTpItem;
 using BN_Base.Model.TodaySum;
 using System.Collections.Generic;
+using System.Threading.Tasks;
 
 namespace DRAROTRA.IServices
 {
@@ -87,5 +88,53 @@ namespace DRAROTRA.IServices
         TpCardModel OpenPkgCards(dynamic req);
 
         void EditAchiMan(dynamic req);
+
+        /// <summary>
+        /// 取消读卡（仅读）
+        /// </summary>
+        void CancelAsReadingReadOnlyMode(string cardId);
+
+        /// <summary>
+        /// 取消读卡（全部）
+        /// </summary>
+        void CancelAsReadingAllMode(string cardId, string cardUid);
+
+        /// <summary>
+        /// 套票按钮
+        /// </summary>
+        void TpButtonFunc();
+
+        #region 房间、技师模块调用
+        BAA01Model GetBAA01Model();
+
+        /// <summary>
+        /// 时段内是否有营业日
+        /// </summary>
+        bool JudgeIsDay(string beginTime, string endTime);
+
+        SysSetModel GetSysSetModel(SysSetModel req);
+
+        void ClearControlRecord(string code);
+
+        /// <summary>
+        /// 担保限制列表
+        /// </summary>
+        Task<List<T>> KFGetListGuarantee<T>(object req);
+
+        bool GetComeOutTicketByNo(bool isHand, string bookRoomNo);
+
+        /// <summary>
+        /// 营业日
+        /// </summary>
+        string GetBusinessDate();
+
+        RespJson GetFaceDataInfo(string req);
+
+        Task<RoomHandCardList> GetHandCardDetailByRoomId(object req);
+
+        Task<string> HndApiUpdateGroupRoomInfo(string roomNo1, string roomNo2, string groupName);
+
+        Task<HandCardStaffModel> GetStaffByCardNo(string cardNo);
+        #endregion
     }
 }

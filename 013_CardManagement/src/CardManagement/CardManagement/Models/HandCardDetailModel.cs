@@ -1,6 +1,7 @@
+using System;
 using System.Collections.Generic;
 
-namespace CardManagement.Models
+namespace DRAROTRA.Models
 {
     /// <summary>
     /// 手牌卡对象 模型
@@ -82,6 +83,27 @@ namespace CardManagement.Models
         /// 充值支付明细列表
         /// </summary>
         public List<DepositPayDetail> depositList { get; set; }
+
+        /// <summary>
+        /// 手牌卡ID
+        /// </summary>
+        public string SysNo
+        {
+            get { return id; }
+        }
+
+        /// <summary>
+        /// 卡号
+        /// </summary>
+        public string CardNo
+        {
+            get { return cardno; }
+        }
+
+        /// <summary>
+        /// 退卡时间
+        /// </summary>
+        public DateTime CheckOutTime { get; set; }
     }
 
     /// <summary>
@@ -128,5 +150,21 @@ namespace CardManagement.Models
         /// 充值返回在线支付Id
         /// </summary>
         public string onlinePayId { get; set; }
+
+        /// <summary>
+        /// 是否收入（退还为支出）
+        /// </summary>
+        public bool IsAplus
+        {
+            get { return payAmount >= 0; }
+        }
+
+        /// <summary>
+        /// 金额
+        /// </summary>
+        public double Amt
+        {
+            get { return Math.Abs(payAmount); }
+        }
     }
 }

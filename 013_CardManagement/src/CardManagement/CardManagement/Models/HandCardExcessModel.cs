@@ -1,4 +1,4 @@
-namespace CardManagement.Models
+namespace DRAROTRA.Models
 {
     /// <summary>
     /// 手牌卡额度使用明细 模型

@@ -1,28 +1,6 @@
-using DRAROTRA.Commands;
-using DRAROTRA.DialogControls;
-using DRAROTRA.Handlers;
-using DRAROTRA.Interaction.DtList;
-using DRAROTRA.IServices;
 using DRAROTRA.Models;
-using DRAROTRA.OrderSource;
-using DRAROTRA.OrderSource.Controls.Text;
-using DRAROTRA.Services;
-using DRAROTRA.Tools;
-using DRAROTRA.ViewModels.Data;
-using DRAROTRA.ViewModels.DinoHotpot;
-using DRAROTRA.ViewModels.Hall;
-using DRAROTRA.ViewModels.HandCard;
-using DRAROTRA.ViewModels.Pager;
-using DRAROTRA.ViewModels.SpecialCardType;
-using DRAROTRA.Views;
 using BN_Base.Commands;
 using BN_Base.ViewModels;
-using BN_Utils.Utils;
-using BN_Utils.Utils.CoolAppSerivce;
-using BN_Utils.Utils.HttpService;
-using Microsoft.Win32;
-using Newtonsoft.Json;
-using System.Windows;
 
 namespace DRAROTRA.ViewModels.QuickInsert
 {
@@ -83,7 +61,7 @@ namespace DRAROTRA.ViewModels.QuickInsert
         /// </summary>
         public string ItemName
         {
-            get { return goodsItemModel.goodsName; }
+            get { return goodsItemModel.Name; }
         }
         #endregion
 

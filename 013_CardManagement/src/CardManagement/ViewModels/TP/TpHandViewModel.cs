@@ -1,5 +1,5 @@
 using CardManagement.Methods;
-using CardManagement.Models;
+using DRAROTRA.Models;
 using BN_Base.Commands;
 using BN_Base.Model.ChgTpItem;
 using BN_Base.Utils;
@@ -8,7 +8,7 @@ using System.Collections.ObjectModel;
 using System.Threading.Tasks;
 using System.Windows;
 
-namespace CardManagement.ViewModels.TP
+namespace DRAROTRA.ViewModels.TP
 {
     public class TpHandViewModel : BN_Base.ViewModels.BaseViewModel
     {

@@ -1,10 +1,7 @@
-using System;
 using System.Windows;
 using System.Windows.Input;
 using DRAROTRA.Models;
-using BN_Base;
-using BN_Utils;
-using Newtonsoft.Json;
+using DRAROTRA.ViewModels.Deposit;
 
 namespace DRAROTRA.Views
 {
@@ -19,6 +16,16 @@ namespace DRAROTRA.Views
         /// </summary>
         public double inputAmount { get; set; } = 0;
         private double _payAmount = 0;
+
+        /// <summary>
+        /// 手牌卡号
+        /// </summary>
+        public string CardNo { get; set; }
+
+        /// <summary>
+        /// 结果: 1 已支付, 0 未支付
+        /// </summary>
+        public new ushort DialogResult { get; set; }
         /// <summary>
         /// 输入支付金额
         /// </summary>
@@ -28,6 +35,16 @@ namespace DRAROTRA.Views
             InitializeComponent();
             inputText.Focus();
             _payAmount = paymethodModel.payAmount;
+            this.DataContext = new InputPayAmountViewModel(this, paymethodModel);
+        }
+
+        /// <summary>
+        /// 显示输入框, 返回结果
+        /// </summary>
+        public ushort ShowInputDialog()
+        {
+            this.ShowDialog();
+            return this.DialogResult;
         }
 
         private void bnt_close_Click(object sender, RoutedEventArgs e)
@@ -78,7 +95,7 @@ namespace DRAROTRA.Views
                     return;
                 }
                 inputAmount = amt;
-                OnCloseWindow();
+                ((InputPayAmountViewModel)this.DataContext).OnClickSubmitCommand.Execute(null);
             }
         }
     }

@@ -1,9 +1,7 @@
 using System.Windows;
 using System.Windows.Input;
-using DRAROTRA.Models;
-using BN_Base;
-using BN_Utils;
-using Newtonsoft.Json;
+using BN_Utils.Utils.HandCard;
+using DRAROTRA.ViewModels.ChangeHandCard;
 
 namespace DRAROTRA.Views
 {
@@ -18,6 +16,11 @@ namespace DRAROTRA.Views
         public ChangeHandCardView()
         {
             InitializeComponent();
+            var viewModel = new ChangeHandCardViewModel(this);
+            this.DataContext = viewModel;
+            //读卡: 读到手牌后交给视图模型
+            ActDllHandler.SetReadMode(viewModel);
+            this.Closed += delegate { ActDllHandler.StopReadMode(); };
             OldCardNo.Focus();
         }
 

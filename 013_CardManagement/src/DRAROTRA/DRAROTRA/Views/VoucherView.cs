@@ -1,9 +1,5 @@
 using System.Windows;
 using System.Windows.Input;
-using DRAROTRA.Models;
-using BN_Base;
-using BN_Utils;
-using Newtonsoft.Json;
 
 namespace DRAROTRA.Views
 {

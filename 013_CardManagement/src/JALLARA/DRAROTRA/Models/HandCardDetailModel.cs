@@ -1,5 +1,3 @@
-using DRAROTRA.Common.Constant;
-using BN_Base.Model;
 using Newtonsoft.Json;
 
 namespace DRAROTRA.Models

@@ -81,6 +81,13 @@ namespace BN_Base.ViewModels {
         }
 
         /// <summary>
+        /// 所有属性已变
+        /// </summary>
+        public void StateChanged() {
+            RaisePropertyChanged(string.Empty);
+        }
+
+        /// <summary>
         /// 授权员验证 (IBNBaseService.LoginMod): "ok" 是否通过, "msg" 未通过的原因
         /// </summary>
         public static Dictionary<string, object> AuthOperation(string userName, string password) {

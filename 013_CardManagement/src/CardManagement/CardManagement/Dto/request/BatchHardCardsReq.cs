@@ -1,6 +1,6 @@
 using System.Collections.Generic;
 
-namespace CardManagement.Dto.request
+namespace DRAROTRA.Dto.request
 {
     public class BatchHardCardsReq
     {

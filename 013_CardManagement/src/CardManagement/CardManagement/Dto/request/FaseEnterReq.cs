@@ -1,7 +1,7 @@
 using System;
 using System.Collections.Generic;
 
-namespace CardManagement.Dto.request
+namespace DRAROTRA.Dto.request
 {
     public class FaseEnterReq
     {

@@ -1,6 +1,6 @@
 using System;
 
-namespace CardManagement.Dto.request
+namespace DRAROTRA.Dto.request
 {
 	public class HandCardListReq
     {

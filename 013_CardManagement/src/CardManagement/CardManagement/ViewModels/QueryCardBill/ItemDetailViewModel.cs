@@ -1,8 +1,8 @@
-namespace CardManagement.ViewModels.QueryCardBill
+namespace DRAROTRA.ViewModels.QueryCardBill
 {
     using BN_Base.ViewModels;
     using System.Collections.ObjectModel;
-    using CardManagement.Models;
+    using DRAROTRA.Models;
     using CardManagement.SourceManagement;
     using System.Text;
     using SourceManagement = CardManagement.SourceManagement.CurrentMangement;

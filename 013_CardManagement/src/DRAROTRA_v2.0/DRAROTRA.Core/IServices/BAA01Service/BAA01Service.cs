@@ -1,9 +1,10 @@
 using DRAROTRA.Dto;
 using System;
 using System.Collections.Generic;
-using Newtonsoft.Json.Linq;
 using DRAROTRA.Models;
 using BN_Base.Model.ChgTpItem;
+using BN_Base.Net;
+using System.Threading.Tasks;
 
 namespace DRAROTRA.IServices.BAA01Service
 {
@@ -14,7 +15,7 @@ namespace DRAROTRA.IServices.BAA01Service
         /// </summary>
         public SelectList GetSelectList()
         {
-            return null;
+            return NetUtil.httpRequest<SelectList>("baa01/getselectlist", HttpType.Post, null);
         }
 
         /// <summary>
@@ -22,7 +23,7 @@ namespace DRAROTRA.IServices.BAA01Service
         /// </summary>
         public HandCardList GetHandCardList(Object req)
         {
-            return null;
+            return NetUtil.httpRequest<HandCardList>("baa01/gethandcardlist", HttpType.Post, req);
         }
 
         /// <summary>
@@ -30,7 +31,7 @@ namespace DRAROTRA.IServices.BAA01Service
         /// </summary>
         public HandCardDetailModel SaveHardCards(Object req)
         {
-            return null;
+            return NetUtil.httpRequest<HandCardDetailModel>("baa01/savehardcards", HttpType.Post, req);
         }
 
         /// <summary>
@@ -38,7 +39,8 @@ namespace DRAROTRA.IServices.BAA01Service
         /// </summary>
         public Boolean BatchHandCards(Object req)
         {
-            return true;
+            BatchHandCard res = NetUtil.httpRequest<BatchHandCard>("baa01/batchhandcards", HttpType.Post, req);
+            return res != null && res.flg;
         }
 
         /// <summary>
@@ -46,7 +48,7 @@ namespace DRAROTRA.IServices.BAA01Service
         /// </summary>
         public OperatorData SetHandCardStatus(Object req)
         {
-            return null;
+            return NetUtil.httpRequest<OperatorData>("baa01/sethandcardstatus", HttpType.Post, req);
         }
 
         /// <summary>
@@ -54,7 +56,7 @@ namespace DRAROTRA.IServices.BAA01Service
         /// </summary>
         public List<HandCardOverTimeModel> GetOvertimeHardCardList()
         {
-            return null;
+            return NetUtil.httpRequest<List<HandCardOverTimeModel>>("baa01/getovertimehardcardlist", HttpType.Post, null);
         }
 
         /// <summary>
@@ -62,7 +64,7 @@ namespace DRAROTRA.IServices.BAA01Service
         /// </summary>
         public List<HandCardExcessModel> GetExcessHardCardList()
         {
-            return null;
+            return NetUtil.httpRequest<List<HandCardExcessModel>>("baa01/getexcesshardcardlist", HttpType.Post, null);
         }
 
         /// <summary>
@@ -70,7 +72,7 @@ namespace DRAROTRA.IServices.BAA01Service
         /// </summary>
         public HandCardDetailModel GetHardInfo(Object req)
         {
-            return null;
+            return NetUtil.httpRequest<HandCardDetailModel>("baa01/gethardinfo", HttpType.Post, req);
         }
 
         /// <summary>
@@ -78,7 +80,7 @@ namespace DRAROTRA.IServices.BAA01Service
         /// </summary>
         public HandCardDetail GetHardDetail(Object req)
         {
-            return null;
+            return NetUtil.httpRequest<HandCardDetail>("baa01/getharddetail", HttpType.Post, req);
         }
 
         /// <summary>
@@ -86,7 +88,7 @@ namespace DRAROTRA.IServices.BAA01Service
         /// </summary>
         public List<GoodsItemModel> GetItemList()
         {
-            return null;
+            return NetUtil.httpRequest<List<GoodsItemModel>>("baa01/getitemlist", HttpType.Post, null);
         }
 
         /// <summary>
@@ -94,6 +96,7 @@ namespace DRAROTRA.IServices.BAA01Service
         /// </summary>
         public void FastEnter(Object req)
         {
+            NetUtil.httpRequest("baa01/fastenter", HttpType.Post, req);
         }
 
         /// <summary>
@@ -101,7 +104,7 @@ namespace DRAROTRA.IServices.BAA01Service
         /// </summary>
         public Boolean ChangeHardCard(Object req)
         {
-            return true;
+            return NetUtil.httpRequest<Boolean>("baa01/changehardcard", HttpType.Post, req);
         }
 
         /// <summary>
@@ -109,6 +112,7 @@ namespace DRAROTRA.IServices.BAA01Service
         /// </summary>
         public void SetLimitRemark(Object req)
         {
+            NetUtil.httpRequest("baa01/setlimitremark", HttpType.Post, req);
         }
 
         /// <summary>
@@ -116,7 +120,7 @@ namespace DRAROTRA.IServices.BAA01Service
         /// </summary>
         public QueryCardBill GetCardConsumeInfo(Object req)
         {
-            return null;
+            return NetUtil.httpRequest<QueryCardBill>("baa01/getcardconsumeinfo", HttpType.Post, req);
         }
 
         /// <summary>
@@ -124,7 +128,7 @@ namespace DRAROTRA.IServices.BAA01Service
         /// </summary>
         public BN_Base.Dto.TodaySumRes GetTodaySum()
         {
-            return null;
+            return NetUtil.httpRequest<BN_Base.Dto.TodaySumRes>("baa01/gettodaysum", HttpType.Post, null);
         }
 
         /// <summary>
@@ -132,7 +136,7 @@ namespace DRAROTRA.IServices.BAA01Service
         /// </summary>
         public List<GroupHandCardModel> GetHardCardGroupList(Object req)
         {
-            return null;
+            return NetUtil.httpRequest<List<GroupHandCardModel>>("baa01/gethardcardgrouplist", HttpType.Post, req);
         }
 
         /// <summary>
@@ -140,7 +144,7 @@ namespace DRAROTRA.IServices.BAA01Service
         /// </summary>
         public List<SpecialCardTypeModel> GetSpecialTypeList(Object req)
         {
-            return null;
+            return NetUtil.httpRequest<List<SpecialCardTypeModel>>("baa01/getspecialtypelist", HttpType.Post, req);
         }
 
         /// <summary>
@@ -148,7 +152,7 @@ namespace DRAROTRA.IServices.BAA01Service
         /// </summary>
         public List<BN_Base.Model.TodaySum.HandCardTypeCountModel> GetHandCardTypeList()
         {
-            return null;
+            return NetUtil.httpRequest<List<BN_Base.Model.TodaySum.HandCardTypeCountModel>>("baa01/gethandcardtypelist", HttpType.Post, null);
         }
 
         /// <summary>
@@ -156,7 +160,7 @@ namespace DRAROTRA.IServices.BAA01Service
         /// </summary>
         public List<PayMethodModel> GetPaymentMethods(Object req)
         {
-            return null;
+            return NetUtil.httpRequest<List<PayMethodModel>>("baa01/getpaymentmethods", HttpType.Post, req);
         }
 
         /// <summary>
@@ -164,7 +168,7 @@ namespace DRAROTRA.IServices.BAA01Service
         /// </summary>
         public String SaveHardOrderDeposit(Object req)
         {
-            return null;
+            return NetUtil.httpRequest<String>("baa01/savehardorderdeposit", HttpType.Post, req);
         }
 
         /// <summary>
@@ -172,7 +176,7 @@ namespace DRAROTRA.IServices.BAA01Service
         /// </summary>
         public List<TpDetailModel> GetPkgTktsList(Object req)
         {
-            return null;
+            return NetUtil.httpRequest<List<TpDetailModel>>("baa01/getpkgtktslist", HttpType.Post, req);
         }
 
         /// <summary>
@@ -180,7 +184,7 @@ namespace DRAROTRA.IServices.BAA01Service
         /// </summary>
         public TpCardModel OpenPkgCards(Object req)
         {
-            return null;
+            return NetUtil.httpRequest<TpCardModel>("baa01/openpkgcards", HttpType.Post, req);
         }
 
         /// <summary>
@@ -188,6 +192,119 @@ namespace DRAROTRA.IServices.BAA01Service
         /// </summary>
         public void EditAchiMan(Object req)
         {
+            NetUtil.httpRequest("baa01/editachiman", HttpType.Post, req);
+        }
+
+        /// <summary>
+        /// 取消读卡 : 仅读
+        /// </summary>
+        public void CancelAsReadingReadOnlyMode(String cardId)
+        {
+            NetUtil.httpRequest("baa01/cancelasreadingreadonlymode", HttpType.Post, new { cardId });
+        }
+
+        /// <summary>
+        /// 取消读卡 : 全部
+        /// </summary>
+        public void CancelAsReadingAllMode(String cardId, String cardUid)
+        {
+            NetUtil.httpRequest("baa01/cancelasreadingallmode", HttpType.Post, new { cardId, cardUid });
+        }
+
+        /// <summary>
+        /// 套票按钮
+        /// </summary>
+        public void TpButtonFunc()
+        {
+            NetUtil.httpRequest("baa01/tpbuttonfunc", HttpType.Post, null);
+        }
+
+        /// <summary>
+        /// 手牌模块设定
+        /// </summary>
+        public BAA01Model GetBAA01Model()
+        {
+            return NetUtil.httpRequest<BAA01Model>("baa01/getbaa01model", HttpType.Post, null);
+        }
+
+        /// <summary>
+        /// 时段内是否有营业日
+        /// </summary>
+        public Boolean JudgeIsDay(String beginTime, String endTime)
+        {
+            return NetUtil.httpRequest<Boolean>("baa01/judgeisday", HttpType.Post, new { beginTime, endTime });
+        }
+
+        /// <summary>
+        /// 系统设定项
+        /// </summary>
+        public SysSetModel GetSysSetModel(SysSetModel req)
+        {
+            return NetUtil.httpRequest<SysSetModel>("baa01/getsyssetmodel", HttpType.Post, req);
+        }
+
+        /// <summary>
+        /// 清除操作记录
+        /// </summary>
+        public void ClearControlRecord(String code)
+        {
+            NetUtil.httpRequest("baa01/clearcontrolrecord", HttpType.Post, new { code });
+        }
+
+        /// <summary>
+        /// 担保限制列表
+        /// </summary>
+        public Task<List<T>> KFGetListGuarantee<T>(Object req)
+        {
+            return Task.Run(() => NetUtil.httpRequest<List<T>>("baa01/kfgetlistguarantee", HttpType.Post, req));
+        }
+
+        /// <summary>
+        /// 预抵票
+        /// </summary>
+        public Boolean GetComeOutTicketByNo(Boolean isHand, String bookRoomNo)
+        {
+            return NetUtil.httpRequest<Boolean>("baa01/getcomeoutticketbyno", HttpType.Post, new { isHand, bookRoomNo });
+        }
+
+        /// <summary>
+        /// 营业日
+        /// </summary>
+        public String GetBusinessDate()
+        {
+            return NetUtil.httpRequest<String>("baa01/getbusinessdate", HttpType.Post, null);
+        }
+
+        /// <summary>
+        /// 牌面信息
+        /// </summary>
+        public RespJson GetFaceDataInfo(String req)
+        {
+            return NetUtil.httpRequest<RespJson>("baa01/getfacedatainfo", HttpType.Post, req);
+        }
+
+        /// <summary>
+        /// 房间的手牌
+        /// </summary>
+        public Task<RoomHandCardList> GetHandCardDetailByRoomId(Object req)
+        {
+            return Task.Run(() => NetUtil.httpRequest<RoomHandCardList>("baa01/gethandcarddetailbyroomid", HttpType.Post, req));
+        }
+
+        /// <summary>
+        /// 联房
+        /// </summary>
+        public Task<String> HndApiUpdateGroupRoomInfo(String roomNo1, String roomNo2, String groupName)
+        {
+            return Task.Run(() => NetUtil.httpRequest<String>("baa01/hndapiupdategrouproominfo", HttpType.Post, new { roomNo1, roomNo2, groupName }));
+        }
+
+        /// <summary>
+        /// 手牌对应的员工
+        /// </summary>
+        public Task<HandCardStaffModel> GetStaffByCardNo(String cardNo)
+        {
+            return Task.Run(() => NetUtil.httpRequest<HandCardStaffModel>("baa01/getstaffbycardno", HttpType.Post, new { cardNo }));
         }
     }
 }

@@ -1,18 +1,10 @@
 using DRAROTRA.IServices;
 using DRAROTRA.Models;
-using DRAROTRA.Properties;
-using DRAROTRA.Services;
 using DRAROTRA.Views;
 using BN_Base.Commands;
 using BN_Base.ViewModels;
 using System.Collections.Generic;
-using System.Windows;
-using System.Windows.Controls;
-using MaterialDesignThemes.Wpf;
 using BN_Utils.Utils.HandCard;
-using DRAROTRA.Common.Constant;
-using BN_Utils.Utils.SocketClient;
-using Newtonsoft.Json.Linq;
 
 namespace DRAROTRA.ViewModels.ChangeHandCard
 {
@@ -275,6 +267,7 @@ namespace DRAROTRA.ViewModels.ChangeHandCard
 
         public ChangeHandCardViewModel(ChangeHandCardView view)
         {
+            OnListenEnterCommand = new DelegateCommand(OnListenEnter);
             Execute(null);
         }
 

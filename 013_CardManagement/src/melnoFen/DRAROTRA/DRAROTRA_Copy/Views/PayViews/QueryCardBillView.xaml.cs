@@ -1,20 +1,9 @@
-using Autofac;
-using DRAROTRA.ApiModel;
-using DRAROTRA.Tools;
-using BACUN.Tools;
-using BN_Base;
-using BN_Utils.Utils;
-using BN_Utils.Utils.LogHelp;
-using DataBindTools;
-using DataBindTools.Tools;
+using BN_Base.Comm;
+using DRAROTRA.Dto.request;
+using BAA01Service = DRAROTRA.IServices.BAA01Service.BAA01Service;
 using MaterialDesignThemes.Wpf;
-using MefsAop.Tools.HttpRequest;
-using Newtonsoft.Json;
-using StorageData.Tools;
 using System;
-using System.Net.Http;
 using System.Windows;
-using System.Windows.Controls;
 using System.Windows.Input;
 
 namespace DRAROTRA.Views
@@ -52,6 +41,21 @@ namespace DRAROTRA.Views
         public void OnCloseFunc()
         {
             this.Close();
+        }
+
+        /// <summary>
+        /// 查询录入卡号的账单 (GetCardConsumeInfo)
+        /// </summary>
+        private void btnConfirm_Click(object sender, RoutedEventArgs e)
+        {
+            try
+            {
+                this.DataContext = new BAA01Service().GetCardConsumeInfo(new GetHandCardInfoReq { cardno = newCardNo.Text });
+            }
+            catch (BnException ex)
+            {
+                queryCardBillSnackeBar.MessageQueue.Enqueue(ex.Message);
+            }
         }
     }
 }

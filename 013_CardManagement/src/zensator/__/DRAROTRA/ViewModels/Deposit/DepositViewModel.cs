@@ -4,11 +4,11 @@ using DRAROTRA.Views;
 using BN_Base.Commands;
 using BN_Base.ViewModels;
 using MaterialDesignThemes.Wpf;
-using Newtonsoft.Json;
 using System;
 using System.Collections.ObjectModel;
 using System.Windows;
 using System.Windows.Controls;
+using BAA01Service = DRAROTRA.IServices.BAA01Service.BAA01Service;
 
 namespace DRAROTRA.ViewModels.Deposit
 {
@@ -51,6 +51,7 @@ namespace DRAROTRA.ViewModels.Deposit
                 this.CardNo = cardNo;
             this.view = view;
             this.OnListenEnterCommand = new DelegateCommand(OnListenEnter);
+            this.ser = new BAA01Service();
             //初始化
             Init();
         }
@@ -77,6 +78,7 @@ namespace DRAROTRA.ViewModels.Deposit
                      {
                          //创建输入付款金额的窗口界面
                          var inputview = new InputPayAmountView(paymode.PaymethodModel);
+                         inputview.CardNo = this.CardNo;
                          //显示
                          ushort result = inputview.ShowInputDialog();
                          //点击手动选择发卡，一般只有点击成功才能显示（提示：一定能显示）

@@ -3,7 +3,7 @@ using DRAROTRA.Models;
 using DRAROTRA.Views;
 using BN_Base.Commands;
 using BN_Base.ViewModels;
-using System.Windows;
+using BAA01Service = DRAROTRA.IServices.BAA01Service.BAA01Service;
 
 namespace DRAROTRA.ViewModels.Deposit
 {
@@ -37,7 +37,7 @@ namespace DRAROTRA.ViewModels.Deposit
             this.OnClickSubmitCommand = new DelegateCommand(e =>
              {
                  //调用接口保存押金付款明细
-                 TerminalSession.DepositService.CreateDepositPay(this.InputMoney, this.paymethodModel);
+                 new BAA01Service().CreateDepositPay(view.CardNo, this.InputMoney, this.paymethodModel);
                  //关闭对话框
                  view.Close();
                  view.DialogResult = 1;

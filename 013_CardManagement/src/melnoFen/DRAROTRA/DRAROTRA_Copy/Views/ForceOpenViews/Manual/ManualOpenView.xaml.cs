@@ -1,21 +1,11 @@
 using System;
 using System.Windows;
-using System.Windows.Controls;
 using System.Windows.Input;
-using BN_Utils.Utils.LogHelp;
 using MaterialDesignThemes.Wpf;
-using DataBindTools.Tools;
-using DRAROTRA.Tools;
-using StorageData.Tools;
-using Autofac;
-using BACUN.Tools;
-using MefsAop.Tools.HttpRequest;
-using System.Net.Http;
-using Newtonsoft.Json;
-using NLog;
-using NLog.Targets;
-using NLog.Config;
-using DRAROTRA.ApiModel;
+using System.Collections.Generic;
+using DRAROTRA.Dto.request;
+using BN_Base.Comm;
+using BAA01Service = DRAROTRA.IServices.BAA01Service.BAA01Service;
 
 namespace DRAROTRA.Views
 {
@@ -59,6 +49,29 @@ namespace DRAROTRA.Views
         {
             if(newCardNo.IsFocused==false)
                 QuerySyFunc();
+        }
+
+        private void QuerySyFunc()
+        {
+            newCardNo.Focus();
+        }
+
+        /// <summary>
+        /// 以录入的手牌开牌 (BatchHandCards)
+        /// </summary>
+        private void btnConfirm_Click(object sender, RoutedEventArgs e)
+        {
+            try
+            {
+                bool ok = new BAA01Service().BatchHandCards(new BatchHardCardsReq { cardinfo = new List<CardInfo> { new CardInfo { id = newCardNo.Text } } });
+                manualOpenViewSnackeBar.MessageQueue.Enqueue(ok ? "开牌成功" : "开牌失败");
+            }
+            catch (BnException ex)
+            {
+                manualOpenViewSnackeBar.MessageQueue.Enqueue(ex.Message);
+            }
+            newCardNo.SelectAll();
+            QuerySyFunc();
         }
     }
 }

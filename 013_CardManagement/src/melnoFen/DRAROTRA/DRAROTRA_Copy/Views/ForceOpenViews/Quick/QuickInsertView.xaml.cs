@@ -1,18 +1,13 @@
 using System;
 using System.Windows;
-using System.Windows.Controls;
 using System.Windows.Input;
-using BN_Utils.Utils.LogHelp;
-using DRAROTRA.Tools;
-using DataBindTools.Tools;
-using StorageData.Tools;
 using MaterialDesignThemes.Wpf;
-using Autofac;
-using DRAROTRA.ApiModel;
-using MefsAop.Tools.HttpRequest;
-using BACUN.Tools;
-using System.Net.Http;
-using Newtonsoft.Json;
+using System.Collections.Generic;
+using System.Linq;
+using DRAROTRA.Dto.request;
+using DRAROTRA.ViewModels.QuickInsert;
+using BN_Base.Comm;
+using BAA01Service = DRAROTRA.IServices.BAA01Service.BAA01Service;
 
 namespace DRAROTRA.Views
 {
@@ -54,6 +49,44 @@ namespace DRAROTRA.Views
         public void OnCloseFunc()
         {
             this.Close();
+        }
+
+        public void GetInputFocus()
+        {
+            newCardNo.Focus();
+        }
+
+        /// <summary>
+        /// 读取可录入的商品 (GetItemList)
+        /// </summary>
+        private void btnConfirm_Click(object sender, RoutedEventArgs e)
+        {
+            try
+            {
+                goodsList.ItemsSource = new BAA01Service().GetItemList()?.Select(m => new GoodsItemViewModel { goodsItemModel = m }).ToList();
+            }
+            catch (BnException ex)
+            {
+                quickInsertSnackeBar.MessageQueue.Enqueue(ex.Message);
+            }
+        }
+
+        /// <summary>
+        /// 把选好的商品录入手牌 (FastEnter)
+        /// </summary>
+        private void btnSubmit_Click(object sender, RoutedEventArgs e)
+        {
+            var items = (goodsList.ItemsSource as IEnumerable<GoodsItemViewModel>)?.Where(g => g.ItemCount > 0)
+                .Select(g => new FastItem { id = g.goodsItemModel.Id, num = g.ItemCount }).ToList();
+            try
+            {
+                new BAA01Service().FastEnter(new FaseEnterReq { id = newCardNo.Text, items = items ?? new List<FastItem>() });
+                quickInsertSnackeBar.MessageQueue.Enqueue("录入成功");
+            }
+            catch (BnException ex)
+            {
+                quickInsertSnackeBar.MessageQueue.Enqueue(ex.Message);
+            }
         }
     }
 }

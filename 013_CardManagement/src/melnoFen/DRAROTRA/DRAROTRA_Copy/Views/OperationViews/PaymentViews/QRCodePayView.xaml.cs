@@ -1,8 +1,6 @@
 using System.Collections.Generic;
 using System.Windows;
-using System.Windows.Controls;
 using BN_Utils.Utils;
-using Newtonsoft.Json;
 using static BN_Utils.Utils.BarScannerHook;
 
 namespace DRAROTRA.Views
@@ -16,6 +14,11 @@ namespace DRAROTRA.Views
         {
             InitializeComponent();
             this.req = req;
+            //扫码枪: 扫到付款码后收款
+            barHook = new BarScannerHook();
+            barHook.OnScaned += barScanerHook;
+            barHook.Start();
+            this.Closed += delegate { barHook.Stop(); };
         }
         private BarScannerHook barHook { get; set; }
         public string payCode { get; set; }
@@ -36,7 +39,7 @@ namespace DRAROTRA.Views
 
         private void barScanerHook(ScanerCodes e)
         {
-            payCode = e.scanCode;
+            payCode = barHook.codes;
             PayingView payingView = new PayingView(req, (x) =>
             {
                 payRes = x;

@@ -1,0 +1,141 @@
+using System;
+using System.Collections.Generic;
+using System.Collections.ObjectModel;
+using System.Linq;
+using System.Threading.Tasks;
+using BN_Base.Dto;
+using BN_Base.Model.TodaySum;
+using BN_Base.ViewModels.TodaySum;
+using DRAROTRA.Dto;
+using DRAROTRA.Dto.request;
+using DRAROTRA.Models;
+
+namespace DRAROTRA.IServices
+{
+    /// <summary>
+    /// 调用方的写法 => IBAA01Service 已声明的成员
+    /// </summary>
+    public static class BAA01ServiceExtensions
+    {
+        /// <summary>
+        /// 手牌一览的一页 (GetHandCardList)
+        /// </summary>
+        public static PageResult<T> PageAsync<T>(this IBAA01Service service, PageInfo page)
+        {
+            HandCardList res = service.GetHandCardList(page);
+            var result = new PageResult<T>();
+            result.PageInfo.List = res?.list?.OfType<T>().ToList() ?? new List<T>();
+            result.PageInfo.Total = res?.total ?? 0;
+            return result;
+        }
+
+        /// <summary>
+        /// 手牌数 (GetHandCardList 全部手牌): PageInfo 按状态 (一览的状态按钮, 编码在 HandCardType, 字典 D15),
+        /// Result 按类型 (一览的类型按钮, 编码在 HandCardStatus, 字典 D46)
+        /// </summary>
+        public static PageResult<HandCardCountModel> HandCardStatusWithType(this IBAA01Service service)
+        {
+            List<HandCardModel> cards = service.GetHandCardList(new HandCardListReq())?.list ?? new List<HandCardModel>();
+            var result = new PageResult<HandCardCountModel>();
+            result.PageInfo.List = cards.GroupBy(c => c.status).Select(g => new HandCardCountModel { HandCardType = g.Key.ToString(), CardCount = g.Count() }).ToList();
+            result.Result.List = cards.GroupBy(c => c.typeId).Select(g => new HandCardCountModel { HandCardStatus = g.Key.ToString(), CardCount = g.Count() }).ToList();
+            result.PageInfo.Total = result.Result.Total = cards.Count;
+            return result;
+        }
+
+        /// <summary>
+        /// 异常手牌计数: 超时 (GetOvertimeHardCardList) 、额度溢出 (GetExcessHardCardList)
+        /// </summary>
+        public static HandCardUnusualCountModel HandCardUnusualWithType(this IBAA01Service service)
+        {
+            return new HandCardUnusualCountModel
+            {
+                CardPeriodOverflowCount = service.GetOvertimeHardCardList()?.Count ?? 0,
+                OweTimeCount = service.GetExcessHardCardList()?.Count ?? 0
+            };
+        }
+
+        /// <summary>
+        /// 今日统计 (GetTodaySum): 在场、入场、离场
+        /// </summary>
+        public static PageList<SumDetailViewModel> GetPanichiTodaySum(this IBAA01Service service, DateTime beginTime, DateTime endTime)
+        {
+            TodaySumRes res = service.GetTodaySum();
+            var result = new PageList<SumDetailViewModel>();
+            if (res != null)
+            {
+                result.List.Add(new SumDetailViewModel(res.onCount ?? new List<TodaySumModel>(), "在场"));
+                result.List.Add(new SumDetailViewModel(res.inCount ?? new List<TodaySumModel>(), "入场"));
+                result.List.Add(new SumDetailViewModel(res.exitCount ?? new List<TodaySumModel>(), "离场"));
+            }
+            result.Total = result.List.Count;
+            return result;
+        }
+
+        /// <summary>
+        /// 支付方式 (GetPaymentMethods)
+        /// </summary>
+        public static PayMethodModel[] GetPayMethodList(this IBAA01Service service)
+        {
+            return service.GetPaymentMethods(null)?.ToArray();
+        }
+
+        /// <summary>
+        /// 刷卡的手牌 (GetHardInfo, 物理编号)
+        /// </summary>
+        public static HandCardDetailModel GetCardInfo(this IBAA01Service service, string cardUid)
+        {
+            return service.GetHardInfo(new GetHandCardInfoReq { cardUid = cardUid });
+        }
+
+        /// <summary>
+        /// 卡号的手牌 (GetHardInfo)
+        /// </summary>
+        public static HandCardDetailModel GetCardInfoByCardno(this IBAA01Service service, string cardNo)
+        {
+            return service.GetHardInfo(new GetHandCardInfoReq { cardno = cardNo });
+        }
+
+        /// <summary>
+        /// 手牌的持卡人信息 (GetHardDetail)
+        /// </summary>
+        public static HandCardDetail GetPersonInfo(this IBAA01Service service, string id)
+        {
+            return service.GetHardDetail(new { id });
+        }
+
+        /// <summary>
+        /// 手牌 ID 的手牌 (GetHardInfo): 是否已发卡
+        /// </summary>
+        public static HandCardDetailModel Checkissued(this IBAA01Service service, string id)
+        {
+            return service.GetHardInfo(new { id });
+        }
+
+        /// <summary>
+        /// 手牌的押金明细 (GetHardInfo 的 depositList)
+        /// </summary>
+        public static ObservableCollection<DepositPayDetail> GetDepositPayDetail(this IBAA01Service service, string cardNo)
+        {
+            return new ObservableCollection<DepositPayDetail>(service.GetCardInfoByCardno(cardNo)?.depositList ?? new List<DepositPayDetail>());
+        }
+
+        /// <summary>
+        /// 发卡 (BatchHandCards)
+        /// </summary>
+        public static Task<bool> IssueCard(this IBAA01Service service, string cardNo)
+        {
+            return Task.Run(() => service.BatchHandCards(new BatchHardCardsReq { cardinfo = new List<CardInfo> { new CardInfo { id = cardNo } } }));
+        }
+
+        /// <summary>
+        /// 保存押金付款 (SaveHardOrderDeposit)
+        /// </summary>
+        public static string CreateDepositPay(this IBAA01Service service, string cardNo, string amount, PayMethodModel payMethod)
+        {
+            double payAmount;
+            double.TryParse(amount, out payAmount);
+            return service.SaveHardOrderDeposit(new DepositPayDetail { hardCardNo = cardNo, payAmount = payAmount, pmName = payMethod?.name });
+        }
+    }
+}
