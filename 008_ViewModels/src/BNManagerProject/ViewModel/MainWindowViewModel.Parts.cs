@@ -15,6 +15,7 @@ namespace BNManagerProject.ViewModel
         /// </summary>
         void InitPartToolBars()
         {
+            AddPart(Modules.Module01, "手牌管理", () => new DRAROTRA.Views.HandCardView());
             AddPart(Modules.Module03, "消费", () => new BCA01.Views.BCA01MainView());
             AddPart("/tquene", "排队评价", () => new T_Quene.Views.TQueneView());
             AddPart("/foodctrl", "出品", () => new FoodCtrl.Views.FoodMainView());
