@@ -12,6 +12,7 @@ using MemberCtrl.IServices;
 using MemberCtrl.Models;
 using MemberCtrl.Views;
 using w = System.Windows;
+using MemberService = MemberCtrl.IServices.MemberService.MemberService;
 
 namespace MemberCtrl.ViewModels
 {

@@ -1,4 +1,5 @@
 using System.Collections.Generic;
+using Newtonsoft.Json;
 
 namespace MemberCtrl.Models
 {
@@ -16,14 +17,14 @@ namespace MemberCtrl.Models
         /// </summary>
         public string startDate
         {
-            get;set;
+            get => StartDate; set => StartDate = value;
         }
         /// <summary>
         /// 会员等级截止日期
         /// </summary>
         public string endDate
         {
-            get;set;
+            get => EndDate; set => EndDate = value;
         }
         /// <summary>
         /// 会员头像
@@ -51,7 +52,7 @@ namespace MemberCtrl.Models
         /// </summary>
         public int sex
         {
-            get;set;
+            get => Sex; set => Sex = value;
         }
         /// <summary>
         /// 会员ID
@@ -65,21 +66,21 @@ namespace MemberCtrl.Models
         /// </summary>
         public string remark
         {
-            get;set;
+            get => Remark; set => Remark = value;
         }
         /// <summary>
         /// 身份证号
         /// </summary>
         public string idcardno
         {
-            get;set;
+            get => IdCardNo; set => IdCardNo = value;
         }
         /// <summary>
         /// 住址
         /// </summary>
         public string address
         {
-            get;set;
+            get => Address; set => Address = value;
         }
         /// <summary>
         /// 会员姓名
@@ -116,6 +117,25 @@ namespace MemberCtrl.Models
         {
             get;set;
         }
+
+        [JsonIgnore] public string StartDate;
+        [JsonIgnore] public string EndDate;
+        [JsonIgnore] public int Sex;
+        [JsonIgnore] public string Remark;
+        [JsonIgnore] public string IdCardNo;
+        [JsonIgnore] public string Address;
+        [JsonIgnore] public string BirthDay { get => birthday; set => birthday = value; }
+        [JsonIgnore] public string OpenDate => openDate;
+
+        /// <summary>
+        /// 会员的卡
+        /// </summary>
+        [JsonIgnore] public MemberCardModel Card { get; set; }
+
+        /// <summary>
+        /// 本次售卡/充值的单号
+        /// </summary>
+        [JsonIgnore] public string UpdateId { get; set; }
     }
     public class MemberItemsModel
     {

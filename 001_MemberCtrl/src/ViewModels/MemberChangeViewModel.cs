@@ -2,20 +2,17 @@ using BN_Base.Commands;
 using BN_Base.Model;
 using BN_Base.ViewModels;
 using MemberCtrl.Models;
-using MemberCtrl.Services;
 using BN_Utils.HttpConnect;
 using MemberCtrl.Views;
 using System;
 using System.Collections.Generic;
 using System.Windows;
 using System.Runtime.CompilerServices;
-using BN_Utils.Extension.StringExtend;
-using Utility.Tool.Controls;
 using Newtonsoft.Json;
 using MemberCtrl.IServices;
-using MD_Widgets.Extension;
-using BN_Utils.Extension.WindowObject;
 using BN_Utils.Utils.MemberCard;
+using MemberDetailModel = MemberCtrl.Models.MemberCardDetailModel;
+using MemberService = MemberCtrl.IServices.MemberService.MemberService;
 
 namespace MemberCtrl.ViewModels
 {
@@ -100,6 +97,7 @@ namespace MemberCtrl.ViewModels
         public  MemberChangeViewModel(MemberChangeView view, string oldCardId, Dictionary<string, object> pData)
         {
             this.view = view;
+            memberService = new MemberService();
             MemberCardId = (string)pData["MemberCardId"];
             CardNo = (string)pData["CardNo"];
             _OldCardId = oldCardId;
@@ -129,7 +127,7 @@ namespace MemberCtrl.ViewModels
 
                     MessageBox.Show("更换卡片成功");                   
                     //跳回会员详情界面进行更新页面
-                    string renewResult = await memberService.RenewMember_Members_Api_Membership_.GetMember_CardMcardIdAsync(MemberCardId);
+                    string renewResult = await memberService.GetMember_CardMcardIdAsync(MemberCardId);
                     Dictionary<string, object> mParameters = parameters;
                     MemberDetailModel model = JsonConvert.DeserializeObject<MemberDetailModel>(renewResult);
                     mParameters["data"] = model;
@@ -211,7 +209,7 @@ namespace MemberCtrl.ViewModels
         [MethodImpl(MethodImplOptions.NoInlining)]
         private void ShowErrMsg(string msg)
         {
-            ShowMsg(msg, false, false, Expander.ErrorColor);
+            ShowMsg(msg, false, false, "Red");
         }
     }
 }

@@ -5,11 +5,8 @@ using MemberCtrl.Views;
 using BN_Base.Model;
 using MemberCtrl.Models;
 using System;
-using MemberCtrl.Services;
 using System.Runtime.CompilerServices;
 using Newtonsoft.Json;
-using Utility.Tool.Controls;
-using BN_Utils.HttpConnect;
 
 namespace MemberCtrl.ViewModels
 {

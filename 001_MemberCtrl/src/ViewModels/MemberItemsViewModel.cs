@@ -1,4 +1,6 @@
 using BN_Base.ViewModels;
+using MemberCtrl.Models;
+using Newtonsoft.Json;
 
 namespace MemberCtrl.ViewModels
 {
@@ -49,6 +51,20 @@ namespace MemberCtrl.ViewModels
         {
             get => _pkgId;
             set { _pkgId = value; RaisePropertyChanged(); }
+        }
+
+        //充送规则 (充值时的项目)
+        public RcgGiveModel Rule { get; set; }
+        public string CardTypeId { get; set; }
+        public string IsUse { get; set; } = "1";
+        public string ModifyDate { get; set; }
+        public bool IsSelected { get; set; }
+        public string IsVisibility { get; set; } = "Visible";
+
+        //转为规则对象
+        public T ToM<T>()
+        {
+            return JsonConvert.DeserializeObject<T>(JsonConvert.SerializeObject(Rule));
         }
     }
 }

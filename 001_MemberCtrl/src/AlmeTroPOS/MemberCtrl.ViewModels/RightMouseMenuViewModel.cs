@@ -39,6 +39,15 @@ namespace MemberCtrl.ViewModels
         }
 
         /// <summary>
+        /// 菜单项: 0 退款, 1 退卡, 2 退会员 (同退卡), 3 重打
+        /// </summary>
+        public RightMouseMenuViewModel(MemberSaleListDetail viewModel, string funcName, int index) : this(viewModel)
+        {
+            FuncName = funcName;
+            FuncCode = new[] { "FuncModify", "FuncStop", "FuncStop", "FuncPrint" }[index];
+        }
+
+        /// <summary>
         /// 點擊右鍵菜單
         /// </summary>
         /// <param name="obj"></param>

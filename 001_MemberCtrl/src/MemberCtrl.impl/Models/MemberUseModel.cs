@@ -22,5 +22,6 @@ namespace MemberCtrl.Models
         public string afterRealAmt { set; get; }  //后实际余额（本金）
         public string afterGiveAmt { set; get; }  //后赠金
         public string recordStoreName { get; set; } //营业点/门店       
+        public string Remark { get; set; } //备注 (矫正前／矫正中／矫正后)
     }
 }

@@ -1,3 +1,5 @@
+using Newtonsoft.Json;
+
 namespace MemberCtrl.Models
 {
     public class PayInfoModel
@@ -9,5 +11,11 @@ namespace MemberCtrl.Models
         public string outTradeNo { get; set; } //第三方支付订单号
         public string terminalTrace { get; set; } //系统交易流水号
         public string authOperator { get; set; } //操作员
+
+        [JsonIgnore] public string TypeName { get => payName; set => payName = value; }
+        [JsonIgnore] public double Amont { get => payAmount; set => payAmount = value; }
+        [JsonIgnore] public decimal Money { get => (decimal)payAmount; set => payAmount = (double)value; }
+        [JsonIgnore] public string TypeNo { get => payType; set => payType = value; }
+        [JsonIgnore] public string TypeId { get; set; }   //在支付概览中的序号 (从1起)
     }
 }

@@ -1,4 +1,5 @@
 using MemberCtrl.Models;
+using Newtonsoft.Json;
 
 namespace MemberCtrl.Dto
 {
@@ -10,5 +11,8 @@ namespace MemberCtrl.Dto
             get { return _cardinfo; }
             set { _cardinfo = value; }
         }
+
+        [JsonIgnore]
+        public MemberCardDetailModel MemberInfo => cardinfo;
     }
 }

@@ -1,5 +1,6 @@
 using System.Collections.Generic;
 using MemberCtrl.Models;
+using Newtonsoft.Json;
 
 namespace MemberCtrl.Dto
 {
@@ -11,5 +12,11 @@ namespace MemberCtrl.Dto
             get { return _typelist; }
             set { _typelist = value; }
         }
+
+        /// <summary>
+        /// 列表中的一个类型
+        /// </summary>
+        [JsonIgnore]
+        public MemberTypeModel model { get; set; }
     }
 }

@@ -1,4 +1,5 @@
 using MemberCtrl.Models;
+using Newtonsoft.Json;
 
 namespace MemberCtrl.Dto
 {
@@ -18,5 +19,20 @@ namespace MemberCtrl.Dto
             get { return _orderDetailList; }
             set { _orderDetailList = value; }
         }
+
+        /// <summary>
+        /// 查询是否成功
+        /// </summary>
+        [JsonIgnore]
+        public bool IsSuccess { get; set; } = true;
+
+        /// <summary>
+        /// 失败原因
+        /// </summary>
+        [JsonIgnore]
+        public string Message { get; set; }
+
+        [JsonIgnore]
+        public UseDetailList Data => orderDetailList ?? new UseDetailList();
     }
 }

@@ -21,7 +21,7 @@ namespace MemberCtrl.ViewModels
         {
             get => _SourceItemCounts; set => Set(ref _SourceItemCounts, value);
         }
-        public String CardNo => model?.CardNo;
+        public String CardNo { get => model?.CardNo; set => model.CardNo = value; }
         public String CardType => model?.CardType;
         public String CardTypeName => model?.CardTypeName;
         public String MemberName { get => _MemberName; set => Set(ref _MemberName, value); }
@@ -55,16 +55,32 @@ namespace MemberCtrl.ViewModels
         public String ButtonContent => model?.ButtonContent;
 
         public MemberInfoViewModel MemberInfo { get => _MemberInfo; set => Set(ref _MemberInfo, value); }
+        public int MemberCardType => model?.MemberType ?? 0;
+        //选用的卡种
+        public bool IsUsed { get; set; }
+        //该卡种的业绩员工
+        public string StaffId { get; set; }
         #endregion 属性
+
+        public MemberCardInfoViewModel() : this(new MemberCardModel())
+        {
+        }
+
+        //读卡后更新卡信息
+        public void Injure(MemberCardModel model)
+        {
+            this.model = model;
+            UpdatePropertys(nameof(CardNo), nameof(CardType), nameof(CardTypeName), nameof(StoreName), nameof(Balance), nameof(CardUid), nameof(ButtonContent), nameof(Icon));
+        }
 
 
         public MemberCardInfoViewModel(MemberCardModel model)
         {
             this.SourceItemCounts = new ObservableCollection<VIPItemCountModel>();
             this.model = model;
-            if (this.model.CardUidModel != null)
+            if (this.model.items != null)
             {
-                foreach (var infoModel in this.model.CardUidModel.ItemCountModels)
+                foreach (var infoModel in this.model.items)
                 {
                     SourceItemCounts.Add(infoModel);
                 }

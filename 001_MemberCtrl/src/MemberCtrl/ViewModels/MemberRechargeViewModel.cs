@@ -1,8 +1,6 @@
 using BN_Base.Commands;
 using BN_Base.ViewModels;
-using BN_Utils.Config;
 using BN_Utils.Utils.MemberCard;
-using FastModbus.Utils;
 using MemberCtrl.Dto;
 using MemberCtrl.IServices;
 using MemberCtrl.Models;
@@ -14,12 +12,12 @@ using System;
 using System.Collections.Generic;
 using System.Collections.ObjectModel;
 using System.Linq;
-using System.Reflection.Emit;
 using System.Threading.Tasks;
 using System.Windows;
-using TCore.CommonTool.NetHelper;
 using Utility.Tool.Controls.CustomMessageBox;
-using ZCoreTool.Utils;
+using BN_Utils;
+using DialogResult = System.Windows.MessageBoxResult;
+using MemberService = MemberCtrl.IServices.MemberService.MemberService;
 
 namespace MemberCtrl.ViewModels
 {
@@ -33,8 +31,8 @@ namespace MemberCtrl.ViewModels
         }
 
 
-        private ObservableCollection<PaymethodRechargeViewModel> sourcePayMethod;
-        public ObservableCollection<PaymethodRechargeViewModel> SourcePayMethod
+        private ObservableCollection<PayMethodModel> sourcePayMethod;
+        public ObservableCollection<PayMethodModel> SourcePayMethod
         {
             get { return sourcePayMethod; }
             set { sourcePayMethod = value; DoPropertyChanged("SourcePayMethod"); }
@@ -278,7 +276,7 @@ namespace MemberCtrl.ViewModels
         private IMemberService _memberService;
         IMemberService mySrv
         {
-            get { if (_memberService == null) { _memberService = ServiceLocation.Resolve<IMemberService>(); } return _memberService; }
+            get { if (_memberService == null) { _memberService = new MemberService(); } return _memberService; }
             set { _memberService = value; }
         }
 
@@ -411,6 +409,12 @@ namespace MemberCtrl.ViewModels
                 return;
             }
 
+            if (SourcePayInfo.Count == 0)
+            {
+                ECusMessageBox.Show("请选择支付方式并输入金额", "温馨提示");
+                return;
+            }
+
             if (SourcePayInfo.Any(m => m.Amont <= 0))
             {
                 ECusMessageBox.Show("存在支付金额小于等于0的支付方式!", "温馨提示");
@@ -513,7 +517,7 @@ namespace MemberCtrl.ViewModels
             argsTemp.Add("extra", "");
             argsTemp.Add("ruleInfo", JsonConvert.SerializeObject(SelectedRcgModel));
             argsTemp.Add("oper", "");
-            var res =  HttpServiceHealper.HttpPostData(ESBUrls.NormalService, ESBUrls.MethodSub + "Member_Recharge", argsTemp);
+            var res =  mySrv.Member_Recharge(argsTemp);
 
             if (res.IsSuccess)
             {
@@ -582,17 +586,17 @@ namespace MemberCtrl.ViewModels
             await Task.Run(() =>
             {
                 view.Dispatcher.Invoke(() => IsEnable = false);
-                var res = FastModbus.Utils.HttpServiceHealper.HttpPostData("/mCardService", "mcard_getcardno", null);
+                var res = mySrv.GetCardNo(cardUid);
                 if (res.IsSuccess)
                 {
                     this.CardNo = res.no;
                     this.CardUid = cardUid;
-                    LogsHelper.WriteRemoteLogs("会员卡查询返回成功:" + this.CardNo);
+                    LogHelper.Info("会员卡查询返回成功:" + this.CardNo);
                 }
                 else
                 {
                     ShowErrMsg(res.errorMsg + "==msg:" + res.msg);
-                    LogsHelper.WriteRemoteLogs("会员卡查询返回失败:" + res.msg);
+                    LogHelper.Info("会员卡查询返回失败:" + res.msg);
                 }
                 view.Dispatcher.Invoke(() => IsEnable = true);
             });

@@ -4,7 +4,7 @@ using System.Collections.ObjectModel;
 
 namespace MemberCtrl.ViewModels
 {
-    public class MemberViewModel : BaseViewModel
+    public partial class MemberViewModel : BaseViewModel
     {
         private ObservableCollection<FunctionViewModel> _sourceMemberFunctions;
         /// <summary>
@@ -26,7 +26,7 @@ namespace MemberCtrl.ViewModels
 
         public MemberViewModel()
         {
-            
+            InitFunctions();
         }
     }
 }

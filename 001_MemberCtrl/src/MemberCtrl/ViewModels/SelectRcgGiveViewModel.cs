@@ -2,12 +2,12 @@ using System.Collections.Generic;
 using System.Collections.ObjectModel;
 using BN_Base.Commands;
 using BN_Base.ViewModels;
-using MaterialDesignThemes.Wpf;
 using MemberCtrl.Dto;
 using MemberCtrl.IServices;
 using MemberCtrl.Models;
 using MemberCtrl.Views;
 using Utility.Tool.Controls;
+using MemberService = MemberCtrl.IServices.MemberService.MemberService;
 
 namespace MemberCtrl.ViewModels
 {
@@ -52,9 +52,14 @@ namespace MemberCtrl.ViewModels
             get { return _memberService;}
             set { _memberService = value;}
         }
+        public SelectRcgGiveViewModel(SelectRcgGiveView view) : this(view, new List<RcgGiveModel>())
+        {
+        }
+
         public SelectRcgGiveViewModel(SelectRcgGiveView view, List<RcgGiveModel> rcgList)
         {
             this.view = view;
+            memberService = new MemberService();
             List<RcgGiveViewModel> Templist = new List<RcgGiveViewModel>();
             foreach (var o in rcgList)
             {

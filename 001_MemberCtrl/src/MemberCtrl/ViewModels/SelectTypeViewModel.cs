@@ -1,7 +1,5 @@
 using BN_Base.Commands;
 using BN_Base.ViewModels;
-using Framework.Data;
-using MaterialDesignThemes.Wpf;
 using MemberCtrl.Dto;
 using MemberCtrl.IServices;
 using MemberCtrl.Models;
@@ -9,6 +7,7 @@ using MemberCtrl.Views;
 using System.Collections.Generic;
 using System.Collections.ObjectModel;
 using Utility.Tool.Controls;
+using MemberService = MemberCtrl.IServices.MemberService.MemberService;
 
 namespace MemberCtrl.ViewModels
 {
@@ -91,7 +90,7 @@ namespace MemberCtrl.ViewModels
 
         private void Init()
         {
-            memberService = Ioc.Instance.Resolve<IMemberService>();
+            memberService = new MemberService();
         }
 
         private void ShowErrMsg(string msg)

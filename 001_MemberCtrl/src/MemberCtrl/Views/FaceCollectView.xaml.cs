@@ -60,6 +60,7 @@ namespace MemberCtrl.Views
             this._faceList = faceList;
             this._confirmCardNo = cardNo;
             this._type = type;
+            this.faceItems.ItemsSource = faceList;
             this.btn_close.Focus();
             if (!App.mcApp.config.isCenterMode) {
                 App.mcApp.CtrlFaceCtrl.BackImg(this.faceCollectSnackeBar, this, faceList, this._type, this._confirmCardNo);

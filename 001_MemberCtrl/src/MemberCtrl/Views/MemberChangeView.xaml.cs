@@ -1,4 +1,6 @@
+using BN_Utils.Utils.MemberCard;
 using MemberCtrl.Bll;
+using MemberCtrl.ViewModels;
 using System;
 using System.Collections.Generic;
 using System.Threading;
@@ -21,6 +23,11 @@ namespace MemberCtrl.Views
         public MemberChangeView(string cardId, Dictionary<string, object> pData)
         {
             InitializeComponent();
+            var viewModel = new MemberChangeViewModel(this, cardId, pData);
+            this.DataContext = viewModel;
+            MemberCardOriginExcute.SetMemberCardExecuteDelegate(viewModel);
+            MemberCardOriginExcute.Excute();
+            this.Closed += (s, e) => MemberCardOriginExcute.Dispose();
         }
         /// <summary>
         /// 快捷建按下

@@ -1,4 +1,6 @@
+using BN_Base.ViewModels;
 using MemberCtrl.Bll;
+using MemberCtrl.ViewModels;
 using System;
 using System.Threading;
 using System.Threading.Tasks;
@@ -21,14 +23,27 @@ namespace MemberCtrl.Views
         public MemberQueryView(string cardNo = null)
         {
             InitializeComponent();
+            this.DataContext = new MemberQueryViewModel(this, cardNo);
             App.mcApp.config.isShowCardHolderPhoto = false;
             if (!String.IsNullOrEmpty(cardNo))
             {
                 this.inputText.Text = cardNo;
                 App.mcApp.CtrlQueryview.MemberQuery(this.inputText.Text, this.memberQuerySnackeBar, this.scrollViewer);
-                this.DialogResult = false;
             }
 
+        }
+
+        /// <summary>
+        /// 查询框 (也用于模拟刷卡)
+        /// </summary>
+        public TextBox txtSearch => this.inputText;
+
+        /// <summary>
+        /// 提示显示在本窗口的视图模型上
+        /// </summary>
+        public BaseViewModel TakeParent()
+        {
+            return this.DataContext as BaseViewModel;
         }
         /// <summary>
         /// 快捷键查询
@@ -39,7 +54,6 @@ namespace MemberCtrl.Views
             if (RegularEnum.KeyRegular(e, RegularEnum.ENTER))
             {
                 App.mcApp.CtrlQueryview.MemberQuery(this.inputText.Text, this.memberQuerySnackeBar, this.scrollViewer);
-                this.DialogResult = false;
             }
         }
         /// <summary>

@@ -5,13 +5,8 @@ using System.Windows.Input;
 using System.Runtime.CompilerServices;
 using MemberCtrl.APIRepository;
 using System.Timers;
-using Utility.Tool;
 using MaterialDesignThemes.Wpf;
-using BN_Common.Dao;
-using BN_Common;
-using Dao;
 using BN_Utils.Utils;
-using Log4Cs;
 
 namespace MemberCtrl.Views
 {
@@ -23,6 +18,7 @@ namespace MemberCtrl.Views
         public MemberView()
         {
             InitializeComponent();
+            this.DataContext = new MemberViewModel();
         }
 
         /// <summary>
@@ -53,6 +49,23 @@ namespace MemberCtrl.Views
             }
 
 
+        }
+
+        private void txt_GotFocus(object sender, RoutedEventArgs e)
+        {
+            SetHandCardReading();
+        }
+
+        /// <summary>
+        /// 刷卡 (或输入卡号) 回车: 查询该会员卡
+        /// </summary>
+        private void txt_KeyDown(object sender, KeyEventArgs e)
+        {
+            if (e.Key == Key.Enter && !string.IsNullOrWhiteSpace(txt.Text))
+            {
+                new MemberQueryView(txt.Text.Trim()).ShowDialog();
+                txt.Text = "";
+            }
         }
 
         /// <summary>

@@ -1,6 +1,7 @@
 using BN_Base.Commands;
 using BN_Base.ViewModels;
 using MaterialDesignThemes.Wpf;
+using MemberCtrl.IServices;
 using MemberCtrl.Views;
 using System;
 using System.Windows;
@@ -12,7 +13,7 @@ using Utility.Tool.Controls;
 
 namespace MemberCtrl.ViewModels
 {
-    public class TransferDetailViewModel : BaseViewModel
+    public partial class TransferDetailViewModel : BaseViewModel
     {
         public bool IsChecked { get; set; } = true;
         public string MemberNo { get; set; }
@@ -43,6 +44,7 @@ namespace MemberCtrl.ViewModels
         public TransferDetailViewModel(MemberTransferViewModel viewModel)
         {
             this.viewModel = viewModel;
+            memberService = viewModel.memberService;
 
             OnCheckClickCommand = new DelegateCommand(OnCheckClick, obj => true);
             OnClickReadingCommand = new DelegateCommand(OnClickReading, obj => true);
@@ -223,6 +225,8 @@ namespace MemberCtrl.ViewModels
                     $"单次转入金额-{RealAmt}--单次赠送金额-{StrGiveAmt}--");
                 }
             }
+            viewModel.StartReading();
+            viewModel.CountingData();
         }
 
         public bool IsAuth()

@@ -1,4 +1,4 @@
-using System.Windows.Controls;
+using System.Collections.Generic;
 
 namespace MemberCtrl.ViewModels
 {
@@ -39,6 +39,21 @@ namespace MemberCtrl.ViewModels
         /// 字体颜色
         /// </summary>
         public string ForeColor { get; set; }
+
+        /// <summary>
+        /// 是否选中
+        /// </summary>
+        public bool IsSelected { get; set; }
+
+        /// <summary>
+        /// 该授权的项目
+        /// </summary>
+        public List<MemberItemsViewModel> AuthList { get; set; } = new List<MemberItemsViewModel>();
+
+        /// <summary>
+        /// 授权的次数项目
+        /// </summary>
+        public List<MemberItemsViewModel> AuthAmount { get; set; }
 
         #endregion
     }

@@ -1,4 +1,3 @@
-using BN_Base.Helper;
 using BN_Base.ViewModels;
 using MemberCtrl.Models;
 using MemberCtrl.ViewModels;
@@ -6,7 +5,7 @@ using System.Collections.ObjectModel;
 
 namespace MemberCtrl.ViewModels
 {
-    public class MemberSaleListDetail : BaseViewModel
+    public partial class MemberSaleListDetail : BaseViewModel
     {
         #region private field
 

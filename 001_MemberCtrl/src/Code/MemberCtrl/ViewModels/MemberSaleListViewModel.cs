@@ -1,19 +1,17 @@
 using BN_Base;
 using BN_Base.Commands;
 using BN_Base.ViewModels;
-using BN_Tool.Helper;
 using BN_Utils;
-using BN_Utils.Converters;
 using MemberCtrl.Dto.Reprint;
 using MemberCtrl.IServices;
 using MemberCtrl.Models;
 using MemberCtrl.Views;
 using MemberCtrl.Views.Pop;
-using MemberCtrl.Views.PrintOrder;
 using System;
 using System.Collections.Generic;
 using System.Collections.ObjectModel;
-using Utility.Helper;
+using System.Linq;
+using MemberService = MemberCtrl.IServices.MemberService.MemberService;
 
 namespace MemberCtrl.ViewModels
 {
@@ -42,7 +40,7 @@ namespace MemberCtrl.ViewModels
         {
             get
             {
-                return this.m_requestService as IMemberService;
+                return new MemberService();
             }
         }
 
@@ -376,7 +374,7 @@ namespace MemberCtrl.ViewModels
 
             if (staffSelect.DialogResult == true)
             {
-                dynamic oper = obj;
+                dynamic oper = staffSelect.SelectedItem;
                 OperId = oper.RecordId;
                 OperName = oper.Name;
             }
@@ -400,7 +398,7 @@ namespace MemberCtrl.ViewModels
             staffSelect.ShowDialog();
             if (staffSelect.DialogResult == true)
             {
-                dynamic oper = obj;
+                dynamic oper = staffSelect.SelectedItem;
                 StaffId = oper.RecordId;
                 StaffName = oper.Name;
             }
@@ -425,6 +423,14 @@ namespace MemberCtrl.ViewModels
                 });
             };
             view.Dispatcher.Invoke(action);
+        }
+
+        /// <summary>
+        /// 会员号须为0-9, 长度最大为6位: 不符合时为 true
+        /// </summary>
+        public bool CheckChineseAndNum(string str)
+        {
+            return !IsEmpty(str) && (str.Length > 6 || !str.All(char.IsDigit));
         }
 
         /// <summary>

@@ -1,5 +1,6 @@
 using System.Windows;
 using System.Windows.Input;
+using MemberCtrl.ViewModels;
 
 namespace MemberCtrl.Views
 {
@@ -30,6 +31,13 @@ namespace MemberCtrl.Views
         {
             InitializeComponent();
             this.PreviewKeyUp += SelectTypeView_PreviewKeyUp;
+            this.DataContext = new SelectTypeViewModel(this);
+            this.Closing += (d, o) =>
+            {
+                var type = (DataContext as SelectTypeViewModel)?.SelectType;
+                MemberTypeId = type?.typeId;
+                MemberTypeName = type?.typeName;
+            };
         }
 
         #endregion

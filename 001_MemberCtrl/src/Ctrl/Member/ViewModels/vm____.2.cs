@@ -1,17 +1,12 @@
 using BN_Base.ViewModels;
-using BN_Base.Tools;
 using BN_Base.Commands;
 using System;
 using Newtonsoft.Json;
 using System.Dynamic;
-using BN_Utils.WpfTools;
-using System.ServiceProcess;
-using System.Management;
 using MemberCtrl.Dto;
 using System.Windows;
 using System.Windows.Controls;
 using System.Runtime.Serialization.Json;
-using MemberCtrl.Tools;
 
 namespace MemberCtrl.ViewModels
 {
@@ -196,6 +191,7 @@ namespace MemberCtrl.ViewModels
         /// <param name="d"></param>
         private void Operation(object d)
         {
+            _viewModel.SelectedViewMode = this;
             _viewModel.RefreshFunc();
         }
         #endregion

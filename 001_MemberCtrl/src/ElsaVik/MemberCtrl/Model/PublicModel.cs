@@ -1,3 +1,5 @@
+using Newtonsoft.Json;
+
 namespace MemberCtrl.Models
 {
     /// <summary>
@@ -54,6 +56,25 @@ namespace MemberCtrl.Models
         /// 在场返还
         /// </summary>
         public string isReceived { get; set; }
+
+        /// <summary>
+        /// 是否选中
+        /// </summary>
+        [JsonIgnore] public bool IsSelected { get; set; }
+
+        /// <summary>
+        /// 输入的金额
+        /// </summary>
+        [JsonIgnore] public double _amount;
+        [JsonIgnore] public double payMoney { get => _amount; set => _amount = value; }
+
+        [JsonIgnore] public string PayName { get => name; set => name = value; }
+        [JsonIgnore] public string IconCode => icons;
+        [JsonIgnore] public string Pay2Id => id;
+        [JsonIgnore] public string PayMethod => payType;
+        [JsonIgnore] public string IdentityControl => "1".Equals(isCardPhoneValid) ? "是" : "否";
+        [JsonIgnore] public int Status => 0;
+        [JsonIgnore] public int ShowIdentity => "1".Equals(isNoCardPhoneValid) ? 1 : 0;
 
         /// <summary>
         /// 无卡消费
@@ -162,6 +183,39 @@ namespace MemberCtrl.Models
         /// 操作员
         /// </summary>
         public string createrName { get; set; }
+
+        /// <summary>
+        /// 操作员ID
+        /// </summary>
+        public string OperId { get; set; }
+
+        /// <summary>
+        /// 营业员ID
+        /// </summary>
+        public string StaffId { get; set; }
+
+        /// <summary>
+        /// 备注
+        /// </summary>
+        public string Comment { get; set; }
+
+        /// <summary>
+        /// 记录类型: 0 销售, 1 退款
+        /// </summary>
+        public int RecordType { get; set; }
+
+        /// <summary>
+        /// 序号
+        /// </summary>
+        [JsonIgnore] public int RecordId { get; set; }
+        [JsonIgnore] public string MemberNo { get => cardNo; set => cardNo = value; }
+        [JsonIgnore] public string RecordNo { get => recordNo; set => recordNo = value; }
+        [JsonIgnore] public string MemberName { get => memeberName; set => memeberName = value; }
+        [JsonIgnore] public string MemberPhone { get => phone; set => phone = value; }
+        [JsonIgnore] public string RecordTime { get => happenTime; set => happenTime = value; }
+        [JsonIgnore] public double CardAmt { get => payAmout; set => payAmout = value; }
+        [JsonIgnore] public string OperName { get => createrName; set => createrName = value; }
+        [JsonIgnore] public string StaffName { get => staffName; set => staffName = value; }
     }
 
     /// <summary>
@@ -183,6 +237,62 @@ namespace MemberCtrl.Models
         /// 账户里面还剩多少
         /// </summary>
         public double noPayAmount { get; set; }
+
+        /// <summary>
+        /// 面值 (充值 + 赠送)
+        /// </summary>
+        [JsonIgnore] public decimal FaceValue { get; set; }
+
+        /// <summary>
+        /// 实收 (充值)
+        /// </summary>
+        [JsonIgnore] public decimal RealMoney { get; set; }
+
+        /// <summary>
+        /// 赠送
+        /// </summary>
+        [JsonIgnore] public decimal OffMoney { get; set; }
+
+        /// <summary>
+        /// 折扣 (百分比)
+        /// </summary>
+        [JsonIgnore] public decimal DisCountRate { get; set; } = 100;
+
+        /// <summary>
+        /// 给予总额 (卡上增加的金额)
+        /// </summary>
+        [JsonIgnore] public decimal Total => FaceValue;
+
+        /// <summary>
+        /// 各支付方式的待付款 (按支付概览中的序号)
+        /// </summary>
+        [JsonIgnore] public object[] ChargePay { get; set; } = new object[20];
+
+        /// <summary>
+        /// 按充送规则计算
+        /// </summary>
+        public static TotalInfoModel FromRule(RcgGiveModel rule)
+        {
+            var total = new TotalInfoModel();
+            if (rule != null)
+            {
+                total.RealMoney = (decimal)rule.payAmt;
+                total.OffMoney = (decimal)rule.giveAmt;
+            }
+            total.ToMIs();
+            return total;
+        }
+
+        /// <summary>
+        /// 重算: 面值 = 实收 + 赠送; 账户总额、已付与未付
+        /// </summary>
+        public void ToMIs()
+        {
+            FaceValue = RealMoney + OffMoney;
+            totalAmount = (double)FaceValue;
+            payAmount = (double)RealMoney;
+            noPayAmount = totalAmount - payAmount;
+        }
     }
 
     /// <summary>
@@ -230,5 +340,34 @@ namespace MemberCtrl.Models
         /// 赠送金额
         /// </summary>
         public double giveAmt { get; set; }
+        /// <summary>
+        /// 是否自定义金额 ("1")
+        /// </summary>
+        public string IsSelfDefine { get; set; }
+
+        /// <summary>
+        /// 是否需要授权 ("1")
+        /// </summary>
+        public string IsAuth { get; set; }
+
+        /// <summary>
+        /// 是否登记人脸 ("1")
+        /// </summary>
+        public string EnableFaceFlg { get; set; }
+
+        /// <summary>
+        /// 状态 (1 已选用)
+        /// </summary>
+        public int Status { get; set; }
+
+        /// <summary>
+        /// 额外赠送
+        /// </summary>
+        public decimal Extra { get; set; }
+
+        [JsonIgnore] public string RcgId => id;
+        [JsonIgnore] public double PayMoney { get => payAmt; set => payAmt = value; }
+        [JsonIgnore] public double GiveMoney { get => giveAmt; set => giveAmt = value; }
+        [JsonIgnore] public double TotalMoney => payAmt + giveAmt;
     }
 }

@@ -1,5 +1,6 @@
 using System;
 using System.Collections.Generic;
+using BN_Base.Dto;
 using BN_Base.Net;
 using MemberCtrl.Dto;
 using MemberCtrl.Models;
@@ -47,6 +48,14 @@ namespace MemberCtrl.IServices.MemberService
         public MemberTypeList GetMemberTypeList(Object req = null)
         {
             return NetUtil.httpRequest<MemberTypeList>("giftqa/gettypelist", HttpType.Post, req);
+        }
+
+        /// <summary>
+        /// 删除会员类型
+        /// </summary>
+        public void DeleteMemberType(Object req)
+        {
+            NetUtil.httpRequest("giftqa/deletetype", HttpType.Post, req);
         }
 
         /// <summary>
@@ -98,6 +107,22 @@ namespace MemberCtrl.IServices.MemberService
         public void ChangeCard(Object req)
         {
             NetUtil.httpRequest("mc/changecard", HttpType.Post, req);
+        }
+
+        /// <summary>
+        /// 换卡的卡费
+        /// </summary>
+        public void GetCardFee(Object req)
+        {
+            NetUtil.httpRequest("mc/getcardfee", HttpType.Post, req);
+        }
+
+        /// <summary>
+        /// 收取换卡的卡费
+        /// </summary>
+        public void PayCardFee(Object req)
+        {
+            NetUtil.httpRequest("mc/paycardfee", HttpType.Post, req);
         }
 
         /// <summary>
@@ -172,6 +197,7 @@ namespace MemberCtrl.IServices.MemberService
         /// </summary>
         public void GetCustomizeAmount()
         {
+            NetUtil.httpRequest("mc/getcustomizeamount", HttpType.Post, null);
         }
 
         /// <summary>
@@ -179,6 +205,7 @@ namespace MemberCtrl.IServices.MemberService
         /// </summary>
         public void GetCardTypeSelList()
         {
+            NetUtil.httpRequest("mc/getcardtypesellist", HttpType.Post, null);
         }
 
         /// <summary>

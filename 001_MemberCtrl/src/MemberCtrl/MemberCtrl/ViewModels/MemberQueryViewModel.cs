@@ -1,14 +1,12 @@
 using System;
 using System.Collections.Generic;
 using System.Collections.ObjectModel;
+using System.Linq;
 using System.Diagnostics;
 using System.Text.RegularExpressions;
 using System.Windows;
 using BN_Base.Commands;
-using BN_Base.HardWare;
 using BN_Base.Langs;
-using BN_Base.Models;
-using BN_Base.Others;
 using BN_Base.ViewModels;
 using BN_Utils.Utils.MemberCard;
 using BN_Utils.Utils.Message;
@@ -17,6 +15,8 @@ using MemberCtrl.Models;
 using MemberCtrl.Repositories;
 using MemberCtrl.Views;
 using Newtonsoft.Json;
+using MemberEntity = MemberCtrl.Models.MemberCardModel;
+using MemberService = MemberCtrl.IServices.MemberService.MemberService;
 
 namespace MemberCtrl.ViewModels
 {
@@ -259,6 +259,7 @@ namespace MemberCtrl.ViewModels
         public MemberQueryViewModel(MemberQueryView view, string cardNo = null)
         {
             this.view = view;
+            SourceMemberInfo = new ObservableCollection<MemberCardInfoViewModel>();
             bind();
             if (cardNo != null)
             {
@@ -284,11 +285,13 @@ namespace MemberCtrl.ViewModels
         //会员编辑
         private void OnClickChangeCard(object obj)
         {
-            Dictionary<string, string> dictionaryVar = new Dictionary<string, string>
+            Dictionary<string, object> dictionaryVar = new Dictionary<string, object>
             {
-                {"CardUid", CardUid}
+                {"CardUid", CardUid},
+                {"MemberCardId", SelectItem?.model?.cardId},
+                {"CardNo", SelectItem?.CardNo}
             };
-            _memberService.StartAsync(dictionaryVar);
+            new MemberChangeView(SelectItem?.model?.cardId, dictionaryVar).ShowDialog();
         }
 
         //操作输入卡uid操作
@@ -381,6 +384,7 @@ namespace MemberCtrl.ViewModels
                     {
                         SourceMemberInfo.Add(new MemberCardInfoViewModel(newEntiy));
                     }
+                    SelectItem = SourceMemberInfo.FirstOrDefault(item => item.CardNo == newEntiy.CardNo);
                 }
                 else
                 {
@@ -478,7 +482,7 @@ namespace MemberCtrl.ViewModels
                 view.BirthDate.Text = DateTime.Now.ToShortDateString();
             }
             
-            new SebraStatus().display("已取消更改");
+            ShowMsg("已取消更改");
         }
 
         //进入第二步
@@ -520,7 +524,7 @@ namespace MemberCtrl.ViewModels
         { 
             view.TxtName.Focus();
             view.BtnSubmit.IsEnabled = true;
-            new SebraStatus().display("开始编辑");
+            ShowMsg("开始编辑");
 
         }
 

@@ -12,6 +12,7 @@ using MemberCtrl.Models;
 using MemberCtrl.Views;
 using UtilCls = BN_Utils.Utils.MemberCard.MemberCardUtil;
 using Utility.Tool.Controls.CustomizeWindow;
+using MemberService = MemberCtrl.IServices.MemberService.MemberService;
 
 namespace MemberCtrl.ViewModels
 {
@@ -56,6 +57,7 @@ namespace MemberCtrl.ViewModels
         public MemberTransferViewModel(MemberTransferView view, string memberCardId)
         {
             this.view = view;
+            memberService = new MemberService();
             SourceTransfer = new ObservableCollection<TransferDetailViewModel>();
             OnAddNewTransferCommand = new DelegateCommand(OnAddNewTransfer);
             OnClickSubmitCommand = new DelegateCommand(OnClickSubmit);
@@ -75,7 +77,7 @@ namespace MemberCtrl.ViewModels
 
         public void OnAddNewTransfer(object obj)
         {
-            SourceTransfer.Add(new TransferDetailViewModel
+            SourceTransfer.Add(new TransferDetailViewModel(this)
             {
                 shiftMemberCardID = "",
                 shiftMemberCardNo = ""

@@ -7,8 +7,6 @@ using BN_Base.ViewModels;
 using BN_Utils;
 using MaterialDesignThemes.Wpf;
 using MemberCtrl.Models;
-using MemberCtrl.Models.Request;
-using MemberCtrl.Models.Response;
 using MemberCtrl.Views;
 using Utility.Tool.Controls;
 
@@ -132,6 +130,16 @@ namespace MemberCtrl.ViewModels
             set => Set(ref _viewModel, value);
         }
 
+        /// <summary>
+        /// 计入业绩
+        /// </summary>
+        public bool SelectYj { get; set; } = true;
+
+        /// <summary>
+        /// 员工工号
+        /// </summary>
+        public string Staffcode { get; set; }
+
         public MemberYjStaffViewModel(object viewModel)
         {
             this.viewModel = viewModel;
@@ -238,17 +246,17 @@ namespace MemberCtrl.ViewModels
         /// <param name="obj"></param>
         public void OnSelectStaff(object obj) 
         {
-            MemberTransformViewModel transformVm;
-            MemberUpgradeViewModel upgradeVm;
+            dynamic transformVm;
+            dynamic upgradeVm;
             switch (FuncCode)
             {
                 case "M3012": //会籍转移
-                    transformVm = (MemberTransformViewModel)viewModel;
+                    transformVm = viewModel;
                     if (transformVm.Yjlist != null && transformVm.Yjlist.Count > 0 && transformVm.Yjlist.Count >= int.Parse(StaffNo))
                     {
-                        if (transformVm.Yjlist.ElementAtOrDefault(int.Parse(StaffNo)) != null)
+                        if (Enumerable.ElementAtOrDefault(transformVm.Yjlist, int.Parse(StaffNo)) != null)
                         {
-                            dynamic StaffInfo = transformVm.SalerList.ElementAtOrDefault(int.Parse(StaffNo));
+                            dynamic StaffInfo = Enumerable.ElementAtOrDefault(transformVm.SalerList, int.Parse(StaffNo));
                             transformVm.SalerList.RemoveAt(int.Parse(StaffNo));
                             StaffInfo.StrRatio = transformVm.Yjlist[int.Parse(StaffNo)].Name;
                             StaffInfo.IsRatioVisibly = "False";//不显示占比
@@ -272,12 +280,12 @@ namespace MemberCtrl.ViewModels
 
                     break;
                 case "M3014": //会籍升级申请
-                    upgradeVm = (MemberUpgradeViewModel)viewModel;
+                    upgradeVm = viewModel;
                     if (upgradeVm.Yjlist != null && upgradeVm.Yjlist.Count > 0 && upgradeVm.Yjlist.Count >= int.Parse(StaffNo))
                     {
-                        if (upgradeVm.Yjlist.ElementAtOrDefault(int.Parse(StaffNo)) != null)
+                        if (Enumerable.ElementAtOrDefault(upgradeVm.Yjlist, int.Parse(StaffNo)) != null)
                         {
-                            dynamic StaffInfo2 = upgradeVm.SalerList.ElementAtOrDefault(int.Parse(StaffNo));
+                            dynamic StaffInfo2 = Enumerable.ElementAtOrDefault(upgradeVm.SalerList, int.Parse(StaffNo));
                             upgradeVm.SalerList.RemoveAt(int.Parse(StaffNo));
                             StaffInfo2.StrRatio = upgradeVm.Yjlist[int.Parse(StaffNo)].Name;
                             StaffInfo2.IsRatioVisibly = "False";//不显示占比

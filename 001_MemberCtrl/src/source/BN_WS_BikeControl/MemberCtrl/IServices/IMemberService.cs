@@ -1,3 +1,4 @@
+using BN_Base.Dto;
 using MemberCtrl.Dto;
 using MemberCtrl.Models;
 using MemberCtrl.Models.Face;
@@ -33,6 +34,11 @@ namespace MemberCtrl.IServices
         MemberTypeList GetMemberTypeList(object req = null);
 
         /// <summary>
+        /// 删除会员类型
+        /// </summary>
+        void DeleteMemberType(object req);
+
+        /// <summary>
         /// 获取卡种信息
         /// </summary>
         CardTypeInfo GetCardTypeInfo(object req);
@@ -66,6 +72,16 @@ namespace MemberCtrl.IServices
         /// 获取会员卡详情
         /// </summary>
         MemberCardDetailRes GetMemberCardDetail(object req);
+
+        /// <summary>
+        /// 换卡的卡费
+        /// </summary>
+        void GetCardFee(object req);
+
+        /// <summary>
+        /// 收取换卡的卡费
+        /// </summary>
+        void PayCardFee(object req);
 
         /// <summary>
         /// 余额转换

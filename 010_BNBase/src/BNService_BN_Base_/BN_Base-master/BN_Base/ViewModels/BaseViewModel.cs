@@ -7,7 +7,7 @@ using System.Linq.Expressions;
 using System.Runtime.CompilerServices;
 
 namespace BN_Base.ViewModels {
-    public class BaseViewModel : INotifyPropertyChanged {
+    public partial class BaseViewModel : INotifyPropertyChanged {
         public event PropertyChangedEventHandler PropertyChanged;
         [MethodImpl(MethodImplOptions.NoInlining)]
         public void RaisePropertyChanged([CallerMemberName] string propertyName = null) {

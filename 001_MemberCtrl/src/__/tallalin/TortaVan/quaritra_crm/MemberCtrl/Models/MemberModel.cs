@@ -1,6 +1,4 @@
 using System.Collections.Generic;
-using Utility.Tool.Controls;
-using Utility.Tool.Models;
 using MemberCtrl.Models.Face;
 using Newtonsoft.Json;
 
@@ -31,6 +29,19 @@ namespace MemberCtrl.Models
         public string validity { get; set; }
         public int card_status { get; set; }
         public int isSendMessage { get; set; }
+
+        [JsonIgnore] public string RealName => name;
+        [JsonIgnore] public string Gender => sex == 1 ? "男" : "女";
+        [JsonIgnore] public string Phone => phone;
+        [JsonIgnore] public string Remark => remark;
+        [JsonIgnore] public string BirthDay => birthday ?? "2000-01-01T00:00:00";
+        [JsonIgnore] public string OpenDate => openDate;
+        [JsonIgnore] public string ExpireTime => endDate;
+        [JsonIgnore] public string Number => card_no;
+        [JsonIgnore] public double Balance => amount;
+        [JsonIgnore] public double Money => real_amt;
+        [JsonIgnore] public double DonationPrice => give_amt;
+        [JsonIgnore] public string CardTypeId => card_type_id;
     }
 
     public class MemberCardModel
@@ -56,5 +67,21 @@ namespace MemberCtrl.Models
         public double realAmt { get; set; }
         public string gradeId { get; set; }
         public List<MCFaceInfoModel> faceImgs { get; set; }
+
+        [JsonIgnore] public string CardNo { get => cardNo; set => cardNo = value; }
+        [JsonIgnore] public string CardType => cardType;
+        [JsonIgnore] public string CardTypeName => cardName;
+        [JsonIgnore] public string StoreName => storeName;
+        [JsonIgnore] public double Balance => amount;
+        [JsonIgnore] public string CardUid { get => cardUid; set => cardUid = value; }
+        [JsonIgnore] public int MemberType => type;
+        [JsonIgnore] public string BackColor { get; set; }
+        [JsonIgnore] public string ForeColor { get; set; }
+        [JsonIgnore] public string Icon { get; set; } = "CreditCard";
+        [JsonIgnore] public string ButtonContent => statusVal;
+        [JsonIgnore] public string TypeId => typeId;
+        [JsonIgnore] public decimal TotalAmount => (decimal)realAmt;
+        [JsonIgnore] public decimal ExtraAmount => (decimal)giveAmt;
+        [JsonIgnore] public bool AllowModify { get; set; }
     }
 }

@@ -1,0 +1,34 @@
+using System;
+using System.Collections.Generic;
+using System.Globalization;
+
+namespace MemberCtrl.Utils
+{
+    /// <summary>
+    /// 转换 (无法转换时为 0)
+    /// </summary>
+    public static class ConvertExtensions
+    {
+        public static int ToInt(this object value)
+        {
+            if (value is double || value is decimal || value is float)
+            {
+                return (int)Math.Round(Convert.ToDecimal(value), MidpointRounding.AwayFromZero);
+            }
+            return int.TryParse(Convert.ToString(value, CultureInfo.InvariantCulture), out int result) ? result : 0;
+        }
+
+        public static double ToDouble(this object value)
+        {
+            return double.TryParse(Convert.ToString(value, CultureInfo.InvariantCulture), NumberStyles.Any, CultureInfo.InvariantCulture, out double result) ? result : 0;
+        }
+
+        public static void Iterator<T>(this IEnumerable<T> source, Action<T> action)
+        {
+            foreach (T item in source)
+            {
+                action(item);
+            }
+        }
+    }
+}

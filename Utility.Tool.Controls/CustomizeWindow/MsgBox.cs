@@ -1,0 +1,21 @@
+using System.Windows;
+
+namespace Utility.Tool.Controls.CustomizeWindow
+{
+    public enum ECustomizeMessageBoxType
+    {
+        Ok,
+        OkCancel
+    }
+
+    /// <summary>
+    /// 提示框 => MessageBoxDlg
+    /// </summary>
+    public static class MsgBox
+    {
+        public static MessageBoxResult Show(string msg, ECustomizeMessageBoxType type)
+        {
+            return MessageBoxDlg.MessageBoxDlg.MessageBoxEx(msg, string.Empty, type == ECustomizeMessageBoxType.Ok ? MessageBoxButton.OK : MessageBoxButton.OKCancel);
+        }
+    }
+}
