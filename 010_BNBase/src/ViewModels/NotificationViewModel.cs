@@ -1,5 +1,6 @@
 using BN_Base.Model;
 using BN_Base.IServices;
+using BN_Base.IServices.BNBaseService;
 using BN_Base.Commands;
 using System;
 using System.Windows;
@@ -24,7 +25,8 @@ namespace BN_Base.ViewModels
             }
             set
             {
-                _SourceNotification = value;            
+                _SourceNotification = value;
+                RaisePropertyChanged();
             }
         }
         private IBNBaseService bnService
@@ -66,6 +68,7 @@ namespace BN_Base.ViewModels
             set
             {
                 _PrintCommand = value;
+                RaisePropertyChanged();
             }
         }
 
@@ -77,8 +80,8 @@ namespace BN_Base.ViewModels
             Dispatcher dispatcher = view.Dispatcher;
             dispatcher.BeginInvoke((Action)(() =>
                 {
-                    Global.showWaitingDialog();
-                    SourceNotification = new ObservableCollection<NotificationModel>(bnService.GetLastedNotification());
+                    BN_Utils.Helpers.UIHelper.ShowLoading();
+                    SourceNotification = new ObservableCollection<NotificationModel>(bnService.GetNotificationList() ?? new List<NotificationModel>());
                     
                     if (SourceNotification.Count > 0)
                     {
@@ -144,7 +147,7 @@ namespace BN_Base.ViewModels
                                 }
                             }
                         });
-                    Global.closeWaitingDialog();
+                    BN_Utils.Helpers.UIHelper.CloseLoading();
                 }
             ));
         }
@@ -152,8 +155,9 @@ namespace BN_Base.ViewModels
        
         private void ShowErrMsg(string msg)
         {
-            BN_Base.Views.ErrMsgView eview = new Views.ErrMsgView(null, msg);
-            eview.Owner = WPFUtils.GetActiveWindow();
+            BN_Base.Views.ErrMsgAlert eview = new Views.ErrMsgAlert();
+            eview.ErrMsg.Text = msg;
+            eview.Owner = view;
             eview.ShowDialog();
         }
 

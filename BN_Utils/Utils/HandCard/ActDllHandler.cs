@@ -1,4 +1,6 @@
 using System;
+using System.Collections.Generic;
+using System.Threading;
 using System.Threading.Tasks;
 
 namespace BN_Utils.Utils.HandCard
@@ -25,7 +27,7 @@ namespace BN_Utils.Utils.HandCard
             {
                 return;
             }
-            IHandCardExecute execute = Execute;
+            IHandCardExecute execute = new Delivery(Execute, SynchronizationContext.Current);
             Task.Run(() =>
             {
                 try
@@ -53,6 +55,36 @@ namespace BN_Utils.Utils.HandCard
         public static void StopReadMode()
         {
             Reader?.Stop();
+        }
+
+        /// <summary>
+        /// 读卡线程读到的卡交回开始读卡的线程 (界面线程)
+        /// </summary>
+        private class Delivery : IHandCardExecute
+        {
+            private readonly IHandCardExecute execute;
+            private readonly SynchronizationContext context;
+
+            public Delivery(IHandCardExecute execute, SynchronizationContext context)
+            {
+                this.execute = execute;
+                this.context = context;
+            }
+
+            public bool Execute(Dictionary<string, object> parameters)
+            {
+                if (this.execute == null)
+                {
+                    return false;
+                }
+                if (this.context == null)
+                {
+                    return this.execute.Execute(parameters);
+                }
+                bool handled = false;
+                this.context.Send(_ => handled = this.execute.Execute(parameters), null);
+                return handled;
+            }
         }
     }
 }

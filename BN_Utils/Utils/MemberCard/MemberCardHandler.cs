@@ -1,4 +1,5 @@
 using System;
+using System.Threading;
 using System.Threading.Tasks;
 
 namespace BN_Utils.Utils.MemberCard
@@ -23,12 +24,13 @@ namespace BN_Utils.Utils.MemberCard
             {
                 return false;
             }
+            var onUiThread = new Delivery(execute, SynchronizationContext.Current);
             Task.Run(() =>
             {
                 try
                 {
                     reader.Start();
-                    reader.ReadCardUid(execute);
+                    reader.ReadCardUid(onUiThread);
                 }
                 catch (Exception ex)
                 {
@@ -47,6 +49,33 @@ namespace BN_Utils.Utils.MemberCard
             catch (Exception ex)
             {
                 LogHelper.Error("会员卡读卡器关闭失败", ex);
+            }
+        }
+
+        /// <summary>
+        /// 读卡线程读到的卡交回开始读卡的线程 (界面线程)
+        /// </summary>
+        private class Delivery : IMemberCardExecute
+        {
+            private readonly IMemberCardExecute execute;
+            private readonly SynchronizationContext context;
+
+            public Delivery(IMemberCardExecute execute, SynchronizationContext context)
+            {
+                this.execute = execute;
+                this.context = context;
+            }
+
+            public void MemberExecute(string cardUid)
+            {
+                if (this.context == null)
+                {
+                    this.execute.MemberExecute(cardUid);
+                }
+                else
+                {
+                    this.context.Post(_ => this.execute.MemberExecute(cardUid), null);
+                }
             }
         }
     }

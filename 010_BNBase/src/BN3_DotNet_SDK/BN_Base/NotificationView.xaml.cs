@@ -9,6 +9,7 @@ namespace BN_Base.Views {
     public partial class NotificationView :Window {
         public NotificationView() {
             InitializeComponent();
+            this.DataContext = new ViewModels.NotificationViewModel(this);
         }
 
         void Window_KeyDown(object sender, KeyEventArgs e) {

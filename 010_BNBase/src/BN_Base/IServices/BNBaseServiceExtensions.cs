@@ -5,6 +5,7 @@ using BN_Base.Comm;
 using BN_Base.Dto;
 using BN_Base.Model;
 using BN_Base.Model.LockerAndDoorModel;
+using BN_Base.Net;
 using BN_Utils.Log;
 using BN_Utils.Utils.HandCard;
 
@@ -77,6 +78,22 @@ namespace BN_Base.IServices
         {
             var status = service.GetHardCardsStatus();
             return new LockerListModel { Items = status == null ? new List<LockerModel>() : status.Values.Where(l => l.type == type).ToList() };
+        }
+
+        /// <summary>
+        /// 工号的员工 (GetStaffList)
+        /// </summary>
+        public static StaffSearchModel GetStaffInfoByStaffNoFromSWCTempStaff(this IBNBaseService service, string staffNo)
+        {
+            return service.GetStaffList(new { staffNo })?.stafflist?.FirstOrDefault();
+        }
+
+        /// <summary>
+        /// 记录打印的通知单, 返回打印记录号
+        /// </summary>
+        public static string InsertIntoTb_NotificationRecord(this IBNBaseService service, List<NotificationModel> notifications)
+        {
+            return NetUtil.httpRequest<string>("bnbase/insertintotb_notificationrecord", HttpType.Post, notifications);
         }
     }
 }

@@ -13,6 +13,11 @@ namespace BN_Base.Model
         public string roomNo { get; set; }
 
         /// <summary>
+        /// 序号
+        /// </summary>
+        public int Index { get; set; }
+
+        /// <summary>
         /// 信用住ID
         /// </summary>       
         public string id { get; set; }

@@ -3,7 +3,7 @@ using Newtonsoft.Json;
 
 namespace BN_Base.Model
 {
-    public class NotificationModel
+    public partial class NotificationModel
     {
         /// <summary>
         /// 字段

@@ -19,5 +19,21 @@ namespace BN_Base.Views
                 window.Close();
             }
         }
+
+        /// <summary>
+        /// 拖动窗口
+        /// </summary>
+        public static void MoveWindow(this ViewModels.BaseViewModel viewModel, Window window)
+        {
+            window.DragMove();
+        }
+
+        /// <summary>
+        /// 最小化窗口
+        /// </summary>
+        public static void MinSizeWindow(this ViewModels.BaseViewModel viewModel, Window window)
+        {
+            window.WindowState = WindowState.Minimized;
+        }
     }
 }

@@ -35,7 +35,7 @@ namespace BN_Base.Views
                 InitializeComponent();
                 this.Topmost = true;
 
-                this.DataContext = this;
+                this.DataContext = new ViewModel.KeyPassViewModel(this);
                 LoggerHelper.Info("CISRegisterController->const:"+NetUtil.ServerUrl+":"+ Utils.客戶端.GetIPAddress());
 
                 this.Loaded += delegate

@@ -12,6 +12,7 @@ namespace BN_Base.Views
         public KfDepositHisView()
         {
             InitializeComponent();
+            this.DataContext = new ViewModels.KfDepositHis.DepositHisViewModel(this);
             this.Loaded += delegate
             {
                 depositHisSnackeBar.PseudoParent = this;

@@ -25,8 +25,8 @@ namespace BN_Base.ViewModels
                 }
             }
             private bool _isChecked = false;
-            public string StaffNo { get => staffModel.UC_CODE; }
-            public string StaffName { get => staffModel.US_NAME; }
+            public string StaffNo { get => staffModel.staffNo; }
+            public string StaffName { get => staffModel.staffName; }
             public bool IsChecked { get => _isChecked; set { _isChecked = value; } }
 
         }
@@ -72,7 +72,7 @@ namespace BN_Base.ViewModels
             this.View = view;
             this.Title = title;
             this.StaffType = type;
-            bnService = BNServiceConstructor.ConstructBNService(GlobalDAO.bnDbms);
+            bnService = Ioc.Container.Instance.Resolve<IBNBaseService>();
             InputStaffNo = staffNo;
             _OnClickSubmitCommand = new DelegateCommand(OnClickSubmitFunc);
             _OnPluChangedCommand = new DelegateCommand(d => PluNoChanged(d as string));
@@ -141,24 +141,18 @@ namespace BN_Base.ViewModels
                 {
                     case 0:
                         StaffSearchModel _staffSearchModel = bnService.GetStaffInfoByStaffNoFromSWCTempStaff(staffNo);
-                        View.Close();
-                        if (GlobalDAO.currentRequest != null && (GlobalDAO.currentRequest.CanNotFindStaff == null || GlobalDAO.currentRequest.CanNotFindStaff == "0"))
+                        if (_staffSearchModel == null)
                         {
-                            MainWindow mainWindow = GlobalDAO.mainWindow;
-
-                            if (mainWindow != null)
-                            {
-                                GlobalDAO.accessCategoryCompleteEvent?.Invoke();
-                                GlobalDAO.currentRequest.CanNotFindStaff = "0";
-                            }
+                            ShowErrMsg("没有工号为 " + staffNo + " 的员工");
                             break;
                         }
-                        else
-                        {
-                            break;
-                        }
+                        View.staffNo = _staffSearchModel.staffNo;
+                        View.staffName = _staffSearchModel.staffName;
+                        View.staffId = _staffSearchModel.staffId;
+                        ChoosedResult();
+                        break;
                     case 1:
-                        datasList.Add(new StaffViewModel { IsChecked = true, staffModel = new StaffSearchModel { UC_CODE = staffNo, US_NAME = Title, ImagePath = "" } });
+                        datasList.Add(new StaffViewModel { IsChecked = true, staffModel = new StaffSearchModel { staffNo = staffNo, staffName = Title } });
                         SourceStaff = new ObservableCollection<StaffViewModel>(datasList);
                         ChoosedResult();
                         break;
@@ -168,15 +162,15 @@ namespace BN_Base.ViewModels
             };
             if (staffNo != "")
             {
-                bnService.BnCache.GetStaffInfoByStaffNoFromDhDB(staffNo, getStaffInfoCallback);
+                getStaffInfoCallback();
             }
             else
             {
                 var cursor = View.StaffInfoListView.SelectedItem;
                 if (cursor != null)
                 {
-                    staffNo = (cursor as StaffSearchModel).UC_CODE as string;
-                    bnService.BnCache.GetStaffInfoByStaffNoFromDhDB(staffNo, getStaffInfoCallback);
+                    staffNo = (cursor as StaffViewModel).StaffNo;
+                    getStaffInfoCallback();
                 }
             }
 

@@ -19,36 +19,37 @@ namespace BN_Base.IServices.BNBaseService
         [MethodImpl(MethodImplOptions.NoInlining)]
         public StaffSearchRes GetStaffList(dynamic req)
         {
-            return default(StaffSearchRes);
+            return NetUtil.httpRequest<StaffSearchRes>("bnbase/getstafflist", HttpType.Post, req);
         }
 
         [MethodImpl(MethodImplOptions.NoInlining)]
         public JSItemTypeListRes GetJsServiceItemTypeList(dynamic req)
         {
-            return default(JSItemTypeListRes);
+            return NetUtil.httpRequest<JSItemTypeListRes>("bnbase/getjsserviceitemtypelist", HttpType.Post, req);
         }
 
         [MethodImpl(MethodImplOptions.NoInlining)]
         public JSItemListRes GetJsServiceItemList(dynamic req)
         {
-            return default(JSItemListRes);
+            return NetUtil.httpRequest<JSItemListRes>("bnbase/getjsserviceitemlist", HttpType.Post, req);
         }
 
         [MethodImpl(MethodImplOptions.NoInlining)]
         public JSStaffTypeListRes GetWorkTypeList()
         {
-            return default(JSStaffTypeListRes);
+            return NetUtil.httpRequest<JSStaffTypeListRes>("bnbase/getworktypelist", HttpType.Post, null);
         }
 
         [MethodImpl(MethodImplOptions.NoInlining)]
         public JSStaffTypeListRes GetWorkTypeListByStaff(dynamic req)
         {
-            return default(JSStaffTypeListRes);
+            return NetUtil.httpRequest<JSStaffTypeListRes>("bnbase/getworktypelistbystaff", HttpType.Post, req);
         }
 
         [MethodImpl(MethodImplOptions.NoInlining)]
         public Boolean AssignOrder(dynamic req)
         {
+            NetUtil.httpRequest("bnbase/assignorder", HttpType.Post, req);
             return true;
         }
 
@@ -73,102 +74,115 @@ namespace BN_Base.IServices.BNBaseService
         [MethodImpl(MethodImplOptions.NoInlining)]
         public List<JsAppointModel> GetReserveList(dynamic req)
         {
-            return default(List<JsAppointModel>);
+            return NetUtil.httpRequest<List<JsAppointModel>>("bnbase/getreservelist", HttpType.Post, req);
         }
 
         [MethodImpl(MethodImplOptions.NoInlining)]
         public List<JsAppointModel> GetReserveListNew(dynamic req)
         {
-            return default(List<JsAppointModel>);
+            return NetUtil.httpRequest<List<JsAppointModel>>("bnbase/getreservelistnew", HttpType.Post, req);
         }
 
         [MethodImpl(MethodImplOptions.NoInlining)]
         public void CancelReserveOrder(dynamic req)
         {
+            NetUtil.httpRequest("bnbase/cancelreserveorder", HttpType.Post, req);
         }
 
         [MethodImpl(MethodImplOptions.NoInlining)]
         public void CancelReserveOrderNew(dynamic req)
         {
+            NetUtil.httpRequest("bnbase/cancelreserveordernew", HttpType.Post, req);
         }
 
         [MethodImpl(MethodImplOptions.NoInlining)]
         public void LockReserveOrder(dynamic req)
         {
+            NetUtil.httpRequest("bnbase/lockreserveorder", HttpType.Post, req);
         }
 
         [MethodImpl(MethodImplOptions.NoInlining)]
         public void CancelLockReserveOrder(dynamic req)
         {
+            NetUtil.httpRequest("bnbase/cancellockreserveorder", HttpType.Post, req);
         }
 
         [MethodImpl(MethodImplOptions.NoInlining)]
         public void ChgReserveAssignOrder(dynamic req)
         {
+            NetUtil.httpRequest("bnbase/chgreserveassignorder", HttpType.Post, req);
         }
 
         [MethodImpl(MethodImplOptions.NoInlining)]
         public JsAppointAssignModel ChgReserveAssignOrderNew(dynamic req)
         {
-            return default(JsAppointAssignModel);
+            return NetUtil.httpRequest<JsAppointAssignModel>("bnbase/chgreserveassignordernew", HttpType.Post, req);
         }
 
         [MethodImpl(MethodImplOptions.NoInlining)]
         public void AddNewReserveOrder(dynamic req)
         {
+            NetUtil.httpRequest("bnbase/addnewreserveorder", HttpType.Post, req);
         }
         [MethodImpl(MethodImplOptions.NoInlining)]
         public void AddNewReserveOrderNew(dynamic req)
         {
+            NetUtil.httpRequest("bnbase/addnewreserveordernew", HttpType.Post, req);
         }
 
 
         [MethodImpl(MethodImplOptions.NoInlining)]
         public void EditReserveOrder(dynamic req)
         {
+            NetUtil.httpRequest("bnbase/editreserveorder", HttpType.Post, req);
         }
 
         [MethodImpl(MethodImplOptions.NoInlining)]
         public void EditReserveOrderNew(dynamic req)
         {
+            NetUtil.httpRequest("bnbase/editreserveordernew", HttpType.Post, req);
         }
 
         [MethodImpl(MethodImplOptions.NoInlining)]
         public CanDoStaffListRes GetCanDoStaffList(dynamic req)
         {
-            return default(CanDoStaffListRes);
+            return NetUtil.httpRequest<CanDoStaffListRes>("bnbase/getcandostafflist", HttpType.Post, req);
         }
 
         [MethodImpl(MethodImplOptions.NoInlining)]
         public AppointOrderDetailRes GetAppointOrderDetail(dynamic req)
         {
-            return default(AppointOrderDetailRes);
+            return NetUtil.httpRequest<AppointOrderDetailRes>("bnbase/getappointorderdetail", HttpType.Post, req);
         }
 
         [MethodImpl(MethodImplOptions.NoInlining)]
         public AppointOrderDetailRes GetAppointOrderDetailNew(dynamic req)
         {
-            return default(AppointOrderDetailRes);
+            return NetUtil.httpRequest<AppointOrderDetailRes>("bnbase/getappointorderdetailnew", HttpType.Post, req);
         }
 
         [MethodImpl(MethodImplOptions.NoInlining)]
         public void AppointLockRoom(dynamic req)
         {
+            NetUtil.httpRequest("bnbase/appointlockroom", HttpType.Post, req);
         }
 
         [MethodImpl(MethodImplOptions.NoInlining)]
         public void AppointOpenRoom(dynamic req)
         {
+            NetUtil.httpRequest("bnbase/appointopenroom", HttpType.Post, req);
         }
 
         [MethodImpl(MethodImplOptions.NoInlining)]
         public void AppointEditOrderRoom(dynamic req)
         {
+            NetUtil.httpRequest("bnbase/appointeditorderroom", HttpType.Post, req);
         }
 
         [MethodImpl(MethodImplOptions.NoInlining)]
         public void AppointCancelLockRoom(dynamic req)
         {
+            NetUtil.httpRequest("bnbase/appointcancellockroom", HttpType.Post, req);
         }
 
         [MethodImpl(MethodImplOptions.NoInlining)]
@@ -180,12 +194,13 @@ namespace BN_Base.IServices.BNBaseService
         [MethodImpl(MethodImplOptions.NoInlining)]
         public List<NotificationModel> GetNotificationList()
         {
-            return default(List<NotificationModel>);
+            return NetUtil.httpRequest<List<NotificationModel>>("bnbase/getnotificationlist", HttpType.Post, null);
         }
 
         [MethodImpl(MethodImplOptions.NoInlining)]
         public void ChangeItem(dynamic req)
         {
+            NetUtil.httpRequest("bnbase/changeitem", HttpType.Post, req);
         }
 
         [MethodImpl(MethodImplOptions.NoInlining)]
@@ -200,7 +215,7 @@ namespace BN_Base.IServices.BNBaseService
         [MethodImpl(MethodImplOptions.NoInlining)]
         public List<TpItemModel> GetPkgTktsList(dynamic req)
         {
-            return default(List<TpItemModel>);
+            return NetUtil.httpRequest<List<TpItemModel>>("bnbase/getpkgtktslist", HttpType.Post, req);
         }
 
         /// <summary>
@@ -209,37 +224,37 @@ namespace BN_Base.IServices.BNBaseService
         [MethodImpl(MethodImplOptions.NoInlining)]
         public TpCardModel EditPkgCards(dynamic req)
         {
-            return default(TpCardModel);
+            return NetUtil.httpRequest<TpCardModel>("bnbase/editpkgcards", HttpType.Post, req);
         }
 
         [MethodImpl(MethodImplOptions.NoInlining)]
         public List<KfCreditListModel> KfGetCreditList(dynamic req)
         {
-            return default(List<KfCreditListModel>);
+            return NetUtil.httpRequest<List<KfCreditListModel>>("bnbase/kfgetcreditlist", HttpType.Post, req);
         }
 
         [MethodImpl(MethodImplOptions.NoInlining)]
         public List<KfCancelModel> KfGetCancelList(dynamic req)
         {
-            return default(List<KfCancelModel>);
+            return NetUtil.httpRequest<List<KfCancelModel>>("bnbase/kfgetcancellist", HttpType.Post, req);
         }
 
         [MethodImpl(MethodImplOptions.NoInlining)]
         public KfDepositRes KfGetDepositList(dynamic req)
         {
-            return default(KfDepositRes);
+            return NetUtil.httpRequest<KfDepositRes>("bnbase/kfgetdepositlist", HttpType.Post, req);
         }
 
         [MethodImpl(MethodImplOptions.NoInlining)]
         public HandDepositRes GetHandDepositList(dynamic req)
         {
-            return default(HandDepositRes);
+            return NetUtil.httpRequest<HandDepositRes>("bnbase/gethanddepositlist", HttpType.Post, req);
         }
 
         [MethodImpl(MethodImplOptions.NoInlining)]
         public List<KfDepositPayModel> GetKfPaymentMethods(dynamic req)
         {
-            return default(List<KfDepositPayModel>);
+            return NetUtil.httpRequest<List<KfDepositPayModel>>("bnbase/getkfpaymentmethods", HttpType.Post, req);
         }
 
         [MethodImpl(MethodImplOptions.NoInlining)]
@@ -250,19 +265,19 @@ namespace BN_Base.IServices.BNBaseService
         [MethodImpl(MethodImplOptions.NoInlining)]
         public JsAssignListRes GetAssignList()
         {
-            return default(JsAssignListRes);
+            return NetUtil.httpRequest<JsAssignListRes>("bnbase/getassignlist", HttpType.Post, null);
         }
 
         [MethodImpl(MethodImplOptions.NoInlining)]
         public List<HandCardTypeCountModel> GetHandCardTypeList()
         {
-            return default(List<HandCardTypeCountModel>);
+            return NetUtil.httpRequest<List<HandCardTypeCountModel>>("bnbase/gethandcardtypelist", HttpType.Post, null);
         }
 
         [MethodImpl(MethodImplOptions.NoInlining)]
         public TodaySumRes GetTodaySum()
         {
-            return default(TodaySumRes);
+            return NetUtil.httpRequest<TodaySumRes>("bnbase/gettodaysum", HttpType.Post, null);
         }
 
         [MethodImpl(MethodImplOptions.NoInlining)]
@@ -280,7 +295,7 @@ namespace BN_Base.IServices.BNBaseService
         /// </summary>
         public AdvertRes GetAdvertList(dynamic req)
         {
-            return default(AdvertRes);
+            return NetUtil.httpRequest<AdvertRes>("bnbase/getadvertlist", HttpType.Post, req);
         }
 
         [MethodImpl(MethodImplOptions.NoInlining)]
@@ -289,7 +304,7 @@ namespace BN_Base.IServices.BNBaseService
         /// </summary>
         public Dictionary<string, HandCardStatusModel> HandCardStatusList(dynamic req)
         {
-            return default(Dictionary<string, HandCardStatusModel>);
+            return NetUtil.httpRequest<Dictionary<string, HandCardStatusModel>>("bnbase/handcardstatuslist", HttpType.Post, req);
         }
 
         [MethodImpl(MethodImplOptions.NoInlining)]
@@ -298,6 +313,7 @@ namespace BN_Base.IServices.BNBaseService
         /// </summary>
         public void LockStaff(dynamic req)
         {
+            NetUtil.httpRequest("bnbase/lockstaff", HttpType.Post, req);
         }
 
         [MethodImpl(MethodImplOptions.NoInlining)]
@@ -306,6 +322,7 @@ namespace BN_Base.IServices.BNBaseService
         /// </summary>
         public void UnLockStaff(dynamic req)
         {
+            NetUtil.httpRequest("bnbase/unlockstaff", HttpType.Post, req);
         }
 
         [MethodImpl(MethodImplOptions.NoInlining)]
@@ -314,6 +331,7 @@ namespace BN_Base.IServices.BNBaseService
         /// </summary>
         public void LockRoom(dynamic req)
         {
+            NetUtil.httpRequest("bnbase/lockroom", HttpType.Post, req);
         }
 
         [MethodImpl(MethodImplOptions.NoInlining)]
@@ -322,6 +340,7 @@ namespace BN_Base.IServices.BNBaseService
         /// </summary>
         public void UnLockRoom(dynamic req)
         {
+            NetUtil.httpRequest("bnbase/unlockroom", HttpType.Post, req);
         }
 
         [MethodImpl(MethodImplOptions.NoInlining)]
@@ -330,6 +349,7 @@ namespace BN_Base.IServices.BNBaseService
         /// </summary>
         public void SetRoomDai(dynamic req)
         {
+            NetUtil.httpRequest("bnbase/setroomdai", HttpType.Post, req);
         }
 
         [MethodImpl(MethodImplOptions.NoInlining)]
@@ -338,49 +358,51 @@ namespace BN_Base.IServices.BNBaseService
         /// </summary>
         public String GetMqttDataByKey(dynamic req)
         {
-            return default(String);
+            return NetUtil.httpRequest<String>("bnbase/getmqttdatabykey", HttpType.Post, req);
         }
 
         [MethodImpl(MethodImplOptions.NoInlining)]
         //获取赠券大类 小类
         public TicketTypeRes GetGiveCouponInfoList(dynamic req)
         {
-            return default(TicketTypeRes);
+            return NetUtil.httpRequest<TicketTypeRes>("bnbase/getgivecouponinfolist", HttpType.Post, req);
         }
 
         [MethodImpl(MethodImplOptions.NoInlining)]
         //获取赠送券的的信息
         public TicketInfoRes GetGiveCouponInfo(dynamic req, dynamic param)
         {
-            return default(TicketInfoRes);
+            return NetUtil.httpRequest<TicketInfoRes>("bnbase/getgivecouponinfo", HttpType.Post, new { req, param });
         }
 
         [MethodImpl(MethodImplOptions.NoInlining)]
         public List<ItemModel> GetVallItemList(dynamic req)
         {
-            return default(List<ItemModel>);
+            return NetUtil.httpRequest<List<ItemModel>>("bnbase/getvallitemlist", HttpType.Post, req);
         }
 
         [MethodImpl(MethodImplOptions.NoInlining)]
         public List<SellItemModel> GetItemValuationList(dynamic req)
         {
-            return default(List<SellItemModel>);
+            return NetUtil.httpRequest<List<SellItemModel>>("bnbase/getitemvaluationlist", HttpType.Post, req);
         }
 
         [MethodImpl(MethodImplOptions.NoInlining)]
         public void RemoveValuation(dynamic req)
         {
+            NetUtil.httpRequest("bnbase/removevaluation", HttpType.Post, req);
         }
 
         [MethodImpl(MethodImplOptions.NoInlining)]
         public void SetValuation(dynamic req)
         {
+            NetUtil.httpRequest("bnbase/setvaluation", HttpType.Post, req);
         }
 
         [MethodImpl(MethodImplOptions.NoInlining)]
         public SellItemModel GetItemValuation(dynamic req)
         {
-            return default(SellItemModel);
+            return NetUtil.httpRequest<SellItemModel>("bnbase/getitemvaluation", HttpType.Post, req);
         }
 
     }

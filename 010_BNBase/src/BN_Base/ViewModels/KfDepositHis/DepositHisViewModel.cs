@@ -1,6 +1,7 @@
 using BN_Base.Commands;
 using BN_Base.Dto;
 using BN_Base.IServices;
+using BN_Base.IServices.BNBaseService;
 using BN_Base.Model;
 using BN_Base.Views;
 using MaterialDesignThemes.Wpf;
@@ -193,7 +194,12 @@ namespace BN_Base.ViewModels.KfDepositHis
             this.GetPayMethod(null);
             this.OnSelectOperatorCommand = new DelegateCommand((d) =>
               {
-                  this.ViewManager.KfDepositHisViewManager.ShowSelectOperatorView(d);
+                  var staffView = new StaffSearchView("选择操作员", this.OperId);
+                  if (staffView.ShowDialog() == true)
+                  {
+                      this.OperId = staffView.staffNo;
+                      this.OperatorName = staffView.staffName;
+                  }
               }, (o) => true);
             this.OnClickSubmitCommand = new DelegateCommand(async (d) =>
               {
@@ -223,7 +229,7 @@ namespace BN_Base.ViewModels.KfDepositHis
             //获取在住的房间详细信息(默认是带上了受限制，脏，维修，外出)
             postData += "&OnlyCHECKIN=" + (this.IsOnLiveChecked==true?"Y":"N");
 
-            List<KfDepositHisRes> kfDepositHisRes = await this.bnService.QueryPostJSON<List<KfDepositHisRes>>(Application.Current.Properties["monAddress"].ToString() + "C_Deposit_HisQuery", this.FinalStr(postData));
+            List<KfDepositHisModel> kfDepositHisRes = (await Task.Run(() => this.bnService.KfGetDepositList(this.FinalStr(postData))))?.list;
             if (kfDepositHisRes ==null)
             {
                 ShowErrMsg("查询出现异常");
@@ -232,7 +238,7 @@ namespace BN_Base.ViewModels.KfDepositHis
             List<KfDepositHisModel> sourceData = new List<KfDepositHisModel>();
             foreach (var item in kfDepositHisRes)
             {
-                sourceData.Add(new KfDepositHisModel(item));
+                sourceData.Add(item);
             }
             this.SourceDepositList = new ObservableCollection<KfDepositHisModel>(sourceData);
         }
@@ -247,11 +253,11 @@ namespace BN_Base.ViewModels.KfDepositHis
         /// </summary>
         private async void GetPayMethod(object obj)
         {
-            List<KfDepositPayModel> list = await bnService.GetList<KfDepositPayModel>("/KfDeposit/KF_DepositPayList");
+            List<KfDepositPayModel> list = await Task.Run(() => bnService.GetKfPaymentMethods(null));
             if (list != null)
             {
                 this.SourcePayMethod = new ObservableCollection<KfDepositPayModel>(list);
-                this.SelectPayway = this.SourcePayMethod.Where(o => o.Value == "1").FirstOrDefault();
+                this.SelectPayway = this.SourcePayMethod.Where(o => o.payType == 1).FirstOrDefault();
             }
             else
             {
@@ -268,7 +274,7 @@ namespace BN_Base.ViewModels.KfDepositHis
             
             string postData = string.Empty;
             postData = string.Concat("&CswFetchType=InfoCodeClassType", "&CswFetchOpCode=GetInfoCode", "&FilterClause=F_CLASSID='0128'");
-            List<SysInfoCodeRes> sysInfoCodeResList = await this.bnService.QueryPostJSON<List<SysInfoCodeRes>>(Application.Current.Properties["monAddress"] + "C_SysBaseLibrary_SXML", this.FinalStr(postData));
+            List<SysInfoCodeModel> sysInfoCodeResList = await Task.Run(() => this.bnService.GetSysCode(this.FinalStr(postData)));
             if (sysInfoCodeResList == null || sysInfoCodeResList.Count <= 0)
             {
                 ShowErrMsg("获取账单操作描述出现异常！");
@@ -277,12 +283,22 @@ namespace BN_Base.ViewModels.KfDepositHis
             List<SysInfoCodeModel> sysInfoCodeModelList = new List<SysInfoCodeModel>();
             sysInfoCodeResList.ForEach(item =>
             {
-                sysInfoCodeModelList.Add(new SysInfoCodeModel(item));
+                sysInfoCodeModelList.Add(item);
             });
 
             SourceOperCode = new ObservableCollection<SysInfoCodeModel>(sysInfoCodeModelList);
 
-            this.SelectOperCode = this.SourceOperCode.Where(o => o.CODE_ID.Equals("12801")).FirstOrDefault();
+            this.SelectOperCode = this.SourceOperCode.Where(o => o.code == "12801").FirstOrDefault();
+        }
+
+        /// <summary>
+        /// "&amp;键=值&amp;键=值" => 请求参数
+        /// </summary>
+        private Dictionary<string, string> FinalStr(string postData)
+        {
+            return postData.Split(new[] { '&' }, StringSplitOptions.RemoveEmptyEntries)
+                .Select(p => p.Split(new[] { '=' }, 2))
+                .ToDictionary(p => p[0], p => p.Length > 1 ? p[1] : string.Empty);
         }
     }
 }

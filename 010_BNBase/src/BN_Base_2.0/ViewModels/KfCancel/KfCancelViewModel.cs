@@ -3,11 +3,13 @@ using System.Collections.Generic;
 using System.Linq;
 using System.Collections.ObjectModel;
 using System.Windows;
-using System.Windows.Threading;
+using System.Threading.Tasks;
 
 using BN_Base.Views;
 using BN_Base.Commands;
 using BN_Base.IServices;
+using BN_Base.IServices.BNBaseService;
+using BN_Base.Model;
 namespace BN_Base.ViewModels.KfCancel
 {
     public class KfCancelViewModel : BaseViewModel
@@ -72,68 +74,36 @@ namespace BN_Base.ViewModels.KfCancel
         {
             this.view = view;
             this.ParentVm = parentVm;
-            this.bnService = new BnBaseService();
+            this.bnService = new BNBaseService();
             this.OnClickSubmitCommand = new DelegateCommand(OnClickSubmitFunc);
             this.GetKfCancelList();
         }
         #endregion
         #region 方法
-        public void GetKfCancelList() { }
-        #endregion
-        #region 方法体
-
-        private async void OnClickSubmitFunc(object d)
+        public void GetKfCancelList()
         {
-            var lib = new wss.UniWidgets();
             try
             {
-                Guid uuid = Guid.NewGuid();
-                string version = new Stu_GetPreStringVersion().getversion("");
-                var _tsk = lib.基础_取已删除当天数据(d.ToString(), version, base._staff.Data.client_no, base._staff.Data.database_code,
-                    base._staff.Data.branch, base._staff.Data.ID, uuid.ToString(), "");
-                var task = await _tsk;
-                string result = task;
-                if (!result.Contains("success") && result.IndexOf("0") == 0)
-                {
-                    ShowErrMsg(result.Split(';')[1]);
-                    return;
-                }
-                List<KfCancelInfoViewModel> temp = new List<KfCancelInfoViewModel>();
-                string[] detail = result.Split(';');
-                int i = 0;
-                while (i < detail.Length)
-                {
-                    if (detail[i].Contains("success"))
-                    {
-                        i++;
-                        continue;
-                    }
-                    string[] detail_item = detail[i].Split(',');
-                    var data = new KfCancelInfoViewModel()
-                    {
-                        ID = int.Parse(detail_item[0]),
-                        Name = detail_item[1],
-                        ItemNO = detail_item[2],
-                        ProdNo = detail_item[3],
-                        PUBLIC_CUT_PIECE_ID = int.Parse(detail_item[4]),
-                        UNIT = detail_item[5],
-                        CUTTING_WEIGHT = detail_item[6],
-                        pcsFormat=detail_item[7],
-                    };
-                    temp.Add(data);
-                    i += 1;
-                }
-                this.SourceKfCancel = new ObservableCollection<KfCancelInfoViewModel>(temp);
+                List<KfCancelModel> list = this.bnService.KfGetCancelList(new { keyword = this.InputText }) ?? new List<KfCancelModel>();
+                this.SourceKfCancel = new ObservableCollection<KfCancelInfoViewModel>(list.Select(m => new KfCancelInfoViewModel(this, m)));
             }
             catch (Exception ex)
             {
                 ShowErrMsg(ex.Message);
             }
         }
+        #endregion
+        #region 方法体
+
+        private async void OnClickSubmitFunc(object d)
+        {
+            this.InputText = d?.ToString();
+            await Task.Run(() => this.GetKfCancelList());
+        }
 
         private void ShowErrMsg(string msg)
         {
-            Utility.ShowMessageBoxError(msg, "错误");
+            Application.Current.Dispatcher.Invoke(() => MessageBoxDlg.MessageBoxDlg.MessageBoxEx(msg, "错误", MessageBoxButton.OK));
         }
         #endregion
         #region 单击事件

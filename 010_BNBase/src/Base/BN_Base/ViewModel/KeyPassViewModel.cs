@@ -34,6 +34,9 @@ namespace BN_Base.ViewModel
                     InputNo += ((System.Windows.Controls.Button)e).Content.ToString();
             });
 
+            StaffCardHandler.SetReadMode(this);
+            view.Closed += delegate { StaffCardHandler.StopReadMode(); };
+
         }
 
         private void OnClickSubmit(object d)

@@ -24,10 +24,10 @@ namespace BN_Base.Views
         public string staffNo { get; set; }
         public string staffName { get; set; }
         public string staffId { get; set; }
-        public StaffSearchView(string title, string staffNo = null, int type = 0)
+        public StaffSearchView(string title = "员工查询", string staffNo = null, int type = 0)
         {
             InitializeComponent();
-            DataContext = this;
+            DataContext = new ViewModels.StaffSearchViewModel(this, title, staffNo, type);
 
             StaffNo = staffNo;
             TitleText = title;

@@ -47,7 +47,7 @@ namespace BN_Base.ViewModels.KfCancel
         private void OnSettle(object d)
         {
             Window win = new KfCancelPackWindow(this.vm, this.model);
-            SkinManager.setupSkin(this.vm.bnService.UserInfo.Defaultskin, win);
+            win.Owner = this.vm.view;
             win.ShowDialog();
             //Current refresh
             this.RefreshPageInfo();

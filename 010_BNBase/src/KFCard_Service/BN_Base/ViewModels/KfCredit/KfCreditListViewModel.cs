@@ -37,9 +37,11 @@ namespace BN_Base.ViewModels.KfCredit
         {
             this._view = view;
             this._ParentVm = parentVm;
+            this._bnService = Ioc.Container.Instance.Resolve<IBNBaseService>();
             _OnClickSubmitCommand = new DelegateCommand();
             this._OnClickSubmitCommand.ExecuteAction = o => OnClickSubmit();
             this._OnClickSubmitCommand.CanExecuteFunc = o => true;
+            this.GetCreditList();
         }
 
         /// <summary>
@@ -106,98 +108,49 @@ namespace BN_Base.ViewModels.KfCredit
         public void GetCreditList()
         {
             this.view.IsEnabled = false;
-            BN_ProcessBar pb = new BN_ProcessBar(this.view.grdMain);
-            pb.CustomerTitle = "加载中,请稍候";
-            this.bnService.ShowProcess(pb);
-            Task.Factory.StartNew(async (d) =>
+            BN_Utils.Helpers.UIHelper.ShowLoading();
+            Task.Factory.StartNew(() =>
             {
-                while (true)
+                try
                 {
-                    try
+                    Dictionary<string, object> param = new Dictionary<string, object>();
+                    param.Add("CancelFlag", "N");
+                    List<KfCreditListModel> rtnResult = this.bnService.KfGetCreditList(param);
+                    if (rtnResult != null && rtnResult.Count > 0)
                     {
-                        IBNBaseModel param = new IBNBaseModel();
-                        param.Request = "GetCancelList";
-                        param.Parameter.Add("CancelFlag", "N");
-                        ApiResultInfo<List<KfCreditListModel>> rtnResult = await this.bnService.Api.PostApi<List<KfCreditListModel>>("api/KFGoodsInfo/v1/GetCancelList", null, param);
-                        if (rtnResult.Success)
+                        List<KfCreditInfoViewModel> PrintModel = new List<KfCreditInfoViewModel>();
+                        for (int i = 0; i < rtnResult.Count; i++)
                         {
-                            if (rtnResult.Result.Detail != null && rtnResult.Result.Detail.Count > 0)
-                            {
-                                List<KfCreditInfoViewModel> PrintModel = new List<KfCreditInfoViewModel>();
-                                for (int i = 0; i < rtnResult.Result.Detail.Count; i++)
-                                {
-                                    KfCreditInfoViewModel model = new KfCreditInfoViewModel(this, rtnResult.Result.Detail[i]);
-                                    model.model.Index = i + 1;
-                                    PrintModel.Add(model);
-                                }
-
-                                this.IsEnabled = false;
-                                this.SourceCredit = new ObservableCollection<KfCreditInfoViewModel>(PrintModel);
-                                this.IsEnabled = true;
-                            }
-                            else
-                            {
-                                //无记录
-                                App.CurrApp.Dispatcher.Invoke((Action)delegate ()
-                                {
-                                    PopContent titleContent = new PopContent();
-                                    titleContent.lblKey.Content = Application.Current.TryFindResource("ST_Prompt_Title");
-                                    titleContent.lblValue.Content = null;
-                                    ConfirmContent contentContent = new ConfirmContent();
-                                    contentContent.lblKey.Content = null;
-                                    contentContent.lblValue.Content = Application.Current.TryFindResource("MST_String2022");
-                                    Window win = new ConfirmWindow(titleContent, contentContent, Application.Current.TryFindResource("ST_Cancel") as string, Application.Current.TryFindResource("ST_Sure") as string, true);
-                                    SkinManager.setupSkin(this.bnService.UserInfo.Defaultskin, win);
-                                    win.ShowDialog();
-                                });
-                            }
-                            break;
+                            KfCreditInfoViewModel model = new KfCreditInfoViewModel(this, rtnResult[i]);
+                            model.model.Index = i + 1;
+                            PrintModel.Add(model);
                         }
-                        else
-                        {
-                            //失败
-                            string msg = Application.Current.TryFindResource("MST_KFString3001") as string + ":" + Application.Current.TryFindResource("ST_ErrorReason") + ":{0}";
 
-                            //重新登录
-                            await this.bnService.ReLoginProcess(rtnResult.Error);
-
-                            if (rtnResult.Error.StatusCode.ToString() == "502")
-                            {
-                                //重新登录
-                                continue;
-                            }
-
-                            if (rtnResult.Error.ToString().Length >= 3000)
-                            {
-                                msg = msg.Replace("{0}", rtnResult.Error.ToString().Substring(0, 3000) + ";++++++...");
-                            }
-                            else
-                            {
-                                msg = msg.Replace("{0}", rtnResult.Error.ToString());
-                            }
-                            App.CurrApp.Dispatcher.Invoke((Action)delegate ()
-                            {
-                                this.ShowErrMsg(msg);
-                            });
-                            break;
-                        }
+                        this.SourceCredit = new ObservableCollection<KfCreditInfoViewModel>(PrintModel);
                     }
-                    catch (Exception ex)
+                    else
                     {
-                        //失败
-                        App.CurrApp.Dispatcher.Invoke((Action)delegate ()
+                        //无记录
+                        Application.Current.Dispatcher.Invoke((Action)delegate ()
                         {
-                            this.ShowErrMsg(Application.Current.TryFindResource("MST_KFString3001") as string + ex.Message);
+                            this.ShowErrMsg("没有挂账记录");
                         });
-                        break;
                     }
                 }
-            }, this.view.grdMain).ContinueWith((d) =>
+                catch (Exception ex)
+                {
+                    //失败
+                    Application.Current.Dispatcher.Invoke((Action)delegate ()
+                    {
+                        this.ShowErrMsg("获取挂账列表失败:" + ex.Message);
+                    });
+                }
+            }).ContinueWith((d) =>
             {
-                App.CurrApp.Dispatcher.Invoke((Action)delegate ()
+                Application.Current.Dispatcher.Invoke((Action)delegate ()
                 {
                     this.view.IsEnabled = true;
-                    this.bnService.CloseProcess(pb);
+                    BN_Utils.Helpers.UIHelper.CloseLoading();
                 });
             });
         }
@@ -208,15 +161,7 @@ namespace BN_Base.ViewModels.KfCredit
         /// <param name="msg"></param>
         private void ShowErrMsg(string msg)
         {
-            PopContent titleContent = new PopContent();
-            titleContent.lblKey.Content = Application.Current.TryFindResource("ST_Prompt_Title");
-            titleContent.lblValue.Content = null;
-            ConfirmContent contentContent = new ConfirmContent();
-            contentContent.lblKey.Content = null;
-            contentContent.lblValue.Content = msg;
-            Window win = new ConfirmWindow(titleContent, contentContent, Application.Current.TryFindResource("ST_Cancel") as string, Application.Current.TryFindResource("ST_Sure") as string, true);
-            SkinManager.setupSkin(this.bnService.UserInfo.Defaultskin, win);
-            win.ShowDialog();
+            MessageBoxDlg.MessageBoxDlg.MessageBoxEx(msg, "提示", MessageBoxButton.OK);
         }
 
         /// <summary>
@@ -225,7 +170,7 @@ namespace BN_Base.ViewModels.KfCredit
         private void OnClickSubmit()
         {
             Window win = new KfCreditConfirmWindow(this);
-            SkinManager.setupSkin(this.bnService.UserInfo.Defaultskin, win);
+            win.Owner = this.view;
             win.ShowDialog();
         }
     }
