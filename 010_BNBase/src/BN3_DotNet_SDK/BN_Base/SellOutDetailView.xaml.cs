@@ -8,13 +8,8 @@ namespace BN_Base.Views {
     public partial class SellOutDetailView :Window {
         public SellOutDetailView(string itemId, string id = null) {
             InitializeComponent();
-            SellOutOper sell = new SellOutOper();
-            sell.OnInitModifyBar("", id);
-
-           RadioButton radioButton = sell.FindName(itemId) as RadioButton;
-            if (radioButton != null) {
-                radioButton.IsChecked = true;
-            }
+            this.ItemId = itemId;
+            this.Id = id;
             num.Text = "1";
         }
 

@@ -8,6 +8,7 @@ namespace BN_Base.Views {
     public partial class SellOutView {
         public SellOutView() {
             InitializeComponent();
+            this.DataContext = new ViewModels.SellOut.SellOutViewModel(this);
         }
 
         void Window_KeyDown(object sender, KeyEventArgs e) {

@@ -1,6 +1,8 @@
 using BN_Base.Commands;
 using BN_Base.IServices;
+using BN_Base.IServices.BNBaseService;
 using BN_Base.Views;
+using BN_Base.Dto;
 using Newtonsoft.Json;
 using Newtonsoft.Json.Linq;
 using System;
@@ -65,7 +67,7 @@ namespace BN_Base.ViewModels.ChangeItem
 
 
 
-        public ChangeItemViewModel(ChangeItemView view, dynamic itemModel, int mode)
+        public ChangeItemViewModel(ChangeItemView view, dynamic itemModel, int mode = 0)
         {
             SourceItems = new ObservableCollection<ItemViewModel>();
 
@@ -78,16 +80,15 @@ namespace BN_Base.ViewModels.ChangeItem
 
             this.ItemModel = itemModel;
             this.mode = mode;
-            BaseResult br = bnService.doJsonServiceNoLogin(ConstDefine.getServiceInfo("BaseData/StoreList"), new { tag = 1 });
-            if (0 == br.errorCode)
+            try
             {
 
-                GetJsServerItems(((dynamic)br.data).hotel_sid);
+                GetJsServerItems(Comm.Common.storeId);
 
             }
-            else
+            catch (Exception ex)
             {
-                ShowErrMsg(br.message);
+                ShowErrMsg(ex.Message);
             }
 
 
@@ -106,8 +107,7 @@ namespace BN_Base.ViewModels.ChangeItem
 
 
             //先删除，再插入
-            bnService.deleteCmnSettingsItem(this.ItemModel, mode);
-            bnService.submitCmnSettingsItem(this.ItemModel, mode);
+            bnService.ChangeItem(new { item = (object)this.ItemModel, mode });
 
             Task task = Task.Factory.StartNew(() =>
             {
@@ -121,7 +121,6 @@ namespace BN_Base.ViewModels.ChangeItem
                 return;
             });
             await task;
-            ((BNMainView)view.Owner).setDataForDgv();
 
 
 
@@ -135,28 +134,26 @@ namespace BN_Base.ViewModels.ChangeItem
             if (null != bnService)
             {
 
-                BaseResult br;
+                JSItemListRes br;
 
 
                 Dictionary<string, Object> vals = new Dictionary<string, Object>();
                 vals.Add("staff_no", staffNo);
 
 
-                br = bnService.doJsonService2(ConstDefine.getServiceInfo("WebPosItemSetting/ItemList"), vals);
+                br = bnService.GetJsServiceItemList(vals);
 
 
-                if (br.errorCode == 0 && null != br.data)
+                if (null != br?.typeList)
                 {
                     List<ItemViewModel> ItemList = new List<ItemViewModel>();
 
-                    foreach (var item in ((dynamic)br.data).item_list)
+                    foreach (var item in br.typeList)
                     {
                         ItemViewModel ivm = new ItemViewModel();
-                        ivm.ItemId = item.item_id;
-                        ivm.ItemName = item.item_name;
-                        ivm.BackColor = item.back_color;
-                        ivm.NameColor = item.name_color;
-                        ivm.ItemPrice = Convert.ToDouble(item.item_price);
+                        ivm.ItemId = item.id;
+                        ivm.ItemName = item.name;
+                        ivm.ItemPrice = Convert.ToDouble(item.price);
                         ItemList.Add(ivm);
 
                     }

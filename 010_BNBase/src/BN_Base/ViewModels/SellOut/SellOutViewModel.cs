@@ -37,7 +37,8 @@ namespace BN_Base.ViewModels.SellOut
 			{
 				return true;
 			});
-			this.bnService = ManagerFactory.CreateBNBaseManager();
+			this.bnService = Ioc.Container.Instance.Resolve<IServices.IBNBaseService>();
+			this.GetSellList();
 		}
 		public ObservableCollection<ItemModel> SourceItems
 		{
@@ -59,7 +60,7 @@ namespace BN_Base.ViewModels.SellOut
 				selectItem = value;
 				if (value is ItemModel)
 				{
-					InputPLUCode(value.ScanBarCode);
+					InputPLUCode(value.id);
 				}
 			}
 		}
@@ -96,98 +97,19 @@ namespace BN_Base.ViewModels.SellOut
 		public void GetSellList()
 		{
 
-			var SourceSalesLists = this.bnService.GetReturnPluList();
-			SourceItems.Clear();
-			SourcePluItems.Clear();
-			SourceSalesLists.Items.ToList().ForEach((o) =>
+			var SourceSalesLists = this.bnService.GetItemValuationList(null) ?? new List<SellItemModel>();
+			var SourcePlus = this.bnService.GetVallItemList(null) ?? new List<ItemModel>();
+			view.Dispatcher.Invoke(() =>
 			{
-				if (o.Head.Type == "GCH")
+				SourceSellItems.Clear();
+				SourceSalesLists.ForEach((o) =>
 				{
-					SourceSellItems.Clear();
-					if (o.Body.Count() > 0 )
-					{
-						o.Body.GroupBy((pgk) =>
-						{
-							return new SellItemKey
-							{
-								ScanBarCode = pgk.PluCode,
-								SalesUnitPrice = pgk.Amount
-							};
-						}).ToList().ForEach((c) =>
-						{
-							SourceSellItems.Add(new SellItemViewModel
-							{
-								model = new SellItemModel
-								{
-									ScanBarCode = c.Key.ScanBarCode,
-									Qty = c.Count().ToString(),
-									SalesUnitPrice = Convert.ToDouble(c.Key.SalesUnitPrice).ToString("f2"),
-									TotalPrice = Convert.ToDouble(c.Sum((sum) => Convert.ToDecimal(sum.TotalPrice))).ToString("f2"),
-								}
-							});
-						});
-
-						//如果没有向下数据。自动刷新列表到上一笔记录
-						if (o.IsNext == 0)
-						{
-							if (view.InvokeRequired)
-							{
-								view.Dispatcher.Invoke(() =>
-								{
-									SourceItems.AddRange(SourceSellItems);
-								});
-							}
-						}
-					}
-
-				}
+					SourceSellItems.Add(new SellItemViewModel { model = o, vm = this });
+				});
+				SourceItems.Clear();
+				SourcePluItems = new ObservableCollection<ItemModel>(SourcePlus);
+				RaisePropertyChanged(nameof(SourcePluItems));
 			});
-			// 如果向下有数据。持续查询
-			if (SourceSalesLists.IsNext > 0)
-			{
-				SourceSalesLists = this.bnService.GetReturnPluList(true);
-
-				SourceSalesLists.Items.ToList().ForEach((o) =>
-				{
-					if (o.Head.Type == "GCH")
-					{
-						SourceSellItems.Clear();
-						if (o.Body.Count() > 0)
-						{
-
-							o.Body.GroupBy((pgk) =>
-							{
-								return new SellItemKey
-								{
-									ScanBarCode = pgk.PluCode,
-									SalesUnitPrice = pgk.Amount
-								};
-							}).ToList().ForEach((c) =>
-							{
-								SourceSellItems.Add(new SellItemViewModel
-								{
-									model = new SellItemModel
-									{
-										ScanBarCode = c.Key.ScanBarCode,
-										Qty = c.Count().ToString(),
-										SalesUnitPrice = Convert.ToDouble(c.Key.SalesUnitPrice).ToString("f2"),
-										TotalPrice = Convert.ToDouble(c.Sum((sum) => Convert.ToDecimal(sum.TotalPrice))).ToString("f2"),
-									}
-								});
-							});
-						}
-
-					}
-				});
-			}
-			if (view.InvokeRequired)
-			{
-				view.Dispatcher.Invoke(() =>
-				{
-					if (SourceSellItems != null && SourceSellItems.Count > 0)
-						SourceItems.AddRange(SourceSellItems);
-				});
-			}
 		}
 
 		/// <summary>
@@ -196,19 +118,21 @@ namespace BN_Base.ViewModels.SellOut
 		/// <param name="id"></param>
 		public void DeleteRecord(string id)
 		{
-			var item = SourceItems.FirstOrDefault((f) => f.ScanBarCode == id);
-			if ((item is ItemModel) == false)
+			var item = SourceSellItems.FirstOrDefault((f) => f.model.id == id);
+			if ((item is SellItemViewModel) == false)
 				return;
-			var msg = this.bnService.DeleteRecord(id);
-			if (msg.ResultCode == 0)
+			try
 			{
-				SourceItems.Remove(item);
+				this.bnService.RemoveValuation(new { id });
+				SourceSellItems.Remove(item);
 				this.SelectItem = null;
 				//刷新内存
 				this.GetSellList();
 			}
-			else
-				System.Windows.Application.Current.Dispatcher.Invoke(() => { ShowErrMsg(msg.Message); });
+			catch (Exception ex)
+			{
+				System.Windows.Application.Current.Dispatcher.Invoke(() => { ShowErrMsg(ex.Message); });
+			}
 		}
 		private void InputPLUCode(string pluCode)
 		{
@@ -217,33 +141,32 @@ namespace BN_Base.ViewModels.SellOut
 				//判断是不是客户筛选
 				List<ItemModel> onlyitems = null;
 
-				onlyitems = SourcePluItems.Where((w) => w.ScanBarCode == pluCode || w.Name.Contains(pluCode) || w.PYCode.Contains(pluCode)).ToList();
+				onlyitems = SourcePluItems.Where((w) => w.id == pluCode || (w.name ?? "").Contains(pluCode)).ToList();
 
 				if (onlyitems != null && onlyitems.Count > 0)
 				{
 					if(onlyitems.Count == 1)
 					{
 						var onlyitem = onlyitems.FirstOrDefault();
-						if (view.InvokeRequired)
+						//查询或者第一次进入界面录入: 设置该商品的限售数量
+						view.Dispatcher.Invoke(DispatcherPriority.ApplicationIdle, new Action(() =>
 						{
-							//查询或者第一次进入界面录入
-							view.Dispatcher.Invoke(DispatcherPriority.ApplicationIdle, new Action(() =>
+							this.SourceItems.Insert(0, onlyitem);
+							var detail = new SellOutDetailView(onlyitem.id) { Owner = view };
+							if (detail.ShowDialog() == true)
 							{
-								onlyitem.Qty = "1";
-								this.SourceItems.Insert(0, onlyitem);
-							}));
-						}
+								this.GetSellList();
+							}
+						}));
 					}
 					else
 					{
-						if (view.InvokeRequired)
+						//查询或者第一次进入界面录入
+						view.Dispatcher.Invoke(DispatcherPriority.ApplicationIdle, new Action(() =>
 						{
-							//查询或者第一次进入界面录入
-							view.Dispatcher.Invoke(DispatcherPriority.ApplicationIdle, new Action(() =>
-							{
-								this.SourcePluItems = new ObservableCollection<ItemModel>(onlyitems);
-							}));
-						}
+							this.SourcePluItems = new ObservableCollection<ItemModel>(onlyitems);
+							RaisePropertyChanged(nameof(SourcePluItems));
+						}));
 					}
 					
 				}
