@@ -2,7 +2,7 @@ using BN_Base.Model;
 using System.Runtime.CompilerServices;
 
 namespace BN_Base.ViewModels {
-    public class JsAssignViewModel : BaseViewModel {
+    public partial class JsAssignViewModel : BaseViewModel {
 
         private JsAssignModel _model;
         public JsAssignModel model {

@@ -19,5 +19,15 @@ namespace BN_Base.Model
         /// 员工字号
         /// </summary>
         public int StaffFontSize { get; set; }
+
+        /// <summary>
+        /// 派工时长 (分钟)
+        /// </summary>
+        public int AllottedMins { get; set; }
+
+        /// <summary>
+        /// 剩余时长 (分钟)
+        /// </summary>
+        public int UnUsedMins { get; set; }
     }
 }

@@ -6,9 +6,10 @@ using System.Threading.Tasks;
 using System.Windows;
 using Newtonsoft.Json;
 using BN_Base.Model;
-using System.Data;
 using BN_Utils.Utils;
 using BN_Base.IServices;
+using BN_Base.IServices.BNBaseService;
+using BN_Base.Comm;
 using BN_Base.Views;
 
 
@@ -85,7 +86,7 @@ namespace BN_Base.ViewModels
 
         public int StaffFontSize
         {
-            get { return BaseSingleton.staffFontSize; }
+            get { return Common.STAFF_SCREEN_FONTSIZE; }
         }
 
         private IBNBaseService _bnService;
@@ -106,6 +107,7 @@ namespace BN_Base.ViewModels
         {
             this.view = view;
             bnService = new BNBaseService();
+            InitMqtt();
             ExecLoad();
         }
 
@@ -114,7 +116,8 @@ namespace BN_Base.ViewModels
         {
             while (true)
             {
-                List<String> SourceImgTmp = ApiClientService.GetRollingPictUrl().Item2;
+                List<String> SourceImgTmp = ((await Task.Run(() => bnService.GetAdvertList(null)))?.advertVoList ?? new List<AdvertModel>())
+                    .Select(a => a.adIcons).Where(a => !string.IsNullOrEmpty(a)).ToList();
                 if (SourceImgTmp.Count > 0)
                 {
                     this.view.Dispatcher.Invoke(() =>
@@ -133,83 +136,51 @@ namespace BN_Base.ViewModels
                     });
 
                 }
-                var apiResp = await bnService.GetHandCardInfo();
-                DataTable data = apiResp.data;
-                DataColumn dc = new DataColumn("StatusVal", typeof(String));
-                data.Columns.Add(dc);
-                foreach (DataRow dr in data.Rows)
+                var apiResp = await Task.Run(() => bnService.HandCardStatusList(null));
+                List<SyncHandViewModel> handCardInfo = new List<SyncHandViewModel>();
+                foreach (HandCardStatusModel dr in (apiResp ?? new Dictionary<string, HandCardStatusModel>()).Values)
                 {
-                    int statusId = Convert.ToInt32(dr["Status"]);
-                    string cardNo = ((long)dr["Id"]).ToString();
-                    bool flag = BaseSingleton.GetCardInfoCache(Convert.ToInt64(cardNo));
+                    int statusId = dr.status;
+                    string cardNo = dr.cardno;
+                    bool flag = Common.HandListDic.ContainsKey(cardNo ?? "");
                     if (flag == false)
                     {
                         String statusTmp = statusId == 1 ? "在座" : (statusId == 0 ? "将离" : "离桌");
-                        dr["StatusVal"] = statusTmp;
+                        handCardInfo.Add(new SyncHandViewModel { CardNo = cardNo, StatusVal = statusTmp });
                     }
                     else {
-                        dr["StatusVal"] = "在座";
+                        handCardInfo.Add(new SyncHandViewModel { CardNo = cardNo, StatusVal = "在座" });
                     }
                 }
-                if (data.Rows.Count > 0)
+                if (handCardInfo.Count > 0)
                 {
                     this.view.Dispatcher.Invoke(() =>
                     {
-                        List<SyncHandViewModel> handCardInfo = SimpleSqlHelper.DataTableToList<SyncHandViewModel>(data);
-                        if (handCardInfo.Count > 0)
-                        {
-                            this.SourceHandCard.Clear();
-                            foreach (SyncHandViewModel item in handCardInfo) { this.SourceHandCard.Add(item); }
-                        }
+                        this.SourceHandCard.Clear();
+                        foreach (SyncHandViewModel item in handCardInfo) { this.SourceHandCard.Add(item); }
                     });
     
                 }
 
-                ApiResponse apiResp2 = await bnService.GetJsAssign();
-                DataTable data2 = apiResp2.data;
-                if (data2.Columns.Contains("Json"))
-                {
-                    foreach (DataRow dr in data2.Rows)
-                    {
-                        String json = dr["Json"].ToString();
-                        if (string.IsNullOrEmpty(json) == false)
-                        {
-                            VirtualScreenModel virtualScreenInfo = JsonConvert.DeserializeObject<VirtualScreenModel>(json);
-                            dr["AssignName"] = virtualScreenInfo.name;
-                        }
-                        else
-                        {
-                            dr["AssignName"] = "-";
-                        }
-                    }
-
-                }
-                if (data2.Rows.Count > 0)
+                var apiResp2 = await Task.Run(() => bnService.GetAssignList());
+                List<JsAssignViewModel> jsAssginInfo = (apiResp2?.assignList ?? new List<JsAssignModel>()).Select(m => new JsAssignViewModel(m)).ToList();
+                if (jsAssginInfo.Count > 0)
                 {
                     this.view.Dispatcher.Invoke(() =>
                     {
-
-                        List<JsAssignViewModel> jsAssginInfo = SimpleSqlHelper.DataTableToList<JsAssignViewModel>(data2);
-                        if (jsAssginInfo.Count > 0)
+                        this.SourceOnAssign.Clear();
+                        foreach (JsAssignViewModel item in jsAssginInfo)
                         {
-
-                            this.SourceOnAssign.Clear();
-                            foreach (JsAssignViewModel item in jsAssginInfo)
-                            {
-                                int allottedMins = Convert.ToInt32(item.AllottedMins);
-                                int unUsedMins = Convert.ToInt32(item.UnUsedMins);
-                                item.AllottedMinsVal = string.Format("{0:00}", (int)(allottedMins / 60)) + ":" + string.Format("{0:00}", (int)(allottedMins % 60));
-                                item.UnUsedMinsVal = string.Format("{0:00}", (int)(unUsedMins / 60)) + ":" + string.Format("{0:00}", (int)(unUsedMins % 60));
-                                item.DevTypeIcon = "A" + item.DevTypeTag[0];
-                                this.SourceOnAssign.Add(item);
-
-                            }
+                            int allottedMins = Convert.ToInt32(item.AllottedMins);
+                            int unUsedMins = Convert.ToInt32(item.UnUsedMins);
+                            item.AllottedMinsVal = string.Format("{0:00}", (int)(allottedMins / 60)) + ":" + string.Format("{0:00}", (int)(allottedMins % 60));
+                            item.UnUsedMinsVal = string.Format("{0:00}", (int)(unUsedMins / 60)) + ":" + string.Format("{0:00}", (int)(unUsedMins % 60));
+                            this.SourceOnAssign.Add(item);
                         }
                     });
-
                 }
 
-                System.Threading.Thread.Sleep(1000);
+                await Task.Delay(1000);
 
             }
 
@@ -254,7 +225,7 @@ namespace BN_Base.ViewModels
         {
             this.mqttNetClient = MqttNetApi.GetInstance<MqttNetApi>();
             this.mqttNetClient.onFuncCallHandle += this.MqttExecute;
-            String mqttHost = Convert.ToString(BaseSingleton.appConfig.MqttHost);
+            String mqttHost = Convert.ToString(Common.mqttUrl);
             this.mqttNetClient.setStrParams(this.CreateAdvertInfo());
             this.mqttNetClient.connect(mqttHost);
         }
@@ -314,24 +285,28 @@ namespace BN_Base.ViewModels
 
         }
 
-        private AdvertModel CreateAdvertInfo() {  
-            AdvertModel advertInfo = new AdvertModel { 
-                club_id = (int)BaseSingleton.userInfo.ClubId,
-                dev_id = (int)BaseSingleton.appConfig.VirDevInfo.dev_id,
-                type = (int)BaseSingleton.appConfig.VirDevInfo.type,
-                group_id = (int)BaseSingleton.appConfig.VirDevInfo.group_id,
-                tag = BaseSingleton.appConfig.VirDevInfo.tag,
+        private object CreateAdvertInfo() {  
+            var advertInfo = new { 
+                club_id = Common.storeId,
+                dev_id = Common.deviceId,
                 deal_state = "N",
             };
             return advertInfo;
+        }
+
+        /// <summary>
+        /// 显示结账的帐单
+        /// </summary>
+        public void SetSettleAccount(object data)
+        {
+            this.DisplayOrder(JsonConvert.SerializeObject(data));
         }
 
         private void ShowErrMsg(string msg)
         {
             this.view.Dispatcher.Invoke(() =>
             {
-                MessageDialogView messageDialogView = new MessageDialogView();
-                messageDialogView.MsgBxShow(Title: "错误提示", Content: msg);
+                MessageBoxDlg.MessageBoxDlg.MessageBoxEx(msg, "错误提示", MessageBoxButton.OK);
             });
             return;
         }

@@ -10,8 +10,8 @@ namespace BN_Base.Views
         public SyncDisplayView()
         {
             InitializeComponent();
-            DataContext = new SyncDisplayViewModel();
-            CommonEvents.OnSettleAccount(this, "2");  //型態 0:暫存、1:結帳、 2:改格式
+            DataContext = new SyncDisplayViewModel(this);
+            Comm.Common.SyncDlg = this;  //型態 0:暫存、1:結帳、 2:改格式
         }
 
         private void Window_MouseDown(object sender, RoutedEventArgs e)
