@@ -25,15 +25,4 @@ namespace BN_Utils
             LogHelper.Info(msg);
         }
     }
-
-    /// <summary>
-    /// 忙碌遮罩的内容
-    /// </summary>
-    public static class ControlHelper
-    {
-        public static object CreateProgressDialog()
-        {
-            return new System.Windows.Controls.ProgressBar { IsIndeterminate = true, Width = 200, Height = 8 };
-        }
-    }
 }

@@ -2,12 +2,6 @@ using System.Windows;
 
 namespace Utility.Tool.Controls.CustomizeWindow
 {
-    public enum ECustomizeMessageBoxType
-    {
-        Ok,
-        OkCancel
-    }
-
     /// <summary>
     /// 提示框 => MessageBoxDlg
     /// </summary>

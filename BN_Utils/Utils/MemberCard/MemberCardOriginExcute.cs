@@ -1,7 +1,4 @@
-using System;
 using System.Threading.Tasks;
-using System.Windows;
-using System.Windows.Threading;
 
 namespace BN_Utils.Utils.MemberCard
 {
@@ -37,17 +34,11 @@ namespace BN_Utils.Utils.MemberCard
         }
 
         /// <summary>
-        /// 为执行体开始读卡: 读到的卡在界面线程交给执行体
+        /// 为执行体开始读卡 (读到的卡交回本线程)
         /// </summary>
         public static bool Excute()
         {
-            IMemberCardExecute target = execute;
-            if (target == null)
-            {
-                return false;
-            }
-            Dispatcher dispatcher = Application.Current?.Dispatcher;
-            return MemberCardHandler.SetReadMode(dispatcher == null ? target : new OnDispatcher(target, dispatcher));
+            return execute != null && MemberCardHandler.SetReadMode(execute);
         }
 
         /// <summary>
@@ -94,23 +85,6 @@ namespace BN_Utils.Utils.MemberCard
         public static Task PostCardActionOpen()
         {
             return Task.Run(() => Excute());
-        }
-
-        private class OnDispatcher : IMemberCardExecute
-        {
-            private readonly IMemberCardExecute target;
-            private readonly Dispatcher dispatcher;
-
-            public OnDispatcher(IMemberCardExecute target, Dispatcher dispatcher)
-            {
-                this.target = target;
-                this.dispatcher = dispatcher;
-            }
-
-            public void MemberExecute(string cardUid)
-            {
-                this.dispatcher.BeginInvoke(new Action(() => this.target.MemberExecute(cardUid)));
-            }
         }
 
         private class ReadOnce : IMemberCardExecute

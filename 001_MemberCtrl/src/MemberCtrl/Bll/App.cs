@@ -31,6 +31,29 @@ namespace MemberCtrl.Bll
         /// 人脸认证
         /// </summary>
         public PicCaptureCtrl CtrlPicCapture { get; } = new PicCaptureCtrl();
+
+        /// <summary>
+        /// 主窗口 RootDialog 中的对话框
+        /// </summary>
+        public static CurrentDialog curDialog { get; } = new CurrentDialog();
+    }
+
+    /// <summary>
+    /// 主窗口 RootDialog 中的对话框 (IsOpen = false 关闭)
+    /// </summary>
+    public class CurrentDialog
+    {
+        public bool IsOpen
+        {
+            get { return MaterialDesignThemes.Wpf.DialogHost.IsDialogOpen(BN_Utils.Helpers.UIHelper.RootDialog); }
+            set
+            {
+                if (!value && IsOpen)
+                {
+                    MaterialDesignThemes.Wpf.DialogHost.Close(BN_Utils.Helpers.UIHelper.RootDialog);
+                }
+            }
+        }
     }
 
     /// <summary>

@@ -1,6 +1,9 @@
 using System;
 using System.Collections.Generic;
 using System.Linq;
+using System.Threading;
+using System.Windows.Threading;
+using MemberCtrl.APIRepository;
 using System.Threading.Tasks;
 using BN_Base.Commands;
 using BN_Base.Comm;
@@ -406,6 +409,93 @@ namespace MemberCtrl.IServices
             catch (BnException ex)
             {
                 return new CardNoResult { IsSuccess = false, errorMsg = "查卡失败", msg = ex.Message };
+            }
+        }
+
+        /// <summary>
+        /// 收款 (DaoApi.Pay: 售卡或充值); 已取消时不再发起
+        /// </summary>
+        public static OpTxStatus GetOpTxStatus(this IMemberService service, object req, int useType, CancellationToken token)
+        {
+            if (token.IsCancellationRequested)
+            {
+                return new OpTxStatus { Err = new OperationCanceledException("支付已取消") };
+            }
+            try
+            {
+                DaoApi.Pay(service, req as Dictionary<string, object> ?? new Dictionary<string, object>(), useType);
+                return new OpTxStatus { Tip = "支付成功" };
+            }
+            catch (BnException ex)
+            {
+                return new OpTxStatus { Err = ex };
+            }
+        }
+
+        /// <summary>
+        /// 界面空闲时执行 poll (未取消时)
+        /// </summary>
+        public static void PollStatus(this IMemberService service, Action poll, CancellationToken token)
+        {
+            Dispatcher.CurrentDispatcher.BeginInvoke(new Action(() =>
+            {
+                if (!token.IsCancellationRequested)
+                {
+                    poll();
+                }
+            }), DispatcherPriority.Background);
+        }
+
+        /// <summary>
+        /// 售卡 (SaleCard; 已有该会员的卡时为充值 RechargeCard), 返回售卡后的会员和卡 (GetMemberInfo)
+        /// </summary>
+        public static Task<MemberInfoModel> MemberUpdate(this IMemberService service, CardUpdateRequest req)
+        {
+            return Task.Run(() =>
+            {
+                PayInfoRes pay = req.First?.Card == null ? service.SaleCard(req) : service.RechargeCard(req);
+                string cardNo = req.First?.Card?.cardNo ?? req.First?.cardNo;
+                MemberQueryRes res = service.GetMemberInfo(new { cardNo });
+                MemberInfoModel info = res?.memberInfo?.FirstOrDefault() ?? req.First ?? new MemberInfoModel();
+                info.Card = res?.cardList?.FirstOrDefault() ?? req.First?.Card;
+                info.UpdateId = pay?.RelationOrderId;
+                return info;
+            });
+        }
+
+        /// <summary>
+        /// 卡种的充送规则、起充金额和卡种详情 (GetCardTypeInfo)
+        /// </summary>
+        public static Task<Tuple<List<RcgGiveModel>, decimal, MemberTypeInfoModel>> MemberTypeRcgGive(this IMemberService service, string typeId, int state)
+        {
+            return Task.Run(() =>
+            {
+                CardTypeInfo info = service.GetCardTypeInfo(new { typeId, state });
+                return Tuple.Create(info?.rcgGiveGrades ?? new List<RcgGiveModel>(), (decimal)(info?.typeinfo?.payAmount ?? 0), info?.typeinfo ?? new MemberTypeInfoModel());
+            });
+        }
+
+        /// <summary>
+        /// 按卡查会员 (GetMemberInfo): type 0 为卡号 ("@" 开头), 1 为卡的物理号; 查不到时 MemberInfo 为 null
+        /// </summary>
+        public static HandleTypeInfo QueryMemberByCard(this IMemberService service, string card, int type)
+        {
+            try
+            {
+                MemberQueryRes res = service.GetMemberInfo(type == 0 ? (object)new { cardNo = card.Substring(1) } : new { cardUid = card });
+                MemberCardModel found = res?.cardList?.FirstOrDefault();
+                if (found == null)
+                {
+                    return new HandleTypeInfo();
+                }
+                MemberInfoModel info = res.memberInfo?.FirstOrDefault(m => m.memberId == found.memberId) ?? new MemberInfoModel { cardNo = found.cardNo, memberName = found.memberName, phone = found.phone };
+                info.Card = found;
+                return new HandleTypeInfo { MemberInfo = info };
+            }
+            catch (BnException ex)
+            {
+                LogHelper.Error("按卡查会员失败", ex);
+                return new HandleTypeInfo();
             }
         }
 

@@ -1,3 +1,4 @@
+using System;
 using System.Collections.Generic;
 using MemberCtrl.Dto;
 using Newtonsoft.Json;
@@ -90,5 +91,15 @@ namespace MemberCtrl.IServices
 
         [JsonProperty("phone")]
         public string MemberPhone { get; set; }
+    }
+
+    /// <summary>
+    /// 一次收款的结果: 失败时为 Err
+    /// </summary>
+    public class OpTxStatus
+    {
+        public Exception Err { get; set; }
+
+        public string Tip { get; set; }
     }
 }

@@ -6,6 +6,8 @@ using MemberCtrl.IServices;
 using MemberCtrl.Models;
 using MemberCtrl.Models.Face;
 using MemberCtrl.Views;
+using BN_Utils.Utils.MemberCard;
+using MemberService = MemberCtrl.IServices.MemberService.MemberService;
 using System;
 using System.Collections.Generic;
 using System.Collections.ObjectModel;
@@ -14,19 +16,14 @@ using System.Threading.Tasks;
 using System.Windows;
 using System.Windows.Controls;
 using System.Windows.Input;
-using Utility.Tool.Controls.PrintingSet.Dialogs;
-using BN_Utils.Model;
 using BN_Utils.Utils;
 using BN_Utils;
 using BN_Base.Utils;
 using Newtonsoft.Json;
-using BN_Utils.Utils.Json;
-using CommonHelper;
-using MemberCtrl.HikSDK.Utils;
 
 namespace MemberCtrl.ViewModels
 {
-    public class MemberSaleViewModel : BaseViewModel, BN_Utils.Utils.MemberCard.IMemberCardExecute
+    public partial class MemberSaleViewModel : BaseViewModel, BN_Utils.Utils.MemberCard.IMemberCardExecute
     {
         #region 成员变量
         private MemberInfoModel _memberInfo;
@@ -535,7 +532,7 @@ namespace MemberCtrl.ViewModels
         /// <summary>
         /// 会员卡服务
         /// </summary>
-        private IMemberService IMemberService { set; get; } = ServiceFactory.Create<IMemberService>();
+        private IMemberService IMemberService { set; get; } = new MemberService();
         #endregion
 
         /// <summary>
@@ -552,6 +549,7 @@ namespace MemberCtrl.ViewModels
             OnListenEnterCommand = new DelegateCommand(AsyncFunc1);
             OnClickReadingCardCommand = new DelegateCommand(AsyncFunc2);
             OnSelectStaffCommand = new DelegateCommand(AsyncFunc3);
+            InitPay();
 
             ShowGetMember();
 
@@ -570,6 +568,10 @@ namespace MemberCtrl.ViewModels
             try
             {
                 SourcePayMethod = await AsynPayMethod();
+                foreach (var method in SourcePayMethod)
+                {
+                    method.viewModel = this;
+                }
                 SourceMemberType = await AsynMemberType();
                 SourcePayInfo = new ObservableCollection<PayInfoModel>();
             }
@@ -671,7 +673,7 @@ namespace MemberCtrl.ViewModels
                     Rcg = this.SelectedRcgModel,
                     Info = this.TotalInfo,
                     Pay = this.SourcePayInfo.ToList(),
-                    First = this.MemberInfo,
+                    First = this.MemberInfo ?? NewMemberInfo(),
                     UserId = this.StaffId,
                     Password = this.Password
                 };
@@ -730,14 +732,14 @@ namespace MemberCtrl.ViewModels
         {
             SelectRcgGiveView _selectRcgGiveView = new SelectRcgGiveView();
 
-            System.Windows.Window _window = new System.Windows.Window { };
+            System.Windows.Window _window = _selectRcgGiveView;
             _window.Title = "选择充值充送";
             _window.Height = 450; _window.Width = 1000;
             _window.WindowStyle = System.Windows.WindowStyle.ToolWindow;
             _window.ResizeMode = ResizeMode.NoResize;
             _window.AllowsTransparency = false;
             _window.Opacity = 1;
-            _window.Content = (UserControl)_selectRcgGiveView;
+            _window.Content = _selectRcgGiveView.Content;
             _window.WindowStartupLocation = WindowStartupLocation.CenterScreen;
 
             _selectRcgGiveView.OwnKeepWindow = _window;
@@ -769,19 +771,20 @@ namespace MemberCtrl.ViewModels
                     return;
 
                 var res = await IMemberService.MemberTypeRcgGive(member.Id, 1);
+                this.MemberTypeInfo = res.Item3;
 
 
 
                 SelectRcgGiveView _selectRcgGiveView = new SelectRcgGiveView();
 
-                System.Windows.Window _window = new System.Windows.Window { };
+                System.Windows.Window _window = _selectRcgGiveView;
                 _window.Title = "选择充值充送";
                 _window.Height = 450; _window.Width = 1000;
                 _window.WindowStyle = System.Windows.WindowStyle.ToolWindow;
                 _window.ResizeMode = ResizeMode.NoResize;
                 _window.AllowsTransparency = false;
                 _window.Opacity = 1;
-                _window.Content = (UserControl)_selectRcgGiveView;
+                _window.Content = _selectRcgGiveView.Content;
                 _window.Owner = view;
                 _window.WindowStartupLocation = WindowStartupLocation.CenterScreen;
                 _selectRcgGiveView.masterViewModel = new SelectRcgGiveViewModel(_selectRcgGiveView);
@@ -850,18 +853,15 @@ namespace MemberCtrl.ViewModels
             try
             {
 
-                if (DeviceHelper.Reader == null)
+                if (!MemberCardOriginExcute.IsHardWareEnable())
                 {
                     ShowHandyControl.Growl.Warning("读卡器通讯失败！");
                     return;
                 }
 
 
-                ReadCardRequest _readCardRequestEvent = new ReadCardRequest(DeviceHelper.Reader.ReaderName ?? string.Empty);
-                _readCardRequestEvent.CardCall = this;
-                BN_Utils.Utils.MemberCard.MemberCard.RequestService(_readCardRequestEvent);
-
-                ReadCardData(_readCardRequestEvent);
+                MemberCardOriginExcute.SetMemberCardExecuteDelegate(this);
+                MemberCardOriginExcute.Excute();
 
             }
             catch (Exception ex)
@@ -933,10 +933,8 @@ namespace MemberCtrl.ViewModels
 
             try
             {
-                using (BN_Utils.DBoperator.DBIMainOnline tdb = new BN_Utils.DBoperator.DBIMainOnline())
                 {
-                    var MemberInfoSave = tdb.QuerySingle(new MemberInfoModel(),
-                        r => r.Card.CardUid.Equals(cardUid));
+                    var MemberInfoSave = result?.MemberInfo;
 
                     if (null == MemberInfoSave)
                     {
@@ -944,6 +942,12 @@ namespace MemberCtrl.ViewModels
                         ShowHandyControl.Growl.Warning("会员信息不存在");
                         return;
                     }
+                    MemberInfo = MemberInfoSave;
+                    CardInfo = MemberInfoSave.Card;
+                    MemberNo = CardInfo?.cardNo;
+                    MemberCardId = cardUid;
+                    MemberName = MemberInfoSave.memberName;
+                    Phone = MemberInfoSave.phone;
                 }
             }
             catch (Exception ex)
@@ -1020,12 +1024,11 @@ namespace MemberCtrl.ViewModels
             ObservableCollection<PaymethodSaleViewModel> source = null;
             await Task.Run(() =>
             {
-                LibCommonHelper.UtilityLog(BN_Utils.DBoperator.DataBaseNames.ONLINE, "支付方式读取");
+                LibCommonHelper.UtilityLog("支付方式读取");
 
-                using (BN_Utils.DBoperator.DBIMainOnline tdb = new BN_Utils.DBoperator.DBIMainOnline())
                 {
 
-                    var list = tdb.QueryList(new Payment2Model()).OrderBy(r => r.PayMethod);
+                    var list = new MemberService().GetPaymentMethods(null).OrderBy(r => r.PayMethod);
                     List<PaymethodSaleViewModel> sources = new List<PaymethodSaleViewModel>();
                     foreach (var it in list)
                     {
@@ -1059,13 +1062,12 @@ namespace MemberCtrl.ViewModels
             ObservableCollection<MemberTypeModel> source = null;
             await Task.Run(() =>
             {
-                LibCommonHelper.UtilityLog(BN_Utils.DBoperator.DataBaseNames.ONLINE, "卡类型读取");
+                LibCommonHelper.UtilityLog("卡类型读取");
 
-                using (BN_Utils.DBoperator.DBIMainOnline tdb = new BN_Utils.DBoperator.DBIMainOnline())
                 {
                     Func<MemberTypeModel, bool> fwhere = r => 1 == 1;
 
-                    var list = tdb.QueryList(new MemberTypeModel(), fwhere);
+                    var list = (new MemberService().GetMemberTypeList()?.typelist ?? new List<MemberTypeModel>()).Where(fwhere);
                     source = new ObservableCollection<MemberTypeModel>(list);
                 }
 

@@ -18,6 +18,7 @@ namespace MemberCtrl.ViewModels
             { "salelist", "售卡记录" },
             { "use", "使用记录" },
             { "faceauth", "刷脸查询" },
+            { "readcard", "读卡查询" },
         };
 
         private void InitFunctions()
@@ -45,9 +46,14 @@ namespace MemberCtrl.ViewModels
             {
                 view.Owner = Application.Current.MainWindow;
             }
-            if (view.ShowDialog() == true && view is FaceAuthView faceAuth && !string.IsNullOrEmpty(faceAuth.memberId))
+            bool? result = view.ShowDialog();
+            if (result == true && view is FaceAuthView faceAuth && !string.IsNullOrEmpty(faceAuth.memberId))
             {
                 new MemberQueryView(faceAuth.memberId).ShowDialog();
+            }
+            if (view is ReadingCardView reading && reading.Card != null)
+            {
+                new MemberQueryView(reading.Card.cardNo).ShowDialog();
             }
         }
 
@@ -62,6 +68,7 @@ namespace MemberCtrl.ViewModels
                 case "salelist": return new MemberSaleListView();
                 case "use": return new MemberUseView();
                 case "faceauth": return new FaceAuthView(null);
+                case "readcard": return new ReadingCardView();
                 default: return null;
             }
         }

@@ -2,15 +2,10 @@ using System;
 using System.Windows;
 using System.Windows.Controls;
 using BN_Utils.Utils;
-using Log4Cs;
-using NewModel.Enum;
 using MaterialDesignThemes.Wpf;
-using BN_Common.Dao;
 using System.Windows.Media.Animation;
-using NewModel.CommandPara;
 using Newtonsoft.Json;
 using System.Runtime.CompilerServices;
-using BN_Common;
 using MemberCtrl.APIRepository;
 using System.Timers;
 using Timer = System.Timers.Timer;
@@ -88,6 +83,7 @@ namespace MemberCtrl.Views
             _snackbar = snackbar;
             _payway = useType;
             InitializeComponent();
+            this.DataContext = new ViewModels.PayingViewModel(this, req, snackbar, useType);
             this.AnimationStart_High1();
             this.Title = PanelTitle.GetTitleMemberAtOper(useType);
         }
@@ -123,8 +119,8 @@ namespace MemberCtrl.Views
 
             this.WriteBoardMsg(this, "支付已取消", MessageBoardStatusCode.PayingCancel);
 
-            this.Close();
             this.DialogResult = this._payway == 12 ? DialogResult = true : DialogResult = false;
+            this.Close();
         }
 
         #region 动画值

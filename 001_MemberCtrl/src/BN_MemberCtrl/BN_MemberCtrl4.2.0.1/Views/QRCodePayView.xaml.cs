@@ -4,12 +4,7 @@ using System.Linq;
 using System.Windows;
 using System.Windows.Controls;
 using System.Windows.Input;
-using BN_Common.Dao;
-using NewModel.Enum;
 using BN_Utils.Utils;
-using Log4Cs;
-using NewModel.PayModels;
-using NewModel.CommandPara;
 using MaterialDesignThemes.Wpf;
 using System.Threading;
 using MemberCtrl.APIRepository;
@@ -145,10 +140,10 @@ namespace MemberCtrl.Views
                             {
                                 cacheHelper.Set("qrCodeExtendContent", req["ExtendContent"]);
                             }
-                            this.req.Add("code", d.ScanerCode); //添加二维码
+                            this.req.Add("code", _barScannerHook.codes); //添加二维码
 
                             var logReq = req.Where(p => p.Key != "code").ToDictionary(p => p.Key, p => p.Value);
-                            Log4Cs.Log4CsAPI.Log.Debug("支付信息: " + Newtonsoft.Json.JsonConvert.SerializeObject(logReq));
+                            BN_Utils.LogHelper.Info("支付信息: " + Newtonsoft.Json.JsonConvert.SerializeObject(logReq));
                             this.WriteBoardMsg(this, "正在支付", MessageBoardStatusCode.Paying, 1);
                             payRes = DaoApi.Pay(req, _payType);
                             isOk = true;
@@ -159,7 +154,7 @@ namespace MemberCtrl.Views
                             isOk = false;
                             result = e.Message;
 #if DEBUG
-                            Log4CsAPI.Log.Error(e);
+                            BN_Utils.LogHelper.Error(e);
 #endif
                         }
                     });
@@ -178,13 +173,13 @@ namespace MemberCtrl.Views
                     }
 
                     this.WriteBoardMsg(this, result, MessageBoardStatusCode.PayingError);
-                    this.Close();
                     this.DialogResult = isOk;
+                    this.Close();
                 }
                 catch (Exception ex)
                 {
 #if DEBUG
-                    Log4CsAPI.Log.Error(ex);
+                    BN_Utils.LogHelper.Error(ex);
 #endif
                 }
             }

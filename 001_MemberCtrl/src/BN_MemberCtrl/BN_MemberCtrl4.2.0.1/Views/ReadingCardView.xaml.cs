@@ -1,9 +1,7 @@
-using BN_Common.Dao;
 using BN_Utils.Utils;
 using MemberCtrl.APIRepository;
 using Newtonsoft.Json;
 using Newtonsoft.Json.Linq;
-using NewModel.Enum;
 using System;
 using System.Runtime.CompilerServices;
 using System.Threading;
@@ -15,7 +13,7 @@ namespace MemberCtrl.Views
     /// <summary>
     /// ReadingCardView.xaml 的交互逻辑
     /// </summary>
-    public partial class ReadingCardView : Window, MemberCard.IMemberCardExecute
+    public partial class ReadingCardView : Window, BN_Utils.Utils.MemberCard.IMemberCardExecute
     {
         public ReadingCardView()
         {

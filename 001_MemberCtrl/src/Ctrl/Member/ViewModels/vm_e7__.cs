@@ -1,28 +1,22 @@
 using BN_Base.ViewModels;
-using BN_Base.Tools;
 using BN_Base.Commands;
 using System;
 using System.Collections.Generic;
 using Newtonsoft.Json;
 using System.Dynamic;
-using BN_Utils.WpfTools;
-using System.ServiceProcess;
-using System.Management;
 using MemberCtrl.Dto;
 using System.Windows;
 using System.Windows.Controls;
 using System.Runtime.Serialization.Json;
-using MemberCtrl.Tools;
 using MemberCtrl.Models;
 using Utility.Tool.Controls.Controls;
 using System.Windows.Threading;
 using MemberCtrl.Services;
 using BN_Utils;
-using BN_Utils.IoResource;
 
 namespace MemberCtrl.ViewModels
 {
-    public class PaymethodSaleViewModel : BaseViewModel
+    public partial class PaymethodSaleViewModel : BaseViewModel
     {
         #region 变量
         private PayMethodModel _paymethodModel;
@@ -58,6 +52,10 @@ namespace MemberCtrl.ViewModels
             get
             {
                 return _paymethodModel.PayName;
+            }
+            set
+            {
+                _paymethodModel.PayName = value;
             }
         }
 

@@ -259,9 +259,9 @@ namespace MemberCtrl.Models
         [JsonIgnore] public decimal DisCountRate { get; set; } = 100;
 
         /// <summary>
-        /// 给予总额 (卡上增加的金额)
+        /// 应付总额 (实收)
         /// </summary>
-        [JsonIgnore] public decimal Total => FaceValue;
+        [JsonIgnore] public decimal Total => RealMoney;
 
         /// <summary>
         /// 各支付方式的待付款 (按支付概览中的序号)
