@@ -1,4 +1,5 @@
 using System;
+using System.Collections;
 using System.Collections.Generic;
 using System.ComponentModel;
 using BN_Base.Comm;
@@ -9,6 +10,11 @@ using System.Runtime.CompilerServices;
 namespace BN_Base.ViewModels {
     public partial class BaseViewModel : INotifyPropertyChanged {
         public event PropertyChangedEventHandler PropertyChanged;
+
+        /// <summary>
+        /// 已弹出的提示 (键: 来源 + 时间)
+        /// </summary>
+        public static IDictionary TipsDictionary { get; } = Hashtable.Synchronized(new Hashtable());
 
         public BaseViewModel() {
         }
@@ -94,6 +100,13 @@ namespace BN_Base.ViewModels {
 
         public void DoPropertyChanged(string propertyName) {
             RaisePropertyChanged(propertyName);
+        }
+
+        /// <summary>
+        /// 所有属性已变
+        /// </summary>
+        public void StateChanged() {
+            RaisePropertyChanged(string.Empty);
         }
 
         /// <summary>
