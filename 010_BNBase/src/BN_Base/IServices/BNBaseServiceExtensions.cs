@@ -1,3 +1,4 @@
+using System;
 using System.Collections.Generic;
 using System.Linq;
 using System.Threading.Tasks;
@@ -94,6 +95,36 @@ namespace BN_Base.IServices
         public static string InsertIntoTb_NotificationRecord(this IBNBaseService service, List<NotificationModel> notifications)
         {
             return NetUtil.httpRequest<string>("bnbase/insertintotb_notificationrecord", HttpType.Post, notifications);
+        }
+
+        /// <summary>
+        /// 服务项目大类 (GetJsServiceItemTypeList): callback 收到 success, data (大类列表) 或 msg
+        /// </summary>
+        public static void GetJsServiceItemTypeList(this IBNBaseService service, Action<dynamic> callback)
+        {
+            Callback(() => service.GetJsServiceItemTypeList(null)?.typeList, callback);
+        }
+
+        /// <summary>
+        /// 大类 typeId 的服务项目 (GetJsServiceItemList): callback 收到 success, data (项目列表) 或 msg
+        /// </summary>
+        public static void GetJsServiceItemList(this IBNBaseService service, string typeId, Action<dynamic> callback)
+        {
+            Callback(() => service.GetJsServiceItemList(new { typeId })?.typeList, callback);
+        }
+
+        private static void Callback<T>(Func<List<T>> request, Action<dynamic> callback)
+        {
+            Dictionary<string, object> result;
+            try
+            {
+                result = new Dictionary<string, object> { { "success", true }, { "data", request() ?? new List<T>() } };
+            }
+            catch (BnException ex)
+            {
+                result = new Dictionary<string, object> { { "success", false }, { "msg", ex.Message } };
+            }
+            callback(result);
         }
     }
 }

@@ -5,6 +5,7 @@ using System.Linq;
 
 
 using BN_Base.Commands;
+using BN_Base.Model.JsAssign;
 
 
 
@@ -30,15 +31,11 @@ namespace BN_Base.ViewModels.JsAssign
         {
             get
             {
-                if (model is Stu_Item_Type)
+                if (model is ItemTypeModel)
                 {
-                    return ((Stu_Item_Type)model).ItemTypeName;
+                    return ((ItemTypeModel)model).name;
                 }
-                else if (model is Stu_Item_Flag)
-                {
-                    return ((Stu_Item_Flag)model).FlagName;
-                }
-                return "";
+                return Name ?? "";
             }
         }
 
@@ -83,7 +80,17 @@ namespace BN_Base.ViewModels.JsAssign
                 this._viewModel = value;
             }
         }
-        public ItemTypeViewModel(object viewModel,object model)
+        /// <summary>
+        /// 大类名称
+        /// </summary>
+        public string Name { get; set; }
+
+        /// <summary>
+        /// 大类ID
+        /// </summary>
+        public string Id { get; set; }
+
+        public ItemTypeViewModel(object viewModel = null, object model = null)
         {
             this.viewModel = viewModel;
             this.model = model;
@@ -92,63 +99,25 @@ namespace BN_Base.ViewModels.JsAssign
 
         public void OnSelectItemTypeFunc(object obj)
         {
-            if (!(viewModel is JsAssignSysViewModel))
+            if (!(viewModel is JsAssignViewModel))
                 return;
-            ((JsAssignSysViewModel)viewModel).constCount = 0;
-            foreach (var item in ((JsAssignSysViewModel)viewModel).ItemTypeViewModels)
+            foreach (var item in ((JsAssignViewModel)viewModel).SourceItemType)
             {
                 if (item == this)
                 {
-                    item.BackColor = BNConst.ColorListOneBackColor;
-                    item.ForeColor = BNConst.ColorListItemForeColor;
-                    if (item.ItemTypeName == "常规板块")
-                    {
-                        ((JsAssignSysViewModel)viewModel).constCount = ((JsAssignSysViewModel)viewModel).ItemFlagViewModels.Count();
-                    }
-                    else
-                    {
-                        ((JsAssignSysViewModel)viewModel).constCount = 0;
-                    }
-
-                    ((JsAssignSysViewModel)viewModel).Title = $"{item.ItemTypeName}";
-                    ((JsAssignSysViewModel)viewModel).SelectItemTypeID = ((JsAssignSysViewModel)viewModel).ItemTypeViewModels.Where(a => a.ItemTypeName == item.ItemTypeName).First().ID;
-                    if (((JsAssignSysViewModel)viewModel).SelectItemTypeID == 0 && item.ItemTypeName == "常规板块")
-                        ((JsAssignSysViewModel)viewModel).SelectItemTypeID = 1;
-                    if (((JsAssignSysViewModel)viewModel).SelectItemTypeID == 0 && item.ItemTypeName == "预亏")
-                        ((JsAssignSysViewModel)viewModel).SelectItemTypeID = 4;
-                    if (((JsAssignSysViewModel)viewModel).SelectItemTypeName == "整单类型")
-                        ((JsAssignSysViewModel)viewModel).SelectItemTypeID = 0;
-                    ((JsAssignSysViewModel)viewModel).SelectItemTypeName = item.ItemTypeName;
-                    ((JsAssignSysViewModel)viewModel).SelectItemFlagID = 0;
-                    if ((((JsAssignSysViewModel)viewModel).SelectItemTypeName == "定制" || ((JsAssignSysViewModel)viewModel).SelectItemTypeName == "常规板块") && ((JsAssignSysViewModel)viewModel).SelectItemClassID != 0)
-                    {
-                        ((JsAssignSysViewModel)viewModel).SelectItemFlagID = ((JsAssignSysViewModel)viewModel).ItemFlagViewModels.Where(a => a.Name == item.ItemTypeName).FirstOrDefault().ID;
-                    }
-                    if (((JsAssignSysViewModel)viewModel).SelectItemTypeName == "整单类型")
-                    {
-                        if (TabConStatus == TabConstrolType.AddTab)
-                            ((JsAssignSysViewModel)viewModel).OnRefreshType(item); 
-                        CommonDialog commDialog = new CommonDialog();
-                        commDialog.DialogTitle = "警告";
-                        commDialog.DialogMsg = "确定更改整单类型?";
-                        commDialog.IsOkbandingName = "order";
-                        commDialog.IsOkbandingVM = this;
-                        commDialog.ShowDialog();
-                    }
-                    else
-                    {
-                        if (TabConStatus == TabConstrolType.AddTab)
-                            ((JsAssignSysViewModel)viewModel).OnRefreshType(item);
-                    }
-
+                    item.BackColor = ColorListOneBackColor;
+                    item.ForeColor = ColorListItemForeColor;
+                    ((JsAssignViewModel)viewModel).SelectItemType = item;
+                    ((JsAssignViewModel)viewModel).SourceItem.Clear();
+                    ((JsAssignViewModel)viewModel).GetJsServiceItemList(item.Id);
                 }
                 else
-                    item.BackColor = BNConst.GrayColor;
+                    item.BackColor = GrayColor;
             }
-            ((JsAssignSysViewModel)viewModel).searchViewModel.ResetItemTypeName(ItemTypeName);
-            if (TabConStatus == TabConstrolType.AddTab)
-                ((JsAssignSysViewModel)viewModel).IsLoadFlag = true;
-            TabConStatus = TabConstrolType.TabSelect;
         }
+
+        private const string ColorListOneBackColor = "#3F51B5";
+        private const string ColorListItemForeColor = "#FFFFFF";
+        private const string GrayColor = "#E0E0E0";
     }
 }

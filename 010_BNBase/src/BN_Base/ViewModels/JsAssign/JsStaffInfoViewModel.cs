@@ -8,7 +8,7 @@ namespace BN_Base.ViewModels.JsAssign
     /// <summary>
     /// 记录选中的工作人员的view model
     /// </summary>
-    public class JsStaffInfoViewModel : BaseViewModel
+    public partial class JsStaffInfoViewModel : BaseViewModel
     {
         /// <summary>
         /// 数据库中自增的id

@@ -12,6 +12,7 @@ namespace BN_Base.Views
         public JsAssignView(int mode, string roomNo = null)
         {
             InitializeComponent();
+            this.DataContext = new ViewModels.JsAssign.JsAssignViewModel(this, mode, roomNo);
 
             if(roomNo != null)
                 txtRoomNo.Text= roomNo;

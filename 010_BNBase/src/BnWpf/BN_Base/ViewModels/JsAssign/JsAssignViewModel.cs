@@ -8,6 +8,8 @@ using System.Windows.Controls;
 using BN_Base.Commands;
 using BN_Base.Dto;
 using BN_Base.IServices;
+using BN_Base.IServices.BNBaseService;
+using BN_Base.Comm;
 using RoomModel = BN_Base.Model.JsAppoint.JsRoomModel;
 using BN_Base.Model.JsAssign;
 using BN_Base.Views;
@@ -17,7 +19,7 @@ namespace BN_Base.ViewModels.JsAssign
     /// <summary>
     ///     管家指派
     /// </summary>
-    public class JsAssignViewModel : BaseViewModel
+    public partial class JsAssignViewModel : BaseViewModel
     {
         private ObservableCollection<ItemTypeViewModel> _sourceItemType;
 
@@ -294,12 +296,20 @@ namespace BN_Base.ViewModels.JsAssign
             SourceStaffNo_X = new ObservableCollection<JsStaffInfoViewModel>();
             SourceStaffNo_C = new ObservableCollection<JsStaffInfoViewModel>();
             SourceStaffNo_J = new ObservableCollection<JsStaffInfoViewModel>();
+            SourceItemType = new ObservableCollection<ItemTypeViewModel>();
+            SourceItem = new ObservableCollection<ItemViewModel>();
 
             switch (this.mode)
             {
                 case 1: this.RoomNo = roomNo; break;//来源于临时会议通知、日编、周编报事件
                 case 2: break;
             }
+
+            Task.Run(() =>
+            {
+                GetJsServiceItemTypeList();
+                GetStaffTypeList();
+            });
         }
         #endregion
 
@@ -321,7 +331,7 @@ namespace BN_Base.ViewModels.JsAssign
                         {
                             foreach (dynamic v in obj["data"])
                             {
-                                var itemType = new ItemTypeViewModel
+                                var itemType = new ItemTypeViewModel(this)
                                 {
                                     Name = v.name.ToString(),
                                     Id = v.id.ToString()
@@ -397,13 +407,13 @@ namespace BN_Base.ViewModels.JsAssign
         /// </summary>
         public void GetStaffTypeList()
         {
-            var service = new JsServiceService();
+            var service = bnbaseService;
             var data = new
             {
-                userName = CommonData.account
+                userName = Common.userInfo?.code
             };
-            var ret = service.GetJsStaffList(data);
-            if (ret.success)
+            var ret = service.GetCanDoStaffList(data);
+            if (ret?.staffList != null)
             {
                 Application.Current.Dispatcher.Invoke((Action)(() =>
                 {
@@ -411,44 +421,44 @@ namespace BN_Base.ViewModels.JsAssign
                     SourceStaffNo_X.Clear();
                     SourceStaffNo_C.Clear();
                     SourceStaffNo_J.Clear();
-                    foreach (var child in ret.lists)
+                    foreach (var child in ret.staffList)
                     {
-                        switch (child["fcJstPositionId"].ToString())//根据fcJstPositionId来判断是哪种类型的管家
+                        switch (child.workTypeId)//根据fcJstPositionId来判断是哪种类型的管家
                         {
                             case "0"://配专
-                                SourceStaffNo_D.Add(new JsStaffInfoViewModel
+                                SourceStaffNo_D.Add(new JsStaffInfoViewModel(this)
                                 {
-                                    StaffNo = child["fcJstStaffId"].ToString(),
-                                    StaffName = child["fsStaffName"].ToString(),
-                                    CommonUse = child["fiIsCommonUse"].ToString() == "1",
-                                    cardNo = child["fsCardNo"].ToString()
+                                    StaffNo = child.staffNo,
+                                    StaffName = child.name,
+                                    CommonUse = child.iswork == 1,
+                                    cardNo = child.cardno
                                 });
                                 break;
                             case "1"://洗衣
-                                SourceStaffNo_X.Add(new JsStaffInfoViewModel
+                                SourceStaffNo_X.Add(new JsStaffInfoViewModel(this)
                                 {
-                                    StaffNo = child["fcJstStaffId"].ToString(),
-                                    StaffName = child["fsStaffName"].ToString(),
-                                    CommonUse = child["fiIsCommonUse"].ToString() == "1",
-                                    cardNo = child["fsCardNo"].ToString()
+                                    StaffNo = child.staffNo,
+                                    StaffName = child.name,
+                                    CommonUse = child.iswork == 1,
+                                    cardNo = child.cardno
                                 });
                                 break;
                             case "2"://送餐
-                                SourceStaffNo_C.Add(new JsStaffInfoViewModel
+                                SourceStaffNo_C.Add(new JsStaffInfoViewModel(this)
                                 {
-                                    StaffNo = child["fcJstStaffId"].ToString(),
-                                    StaffName = child["fsStaffName"].ToString(),
-                                    CommonUse = child["fiIsCommonUse"].ToString() == "1",
-                                    cardNo=child["fsCardNo"].ToString()
+                                    StaffNo = child.staffNo,
+                                    StaffName = child.name,
+                                    CommonUse = child.iswork == 1,
+                                    cardNo = child.cardno
                                 });
                                 break;
                             case "3":    //机电
-                                SourceStaffNo_J.Add(new JsStaffInfoViewModel
+                                SourceStaffNo_J.Add(new JsStaffInfoViewModel(this)
                                 {
-                                    StaffNo = child["fcJstStaffId"].ToString(),
-                                    StaffName = child["fsStaffName"].ToString(),
-                                    CommonUse = child["fiIsCommonUse"].ToString() == "1",
-                                    cardNo = child["fsCardNo"].ToString()
+                                    StaffNo = child.staffNo,
+                                    StaffName = child.name,
+                                    CommonUse = child.iswork == 1,
+                                    cardNo = child.cardno
                                 });
                                 break;
                         }
@@ -555,6 +565,27 @@ namespace BN_Base.ViewModels.JsAssign
 
         private void LoadStaffList()
         {
+            try
+            {
+                bnbaseService.AssignOrder(new
+                {
+                    roomNo = RoomNo,
+                    cardNo = CardNo,
+                    itemId = SelectItem?.Id,
+                    staffNo_D = StaffNo_D,
+                    staffNo_X = StaffNo_X,
+                    staffNo_C = StaffNo_C,
+                    staffNo_J = StaffNo_J,
+                    manCount = LmanCount,
+                    womanCount = LwomanCount,
+                    otherCount = LotherCount
+                });
+                Application.Current.Dispatcher.Invoke(() => view.OnCloseFunc());
+            }
+            catch (Exception e)
+            {
+                Application.Current.Dispatcher.Invoke(() => MessageBox.Show(e.Message, " 警告 ", MessageBoxButton.OK, MessageBoxImage.Warning));
+            }
         }
     }
 }
