@@ -8,7 +8,7 @@ using BN_Base.Model.JsAppoint;
 
 namespace BN_Base.ViewModels.JsAppoint
 {
-    public class AppointViewModel : BaseViewModel
+    public partial class AppointViewModel : BaseViewModel
     {
         #region Bind
         /// <summary>
@@ -29,8 +29,8 @@ namespace BN_Base.ViewModels.JsAppoint
         /// 预约字体颜色
         /// </summary>
         public string TypeColor { get { return "White"; } }
-        private ObservableCollection<ButtonFuncViewModel> _sourceButtonFuncs;
-        public ObservableCollection<ButtonFuncViewModel> SourceButtonFuncs { get => this._sourceButtonFuncs; set { Set<ObservableCollection<ButtonFuncViewModel>>(ref _sourceButtonFuncs, value); } }
+        private ObservableCollection<BaseViewModel> _sourceButtonFuncs;
+        public ObservableCollection<BaseViewModel> SourceButtonFuncs { get => this._sourceButtonFuncs; set { Set<ObservableCollection<BaseViewModel>>(ref _sourceButtonFuncs, value); } }
 
         private ObservableCollection<JsInfoApp> _sourceJsInfo;
         public ObservableCollection<JsInfoApp> SourceJsInfo { get => this._sourceJsInfo; set { Set<ObservableCollection<JsInfoApp>>(ref _sourceJsInfo, value); } }
@@ -46,26 +46,28 @@ namespace BN_Base.ViewModels.JsAppoint
             _viewModel = viewModel;
             _model = model;
             _backColor = color;
-            _sourceButtonFuncs = new ObservableCollection<ButtonFuncViewModel>();
+            _sourceButtonFuncs = new ObservableCollection<BaseViewModel>();
             List<JsOrderModel> modelstaffs = new List<JsOrderModel>();
-            if (model.SourceInfoJS.Count() > 0)
+            if (model.detList?.Count() > 0)
             {
-                foreach (var item in model.SourceInfoJS)
+                foreach (var item in model.detList)
                 {
-                    JsOrderModel modelStaff = new JsOrderModel();
-                    modelStaff.RefreshModel(item);
-                    modelstaffs.Add(modelStaff);
+                    modelstaffs.Add(item);
                 }
             }
             LoadStaffInfo(modelstaffs);
 
-            if (model.SourceJsRoom.Count() == 0)
+            if (model.rooms == null)
+            {
+                model.rooms = new List<JsRoomModel>();
+            }
+            if (model.rooms.Count() == 0)
             {
                 JsRoomModel model1 = new JsRoomModel();
-                model1.isLock = 0;
-                model.SourceJsRoom.Add(model1);
+                model1.isLock = false;
+                model.rooms.Add(model1);
             }
-            LoadRoomInfo(model.SourceJsRoom);
+            LoadRoomInfo(new List<JsRoomModel>(model.rooms));
   
         }
 
@@ -82,7 +84,7 @@ namespace BN_Base.ViewModels.JsAppoint
             {
                 JsInfoApp vip = new JsInfoApp(this._viewModel);
                 vip.RefreshStaff(item);
-                if (item.RICHANGTYPE == "0")
+                if (item.typeId == 0)
                 {
                     if (i == 0)
                     {
@@ -186,20 +188,14 @@ namespace BN_Base.ViewModels.JsAppoint
             _viewModel = viewModel;
             _OnClickStaffCommand = new DelegateCommand(new Action<object>(async method =>
             {
-                var result = await DialogHelper.ShowProductPrice();
-                if (result == null)
+                if (true == await MessageBoxDlg.MessageBoxDlg.ShowMsg("提示", IsLock == 0 ? "确定锁定技师？" : "确定解锁技师？"))
                 {
-                    return; 
+                    if (IsLock == 0)
+                        this._viewModel.bnService.LockStaff(new { staffId = this.staffId, staffNo = this.StaffNo });
+                    else
+                        this._viewModel.bnService.UnLockStaff(new { staffId = this.staffId, staffNo = this.StaffNo });
+                    IsLock = IsLock == 0 ? 1 : 0;
                 }
-                foreach (var item in this._viewModel.BaseViewModel.ProductModels)
-                {
-                    if (item.name.Equals((string)result))
-                    {
-                        item.staffNo = this.StaffNo;
-                        item.staffId = this.staffId;
-                        this._viewModel.BaseViewModel.HttpStaffToStaffResultModelList.Add(item);
-                    }
-                }               
             }));
         }
 
@@ -210,8 +206,10 @@ namespace BN_Base.ViewModels.JsAppoint
             var str = strfstaffColor.Substring(1);
             Icon = $"pack://application:,,,/Resources/Images/store/编组@" + str + ".png";
 
-            Info = model.PRODUCTNAME;
-            staffId = model.PRODUCTID;
+            Info = model.itemName;
+            staffId = model.staffId;
+            StaffNo = model.staffNo;
+            IsLock = model.isLock;
         }
         #endregion
 
@@ -237,7 +235,7 @@ namespace BN_Base.ViewModels.JsAppoint
         public JsRoomModel model { get => _model; set { Set<JsRoomModel>(ref _model, value); } }
         public string LockIcon {
             get {
-                return model.isLock == 0 ? "pack://application:,,,/Resources/Images/REsources/SingleSwitch.png" : "pack://application:,,,/Resources/Images/Appoint/锁 (1).png";
+                return !model.isLock ? "pack://application:,,,/Resources/Images/REsources/SingleSwitch.png" : "pack://application:,,,/Resources/Images/Appoint/锁 (1).png";
             }
         }
         #endregion
@@ -255,28 +253,18 @@ namespace BN_Base.ViewModels.JsAppoint
             _model = model;
             _OnClickRoomCommand = new DelegateCommand(new Action<object>(async method =>
             {
-                _model.isLock = _model.isLock == 0 ? 1 : 0;
-                if (true == await DialogHelper.ShowConfirmDialog(_model.isLock == 0 ? "确定解锁？" : "确定锁定？"))
+                _model.isLock = !_model.isLock;
+                if (true == await MessageBoxDlg.MessageBoxDlg.ShowMsg("提示", !_model.isLock ? "确定解锁？" : "确定锁定？"))
                 {
-                    _viewModel.BaseViewModel.ProductModels = new List<ProductModel>();
-                    await _viewModel.BaseViewModel.Get_ProductList(_viewModel.time.SelectedDate);
+                    if (_model.isLock)
+                        _viewModel.bnService.LockRoom(new { roomId = _model.roomId, roomNo = _model.roomNo });
+                    else
+                        _viewModel.bnService.UnLockRoom(new { roomId = _model.roomId, roomNo = _model.roomNo });
                 }
                 else
                 {
-                    _model.isLock = _model.isLock == 0 ? 1 : 0;
+                    _model.isLock = !_model.isLock;
                 }
-                if (method.ToString() == "1")
-                {
-                    foreach (var item in _viewModel.BaseViewModel.ProductModels)
-                    {
-                        if (item.name.Equals(_model.name))
-                        {
-                            item.isLock = _model.isLock == 0 ? "N" : "Y";
-                            _viewModel.BaseViewModel.HttpStaffToStaffResultModelList.Add(item);
-                        }
-                    }
-                    await _viewModel.BaseViewModel.SubmitProductList(_viewModel.BaseViewModel.HttpStaffToStaffResultModelList);
-                }             
             }));
         }
 

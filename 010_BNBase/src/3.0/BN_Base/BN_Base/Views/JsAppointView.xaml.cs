@@ -12,6 +12,7 @@ namespace BN_Base.Views
         public JsAppointView()
         {
             InitializeComponent();
+            this.DataContext = new ViewModels.JsAppoint.JsAppointViewModel(this);
         }
 
 

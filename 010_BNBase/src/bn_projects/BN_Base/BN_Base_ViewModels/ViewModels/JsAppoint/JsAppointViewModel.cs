@@ -13,7 +13,7 @@ namespace BN_Base.ViewModels.JsAppoint
     /// <summary>
     /// 精舍预约VM
     /// </summary>
-    public class JsAppointViewModel : BaseViewModel
+    public partial class JsAppointViewModel : BaseViewModel
     {
         private ObservableCollection<AppointViewModel> _sourceJsAppointList;
 
@@ -215,6 +215,13 @@ namespace BN_Base.ViewModels.JsAppoint
         #region 构造函数
         public JsAppointViewModel(JsAppointView view)
         {
+            this.view = view;
+            this.bnService = Ioc.Container.Instance.Resolve<IBNBaseService>();
+            this.SourceJsAppointList = new ObservableCollection<AppointViewModel>();
+            this.SelectDate = DateTime.Now.ToString("yyyy-MM-dd");
+            this.OnClickSearchCommand = new DelegateCommand(OnClickSearch);
+            this.OnAddNewAppointCommand = new DelegateCommand(OnAddNewAppoint);
+            this.GetReserveList();
         }
         #endregion
 
@@ -224,6 +231,15 @@ namespace BN_Base.ViewModels.JsAppoint
         /// </summary>
         public void GetReserveList()
         {
+            try
+            {
+                this.SourceJsAppointList = new ObservableCollection<AppointViewModel>(this.LoadReserveList());
+                RaisePropertyChanged(nameof(SourceJsAppointList));
+            }
+            catch (BN_Base.Comm.BnException ex)
+            {
+                ShowErrMsg(ex.Message);
+            }
         }
 
         /// <summary>
@@ -231,6 +247,7 @@ namespace BN_Base.ViewModels.JsAppoint
         /// </summary>
         public void CancelReserveOrder(string orderId)
         {
+            this.Submit(() => bnService.CancelReserveOrder(new { orderId }));
         }
 
         /// <summary>
@@ -238,6 +255,7 @@ namespace BN_Base.ViewModels.JsAppoint
         /// </summary>
         public void LockReserveOrder(string orderId)
         {
+            this.Submit(() => bnService.LockReserveOrder(new { orderId }));
         }
 
         /// <summary>
@@ -245,6 +263,7 @@ namespace BN_Base.ViewModels.JsAppoint
         /// </summary>
         public void CancelLockReserveOrder(string orderId)
         {
+            this.Submit(() => bnService.CancelLockReserveOrder(new { orderId }));
         }
 
         /// <summary>
@@ -252,6 +271,7 @@ namespace BN_Base.ViewModels.JsAppoint
         /// </summary>
         public void ChgReserveAssignOrder(string orderId, string roomNo)
         {
+            this.Submit(() => bnService.ChgReserveAssignOrder(new { orderId, roomNo }));
         }
 
         /// <summary>
@@ -259,6 +279,7 @@ namespace BN_Base.ViewModels.JsAppoint
         /// </summary>
         public void LockReserveRoom(string orderId)
         {
+            this.Submit(() => bnService.AppointLockRoom(new { orderId }));
         }
 
         /// <summary>
@@ -266,6 +287,7 @@ namespace BN_Base.ViewModels.JsAppoint
         /// </summary>
         public void CancelRoomLock(string orderId)
         {
+            this.Submit(() => bnService.AppointCancelLockRoom(new { orderId }));
         }
 
         /// <summary>
@@ -288,8 +310,7 @@ namespace BN_Base.ViewModels.JsAppoint
 
             await System.Threading.Tasks.Task.Delay(1000);
 
-            List<AppointViewModel> listSortAppoint = new List<AppointViewModel>() {
-            };
+            List<AppointViewModel> listSortAppoint = new List<AppointViewModel>(await System.Threading.Tasks.Task.Run(() => this.LoadReserveList()));
             // 将列表按照预约日期进行排序
             listSortAppoint.Sort((dx, dy) => { return dx.Begintime.CompareTo(dy.Begintime); });
             foreach (var item in listSortAppoint)
@@ -323,6 +344,7 @@ namespace BN_Base.ViewModels.JsAppoint
         /// <param name="isFlg"></param> true：显示提示信息 false：弹出Dialog
         public void ShowErrMsg(string msg, bool isFlg = false)
         {
+            view.Dispatcher.Invoke(() => BN_Utils.SnackbarTools.ShowTip(msg, view.jsAppointSnackeBar));
         }
 
         /// <summary>
