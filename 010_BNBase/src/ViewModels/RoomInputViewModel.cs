@@ -1,9 +1,5 @@
-using BN_Base.Model;
-using BN_Base.IServices;
 using BN_Base.Commands;
 using System;
-using System.Linq;
-using System.Windows;
 using System.Windows.Threading;
 
 namespace BN_Base.ViewModels
@@ -54,42 +50,18 @@ namespace BN_Base.ViewModels
         
         public void OnClickSubmit(object obj)
         {
-            BNResponse tResponse = (new GuestService()).GetGuestInfoByRoomNo(obj.ToString());
-            switch (tResponse.ResultCode)
+            // 房间号由窗口检查 (GetRoomList), 有该房间时关闭并交出房间号
+            view.Dispatcher.Invoke((Action)(() =>
             {
-                case ConstData.StatusCode.SUCCESS:
-                    view.Dispatcher.Invoke((Action)(() =>
-                    {
-                        Global.showWaitingDialog();
-                        GuestInfoViewModel guestInfoViewModel = new GuestInfoViewModel();
-                        System.Collections.Generic.List<GuestInfo> guestInformationList = (System.Collections.Generic.List<GuestInfo>)guestInfoViewModel.convertToGuestInfoList((System.Collections.Generic.List<BN_Utils.BNGuestInfoModel>)tResponse.ResultObject);
-                        Views.GuestInfoView view = new Views.GuestInfoView(guestInformationList, obj.ToString(), ((System.Collections.Generic.List<BN_Utils.BNGuestInfoModel>)tResponse.ResultObject).First().iDType);
-                        view.Owner = WPFUtils.GetActiveWindow();
-                        this.view.Close();                     
-                        view.Show();
-                        Global.closeWaitingDialog();
-
-                    }));
-                    break;
-
-                case ConstData.StatusCode.ERROR:
-                    view.Dispatcher.Invoke((Action)(() =>
-                    {
-                        Views.NewRoomGuestInfoView view = new Views.NewRoomGuestInfoView(this.NewRoomNo, tResponse.ResultObject.ToString());
-                        view.Owner = WPFUtils.GetActiveWindow();
-                        this.view.Visibility = Visibility.Hidden;
-                        view.ShowDialog();
-                    }));
-                    break;
-
-                default:
-                    break;
-            }
+                view.NewRoomNo.Text = obj.ToString();
+                view.OnCloseWindow();
+            }));
         }
         private void ShowErrMsg(string msg)
         {
-            BN_Base.Views.ErrMsgView eview = new Views.ErrMsgView(null, msg);
-            eview.Owner = WPFUtils.GetActiveWindow();
+            BN_Base.Views.ErrMsgAlert eview = new Views.ErrMsgAlert();
+            eview.ErrMsg.Text = msg;
+            eview.Owner = view;
             eview.ShowDialog();
         }
 

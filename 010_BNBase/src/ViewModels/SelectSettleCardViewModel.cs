@@ -2,11 +2,7 @@ using System;
 using System.Collections.Generic;
 using System.Collections.ObjectModel;
 using System.Windows;
-using BN_Base.ViewModels;
-using BN_Base.IServices;
 using BN_Base.Commands;
-using BN_Base.Model;
-using BN_Base.Views;
 
 namespace BN_Base.ViewModels
 {
@@ -82,31 +78,9 @@ namespace BN_Base.ViewModels
                 return true;
             }, this.vm.view.Dispatcher, (d) =>
             {
-                vm.view.Visibility = Visibility.Hidden;
-                IMembershipService mService = new MembershipService();
-                //要求关房时，联动取消关房
-                BNResponse tResponse = mService.SettleRoomConsumer(Global.GetCurrentActivityIntNo(), this.vm.RoomNo, cardNo, true, true);
-                switch (tResponse.ResultCode)
-                {
-                    case ConstData.StatusCode.SUCCESS:
-                        vm.view.Dispatcher.Invoke(() =>
-                        {
-                            PrintView printView = new PrintView(vm.view, vm.RoomNo, cardNo);
-                          printView.Owner = WPFUtils.GetActiveWindow();
-                            printView.ShowDialog();
-                        });
-                        break;
-                    case ConstData.StatusCode.ERROR:
-
-                        vm.view.Dispatcher.Invoke((Action)(() =>
-                        {
-                            ErrMsgView errMsgView = new ErrMsgView(vm.view,tResponse.ResultObject.ToString());
-                              errMsgView.Owner = WPFUtils.GetActiveWindow();
-                            errMsgView.ShowDialog();
-                        }));
-                        break;
-                }
-
+                // 选中要结算的卡: 交给打开窗口的一方结算
+                vm.view.SelectCard = cardNo;
+                vm.view.DialogResult = true;
             });
         }
     }

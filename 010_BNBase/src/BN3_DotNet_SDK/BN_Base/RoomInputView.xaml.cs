@@ -13,6 +13,7 @@ namespace BN_Base.Views {
 
         public RoomInputView() {
             InitializeComponent();
+            this.DataContext = new ViewModels.RoomInputViewModel(this);
         }
 
         void Window_KeyDown(object sender, KeyEventArgs e) {

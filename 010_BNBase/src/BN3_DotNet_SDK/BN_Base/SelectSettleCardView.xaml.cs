@@ -14,6 +14,7 @@ namespace BN_Base.Views {
 
         public SelectSettleCardView(string roomNo, List<string> cardList) {
             InitializeComponent();
+            this.DataContext = new ViewModels.SelectSettleCardViewModel(this, roomNo, cardList);
         }
 
         void Window_KeyDown(object sender, KeyEventArgs e) {

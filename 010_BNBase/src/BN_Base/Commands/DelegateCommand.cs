@@ -9,7 +9,24 @@ namespace BN_Base.Commands
     /// </summary>
     public class DelegateCommand : ICommand
     {
-        public event EventHandler CanExecuteChanged;
+        private EventHandler canExecuteChanged;
+
+        /// <summary>
+        /// 界面输入变化时 (CommandManager) 也重新询问 CanExecute
+        /// </summary>
+        public event EventHandler CanExecuteChanged
+        {
+            add
+            {
+                canExecuteChanged += value;
+                CommandManager.RequerySuggested += value;
+            }
+            remove
+            {
+                canExecuteChanged -= value;
+                CommandManager.RequerySuggested -= value;
+            }
+        }
         public Action<object> ExecuteAction { get; set; }
         public Func<object, bool> CanExecuteFunc { get; set; }
 
@@ -70,7 +87,7 @@ namespace BN_Base.Commands
 
         public void RaiseCanExecuteChanged()
         {
-            CanExecuteChanged?.Invoke(this, EventArgs.Empty);
+            canExecuteChanged?.Invoke(this, EventArgs.Empty);
         }
     }
 }

@@ -1,7 +1,4 @@
 using BN_Base.Commands;
-using BN_Base.Model;
-using BN_Base.Net;
-using Newtonsoft.Json;
 using System;
 using System.Collections.Generic;
 
@@ -112,15 +109,18 @@ namespace BN_Base.ViewModels.JsAppoint
             vm.AddUpData.Clear();
             vm.AppointWeekDateData.Clear();
 
-            // 适配器选择列表
-            List<AppointItemData> datas = await NetProxy.GetInstances().GetJsonResult<List<AppointItemData>>("http://appoint-service.example/BNMobileAPI/api/taskdata/jspracticearranges", CSUtils.Encrypt(JsonConvert.SerializeObject(new
+            // 该日的预约单
+            IServices.IBNBaseService service = Ioc.Container.Instance.Resolve<IServices.IBNBaseService>();
+            List<Model.JsAppoint.JsAppointModel> datas = await System.Threading.Tasks.Task.Run(() => service.GetReserveList(new
             {
                 orgId = vm.OrgId,
-                studycar = vm.StudyCarId,
-                date = DateTimeFormat.ConvertDate(Date)
-            })));
+                date = Date
+            }));
             vm.AppointWeekDateData.Clear();
-            vm.AppointWeekDateData = JsGlobalResource.ConvertAppointWeekDateList(datas);
+            foreach (var data in datas ?? new List<Model.JsAppoint.JsAppointModel>())
+            {
+                vm.AppointWeekDateData.Add(data);
+            }
         }
     }
 }
