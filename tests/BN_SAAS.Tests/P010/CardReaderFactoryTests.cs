@@ -1,8 +1,10 @@
+using System.Collections.Generic;
 using System.Threading;
 using BN_Base.Comm;
 using BN_Base.Comm.HandCardTypes;
 using BN_Base.Comm.MemberCardTypes;
 using BN_Utils.Api.MemberCard;
+using BN_Utils.Utils.HandCard;
 using BN_Utils.Utils.MemberCard;
 using BN_Utils.Utils.StaffCard;
 using Xunit;
@@ -39,7 +41,24 @@ namespace BN_SAAS.Tests.P010
             }
         }
 
-        private class Screen : IStaffCardExecute, IMemberCardExecute
+        private class HandReader : IHandCardService
+        {
+            public bool Stopped;
+
+            public bool ReadAndWriteCard(IHandCardExecute dataExecute, bool writable = true) => dataExecute.ReadAndWrite("0A1B2C3D", out _) == 0;
+
+            public bool ReadAndClearCard(IHandCardExecute dataExecute, bool isNeedClear = true) => false;
+
+            public bool ReadAndRewriteCard(IHandCardExecute dataExecute, Dictionary<string, string> cardList, bool writable = true) => false;
+
+            public void Start() { }
+
+            public void Stop() => Stopped = true;
+
+            public void Exit() { }
+        }
+
+        private class Screen : IStaffCardExecute, IMemberCardExecute, IHandCardExecute
         {
             public readonly ManualResetEventSlim Read = new ManualResetEventSlim();
             public string Card;
@@ -47,6 +66,8 @@ namespace BN_SAAS.Tests.P010
             public void StaffExecute(string rfid) { Card = rfid; Read.Set(); }
 
             public void MemberExecute(string cardUid) { Card = cardUid; Read.Set(); }
+
+            public bool Execute(Dictionary<string, object> parameters) { Card = (string)parameters["rfid"]; Read.Set(); return true; }
         }
 
         [Fact]
@@ -66,7 +87,7 @@ namespace BN_SAAS.Tests.P010
         }
 
         [Fact]
-        public void StaffAndMemberReadsReachTheScreenThatAsked()
+        public void ReadsReachTheScreenThatAsked()
         {
             var screen = new Screen();
             StaffCardHandler.Reader = null;
@@ -87,6 +108,16 @@ namespace BN_SAAS.Tests.P010
             MemberCardHandler.StopReadMode();
             Assert.True(member.Stopped);
             MemberCardHandler.Reader = null;
+
+            screen.Read.Reset();
+            var hand = new HandReader();
+            ActDllHandler.Reader = hand;
+            Assert.True(ActDllHandler.SetReadMode(screen));
+            Assert.True(screen.Read.Wait(5000));
+            Assert.Equal("0A1B2C3D", screen.Card);
+            ActDllHandler.StopReadMode();
+            Assert.True(hand.Stopped);
+            ActDllHandler.Reader = null;
         }
     }
 }
