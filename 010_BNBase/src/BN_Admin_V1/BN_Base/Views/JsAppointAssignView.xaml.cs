@@ -3,7 +3,7 @@ using System.Collections.Generic;
 using System.Windows;
 using System.Windows.Controls;
 using System.Windows.Input;
-using BN_Base.ViewModel;
+using BN_Base.IServices;
 using BN_Utils;
 
 namespace BN_Base.Views
@@ -13,25 +13,27 @@ namespace BN_Base.Views
 	/// </summary>
 	public partial class JsAppointAssignView
 	{
+		private readonly string orderId;
+
 		public JsAppointAssignView(string orderId)
 		{
 			InitializeComponent();
+			this.orderId = orderId;
 
 			//设置订单号
 			Dictionary<string , object> keyvals = new Dictionary<string, object>( ) { { "orderId" , orderId } };
 
 			//获取订单数据
-			OrderDto genericOr = BaseViewModel.GetListBy<OrderDto, BaseViewModel>(GlobalBasicConfig.GET_ORDER_CONTACT_INFO, " GetOrderBy", "data" , keyvals);
-
-			if (genericOr.Code == "200")
+			try
 			{
-				textWoman.Text = genericOr.WomenCnt.ToString();
-				textMan.Text = genericOr.ManCnt.ToString();
-				textOther.Text = genericOr.OtherCnt.ToString();
+				var genericOr = Ioc.Container.Instance.Resolve<IBNBaseService>().GetAppointOrderDetail(keyvals);
+				textWoman.Text = (genericOr?.women ?? 0).ToString();
+				textMan.Text = (genericOr?.man ?? 0).ToString();
+				textOther.Text = (genericOr?.other ?? 0).ToString();
 			}
-			else
+			catch (Comm.BnException ex)
 			{
-				SnackbarTools.ShowTip(genericOr.Msg, jsAppointAssignSnackeBar);
+				SnackbarTools.ShowTip(ex.Message, jsAppointAssignSnackeBar);
 			}
 		}
 		private void TextWoman_PreviewKeyDown(object sender, KeyEventArgs e)
@@ -48,10 +50,21 @@ namespace BN_Base.Views
 		private void Btn_save_Click(object sender, RoutedEventArgs e)
 		{
 			//保存数据
-			GlobalBasicConfig.modifyLocOrders["jsBm"] = Convert.ToInt32(textWoman.Text);
-			GlobalBasicConfig.modifyLocOrders["jsBx"] = Convert.ToInt32(textOther.Text);
-			GlobalBasicConfig.modifyLocOrders["jsBnan"] = Convert.ToInt32(textMan.Text); 
-			SnackbarTools.ShowTip("分配结果保存成功" , jsAppointAssignSnackeBar);
+			try
+			{
+				Ioc.Container.Instance.Resolve<IBNBaseService>().ChgReserveAssignOrderNew(new
+				{
+					orderId = this.orderId,
+					jsBm = Convert.ToInt32(textWoman.Text),
+					jsBx = Convert.ToInt32(textOther.Text),
+					jsBnan = Convert.ToInt32(textMan.Text)
+				});
+				SnackbarTools.ShowTip("分配结果保存成功" , jsAppointAssignSnackeBar);
+			}
+			catch (Exception ex)
+			{
+				SnackbarTools.ShowTip(ex.Message , jsAppointAssignSnackeBar);
+			}
 		}
 		/// <summary>
 		/// 刷新
@@ -61,7 +74,7 @@ namespace BN_Base.Views
 		private void Btn_refresh_Click(object sender, RoutedEventArgs e)
 		{
 			//重新加载
-			JsAppointAssignView jsAppointAssignView = new JsAppointAssignView(GlobalBasicConfig.modifyOrder.OrderId);
+			JsAppointAssignView jsAppointAssignView = new JsAppointAssignView(this.orderId);
 			WindowsTools.WindowCenter(jsAppointAssignView , true);
 			//关闭本窗口
 			Close();

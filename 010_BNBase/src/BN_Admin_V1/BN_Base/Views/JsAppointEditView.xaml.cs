@@ -3,7 +3,7 @@ using System.Collections.Generic;
 using System.Windows;
 using System.Windows.Controls; 
 using System.Windows.Input; 
-using BN_Base.ViewModel;
+using BN_Base.IServices;
 using BN_Utils;
 using MessageBox = System.Windows.MessageBox;
 
@@ -54,58 +54,46 @@ namespace BN_Base.Views
 				return;
 			}
 
-			var jsAppointInfo = new OrderDto
+			var jsAppointInfo = new
 			{
-				ContactNm = name.Text,
-				ContactMobile = phone.Text,
-				WomenCnt = Convert.ToInt32(textWoman.Text),
-				ManCnt = Convert.ToInt32(textMan.Text),
-				OtherCnt = Convert.ToInt32(textOther.Text),
+				custName = name.Text,
+				phone = phone.Text,
+				women = Convert.ToInt32(textWoman.Text),
+				man = Convert.ToInt32(textMan.Text),
+				other = Convert.ToInt32(textOther.Text),
 				OrderId = _orderId                           //订单号ID要设置
 			};
 
 			#region 数据外呼
 			int addNum = Convert.ToInt32(textWoman.Text) + Convert.ToInt32(textMan.Text) + Convert.ToInt32(textOther.Text);
-			MessageBoxResult result = MessageBox.Show($"共{addNum}人".DateStrAddNum(), "提示", MessageBoxButton.OKCancel, MessageBoxImage.Question, MessageBoxResult.OK);
+			MessageBoxResult result = MessageBox.Show($"共{addNum}人", "提示", MessageBoxButton.OKCancel, MessageBoxImage.Question, MessageBoxResult.OK);
 			if(result == MessageBoxResult.Cancel)
 			{
 				return;
 			}
 			#endregion
 			#region 操作数据
-			(string ok, string msg)  = BaseViewModel.OnFuncCmd("前台", "修改");    //临时公共指定
-			if(ok != "200") {
-				SnackbarTools.ShowTip(msg , jsAppointSnackeBar);
+			//前台修改: 授权后才能修改
+			if (new FuncAuthView("前台修改预约") { Owner = this }.ShowDialog() != true) {
+				SnackbarTools.ShowTip("未授权修改" , jsAppointSnackeBar);
 				return;
 			}
 
-
-			Dictionary<string, dynamic> loctity = BaseViewModel.LogAddOperation(0, $"修改{jsAppointInfo.OrderId}订单信息", "", "");
-			Dictionary<string , dynamic> dictionary = jsAppointInfo.ToDictionaryFunc(false , true);
-			Dictionary<string , object> results = BaseViewModel.ModifyPostOjBoolBy<BaseViewModel>(GlobalBasicConfig.MODIFY_ORDER , " FloatAccountsList" , "data" , loctity, dictionary);
-			if((bool)results["ok"])
+			LogHelper.Info($"修改{jsAppointInfo.OrderId}订单信息");
+			try
 			{
-				SnackbarTools.ShowTip($"订单{_orderId}修改成功" , jsAppointSnackeBar);
-
-				//重新加载(0 关闭/1 刷新数据)
-				if(GlobalBasicConfig.SYS_MODIFTY_CODE == "0")
-				{
-					JsAppointEditView jsAppointEditView = new JsAppointEditView("修改预约信息" , OrderId);
-					jsAppointEditView.ShowDialog();
-					//关闭本窗口
-					Close();
-				}
+				if (string.IsNullOrEmpty(_orderId))
+					Ioc.Container.Instance.Resolve<IBNBaseService>().AddNewReserveOrder(jsAppointInfo);
 				else
-				{
-					btn_close.IsEnabled = false;
-					//关闭本窗口
-					Close();
-					BaseAdmin.BatchFreshend();
-				}
+					Ioc.Container.Instance.Resolve<IBNBaseService>().EditReserveOrder(jsAppointInfo);
+				SnackbarTools.ShowTip($"订单{_orderId}修改成功" , jsAppointSnackeBar);
+				btn_close.IsEnabled = false;
+				//关闭本窗口
+				Close();
 			}
-			else
+			catch (Comm.BnException ex)
 			{
-				SnackbarTools.ShowTip(results["msg"].ToString() , jsAppointSnackeBar);
+				SnackbarTools.ShowTip(ex.Message , jsAppointSnackeBar);
 			}
 			#endregion
 		}
@@ -145,24 +133,26 @@ namespace BN_Base.Views
 		private void LoadOrderData(string orderId)
 
 		{
+			if (string.IsNullOrEmpty(orderId))
+			{
+				return;
+			}
 			Dictionary<string , dynamic> keyvals = new Dictionary<string , dynamic>( ) {
 				{"orderId", orderId},
-				{"session", GlobalBasicConfig.SYS_ADMIN_SESSION},
 			};
 			//获取订单数据
-			OrderDto genericOr = BaseViewModel.GetOrderObjBoolBy<OrderDto, BaseViewModel>(GlobalBasicConfig.GET_ORDER_CONTACT_INFO, GlobalBasicConfig.SYS_ADMIN_API, keyvals);
-
-			if (genericOr.Code == "200")
+			try
 			{
-				name.Text = genericOr.ContactNm;
-				phone.Text = genericOr.ContactMobile;
-				textWoman.Text = genericOr.WomenCnt.ToString();
-				textMan.Text = genericOr.ManCnt.ToString();
-				textOther.Text = genericOr.OtherCnt.ToString();
+				var genericOr = Ioc.Container.Instance.Resolve<IBNBaseService>().GetAppointOrderDetail(keyvals);
+				name.Text = genericOr?.custName;
+				phone.Text = genericOr?.phone;
+				textWoman.Text = (genericOr?.women ?? 0).ToString();
+				textMan.Text = (genericOr?.man ?? 0).ToString();
+				textOther.Text = (genericOr?.other ?? 0).ToString();
 			}
-			else
+			catch (Comm.BnException ex)
 			{
-				SnackbarTools.ShowTip(genericOr.Msg, jsAppointSnackeBar);
+				SnackbarTools.ShowTip(ex.Message, jsAppointSnackeBar);
 			}
 		}
 

@@ -37,6 +37,18 @@ namespace BN_Base.ViewModels.JsAppoint
             }
         });
 
+        public DelegateCommand OnEditOrderCommand => new DelegateCommand(d =>
+        {
+            new Views.JsAppointEditView("修改预约信息", OrderId(d)) { Owner = view }.ShowDialog();
+            GetReserveList();
+        });
+
+        public DelegateCommand OnAssignOrderCommand => new DelegateCommand(d =>
+        {
+            new Views.JsAppointAssignView(OrderId(d)) { Owner = view }.ShowDialog();
+            GetReserveList();
+        });
+
         private static string OrderId(object appoint)
         {
             return (appoint as AppointViewModel)?.model?.orderId;

@@ -335,6 +335,8 @@ namespace BN_Base.ViewModels.JsAppoint
         /// </summary>
         private void OnAddNewAppoint(object d)
         {
+            new JsAppointEditView("新增预约") { Owner = view }.ShowDialog();
+            this.GetReserveList();
         }
 
         /// <summary>
