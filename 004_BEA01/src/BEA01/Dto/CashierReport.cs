@@ -1,5 +1,4 @@
 using System.Collections.Generic;
-using BCA01.Common.Util;
 using BEA01.Models.CashierReport;
 
 namespace BEA01.Dto

@@ -86,5 +86,10 @@ namespace BEA01.Views
         {
 
         }
+
+        /// <summary>
+        /// 输入的金额确定后
+        /// </summary>
+        public System.Action<string> cbInputMoney { get; set; }
     }
 }

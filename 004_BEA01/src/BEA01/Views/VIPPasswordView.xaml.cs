@@ -2,9 +2,7 @@ using System.Threading;
 using System.Windows;
 using System.Windows.Controls;
 using System.Windows.Media.Animation;
-using BEA01.Helpers;
 using BN_Base;
-using BN_Utils.Exts;
 using MaterialDesignThemes.Wpf;
 
 namespace BEA01.Views

@@ -1,17 +1,9 @@
 using BEA01.Iservices;
 using BEA01.Models;
-using BEA01.Models.PayInfoList.Submit;
-using BEA01.Services;
-using BEA01.Tools;
-using BEA01.Tools.Controls.PledgeControl;
-using BEA01.Tools.Controls.SubmitPledgeControl;
 using BEA01.Views;
 using BN_Base;
 using BN_Base.Commands;
-using BN_Base.Enums;
-using BN_Base.Tools;
 using BN_Base.ViewModels;
-using BN_Utils.JsonConvertFactory;
 using Newtonsoft.Json;
 using MaterialDesignThemes.Wpf;
 using System;

@@ -1,5 +1,4 @@
 using BN_Base.Commands;
-using BN_Base.Models;
 using BN_Base.Utils;
 using BN_Base.ViewModels;
 using BN_Utils.Helpers;

@@ -1,9 +1,7 @@
-using BEA01.Commands;
 using MessageBoxDlg;
 using MemberCtrl.Views;
 using BN_Base.Commands;
 using BN_Base.ViewModels;
-using BN_Utils.Converters.XmlToModle;
 using System;
 using System.Windows;
 

@@ -1,13 +1,9 @@
-using BEA01.Common;
-using BEA01.Common.Data;
 using BEA01.ViewModels.Coupons;
-using BN_Popup.Popup;
 using MaterialDesignThemes.Wpf;
 using System;
 using System.Collections.Generic;
 using System.Windows;
 using System.Windows.Input;
-using System.Windows.Interactivity;
 
 namespace BEA01.Views
 {

@@ -3,13 +3,7 @@ using System;
 using System.Collections.Generic;
 using System.Windows;
 using System.Windows.Input;
-using System.Windows.Interactivity;
-using BEA01.Common;
-using BEA01.Common.Data;
-using BEA01.Views.Components.Dialog;
 using BEA01.ViewModels.DepositPay;
-using BN_Popup.Popup;
-using BN_ViewModel;
 using BN_Utils.Common;
 
 namespace BEA01.Views

@@ -1,14 +1,10 @@
-using BEA01.Common;
-using BEA01.Common.Data;
 using BEA01.ViewModels.ECoupons;
-using BN_Popup.Popup;
 using BN_Utils.Utils;
 using MaterialDesignThemes.Wpf;
 using System;
 using System.Collections.Generic;
 using System.Windows;
 using System.Windows.Input;
-using System.Windows.Interactivity;
 
 namespace BEA01.Views
 {

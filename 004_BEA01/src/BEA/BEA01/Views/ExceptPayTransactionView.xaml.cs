@@ -1,7 +1,5 @@
 using System.Windows;
 using System.Windows.Input;
-using BEA01.ViewModels.MenuOperation;
-using BEA01.ViewModels.ExceptTransaction;
 using MaterialDesignThemes.Wpf;
 
 namespace BEA01.Views

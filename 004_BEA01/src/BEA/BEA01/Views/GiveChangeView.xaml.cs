@@ -1,7 +1,3 @@
-using BEA01.Common;
-using BEA01.Common.Data;
-using BEA01.Views.SimpleCtrls;
-using BN_Control.Dialog.BasicDialog;
 using BN_Utils.Utils;
 using System;
 using System.Timers;

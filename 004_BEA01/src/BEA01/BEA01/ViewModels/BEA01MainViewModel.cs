@@ -1,9 +1,6 @@
 using BN_Base.Commands;
 using BN_Base.ViewModels;
-using BN_Utils.Converters.XmlToModle;
 using BN_Utils.Utils;
-using BEA01.Commands;
-using BEA01.Utils;
 using BEA01.Views;
 using System;
 using System.Collections.ObjectModel;

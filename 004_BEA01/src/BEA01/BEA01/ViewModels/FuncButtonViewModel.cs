@@ -1,10 +1,7 @@
 using BN_Base.Commands;
 using BN_Base.ViewModels;
 using System;
-using BEA01.Commands;
 using BEA01.Views;
-using BEA01.Utils;
-using BN_Utils.Converters.XmlToModle;
 namespace BEA01.ViewModels
 {
     /// <summary>

@@ -1,33 +1,12 @@
 using System.Collections.Generic;
 using System.Windows;
-using BCA01.Common;
-using BCA01.Common.Helper;
-using BCA01.Common.Util;
-using BEA01.Common;
-using BEA01.Common.Constant;
-using BEA01.Common.Json;
-using BEA01.Common.Util;
-using BEA01.Dal.BEA01;
-using BEA01.Dal.Models;
-using BEA01.Dal.Models.BEA01;
-using BEA01.Dao;
-using BEA01.Dao.Bean;
 using BEA01.Dto;
 using BEA01.Dto.request;
-using BEA01.HttpProcessor.BnService;
-using BEA01.Iservices.JPushService;
 using BEA01.Models;
 using BEA01.Models.BillOperatorModel;
 using BEA01.Models.DepositPay;
-using BEA01.SocketService;
-using BN.Services.BusinessServices;
-using BN.Services.CloudApiCommon.Common;
-using Common.Data;
-using Dao.Dal.BN3.BEA01;
-using MessageBoxDlgs;
-using Models.BEA01.Ao;
 using Newtonsoft.Json;
-using DevicePrinterHelper = BEA01.Common.Helper.DevicePrinterHelper;
+using BN_Base.Net;
 
 namespace BEA01.Iservices.BEA01Service
 {
@@ -51,25 +30,25 @@ namespace BEA01.Iservices.BEA01Service
 		//获取支付方式列表
 		public List<Models.BillOperatorModel.PayMethodModel> GetPaymentMethods(object req)
 		{
-			return new Models.PayMethodModel().GetPaymentMethods();
+			return NetUtil.httpRequest<List<Models.BillOperatorModel.PayMethodModel>>("bea01/getpaymentmethods", HttpType.Post, req);
 		}
 
 		//通过卡号或卡UID查询挂单信息
 		public OrderInfo GetOrderListByCardNoOrUid(object req)
 		{
-			return new ConfirmOrderModel().GetOrderListByCardNoOrUid(req.@as<string>());
+			return NetUtil.httpRequest<OrderInfo>("bea01/getorderlistbycardnooruid", HttpType.Post, req);
 		}
 
 		//提交订单
 		public object SettleAccount(object req)
 		{
-			return new ConfirmOrderModel().SettleAccount(req);
+			return NetUtil.httpRequest("bea01/settleaccount", HttpType.Post, req);
 		}
 
 		//返回订单
 		public string ConfirmOrder(ConfirmOrderReq req)
 		{
-			return new OrderManageModel().ConfirmOrder(req);
+			return NetUtil.httpRequest<string>("bea01/confirmorder", HttpType.Post, req);
 		}
 
 		#region Member card
@@ -81,7 +60,7 @@ namespace BEA01.Iservices.BEA01Service
 		/// <returns></returns>
 		public VIPCardListRes GetVIPCardList(object req)
 		{
-			return new VipCardModel().VIPCardList(req);
+			return NetUtil.httpRequest<VIPCardListRes>("bea01/getvipcardlist", HttpType.Post, req);
 		}
 
 		/// <summary>
@@ -91,7 +70,7 @@ namespace BEA01.Iservices.BEA01Service
 		/// <returns></returns>
 		public Models.VIPSmsModel SendSmsCardVcode(object req)
 		{
-			return new VipCardModel().SendSmsCardVcode(req);
+			return NetUtil.httpRequest<Models.VIPSmsModel>("bea01/sendsmscardvcode", HttpType.Post, req);
 		}
 
 		/// <summary>
@@ -101,7 +80,7 @@ namespace BEA01.Iservices.BEA01Service
 		/// <returns></returns>
 		public bool CheckMemberCardVcode(object req)
 		{
-			return new VipCardModel().CheckMemberCardVcode(req);
+			return NetUtil.httpRequest<bool>("bea01/checkmembercardvcode", HttpType.Post, req);
 		}
 		
 		/// <summary>
@@ -110,7 +89,7 @@ namespace BEA01.Iservices.BEA01Service
 		/// <param name="req"></param>
 		public void CheckMemberCardPwd(object req)
 		{
-			new VipCardModel().CheckMemberCardPwd(req);
+			NetUtil.httpRequest("bea01/checkmembercardpwd", HttpType.Post, req);
 		}
 
 		#endregion
@@ -119,12 +98,12 @@ namespace BEA01.Iservices.BEA01Service
 
 		public CoupListRes GetCoupList(object req=null)
 		{
-			return new CouponModel().GetCoupList();
+			return NetUtil.httpRequest<CoupListRes>("bea01/getcouplist", HttpType.Post, req);
 		}
 
 		public ECoupListRes GetECoupList(object req)
 		{
-			return new CouponModel().GetECoupList(req);
+			return NetUtil.httpRequest<ECoupListRes>("bea01/getecouplist", HttpType.Post, req);
 		}
 
 		#endregion
@@ -138,7 +117,7 @@ namespace BEA01.Iservices.BEA01Service
 		/// <returns></returns>
 		public StaffSearchRes GetStaffList(object req)
 		{
-			return new JsOneServiceModel().GetStaffList(req.@as<StaffSearchReq>());
+			return NetUtil.httpRequest<StaffSearchRes>("bea01/getstafflist", HttpType.Post, req);
 		}
 
 		#endregion
@@ -147,53 +126,53 @@ namespace BEA01.Iservices.BEA01Service
 
 		public GroupCardsRes GetGroupRoomCard(object req)
 		{
-			return new DealModel().GetGroupRoomCard(req);
+			return NetUtil.httpRequest<GroupCardsRes>("bea01/getgrouproomcard", HttpType.Post, req);
 		}
 
 		public DealStaffAndRoomRes GetOnServerListById(object req)
 		{
 
-			return new DealModel().GetOnServerListById(req);
+			return NetUtil.httpRequest<DealStaffAndRoomRes>("bea01/getonserverlistbyid", HttpType.Post, req);
 		}
 
 		public DealStaffAndRoomRes GetOnServerListByNew(object req)
 		{
-			return new DealModel().GetOnServerListByNew(req);
+			return NetUtil.httpRequest<DealStaffAndRoomRes>("bea01/getonserverlistbynew", HttpType.Post, req);
 		}
 
 		public void EndServer(object req)
 		{
-			new DealModel().EndServer(req);
+			NetUtil.httpRequest("bea01/endserver", HttpType.Post, req);
 		}
 
 		public void PreSett(object req)
 		{
-			new DealModel().PreSett(req);
+			NetUtil.httpRequest("bea01/presett", HttpType.Post, req);
 		}
 
 		public void ChargeOrderBack(object req)
 		{
-			new DealModel().ChargeOrderBack(req);
+			NetUtil.httpRequest("bea01/chargeorderback", HttpType.Post, req);
 		}
 
 		public void LeaveRoom(object req)
 		{
-			new DealModel().LeaveRoom(req);
+			NetUtil.httpRequest("bea01/leaveroom", HttpType.Post, req);
 		}
 
 		public void LeaveRoomNew(object req)
 		{
-			new DealModel().LeaveRoomNew(req);
+			NetUtil.httpRequest("bea01/leaveroomnew", HttpType.Post, req);
 		}
 
 		public Models.BillOperatorModel.HandCardDetailModel GetHardInfo(object req)
 		{
-			return new DealModel().GetHardInfo(req);
+			return NetUtil.httpRequest<Models.BillOperatorModel.HandCardDetailModel>("bea01/gethardinfo", HttpType.Post, req);
 		}
 
 		public void TransferAct(object req)
 		{
-			new DealModel().TransferAct(req);
+			NetUtil.httpRequest("bea01/transferact", HttpType.Post, req);
 		}
 
 		#endregion
@@ -207,7 +186,7 @@ namespace BEA01.Iservices.BEA01Service
 		/// <returns></returns>
 		public QueryBillListRes GetPayOrderList(object req)
 		{
-			return new InvoiceorderModel().GetPayOrderList(req);
+			return NetUtil.httpRequest<QueryBillListRes>("bea01/getpayorderlist", HttpType.Post, req);
 		}
 
 		/// <summary>
@@ -217,7 +196,7 @@ namespace BEA01.Iservices.BEA01Service
 		/// <returns></returns>
 		public OrderDetailListRes GetOrderDetail(object req)
 		{
-			return new InvoiceorderModel().GetOrderDetail(req);
+			return NetUtil.httpRequest<OrderDetailListRes>("bea01/getorderdetail", HttpType.Post, req);
 		}
 
 		/// <summary>
@@ -227,7 +206,7 @@ namespace BEA01.Iservices.BEA01Service
 		/// <returns></returns>
 		public string ReprintOrder(object req)
 		{
-			return new InvoiceorderModel().ReprintOrder(req);
+			return NetUtil.httpRequest<string>("bea01/reprintorder", HttpType.Post, req);
 		}
 		/// <summary>
 		/// 作废
@@ -236,7 +215,7 @@ namespace BEA01.Iservices.BEA01Service
 		/// <returns></returns>
 		public string CancelBill(object req)
 		{
-			return new InvoiceorderModel().CancelBill(req);
+			return NetUtil.httpRequest<string>("bea01/cancelbill", HttpType.Post, req);
 		}
 		/// <summary>
 		/// 已结单页面汇总信息
@@ -245,7 +224,7 @@ namespace BEA01.Iservices.BEA01Service
 		/// <returns></returns>
 		public CashierReport GetPayInfoRecords(object req)
 		{
-			return new InvoiceorderModel().GetPayInfoRecords(req);
+			return NetUtil.httpRequest<CashierReport>("bea01/getpayinforecords", HttpType.Post, req);
 		}
 
 		#endregion
@@ -259,7 +238,7 @@ namespace BEA01.Iservices.BEA01Service
 		/// <returns></returns>
 		public ExcpetPayRes GetOnlinePaymentList(object req)
 		{
-			return new InvoiceorderModel().GetOnlinePaymentList(req);
+			return NetUtil.httpRequest<ExcpetPayRes>("bea01/getonlinepaymentlist", HttpType.Post, req);
 		}
 
 		/// <summary>
@@ -268,7 +247,7 @@ namespace BEA01.Iservices.BEA01Service
 		/// <param name="req"></param>
 		public void RefundOnlinePayment(object req)
 		{
-			new InvoiceorderModel().RefundOnlinePayment(req);
+			NetUtil.httpRequest("bea01/refundonlinepayment", HttpType.Post, req);
 		}
 
 		#endregion
@@ -280,7 +259,7 @@ namespace BEA01.Iservices.BEA01Service
 		/// <returns></returns>
 		public GetCreditListRes GetCreditList(object req)
 		{
-			return new InvoiceorderModel().GetCreditList(req);
+			return NetUtil.httpRequest<GetCreditListRes>("bea01/getcreditlist", HttpType.Post, req);
 		}
 
 		/// <summary>
@@ -290,7 +269,7 @@ namespace BEA01.Iservices.BEA01Service
 		/// <returns></returns>
 		public ReTransferRes GetTransOrderList(object req)
 		{
-			return new InvoiceorderModel().GetTransOrderList(req);
+			return NetUtil.httpRequest<ReTransferRes>("bea01/gettransorderlist", HttpType.Post, req);
 		}
 
 		/// <summary>
@@ -299,7 +278,7 @@ namespace BEA01.Iservices.BEA01Service
 		/// <param name="req"></param>
 		public void CancelTransAct(object req)
 		{
-			new InvoiceorderModel().CancelTransAct(req);
+			NetUtil.httpRequest("bea01/canceltransact", HttpType.Post, req);
 		}
 
 		/// <summary>
@@ -309,7 +288,7 @@ namespace BEA01.Iservices.BEA01Service
 		/// <returns></returns>
 		public List<DepositModel> GetOrderDepositList(object req)
 		{
-			return new DepositModel().GetOrderDepositList(req);
+			return NetUtil.httpRequest<List<DepositModel>>("bea01/getorderdepositlist", HttpType.Post, req);
 		}
 
 		/// <summary>
@@ -319,7 +298,7 @@ namespace BEA01.Iservices.BEA01Service
 		/// <returns></returns>
 		public MergeOrderRes GetMegeOrderList(object req)
 		{
-			return new MergeOrderModel().GetMegeOrderList(req);
+			return NetUtil.httpRequest<MergeOrderRes>("bea01/getmegeorderlist", HttpType.Post, req);
 		}
 
 		/// <summary>
@@ -329,7 +308,7 @@ namespace BEA01.Iservices.BEA01Service
 		/// <returns></returns>
 		public JsServiceItemRes GetStaffInfoByStaffNoOrStaffUid(object req)
 		{
-			return new JsOneServiceModel().GetStaffInfoByStaffNoOrStaffUid(req);
+			return NetUtil.httpRequest<JsServiceItemRes>("bea01/getstaffinfobystaffnoorstaffuid", HttpType.Post, req);
 		}
 
 		/// <summary>
@@ -338,7 +317,7 @@ namespace BEA01.Iservices.BEA01Service
 		/// <param name="req"></param>
 		public void ChangeItem(object req)
 		{
-			new JsOneServiceModel().ChangeItem(req);
+			NetUtil.httpRequest("bea01/changeitem", HttpType.Post, req);
 		}
 
 		/// <summary>
@@ -348,7 +327,7 @@ namespace BEA01.Iservices.BEA01Service
 		/// <returns></returns>
 		public string CreditRepayment(object req)
 		{
-			return new CreditRecordModel().CreditRepayment(req);
+			return NetUtil.httpRequest<string>("bea01/creditrepayment", HttpType.Post, req);
 		}
 
 		/// <summary>
@@ -358,7 +337,7 @@ namespace BEA01.Iservices.BEA01Service
 		/// <returns></returns>
 		public List<TpDetailModel> GetPkgTktsList(object req)
 		{
-			return new PkgModel().GetPkgTktsList(req);
+			return NetUtil.httpRequest<List<TpDetailModel>>("bea01/getpkgtktslist", HttpType.Post, req);
 		}
 
 		/// <summary>
@@ -368,7 +347,7 @@ namespace BEA01.Iservices.BEA01Service
 		/// <returns></returns>
 		public List<QrCodeInfo> RePrintQrCode(object req)
 		{
-			return new PkgModel().RePrintQrCode(req);
+			return NetUtil.httpRequest<List<QrCodeInfo>>("bea01/reprintqrcode", HttpType.Post, req);
 		}
 
 		/// <summary>
@@ -377,7 +356,7 @@ namespace BEA01.Iservices.BEA01Service
 		/// <param name="req"></param>
 		public void EditAchiMan(object req)
 		{
-			new AchievementManageModel().EditAchiMan(req);
+			NetUtil.httpRequest("bea01/editachiman", HttpType.Post, req);
 		}
 
 		/// <summary>
@@ -386,7 +365,7 @@ namespace BEA01.Iservices.BEA01Service
 		/// <param name="req"></param>
 		public void ClearHardOrderDeposit(object req)
 		{
-			new AchievementManageModel().ClearHardOrderDeposit(req);
+			NetUtil.httpRequest("bea01/clearhardorderdeposit", HttpType.Post, req);
 		}
 
 		#region 停车券相关
@@ -398,7 +377,7 @@ namespace BEA01.Iservices.BEA01Service
 		/// <returns></returns>
 		public ParkingTicketRes GetParkingTicketMode(object req)
 		{
-			return new ParkingPlateModel().GetParkingTicketMode(req);
+			return NetUtil.httpRequest<ParkingTicketRes>("bea01/getparkingticketmode", HttpType.Post, req);
 		}
 
 		/// <summary>
@@ -407,7 +386,7 @@ namespace BEA01.Iservices.BEA01Service
 		/// <param name="req"></param>
 		public void SaveParkingTicketInfo(object req)
 		{
-			new ParkingPlateModel().SaveParkingTicketInfo(req);
+			NetUtil.httpRequest("bea01/saveparkingticketinfo", HttpType.Post, req);
 		}
 
 		#endregion
@@ -419,7 +398,7 @@ namespace BEA01.Iservices.BEA01Service
 		/// <returns></returns>
 		public OrderInfo GetOrderListByRoom(object req)
 		{
-			return new QuickOrderBillModel().GetOrderListByRoom(req);
+			return NetUtil.httpRequest<OrderInfo>("bea01/getorderlistbyroom", HttpType.Post, req);
 		}
 
 		/// <summary>
@@ -429,7 +408,7 @@ namespace BEA01.Iservices.BEA01Service
 		/// <returns></returns>
 		public KfRoomDetailModel GetRoomDetail(object req)
 		{
-			return new KfRoomModel().GetRoomDetail(req);
+			return NetUtil.httpRequest<KfRoomDetailModel>("bea01/getroomdetail", HttpType.Post, req);
 		}
 
 		/// <summary>
@@ -438,7 +417,7 @@ namespace BEA01.Iservices.BEA01Service
 		/// <param name="req"></param>
 		public void TransferRoomAct(object req)
 		{
-			new KfRoomModel().TransferRoomAct(req);
+			NetUtil.httpRequest("bea01/transferroomact", HttpType.Post, req);
 		}
 
 		/// <summary>
@@ -447,7 +426,7 @@ namespace BEA01.Iservices.BEA01Service
 		/// <param name="req"></param>
 		public void CancelTransRoomAct(object req)
 		{
-			new KfRoomModel().CancelTransRoomAct(req);
+			NetUtil.httpRequest("bea01/canceltransroomact", HttpType.Post, req);
 		}
 
 		/// <summary>
@@ -457,7 +436,7 @@ namespace BEA01.Iservices.BEA01Service
 		/// <returns></returns>
 		public Models.ServiceEval.ServiceEvalModel GetNotAssessItemByHardCard(object req)
 		{
-			return new JsEvalModel().GetNotAssessItemByHardCard(req);
+			return NetUtil.httpRequest<Models.ServiceEval.ServiceEvalModel>("bea01/getnotassessitembyhardcard", HttpType.Post, req);
 		}
 
 		/// <summary>
@@ -466,7 +445,7 @@ namespace BEA01.Iservices.BEA01Service
 		/// <param name="req"></param>
 		public void AssessStaffItemOrders(object req)
 		{
-			new JsEvalModel().AssessStaffItemOrders(req);
+			NetUtil.httpRequest("bea01/assessstaffitemorders", HttpType.Post, req);
 		}
 
 		/// <summary>
@@ -475,7 +454,7 @@ namespace BEA01.Iservices.BEA01Service
 		/// <param name="req"></param>
 		public void KfRoomSettFee(object req)
 		{
-			new KfRoomModel().KfRoomSettFee(req);
+			NetUtil.httpRequest("bea01/kfroomsettfee", HttpType.Post, req);
 		}
 
 		/// <summary>
@@ -484,7 +463,7 @@ namespace BEA01.Iservices.BEA01Service
 		/// <param name="req"></param>
 		public void CancelServer(object req)
 		{
-			new DealModel().CancelServer(req);
+			NetUtil.httpRequest("bea01/cancelserver", HttpType.Post, req);
 		}
 
 		/// <summary>
@@ -494,7 +473,7 @@ namespace BEA01.Iservices.BEA01Service
 		/// <returns></returns>
 		public string GetOnlinePayInfo(object req)
 		{
-			return new InvoiceorderModel().GetOnlinePayInfo(req);
+			return NetUtil.httpRequest<string>("bea01/getonlinepayinfo", HttpType.Post, req);
 		}
 
 		/// <summary>
@@ -504,7 +483,7 @@ namespace BEA01.Iservices.BEA01Service
 		/// <returns></returns>
 		public JsCanDoRes GetStaffItemList(object req)
 		{
-			return new JsOneServiceModel().GetStaffItemList(req);
+			return NetUtil.httpRequest<JsCanDoRes>("bea01/getstaffitemlist", HttpType.Post, req);
 		}
 
 		/// <summary>
@@ -513,7 +492,7 @@ namespace BEA01.Iservices.BEA01Service
 		/// <param name="req"></param>
 		public void TransferDeposit(object req)
 		{
-			new InvoiceorderModel().TransferDeposit(req);
+			NetUtil.httpRequest("bea01/transferdeposit", HttpType.Post, req);
 		}
 
 		/// <summary>
@@ -522,7 +501,7 @@ namespace BEA01.Iservices.BEA01Service
 		/// <param name="req"></param>
 		public void TransferRoomDeposit(object req)
 		{
-			new InvoiceorderModel().TransferRoomDeposit(req);
+			NetUtil.httpRequest("bea01/transferroomdeposit", HttpType.Post, req);
 		}
 
 		#endregion

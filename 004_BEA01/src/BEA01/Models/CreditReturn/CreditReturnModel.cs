@@ -1,4 +1,3 @@
-using BN_Utils.CheckUtil;
 
 namespace BEA01.Models.CreditReturn
 {

@@ -1,4 +1,3 @@
-using BN_Utils.CheckUtil;
 
 namespace BEA01.Models.DealStaffAndRoom
 {
@@ -40,5 +39,14 @@ namespace BEA01.Models.DealStaffAndRoom
        
         public int statusFlg { get; set; }
 
+        /// <summary>
+        /// 1 有消费
+        /// </summary>
+        public string isConsumption { get; set; }
+
+        /// <summary>
+        /// 关闭服务/继续服务按钮可否点击
+        /// </summary>
+        public string enableClick { get; set; }
     }
 }

@@ -12,5 +12,20 @@ namespace BEA01.Models.DepositPay
         public double payAmount { set; get; }
         public string remark { set; get; }
         public string payTime { set; get; }
+
+        public string Cardno => this.hardCardNo;
+        public string cardNo => this.hardCardNo;
+        public string Roomno => this.roomNo;
+        public double Zfje => this.payAmount;
+        public string ZffsMc => this.pmName;
+        public double DepositAmt => this.payAmount;
+
+        // 结账界面的显示
+        public bool DepositCashFlag { get; set; }
+        public bool DepositCardFlag { get; set; }
+        public bool DepositCashHeaderFlag { get; set; }
+        public bool DepositCardHeaderFlag { get; set; }
+        public bool DepositFlag { get; set; }
+        public string PaymentTypeCode { get; set; }
     }
 }

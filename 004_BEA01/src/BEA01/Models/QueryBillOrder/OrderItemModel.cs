@@ -1,4 +1,3 @@
-using Master.Models.Interface;
 using System;
 
 namespace BEA01.Models.QueryBillOrder

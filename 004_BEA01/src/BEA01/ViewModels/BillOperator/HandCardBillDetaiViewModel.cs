@@ -1,28 +1,21 @@
 using BN_Base.Commands;
-using BN_Base.Helper;
 using BN_Base.ViewModels;
 using MaterialDesignThemes.Wpf;
 using MessageBoxDlg;
-using MessageBoxDlg.Base;
 using System;
 using System.Collections.Generic;
 using System.Collections.ObjectModel;
 using System.Windows;
-using BEA01.Commands;
 using BEA01.Dto;
-using BEA01.Helper;
 using BEA01.Models;
 using BEA01.Models.DepositPay;
-using BEA01.Models.RestArea;
-using BEA01.Models.StandingBook;
-using BEA01.Properties;
 using Newtonsoft.Json;
 using Object = System.Object;
 
 
 namespace BEA01.ViewModels.BillOperator
 {
-    public class HandCardBillDetaiViewModel : BaseViewModel
+    public partial class HandCardBillDetaiViewModel : BaseViewModel
     {
         private HandCardInfo _model;
         private KfRoomInfo _kfModel;

@@ -1,18 +1,14 @@
 using BEA01.Models.BillOperatorModel;
-using BEA01.Repositorys.BillOperator;
-using BEA01.Repositorys.Payment;
-using BEA01.Repositorys.Setting;
-using BEA01.Views.BillOperator;
 using BN_Base.Commands;
-using BN_Base.Models.Member;
 using BN_Base.Utils;
 using BN_Base.Views;
+using BEA01.Common;
 using System;
 using System.Windows.Controls;
 
 namespace BEA01.ViewModels.BillOperator
 {
-    public class MouseRightClickViewModel : BN_Base.ViewModels.BaseViewModel
+    public partial class MouseRightClickViewModel : BN_Base.ViewModels.BaseViewModel
     {
         String _FuncName;       //功能名称
         public string FuncName

@@ -1,10 +1,6 @@
 using BEA01.Dto;
-using BEA01.Repositorys.BillOperator;
-using BEA01.Repositorys.Payment;
-using BEA01.Views.BillOperator;
 using BN_Base.Commands;
 using BN_Base.ViewModels;
-using MemberCtrl.Members.Dialog;
 using System;
 
 namespace BEA01.ViewModels.BillOperator

@@ -1,11 +1,7 @@
-using BCA01.Util;
 using BEA01.Iservices;
 using BEA01.Models.BillOperatorModel;
-using BEA01.Util;
-using BEA01.ViewModels.HandCard;
 using BEA01.ViewModels.ClearHandCard;
 using BEA01.Views;
-using BN_Base.Bases;
 using BN_Base.Commands;
 using BN_Base.Utils;
 using BN_Utils.Utils.HandCard;

@@ -7,14 +7,9 @@ using BEA01.Iservices;
 using BN_Base.ViewModels;
 using System.IO.Ports;
 using BN_Base.Utils;
-using BEA01.Models.Ticket;
-using BEA01.ViewModels.HandCard;
-using BEA01.Util;
-using BEA01.Utils.Screen;
 using BEA01.Models.BillOperatorModel;
 using Newtonsoft.Json;
 using BEA01.Models;
-using BEA01.ViewModels.CourtesyMoney;
 using BEA01.ViewModels.ChangeItem;
 
 namespace BEA01.ViewModels.ClearHandCard

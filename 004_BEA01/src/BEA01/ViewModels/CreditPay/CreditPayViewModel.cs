@@ -1,10 +1,8 @@
-using BEA01.Controls;
 using BEA01.Iservices;
 using BEA01.Models.BillOperatorModel;
 using BEA01.Views;
 using BN_Base.Commands;
 using BN_Base.ViewModels;
-using Helper;
 using MaterialDesignThemes.Wpf;
 using Newtonsoft.Json;
 using System;
@@ -12,7 +10,6 @@ using System.Collections.Generic;
 using System.Collections.ObjectModel;
 using System.Linq;
 using System.Threading.Tasks;
-using Utility.Interface;
 
 namespace BEA01.ViewModels.CreditPay
 {

@@ -1,5 +1,4 @@
 using BN_Base.ViewModels;
-using DataModel;
 
 namespace BEA01.ViewModels.CreditPay
 {

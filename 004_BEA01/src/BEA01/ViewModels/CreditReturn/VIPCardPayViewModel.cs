@@ -1,13 +1,9 @@
 using BCA01.Views;
-using BEA01.Common;
-using BEA01.Common.EM;
 using BEA01.Iservices;
 using BEA01.Views;
 using BEA01.Views.CreditReturn;
 using BN_Base.Commands;
-using BN_Base.Model.EM.StatusKind;
 using BN_Base.ViewModels;
-using BN_Utils.Helper.IDHelper;
 using BN_Utils.Utils.MemberCard;
 using MessageBoxDlg;
 using System;

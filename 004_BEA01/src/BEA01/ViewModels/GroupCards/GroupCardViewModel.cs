@@ -1,5 +1,4 @@
 using BN_Base.Commands;
-using BN_Base.Properties;
 using BN_Base.ViewModels;
 using BN_Utils.Utils;
 using BN_Utils.Utils.HandCard;

@@ -1,15 +1,10 @@
 using BEA01.Iservices;
 using BEA01.Views;
-using BN_Base.Bootstrapper;
 using BN_Base.Commands;
-using BN_Base.Models;
 using BN_Base.ViewModels;
-using BN_Base.Service;
 using System;
 using System.Collections.Generic;
 using System.Threading;
-using BN_Base.State;
-using BEA01.Models.ParkingTicketModel;
 using Newtonsoft.Json;
 using System.Windows;
 

@@ -2,29 +2,9 @@ using System.Collections.ObjectModel;
 using System.Windows;
 using BN_Base.ViewModels;
 using BEA01.Models.QueryBillOrder;
-using BEA01.Controls.QueryBillOrder;
 using System.Collections.Generic;
-using BEA01.Controls.BalanceBill;
-using BEA01.Views.QueryBillOrder;
-using BEA01.Views.CommonDialog;
-using BEA01.Controls.TakeBillItem;
-using BEA01.Enums.BalanceBill;
 using BEA01.Iservices;
-using BEA01.Views.AllBills;
-using BEA01.Controls;
-using BEA01.Controls.TransferManagement.InputItem;
-using BEA01.Controls.StoreCard;
-using BEA01.Controls.EditItem;
-using BEA01.Controls.AcceptedCheck;
 using BN_Base.Commands;
-using BEA01.ViewModels.StoreCard;
-using BEA01.Controls.AllBills;
-using BEA01.Extensions;
-using BEA01.Controls.BillOrderDetail;
-using BEA01.ViewModels.ModifyBill;
-using BEA01.Controls.ModifyBill;
-using BEA01.Enums.ReTransfer;
-using BEA01.Enums.Handcard;
 
 namespace BEA01.ViewModels.QueryBillOrder
 {

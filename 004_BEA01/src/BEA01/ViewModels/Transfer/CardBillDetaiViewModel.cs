@@ -1,14 +1,10 @@
 using BN_Base.Commands;
 using BN_Base.ViewModels;
 using System;
-using BN_Base.Iservices;
-using BN_Base.Enums;
 using System.Threading.Tasks;
-using BN_Base.Models;
 using System.Collections.ObjectModel;
 using MaterialDesignThemes.Wpf;
 using BEA01.Iservices;
-using BN_Base.Tools;
 using BN_Utils;
 
 namespace BEA01.ViewModels.Transfer

@@ -1,9 +1,4 @@
-using BEA01.Datas;
 using BEA01.Models.BillOperatorModel;
-using BEA01.PrintSet;
-using BEA01.PrintSet.VoucherOut.CheckOutPrint;
-using BEA01.ViewModels.Services;
-using BEA01.ViewModels.SetMeal.Renew;
 using BN_Base.Commands;
 using BN_Base.ViewModels;
 using System.Windows;

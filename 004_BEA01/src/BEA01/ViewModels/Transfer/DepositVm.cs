@@ -1,4 +1,3 @@
-using BEA01.Datas;
 using BEA01.Models.DepositPay;
 using BN_Base.Commands;
 using BN_Base.ViewModels;

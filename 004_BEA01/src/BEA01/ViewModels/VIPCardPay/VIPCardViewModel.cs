@@ -1,4 +1,5 @@
 using BEA01.Models;
+using MemberCtrl.Models;
 using System;
 using System.Collections.Generic;
 using System.Collections.ObjectModel;
@@ -8,10 +9,6 @@ using BN_Base.Commands;
 using BEA01.Models.BillOperatorModel;
 using BEA01.Dto;
 using Utility.Tool.Controls;
-using BEA01.Models.VIPItemPayModel;
-using BEA01.Models.ShoppingCartModel;
-using BEA01.ViewModels.VipItemPay;
-using BEA01.ViewModels.GoodsCheckoutViewModels;
 
 namespace BEA01.ViewModels.VIPCardPay
 {

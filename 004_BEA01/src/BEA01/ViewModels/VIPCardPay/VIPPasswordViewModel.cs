@@ -1,9 +1,5 @@
 using BEA01.Iservices;
 using BN_Base.Commands;
-using BN_Base.Enums;
-using BN_Base.Iservices;
-using BN_Base.Models;
-using BN_Base.Tools;
 using BN_Base.ViewModels;
 using BN_Utils;
 using MaterialDesignThemes.Wpf;

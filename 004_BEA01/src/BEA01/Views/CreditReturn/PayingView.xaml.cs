@@ -1,13 +1,9 @@
-using BEA01.Helpers;
-using BEA01.Utils;
 using BN_Base;
-using BN_Utils.Exts;
 using MessageBoxDlg;
 using System.Windows;
 using System.Windows.Controls;
 using System.Windows.Media.Animation;
-using Utility.Tool.Base;
-using Utility.Tool.Interface;
+using BEA01.ViewModels.BillOperator;
 
 namespace BEA01.Views.CreditReturn
 {
@@ -21,6 +17,7 @@ namespace BEA01.Views.CreditReturn
         public PayingView(object req)
         {
             InitializeComponent();
+            this.Loaded += (s, e) => this.DataContext = new PayingViewModel(this, req);
         }
 
         /// <summary>
@@ -43,6 +40,14 @@ namespace BEA01.Views.CreditReturn
         private void btn_cancel_Click(object d, RoutedEventArgs e)
         {
             OnCloseAsFalse();
+        }
+
+        /// <summary>
+        /// 支付过程的提示
+        /// </summary>
+        public void SetNotify(string msg)
+        {
+            this.Dispatcher.Invoke(() => this.tbNotify.Text = msg);
         }
     }
 

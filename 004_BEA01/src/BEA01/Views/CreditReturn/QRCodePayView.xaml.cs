@@ -1,7 +1,5 @@
-using BEA01.Helpers;
-using BEA01.Utils;
 using BN_Base;
-using BN_Utils.Exts;
+using BN_Utils;
 using BN_Utils.Utils;
 using System;
 using System.Collections.Generic;
@@ -10,7 +8,6 @@ using System.Windows.Controls;
 using System.Windows.Media.Animation;
 using BEA01.ViewModels.CreditReturn;
 using MessageBoxDlg;
-using BEA01.ViewModels.MainWindow;
 
 namespace BEA01.Views.CreditReturn
 {
@@ -36,7 +33,9 @@ namespace BEA01.Views.CreditReturn
             this.req = req;
             this.barScannerHook = new BarScannerHook();
             this.barScannerHook.Handle = new System.Windows.Interop.WindowInteropHelper(this).Handle;
-            this.barScannerHook.ScanerCallback += OnScanerCallback;
+            this.barScannerHook.OnScaned += OnScanerCallback;
+            this.barScannerHook.Start();
+            this.Closed += (s, e) => this.barScannerHook.Dispose();
         }
 
         /// <summary>
@@ -59,11 +58,13 @@ namespace BEA01.Views.CreditReturn
             switch (d)
             {
                 case BarScannerHook.ScanerCodes.SCANER_ERROR:
-                    Log.Error("SCANER_ERROR");
+                    LogHelper.Error("SCANER_ERROR");
                     break;
                 case BarScannerHook.ScanerCodes.SCAN_SUCCESS:
-                    Log.Info("GET SCAN CODE");
-                    AppHelper.UIOp(() =>
+                    LogHelper.Info("GET SCAN CODE");
+                    this.payCode = this.barScannerHook.codes;
+                    this.req["code"] = this.payCode;
+                    this.Dispatcher.Invoke(() =>
                     {
                         OnCloseAsTrue();
                     });

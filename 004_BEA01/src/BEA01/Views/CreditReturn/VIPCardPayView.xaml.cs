@@ -1,8 +1,5 @@
-using BEA01.Helpers;
-using BEA01.Utils;
 using BEA01.ViewModels.CreditReturn;
 using BN_Base;
-using BN_Utils.Exts;
 using BN_Utils.Utils;
 using System.Collections.Generic;
 using System.Windows;
@@ -33,7 +30,7 @@ namespace BEA01.Views.CreditReturn
 
         public void SetMemberReadingCard()
         {
-            AppHelper.UIOp(() => { });
+            this.Dispatcher.Invoke(() => { });
         }
 
         private void btn_cancel_Click(object d, RoutedEventArgs e)

@@ -1,5 +1,4 @@
 using BEA01.Models.GroupCards;
-using BEA01.Views.MegerOrder;
 using System.Collections.Generic;
 using System.Windows;
 using System.Windows.Controls;

@@ -1,5 +1,4 @@
 using BEA01.Models.GroupCards;
-using BEA01.Views.MegerOrder;
 using MaterialDesignThemes.Wpf;
 using Newtonsoft.Json.Linq;
 using System.Collections.Generic;

@@ -1,11 +1,7 @@
 using BEA01.Iservices;
 using BEA01.Views;
+using BEA01.Views.CreditReturn;
 using BN_Base.Commands;
-using BN_Base.DbContext;
-using BN_Base.Extensions;
-using BN_Base.Helpers;
-using BN_Base.Mapper;
-using BN_Base.Models;
 using BN_Base.ViewModels;
 using BN_Utils.Utils.MemberCard;
 using Newtonsoft.Json;

@@ -7,9 +7,6 @@ using MaterialDesignThemes.Wpf;
 
 using Utility.Tool.Controls;
 
-using BN_Base.Application;
-using BN_Base.Logger;
-using BN_Base.Secs;
 
 using BEA01.Models;
 

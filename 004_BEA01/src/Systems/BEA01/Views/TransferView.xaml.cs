@@ -3,7 +3,6 @@ using System.Collections.Generic;
 using System.Windows;
 using System.Windows.Controls;
 using MaterialDesignThemes.Wpf;
-using BN_Base.Application;
 using Newtonsoft.Json;
 using BEA01.ViewModels.BillOperator;
 using BEA01.Models;
@@ -11,8 +10,6 @@ using BN_Base;
 
 
 using Utility.Tool.Controls;
-using BN_Base.Services.CustomMsgBox;
-using BN_Base.Secs;
 
 
 namespace BEA01.Views {

@@ -109,5 +109,8 @@ namespace BEA01.Models.BillOperatorModel
             get { return _isCardPhoneValid; }
             set { _isCardPhoneValid = value; }
         }
+
+        public string Icon => this.icons;
+        public string PayCHName => this.name;
     }
 }

@@ -113,5 +113,9 @@ namespace BEA01.Models.BillOperatorModel
             get { return _authOperater; }
             set { _authOperater = value; }
         }
+
+        public string PayName => this.payName;
+        public string TypeName => this.typeName;
+        public double PayAmount => this.payAmount;
     }
 }

@@ -29,5 +29,10 @@ namespace BEA01.Models.BillOperatorModel
             get { return _noPayAmount; }
             set { _noPayAmount = value; }
         }
+
+        /// <summary>
+        /// 应收 (未付金额)
+        /// </summary>
+        public double RealMoney => this.noPayAmount;
     }
 }

@@ -1,4 +1,5 @@
 using System.Collections.Generic;
+using MemberCtrl.Models;
 
 namespace BEA01.Models.BillOperatorModel
 {

@@ -1,14 +1,11 @@
 using BN_Base.Commands;
 using BN_Base.ViewModels;
-using BEA01.Models.SaleOperatorModel;
 using BEA01.Views;
 using System.Collections.Generic;
 using System.Collections.ObjectModel;
 using System.Threading.Tasks;
 using BEA01.Models.BillOperatorModel;
 using BEA01.Iservices;
-using BN_Base.Service;
-using BN_Base.Consts;
 
 namespace BEA01.ViewModels.Coupons
 {

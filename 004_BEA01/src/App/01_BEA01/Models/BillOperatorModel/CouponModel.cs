@@ -1,4 +1,3 @@
-using BN_Base.BaseModel;
 
 namespace BEA01.Models.BillOperatorModel
 {

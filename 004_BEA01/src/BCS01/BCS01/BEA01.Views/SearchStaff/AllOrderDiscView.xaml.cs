@@ -3,13 +3,9 @@ using System.Windows.Controls;
 using MaterialDesignThemes.Wpf;
 using System.Windows.Threading;
 using BEA01.Iservices;
-using BEA01.ViewModels.AllOrderDisc;
-using BEA01.CustomStructure.Utils.XmlOperationUtil;
 using BEA01.Models.BillOperatorModel;
 using BEA01;
-using BEA01.CustomStructure.Utils.JSONUtil;
 using System.Windows.Input;
-using Utility.Tool.Controls.Common;
 
 namespace BEA01.Views
 {

@@ -5,13 +5,9 @@ using MaterialDesignThemes.Wpf;
 using BEA01.ViewModels.CashierReport;
 using System.Windows.Threading;
 using System.Windows.Interop;
-using BEA01.ViewModels.CashierReOper;
 using BEA01.ViewModels.BillOperator;
 using BEA01.Models.BillOperatorModel;
-using BEA01.CustomStructure.Utils.JSONUtil;
-using BEA01.CustomStructure.Utils.XmlOperationUtil;
 using BEA01;
-using Utility.Tool.Controls.Common;
 
 namespace BEA01.Views
 {

@@ -3,8 +3,6 @@
 using System.Collections.Generic;
 using System.Windows;
 using BN_Base.Dto;
-using Utility.Event;
-using Utility.Helper;
 using Utility.Tool;
 
 #endregion

@@ -1,9 +1,9 @@
 using System;
 using System.Windows;
 using BEA01.Iservices;
+using BEA01.Common;
 using BEA01.Views;
 using BN_Base.Commands;
-using BN_Base.Managers;
 using BN_Base.Utils;
 using BN_Base.ViewModels;
 
@@ -59,6 +59,17 @@ namespace BEA01.ViewModels.InputPayAmount
             {
                 dlgInTop.ShowErrMsg(msg, autoCloseTimespan: 2000);
             }
+        }
+
+
+        /// <summary>
+        /// 处理中
+        /// </summary>
+        public bool IsBusy { get; private set; }
+
+        private void SetBusy(bool busy)
+        {
+            IsBusy = busy;
         }
     }
 }

@@ -7,7 +7,6 @@ using BEA01.Models.BillOperatorModel;
 using BEA01.Views;
 using BN_Base.Comm;
 using BN_Base.Commands;
-using BN_Base.Managers;
 using BN_Base.ViewModels;
 using MessageBoxDlg;
 

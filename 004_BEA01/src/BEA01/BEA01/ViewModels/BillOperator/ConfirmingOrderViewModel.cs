@@ -1,14 +1,11 @@
 using BEA01.Dto;
-using BEA01.Dto.ViewModel;
 using BEA01.Iservices;
 using BEA01.Models;
 using BEA01.Models.BillOperatorModel;
-using BEA01.ServiceImplements;
 using BEA01.Views;
 using BN_Base;
 using BN_Base.Commands;
 using MaterialDesignThemes.Wpf;
-using cn.welrono.MemberCtrl;
 using Newtonsoft.Json;
 using System;
 using System.Collections.Concurrent;
@@ -17,7 +14,6 @@ using System.Threading;
 using System.Linq;
 using System.Windows;
 using System.Windows.Controls.Primitives;
-using cn.bc.BCA01;
 
 namespace BEA01.ViewModels.BillOperator
 {

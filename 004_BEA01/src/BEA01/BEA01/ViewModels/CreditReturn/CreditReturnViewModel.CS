@@ -10,7 +10,6 @@ using BEA01.Views;
 using BN_Base.Commands;
 using BN_Base.ViewModels;
 using BN_Utils;
-using BN_Utils.LanguageManager;
 using BN_Utils.Log;
 using MemberCtrl;
 using MessageBoxDlg;

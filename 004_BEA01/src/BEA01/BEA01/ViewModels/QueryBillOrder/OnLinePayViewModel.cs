@@ -1,7 +1,4 @@
 using BEA01.Models.QueryBillOrder;
-using BEA01.Models.Request;
-using BEA01.Models.Response;
-using BEA01.Utility;
 using BN_Base.Commands;
 using System;
 using System.Collections.Generic;

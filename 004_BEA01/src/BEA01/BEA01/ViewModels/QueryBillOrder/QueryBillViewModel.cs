@@ -1,13 +1,7 @@
-using BEA01.Commands.ForPrint;
 using BEA01.Iservices;
-using BEA01.Models.BillBankModel;
-using BEA01.Models.BillCreditModel;
 using BEA01.Models.BillOperatorModel;
 using BEA01.Models.QueryBillOrder;
-using BEA01.Models.Request;
-using BEA01.Models.Response;
-using BEA01.Models.ForPrint;
-using BEA01.Utility;
+using OrderItemModel = BEA01.Models.QueryBillOrder.OrderItemModel;
 using BEA01.Views;
 using BN_Base;
 using BN_Base.Commands;

@@ -1,7 +1,6 @@
 using BEA01.Dto;
 using BEA01.Iservices;
 using BEA01.Models.ExceptPayTransaction;
-using BEA01.Service;
 using BEA01.Views;
 using BN_Base.Commands;
 using BN_Base.ViewModels;

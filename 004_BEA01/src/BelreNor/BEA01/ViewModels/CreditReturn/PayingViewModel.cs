@@ -7,18 +7,8 @@ using BN_Base.ViewModels;
 using BN_Base.Commands;
 using BEA01.Views.CreditReturn;
 using BN_Base.Model;
-using BN_Utils.JSON;
-using UtilityTool.WPF.Controls;
-using static BEA01.Views.CreditReturn.enums;
 using BEA01.Models.BillOperatorModel;
-using BCA01.Iservices;
-using BEA01.Models.Resident;
-using BN_Base.ClientInterface;
-using BN_Base.Comm.Utility;
-using BN_Base.PBEA01;
-using BN_Base.PBEA01.ServiceOperation;
 using BEA01.Models.CreditReturn;
-using static BN_Base.Comm.LogManager;
 
 namespace BEA01.ViewModels.CreditReturn
 {

@@ -4,8 +4,6 @@ using BEA01.Views.CreditReturn;
 using BEA01.ViewModels.CreditReturn;
 using BN_Base.ViewModels;
 using BN_Base.Comm;
-using BN_Utils.JSON;
-using static BEA01.Views.CreditReturn.enums;
 
 namespace BEA01.ViewModels.CreditReturn
 {

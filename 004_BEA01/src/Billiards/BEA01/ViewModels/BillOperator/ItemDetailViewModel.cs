@@ -4,16 +4,10 @@ using System.Collections.ObjectModel;
 using System.Windows;
 using System.Windows.Controls;
 using BEA01.Models.BillOperatorModel;
-using BEA01.Services;
 using BN_Base.Commands;
-using BN_Base.Helper;
 using BN_Base.Model;
 using BN_Base.Model.ChgTpItem;
-using BN_Base.Model.Dict;
 using BN_Base.ViewModels;
-using BN_Base.Views.ChgTpItem;
-using BN_Utils.Helper;
-using BN_Utils.Model;
 using BN_Utils.Utils;
 using MessageBoxDlg;
 using Newtonsoft.Json;
@@ -22,7 +16,7 @@ using Newtonsoft.Json;
 namespace BEA01.ViewModels.BillOperator
 {
     //订单项单项类
-    public class ItemDetailViewModel : BaseViewModel
+    public partial class ItemDetailViewModel : BaseViewModel
     {
         /// <summary>
         /// 订单项

@@ -3,10 +3,7 @@ using BN_Base.ViewModels;
 using System.Windows;
 using MessageBoxDlg;
 using Newtonsoft.Json;
-using BEA01.Services;
 using BN_Utils.Utils;
-using BN_Base.Model.OrderInfo;
-using BN_Base.Model.Dict;
 using BEA01.Models.BillOperatorModel;
 
 namespace BEA01.ViewModels.BillOperator

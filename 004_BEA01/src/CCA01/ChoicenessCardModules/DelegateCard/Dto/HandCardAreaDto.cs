@@ -1,8 +1,6 @@
 #region using
 
 using System.Windows;
-using Utility.Event;
-using Utility.Helper;
 using Utility.Tool;
 
 #endregion

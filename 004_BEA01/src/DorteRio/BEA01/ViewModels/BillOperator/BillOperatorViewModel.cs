@@ -1,23 +1,18 @@
 using BCA01.Views;
-using BEA01.Common;
-using BEA01.Controllers;
 using BEA01.Dto;
 using BEA01.Iservices;
+using BEA01.Common;
+using BEA01.Models.DepositPay;
+using BEA01Service = BEA01.Iservices.BEA01Service.BEA01Service;
 using BEA01.Models;
 using BEA01.Models.BillOperatorModel;
 using BEA01.Models.GroupCards;
-using BEA01.Services;
 using BEA01.Views;
+using BEA01.Views.CreditReturn;
 using BN_Base.Commands;
-using BN_Base.Connectors.Device;
 using BN_Base.Utils;
 using BN_Base.ViewModels;
-using BN_Utils.DataAccess;
-using BN_Utils.DataAccess.Repositories.Customer;
-using BN_Utils.DataAccess.Repositories.Order;
-using BN_Utils.DataAccess.Repositories.OrderPrice;
 using BN_Utils.Utils.HandCard;
-using MemberCtrl.Controllers;
 using MemberCtrl.Views;
 using MessageBoxDlg.Views;
 using Newtonsoft.Json;
@@ -31,14 +26,13 @@ using System.Timers;
 using System.Windows;
 using System.Windows.Controls;
 using System.Windows.Media;
-using Utility.Tool.Controls.Number;
 using Brushes = System.Windows.Media.Brushes;
 using Color = System.Drawing.Color;
 using Enumerable = System.Linq.Enumerable;
 
 namespace BEA01.ViewModels.BillOperator
 {
-    public class BillOperatorViewModel : BaseViewModel, IHandCardExecute
+    public partial class BillOperatorViewModel : BaseViewModel, IHandCardExecute
     {
         #region Fileds
 
@@ -721,7 +715,7 @@ namespace BEA01.ViewModels.BillOperator
 
                 List<DiscViewModel> discList = null;
                 this.operatorView.Dispatcher.Invoke(
-                    (Action)(() => { discList = this.operatorView.AddCtrlToPanelWaitResult(new AllDiscView()); }));
+                    (Action)(() => { discList = this.operatorView.AddCtrlToPanelWaitResult(new AllOrderDiscView(this)); }));
                 if (discList != null && discList.Count > 0)
                 {
                     this.SelectDiscFunc();
@@ -893,7 +887,7 @@ namespace BEA01.ViewModels.BillOperator
         public void GetBillOrderByRoomUid(string roomUid, int mode = 0)
         {
             dynamic model;
-            var res = bea01Service.UpdateBillList(roomUid, out model, null, true, mode);
+            var res = bea01Service.UpdateBillList(roomUid, out model, this, true, mode);
             if (res)
             {
                 if (model == null)
@@ -911,7 +905,7 @@ namespace BEA01.ViewModels.BillOperator
         public void RefreshBillOrderByRoomUid(string roomUid, int mode)
         {
             dynamic model;
-            var res = bea01Service.RefreshBillList(roomUid, out model, mode);
+            var res = bea01Service.RefreshBillList(roomUid, out model, mode, this);
             if (res)
             {
                 if (model == null)

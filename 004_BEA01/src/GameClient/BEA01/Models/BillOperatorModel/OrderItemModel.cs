@@ -2,7 +2,7 @@ using Newtonsoft.Json;
 
 namespace BEA01.Models.BillOperatorModel
 {
-    public class OrderItemModel
+    public partial class OrderItemModel
     {
         /// <summary>
         /// 商品编码

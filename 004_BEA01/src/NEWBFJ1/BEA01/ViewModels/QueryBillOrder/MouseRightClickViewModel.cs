@@ -1,4 +1,3 @@
-using BCA01.Data;
 using BN_Base.Commands;
 using BN_Base.ViewModels;
 

@@ -1,12 +1,9 @@
 using System;
 using System.Collections.ObjectModel;
 using System.Windows;
-using BEA01.BLLEA;
 using BEA01.Models;
-using BEA01.Properties;
 using BEA01.Views;
 using BN_Base.Commands;
-using BN_Base.Models.Region;
 using BN_Base.ViewModels;
 
 namespace BEA01.ViewModels.ReTransfer

@@ -10,11 +10,8 @@ using BEA01.Iservices;
 using BEA01.Models;
 using Microsoft.CSharp.RuntimeBinder;
 using System.Windows;
-using BEA01.Properties;
 using System.Threading.Tasks;
-using BN_Base.Models.Bed;
 using Newtonsoft.Json;
-using BEA01.BLLEA;
 using MessageBoxDlg;
 
 namespace BEA01.ViewModels.ServiceEval

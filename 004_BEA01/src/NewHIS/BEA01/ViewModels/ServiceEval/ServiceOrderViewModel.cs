@@ -1,5 +1,4 @@
 using BEA01.Models.ServiceEval;
-using BEA01.Properties;
 using BN_Base.Commands;
 using BN_Base.ViewModels;
 using System.Collections.Generic;

@@ -8,7 +8,6 @@ using System.Collections.Generic;
 using System.Collections.ObjectModel;
 using System.Linq;
 using System.Text;
-using Utility.Tool.PrintService;
 
 namespace BEA01.ViewModels.CashierReport
 {

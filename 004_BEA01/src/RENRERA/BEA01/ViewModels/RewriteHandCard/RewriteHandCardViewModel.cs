@@ -2,16 +2,12 @@ using System;
 using System.Collections.Generic;
 using System.Threading.Tasks;
 using BN_Base.ViewModels;
-using BN_Base.Models.Patient;
 using BN_Base.Commands;
 using BEA01.Views;
-using BEA01.BLLEA;
 using System.Windows;
 using BN_Utils.Utils;
 using BEA01.Models;
 using Microsoft.CSharp.RuntimeBinder;
-using BN_Utils.Utils.DateTimeHelper;
-using BEA01.Properties;
 using BN_Utils.Utils.HandCard;
 
 namespace BEA01.ViewModels.RewriteHandCard

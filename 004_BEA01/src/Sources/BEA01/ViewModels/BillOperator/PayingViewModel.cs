@@ -4,16 +4,12 @@ using BN_Base.Commands;
 using BN_Base.ViewModels;
 using BEA01.Iservices;
 using System.Threading;
-using BEA01.Utils;
-using RawDataExplainer;
-using ProgressforBN_Base;
 using Newtonsoft.Json.Linq;
-using MessageBoxDlg;
-using static MessageBoxDlg.MessageBoxes;
-using BN_Base.DataModels;
-using BN_Base.Helpers;
-using MessageRecordDialog;
 using BEA01.Views;
+using BEA01.Common;
+using System.Windows;
+using BEA01Service = BEA01.Iservices.BEA01Service.BEA01Service;
+using BEA01.Views.CreditReturn;
 
 namespace BEA01.ViewModels.BillOperator
 {
@@ -22,7 +18,7 @@ namespace BEA01.ViewModels.BillOperator
     /// <summary>
     /// 支付
     /// </summary>
-    public class PayingViewModel : BaseViewModel
+    public partial class PayingViewModel : BaseViewModel
     {
         CancellationTokenSource cancellationTokenSource = null;
         CancellationToken token;
@@ -87,7 +83,12 @@ namespace BEA01.ViewModels.BillOperator
 
             BnExceptionCatch.Catch<BnException>(null, Dispatcher, () =>
             {
-                dynamic submitResult = bea01Service.IFTradeRequest(req);
+                dynamic submitResult = bea01Service.IFTradeRequest((object)req);
+                Dispatcher.Invoke(() =>
+                {
+                    view.payRes = submitResult;
+                    view.OnCloseAsTrue();
+                });
             }, finalFunc: () => { }, excptFunc: () => { });      
         }
 

@@ -1,7 +1,6 @@
 using BN_Base.Commands;
 using BN_Base.ViewModels;
 using Newtonsoft.Json;
-using BN_Base.Services.API;
 using BN_Utils.Utils;
 using System.Windows;
 

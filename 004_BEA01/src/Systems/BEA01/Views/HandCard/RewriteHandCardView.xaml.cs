@@ -5,11 +5,6 @@ using System.Windows.Input;
 
 using MaterialDesignThemes.Wpf;
 
-using BN_Base.Services.CustomMsgBox;
-using BN_Base.Secs;
-using BN_Base.Application;
-using BN_Base.Services.Manager;
-using BN_Base.Logger;
 
 namespace BEA01.Views {
     public partial class RewriteHandCardView : Window {

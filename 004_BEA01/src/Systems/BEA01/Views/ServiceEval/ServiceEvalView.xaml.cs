@@ -6,10 +6,6 @@ using MaterialDesignThemes.Wpf;
 
 using Utility.Tool.Controls;
 
-using BN_Base.Application;
-using BN_Base.Logger;
-using BN_Base.Secs;
-using BN_Base.Services.CustomMsgBox;
 
 using BEA01.Models.ServiceEval;
 

@@ -8,10 +8,6 @@ using MaterialDesignThemes.Wpf;
 
 using Utility.Tool.Controls;
 
-using BN_Base.Application;
-using BN_Base.CountDownTimer;
-using BN_Base.Logger;
-using BN_Base.Service.ConfigManager;
 
 namespace BEA01.Views {
     /// <summary>

@@ -2,8 +2,6 @@
 
 using System.Collections.Generic;
 using System.Windows;
-using Utility.Event;
-using Utility.Helper;
 using Utility.Tool;
 
 #endregion

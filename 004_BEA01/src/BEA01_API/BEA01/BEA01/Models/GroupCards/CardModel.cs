@@ -40,5 +40,19 @@ namespace BEA01.Models.GroupCards
         /// 卡完整信息(设备返回)
         /// </summary>
         public Dictionary<String, Object> cardInfoMap { get; set; }
+
+        public String CardNo => this.cardNo;
+        public String cardNoShow => this.cardNo;
+        public String Remark => this.remark;
+
+        /// <summary>
+        /// 手牌的使用状态 (0 未使用)
+        /// </summary>
+        public int CardUseStatus { get; set; }
+
+        /// <summary>
+        /// 离场退卡状态 (3 已退卡)
+        /// </summary>
+        public String leaveCardStatus { get; set; }
     }
 }

@@ -54,5 +54,19 @@ namespace BEA01.Models.GroupCards
         /// 团建房间卡片列表
         /// </summary>
         public List<CardModel> cards { get; set; }
+
+        public List<CardModel> CardList => this.cards;
+        public List<CardModel> Cards => this.cards;
+        public String RoomId => this.roomId;
+        public String RoomNo => this.roomNo;
+        public String RoomName => this.roomName;
+        public String RoomUid => this.roomUid;
+        public String Remark => this.roomRemark;
+        public String RoomCode => this.roomStatusVal;
+
+        /// <summary>
+        /// 房间已选
+        /// </summary>
+        public bool? IsRoomAuth { get; set; }
     }
 }

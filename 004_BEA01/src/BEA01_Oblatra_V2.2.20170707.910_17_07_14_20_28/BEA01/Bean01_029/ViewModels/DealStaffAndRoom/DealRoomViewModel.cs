@@ -4,14 +4,11 @@ namespace BEA01.ViewModels.DealStaffAndRoom
     using System.Collections.Generic;
     using System.Collections.ObjectModel;
     using System.Linq;
-    using BEA01.JsonData;
     using BEA01.Models;
     using BEA01.Models.DealStaffAndRoom;
     using BEA01.Models.GroupCards;
-    using BN_Base.Base;
     using BN_Base.Commands;
     using BN_Base.ViewModels;
-    using Utility.Tool.Methods;
     using BN_Base.Utils;
     using BCA01.ViewModels;
     using BCA01.Models;

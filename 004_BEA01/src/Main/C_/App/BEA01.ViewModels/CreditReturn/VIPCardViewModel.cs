@@ -1,23 +1,15 @@
 using BEA01.Models;
+using MemberCtrl.Models;
 using BEA01.Models.BillOperatorModel;
-using BEA01.Models.Bills;
-using BEA01.Utils;
-using BEA01.ViewModels.Bills;
 using BEA01.ViewModels.CreditReturn;
-using BEA01.ViewModels.VIPCard;
 using BEA01.ViewModels.VIPCardPay;
-using BN_Base.Command;
 using BN_Base.Commands;
-using BN_Base.Models;
-using BN_Base.Properties;
 using BN_Base.ViewModels;
 using BN_Utils.Common;
-using BN_Utils.Reponse;
 using MessageBoxDlg;
 using System;
 using System.Collections.ObjectModel;
 using System.Windows;
-using Utility.Tool.Nlog;
 using static System.FormattableString;
 
 

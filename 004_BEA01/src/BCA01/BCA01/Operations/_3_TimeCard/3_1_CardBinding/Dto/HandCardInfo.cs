@@ -1,6 +1,4 @@
 using System.Windows;
-using Utility.Event;
-using Utility.Helper;
 using Utility.Tool;
 
 namespace BEA01.Dto

@@ -1,0 +1,334 @@
+using System;
+using System.Collections.Generic;
+using System.Linq;
+using BEA01.Dto;
+using BEA01.Dto.request;
+using BEA01.Models.BillOperatorModel;
+using BEA01.Models.DealStaffAndRoom;
+using BEA01.Models.GroupCards;
+using BEA01.ViewModels.BillOperator;
+using BN_Base.Comm;
+using BN_Utils;
+using BN_Utils.Services;
+using Newtonsoft.Json;
+using Newtonsoft.Json.Linq;
+
+namespace BEA01.Iservices
+{
+    /// <summary>
+    /// 调用方的写法 => IBEA01Service 已声明的成员
+    /// </summary>
+    public static class BEA01ServiceExtensions
+    {
+        #region 结账 (BillOperatorViewModel)
+
+        /// <summary>
+        /// 同组的房间与手牌 (GetGroupRoomCard); 服务端拒绝时 false
+        /// </summary>
+        public static bool GetSameGroupCardListByReadCard(this IBEA01Service service, string cardNo, string roomNo, string rfid, out List<RoomModel> roomList)
+        {
+            try
+            {
+                roomList = service.GetGroupRoomCard(new { cardNo, roomNo, rfid })?.roomList ?? new List<RoomModel>();
+                return true;
+            }
+            catch (BnException ex)
+            {
+                LogHelper.Error("查询同组手牌", ex);
+                roomList = new List<RoomModel>();
+                return false;
+            }
+        }
+
+        /// <summary>
+        /// 手牌的账单 (GetOrderListByCardNoOrUid)
+        /// </summary>
+        public static OrderInfo GetOrderList(this IBEA01Service service, string cardId, string cardNo, string rfid)
+        {
+            return service.GetOrderListByCardNoOrUid(new GetOrderListByCardReq { cardId = cardId, cardno = cardNo, cardUid = rfid });
+        }
+
+        /// <summary>
+        /// 房间的账单 (GetOrderListByRoom)
+        /// </summary>
+        public static OrderInfo GetOrderRoomList(this IBEA01Service service, string roomUid)
+        {
+            return service.GetOrderListByRoom(new { roomUid });
+        }
+
+        /// <summary>
+        /// 离开前在钟的技师与房间 (GetOnServerListById); 服务端拒绝时 false
+        /// </summary>
+        public static bool getOnServerList(this IBEA01Service service, List<string> cardList, List<string> cardUidList, List<string> leaveRoomList,
+            out List<DealJSStaffModel> staffList, out List<DealRoomModel> roomList)
+        {
+            try
+            {
+                DealStaffAndRoomRes res = service.GetOnServerListById(new { cardList, cardUidList, leaveRoomList });
+                staffList = res?.onServer ?? new List<DealJSStaffModel>();
+                roomList = res?.restRoom ?? new List<DealRoomModel>();
+                return true;
+            }
+            catch (BnException ex)
+            {
+                LogHelper.Error("查询在钟信息", ex);
+                staffList = new List<DealJSStaffModel>();
+                roomList = new List<DealRoomModel>();
+                return false;
+            }
+        }
+
+        /// <summary>
+        /// 重新读取手牌的账单 (GetOrderListByCardNoOrUid): false 表示账单有未成交的项目或读取失败
+        /// </summary>
+        public static bool UpdateBillList(this IBEA01Service service, string cardNo, Dictionary<string, object> param, string roomNo)
+        {
+            var req = new Dictionary<string, object>(param ?? new Dictionary<string, object>());
+            req["cardno"] = cardNo;
+            req["roomNo"] = roomNo;
+            try
+            {
+                OrderInfo info = service.GetOrderListByCardNoOrUid(req);
+                return info != null && info.purOrderStatus;
+            }
+            catch (BnException ex)
+            {
+                LogHelper.Error("读取账单", ex);
+                return false;
+            }
+        }
+
+        /// <summary>
+        /// 账单转到另一房间 (TransferRoomAct): formParam 有 sourceOrderId, toCardNo, toCardId, toRomUid, toRomNo, toFloorNo
+        /// </summary>
+        public static bool UpdateBillList(this IBEA01Service service, string cardNo, out OnBillUpdateFlagDto toRoomInfo, Dictionary<string, object> formParam)
+        {
+            toRoomInfo = null;
+            try
+            {
+                service.TransferRoomAct(formParam);
+            }
+            catch (BnException ex)
+            {
+                LogHelper.Error("转房", ex);
+                return false;
+            }
+            toRoomInfo = new OnBillUpdateFlagDto
+            {
+                cardNo = formParam.TryGetValue("toCardNo", out object no) ? no as string : cardNo,
+                cardId = formParam.TryGetValue("toCardId", out object id) ? id as string : null,
+                roomUid = formParam.TryGetValue("toRomUid", out object uid) ? uid as string : null
+            };
+            return true;
+        }
+
+        /// <summary>
+        /// 房间的账单 (GetOrderListByRoom) 转为结账界面 owner 的数据: model 有 TotalInfo 与 HandCardList, 房间无账单时为 null
+        /// </summary>
+        public static bool UpdateBillList(this IBEA01Service service, string roomUid, out dynamic model, BillOperatorViewModel owner, bool isRoom, int mode)
+        {
+            model = null;
+            OrderInfo info;
+            try
+            {
+                info = service.GetOrderListByRoom(new { roomUid, mode });
+            }
+            catch (BnException ex)
+            {
+                LogHelper.Error("读取房间账单", ex);
+                return false;
+            }
+            if (info != null && (info.cardinfo != null || (info.orderinfo != null && info.orderinfo.Count > 0)))
+            {
+                model = new BillData
+                {
+                    TotalInfo = ToTotalInfo(info),
+                    HandCardList = new List<HandCardBillDetaiViewModel> { new HandCardBillDetaiViewModel(owner, info) }
+                };
+            }
+            return true;
+        }
+
+        /// <summary>
+        /// 刷新结账界面 owner 的房间账单 (GetOrderListByRoom)
+        /// </summary>
+        public static bool RefreshBillList(this IBEA01Service service, string roomUid, out dynamic model, int mode, BillOperatorViewModel owner)
+        {
+            return service.UpdateBillList(roomUid, out model, owner, true, mode);
+        }
+
+        /// <summary>
+        /// 账单的合计: 消费、优惠、押金 (已付)、未付
+        /// </summary>
+        public static TotalInfoModel ToTotalInfo(OrderInfo info)
+        {
+            var items = info.orderinfo ?? new List<OrderItemModel>();
+            double total = items.Sum(o => o.amount);
+            double disc = items.Sum(o => o.discAmount);
+            double paid = (info.depositInfos ?? new List<Models.DepositPay.DepositModel>()).Sum(d => d.payAmount);
+            return new TotalInfoModel { totalAmount = total, discAmount = disc, payAmount = paid, noPayAmount = total - disc - paid };
+        }
+
+        /// <summary>
+        /// 结账界面的数据
+        /// </summary>
+        public class BillData
+        {
+            public TotalInfoModel TotalInfo { get; set; }
+            public List<HandCardBillDetaiViewModel> HandCardList { get; set; }
+        }
+
+        /// <summary>
+        /// 预打账单 (打印到默认打印机)
+        /// </summary>
+        public static bool PrintBillInfo(this IBEA01Service service, BillOperatorPrintModel model)
+        {
+            var lines = new List<string> { "手牌: " + model.CardNo, "服务员: " + model.station };
+            foreach (var order in model.orderList ?? new List<Dictionary<string, string>>())
+            {
+                lines.Add(string.Format("{0}  {1} x {2}", order.TryGetValue("orderTm", out string tm) ? tm : "", order.TryGetValue("itemNo", out string item) ? item : "", order.TryGetValue("qty", out string qty) ? qty : ""));
+            }
+            lines.Add("优惠: " + model.TotalDiscount.ToString("0.00"));
+            lines.Add("应收: " + model.cashMoney.ToString("0.00"));
+            BN_PrintService.Print("预结单", lines);
+            return true;
+        }
+
+        /// <summary>
+        /// 结算 (SettleAccount): res 为服务端的数据; 失败时 res["Item2"] 为原因
+        /// </summary>
+        public static bool DealPayInfo(this IBEA01Service service, Dictionary<string, object> req, out Dictionary<string, object> res)
+        {
+            try
+            {
+                object data = service.SettleAccount(req);
+                res = data is JObject obj ? obj.ToObject<Dictionary<string, object>>() : new Dictionary<string, object> { { "data", data } };
+                return true;
+            }
+            catch (BnException ex)
+            {
+                res = new Dictionary<string, object> { { "Item1", false }, { "Item2", ex.Message } };
+                return false;
+            }
+        }
+
+        /// <summary>
+        /// 项目已结 (记入日志)
+        /// </summary>
+        public static void EventOrderPaid(this IBEA01Service service, List<OrderItemModel> paidList)
+        {
+            LogHelper.Info("结账: 已结项目 " + string.Join(",", paidList.Select(o => o.orderId)));
+        }
+
+        /// <summary>
+        /// 项目并入另一账单 (记入日志)
+        /// </summary>
+        public static void EventOrderRemoveStaff(this IBEA01Service service, IEnumerable<OrderItemModel> items)
+        {
+            LogHelper.Info("结账: 并单项目 " + string.Join(",", items.Select(o => o.orderId)));
+        }
+
+        /// <summary>
+        /// 转房 (TransferRoomAct): 账单转到所选房间
+        /// </summary>
+        public static bool RoomFilp(this IBEA01Service service, List<DealRoomModel> rooms, out OnBillUpdateFlagDto toRoomInfo)
+        {
+            DealRoomModel room = rooms[0];
+            toRoomInfo = new OnBillUpdateFlagDto { cardNo = room.SourceCardNoShow, cardId = room.SourceCardId, roomUid = room.SourceRoomCode };
+            try
+            {
+                service.TransferRoomAct(rooms);
+                return true;
+            }
+            catch (BnException ex)
+            {
+                LogHelper.Error("转房", ex);
+                return false;
+            }
+        }
+
+        /// <summary>
+        /// 转出的手牌现在的账单 (GetOrderListByCardNoOrUid)
+        /// </summary>
+        public static bool CreateOrder(this IBEA01Service service, List<string> cardIds, out OnBillUpdateFlagDto toRoomInfo)
+        {
+            toRoomInfo = new OnBillUpdateFlagDto { cardId = cardIds.FirstOrDefault() };
+            try
+            {
+                OrderInfo info = service.GetOrderListByCardNoOrUid(new GetOrderListByCardReq { cardId = toRoomInfo.cardId });
+                toRoomInfo.cardNo = info?.cardinfo?.cardno;
+                toRoomInfo.roomUid = info?.roominfo?.roomUid;
+                return true;
+            }
+            catch (BnException ex)
+            {
+                LogHelper.Error("读取转出手牌", ex);
+                return false;
+            }
+        }
+
+        /// <summary>
+        /// 能否结这些手牌 (GetHardInfo): flg 0 手牌, 1 房间 (房间不查)
+        /// </summary>
+        public static bool CheckStaffAccess(this IBEA01Service service, List<string> cardIds, int flg, string assessId)
+        {
+            if (flg != 0)
+            {
+                return true;
+            }
+            try
+            {
+                return cardIds.All(cardNo => service.GetHardInfo(new { cardNo, assessId }) != null);
+            }
+            catch (BnException ex)
+            {
+                SnackTip(ex.Message);
+                return false;
+            }
+        }
+
+        /// <summary>
+        /// 更换手牌项目的成就人 (EditAchiMan)
+        /// </summary>
+        public static bool ChgTpStaff(this IBEA01Service service, string cardId, string staffId, string orderId)
+        {
+            try
+            {
+                service.EditAchiMan(new { cardId, staffId, orderId });
+                return true;
+            }
+            catch (BnException ex)
+            {
+                SnackTip(ex.Message);
+                return false;
+            }
+        }
+
+        /// <summary>
+        /// 订单的储值合计 (GetOrderDepositList)
+        /// </summary>
+        public static double GetDepositList(this IBEA01Service service, object req = null)
+        {
+            return (service.GetOrderDepositList(req ?? new { }) ?? new List<Models.DepositPay.DepositModel>()).Sum(d => d.payAmount);
+        }
+
+        #endregion
+
+        #region 扫码支付 (PayingViewModel)
+
+        /// <summary>
+        /// 提交扫码支付 (GetOnlinePayInfo): req 含扫到的付款码 code
+        /// </summary>
+        public static object IFTradeRequest(this IBEA01Service service, object req)
+        {
+            return service.GetOnlinePayInfo(req);
+        }
+
+        #endregion
+
+        private static void SnackTip(string msg)
+        {
+            Common.SnackMessageSetting.MessageSetting(msg, System.Drawing.Color.Red);
+        }
+    }
+}

@@ -1,0 +1,13 @@
+using System.Windows;
+using System.Windows.Threading;
+
+namespace BEA01.ViewModels.BillOperator
+{
+    public partial class PayingViewModel
+    {
+        /// <summary>
+        /// 界面线程
+        /// </summary>
+        public Dispatcher Dispatcher => Application.Current?.Dispatcher ?? Dispatcher.CurrentDispatcher;
+    }
+}
