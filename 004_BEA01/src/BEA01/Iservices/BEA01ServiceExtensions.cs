@@ -314,6 +314,93 @@ namespace BEA01.Iservices
 
         #endregion
 
+        #region 离场处理 (DealStaffAndRoomViewModel)
+
+        /// <summary>
+        /// 离场处理的各操作 => 已声明的方法
+        /// </summary>
+        private static readonly Dictionary<string, Func<IBEA01Service, Dictionary<string, object>, object>> dealFunctions =
+            new Dictionary<string, Func<IBEA01Service, Dictionary<string, object>, object>>
+            {
+                // 关闭服务: result "true" 表示已有消费
+                { "StopProductionOrder", (s, req) => { s.EndServer(req); return "false"; } },
+                // 停止计时: result "false" 表示计时已停止
+                { "HaltTiming", (s, req) => { s.CancelServer(req); return "false"; } },
+                { "PreSettlement", (s, req) => { s.PreSett(req); return "true"; } },
+                { "ChargeBack", (s, req) => { s.ChargeOrderBack(req); return "true"; } },
+                { "cancelRoom", (s, req) => { s.LeaveRoom(req); return "true"; } },
+                { "getOrderChargeBack", (s, req) =>
+                    {
+                        DealStaffAndRoomRes res = s.GetOnServerListByNew(req);
+                        return new UpdateDataResult
+                        {
+                            dealJSStaffs = res?.onServer ?? new List<DealJSStaffModel>(),
+                            dealRooms = res?.restRoom ?? new List<DealRoomModel>()
+                        };
+                    }
+                }
+            };
+
+        /// <summary>
+        /// 离场处理的一个操作 (url 为结账服务的路径前缀, function 为操作名): 应答为 JSON, code "0000" 成功, result 为结果; 服务端拒绝时 code 为其代码
+        /// </summary>
+        public static string Post(this IBEA01Service service, string url, string function, List<BN_Base.Models.KeyValueModel> param)
+        {
+            var req = new Dictionary<string, object>();
+            foreach (var kv in param ?? new List<BN_Base.Models.KeyValueModel>())
+            {
+                req[kv.Key] = kv.Value;
+            }
+            Func<IBEA01Service, Dictionary<string, object>, object> call;
+            if (!dealFunctions.TryGetValue(function, out call))
+            {
+                return JsonConvert.SerializeObject(new { code = "9999", msg = "不支持的操作: " + function });
+            }
+            try
+            {
+                return JsonConvert.SerializeObject(new { code = "0000", msg = string.Empty, result = call(service, req) });
+            }
+            catch (BnException ex)
+            {
+                LogHelper.Error("离场处理 " + function, ex);
+                return JsonConvert.SerializeObject(new { code = "9999", msg = ex.Message });
+            }
+        }
+
+        #endregion
+
+        #region 挂账支付 (CreditPayViewModel)
+
+        /// <summary>
+        /// 用购物金付款前的核对 (GetCreditList): 该购物金的余额够付 unpaid 时 isOk 为 true, curr_amount 为付后的余额
+        /// </summary>
+        public static System.Threading.Tasks.Task<Dictionary<string, object>> SaleCredit(this IBEA01Service service, double total, double real, double disc, double unpaid, string creditCode, string examDate)
+        {
+            return System.Threading.Tasks.Task.Run(() =>
+            {
+                var input = JsonConvert.SerializeObject(new { total, real, disc, unpaid, creditCode, examDate });
+                try
+                {
+                    var credit = (service.GetCreditList(new { code = creditCode, examDate })?.creditCustList ?? new List<Models.CreditPay.CreditModel>())
+                        .FirstOrDefault(c => c.code == creditCode);
+                    bool ok = credit != null && credit.currAmount >= unpaid;
+                    return new Dictionary<string, object>
+                    {
+                        { BEA01Service.BEA01Service.Result_Is_OK, ok },
+                        { "curr_amount", credit == null ? 0 : credit.currAmount - (ok ? unpaid : 0) },
+                        { "rtn_msg", credit == null ? "查无此购物金" : ok ? string.Empty : "购物金余额不足" },
+                        { "input_data", input }
+                    };
+                }
+                catch (BnException ex)
+                {
+                    return new Dictionary<string, object> { { BEA01Service.BEA01Service.Result_Is_OK, false }, { "rtn_msg", ex.Message }, { "input_data", input } };
+                }
+            });
+        }
+
+        #endregion
+
         #region 扫码支付 (PayingViewModel)
 
         /// <summary>

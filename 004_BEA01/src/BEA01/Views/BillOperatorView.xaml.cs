@@ -44,8 +44,21 @@ namespace BEA01.Views
                 SnackMessageSetting.Snackbar = this.billSnackbar;
                 this.viewModel.LoadPayMethods();
                 ActDllHandler.SetReadMode(this.viewModel);
+                InstructionHelper.Instruction += this.OnInstruction;
             };
-            this.Unloaded += (s, e) => ActDllHandler.StopReadMode();
+            this.Unloaded += (s, e) =>
+            {
+                ActDllHandler.StopReadMode();
+                InstructionHelper.Instruction -= this.OnInstruction;
+            };
+        }
+
+        /// <summary>
+        /// 离场处理 (预结、转退房) 后重新读取账单
+        /// </summary>
+        private void OnInstruction(string name, object arg)
+        {
+            this.Dispatcher.BeginInvoke(new Action(() => this.viewModel.SelectDiscFunc()));
         }
 
         /// <summary>
@@ -89,11 +102,13 @@ namespace BEA01.Views
         }
 
         /// <summary>
-        /// 整单优惠窗口: 确定的优惠
+        /// 整单优惠窗口: 确定的优惠加入账单的优惠
         /// </summary>
         public List<DiscViewModel> AddCtrlToPanelWaitResult(AllOrderDiscView view)
         {
-            return this.ShowOwned(view) == true ? view.payRes as List<DiscViewModel> : null;
+            var list = this.ShowOwned(view) == true ? view.payRes as List<DiscViewModel> : null;
+            list?.ForEach(this.viewModel.SourceDisc.Add);
+            return list;
         }
 
         /// <summary>
@@ -131,7 +146,7 @@ namespace BEA01.Views
         /// </summary>
         public void DealWithDebitPayDialog()
         {
-            this.ShowOwned(new CreditPayView(this.viewModel));
+            this.viewModel.OpenCreditPay(null);
         }
 
         private void btnMerge_Click(object sender, RoutedEventArgs e)

@@ -508,5 +508,10 @@ namespace BEA01.Iservices.BEA01Service
 
 		#endregion
 
+
+	    /// <summary>
+	    /// 购物金交易 (SaleCredit) 结果中是否成功的键
+	    /// </summary>
+	    public const string Result_Is_OK = "isOk";
 	}
 }

@@ -18,5 +18,17 @@ namespace BEA01.Models.CreditPay
         public string typeVals { get; set; }
         public string stratDate { get; set; }
         public string endDate { get; set; }
+
+
+        // 购物金付款界面读取的名字
+        public string CreditName => this.coupName;
+        public string CreditCode => this.code;
+        public string CreditType => this.typeVals;
+        public string CreditPlu => this.mnemonic;
+        public double UsableAmount => this.currAmount;
+        public string PlanName => this.planName;
+        public string PeriodName => this.periodVals;
+        public double CurrAmount { get => this.currAmount; set => this.currAmount = value; }
+        public string ExpiryDate => this.endDate;
     }
 }

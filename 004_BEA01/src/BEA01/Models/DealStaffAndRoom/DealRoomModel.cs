@@ -64,5 +64,40 @@ namespace BEA01.Models.DealStaffAndRoom
             }
             set { this._cardsList = value; }
         }
+
+
+        /// <summary>
+        /// 离场处理读到的房间卡
+        /// </summary>
+        [Newtonsoft.Json.JsonIgnore]
+        public List<CardModel> CardList = new List<CardModel>();
+
+        /// <summary>
+        /// 刷新房间卡的设定项
+        /// </summary>
+        [Newtonsoft.Json.JsonIgnore]
+        public DealRoomPaths ControlPaths { get; } = new DealRoomPaths();
+
+        /// <summary>
+        /// 房间的显示: 待取卡数
+        /// </summary>
+        [Newtonsoft.Json.JsonIgnore]
+        public DealRoomLabels UILabels { get; } = new DealRoomLabels();
+    }
+}
+
+namespace BEA01.Models.DealStaffAndRoom
+{
+    public class DealRoomPaths
+    {
+        public string IsToGetReservePath { get; set; }
+        public string CreateTimePath { get; set; }
+        public string SetStatePath { get; set; }
+        public string AuthCodePath { get; set; }
+    }
+
+    public class DealRoomLabels
+    {
+        public int RemainClips { get; set; }
     }
 }

@@ -1,4 +1,6 @@
 using BEA01.Iservices;
+using BEA01.ViewModels.BillOperator;
+using BEA01Service = BEA01.Iservices.BEA01Service.BEA01Service;
 using BEA01.Models.BillOperatorModel;
 using BEA01.Views;
 using BN_Base.Commands;
@@ -13,7 +15,7 @@ using System.Threading.Tasks;
 
 namespace BEA01.ViewModels.CreditPay
 {
-    public class CreditPayViewModel : BaseViewModel
+    public partial class CreditPayViewModel : BaseViewModel
     {
         #region field
 
@@ -137,7 +139,7 @@ namespace BEA01.ViewModels.CreditPay
         public async void OnClickSubmitFunc(object obj)
         {
             // 加入提示訊息
-            var result = await DialogHost.Show(new MessageBoxDlg("確定是否要用此購物金付款?"), "RootDialog");
+            var result = await MessageBoxDlg.MessageBoxDlg.ShowMsg("提示", "確定是否要用此購物金付款?");
             if ((bool)result == false)
             {
                 return;
@@ -193,7 +195,7 @@ namespace BEA01.ViewModels.CreditPay
             //付款金額有餘額則繼續讓客戶付款
             else
             {
-                if (await DialogHost.Show(new MessageBoxDlg("剩餘款項未付,請重新輸入付款方式"), "RootDialog") is bool result2 && result2 == true)
+                if (await MessageBoxDlg.MessageBoxDlg.ShowMsg("提示", "剩餘款項未付,請重新輸入付款方式") is bool result2 && result2 == true)
                 {
                     var paymethod = (PayMethodModel)(payModel);
                     paymethod.PayAmount = TotalMoney - RealMoney;
@@ -223,8 +225,7 @@ namespace BEA01.ViewModels.CreditPay
         /// <param name="msg">訊息</param>
         public async void ShowErrMsg(string msg)
         {
-            await DialogHost.Show(new
-                            MessageBoxDlg(msg), "RootDialog");
+            await MessageBoxDlg.MessageBoxDlg.ShowMsg("提示", msg);
         }
 
         #endregion

@@ -52,7 +52,7 @@ namespace BEA01.ViewModels.CreditPay
         /// <summary>
         /// 本期餘額
         /// </summary>
-        public double CurrAmount { get => _Model.CurrAmount; }
+        public double CurrAmount { get => _Model.CurrAmount; set => _Model.CurrAmount = value; }
 
         /// <summary>
         /// 購物金帳戶效期(出現此項代表沒有庫存)

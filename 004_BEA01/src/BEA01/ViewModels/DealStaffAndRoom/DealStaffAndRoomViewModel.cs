@@ -4,6 +4,9 @@ using System.Collections.ObjectModel;
 using System.Linq;
 using System.Windows;
 using BEA01.Iservices;
+using BEA01.Common;
+using BN_Base.Views;
+using BEA01Service = BEA01.Iservices.BEA01Service.BEA01Service;
 using BEA01.Models.DealStaffAndRoom;
 using BEA01.Views;
 using BN_Base.Commands;
@@ -13,7 +16,7 @@ using Utility.Tool.Controls;
 
 namespace BEA01.ViewModels.DealStaffAndRoom
 {
-    public class DealStaffAndRoomViewModel : BaseViewModel
+    public partial class DealStaffAndRoomViewModel : BaseViewModel
     {
         /// <summary>
         /// 绑定员工列表
@@ -470,7 +473,7 @@ namespace BEA01.ViewModels.DealStaffAndRoom
                 else
                 {
                     // 发送信号给主界面跳转
-                    InstructionHelper.SendInsToBEA01ByJumpToPreSett(((MainWindow)Application.Current.MainWindow).li, typeId);
+                    InstructionHelper.SendInsToBEA01ByJumpToPreSett(Application.Current.MainWindow, typeId);
 
                     // 关闭Win
                     view.Close();
@@ -535,7 +538,7 @@ namespace BEA01.ViewModels.DealStaffAndRoom
                 else
                 {
                     // 发送信号给主界面跳转
-                    InstructionHelper.SendInsToBEA01ByJumpToChargeBack(((MainWindow)Application.Current.MainWindow).li);
+                    InstructionHelper.SendInsToBEA01ByJumpToChargeBack(Application.Current.MainWindow);
 
                     // 关闭Win
                     view.Close();
@@ -618,7 +621,7 @@ namespace BEA01.ViewModels.DealStaffAndRoom
             _BackGroundWorker.RunWorkerCompleted += (s, e) =>
             {
                 // 关闭模态状态
-                ((MainWindow)Application.Current.MainWindow).grid.IsEnabled = true;
+                Application.Current.MainWindow.IsEnabled = true;
 
                 string jsonString = e.Result as string;
 
@@ -847,7 +850,7 @@ namespace BEA01.ViewModels.DealStaffAndRoom
             if (!_BackGroundWorker.IsBusy)
             {
                 // 模态显示加载中
-                ((MainWindow)Application.Current.MainWindow).grid.IsEnabled = false;
+                Application.Current.MainWindow.IsEnabled = false;
 
                 // 加载loading界面
                 IsShowProgress = true;

@@ -17,6 +17,12 @@ namespace BEA01.ViewModels.DealStaffAndRoom
         {
             this.viewModel = viewModel;
             this.model = staff;
+            this._CardNo = staff.cardNo;
+            this._RoomNo = staff.roomNo;
+            this._StaffNo = staff.staffNo;
+            this._ItemName = staff.itemName;
+            this._EndTime = staff.endTime;
+            this._Status = staff.statusVal;
 
             SnackbarThree = new SnackbarMessageQueue(TimeSpan.FromMilliseconds(3000));
 
@@ -167,15 +173,22 @@ namespace BEA01.ViewModels.DealStaffAndRoom
         /// </summary>
         async void CancelServer(object d)
         {
-           
+            viewModel.CancelServer(model.orderId);
 
         }
 
         async void EndServer(object d)
         {
+            viewModel.EndServer(model.orderId);
 
         }
 
         #endregion
+
+
+        /// <summary>
+        /// 本技师的提示
+        /// </summary>
+        public SnackbarMessageQueue SnackbarThree { get; set; }
     }
 }

@@ -17,7 +17,7 @@ namespace BEA01.Views
         public CreditPayView(Object payModel, Dictionary<string, Object> req,object parentViewModel)
         {
             InitializeComponent();
-            DataContext = new CreditPayViewModel(this, payModel, req, parentViewModel);
+            DataContext = new CreditPayViewModel(this, payModel as BEA01.Models.BillOperatorModel.PayMethodModel, req, parentViewModel);
         }
 
         void Window_KeyDown(object sender, KeyEventArgs e)

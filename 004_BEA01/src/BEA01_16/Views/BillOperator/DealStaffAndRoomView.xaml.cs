@@ -5,6 +5,7 @@ using System.Windows.Documents;
 using System.Windows.Input;
 using BEA01.Models.DealStaffAndRoom;
 using BEA01.ViewModels.BillOperator;
+using BEA01.ViewModels.DealStaffAndRoom;
 
 namespace BEA01.Views
 {

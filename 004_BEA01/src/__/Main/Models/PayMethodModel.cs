@@ -112,5 +112,11 @@ namespace BEA01.Models.BillOperatorModel
 
         public string Icon => this.icons;
         public string PayCHName => this.name;
+
+
+        /// <summary>
+        /// 用这个方式支付的金额 (挂账支付后)
+        /// </summary>
+        public double PayAmount { get; set; }
     }
 }

@@ -5,6 +5,7 @@ using System.Windows.Threading;
 using BEA01.Iservices;
 using BEA01.Models.BillOperatorModel;
 using BEA01;
+using BEA01.ViewModels.BillOperator;
 using System.Windows.Input;
 
 namespace BEA01.Views

@@ -74,9 +74,9 @@ namespace BEA01.ViewModels.BillOperator
         }
 
         /// <summary>
-        /// 未付金额: 账单未付减去已加入的支付
+        /// 未付金额: 账单未付减去加入的优惠与支付
         /// </summary>
-        public double UnpaidAmount => (this.TotalInfo?.noPayAmount ?? 0) - (this.SourcePay?.Sum(p => p.Total) ?? 0);
+        public double UnpaidAmount => (this.TotalInfo?.noPayAmount ?? 0) - (this.SourceDisc?.Sum(d => d.DiscAmt) ?? 0) - (this.SourcePay?.Sum(p => p.Total) ?? 0);
 
         /// <summary>
         /// 加入一笔支付: 会员卡方式打开会员卡支付, 其他方式输入金额 (收款多于未付时多出的为找零)
@@ -90,6 +90,11 @@ namespace BEA01.ViewModels.BillOperator
             }
             PayMethodModel m = method.paymethodModel;
             double unpaid = this.UnpaidAmount;
+            if (m.payType != null && m.payType.StartsWith("07"))
+            {
+                this.OpenCreditPay(m);
+                return;
+            }
             if (m.isCardValid == "1")
             {
                 var req = new Dictionary<string, object> { { "cardNo", this.SourceHandBill[0].CardNoShow }, { "unpaidAmount", unpaid } };
@@ -123,6 +128,93 @@ namespace BEA01.ViewModels.BillOperator
             this.operatorView.EventAggregator.GetEvent<PaymentChangedChangedEventHandler>().Publish(new PaymentChangedEventModel { IsAdd = true, PayModel = pay });
             return pay;
         }
+
+        /// <summary>
+        /// 挂账 (代码以 07 起头的支付方式): 购物金付款窗口, 购物金来自 GetCreditList; m 为空时用第一个挂账方式
+        /// </summary>
+        public void OpenCreditPay(PayMethodModel m)
+        {
+            m = m ?? this.SourcePayMethod?.Select(p => p.paymethodModel).FirstOrDefault(p => p.payType != null && p.payType.StartsWith("07"));
+            if (m == null)
+            {
+                this.ShowErrMsg("没有挂账支付方式");
+                return;
+            }
+            try
+            {
+                var res = this.bea01Service.GetCreditList(new { cardNo = this.SourceHandBill?.FirstOrDefault()?.CardNoShow });
+                this.SourceCredit = new ObservableCollection<CreditPay.CreditViewModel>((res?.creditCustList ?? new List<Models.CreditPay.CreditModel>()).Select(c => new CreditPay.CreditViewModel(c)));
+            }
+            catch (BnException ex)
+            {
+                this.ShowErrMsg(ex.Message);
+                return;
+            }
+            this.TotalMoney = this.TotalInfo?.totalAmount ?? 0;
+            this.DiscMoney = (this.TotalInfo?.discAmount ?? 0) + (this.SourceDisc?.Sum(d => d.DiscAmt) ?? 0);
+            this.RealMoney = 0;
+            this.UnpaidMoney = this.UnpaidAmount;
+            this.PaidMoney = this.SourcePay?.Sum(p => p.Total) ?? 0;
+            var view = new CreditPayView(m, new Dictionary<string, object>(), this) { Owner = Window.GetWindow(this.operatorView) };
+            view.ShowDialog();
+        }
+
+        /// <summary>
+        /// 挂账的购物金
+        /// </summary>
+        public ObservableCollection<CreditPay.CreditViewModel> SourceCredit { get; set; } = new ObservableCollection<CreditPay.CreditViewModel>();
+
+        /// <summary>
+        /// 挂账窗口中的优惠与实收
+        /// </summary>
+        public double DiscMoney { get; set; }
+        public double RealMoney { get; set; }
+
+        /// <summary>
+        /// 挂账日期
+        /// </summary>
+        public string ExamDate { get; set; } = DateTime.Now.ToString("yyyy-MM-dd");
+
+        /// <summary>
+        /// 本机单号的流水 (设定 BEA01_OrderSN 记下的值)
+        /// </summary>
+        public int orderSN { get; set; } = int.TryParse(System.Configuration.ConfigurationManager.AppSettings["BEA01_OrderSN"], out int sn) ? sn : 0;
+
+        public void SaveOrUpdateOrderSN()
+        {
+            var config = System.Configuration.ConfigurationManager.OpenExeConfiguration(System.Configuration.ConfigurationUserLevel.None);
+            config.AppSettings.Settings.Remove("BEA01_OrderSN");
+            config.AppSettings.Settings.Add("BEA01_OrderSN", this.orderSN.ToString());
+            config.Save();
+        }
+
+        /// <summary>
+        /// 挂账付出的支付方式: 加入即成为一笔支付
+        /// </summary>
+        public PayMethodList PayMethodList => new PayMethodList(this);
+
+        /// <summary>
+        /// 挂账后的去向: 付清后或须续付时关闭挂账窗口
+        /// </summary>
+        public DataModel.ShowViewType ShowViewContent
+        {
+            get => this.showViewContent;
+            set
+            {
+                this.showViewContent = value;
+                foreach (Window w in Application.Current.Windows.OfType<CreditPayView>().ToList())
+                {
+                    w.Close();
+                }
+            }
+        }
+
+        private DataModel.ShowViewType showViewContent;
+
+        /// <summary>
+        /// 结账界面
+        /// </summary>
+        public BillOperatorView view => this.operatorView;
 
         /// <summary>
         /// 离场前处理在钟的技师与房间 (DealStaffAndRoomView)
@@ -198,6 +290,36 @@ namespace BEA01.ViewModels.BillOperator
         {
             this.Dispatcher.Invoke(() => MessageBoxDlg.MessageBoxDlg.MessageBoxEx(msg, image == MsgBoxImageType.Error ? "错误" : "提示",
                 button == MsgBoxButtonType.OkCancel ? MessageBoxButton.OKCancel : MessageBoxButton.OK));
+        }
+    }
+
+    /// <summary>
+    /// 挂账付出的支付方式: 每加入一个即加入一笔支付
+    /// </summary>
+    public class PayMethodList
+    {
+        private readonly BillOperatorViewModel owner;
+
+        public PayMethodList(BillOperatorViewModel owner)
+        {
+            this.owner = owner;
+        }
+
+        public void Add(PayMethodModel method)
+        {
+            this.owner.AddPay(method, method.PayAmount, method.PayAmount);
+        }
+    }
+
+    public static class DataModel
+    {
+        /// <summary>
+        /// 付款后的界面: 显示发票 (已付清), 选择支付方式 (须续付)
+        /// </summary>
+        public enum ShowViewType
+        {
+            ChoosePayMethod,
+            ShowInvoice
         }
     }
 

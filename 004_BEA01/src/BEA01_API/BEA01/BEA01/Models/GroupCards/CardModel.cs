@@ -54,5 +54,11 @@ namespace BEA01.Models.GroupCards
         /// 离场退卡状态 (3 已退卡)
         /// </summary>
         public String leaveCardStatus { get; set; }
+
+
+        /// <summary>
+        /// 是否预留 (离场处理刷新房间卡时)
+        /// </summary>
+        public String Rv_is_for_spot { get; set; }
     }
 }

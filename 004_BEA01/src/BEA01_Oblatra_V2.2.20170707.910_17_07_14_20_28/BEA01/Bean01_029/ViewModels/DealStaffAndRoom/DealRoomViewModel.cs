@@ -16,7 +16,7 @@ namespace BEA01.ViewModels.DealStaffAndRoom
     /// <summary>
     /// 取件房間ViewModel
     /// </summary>
-    public class DealRoomViewModel : BaseViewModel
+    public partial class DealRoomViewModel : BaseViewModel
     {
         #region 屬性
         /// <summary>
