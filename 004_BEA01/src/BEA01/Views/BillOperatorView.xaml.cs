@@ -81,6 +81,10 @@ namespace BEA01.Views
         /// </summary>
         public void AddCtrlToPanel(object ctrl)
         {
+            if (ctrl is GroupKfRoomView)
+            {
+                ViewModels.GroupKfRoom.PanelGroup.group = new ViewModels.GroupKfRoom.PanelGroup(this.viewModel);
+            }
             if (ctrl is Window window)
             {
                 this.ShowOwned(window);

@@ -7,10 +7,11 @@ using BEA01.Views;
 using Newtonsoft.Json;
 using System.Collections.Generic;
 using System.Collections.ObjectModel;
+using System.Linq;
 
 namespace BEA01.ViewModels.GroupCards
 {
-    public class GroupCardViewModel : BaseViewModel, IHandCardExecute
+    public partial class GroupCardViewModel : BaseViewModel, IHandCardExecute
     //Group卡Card卡中的，团体查询
     {
         private ObservableCollection<RoomViewModel> _SourceRoomNo;
@@ -37,7 +38,7 @@ namespace BEA01.ViewModels.GroupCards
             var data = new List<RoomViewModel>();
             rooms.ForEach(room =>
             {
-                data.Add(new RoomViewModel(room));
+                data.Add(new RoomViewModel(room) { viewModel = this });
             });
             this.SourceRoomNo = new ObservableCollection<RoomViewModel>(data);
             this.OnClickSubmitCommand = new DelegateCommand(OnClickSubmit);
@@ -64,6 +65,8 @@ namespace BEA01.ViewModels.GroupCards
         }
         private void PrepareRoomSqls()
         {
+            this.View.cardInfoList = this.SourceRoomNo.SelectMany(r => r.SourceCardNo).Where(c => c.IsCardNoChecked).Select(c => c.model).ToList();
+            this.View.DialogResult = this.View.cardInfoList.Count > 0;
         }
     }
 }

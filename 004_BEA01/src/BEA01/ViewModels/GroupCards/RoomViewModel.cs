@@ -57,7 +57,7 @@ namespace BEA01.ViewModels.GroupCards
             var cards = new List<CardViewModel>();
             room.Cards.ForEach(card =>
             {
-                cards.Add(new CardViewModel(card));
+                cards.Add(new CardViewModel(this, card));
             });
 
             OnClickRoomNoCommand = new DelegateCommand(OnClickRoomNo);
@@ -67,5 +67,11 @@ namespace BEA01.ViewModels.GroupCards
         {
             SourceCardNo.Where(x => x.model.CardNo != "001").ToList().ForEach(x => x.IsCardNoChecked = IsRoomNoChecked);
         }
+
+
+        /// <summary>
+        /// 组卡界面
+        /// </summary>
+        public GroupCardViewModel viewModel { get; set; }
     }
 }

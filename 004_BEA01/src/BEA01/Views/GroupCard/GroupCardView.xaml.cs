@@ -1,4 +1,5 @@
 using BEA01.Models.GroupCards;
+using BEA01.ViewModels.GroupCards;
 using System.Collections.Generic;
 using System.Windows;
 using System.Windows.Controls;
@@ -60,7 +61,7 @@ namespace BEA01.Views
                 cardList.Add(roomList[i].RoomId);
             }
             
-            this.DataContext = new GroupCardViewModels();
+            this.DataContext = new GroupCardViewModel(this, roomList);
         }
         /// <summary>
         /// CTRL + W 键 退出窗口

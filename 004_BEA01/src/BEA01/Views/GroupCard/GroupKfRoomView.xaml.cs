@@ -1,4 +1,5 @@
 using BEA01.Models.GroupCards;
+using BEA01.ViewModels.GroupKfRoom;
 using MaterialDesignThemes.Wpf;
 using Newtonsoft.Json.Linq;
 using System.Collections.Generic;
@@ -47,7 +48,7 @@ namespace BEA01.Views
                 RoomUids.Add(rooms[i].RoomUid);
                 RoomIds.Add(rooms[i].RoomId);
             }
-            this.DataContext = new GroupKfRoomViewModels(); 
+            this.DataContext = new GroupKfRoomViewModel(this, rooms);
         }
         /// <summary>
         /// CTRL + W 键 退出窗口

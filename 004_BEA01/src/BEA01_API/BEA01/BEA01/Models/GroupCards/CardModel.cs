@@ -60,5 +60,11 @@ namespace BEA01.Models.GroupCards
         /// 是否预留 (离场处理刷新房间卡时)
         /// </summary>
         public String Rv_is_for_spot { get; set; }
+
+
+        /// <summary>
+        /// 手牌类型 (写卡时)
+        /// </summary>
+        public int CardType { get; set; }
     }
 }
