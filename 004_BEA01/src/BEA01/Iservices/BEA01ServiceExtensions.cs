@@ -16,6 +16,24 @@ using Newtonsoft.Json.Linq;
 namespace BEA01.Iservices
 {
     /// <summary>
+    /// 会员密码验证的结果
+    /// </summary>
+    public class VIPPasswordRes
+    {
+        public int ErrCode { get; set; }
+        public string ErrMsg { get; set; }
+        public VIPPasswordData Data { get; set; }
+    }
+
+    public class VIPPasswordData
+    {
+        /// <summary>
+        /// 通过验证的卡
+        /// </summary>
+        public List<string> reservation { get; set; }
+    }
+
+    /// <summary>
     /// 调用方的写法 => IBEA01Service 已声明的成员
     /// </summary>
     public static class BEA01ServiceExtensions
@@ -397,6 +415,69 @@ namespace BEA01.Iservices
                     return new Dictionary<string, object> { { BEA01Service.BEA01Service.Result_Is_OK, false }, { "rtn_msg", ex.Message }, { "input_data", input } };
                 }
             });
+        }
+
+        #endregion
+
+        #region 会员密码 (VIPPasswordViewModel)
+
+        /// <summary>
+        /// 会员卡密码验证 (CheckMemberCardPwd): ErrCode 200 通过, Data.reservation 为该卡; 否则 ErrMsg 为原因
+        /// </summary>
+        public static System.Threading.Tasks.Task<VIPPasswordRes> VIPLookUpReservationAsync(this IBEA01Service service, string cardId, string password, bool isNoCard)
+        {
+            return System.Threading.Tasks.Task.Run(() =>
+            {
+                try
+                {
+                    service.CheckMemberCardPwd(new { cardId, password, isNoCard });
+                    return new VIPPasswordRes { ErrCode = 200, Data = new VIPPasswordData { reservation = new List<string> { cardId } } };
+                }
+                catch (BnException ex)
+                {
+                    return new VIPPasswordRes { ErrCode = 500, ErrMsg = ex.Message };
+                }
+            });
+        }
+
+        /// <summary>
+        /// 记入日志
+        /// </summary>
+        public static void Trace(this IBEA01Service service, string msg)
+        {
+            LogHelper.Info(msg);
+        }
+
+        #endregion
+
+        #region 会员短信验证 (VIPAuthMethodsViewModel, VIPAuthInputViewModel)
+
+        /// <summary>
+        /// 会员卡验证: 无验证码时发送短信 (SendSmsCardVcode), 有验证码时校验 (CheckMemberCardVcode); RetCode "00000" 成功
+        /// </summary>
+        public static authCardResponse authCard(this IBEA01Service service, authCardRequest req)
+        {
+            try
+            {
+                string rawData;
+                if (string.IsNullOrEmpty(req.authcode))
+                {
+                    rawData = JsonConvert.SerializeObject(service.SendSmsCardVcode(new SendSmsVcodeReq { cardId = req.cdno, isNoCard = req.flag }));
+                }
+                else if (service.CheckMemberCardVcode(new CheckMemberVcodeReq { cardId = req.cdno, vcode = req.authcode }))
+                {
+                    rawData = req.authcode;
+                }
+                else
+                {
+                    return new authCardResponse { RetCode = "00001", ErrMsg = "验证码不正确" };
+                }
+                return new authCardResponse { RetCode = "00000", rawData = rawData, Response = new authCardResult { memid = req.cdno } };
+            }
+            catch (BnException ex)
+            {
+                return new authCardResponse { RetCode = "99999", ErrMsg = ex.Message };
+            }
         }
 
         #endregion

@@ -15,7 +15,7 @@ namespace BEA01.Views
         {
             InitializeComponent();
 
-            this.DataContext = new Views.MegerOrder.MegerOrderViewModels(cardList);
+            this.DataContext = new ViewModels.MegerOrder.MegerOrderViewModel(this, cardList);
         }
 
         /// <summary>

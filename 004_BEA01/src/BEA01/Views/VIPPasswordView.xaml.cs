@@ -18,6 +18,7 @@ namespace BEA01.Views
         {
             InitializeComponent();
             this.cardId = cardId;
+            this.DataContext = new BEA01.ViewModels.VIPCardPay.VIPPasswordViewModel(this);
             this.Loaded += VIPPassword_Loaded;
         }
 

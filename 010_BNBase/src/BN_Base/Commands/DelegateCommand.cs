@@ -63,9 +63,20 @@ namespace BN_Base.Commands
         {
         }
 
+        /// <summary>
+        /// 命令是否可用 (为 false 时不能执行)
+        /// </summary>
+        public bool IsActive
+        {
+            get => isActive;
+            set { isActive = value; RaiseCanExecuteChanged(); }
+        }
+
+        private bool isActive = true;
+
         public bool CanExecute(object parameter)
         {
-            return CanExecuteFunc == null || CanExecuteFunc(parameter);
+            return isActive && (CanExecuteFunc == null || CanExecuteFunc(parameter));
         }
 
         public void Execute(object parameter)

@@ -1,4 +1,6 @@
 using BCA01;
+using BEA01.Dto;
+using BEA01.Iservices;
 using BN_Base.Commands;
 using BN_Base.ViewModels;
 using Newtonsoft.Json;
@@ -65,7 +67,7 @@ namespace BEA01.ViewModels.VIPCardPay
         /// </summary>
         private Iservices.IBEA01Service bea01Service
         {
-            get { return this._bea01Service = BEA01.Iservices.Impl.BEA01ServiceImpl.getInstance(); }
+            get { return this._bea01Service = new BEA01.Iservices.BEA01Service.BEA01Service(); }
             set { this._bea01Service = value; }
         }
 

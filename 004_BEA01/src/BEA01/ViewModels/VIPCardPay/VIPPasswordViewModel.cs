@@ -1,4 +1,6 @@
 using BEA01.Iservices;
+using BEA01.Common;
+using BEA01Service = BEA01.Iservices.BEA01Service.BEA01Service;
 using BN_Base.Commands;
 using BN_Base.ViewModels;
 using BN_Utils;
@@ -15,39 +17,39 @@ namespace BEA01.ViewModels.VIPCardPay
 
         public bool IsShowProgress
         {
-            get { return true; }
-            set { }
+            get { return _IsShowProgress; }
+            set { _IsShowProgress = value; }
         }
 
         string _PassWord;
         public string PassWord
         {
-            get { return default(string); }
-            set { }
+            get { return _PassWord; }
+            set { _PassWord = value; }
         }
 
         object _ProgressDialog;
 
         public object ProgressDialog
         {
-            get { return default(object); }
-            set { }
+            get { return _ProgressDialog; }
+            set { _ProgressDialog = value; }
         }
 
         IBEA01Service _bea01Service;
 
         private IBEA01Service bea01Service
         {
-            get { return default(IBEA01Service); }
-            set { }
+            get { return _bea01Service ?? (_bea01Service = new BEA01Service()); }
+            set { _bea01Service = value; }
         }
 
         DelegateCommand _OnSubmitInputCommand;
 
         public DelegateCommand OnSubmitInputCommand
         {
-            get { return default(DelegateCommand); }
-            set { }
+            get { return _OnSubmitInputCommand; }
+            set { _OnSubmitInputCommand = value; }
         }
 
         Views.VIPPasswordView _view;
@@ -57,8 +59,8 @@ namespace BEA01.ViewModels.VIPCardPay
         /// </summary>
         public Views.VIPPasswordView view
         {
-            get { return default(Views.VIPPasswordView); }
-            set { }
+            get { return _view; }
+            set { _view = value; }
         }
 
 
@@ -82,7 +84,7 @@ namespace BEA01.ViewModels.VIPCardPay
                 App.Current.Dispatcher.Invoke(() => ProgressDialog = OverlayLoadingDlg.Show("執行中", App.PreviewFontFamily));
             })).Start();
 
-            var BillRes = await bea01Service.VIPLookUpReservationAsync(bea01Service.DoneBackCard.HandCtrlNoForPrepaidCustomerUi, PassWord, false);
+            var BillRes = await bea01Service.VIPLookUpReservationAsync(view.cardId, PassWord, false);
 
             await App.Current.Dispatcher.InvokeAsync(() =>
             {
@@ -116,10 +118,12 @@ namespace BEA01.ViewModels.VIPCardPay
 
         private void ShowErrMsg(string msg)
         {
+            SnackbarTools.ShowTip(msg, view.vipPasswordSnackeBar);
         }
 
         private void PrepareBillQuery()
         {
+            view.DialogResult = true;
         }
     }
 }
