@@ -4,6 +4,8 @@ using MaterialDesignThemes.Wpf;
 using BEA01.Views;
 using BN_Utils.Utils.HandCard;
 using BEA01.Iservices;
+using BN_Base.Comm;
+using BEA01Service = BEA01.Iservices.BEA01Service.BEA01Service;
 using BN_Base.ViewModels;
 using System.IO.Ports;
 using BN_Base.Utils;
@@ -77,6 +79,16 @@ namespace BEA01.ViewModels.ClearHandCard
         /// </summary>   
         public bool Execute(Dictionary<string, object> parameters)
         {
+            try
+            {
+                bea01Service.ClearHardOrderDeposit(new { cardId = CardId, rfid = parameters.TryGetValue("rfid", out object rfid) ? rfid : null });
+            }
+            catch (BnException ex)
+            {
+                ShowErrMsg(ex.Message);
+                return false;
+            }
+            view.DialogResult = true;
             return true;
         }
 
@@ -100,5 +112,14 @@ namespace BEA01.ViewModels.ClearHandCard
         }
 
         #endregion
+
+
+        /// <summary>
+        /// 关闭界面: 停止读卡
+        /// </summary>
+        public void OnCloseWindow(ClearCardView view)
+        {
+            ActDllHandler.StopReadMode();
+        }
     }
 }

@@ -1,4 +1,5 @@
 using BEA01.ViewModels.BillOperator;
+using BEA01.ViewModels.ClearHandCard;
 using System.Collections.Generic;
 using System.Windows;
 using System.Windows.Input;
@@ -15,6 +16,9 @@ namespace BEA01.Views
         public ClearCardView(string cardId)
         {
             InitializeComponent();
+            DataContext = new ClearCardViewModel(this, cardId);
+            Loaded += (s, e) => BN_Utils.Utils.HandCard.ActDllHandler.SetReadMode((ClearCardViewModel)DataContext);
+            Closed += (s, e) => BN_Utils.Utils.HandCard.ActDllHandler.StopReadMode();
         }
 
         void Window_KeyDown(object sender, KeyEventArgs e)

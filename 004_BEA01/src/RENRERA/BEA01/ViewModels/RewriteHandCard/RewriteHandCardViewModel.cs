@@ -5,6 +5,7 @@ using BN_Base.ViewModels;
 using BN_Base.Commands;
 using BEA01.Views;
 using System.Windows;
+using BN_Utils;
 using BN_Utils.Utils;
 using BEA01.Models;
 using Microsoft.CSharp.RuntimeBinder;

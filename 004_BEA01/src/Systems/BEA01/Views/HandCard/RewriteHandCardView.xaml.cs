@@ -11,6 +11,9 @@ namespace BEA01.Views {
 
         public RewriteHandCardView(Dictionary<string,string> cardList) {
             InitializeComponent();
+            var viewModel = new BEA01.ViewModels.RewriteHandCard.RewriteHandCardViewModel(this, cardList);
+            DataContext = viewModel;
+            Loaded += (d, e) => System.Threading.Tasks.Task.Run(() => BN_Utils.Utils.HandCard.ActDllHandler.Reader?.ReadAndRewriteCard(viewModel, cardList));
 
             rewriteHandCardSnackeBar.Hidden += (d, e) => {
                 Snackbar snack = d as Snackbar;
