@@ -16,6 +16,17 @@ using Newtonsoft.Json.Linq;
 namespace BEA01.Iservices
 {
     /// <summary>
+    /// 优惠券查询的结果
+    /// </summary>
+    public class CouponsResult
+    {
+        public string code { get; set; }
+        public string msg { get; set; }
+        public string detailMsg { get; set; }
+        public List<CouponModel> couponList { get; set; }
+    }
+
+    /// <summary>
     /// 会员密码验证的结果
     /// </summary>
     public class VIPPasswordRes
@@ -478,6 +489,35 @@ namespace BEA01.Iservices
             {
                 return new authCardResponse { RetCode = "99999", ErrMsg = ex.Message };
             }
+        }
+
+        #endregion
+
+        #region 优惠券 (CouponsViewModel)
+
+        /// <summary>
+        /// 可用的优惠券 (GetCoupList): code "200" 成功
+        /// </summary>
+        public static CouponsResult GetCoupons(this IBEA01Service service, object req)
+        {
+            try
+            {
+                return new CouponsResult { code = "200", couponList = service.GetCoupList(req)?.couplist ?? new List<CouponModel>() };
+            }
+            catch (BnException ex)
+            {
+                return new CouponsResult { code = "500", msg = "读取优惠券失败", detailMsg = ex.Message, couponList = new List<CouponModel>() };
+            }
+        }
+
+        /// <summary>
+        /// 按券号或名称查找优惠券 (GetCoupList)
+        /// </summary>
+        public static CouponsResult FuzzyQueryCouponByPluBarcode(this IBEA01Service service, string plu, string tenantId, string compId, string storeCode)
+        {
+            CouponsResult all = service.GetCoupons(new { tenantId, compId, storeCode });
+            all.couponList = all.couponList.Where(c => string.IsNullOrEmpty(plu) || (c.coupno ?? string.Empty).Contains(plu) || (c.coupName ?? string.Empty).Contains(plu)).ToList();
+            return all;
         }
 
         #endregion

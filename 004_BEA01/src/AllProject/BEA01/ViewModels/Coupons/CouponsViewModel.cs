@@ -6,10 +6,12 @@ using System.Collections.ObjectModel;
 using System.Threading.Tasks;
 using BEA01.Models.BillOperatorModel;
 using BEA01.Iservices;
+using BEA01.Common;
+using BEA01Service = BEA01.Iservices.BEA01Service.BEA01Service;
 
 namespace BEA01.ViewModels.Coupons
 {
-    public class CouponsViewModel : BaseViewModel
+    public partial class CouponsViewModel : BaseViewModel
     {
         private ObservableCollection<CouponDetailViewModel> _SourceCoupons = new ObservableCollection<CouponDetailViewModel>();
         public ObservableCollection<CouponDetailViewModel> SourceCoupons
@@ -115,7 +117,7 @@ namespace BEA01.ViewModels.Coupons
         }
         private void Init(string msg = null)
         {
-            bea01Service = new BEA01.Services.BEA01Service();
+            bea01Service = new BEA01Service();
             var reqCoupons = bea01Service.GetCoupons(req);
             if (reqCoupons.code == "200")
             {
@@ -185,6 +187,9 @@ namespace BEA01.ViewModels.Coupons
 
         public void OnClickSubmitFunc(object obj)
         {
+            UpdateSelectedCoupons();
+            view.payRes = new List<CouponDetailViewModel>(SourceSelectedCoupons);
+            view.DialogResult = SourceSelectedCoupons.Count > 0;
         }
 
         public void ShowErrMsg(string msg)
@@ -195,7 +200,7 @@ namespace BEA01.ViewModels.Coupons
                 dialog.type = DialogType.Error;
                 dialog.showType = DialogShowType.Alert;
                 dialog.showCancel = false;
-                DialogResult result = BN_Utils.Dispatcher.DialogDispatcher.showDialog(dialog);
+                DialogResult result = DialogDispatcher.showDialog(dialog);
             });
         }
     }

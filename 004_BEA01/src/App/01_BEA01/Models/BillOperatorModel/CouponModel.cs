@@ -38,5 +38,22 @@ namespace BEA01.Models.BillOperatorModel
         /// </summary>
 
         public  string coupno { get; set; }
+
+
+        // 优惠券界面读取的名字
+        public string couponDesc => this.coupName;
+        public string couponPrice => this.amount;
+        public string CouponName => this.coupName;
+        public string CouponAmount => this.amount;
+
+        /// <summary>
+        /// 券所属的支付方式
+        /// </summary>
+        public string paymethodId { get; set; }
+
+        /// <summary>
+        /// 选用的张数
+        /// </summary>
+        public int CouponNum { get; set; }
     }
 }
