@@ -522,6 +522,51 @@ namespace BEA01.Iservices
 
         #endregion
 
+        #region 电子券 (ECouponsViewModel)
+
+        /// <summary>
+        /// 可用的电子券 (GetECoupList)
+        /// </summary>
+        public static Models.ResLargessInfo GetLargessInfo(this IBEA01Service service, Models.ReqLargessInfo req)
+        {
+            string paymethodId = req.paymethodIds?.FirstOrDefault();
+            var tickets = service.GetECoupList(req)?.ticketlist ?? new List<CouponModel>();
+            return new Models.ResLargessInfo
+            {
+                data = new Models.LargessInfoData
+                {
+                    ecoupons = tickets.Select(t => new Models.ECouponModel
+                    {
+                        barCode = t.coupno,
+                        paymethodId = paymethodId,
+                        amt = double.TryParse(t.amount, out double amt) ? amt : 0,
+                        stageId = t.coupId,
+                        name = t.coupName
+                    }).ToList()
+                }
+            };
+        }
+
+        /// <summary>
+        /// 电子券可用的金额 (GetECoupList 按券号 cardNo): 不可用时为 0
+        /// </summary>
+        public static Models.PayModeAttributeRes GetPayModeAttribute(this IBEA01Service service, Dictionary<string, object> req)
+        {
+            string cardNo = req.TryGetValue("cardNo", out object no) ? no as string : null;
+            CouponModel ticket = (service.GetECoupList(req)?.ticketlist ?? new List<CouponModel>()).FirstOrDefault(t => t.coupno == cardNo);
+            return new Models.PayModeAttributeRes { data = new Models.PayModeAttribute { amount = ticket != null && double.TryParse(ticket.amount, out double amt) ? amt : 0 } };
+        }
+
+        /// <summary>
+        /// 选中一张电子券: 交给接收的界面
+        /// </summary>
+        public static void AnalogListViewSelectedEvent(this IBEA01Service service, Views.PledgeInputControl pledge)
+        {
+            (pledge.thisControl as Views.IPledgeReceiver)?.Receive(pledge);
+        }
+
+        #endregion
+
         #region 扫码支付 (PayingViewModel)
 
         /// <summary>

@@ -1,4 +1,6 @@
 using BEA01.Iservices;
+using BEA01.Common;
+using BEA01Service = BEA01.Iservices.BEA01Service.BEA01Service;
 using BEA01.Models;
 using BEA01.Views;
 using BN_Base;
@@ -19,7 +21,7 @@ using MessageBoxDlg;
 
 namespace BEA01.ViewModels.ECoupons
 {
-    public class ECouponsViewModel : BaseViewModel
+    public partial class ECouponsViewModel : BaseViewModel
     {
         #region 优惠券列表
         private ObservableCollection<ECouponDetailViewModel> _sourceECoupons;
@@ -128,7 +130,7 @@ namespace BEA01.ViewModels.ECoupons
             this._req = req;
             this._paymethodId = paymethodId;
             this.view.tbInput.Focus();
-            this.bea01Service = new BEA01Service(paymethodId, "bea01Service" + paymethodId);
+            this.bea01Service = new BEA01Service();
             List<ECouponDetailViewModel> eCoupons = new List<ECouponDetailViewModel>();
             HashSelectedECoupons = new Dictionary<string, ECouponDetailViewModel>();
             if (req != null)
@@ -150,9 +152,9 @@ namespace BEA01.ViewModels.ECoupons
                         Dictionary<string, object> detail = new Dictionary<string, object>();
                         if(item != null)
                         {
-                            foreach (PropertyInfo propertyInfo in (item as object).GetType().GetProperties())
+                            foreach (Newtonsoft.Json.Linq.JProperty propertyInfo in ((Newtonsoft.Json.Linq.JObject)item).Properties())
                             {
-                                detail.Add(propertyInfo.Name, propertyInfo.GetValue(item, null));
+                                detail.Add(propertyInfo.Name, propertyInfo.Value.ToObject<object>());
                             }
                         }
                         eCoupons.Add(new ECouponDetailViewModel(null, detail));
@@ -312,7 +314,7 @@ namespace BEA01.ViewModels.ECoupons
                             #region 校验优惠券是否可用
                             try
                             {
-                                var testBea01Service = new BEA01Service(c.modle.paymethodId, "bea01Service" + c.modle.paymethodId);
+                                var testBea01Service = new BEA01Service();
                                 var motionData = testBea01Service.GetPayModeAttribute(req);
 
                                 if (motionData.data.amount > 0)

@@ -27,7 +27,7 @@ namespace BEA01.Views
             this.btn_cancel.AddHandler(System.Windows.Controls.Button.ClickEvent, new RoutedEventHandler(this.Window_CanRetrun));
 
             scanner = new BarScannerHook();
-            scanner.onScanFinished += BarScanner_onScanFinished;
+            scanner.OnScaned += BarScanner_onScanFinished;
         }
         #region 键盘、鼠标、退出窗口操作
         private void OnKeyDown(object sender, KeyEventArgs e)

@@ -63,6 +63,7 @@ namespace BEA01.ViewModels.BillOperator
             try
             {
                 List<PayMethodModel> methods = this.bea01Service.GetPaymentMethods(new { }) ?? new List<PayMethodModel>();
+                methods.Where(m => m.id != null).ToList().ForEach(m => BEA01.Model.PAYCODES[m.id] = m.payType);
                 this.SourcePayMethod = new ObservableCollection<PaymethodViewModel>(methods.Select(m => new PaymethodViewModel(this, m)));
             }
             catch (BnException ex)

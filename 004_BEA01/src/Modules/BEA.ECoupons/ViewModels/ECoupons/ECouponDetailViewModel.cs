@@ -5,7 +5,7 @@ using BN_Base.ViewModels;
 
 namespace BEA01.ViewModels.ECoupons
 {
-    public class ECouponDetailViewModel : BaseViewModel
+    public partial class ECouponDetailViewModel : BaseViewModel
     {
         #region 内部变量
 
