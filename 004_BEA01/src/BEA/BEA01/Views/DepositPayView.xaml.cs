@@ -4,6 +4,7 @@ using System.Collections.Generic;
 using System.Windows;
 using System.Windows.Input;
 using BEA01.ViewModels.DepositPay;
+using BN_Utils;
 using BN_Utils.Common;
 
 namespace BEA01.Views
