@@ -36,5 +36,16 @@ namespace BEA01.Dto
 			set { this.payInfoRecordsValue = value; }
 		}
 		#endregion
+
+
+	    /// <summary>
+	    /// 各支付方式的收款 (payInfoRecords)
+	    /// </summary>
+	    public List<PayInfoRecordModel> RecentOrderDataModel => this.payInfoRecords ?? new List<PayInfoRecordModel>();
+
+	    /// <summary>
+	    /// 优惠券的收款 (couponRecords)
+	    /// </summary>
+	    public List<CouponRecordModel> CouponDetailDataModel => this.couponRecords ?? new List<CouponRecordModel>();
 	}
 }

@@ -567,6 +567,26 @@ namespace BEA01.Iservices
 
         #endregion
 
+        #region 收银报表 (CashierReportViewModel)
+
+        /// <summary>
+        /// 期间的收款 (GetPayInfoRecords); 服务端拒绝时为 null
+        /// </summary>
+        public static CashierReport GetCashierReport(this IBEA01Service service, string startDate, string endDate)
+        {
+            try
+            {
+                return service.GetPayInfoRecords(new { startDate, endDate });
+            }
+            catch (BnException ex)
+            {
+                SnackTip(ex.Message);
+                return null;
+            }
+        }
+
+        #endregion
+
         #region 扫码支付 (PayingViewModel)
 
         /// <summary>

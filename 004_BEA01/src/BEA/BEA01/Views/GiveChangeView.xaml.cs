@@ -1,3 +1,4 @@
+using BN_Utils;
 using BN_Utils.Utils;
 using System;
 using System.Timers;

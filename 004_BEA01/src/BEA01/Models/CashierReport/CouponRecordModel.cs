@@ -11,6 +11,12 @@ namespace BEA01.Models.CashierReport
         public string couponCreditCustAmount { get; set; }
         public string couponTotalPayAmount { get; set; }
         public string couponTotalRealAmount { get; set; }
+
+
+        /// <summary>
+        /// 所属的收款 (按支付方式)
+        /// </summary>
+        public string SaleBillID => this.payType;
     }
     public  class PayInfoRecordModel
     {
@@ -23,6 +29,12 @@ namespace BEA01.Models.CashierReport
         public double creditCustAmount { get; set; }
         public double totalPayAmount { get; set; }
         public double totalRealPayAmount { get; set; }
+
+
+        /// <summary>
+        /// 收款的键 (支付方式)
+        /// </summary>
+        public string SaleBillID => this.payType;
     }
     public  class PayTotalModel
     {

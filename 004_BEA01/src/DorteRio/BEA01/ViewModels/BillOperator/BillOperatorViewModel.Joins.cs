@@ -127,6 +127,10 @@ namespace BEA01.ViewModels.BillOperator
                 amount = received.ToString()
             });
             this.operatorView.EventAggregator.GetEvent<PaymentChangedChangedEventHandler>().Publish(new PaymentChangedEventModel { IsAdd = true, PayModel = pay });
+            if (received > unpaid)
+            {
+                new GiveChangeView(pay.Balance - pay.Total) { Owner = Window.GetWindow(this.operatorView) }.ShowDialog();
+            }
             return pay;
         }
 

@@ -11,7 +11,7 @@ using System.Text;
 
 namespace BEA01.ViewModels.CashierReport
 {
-    public class CashierReportViewModel : BaseViewModel
+    public partial class CashierReportViewModel : BaseViewModel
     {
         #region 编程
 
