@@ -587,6 +587,37 @@ namespace BEA01.Iservices
 
         #endregion
 
+        #region 线上支付异常 (ExceptPayTransactionViewModel)
+
+        /// <summary>
+        /// 有操作时处理该异常 (RefundOnlinePayment), 否则查询下拉项与记录 (GetOnlinePaymentList); StatuCode "0" 成功
+        /// </summary>
+        public static ViewModels.ExceptPayTransaction.ExcpetPayTransactionResDto ExceptPayTransactionInfo(this IBEA01Service service, ViewModels.ExceptPayTransaction.ExcpetPayTransactionReqDto req)
+        {
+            var res = new ViewModels.ExceptPayTransaction.ExcpetPayTransactionResDto { StatuCode = "0" };
+            try
+            {
+                if (!string.IsNullOrEmpty(req.transactionOperation))
+                {
+                    service.RefundOnlinePayment(req);
+                    return res;
+                }
+                ExcpetPayRes list = service.GetOnlinePaymentList(req);
+                res.PayTypeList = list?.payTypeList ?? res.PayTypeList;
+                res.PayStatusList = list?.statusList ?? res.PayStatusList;
+                res.OpTypeList = list?.opTypeList ?? res.OpTypeList;
+                res.OnlinePaymentList = list?.onlinePaymentList ?? res.OnlinePaymentList;
+            }
+            catch (BnException ex)
+            {
+                res.StatuCode = "1";
+                res.Message = ex.Message;
+            }
+            return res;
+        }
+
+        #endregion
+
         #region 扫码支付 (PayingViewModel)
 
         /// <summary>

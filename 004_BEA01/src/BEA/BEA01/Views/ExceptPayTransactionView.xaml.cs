@@ -1,6 +1,7 @@
 using System.Windows;
 using System.Windows.Input;
 using MaterialDesignThemes.Wpf;
+using BEA01.ViewModels.ExceptPayTransaction;
 
 namespace BEA01.Views
 {

@@ -1,5 +1,6 @@
 using BEA01.Dto;
 using BEA01.Iservices;
+using BEA01Service = BEA01.Iservices.BEA01Service.BEA01Service;
 using BEA01.Models.ExceptPayTransaction;
 using BEA01.Views;
 using BN_Base.Commands;
@@ -16,7 +17,7 @@ namespace BEA01.ViewModels.ExceptPayTransaction
    /// <summary>
    /// ExceptPayTransactionViewModel
    /// </summary>
-   public class ExceptPayTransactionViewModel : BaseViewModel
+   public partial class ExceptPayTransactionViewModel : BaseViewModel
    {
       #region property
 
@@ -148,6 +149,8 @@ namespace BEA01.ViewModels.ExceptPayTransaction
 
          this.bea01Service = new BEA01Service();
          this.view = view;
+         this.InitData();
+         this.LoadOnlinePayments();
 
       }
       #endregion
@@ -273,6 +276,16 @@ namespace BEA01.ViewModels.ExceptPayTransaction
       /// <param name="id"></param>
       public void RefundOnlinePayment(string id)
       {
+         try
+         {
+            bea01Service.RefundOnlinePayment(new { id });
+            ShowErrMsg("退款成功！");
+         }
+         catch (BN_Base.Comm.BnException ex)
+         {
+            ShowErrMsg(ex.Message);
+         }
+         LoadOnlinePayments();
       }
 
       /// <summary>
@@ -281,6 +294,7 @@ namespace BEA01.ViewModels.ExceptPayTransaction
       /// <param name="id"></param>
       public void UpdateOnlinePayInfo(string id)
       {
+         LoadOnlinePayments();
       }
 
       /// <summary>

@@ -53,6 +53,10 @@ namespace BEA01.ViewModels.ExceptPayTransaction
 
       private async void OnClickRightMouseMenu(object d)
       {
+         if (FuncCode == Resources.ExceptPayTransactionResource.loginPopKey1)
+            viewModel.viewModel.RefundOnlinePayment(viewModel.model.id);
+         else
+            viewModel.viewModel.UpdateOnlinePayInfo(viewModel.model.id);
       }
 
       #endregion

@@ -21,5 +21,26 @@ namespace BEA01.Models.ExceptPayTransaction
         /// 标签类型
         /// </summary>
         public string type { get; set; }
+
+
+        public PayStatusModel()
+        {
+        }
+
+        public PayStatusModel(string text, string value)
+        {
+            this.vals = text;
+            this.code = value;
+        }
+
+        /// <summary>
+        /// 名称
+        /// </summary>
+        public string name => this.vals;
+
+        /// <summary>
+        /// 代码
+        /// </summary>
+        public string val => this.code;
     }
 }

@@ -13,5 +13,26 @@ namespace BEA01.Models.ExceptPayTransaction
         /// 标签值
         /// </summary>
         public string vals { get; set; }
+
+
+        public PayTypeModel()
+        {
+        }
+
+        public PayTypeModel(string text, string value)
+        {
+            this.vals = text;
+            this.code = value;
+        }
+
+        /// <summary>
+        /// 名称
+        /// </summary>
+        public string name => this.vals;
+
+        /// <summary>
+        /// 代码
+        /// </summary>
+        public string val => this.code;
     }
 }
