@@ -618,6 +618,43 @@ namespace BEA01.Iservices
 
         #endregion
 
+        #region 停车票 (ParkingTicketViewModel)
+
+        /// <summary>
+        /// 订单的停车票票面 (GetParkingTicketMode)
+        /// </summary>
+        public static IList<Models.ParkingTicket.InvoiceDetailModel> GetInvoiceDetailListByOrderNo(this IBEA01Service service, string orderNo)
+        {
+            return (service.GetParkingTicketMode(new { orderNo })?.printModes ?? new List<BN_Base.Dto.ParkingTicketPrint>())
+                .Select(p => new Models.ParkingTicket.InvoiceDetailModel { printModeId = p.printModeId, modeName = p.modeName, orderNo = p.orderNo, printNum = p.printNum }).ToList();
+        }
+
+        /// <summary>
+        /// 订单已打的停车票张数 (GetParkingTicketMode)
+        /// </summary>
+        public static Models.ParkingTicket.CashierDispModel GetCashierDisplayViewByOrderNo(this IBEA01Service service, string orderNo)
+        {
+            return new Models.ParkingTicket.CashierDispModel { orderNo = orderNo, orderTotalPrintNum = service.GetParkingTicketMode(new { orderNo })?.orderTotalPrintNum ?? 0 };
+        }
+
+        /// <summary>
+        /// 票面上的公司名 (设定 CompanyName)
+        /// </summary>
+        public static Models.ParkingTicket.MemberDirectiveModel MemberDirectiveInfo(this IBEA01Service service)
+        {
+            return new Models.ParkingTicket.MemberDirectiveModel { CompanyName = System.Configuration.ConfigurationManager.AppSettings["CompanyName"] };
+        }
+
+        /// <summary>
+        /// 打印机 (打印设定中该票的打印机)
+        /// </summary>
+        public static string GetPrintPort(this IBEA01Service service, Dictionary<string, string> printConfig, string printName, string printTypeName)
+        {
+            return printConfig != null && printConfig.TryGetValue(printName, out string port) ? port : null;
+        }
+
+        #endregion
+
         #region 扫码支付 (PayingViewModel)
 
         /// <summary>

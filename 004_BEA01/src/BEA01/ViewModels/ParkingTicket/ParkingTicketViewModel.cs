@@ -1,4 +1,5 @@
 using BEA01.Iservices;
+using BEA01.Models.ParkingTicket;
 using BEA01.Views;
 using BN_Base.Commands;
 using BN_Base.ViewModels;
@@ -34,7 +35,7 @@ namespace BEA01.ViewModels.ParkingTicket
             this.view = view;
             this.OrderId = orderId;
             this.OrderNo = orderNo;
-            this.bea01Service = ServiceLocator.Current.GetInstance<IBEA01Service>();
+            this.bea01Service = new BEA01.Iservices.BEA01Service.BEA01Service();
             
             this.PrintNum = 1;
         }
