@@ -655,6 +655,26 @@ namespace BEA01.Iservices
 
         #endregion
 
+        #region 员工查询 (StaffSearchViewModel)
+
+        /// <summary>
+        /// 按关键字查员工 (GetStaffList)
+        /// </summary>
+        public static List<StaffSearchModel> SearchStaffList(this IBEA01Service service, string keyword, string staffType, string areaId)
+        {
+            try
+            {
+                return service.GetStaffList(new { keyword, staffType, areaId })?.stafflist ?? new List<StaffSearchModel>();
+            }
+            catch (BnException ex)
+            {
+                LogHelper.Error("查询员工", ex);
+                return new List<StaffSearchModel>();
+            }
+        }
+
+        #endregion
+
         #region 扫码支付 (PayingViewModel)
 
         /// <summary>

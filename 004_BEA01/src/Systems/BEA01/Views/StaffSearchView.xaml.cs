@@ -20,6 +20,7 @@ namespace BEA01.Views {
 
         public StaffSearchView(string title) {
             InitializeComponent();
+            DataContext = new BCA01.ViewModels.SearchStaff.StaffSearchViewModel(this, title);
 
             //以最小化再啟開啟時設為最上方 
             this.Activated += (d, e) => {

@@ -25,5 +25,9 @@ namespace BEA01.Models.BillOperatorModel
             get { return _staffName; }
             set { _staffName = value; }
         }
+
+
+        public string StaffNo => this.staffNo;
+        public string StaffName => this.staffName;
     }
 }

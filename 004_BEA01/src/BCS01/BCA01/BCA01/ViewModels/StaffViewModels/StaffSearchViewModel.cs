@@ -5,12 +5,13 @@ using System.Linq;
 using System.Windows.Controls;
 using BEA01.Views;
 using BEA01.Iservices;
+using BEA01Service = BEA01.Iservices.BEA01Service.BEA01Service;
 using BEA01;
 using BEA01.Models.BillOperatorModel;
 
 namespace BCA01.ViewModels.SearchStaff
 {
-    public class StaffSearchViewModel : BaseViewModel
+    public partial class StaffSearchViewModel : BaseViewModel
     {
         private ObservableCollection<StaffViewModel> _sourceStaff;           //员工数据集合
         private string title;                                                //窗口标题
