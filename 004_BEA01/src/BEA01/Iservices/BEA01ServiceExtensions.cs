@@ -675,6 +675,59 @@ namespace BEA01.Iservices
 
         #endregion
 
+        #region 取消转账 (ReTransferViewModel)
+
+        /// <summary>
+        /// 手牌的转账记录 (GetTransOrderList), 按手牌分组为 JSON: HandNo, HandId, SellAmount, SourceBillItem (model 为项目)
+        /// </summary>
+        public static System.Threading.Tasks.Task<T> GetReTransferInfo<T>(this IBEA01Service service, string cardNo) where T : class
+        {
+            return System.Threading.Tasks.Task.Run(() =>
+            {
+                try
+                {
+                    var items = service.GetTransOrderList(new { cardNo })?.itemlist ?? new List<OrderItemModel>();
+                    var bills = items.GroupBy(i => i.cardNo).Select(g => new
+                    {
+                        HandNo = g.Key,
+                        HandId = g.First().cardId,
+                        RoomId = g.First().roomId,
+                        RoomUid = g.First().roomUid,
+                        SellAmount = g.Sum(i => i.amount),
+                        SourceBillItem = g.Select(i => new { model = i })
+                    });
+                    return JsonConvert.SerializeObject(bills) as T;
+                }
+                catch (BnException ex)
+                {
+                    LogHelper.Error("转账记录", ex);
+                    return null;
+                }
+            });
+        }
+
+        /// <summary>
+        /// 取消转账 (CancelTransAct); 服务端拒绝时为 null
+        /// </summary>
+        public static System.Threading.Tasks.Task<object> saveApply(this IBEA01Service service, Dictionary<string, object> apply)
+        {
+            return System.Threading.Tasks.Task.Run(() =>
+            {
+                try
+                {
+                    service.CancelTransAct(apply);
+                    return (object)apply;
+                }
+                catch (BnException ex)
+                {
+                    LogHelper.Error("取消转账", ex);
+                    return null;
+                }
+            });
+        }
+
+        #endregion
+
         #region 扫码支付 (PayingViewModel)
 
         /// <summary>

@@ -7,7 +7,7 @@ using System.Windows;
 
 namespace BEA01.ViewModels.ReTransfer
 {
-    public class CardItemDetailViewModel : BaseViewModel
+    public partial class CardItemDetailViewModel : BaseViewModel
     {
         /// <summary>
         /// 分单单品详情

@@ -168,6 +168,7 @@ namespace BEA01.ViewModels.ReTransfer
         public ReTransferViewModel(ReTransferView view)
         {
             this.view = view;
+            this.bea01Service = new BEA01.Iservices.BEA01Service.BEA01Service();
             InitControls();
         }
 
@@ -217,7 +218,7 @@ namespace BEA01.ViewModels.ReTransfer
                 }
                 var tmpData = new Dictionary<string, object>()
                 {
-                    { Function01.ReTransferApply.OrderId, "此处写个ID" },
+                    { Function01.ReTransferApply.OrderId, this.SourceHandBill.FirstOrDefault(b => b.IsCardChecked)?.HandId },
                     { Function01.ReTransferApply.OrderType,  GloConst.ClientConfig.OrderType},
                     { Function01.ReTransferApply.ReTransferReasonContent,  null},
                 };

@@ -8,7 +8,7 @@ using BN_Base.ViewModels;
 
 namespace BEA01.ViewModels.ReTransfer
 {
-    public class CardBillDetaiViewModel : BaseViewModel
+    public partial class CardBillDetaiViewModel : BaseViewModel
     {
         #region SourceBillItem计费卡项
         ObservableCollection<CardItemDetailViewModel> _SourceBillItem;
