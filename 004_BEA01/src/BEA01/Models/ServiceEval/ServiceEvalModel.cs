@@ -14,5 +14,11 @@ namespace BEA01.Models.ServiceEval
             get;
             set;
         }
+
+
+        /// <summary>
+        /// 评价人
+        /// </summary>
+        public string EmployeeName { get; set; }
     }
 }
