@@ -6,7 +6,7 @@ using MessageBoxDlg.Dlg;
 
 namespace BEA01.ViewModels.SingleItemDisc
 {
-    public class SingleItemDiscViewModel : BaseViewModel
+    public partial class SingleItemDiscViewModel : BaseViewModel
     {
         #region Models
 
@@ -104,6 +104,7 @@ namespace BEA01.ViewModels.SingleItemDisc
 
         public SingleItemDiscViewModel(SingleItemDiscView discView)
         {
+            this.discView = discView;
             this.OnClickSubCommand = new DelegateCommand(OnClickSub);
             this.OnClickPlusCommand = new DelegateCommand(OnClickPlus);
             this.OnClickSubmitCommand = new DelegateCommand(OnClickSubmit);
@@ -115,14 +116,48 @@ namespace BEA01.ViewModels.SingleItemDisc
 
         private void OnClickSub(dynamic d)
         {
+            if (DiscNum > 0)
+            {
+                DiscNum--;
+            }
         }
 
         private void OnClickPlus(dynamic d)
         {
+            DiscNum++;
         }
 
         private void OnClickSubmit(dynamic d)
         {
+            var item = orderItemModel as BillOperator.ItemDetailViewModel;
+            if (item == null)
+            {
+                ShowErrMsg("请先选择项目");
+                return;
+            }
+            double disc = SingleItemDiscRule.Discount(item.orderItemModel.amount, Ssje, DiscountCode, DiscNum);
+            if (disc <= 0 || disc > item.orderItemModel.amount)
+            {
+                ShowErrMsg("优惠金额须大于 0 且不大于项目金额");
+                return;
+            }
+            var discModel = new Models.BillOperatorModel.DiscModel
+            {
+                discType = 1,
+                discName = "单项优惠",
+                postion = 0,
+                orderId = item.orderItemModel.orderId,
+                itemId = item.orderItemModel.itemId,
+                itemName = item.orderItemModel.itemName,
+                cardNo = item.orderItemModel.cardNo,
+                cardId = item.orderItemModel.cardId,
+                amount = item.orderItemModel.amount,
+                discAmt = disc,
+                discAmount = disc
+            };
+            item.viewModel?.SourceDisc?.Add(new BillOperator.DiscViewModel(discModel));
+            discView.res = discModel;
+            discView.Close();
         }
 
         public void SingleItemDisc()

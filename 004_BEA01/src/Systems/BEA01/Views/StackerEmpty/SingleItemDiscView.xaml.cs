@@ -24,6 +24,8 @@ namespace BEA01.Views {
             InitializeComponent();
             this.req = req;
             this.model = model;
+            this.res = new BE200101_Response();
+            this.DataContext = new BEA01.ViewModels.SingleItemDisc.SingleItemDiscViewModel(this) { orderItemModel = req };
 
             singleItemDiscSnackeBar.Hidden += (d, e) => {
                 Snackbar snack = d as Snackbar;
