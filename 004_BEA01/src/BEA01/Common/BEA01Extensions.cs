@@ -48,6 +48,15 @@ namespace BEA01.Common
         }
 
         /// <summary>
+        /// 数值 (不是数时为 0)
+        /// </summary>
+        public static decimal ToDecimal(this object value)
+        {
+            decimal result;
+            return value != null && decimal.TryParse(value.ToString(), out result) ? result : 0m;
+        }
+
+        /// <summary>
         /// 是否为空串
         /// </summary>
         public static bool IsEmpty(this string str)

@@ -1,6 +1,7 @@
 using System;
 using System.Collections.Generic;
 using System.Linq;
+using BEA01.Common;
 using BEA01.Dto;
 using BEA01.Dto.request;
 using BEA01.Models.BillOperatorModel;
@@ -24,6 +25,21 @@ namespace BEA01.Iservices
         public string msg { get; set; }
         public string detailMsg { get; set; }
         public List<CouponModel> couponList { get; set; }
+    }
+
+    /// <summary>
+    /// 会员卡券使用的结果: Data 放入选用的券与合计
+    /// </summary>
+    public class ImpGoodsPayDiscountResult
+    {
+        public bool IsMatch { get; set; }
+        public string Message { get; set; }
+        public Dictionary<string, object> Data { get; } = new Dictionary<string, object>();
+
+        public void SetData(string key, object value)
+        {
+            this.Data[key] = value;
+        }
     }
 
     /// <summary>
@@ -736,6 +752,67 @@ namespace BEA01.Iservices
         public static object IFTradeRequest(this IBEA01Service service, object req)
         {
             return service.GetOnlinePayInfo(req);
+        }
+
+        #endregion
+
+        #region 会员卡支付 (CreditReturn.VIPCardPayViewModel, VIPCardCouponViewModel)
+
+        /// <summary>
+        /// 会员卡列表 (GetVIPCardList) 的字典形式: code "0" 成功 (否则 message), response 为 JSON {cardList, note}
+        /// </summary>
+        public static Dictionary<string, object> getVIPCardList(this IBEA01Service service, Dictionary<string, object> req)
+        {
+            try
+            {
+                List<VIPCardInfo> cards = service.GetVIPCardList(req)?.cardlist ?? new List<VIPCardInfo>();
+                var cardList = cards.Select(c => new Dictionary<string, object>
+                {
+                    { "cardNo", c.cardId }, { "cardUid", req.TryGetString("cardUid") }, { "qrID", c.cardId },
+                    { "memberName", c.memberName }, { "mobile", c.phone }, { "PositionName", null },
+                    { "isMain", "1" }, { "memberFlag", "1" }, { "memberCreditFlag", "0" }, { "phoneVerifyFlag", "1" },
+                    { "holdBillBatchFlag", "0" }, { "linkRelation", "1" }, { "linkRelationCn", "本人" }, { "unpaidOrderFlag", "1" },
+                    { "dailyConsumeLimit", "1" }, { "basicCreditDays", "0" },
+                    { "monthaccapresent", "0" }, { "monthamt", "0" }, { "monthcapamt", "0" }, { "monthAmt", "0" }, { "dailyAmt", "0" },
+                    { "creditLimit", "0" }, { "creditBalance", "0" }, { "overdueBalance", c.amount < 0 ? (-c.amount).ToString() : "0" },
+                    { "cardBalance", Math.Max(c.amount, 0).ToString() }, { "cardBalance2", "0" }, { "cardBalance3", "0" },
+                    { "cardBalance4", "0" }, { "cardBalance5", "0" }, { "freebalance", "0" }, { "temporaryFreeBalance", "0" }
+                }).ToList();
+                string response = JsonConvert.SerializeObject(new { cardList, note = cardList.Count == 0 ? "会员卡信息不存在" : string.Empty });
+                return new Dictionary<string, object> { { "code", "0" }, { "message", string.Empty }, { "response", response } };
+            }
+            catch (BnException ex)
+            {
+                return new Dictionary<string, object> { { "code", "1" }, { "message", ex.Message } };
+            }
+        }
+
+        /// <summary>
+        /// 会员卡的待付清算款 (GetVIPCardList): 余额为负的卡, totalAmt 为欠款
+        /// </summary>
+        public static Dictionary<string, object> VIPAccountingQuery(this IBEA01Service service, Dictionary<string, object> req)
+        {
+            List<VIPCardInfo> cards = service.GetVIPCardList(req)?.cardlist ?? new List<VIPCardInfo>();
+            var owed = cards.Where(c => c.amount < 0).Select(c => new Dictionary<string, object> { { "totalAmt", (-c.amount).ToString("0.00") } }).ToList();
+            return new Dictionary<string, object> { { "response", JsonConvert.SerializeObject(owed) } };
+        }
+
+        /// <summary>
+        /// 会员卡券的使用 (GetCoupList): 选用的券 (list 中的 FCouponID) 都在可用优惠券中时 IsMatch
+        /// </summary>
+        public static ImpGoodsPayDiscountResult GetImpGoodsPayDiscount(this IBEA01Service service, Dictionary<string, object> req)
+        {
+            try
+            {
+                List<CouponModel> usable = service.GetCoupList(req)?.couplist ?? new List<CouponModel>();
+                var chosen = JsonConvert.DeserializeObject<List<Dictionary<string, object>>>(req.TryGetString("list")) ?? new List<Dictionary<string, object>>();
+                string missing = chosen.Select(c => c["FCouponID"]?.ToString()).FirstOrDefault(id => !usable.Any(u => u.coupId == id));
+                return new ImpGoodsPayDiscountResult { IsMatch = missing == null, Message = missing == null ? string.Empty : "优惠券" + missing + "不可用" };
+            }
+            catch (BnException ex)
+            {
+                return new ImpGoodsPayDiscountResult { Message = ex.Message };
+            }
         }
 
         #endregion

@@ -7,7 +7,7 @@ using System.Windows;
 
 namespace BEA01.ViewModels.VIPCardPay
 {
-    public class MouseRightMenuViewModel : BaseViewModel
+    public partial class MouseRightMenuViewModel : BaseViewModel
     {
         #region Fields
 

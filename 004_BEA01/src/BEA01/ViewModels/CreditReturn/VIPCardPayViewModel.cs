@@ -1,3 +1,5 @@
+using BEA01.Common;
+using BEA01.Models;
 using BCA01.Views;
 using BEA01.Iservices;
 using BEA01.Views;
@@ -18,7 +20,7 @@ namespace BEA01.ViewModels.CreditReturn
     /// <summary>
     /// 会员清算支付预览页VM
     /// </summary>
-    public class VIPCardPayViewModel : BaseViewModel, IMemberCardExecute
+    public partial class VIPCardPayViewModel : BaseViewModel, IMemberCardExecute
     {
         private ObservableCollection<VIPCardViewModel> sourceVipCard;
         /// <summary>
@@ -228,7 +230,7 @@ namespace BEA01.ViewModels.CreditReturn
             set { cardPayView = value; }
         }
 
-        private IBEA01Service service = Common.Global.BEA01Service;
+        private IBEA01Service service = new BEA01.Iservices.BEA01Service.BEA01Service();
         /// <summary>
         /// BEA01操作服务接口
         /// </summary>
@@ -299,6 +301,7 @@ namespace BEA01.ViewModels.CreditReturn
             this.req = req;
             this.payModel = payModel;
             this.parentViewModel = parentViewModel;
+            this.JoinCommands();
             StartReadingCard();
         }
 
@@ -496,8 +499,8 @@ namespace BEA01.ViewModels.CreditReturn
                     }
                     this.VipInfo = this.SourceVipCard[0];
                     this.IsShowItemCount = "Visible";
-                    this.VipInfo.cardBalanceTotal = (this.VipInfo.cardBalance + this.VipInfo.cardBalance2 + this.VipInfo.cardBalance3).ToString();
-                    this.VipInfo.cardBalance4Total = (this.VipInfo.cardBalance4 + this.VipInfo.cardBalance5 + this.VipInfo.freebalance + this.VipInfo.temporaryFreeBalance).ToString();
+                    this.VipInfo.cardBalanceTotal = (this.VipInfo.cardBalance.AsToDouble() + this.VipInfo.cardBalance2.AsToDouble() + this.VipInfo.cardBalance3.AsToDouble()).ToString();
+                    this.VipInfo.cardBalance4Total = (this.VipInfo.cardBalance4.AsToDouble() + this.VipInfo.cardBalance5.AsToDouble() + this.VipInfo.freebalance.AsToDouble() + this.VipInfo.temporaryFreeBalance.AsToDouble()).ToString();
                 }
                 if (this.req.ContainsKey("receivingGoodsProjectBaseObject"))
                 {

@@ -1,6 +1,7 @@
 using BCA01;
 using BEA01.Dto;
 using BEA01.Iservices;
+using BEA01.ViewModels.CreditReturn;
 using BN_Base.Commands;
 using BN_Base.ViewModels;
 using System;

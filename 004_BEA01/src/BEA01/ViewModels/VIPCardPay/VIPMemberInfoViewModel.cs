@@ -24,31 +24,28 @@ namespace BEA01.ViewModels.VIPCardPay
     }
 
     /// <summary>
-    /// 会员验证窗口的去向: 验证通过后关闭验证窗口 (确定)
+    /// 会员验证窗口的去向: 短信发出后输入验证码, 验证通过后记下认证并关闭验证窗口
     /// </summary>
     public class PageNavigator
     {
         public static PageNavigator Instance { get; } = new PageNavigator();
 
         /// <summary>
-        /// 回到会员卡列表
+        /// 短信已发出: 输入验证码
         /// </summary>
         public void toCardListPage()
         {
-            this.CloseAuthWindows();
+            Window methods = Application.Current.Windows.OfType<VIPAuthMethodsView>().LastOrDefault();
+            new VIPAuthInputView { Owner = methods }.ShowDialog();
         }
 
         /// <summary>
-        /// 回到会员支付
+        /// 验证通过: 回到会员支付
         /// </summary>
         public void toMainPageFromVIP()
         {
-            this.CloseAuthWindows();
-        }
-
-        private void CloseAuthWindows()
-        {
-            foreach (Window w in Application.Current.Windows.OfType<Window>().Where(w => w is VIPAuthInputView || w is VIPAuthMethodsView).ToList())
+            CreditReturn.VIPCardPayViewModel.instance?.Authenticated();
+            foreach (Window w in Application.Current.Windows.OfType<Window>().Where(w => w is VIPAuthInputView || w is VIPAuthMethodsView).Reverse().ToList())
             {
                 w.DialogResult = true;
             }

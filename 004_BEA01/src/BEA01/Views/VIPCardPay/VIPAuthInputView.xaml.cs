@@ -13,5 +13,13 @@ namespace BEA01.Views
             InitializeComponent();
             this.DataContext = new VIPAuthInputViewModel(this);
         }
+
+        /// <summary>
+        /// 放弃输入验证码
+        /// </summary>
+        public void OnCancelCaptcha()
+        {
+            this.DialogResult = false;
+        }
     }
 }

@@ -1,5 +1,3 @@
-using System.Windows;
-
 namespace BEA01.Models.BillOperatorModel
 {
     /// <summary>
@@ -26,5 +24,15 @@ namespace BEA01.Models.BillOperatorModel
         /// 优惠券总数量
         /// </summary>
         public int count { get; set; }
+
+        /// <summary>
+        /// 券号 (使用券时的名字)
+        /// </summary>
+        public string FCouponID => this.coupId;
+
+        /// <summary>
+        /// 每张券的金额 (打开卡券窗口时由可用优惠券填入)
+        /// </summary>
+        public decimal FMoney { get; set; }
     }
 }

@@ -82,5 +82,27 @@ namespace BEA01.Models.BillOperatorModel
         /// 卡内优惠券信息
         /// </summary>
         public List<VIPCardCouponModel> couponInfos { get; set; }
+
+
+        // 会员卡界面读取的名字
+        public string MEMBERCARDNO => this.cardId;
+        public string MemberRecId => this.cardId;
+        public string MEMBERFIRSTNAME => this.memberName ?? string.Empty;
+        public string MEMBERTEL => this.phone;
+        public string MEMBERTYPE => this.cardName;
+        public string MEMBERCARDREMARK => this.remark;
+        public string MEMBERCARDSTATUS => this.cardStatus.ToString("00");
+        public double? MEMBERBALANCE => this.amount;
+        public List<VIPItemCountModel> ItemCounts => this.items ?? new List<VIPItemCountModel>();
+
+        /// <summary>
+        /// 所属门店
+        /// </summary>
+        public string STORENAME { get; set; }
+
+        /// <summary>
+        /// 消费次数
+        /// </summary>
+        public string MEMBERFREQNUM { get; set; }
     }
 }

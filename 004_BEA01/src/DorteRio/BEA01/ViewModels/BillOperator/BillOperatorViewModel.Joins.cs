@@ -13,6 +13,8 @@ using BEA01.Views.CreditReturn;
 using BN_Base.Comm;
 using BN_Base.Commands;
 using BN_Utils.Helpers;
+using BEA01.Common;
+using Newtonsoft.Json;
 
 namespace BEA01.ViewModels.BillOperator
 {
@@ -98,10 +100,7 @@ namespace BEA01.ViewModels.BillOperator
             }
             if (m.isCardValid == "1")
             {
-                var req = new Dictionary<string, object> { { "cardNo", this.SourceHandBill[0].CardNoShow }, { "unpaidAmount", unpaid } };
-                this.VipPayDlg = new VIPCardPayView(m, req, this) { Owner = Window.GetWindow(this.operatorView) };
-                this.VipPayDlg.ShowDialog();
-                this.VipPayDlg = null;
+                this.OpenVIPCardPay(m, unpaid);
                 return;
             }
             var input = new InputPayAmountView(m, unpaid) { Owner = Window.GetWindow(this.operatorView) };
@@ -114,9 +113,74 @@ namespace BEA01.ViewModels.BillOperator
         }
 
         /// <summary>
+        /// 会员卡支付: 读卡或输入卡号, 验证后以卡内余额付款 (不多于未付), 再可选用卡内优惠券
+        /// </summary>
+        public void OpenVIPCardPay(PayMethodModel m, double unpaid)
+        {
+            var empty = new List<Dictionary<string, object>>();
+            var req = new Dictionary<string, object>
+            {
+                { "originalHisslip", this.SourceHandBill[0].CardNoShow }, { "isNewUser", "0" }, { "payModel", m.payType }, { "payModelTradeCode", m.payType },
+                { "settlementData", empty }, { "receivingGoodsProjectBaseObject", empty }, { "shopDetail", empty }
+            };
+            this.VipPayDlg = new VIPCardPayView(m, req, this) { Owner = Window.GetWindow(this.operatorView) };
+            var vip = (CreditReturn.VIPCardPayViewModel)this.VipPayDlg.DataContext;
+            vip.InputPayMoney = unpaid.ToString("0.00");
+            vip.CompletedWithCallback += json =>
+            {
+                var res = JsonConvert.DeserializeObject<Dictionary<string, object>>(json);
+                if (!res.ContainsKey("associationflag"))
+                {
+                    string error = CreditReturn.VIPCardPayRule.Check(vip.InputPayMoney, vip.VipInfo?.cardBalance, unpaid, out double money);
+                    if (error != null)
+                    {
+                        this.ShowErrMsg(error);
+                        return;
+                    }
+                    this.AddPay(m, money, unpaid, vip.CardId);
+                    this.OpenVIPCardCoupons(vip.CardId);
+                }
+                this.VipPayDlg?.Close();
+            };
+            this.VipPayDlg.ShowDialog();
+            this.VipPayDlg = null;
+        }
+
+        /// <summary>
+        /// 会员卡内的优惠券: 选用后合计金额作为优惠加入
+        /// </summary>
+        public void OpenVIPCardCoupons(string cardNo)
+        {
+            try
+            {
+                List<VIPCardCouponModel> coupons = this.bea01Service.GetVIPCardList(new { cardNo })?.cardlist?.FirstOrDefault()?.couponInfos;
+                if (coupons == null || coupons.Count == 0)
+                {
+                    return;
+                }
+                List<CouponModel> usable = this.bea01Service.GetCoupList(new { cardNo })?.couplist ?? new List<CouponModel>();
+                coupons.ForEach(c => c.FMoney = (usable.FirstOrDefault(u => u.coupId == c.coupId)?.amount).ToDecimal());
+                Common.Session.Set("VIPCouponInfo", null);
+                Common.Session.Set("DuePayMoney", (decimal)this.UnpaidAmount);
+                Common.Session.Set("CashName", Common.Global.UserName);
+                new VIPCardCouponView(coupons, new Dictionary<string, object> { { "cardNo", cardNo }, { "Price", 1 } }) { Owner = Window.GetWindow(this.operatorView) }.ShowDialog();
+                var used = Common.Session.Get<ImpGoodsPayDiscountResult>("VIPCouponInfo");
+                if (used != null)
+                {
+                    double total = (double)used.Data["TotalMoney"].ToDecimal();
+                    this.SourceDisc.Add(new DiscViewModel(new DiscModel { discType = 2, discName = "会员卡券", postion = 1, amount = total, discAmt = total, discAmount = total }));
+                }
+            }
+            catch (BnException ex)
+            {
+                this.ShowErrMsg(ex.Message);
+            }
+        }
+
+        /// <summary>
         /// 加入一笔支付: 支付金额不多于未付, 收款 (amount) 为输入的金额
         /// </summary>
-        public PayViewModel AddPay(PayMethodModel m, double received, double unpaid)
+        public PayViewModel AddPay(PayMethodModel m, double received, double unpaid, string cardId = null)
         {
             var pay = new PayViewModel(this, new PayModel
             {
@@ -124,7 +188,8 @@ namespace BEA01.ViewModels.BillOperator
                 payName = m.name,
                 typeName = m.type,
                 payAmount = Math.Min(received, unpaid),
-                amount = received.ToString()
+                amount = received.ToString(),
+                cardId = cardId
             });
             this.operatorView.EventAggregator.GetEvent<PaymentChangedChangedEventHandler>().Publish(new PaymentChangedEventModel { IsAdd = true, PayModel = pay });
             if (received > unpaid)

@@ -1,3 +1,4 @@
+using BEA01.Common;
 using BEA01.Iservices;
 using BEA01.Models.BillOperatorModel;
 using BEA01.Views;
@@ -42,7 +43,7 @@ namespace BEA01.ViewModels.VIPCardPay
             this.SourceMemberCoupon = collection;
             this.view = view;
             this.req = req;
-            this.bea01Service = App.XContainer.Resolve<IBEA01Service>();
+            this.bea01Service = new BEA01.Iservices.BEA01Service.BEA01Service();
             this.IsOnWorking = true;
             OnSubmitCommand = new DelegateCommand(OnSubmit, (object o) => true);
         }

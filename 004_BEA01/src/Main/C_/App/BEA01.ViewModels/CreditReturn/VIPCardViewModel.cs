@@ -15,7 +15,7 @@ using static System.FormattableString;
 
 namespace BEA01.ViewModels.CreditReturn
 {
-    public class VIPCardViewModel : BaseViewModel
+    public partial class VIPCardViewModel : BaseViewModel
     {
         private VIPCardInfo _vipCardInfo;
 
