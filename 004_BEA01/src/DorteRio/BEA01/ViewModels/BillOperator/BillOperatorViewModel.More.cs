@@ -1,0 +1,189 @@
+using System;
+using System.Collections.Generic;
+using System.Linq;
+using System.Windows;
+using BEA01.Models.BillOperatorModel;
+using BEA01.Models.ServiceEval;
+using BEA01.ViewModels.Coupons;
+using BEA01.ViewModels.ECoupons;
+using BEA01.Views;
+using BEA01.Views.CreditReturn;
+using BN_Base.Comm;
+using BN_Base.Commands;
+using DepositModel = BEA01.Models.DepositPay.DepositModel;
+
+namespace BEA01.ViewModels.BillOperator
+{
+    /// <summary>
+    /// 结账界面的更多功能: 券与扫码等支付, 组卡, 并单明细, 单项优惠, 后台窗口
+    /// </summary>
+    public partial class BillOperatorViewModel
+    {
+        /// <summary>
+        /// 更多功能 (参数为功能名)
+        /// </summary>
+        public DelegateCommand OnMoreFuncCommand => new DelegateCommand(o => this.OnMoreFunc(o as string));
+
+        public void OnMoreFunc(string name)
+        {
+            switch (name)
+            {
+                case "收银报表": this.ShowOwned(new CashierReportView()); return;
+                case "线上支付异常": this.ShowOwned(new ExceptPayTransactionView()); return;
+                case "取消转账": this.ShowOwned(new ReTransferView()); return;
+                case "员工查询": this.ShowOwned(new StaffSearchView("员工查询")); return;
+            }
+            HandCardBillDetaiViewModel bill = this.SourceHandBill?.FirstOrDefault();
+            if (bill == null)
+            {
+                this.ShowErrMsg("请先查询手牌!");
+                return;
+            }
+            OrderItemModel item = bill.OrderList?.FirstOrDefault()?.OrderItem;
+            switch (name)
+            {
+                case "优惠券": this.OpenCoupons(); break;
+                case "电子券": this.OpenECoupons(); break;
+                case "扫码支付": this.OpenQRCodePay(); break;
+                case "押金支付": this.OpenDepositPay(); break;
+                case "组卡": this.OpenGroupCards(bill.CardNoShow); break;
+                case "并单明细": this.ShowOwned(new MegerOrderView(this.SourceHandBill.Select(h => h.CardNoShow).ToList())); break;
+                case "单项优惠":
+                    if (this.CurrentClickSelectItemVM == null)
+                    {
+                        this.ShowErrMsg("请先选择项目");
+                        return;
+                    }
+                    this.ShowOwned(new SingleItemDiscView(this.CurrentClickSelectItemVM, this.CurrentClickSelectItemVM.OrderItem));
+                    break;
+                case "清卡": this.ShowOwned(new ClearCardView(bill.CardId)); break;
+                case "重写手牌": this.ShowOwned(new RewriteHandCardView(new Dictionary<string, string> { { bill.CardNoShow, bill.CardId } })); break;
+                case "停车票": this.ShowOwned(new ParkingTicketView(item?.orderId, item?.orderId)); break;
+                case "评价": this.OpenServiceEval(bill.CardNoShow); break;
+            }
+        }
+
+        /// <summary>
+        /// 名字含 key 的支付方式 (没有时为该名字的支付方式)
+        /// </summary>
+        public PayMethodModel FindPayMethod(string key)
+        {
+            return this.SourcePayMethod?.Select(p => p.paymethodModel).FirstOrDefault(p => p.name != null && p.name.Contains(key))
+                ?? new PayMethodModel { name = key };
+        }
+
+        /// <summary>
+        /// 加入一笔支付 (不找零)
+        /// </summary>
+        public void AddPayModel(PayModel model)
+        {
+            this.operatorView.EventAggregator.GetEvent<PaymentChangedChangedEventHandler>().Publish(new PaymentChangedEventModel { IsAdd = true, PayModel = new PayViewModel(this, model) });
+        }
+
+        /// <summary>
+        /// 纸质优惠券: 选中的券各为一笔支付 (券面额 × 张数, 不多于未付)
+        /// </summary>
+        public void OpenCoupons()
+        {
+            PayMethodModel m = this.FindPayMethod("券");
+            var view = new CouponsView(new Dictionary<string, object> { { "cardNo", this.SourceHandBill[0].CardNoShow }, { "tenantIdBill", "" }, { "chnCompId", "" }, { "assignStoreCode", "" } }, m.id);
+            if (this.ShowOwned(view) != true)
+            {
+                return;
+            }
+            foreach (CouponDetailViewModel c in (view.payRes as List<CouponDetailViewModel>) ?? new List<CouponDetailViewModel>())
+            {
+                double total = double.TryParse(c.couponModel.amount, out double price) ? price * c.CouponNum : 0;
+                this.AddPayModel(new PayModel { payType = m.payType, payName = c.couponModel.coupName, typeName = m.type, coupId = c.couponModel.coupId, num = c.CouponNum.ToString(), amount = total.ToString(), payAmount = Math.Min(total, this.UnpaidAmount) });
+            }
+        }
+
+        /// <summary>
+        /// 电子券 (扫码核对): 选中的券各为一笔支付
+        /// </summary>
+        public void OpenECoupons()
+        {
+            PayMethodModel m = this.FindPayMethod("电子券");
+            var view = new ECouponsView(new Dictionary<string, object> { { "cardNo", this.SourceHandBill[0].CardNoShow } }, m.id, this.SourcePay);
+            if (this.ShowOwned(view) != true)
+            {
+                return;
+            }
+            foreach (ECouponDetailViewModel c in (view.payRes as List<ECouponDetailViewModel>) ?? new List<ECouponDetailViewModel>())
+            {
+                this.AddPayModel(new PayModel { payType = m.payType, payName = c.modle.name, typeName = m.type, coupId = c.modle.barCode, num = "1", amount = c.modle.amt.ToString(), payAmount = Math.Min(c.modle.amt, this.UnpaidAmount) });
+            }
+        }
+
+        /// <summary>
+        /// 扫码支付: 扫到付款码后提交 (GetOnlinePayInfo), 成功即为未付金额的一笔支付
+        /// </summary>
+        public void OpenQRCodePay()
+        {
+            PayMethodModel m = this.FindPayMethod("扫码");
+            double unpaid = this.UnpaidAmount;
+            var req = new Dictionary<string, object> { { "cardNo", this.SourceHandBill[0].CardNoShow }, { "payType", m.payType }, { "amount", unpaid } };
+            if (this.ShowOwned(new QRCodePayView(req)) != true || !req.ContainsKey("code"))
+            {
+                return;
+            }
+            var paying = new PayingView(req);
+            if (this.ShowOwned(paying) == true)
+            {
+                this.AddPayModel(new PayModel { payType = m.payType, payName = m.name, typeName = m.type, outTradeNo = paying.payRes?.ToString(), terminalTrace = req["code"].ToString(), amount = unpaid.ToString(), payAmount = unpaid });
+            }
+        }
+
+        /// <summary>
+        /// 押金支付: 选中的押金为一笔支付
+        /// </summary>
+        public void OpenDepositPay()
+        {
+            PayMethodModel m = this.FindPayMethod("押金");
+            var view = new DepositPayView(this.SourceHandBill.Select(h => h.CardId).ToList(), this.SourceHandBill.Select(h => h.RoomUidShow).Where(u => u != null).ToList());
+            if (this.ShowOwned(view) == true && view.payRes is DepositModel d)
+            {
+                this.AddPayModel(new PayModel { payType = m.payType, payName = d.pmName ?? m.name, typeName = m.type, hardOrderDepositId = d.id, amount = d.payAmount.ToString(), payAmount = Math.Min(d.payAmount, this.UnpaidAmount) });
+            }
+        }
+
+        /// <summary>
+        /// 同组的手牌 (GetGroupRoomCard)
+        /// </summary>
+        public void OpenGroupCards(string cardNo)
+        {
+            List<Models.GroupCards.RoomModel> roomList;
+            if (this.GetGroupCards(cardNo, "", "", out roomList) && roomList != null && roomList.Count > 0)
+            {
+                this.ShowOwned(new GroupCardView(roomList));
+            }
+        }
+
+        /// <summary>
+        /// 评价技师服务: 手牌未评价的服务 (GetNotAssessItemByHardCard)
+        /// </summary>
+        public void OpenServiceEval(string cardNo)
+        {
+            try
+            {
+                ServiceEvalModel model = this.bea01Service.GetNotAssessItemByHardCard(new { cardNo });
+                if (model == null)
+                {
+                    this.ShowErrMsg("没有待评价的服务");
+                    return;
+                }
+                this.ShowOwned(new ServiceEvalView(model));
+            }
+            catch (BnException ex)
+            {
+                this.ShowErrMsg(ex.Message);
+            }
+        }
+
+        private bool? ShowOwned(Window window)
+        {
+            window.Owner = Window.GetWindow(this.operatorView);
+            return window.ShowDialog();
+        }
+    }
+}
