@@ -1,7 +1,5 @@
-using DRAROTRA.Dtos;
 using BDA01.Dto;
 using BDA01.Models;
-using BN_Utils;
 using System.Collections.Generic;
 
 namespace BDA01.IServices

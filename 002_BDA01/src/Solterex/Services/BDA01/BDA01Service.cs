@@ -1,9 +1,6 @@
-using DRAROTRA.Dto;
-using BBA01;
-using BBA01.Dto;
 using BDA01.Dto;
 using BDA01.Models;
-using Newtonsoft.Json;
+using BN_Base.Net;
 using System.Collections.Generic;
 
 namespace BDA01.IServices.BDA01Service
@@ -16,7 +13,7 @@ namespace BDA01.IServices.BDA01Service
         /// <returns></returns>
         public JSStaffTypeListRes GetWorkTypeList()
         {
-            return null;
+            return NetUtil.httpRequest<JSStaffTypeListRes>("bda01/getworktypelist", HttpType.Post, null);
         }
 
         /// <summary>
@@ -25,7 +22,7 @@ namespace BDA01.IServices.BDA01Service
         /// <returns></returns>
         public JSStaffStatusListRes GetWorkStatusList()
         {
-            return null;
+            return NetUtil.httpRequest<JSStaffStatusListRes>("bda01/getworkstatuslist", HttpType.Post, null);
         }
 
         /// <summary>
@@ -34,7 +31,7 @@ namespace BDA01.IServices.BDA01Service
         /// <returns></returns>
         public List<JSStaffListWithTypeModel> GetStaffListByMulti(object req)
         {
-            return null;
+            return NetUtil.httpRequest<List<JSStaffListWithTypeModel>>("bda01/getstafflistbymulti", HttpType.Post, req);
         }
 
         /// <summary>
@@ -43,7 +40,7 @@ namespace BDA01.IServices.BDA01Service
         /// <returns></returns>
         public JSOndutyListRes GetOndutyList()
         {
-            return null;
+            return NetUtil.httpRequest<JSOndutyListRes>("bda01/getondutylist", HttpType.Post, null);
         }
 
         /// <summary>
@@ -52,7 +49,7 @@ namespace BDA01.IServices.BDA01Service
         /// <returns></returns>
         public JSOnAssignListRes GetAssignList()
         {
-            return null;
+            return NetUtil.httpRequest<JSOnAssignListRes>("bda01/getassignlist", HttpType.Post, null);
         }
 
 
@@ -62,7 +59,7 @@ namespace BDA01.IServices.BDA01Service
         /// <returns></returns>
         public List<BDA01.Models.JSOnWaitingModel> GetWaitingList()
         {
-            return null;
+            return NetUtil.httpRequest<List<BDA01.Models.JSOnWaitingModel>>("bda01/getwaitinglist", HttpType.Post, null);
         }
 
         /// <summary>
@@ -71,6 +68,7 @@ namespace BDA01.IServices.BDA01Service
         /// <returns></returns>
         public bool CancelServer(object req)
         {
+            NetUtil.httpRequest("bda01/cancelserver", HttpType.Post, req);
             return true;
         }
 
@@ -80,6 +78,7 @@ namespace BDA01.IServices.BDA01Service
         /// <returns></returns>
         public bool ChangeOrder(object req)
         {
+            NetUtil.httpRequest("bda01/changeorder", HttpType.Post, req);
             return true;
         }
 
@@ -89,7 +88,7 @@ namespace BDA01.IServices.BDA01Service
         /// <returns></returns>
         public JSItemTypeListRes GetJsServiceItemTypeList()
         {
-            return null;
+            return NetUtil.httpRequest<JSItemTypeListRes>("bda01/getjsserviceitemtypelist", HttpType.Post, null);
         }
 
         /// <summary>
@@ -98,7 +97,7 @@ namespace BDA01.IServices.BDA01Service
         /// <returns></returns>
         public JSItemListRes GetJsServiceItemList(object req)
         {
-            return null;
+            return NetUtil.httpRequest<JSItemListRes>("bda01/getjsserviceitemlist", HttpType.Post, req);
         }
 
         /// <summary>
@@ -107,6 +106,7 @@ namespace BDA01.IServices.BDA01Service
         /// <returns></returns>
         public bool AssignOrder(object req)
         {
+            NetUtil.httpRequest("bda01/assignorder", HttpType.Post, req);
             return true;
         }
 
@@ -116,7 +116,7 @@ namespace BDA01.IServices.BDA01Service
         /// <returns></returns>
         public JSStaffDetail GetStaffInfoByStaffNoOrStaffUid(object req)
         {
-            return null;
+            return NetUtil.httpRequest<JSStaffDetail>("bda01/getstaffinfobystaffnoorstaffuid", HttpType.Post, req);
         }
 
         /// <summary>
@@ -125,7 +125,7 @@ namespace BDA01.IServices.BDA01Service
         /// <returns></returns>
         public StaffTodayServerRes GetStaffTodayServer(object req)
         {
-            return null;
+            return NetUtil.httpRequest<StaffTodayServerRes>("bda01/getstafftodayserver", HttpType.Post, req);
         }
 
         /// <summary>
@@ -134,6 +134,7 @@ namespace BDA01.IServices.BDA01Service
         /// <param name="req"></param>
         public void ChargeOrderBack(object req)
         {
+            NetUtil.httpRequest("bda01/chargeorderback", HttpType.Post, req);
         }
 
         /// <summary>
@@ -142,6 +143,7 @@ namespace BDA01.IServices.BDA01Service
         /// <param name="req"></param>
         public void StartServer(object req)
         {
+            NetUtil.httpRequest("bda01/startserver", HttpType.Post, req);
         }
 
         /// <summary>
@@ -150,6 +152,7 @@ namespace BDA01.IServices.BDA01Service
         /// <param name="req"></param>
         public void StartServerWithoutOrder(object req)
         {
+            NetUtil.httpRequest("bda01/startserverwithoutorder", HttpType.Post, req);
         }
 
         /// <summary>
@@ -158,7 +161,7 @@ namespace BDA01.IServices.BDA01Service
         /// <returns></returns>
         public string EndServer(object req)
         {
-            return null;
+            return NetUtil.httpRequest<EndServerRes>("bda01/endserver", HttpType.Post, req)?.printlist;
         }
 
         /// <summary>
@@ -167,6 +170,7 @@ namespace BDA01.IServices.BDA01Service
         /// <param name="req"></param>
         public void AddServer(object req)
         {
+            NetUtil.httpRequest("bda01/addserver", HttpType.Post, req);
         }
 
         /// <summary>
@@ -175,6 +179,7 @@ namespace BDA01.IServices.BDA01Service
         /// <param name="req"></param>
         public void LeaveWork(object req)
         {
+            NetUtil.httpRequest("bda01/leavework", HttpType.Post, req);
         }
 
         /// <summary>
@@ -183,6 +188,7 @@ namespace BDA01.IServices.BDA01Service
         /// <param name="req"></param>
         public void AfkWork(object req)
         {
+            NetUtil.httpRequest("bda01/afkwork", HttpType.Post, req);
         }
 
         /// <summary>
@@ -191,6 +197,7 @@ namespace BDA01.IServices.BDA01Service
         /// <param name="req"></param>
         public void AfkServer(object req)
         {
+            NetUtil.httpRequest("bda01/afkserver", HttpType.Post, req);
         }
 
         /// <summary>
@@ -199,6 +206,7 @@ namespace BDA01.IServices.BDA01Service
         /// <param name="req"></param>
         public void ResumeServer(object req)
         {
+            NetUtil.httpRequest("bda01/resumeserver", HttpType.Post, req);
         }
 
         /// <summary>
@@ -207,6 +215,7 @@ namespace BDA01.IServices.BDA01Service
         /// <param name="req"></param>
         public void ChangeStaff(object req)
         {
+            NetUtil.httpRequest("bda01/changestaff", HttpType.Post, req);
         }
 
         /// <summary>
@@ -215,6 +224,7 @@ namespace BDA01.IServices.BDA01Service
         /// <param name="req"></param>
         public void ChangeServer(object req)
         {
+            NetUtil.httpRequest("bda01/changeserver", HttpType.Post, req);
         }
 
         /// <summary>
@@ -223,6 +233,7 @@ namespace BDA01.IServices.BDA01Service
         /// <param name="req"></param>
         public void ChangeRoom(object req)
         {
+            NetUtil.httpRequest("bda01/changeroom", HttpType.Post, req);
         }
 
         /// <summary>
@@ -231,6 +242,7 @@ namespace BDA01.IServices.BDA01Service
         /// <param name="req"></param>
         public void ChgAssignType(object req)
         {
+            NetUtil.httpRequest("bda01/chgassigntype", HttpType.Post, req);
         }
 
         /// <summary>
@@ -239,6 +251,7 @@ namespace BDA01.IServices.BDA01Service
         /// <param name="req"></param>
         public void BackWork(object req)
         {
+            NetUtil.httpRequest("bda01/backwork", HttpType.Post, req);
         }
 
         /// <summary>
@@ -247,6 +260,7 @@ namespace BDA01.IServices.BDA01Service
         /// <param name="req"></param>
         public void PreSett(object req)
         {
+            NetUtil.httpRequest("bda01/presett", HttpType.Post, req);
         }
 
         /// <summary>
@@ -255,6 +269,7 @@ namespace BDA01.IServices.BDA01Service
         /// <param name="req"></param>
         public void WorkOverTime(object req)
         {
+            NetUtil.httpRequest("bda01/workovertime", HttpType.Post, req);
         }
 
         /// <summary>
@@ -263,6 +278,7 @@ namespace BDA01.IServices.BDA01Service
         /// <param name="req"></param>
         public void EndOverTime(object req)
         {
+            NetUtil.httpRequest("bda01/endovertime", HttpType.Post, req);
         }
 
         /// <summary>
@@ -271,6 +287,7 @@ namespace BDA01.IServices.BDA01Service
         /// <param name="req"></param>
         public void PunchRecord(object req)
         {
+            NetUtil.httpRequest("bda01/punchrecord", HttpType.Post, req);
         }
 
         /// <summary>
@@ -279,6 +296,7 @@ namespace BDA01.IServices.BDA01Service
         /// <param name="req"></param>
         public void ChangeLeftTime(object req)
         {
+            NetUtil.httpRequest("bda01/changelefttime", HttpType.Post, req);
         }
 
         /// <summary>
@@ -287,6 +305,7 @@ namespace BDA01.IServices.BDA01Service
         /// <param name="req"></param>
         public void ChangeCardNo(object req)
         {
+            NetUtil.httpRequest("bda01/changecardno", HttpType.Post, req);
         }
 
         /// <summary>
@@ -295,6 +314,7 @@ namespace BDA01.IServices.BDA01Service
         /// <param name="req"></param>
         public void ChangeStaffNew(object req)
         {
+            NetUtil.httpRequest("bda01/changestaffnew", HttpType.Post, req);
         }
 
         /// <summary>
@@ -303,6 +323,7 @@ namespace BDA01.IServices.BDA01Service
         /// <param name="req"></param>
         public void ChangeRounds(object req)
         {
+            NetUtil.httpRequest("bda01/changerounds", HttpType.Post, req);
         }
 
         /// <summary>
@@ -311,6 +332,7 @@ namespace BDA01.IServices.BDA01Service
         /// <param name="req"></param>
         public void ChangePosition(object req)
         {
+            NetUtil.httpRequest("bda01/changeposition", HttpType.Post, req);
         }
 
         /// <summary>
@@ -319,6 +341,7 @@ namespace BDA01.IServices.BDA01Service
         /// <param name="req"></param>
         public void TempLeave(object req)
         {
+            NetUtil.httpRequest("bda01/templeave", HttpType.Post, req);
         }
 
         /// <summary>
@@ -327,6 +350,7 @@ namespace BDA01.IServices.BDA01Service
         /// <param name="req"></param>
         public void ChangeAssignRoom(object req)
         {
+            NetUtil.httpRequest("bda01/changeassignroom", HttpType.Post, req);
         }
 
         /// <summary>
@@ -335,7 +359,7 @@ namespace BDA01.IServices.BDA01Service
         /// <param name="req"></param>
         public JSVoiceInfoModel GetJsVoiceText(object req)
         {
-            return null;
+            return NetUtil.httpRequest<JSVoiceInfoModel>("bda01/getjsvoicetext", HttpType.Post, req);
         }
 
         /// <summary>
@@ -344,6 +368,7 @@ namespace BDA01.IServices.BDA01Service
         /// <param name="req"></param>
         public void EditJsWaiting(object req)
         {
+            NetUtil.httpRequest("bda01/editjswaiting", HttpType.Post, req);
         }
 
         /// <summary>
@@ -352,6 +377,7 @@ namespace BDA01.IServices.BDA01Service
         /// <param name="req"></param>
         public void ChgPushMan(object req)
         {
+            NetUtil.httpRequest("bda01/chgpushman", HttpType.Post, req);
         }
 
         /// <summary>
@@ -360,7 +386,7 @@ namespace BDA01.IServices.BDA01Service
         /// <returns></returns>
         public TodaySumModel GetTodaySum(object req)
         {
-            return null;
+            return NetUtil.httpRequest<TodaySumModel>("bda01/gettodaysum", HttpType.Post, req);
         }
 
         /// <summary>
@@ -369,6 +395,7 @@ namespace BDA01.IServices.BDA01Service
         /// <param name="req"></param>
         public void ClearRounds(object req)
         {
+            NetUtil.httpRequest("bda01/clearrounds", HttpType.Post, req);
         }
 
         /// <summary>
@@ -377,6 +404,7 @@ namespace BDA01.IServices.BDA01Service
         /// <param name="req"></param>
         public void CancelPunch(object req)
         {
+            NetUtil.httpRequest("bda01/cancelpunch", HttpType.Post, req);
         }
 
         /// <summary>
@@ -385,7 +413,7 @@ namespace BDA01.IServices.BDA01Service
         /// <param name="req"></param>
         public BDA01.Dto.UnDealCallRes GetUnDealCallList(object req)
         {
-            return null;
+            return NetUtil.httpRequest<BDA01.Dto.UnDealCallRes>("bda01/getundealcalllist", HttpType.Post, req);
         }
 
         /// <summary>
@@ -394,6 +422,7 @@ namespace BDA01.IServices.BDA01Service
         /// <param name="req"></param>
         public void ServeDishes(object req)
         {
+            NetUtil.httpRequest("bda01/servedishes", HttpType.Post, req);
         }
 
         /// <summary>
@@ -402,6 +431,7 @@ namespace BDA01.IServices.BDA01Service
         /// <param name="req"></param>
         public void CancelCall(object req)
         {
+            NetUtil.httpRequest("bda01/cancelcall", HttpType.Post, req);
         }
 
         /// <summary>
@@ -410,7 +440,7 @@ namespace BDA01.IServices.BDA01Service
         /// <returns></returns>
         public JsCanDoRes GetStaffItemList(object req)
         {
-            return null;
+            return NetUtil.httpRequest<JsCanDoRes>("bda01/getstaffitemlist", HttpType.Post, req);
         }
 
         /// <summary>
@@ -418,6 +448,7 @@ namespace BDA01.IServices.BDA01Service
         /// </summary>
         public void ChgSelFirst(object req)
         {
+            NetUtil.httpRequest("bda01/chgselfirst", HttpType.Post, req);
         }
 
         /// <summary>
@@ -426,6 +457,7 @@ namespace BDA01.IServices.BDA01Service
         /// <param name="req"></param>
         public void ChgCanAddSvr(object req)
         {
+            NetUtil.httpRequest("bda01/chgcanaddsvr", HttpType.Post, req);
         }
 
         /// <summary>
@@ -434,6 +466,7 @@ namespace BDA01.IServices.BDA01Service
         /// <param name="req"></param>
         public void BatchPunchRecord(object req)
         {
+            NetUtil.httpRequest("bda01/batchpunchrecord", HttpType.Post, req);
         }
 
         /// <summary>
@@ -442,6 +475,7 @@ namespace BDA01.IServices.BDA01Service
         /// <param name="req"></param>
         public void BatchBackWork(object req)
         {
+            NetUtil.httpRequest("bda01/batchbackwork", HttpType.Post, req);
         }
 
         /// <summary>
@@ -450,6 +484,7 @@ namespace BDA01.IServices.BDA01Service
         /// <param name="req"></param>
         public void BatchWorkOvertime(object req)
         {
+            NetUtil.httpRequest("bda01/batchworkovertime", HttpType.Post, req);
         }
 
         /// <summary>
@@ -458,6 +493,7 @@ namespace BDA01.IServices.BDA01Service
         /// <param name="req"></param>
         public void BatchTempLeave(object req)
         {
+            NetUtil.httpRequest("bda01/batchtempleave", HttpType.Post, req);
         }
 
         /// <summary>
@@ -466,6 +502,7 @@ namespace BDA01.IServices.BDA01Service
         /// <param name="req"></param>
         public void BatchLeaveWork(object req)
         {
+            NetUtil.httpRequest("bda01/batchleavework", HttpType.Post, req);
         }
 
         /// <summary>
@@ -474,6 +511,7 @@ namespace BDA01.IServices.BDA01Service
         /// <param name="req"></param>
         public void BatchAfkWork(object req)
         {
+            NetUtil.httpRequest("bda01/batchafkwork", HttpType.Post, req);
         }
 
         /// <summary>
@@ -482,6 +520,7 @@ namespace BDA01.IServices.BDA01Service
         /// <param name="req"></param>
         public void PurOverWork(object req)
         {
+            NetUtil.httpRequest("bda01/puroverwork", HttpType.Post, req);
         }
 
         /// <summary>
@@ -489,6 +528,7 @@ namespace BDA01.IServices.BDA01Service
         /// </summary>
         public void CancelPurOverWork(object req)
         {
+            NetUtil.httpRequest("bda01/cancelpuroverwork", HttpType.Post, req);
         }
 
         /// <summary>
@@ -498,7 +538,7 @@ namespace BDA01.IServices.BDA01Service
         /// <returns></returns>
         public List<JsPositionModel> GetJsPositionList(object req)
         {
-            return null;
+            return NetUtil.httpRequest<List<JsPositionModel>>("bda01/getjspositionlist", HttpType.Post, req);
         }
 
         /// <summary>
@@ -507,7 +547,7 @@ namespace BDA01.IServices.BDA01Service
         /// <returns></returns>
         public JsPositionDetailRes GetJsPositionDetail(object req)
         {
-            return null;
+            return NetUtil.httpRequest<JsPositionDetailRes>("bda01/getjspositiondetail", HttpType.Post, req);
         }
 
         /// <summary>
@@ -517,7 +557,7 @@ namespace BDA01.IServices.BDA01Service
         /// <returns></returns>
         public SysConfigRes GetSysInitConfig(object req)
         {
-            return null;
+            return NetUtil.httpRequest<SysConfigRes>("bda01/getsysinitconfig", HttpType.Post, req);
         }
     }
 }
