@@ -15,6 +15,8 @@ namespace BN_Utils.Utils
 
         public static void Error(Exception ex, string msg) => LogHelper.Error(msg, ex);
 
+        public static void Debug(Exception ex) => LogHelper.Error(ex);
+
         public enum LogType
         {
             Debug,

@@ -1,5 +1,3 @@
-using BDA01.Common;
-using BN_Base.Control;
 using MaterialDesignThemes.Wpf;
 using System;
 using System.Windows;
@@ -36,6 +34,19 @@ namespace BDA01.Views
             btn_close.Click += btn_close_Click;
         }
 
+        /// <summary>
+        /// 带标题 (如 "安排位置")
+        /// </summary>
+        public ChangeRoomView(string roomNo, string title) : this(roomNo)
+        {
+            this.Title = title;
+        }
+
+        /// <summary>
+        /// 房间号 (newRoomNo)
+        /// </summary>
+        public string roomNo => newRoomNo;
+
         #region 事件
         /// <summary>
         /// 窗体快捷键响应事件
@@ -63,6 +74,11 @@ namespace BDA01.Views
         {
             this.DialogResult = false;
             this.Close();
+        }
+
+        private void btn_ok_Click(object sender, RoutedEventArgs e)
+        {
+            OnCloseWindow();
         }
 
         /// <summary>

@@ -1,8 +1,7 @@
-using BDA01.Common;
-using BN_Base.Control;
 using System.Windows;
 using System.Windows.Controls;
 using System.Windows.Input;
+using BDA01.ViewModels.StaffOperator;
 
 namespace BDA01.Views
 {
@@ -17,6 +16,7 @@ namespace BDA01.Views
         public ChangeRoundsView(string staffId, string typeId)
         {
             InitializeComponent();
+            this.DataContext = new ChangeRoundsViewModel(this, staffId, typeId);
             this.PreviewKeyDown += Window_KeyDown;
             this.MouseLeftButtonDown += MainWnd_MouseLeftButtonDown;
 

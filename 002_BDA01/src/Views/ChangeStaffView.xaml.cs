@@ -1,6 +1,5 @@
 using BDA01.Common;
 using BDA01.Models;
-using BN_Base.Control;
 using System;
 using System.Linq;
 using System.Windows;
@@ -56,6 +55,11 @@ namespace BDA01.Views
         {
             this.DialogResult = false;
             this.Close();
+        }
+
+        private void btn_ok_Click(object sender, RoutedEventArgs e)
+        {
+            OnCloseWindow();
         }
 
         /// <summary>

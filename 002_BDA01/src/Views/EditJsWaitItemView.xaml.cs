@@ -1,5 +1,3 @@
-using BDA01.Common;
-using BN_Base.Control;
 using System.Windows;
 using System.Windows.Controls;
 using System.Windows.Input;

@@ -1,9 +1,8 @@
-using BDA01.Common;
 using BDA01.Models;
-using BN_Base.Control;
 using System.Windows;
 using System.Windows.Controls;
 using System.Windows.Input;
+using BDA01.ViewModels.ShowMode2;
 
 namespace BDA01.Views
 {
@@ -22,6 +21,28 @@ namespace BDA01.Views
             this.MouseLeftButtonDown += MainWnd_MouseLeftButtonDown;
 
             btn_close.Click += btn_close_Click;
+        }
+
+        private readonly JSOnWaitingModel model;
+        private readonly ShowMode2ViewModel board;
+
+        /// <summary>
+        /// 从看板的等候队列打开: 确认时按输入的牌号分配
+        /// </summary>
+        public EditJsWaitingView(JSOnWaitingModel model, ShowMode2ViewModel board) : this(model)
+        {
+            this.model = model;
+            this.board = board;
+            this.txtPushNo.Text = model.pushNo;
+        }
+
+        private void btn_ok_Click(object sender, RoutedEventArgs e)
+        {
+            if (board != null && !board.AssignWaiting(model, txtPushNo.Text.Trim()))
+            {
+                return;
+            }
+            OnCloseWindow();
         }
 
         #region 事件

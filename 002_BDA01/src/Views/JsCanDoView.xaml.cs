@@ -1,6 +1,5 @@
-using BDA01.Common;
 using BDA01.Models;
-using BN_Base.Control;
+using BDA01.ViewModels.ShowMode2;
 using System.Windows;
 using System.Windows.Controls;
 using System.Windows.Input;
@@ -18,6 +17,7 @@ namespace BDA01.Views
         public JsCanDoView(string staffId)
         {
             InitializeComponent();
+            this.DataContext = new JsCanDoViewModel(this, staffId);
             this.PreviewKeyDown += Window_KeyDown;
 
             btn_Close.Click += btn_Close_Click;

@@ -74,5 +74,14 @@ namespace BDA01.Models
         /// </summary>
         public string workTypeId { get; set; }
 
+
+        #region 显示用名称 (同一字段)
+        public string RequestRoomNo => roomNo;
+        public string StaffNo => staffNo;
+        public string ItemName => itemName;
+        public string ServiceType => typename;
+        public string PushNo => pushNo;
+        public string InTime => createTime;
+        #endregion
     }
 }

@@ -76,5 +76,16 @@ namespace BDA01.Models
         /// 工种id
         /// </summary>
         public string workTypeId { get; set; }
+
+        #region 显示用名称 (同一字段)
+        public string StaffNo => staffNo;
+        public string RoomNo => roomNo;
+        public string CardNo => cardno;
+        public string ItemName => itemName;
+        public string TypeName => typename;
+        public string LeftTime => surplus.ToString();
+        public string StartAndEndTime => startTime + " - " + endTime;
+        public string EndTime => endTime;
+        #endregion
     }
 }

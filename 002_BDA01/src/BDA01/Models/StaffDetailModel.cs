@@ -141,5 +141,10 @@ namespace BDA01.Models
         ///  排钟号
         /// </summary>
         public string pushNo { get; set; }
+
+        /// <summary>
+        /// 师傅编码 (code)
+        /// </summary>
+        public string Code => code;
     }
 }

@@ -1,6 +1,8 @@
 using System.Windows;
 using System.Windows.Controls;
 using System.Windows.Input;
+using BDA01.ViewModels.JsPosition;
+using BN_Utils.Services;
 
 namespace BDA01.Views
 {
@@ -12,7 +14,9 @@ namespace BDA01.Views
         public JsPositionView()
         {
             InitializeComponent();
-            DRAROTRA.CommonUtils.LogUtils.WriteLog($"打开交收位置");
+            this.DataContext = new JsPositionViewModel(this);
+            BN_Utils.LogHelper.WriteLog($"打开交收位置");
+            MessageTransferService.Instance.Publish("JsPositionView", null);
         }
 
         /// <summary>
@@ -29,7 +33,7 @@ namespace BDA01.Views
         /// </summary>
         private void btn_Save_Click(object sender, RoutedEventArgs e)
         {
-            DRAROTRA.CommonUtils.LogUtils.WriteLog($"修改交收位置");
+            BN_Utils.LogHelper.WriteLog($"修改交收位置");
             this.DialogResult = true;
             this.Close();
         }

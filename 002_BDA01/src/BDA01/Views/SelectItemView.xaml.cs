@@ -86,6 +86,7 @@ namespace BDA01.Views
         public SelectItemView(List<ServerItemModel> list, string oldItemId, string staffNo = null, string typeId = null, int type = 0)
         {
             InitializeComponent();
+            this.itemList.ItemsSource = list;
         }
 
         /// <summary>
@@ -93,7 +94,7 @@ namespace BDA01.Views
         /// </summary>
         public void OnCloseWindow()
         {
-            DRAROTRA.CommonUtils.LogUtils.WriteLog($"旧卡选择：DialogResult{DialogResult}");
+            BN_Utils.LogHelper.WriteLog($"旧卡选择：DialogResult{DialogResult}");
             DialogResult = null;
             Close();
         }
@@ -132,7 +133,7 @@ namespace BDA01.Views
         /// </summary>
         private void NewPatTb_OnMouseDown(object sender, MouseButtonEventArgs e)
         {
-            DRAROTRA.CommonUtils.LogUtils.WriteLog("选择页面：点击查询卡号");
+            BN_Utils.LogHelper.WriteLog("选择页面：点击查询卡号");
             this.DialogResult = true;
             this.Close();
         }

@@ -28,7 +28,7 @@ namespace BDA01.Views
         /// </summary>
         public void OnCloseWindow()
         {
-            DRAROTRA.CommonUtils.LogUtils.WriteLog($"房间选择：DialogResult{DialogResult}");
+            BN_Utils.LogHelper.WriteLog($"房间选择：DialogResult{DialogResult}");
             DialogResult = null;
             Close();
         }
@@ -66,7 +66,7 @@ namespace BDA01.Views
         /// </summary>
         private void NewPatTb_OnMouseDown(object sender, MouseButtonEventArgs e)
         {
-            DRAROTRA.CommonUtils.LogUtils.WriteLog("选择页面：点击查询卡号");
+            BN_Utils.LogHelper.WriteLog("选择页面：点击查询卡号");
             this.DialogResult = true;
             this.Close();
         }

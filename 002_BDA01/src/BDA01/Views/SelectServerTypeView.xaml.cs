@@ -17,6 +17,11 @@ namespace BDA01.Views
         #region 成员属性
 
         public string typeCode { get => _typeCode; set => _typeCode = value; }
+
+        /// <summary>
+        /// 可选的服务类型 (ItemTypeModel: id, name)
+        /// </summary>
+        public System.Collections.IEnumerable Types { get; set; }
         #endregion
 
         /// <summary>
@@ -25,6 +30,7 @@ namespace BDA01.Views
         public SelectServerTypeView(string oldType)
         {
             InitializeComponent();
+            this.typeCode = oldType;
         }
 
         /// <summary>
@@ -32,7 +38,7 @@ namespace BDA01.Views
         /// </summary>
         public void OnCloseWindow()
         {
-            DRAROTRA.CommonUtils.LogUtils.WriteLog($"房间选择：DialogResult{DialogResult}");
+            BN_Utils.LogHelper.WriteLog($"房间选择：DialogResult{DialogResult}");
             DialogResult = null;
             Close();
         }
@@ -70,7 +76,7 @@ namespace BDA01.Views
         /// </summary>
         private void NewPatTb_OnMouseDown(object sender, MouseButtonEventArgs e)
         {
-            DRAROTRA.CommonUtils.LogUtils.WriteLog("选择页面：点击查询卡号");
+            BN_Utils.LogHelper.WriteLog("选择页面：点击查询卡号");
             this.DialogResult = true;
             this.Close();
         }

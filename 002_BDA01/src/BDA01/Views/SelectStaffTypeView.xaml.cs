@@ -3,6 +3,7 @@ using System.Collections.Generic;
 using System.Windows;
 using System.Windows.Controls;
 using System.Windows.Input;
+using BDA01.ViewModels.ShowMode2;
 using Utility.Tool;
 
 namespace BDA01.Views
@@ -36,6 +37,7 @@ namespace BDA01.Views
         public SelectStaffTypeView(Dictionary<String, String> staffTypes)
         {
             InitializeComponent();
+            this.DataContext = new SelectStaffTypeViewModel(this, staffTypes);
             this.listview.ItemsSource = staffTypes;
             this.listview.DisplayMemberPath = "Value";
             this.listview.Focus();
@@ -65,6 +67,16 @@ namespace BDA01.Views
 
             }
         }
+        /// <summary>
+        /// 双击选中的类型
+        /// </summary>
+        private void listview_MouseDoubleClick(object o, MouseButtonEventArgs s)
+        {
+            if (listview.SelectedItem == null) return;
+            StaffTypeId = ((KeyValuePair<string, string>)listview.SelectedItem).Key;
+            this.DialogResult = true;
+        }
+
         public void OnCloseWindow()
         {
             if (this._closed) return;

@@ -1,4 +1,5 @@
 using BDA01.ViewModels.ShowMode2;
+using BN_Utils.Utils.HandCard;
 using System;
 using System.Windows;
 using System.Windows.Controls;
@@ -18,6 +19,7 @@ namespace BDA01.Views
         public ShowMode2View()
         {
             InitializeComponent();
+            this.DataContext = new ShowMode2ViewModel();
         }
  
  
@@ -45,7 +47,12 @@ namespace BDA01.Views
         /// <param name="s"></param>
         private void UserControl_Loaded(object o, RoutedEventArgs s)
         {
-            
+            ((ShowMode2ViewModel)this.DataContext).Refresh();
+            if (ActDllHandler.Reader != null)
+            {
+                SetHandCardReading();
+            }
+
         }
 
         /// <summary>

@@ -1,4 +1,4 @@
-using BDA01.ViewModels;
+using BDA01.Messages;
 using BDA01.ViewModels.StaffOperator;
 using System.Windows;
 using System.Windows.Controls;
@@ -21,6 +21,10 @@ namespace BDA01.Views
         public StaffOperatorView(string staffNo, string typeId, int typeMode)
         {
             InitializeComponent();
+            var vm = new StaffOperatorViewModel(staffNo, typeId, typeMode);
+            this.DataContext = vm;
+            this.Loaded += (o, s) => vm.Refresh();
+            this.Closed += (o, s) => Messenger.Default.Unregister(vm);
         }
 
         private void ListView_MouseWheel(object o, MouseWheelEventArgs s)

@@ -112,5 +112,39 @@ namespace BDA01.Models
             get { return _createTime; }
             set { _createTime = value; }
         }
+
+        #region 显示用名称 (同一字段) 与队列
+        public string ID => orderId;
+        public string RoomNo => roomNo;
+        public string RoomCode => roomNo;
+        public string ServerNo => staffNo;
+        public string StaffNo => staffNo;
+        public string CardNo => cardNo;
+        public string ItemName => itemName;
+        public string ServiceType => workTypeName;
+        public string PushNo => pushNo;
+        public string CreateTime => createTime;
+        public int Sex => sex;
+        public double NeedWaitingTime => needwaitTime;
+        public double WaitingTime => needwaitTime;
+        public double HaveWaitingTime => waitTime;
+
+        /// <summary>
+        /// 队列中的次序 (小的在前)
+        /// </summary>
+        public int JsonIndex { get; set; }
+
+        /// <summary>
+        /// 仍在等候
+        /// </summary>
+        public bool IsEnable { get; set; } = true;
+
+        /// <summary>
+        /// 已等够需等的时间: 标红
+        /// </summary>
+        public string BackColor => waitTime >= needwaitTime ? "#FFFFCDD2" : "#FFFFFFFF";
+
+        public string ForeColor => waitTime >= needwaitTime ? "#FFD32F2F" : "#FF000000";
+        #endregion
     }
 }

@@ -80,5 +80,12 @@ namespace BDA01.Models
             get { return _purOverStatus; }
             set { _purOverStatus = value; }
         }
+
+        /// <summary>
+        /// 加班中 (overStatus 1) 的行标红
+        /// </summary>
+        public bool IsAlarm => overStatus == 1;
+
+        public string StaffID => id;
     }
 }

@@ -1,7 +1,6 @@
 using BDA01.Config;
 using BDA01.IServices;
-using BDA01.Services;
-using BDA01.ViewModels.MessageBoxViewModels;
+using BDA01Service = BDA01.IServices.BDA01Service.BDA01Service;
 using BDA01.Views;
 using BN_Base.Commands;
 using BN_Base.ViewModels;

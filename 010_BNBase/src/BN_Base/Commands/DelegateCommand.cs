@@ -46,6 +46,20 @@ namespace BN_Base.Commands
         {
         }
 
+        /// <summary>
+        /// name: 命令名 (日志用); 执行体由 OnDo 给出
+        /// </summary>
+        public DelegateCommand(Func<object, bool> canExecuteFunc, string name)
+            : this(null, canExecuteFunc)
+        {
+        }
+
+        public DelegateCommand OnDo(Action<object> executeAction)
+        {
+            this.ExecuteAction = executeAction;
+            return this;
+        }
+
         public bool CanExecute(object parameter)
         {
             return CanExecuteFunc == null || CanExecuteFunc(parameter);

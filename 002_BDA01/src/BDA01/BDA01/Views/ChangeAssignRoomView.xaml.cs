@@ -1,10 +1,8 @@
 namespace BDA01.Views
 {
+  using System.Windows;
   using System.Windows.Input;
-  using DRAROTRA.Models;
-  using Newtonsoft.Json.Linq;
-  using BBA01.Configs;
-  using BN.Base;
+  using BDA01.ViewModels.StaffOperator;
   using Utility.Tool.Controls;
   using MaterialDesignThemes.Wpf;
 
@@ -19,6 +17,7 @@ namespace BDA01.Views
     public ChangeAssignRoomView(string staffId, string orderId)
     {
       this.InitializeComponent();
+      this.DataContext = new ChangeAssignRoomViewModel(this, staffId, orderId);
       this.changeAssignRoomSnackeBar.IsActiveChanged += (o, s) =>
       {
         if (this.changeAssignRoomSnackeBar.IsActive == false && this.isClosing == true)
@@ -68,6 +67,19 @@ namespace BDA01.Views
 
     public void OnCloseWindow()
     {
+    }
+
+    /// <summary>
+    /// 遮罩层覆盖的窗口
+    /// </summary>
+    public Window WindowInfo => this;
+
+    /// <summary>
+    /// 提示条
+    /// </summary>
+    public void SnackMsg(string msg)
+    {
+      this.msgText.Text = msg;
     }
   }
 }

@@ -1,12 +1,7 @@
 namespace BDA01.Views
 {
   using System.Windows.Input;
-  using DRAROTRA.Models;
-  using Newtonsoft.Json.Linq;
-  using BBA01.Configs;
-  using BN.Base;
-  using Utility.Tool.Controls;
-  using MaterialDesignThemes.Wpf;
+  using BDA01.ViewModels.StaffOperator;
 
   /// <summary>
   /// ChangeCardNoView.xaml 的交互逻辑
@@ -18,6 +13,7 @@ namespace BDA01.Views
     public ChangeCardNoView(string cardNo, string cardId, string staffId)
     {
       this.InitializeComponent();
+      this.DataContext = new ChangeCardNoViewModel(this, cardNo, cardId, staffId);
       this.newCardNo.Text = string.Empty;
       this.changeCardNoSnackeBar.IsActiveChanged += (o, s) =>
       {

@@ -1,12 +1,7 @@
 namespace BDA01.Views
 {
   using System.Windows.Input;
-  using DRAROTRA.Models;
-  using Newtonsoft.Json.Linq;
-  using BBA01.Configs;
-  using BN.Base;
-  using Utility.Tool.Controls;
-  using MaterialDesignThemes.Wpf;
+  using BDA01.ViewModels.StaffOperator;
 
   /// <summary>
   /// ChangeLeftTimeView.xaml 的交互逻辑
@@ -21,6 +16,7 @@ namespace BDA01.Views
     {
       this.InitializeComponent();
       this.times = times;
+      this.DataContext = new ChangeLeftTimeViewModel(this, times) { bda01Service = new IServices.BDA01Service.BDA01Service() };
       this.changeLeftTimeSnackeBar.IsActiveChanged += (o, s) =>
       {
         if (this.changeLeftTimeSnackeBar.IsActive == false && this.isClosing == true)

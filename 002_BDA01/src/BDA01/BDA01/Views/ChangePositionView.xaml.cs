@@ -1,13 +1,6 @@
 namespace BDA01.Views
 {
   using System.Windows.Input;
-  using DRAROTRA.Models;
-  using Newtonsoft.Json.Linq;
-  using BBA01.Configs;
-  using BN.Base;
-  using Utility.Tool.Controls;
-  using MaterialDesignThemes.Wpf;
-  using System.Windows.Controls.Primitives;
 
   /// <summary>
   /// ChangePositionView.xaml 的交互逻辑
@@ -55,6 +48,11 @@ namespace BDA01.Views
 
     public void OnCloseWindow()
     {
+    }
+
+    private void btnOkClick(object o, System.Windows.RoutedEventArgs s)
+    {
+      this.DialogResult = true;
     }
     private void btnCancelClick(object o, System.Windows.RoutedEventArgs s)
     {

@@ -1,6 +1,4 @@
 using BDA01.Models;
-using BDA01.Models.Nodes;
-using BDA01.Plugs.JsAgentCard.UserCtrl;
 using BN_Base.Commands;
 using BN_Base.ViewModels;
 using System;

@@ -1,5 +1,4 @@
 using BDA01.Models;
-using BDA01.Models.Nodes;
 using BN_Base.ViewModels;
 
 namespace BDA01.ViewModels.JsPosition

@@ -69,6 +69,14 @@ namespace BDA01.ViewModels.ShowMode2
         public string BackColor => GetCurBackColor();
         #endregion
 
+        /// <summary>
+        /// 等待超过分配时间 (assignTime 分钟) 的标红
+        /// </summary>
+        private string GetCurBackColor()
+        {
+            return HaveWaitingTime > model.assignTime ? "#FFFFCDD2" : "#FFFFFFFF";
+        }
+
         #region ctor
 
         public JSOnAssignViewModel(JSOnAssignModel model)

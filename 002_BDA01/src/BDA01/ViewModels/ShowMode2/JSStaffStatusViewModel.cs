@@ -3,6 +3,7 @@ using BDA01.Models;
 using BN_Base.Commands;
 using BN_Base.ViewModels;
 using BN_Base.Views;
+using BDA01.Views;
 
 namespace BDA01.ViewModels.ShowMode2
 {

@@ -5,7 +5,6 @@ using BDA01.Models;
 using BDA01.Views;
 using BN_Base.ViewModels;
 using BN_Base.ViewModels.JsAssign;
-using BN_Utils.Handlers.Push;
 using Newtonsoft.Json;
 
 namespace BDA01.ViewModels.ShowMode2
@@ -40,14 +39,8 @@ namespace BDA01.ViewModels.ShowMode2
             this.view = view;
             //设置数据源
             SourceJsItem = new ObservableCollection<JsCanDoModel>();
-            List<JsCanDoModel> result = new List<JsCanDoModel>();
-            for (var i = 0; i < 10; i++)
-            {
-                JsCanDoModel model = new JsCanDoModel();
-                model.Count = (i * 11).ToString();
-                model.Name = "可做" + i;
-                result.Add(model);
-            }
+            bda01Service = new IServices.BDA01Service.BDA01Service();
+            List<JsCanDoModel> result = bda01Service.GetStaffItemList(new { staffId })?.itemList ?? new List<JsCanDoModel>();
 
             for (var i = 0; i < result.Count; i++)
             {

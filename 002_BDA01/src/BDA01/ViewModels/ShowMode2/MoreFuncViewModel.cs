@@ -1,5 +1,4 @@
 using BN_Base.Commands;
-using BN_Base.Common;
 using BN_Base.ViewModels;
 using System;
 using System.Threading.Tasks;

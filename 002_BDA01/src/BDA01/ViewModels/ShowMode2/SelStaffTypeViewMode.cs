@@ -4,5 +4,7 @@ namespace BDA01.ViewModels.ShowMode2
     {
         public string TypeId { get; set; }
         public string TypeName { get; set; }
+        public string FuncCode { get => TypeId; set => TypeId = value; }
+        public string FuncName { get => TypeName; set => TypeName = value; }
     }
 }

@@ -1,6 +1,5 @@
 using BDA01.Views;
 using BN_Base.Commands;
-using BN_Base.Common;
 using BN_Base.ViewModels;
 using System.Collections.Generic;
 using System.Collections.ObjectModel;

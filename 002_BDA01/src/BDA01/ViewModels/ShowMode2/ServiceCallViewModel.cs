@@ -3,7 +3,6 @@ using System.Collections.ObjectModel;
 using System.Threading.Tasks;
 using BDA01.Models;
 using BN_Base.Commands;
-using Newtonsoft.Json;
 using Utility.Tool.Controls.Util;
 
 namespace BDA01.ViewModels.ShowMode2
@@ -45,15 +44,8 @@ namespace BDA01.ViewModels.ShowMode2
                 BN_Base.AppUpdater.Instance.ShowBusy("请稍等...");
                 await Task.Run(() =>
                 {
-                    ReturnModel<ResBase> ret = DRAROTRA.WebApi.AdminApi.ServiceCallDispose(vm.model.currentAdminToken, model.ServiceCallId, model.OpenId, true);
-                    if (!ret.IsOk || ret.Content.ErcdId != "1001")
-                    {
-                        throw new Exception(@"操作失败, <" + ret.Content?.ErrMsg + @">");
-                    }
-
+                    vm.bda01Service.ServeDishes(new { callId = model.callId, roomNo = model.roomNo, staffNo = model.staffNo });
                 });
-                vm.model.VisitorHisStaffModels =
-                    new ObservableCollection<BDA01.Models.ShowMode2.VisitorHisStaffModel>();
                 BN_Base.AppUpdater.Instance.HideBusy();
                 vm.CommandBack.Execute(null);
                
@@ -73,11 +65,7 @@ namespace BDA01.ViewModels.ShowMode2
                 BN_Base.AppUpdater.Instance.ShowBusy("请稍等...");
                 await Task.Run(() =>
                 {
-                    ReturnModel<ResBase> ret = DRAROTRA.WebApi.AdminApi.ServiceCallDispose(vm.model.currentAdminToken, model.ServiceCallId, model.OpenId, false);
-                    if (!ret.IsOk)
-                    {
-                        throw new Exception(@"操作失败, <" + ret.Content?.ErrMsg + @">");
-                    }
+                    vm.bda01Service.CancelCall(new { callId = model.callId, roomNo = model.roomNo, staffNo = model.staffNo });
                 });
                 BN_Base.AppUpdater.Instance.HideBusy();
                 vm.CommandBack.Execute(null);

@@ -10,6 +10,7 @@ using Utility.Tool.Controls;
 using System.Windows.Controls;
 using BN_Base.Commands;
 using BN_Base.ViewModels;
+using BN_Utils.Utils;
 
 namespace BDA01.ViewModels.StaffOperator
 {
@@ -139,7 +140,7 @@ namespace BDA01.ViewModels.StaffOperator
                 new Action<object>(this.OnClickSubmit),
                 new Func<object, bool>((o) => true));
 
-            this.BDA01Service = new BDA01.ServicesImpl.BDA01ServiceImpl();
+            this.BDA01Service = new IServices.BDA01Service.BDA01Service();
             #endregion 绑定事件
         }
 

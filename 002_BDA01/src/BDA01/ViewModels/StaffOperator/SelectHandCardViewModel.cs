@@ -2,17 +2,11 @@ using DRAROTRA.IServices;
 using DRAROTRA.Models;
 using BN_Base.Commands;
 using BN_Base.ViewModels;
-using BN_Utils.Commons;
-using BN_Utils.Extensions;
 using BN_Utils.Helpers;
-using BN_Utils.ServiceLocators;
-using BrushConverter;
 using BDA01.Models;
 using System;
 using System.Windows;
-using Utility.Tool.Controls.Helper;
 using BDA01.Views;
-using BN_Base.Extensions;
 
 namespace BDA01.ViewModels.StaffOperator
 {
@@ -31,7 +25,7 @@ namespace BDA01.ViewModels.StaffOperator
         {
             this.view = view;
             this.OnClickSubmitCommand = new DelegateCommand(this.OnClickSubmit);
-            this.baa01Service = BN_Utils.ServiceLocators.ServiceLocator.Instance.GetService<IBAA01Service>();
+            this.baa01Service = new DRAROTRA.IServices.BAA01Service.BAA01Service();
         }
 
         /// <summary>

@@ -89,5 +89,24 @@ namespace BDA01.Models
             get { return _num; }
             set { _num = value; }
         }
+
+        #region 显示用名称 (同一字段)
+        public string RoomNo => roomNo;
+        public string CardNo => cardno;
+        public string TypeName => typeVal;
+        public string ItemName => itemName;
+        public string IsPaySettlement => settFlg == 1 ? "已结算" : "未结算";
+        public int Num => num;
+        public string SetTime => startTime;
+        public string OutTime => endTime;
+        public string ServiceTime => serverTime.ToString();
+        public string ServerStaffNo => staffNo;
+        public string ServerStaffID { get; set; }
+        public string ServerStaffName { get; set; }
+        public string AssignStaffID { get; set; }
+        public string AssignStaffNo { get; set; }
+        public string AssignStaffName { get; set; }
+        public string Remark { get; set; }
+        #endregion
     }
 }

@@ -7,5 +7,8 @@ namespace BDA01.Models
         public string code { get; set; }
         public string name { get; set; }
         public int count { get; set; }
+
+        public string Status => name;
+        public int Count => count;
     }
 }

@@ -7,5 +7,8 @@ namespace BDA01.Models
         public string id { get; set; }
         public int count { get; set; }
         public string name { get; set; }
+
+        public string TypeName => name;
+        public int TypeCount => count;
     }
 }

@@ -2,7 +2,7 @@ using System.Collections.Generic;
 
 namespace BDA01.Models
 {
-    public class JSStaffInfoModel
+    public partial class JSStaffInfoModel
     {
         public string id
         {

@@ -3,10 +3,13 @@ using System.Collections.Generic;
 using System.Collections.ObjectModel;
 using System.Windows;
 using System.Windows.Controls;
+using System.Linq;
+using System.Threading.Tasks;
+using BDA01.Dto;
 using BDA01.IServices;
+using BN_Base.Comm;
 using BDA01.Models;
 using BDA01.ViewModels.JsPosition;
-using BDA01.ViewModels.Shared;
 using BDA01.Views;
 using BN_Base.Commands;
 using BN_Base.ViewModels;
@@ -38,7 +41,7 @@ namespace BDA01.ViewModels.JsPosition
         //选中岗位
         private JsPositionModel _SelectPosition;
         public JsPositionModel SelectPosition
-        { get { return _SelectPosition; } set { ModifyProperty(ref _SelectPosition, value); } }
+        { get { return _SelectPosition; } set { ModifyProperty(ref _SelectPosition, value); LoadDetail(); } }
 
         //view
         private JsPositionView _view;
@@ -100,6 +103,31 @@ namespace BDA01.ViewModels.JsPosition
             {
                 Service.MahPop(e.Message,icon:MahPopImage.Error);
             }
+        }
+
+        /// <summary>
+        /// 选中职位的报班详情 (GetJsPositionDetail): 可调整 / 已选择
+        /// </summary>
+        private async void LoadDetail()
+        {
+            if (SelectPosition == null)
+                return;
+            try
+            {
+                JsPositionDetailRes detail = await Task.Run(() => Service.GetJsPositionDetail(new { tagId = SelectPosition.tagId, detailId = SelectPosition.detailId }));
+                SPositionBefore = ToDetail(detail?.retBeforeList, detail?.staffId);
+                SPositionAfter = ToDetail(detail?.retAfterList, detail?.staffId);
+            }
+            catch (BnException e)
+            {
+                Service.MahPop(e.Message, icon: MahPopImage.Error);
+            }
+        }
+
+        private static ObservableCollection<JsPositionDetailVM> ToDetail(List<JsPositionDetailData> list, string staffId)
+        {
+            return new ObservableCollection<JsPositionDetailVM>((list ?? new List<JsPositionDetailData>())
+                .Select(d => new JsPositionDetailVM(d.Details ?? new List<JsPoistionDetailModel>(), staffId) { WorkTypeName = d.workTypes }));
         }
     }
 }

@@ -1,18 +1,14 @@
-using DRAROTRA.Models.RaWdeo;
 using BDA01.IServices;
 using BDA01.Views;
 using BN_Base.Commands;
 using BN_Base.ViewModels;
+using BN_Base.Views;
+using BDA01Service = BDA01.IServices.BDA01Service.BDA01Service;
 using System;
 using System.Collections.Generic;
-using DRAROTRA.Models;
-using DRAROTRA;
 using Newtonsoft.Json;
-using BDA01.Views.ViewControl;
 using MaterialDesignThemes.Wpf;
 using System.Threading.Tasks;
-using BDA01.Views.DialogContent;
-using DRAROTRA.Models.ZGDka9;
 
 namespace BDA01.ViewModels.StaffOperator
 {
@@ -205,6 +201,20 @@ namespace BDA01.ViewModels.StaffOperator
                     OnSubmitButtonClicked(this.view, resultState, titleStr, true);
                 }));
             });
+        }
+
+        /// <summary>
+        /// 提交的结果: 提示 title, 成功 (state "1") 且 close 时关闭窗口
+        /// </summary>
+        private void OnSubmitButtonClicked(ChangeRoundsView view, string state, string title, bool close)
+        {
+            this.IsShowProgressDlg = false;
+            this.ProgressDialog = null;
+            MessageBoxDlg.MessageBoxDlg.Show(title);
+            if (state == "1" && close)
+            {
+                view.OnCloseWindow();
+            }
         }
     }
 }

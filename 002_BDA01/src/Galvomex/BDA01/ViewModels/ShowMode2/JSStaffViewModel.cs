@@ -4,12 +4,12 @@ using System.Threading.Tasks;
 using System.Windows;
 using BDA01.Common;
 using BDA01.Models;
-using BDA01.Models.Assign;
-using BDA01.Views;
-using BDA01.WebReference.BD_WebService;
-using BN_Base.Models;
 using BN_Base.ViewModels;
-using Utility.Tool.Controls;
+// 看板 (BDA01Model / BDA01ViewModel 为 ShowMode2ViewModel 的另一名称)
+using BDA01Model = BDA01.ViewModels.ShowMode2.ShowMode2ViewModel;
+using BDA01ViewModel = BDA01.ViewModels.ShowMode2.ShowMode2ViewModel;
+// 右键菜单项 (RightMouseItem 是另一产品的菜单, 未编入)
+using RightMouseItem = System.Object;
 
 namespace BDA01.ViewModels.ShowMode2
 {
@@ -187,6 +187,26 @@ namespace BDA01.ViewModels.ShowMode2
 
         #endregion
 
+        /// <summary>
+        /// 属性已变 (通知界面)
+        /// </summary>
+        private new Action<string> OnPropertyChanged => base.OnPropertyChanged;
+
+        private string _leftTimeToolTip;
+        /// <summary>
+        /// 剩余时间处的提示 (正在进行的操作)
+        /// </summary>
+        public string LeftTime_ToolTip
+        {
+            get { return this._leftTimeToolTip; }
+            set { this._leftTimeToolTip = value; base.OnPropertyChanged("LeftTime_ToolTip"); }
+        }
+
+        /// <summary>
+        /// 时间数据的错误提示
+        /// </summary>
+        public string TimeDataErr { get; set; }
+
         private JsTypeViewModel _viewModel;
         public JsTypeViewModel viewModel
         {
@@ -208,7 +228,7 @@ namespace BDA01.ViewModels.ShowMode2
 
             this.LeftTimeColor = "LightGray";
             this.OnClickStaffCommand = new BN_Base.Commands.DelegateCommand();
-            this.OnClickStaffCommand.ExecuteCommand = new Action<object>(this.ClickStaff);
+            this.OnClickStaffCommand.ExecuteAction = new Action<object>(this.ClickStaff);
         }
 
         private void ClickStaff(object o)

@@ -2,13 +2,10 @@ using BDA01.Models;
 using BN_Base.Commands;
 using BN_Base.ViewModels;
 using BN_Base.Views;
+using BDA01.Views;
 using BDA01.Methods;
-using Utility.Tool.File;
-using BDA01.Methods.Tools.DataBeignBind;
 using BN_Utils;
-using DRAROTRA.Methods;
 using System.Windows;
-using BN_Base.View;
 using BN_Base.Model;
 
 namespace BDA01.ViewModels.ShowMode2

@@ -1,6 +1,5 @@
 using BDA01.Methods;
 using BDA01.Models;
-using BDA01.Models.Nodes;
 using BN_Base.Commands;
 using BN_Base.ViewModels;
 using System;
@@ -83,6 +82,32 @@ namespace BDA01.ViewModels.ShowMode2
         }
         #endregion
 
+        #region CurrentStaff
+        private JSStaffViewModel _CurrentStaff;
+        /// <summary>
+        /// 选中的钟工
+        /// </summary>
+        public JSStaffViewModel CurrentStaff
+        {
+            get { return this._CurrentStaff; }
+            set
+            {
+                this._CurrentStaff = value;
+                RaisePropertyChanged();
+            }
+        }
+        #endregion
+
+        /// <summary>
+        /// 所在的看板 (JSStaffViewModel 由此找到看板)
+        /// </summary>
+        public object UserControlModel => viewModel;
+
+        /// <summary>
+        /// 本工种的钟工 (SourceJsStaff)
+        /// </summary>
+        public ObservableCollection<JSStaffViewModel> ChildStaffs => SourceJsStaff;
+
         #region viewModel
         private ShowMode2ViewModel _viewModel;
 
@@ -105,7 +130,8 @@ namespace BDA01.ViewModels.ShowMode2
             List<JSStaffViewModel> list = new List<JSStaffViewModel>();
             foreach (var item in staffList)
             {
-                JSStaffViewModel v_JSStaffViewModel = new JSStaffViewModel(item, this);
+                JSStaffViewModel v_JSStaffViewModel = new JSStaffViewModel(this, item);
+                v_JSStaffViewModel.bda01Service = viewModel.bda01Service;
                 list.Add(v_JSStaffViewModel);
             }
 

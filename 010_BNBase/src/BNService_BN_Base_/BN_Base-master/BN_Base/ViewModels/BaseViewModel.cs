@@ -102,6 +102,14 @@ namespace BN_Base.ViewModels {
             RaisePropertyChanged(propertyName);
         }
 
+        public void RefreshProperty(string propertyName) {
+            RaisePropertyChanged(propertyName);
+        }
+
+        public bool ModifyProperty<T>(ref T member, T value, [CallerMemberName] string propertyName = null) {
+            return SetProperty(ref member, value, propertyName);
+        }
+
         /// <summary>
         /// 所有属性已变
         /// </summary>

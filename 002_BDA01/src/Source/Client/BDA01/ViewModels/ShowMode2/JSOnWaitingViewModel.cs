@@ -1,14 +1,11 @@
 using BDA01.Helpers.Common;
 using BDA01.Models;
-using BDA01.ViewModels.Common;
-using BDA01.Views.Common;
-using BDA01.Views.ShowMode2;
-using BDA01.WsHandle;
 using BN_Base.Commands;
-using BN_Base.Web;
 using BN_Utils;
 using System;
 using System.Linq;
+// 等候单的编辑窗口 (EditJsWaitingView)
+using JSOnWaitingEditView = BDA01.Views.EditJsWaitingView;
 
 namespace BDA01.ViewModels.ShowMode2
 {

@@ -1,0 +1,247 @@
+using System;
+using System.Collections.Generic;
+using System.Collections.ObjectModel;
+using System.Linq;
+using System.Threading.Tasks;
+using BDA01.Config;
+using BDA01.Dto;
+using BDA01.IServices;
+using BDA01.Messages;
+using BDA01.Models;
+using BDA01.ViewModels.ShowMode2;
+using BDA01.Views;
+using BN_Base.Comm;
+using BN_Base.Commands;
+using BN_Base.ViewModels;
+
+namespace BDA01.ViewModels.StaffOperator
+{
+    /// <summary>
+    /// 钟工操作 (StaffOperatorView): 钟工详情、当前项目、等候的单、今日上钟, 与各操作/修改窗口
+    /// </summary>
+    public class StaffOperatorViewModel : BaseViewModel
+    {
+        public IBDA01Service bda01Service { get; set; } = new IServices.BDA01Service.BDA01Service();
+
+        public string StaffNo { get; }
+
+        public string TypeId { get; }
+
+        public int TypeMode { get; }
+
+        /// <summary>
+        /// 看板上的钟工 (各操作经由它)
+        /// </summary>
+        public JSStaffViewModel Staff { get; set; }
+
+        private StaffDetailModel _staffInfo;
+        /// <summary>
+        /// 钟工详情 (GetStaffInfoByStaffNoOrStaffUid)
+        /// </summary>
+        public StaffDetailModel StaffInfo
+        {
+            get { return _staffInfo; }
+            set { SetProperty(ref _staffInfo, value); }
+        }
+
+        /// <summary>
+        /// 正在服务的项目
+        /// </summary>
+        public ObservableCollection<OnServiceItemModel> SourceServiceItem { get; } = new ObservableCollection<OnServiceItemModel>();
+
+        /// <summary>
+        /// 可服务的项目
+        /// </summary>
+        public List<ServerItemModel> ServerItems { get; private set; } = new List<ServerItemModel>();
+
+        /// <summary>
+        /// 本钟工等候的单
+        /// </summary>
+        public ObservableCollection<JSOnWaitingViewModel> SourceWaiting { get; } = new ObservableCollection<JSOnWaitingViewModel>();
+
+        /// <summary>
+        /// 今日上钟 (GetStaffTodayServer)
+        /// </summary>
+        public ObservableCollection<StaffTodayAmountViewModel> SourceTodayAmount { get; } = new ObservableCollection<StaffTodayAmountViewModel>();
+
+        /// <summary>
+        /// 操作按钮: 参数为操作码
+        /// </summary>
+        public DelegateCommand OnClickFuncCommand { get; }
+
+        public StaffOperatorViewModel(string staffNo, string typeId, int typeMode)
+        {
+            StaffNo = staffNo;
+            TypeId = typeId;
+            TypeMode = typeMode;
+            OnClickFuncCommand = new DelegateCommand(o => OnClickFunc(o as string));
+            Messenger.Default.Register<PrintMessage>(this, PrintCard);
+        }
+
+        /// <summary>
+        /// 加载; 服务器的错误提示出来
+        /// </summary>
+        public void Refresh()
+        {
+            try
+            {
+                Load();
+            }
+            catch (BnException ex)
+            {
+                MessageBoxDlg.MessageBoxDlg.Show(ex.Message);
+            }
+        }
+
+        /// <summary>
+        /// 打印一张上钟单 (今日上钟的打印)
+        /// </summary>
+        private void PrintCard(PrintMessage m)
+        {
+            if (m.Action != "PrintSignleCard")
+                return;
+            BN_Utils.Services.BN_PrintService.Print("上钟单", new[]
+            {
+                "房间: " + m.RoomCode, "手牌: " + m.CardNo, "类型: " + m.TypeName, "项目: " + m.ItemName,
+                "钟工: " + m.ServerStaffNo, "数量: " + m.Num, "结算: " + m.IsPaySettlement, "开始: " + m.SetTime
+            });
+        }
+
+        /// <summary>
+        /// 加载钟工详情、等候的单与今日上钟
+        /// </summary>
+        public void Load()
+        {
+            JSStaffDetail detail = bda01Service.GetStaffInfoByStaffNoOrStaffUid(new { staffNo = StaffNo });
+            StaffInfo = detail?.staffInfo ?? new StaffDetailModel { staffNo = StaffNo };
+            ServerItems = detail?.serverItem ?? new List<ServerItemModel>();
+            Reset(SourceServiceItem, detail?.itemList ?? new List<OnServiceItemModel>());
+            Reset(SourceWaiting, (bda01Service.GetWaitingList() ?? new List<JSOnWaitingModel>()).Where(w => w.staffNo == StaffNo).Select(w => new JSOnWaitingViewModel(this, w)));
+            Reset(SourceTodayAmount, (bda01Service.GetStaffTodayServer(new { staffId = StaffInfo.id, staffNo = StaffNo })?.itemlist ?? new List<JSStaffTodayAmountModel>()).Select(m => new StaffTodayAmountViewModel { model = m }));
+        }
+
+        private static void Reset<T>(ObservableCollection<T> target, IEnumerable<T> items)
+        {
+            target.Clear();
+            foreach (T item in items)
+            {
+                target.Add(item);
+            }
+        }
+
+        /// <summary>
+        /// 按操作码执行, 之后重新加载
+        /// </summary>
+        public void OnClickFunc(string code)
+        {
+            try
+            {
+                if (Staff == null)
+                {
+                    Staff = new JSStaffViewModel(null, new JSStaffInfoModel { id = StaffInfo?.id, staffNo = StaffNo, orderId = StaffInfo?.orderId, roomNo = StaffInfo?.roomNo, cardno = StaffInfo?.cardno });
+                }
+                Staff.bda01Service = bda01Service;
+                DoFunc(code);
+                Refresh();
+            }
+            catch (BnException ex)
+            {
+                MessageBoxDlg.MessageBoxDlg.Show(ex.Message);
+            }
+        }
+
+        private void DoFunc(string code)
+        {
+            StaffDetailModel info = StaffInfo ?? new StaffDetailModel();
+            switch (code)
+            {
+                case "StartServer":
+                    var item = new SelectItemView(ServerItems, info.itemId, StaffNo, TypeId);
+                    var hand = new SelectHandCardView();
+                    var room = new SelectRoomView();
+                    if (item.ShowDialog() == true && item.SelectItem != null && (hand.ShowDialog() == true || hand.handSuccess) && room.ShowDialog() == true)
+                    {
+                        Staff.StartServer(item.SelectItem.item_id, hand.NewCardNo.Text.Trim(), room.RoomNo);
+                    }
+                    break;
+                case "AddServer":
+                    var add = new SelectItemView(ServerItems, info.itemId, StaffNo, TypeId, 1) { Num = 1 };
+                    if (add.ShowDialog() == true && add.SelectItem != null)
+                    {
+                        Staff.AddServer(add.SelectItem.item_id, info.roomId, info.hardCardId, info.pushId, add.Num);
+                    }
+                    break;
+                case "EndServer": Staff.EndServer(); break;
+                case "LeaveWork": Staff.LeaveWork(); break;
+                case "AfkWork": Staff.AfkWork(); break;
+                case "TempLeave": Staff.TempLeave(); break;
+                case "WorkOverTime": Staff.WorkOverTime(); break;
+                case "EndOverTime": Staff.EndOverTime(); break;
+                case "PunchRecord": Staff.PunchRecord(); break;
+                case "CancelPunch": Staff.CancelPunch(info.id); break;
+                case "PreSett": Staff.PreSett(); break;
+                case "ChargeBack": Staff.ChargeBack(SourceServiceItem.Select(i => i.orderId).ToList()); break;
+                case "SetOverStatus": Staff.SetOverStatus(info.id, info.purOverStatus == 1 ? 0 : 1); break;
+                case "BackWork":
+                    var types = (bda01Service.GetWorkTypeList()?.worktype ?? new List<JSStaffTypeModel>()).ToDictionary(t => t.id, t => t.name);
+                    var staffType = new SelectStaffTypeView(types);
+                    if (staffType.ShowDialog() == true)
+                    {
+                        Staff.BackWork(staffType.StaffTypeId);
+                    }
+                    break;
+                case "ChgAssignType":
+                    var serverType = new SelectServerTypeView(info.type) { Types = bda01Service.GetJsServiceItemTypeList()?.typeList };
+                    if (serverType.ShowDialog() == true)
+                    {
+                        Staff.ChgAssignType(serverType.typeCode);
+                    }
+                    break;
+                case "ChangeServer":
+                    var change = new SelectItemView(ServerItems, info.itemId, StaffNo, TypeId);
+                    if (change.ShowDialog() == true && change.SelectItem != null)
+                    {
+                        Staff.ChangeServer(info.orderId, change.SelectItem.item_id);
+                    }
+                    break;
+                case "ChgPushNo":
+                    var push = new ChangePositionView(info.id, "PushNo");
+                    if (push.ShowDialog() == true)
+                    {
+                        Staff.ChgPushNo(info.orderId, push.inputText.Text);
+                    }
+                    break;
+                case "ChangePosition":
+                    var position = new ChangePositionView(info.id, "PositionTypeId");
+                    if (position.ShowDialog() == true)
+                    {
+                        bda01Service.ChangePosition(new { staffId = info.id, staffNo = StaffNo, position = position.inputText.Text });
+                    }
+                    break;
+                case "ChangeRoom":
+                    var changeRoom = new ChangeRoomView(info.roomNo);
+                    if (changeRoom.ShowDialog() == true)
+                    {
+                        Staff.ChangeRoom(changeRoom.newRoomNo);
+                    }
+                    break;
+                case "ChangeStaff":
+                    var changeStaff = new ChangeStaffView(info, StaffNo, TypeId);
+                    if (changeStaff.ShowDialog() == true)
+                    {
+                        bda01Service.ChangeStaff(new { staffId = info.id, orderId = info.orderId, staffNo = StaffNo, newStaffNo = changeStaff.txtHandCard.Text.Trim() });
+                    }
+                    break;
+                case "ChangeCardNo": new ChangeCardNoView(info.cardno, info.hardCardId, info.id).ShowDialog(); break;
+                case "ChangeLeftTime":
+                    CardInfo.CardId = info.hardCardId;
+                    CardInfo.StaffId = info.id;
+                    new ChangeLeftTimeView(info.surplus).ShowDialog();
+                    break;
+                case "ChangeRounds": new ChangeRoundsView(info.id, TypeId).ShowDialog(); break;
+                case "ChangeAssignRoom": new ChangeAssignRoomView(info.id, info.orderId).ShowDialog(); break;
+                case "JsCanDo": new JsCanDoView(info.id).ShowDialog(); break;
+            }
+        }
+    }
+}
