@@ -40,6 +40,14 @@ namespace BDA01.Common
             else
                 dispatcher.Invoke(action);
         }
+
+        /// <summary>
+        /// 提示 (MessageBoxDlg), 在界面线程上
+        /// </summary>
+        public static void ShowMessage(string msg)
+        {
+            ExecUI(() => MessageBoxDlg.MessageBoxDlg.Show(msg));
+        }
     }
 
     /// <summary>

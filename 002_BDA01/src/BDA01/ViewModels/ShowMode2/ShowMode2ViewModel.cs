@@ -43,7 +43,7 @@ namespace BDA01.ViewModels.ShowMode2
         /// <summary>
         /// 等候队列 (按 JsonIndex 排序)
         /// </summary>
-        public List<JSOnWaitingModel> JSOnWaitingList { get; private set; } = new List<JSOnWaitingModel>();
+        public List<JSOnWaitingModel> JSOnWaitingList { get; set; } = new List<JSOnWaitingModel>();
 
         public ObservableCollection<JSOnWaitingViewModel> SourceWaiting { get; } = new ObservableCollection<JSOnWaitingViewModel>();
 
@@ -103,7 +103,7 @@ namespace BDA01.ViewModels.ShowMode2
             CommandBack = new DelegateCommand(o => Refresh());
             OnClickStaffOperatorCommand = new DelegateCommand(o => OpenStaffOperator(CurrentStaff));
             OnClickPositionCommand = new DelegateCommand(o => new JsPositionView { Owner = App.Current?.MainWindow }.ShowDialog());
-            OnClickBatchClockCommand = new DelegateCommand(o => { new BatchClockView { Owner = App.Current?.MainWindow }.ShowDialog(); Refresh(); });
+            OnClickBatchClockCommand = new DelegateCommand(o => { new BatchClockView { Owner = App.Current?.MainWindow }.ShowDialog(); _ = Refresh(); });
             foreach (var func in new[] { new[] { "01", "安排位置" }, new[] { "02", "开始所有" }, new[] { "03", "停止所有" } })
             {
                 SourceMoreFunc.Add(new MoreFuncViewModel(this) { FuncCode = func[0], FuncName = func[1] });
@@ -118,7 +118,7 @@ namespace BDA01.ViewModels.ShowMode2
         /// <summary>
         /// 从服务器加载看板
         /// </summary>
-        public async void Refresh()
+        public async Task Refresh()
         {
             try
             {
@@ -143,7 +143,7 @@ namespace BDA01.ViewModels.ShowMode2
             }
             catch (BnException ex)
             {
-                MessageBoxDlg.MessageBoxDlg.Show(ex.Message);
+                Util.ShowMessage(ex.Message);
             }
         }
 
@@ -200,13 +200,13 @@ namespace BDA01.ViewModels.ShowMode2
         {
             if (staff == null)
             {
-                MessageBoxDlg.MessageBoxDlg.Show("请先选择钟工");
+                Util.ShowMessage("请先选择钟工");
                 return;
             }
             var view = new StaffOperatorView(staff.StaffNo, staff.model.workType, 0) { Owner = App.Current?.MainWindow };
             ((StaffOperatorViewModel)view.DataContext).Staff = staff;
             view.ShowDialog();
-            Refresh();
+            _ = Refresh();
         }
 
         /// <summary>
@@ -216,7 +216,7 @@ namespace BDA01.ViewModels.ShowMode2
         {
             if (string.IsNullOrEmpty(pushNo))
             {
-                MessageBoxDlg.MessageBoxDlg.Show("请输入牌号");
+                Util.ShowMessage("请输入牌号");
                 return false;
             }
             try
@@ -225,10 +225,10 @@ namespace BDA01.ViewModels.ShowMode2
             }
             catch (BnException ex)
             {
-                MessageBoxDlg.MessageBoxDlg.Show(ex.Message);
+                Util.ShowMessage(ex.Message);
                 return false;
             }
-            Refresh();
+            _ = Refresh();
             return true;
         }
 
@@ -265,9 +265,9 @@ namespace BDA01.ViewModels.ShowMode2
             }
             catch (BnException ex)
             {
-                MessageBoxDlg.MessageBoxDlg.Show(ex.Message);
+                Util.ShowMessage(ex.Message);
             }
-            Refresh();
+            await Refresh();
         }
     }
 }

@@ -3,6 +3,7 @@ using System.Collections.Generic;
 using System.Collections.ObjectModel;
 using System.Linq;
 using System.Threading.Tasks;
+using BDA01.Common;
 using BDA01.Config;
 using BDA01.Dto;
 using BDA01.IServices;
@@ -89,7 +90,7 @@ namespace BDA01.ViewModels.StaffOperator
             }
             catch (BnException ex)
             {
-                MessageBoxDlg.MessageBoxDlg.Show(ex.Message);
+                Util.ShowMessage(ex.Message);
             }
         }
 
@@ -146,7 +147,7 @@ namespace BDA01.ViewModels.StaffOperator
             }
             catch (BnException ex)
             {
-                MessageBoxDlg.MessageBoxDlg.Show(ex.Message);
+                Util.ShowMessage(ex.Message);
             }
         }
 
@@ -206,6 +207,7 @@ namespace BDA01.ViewModels.StaffOperator
                     break;
                 case "ChgPushNo":
                     var push = new ChangePositionView(info.id, "PushNo");
+                    push.inputText.Tag = "请输入钟号";
                     if (push.ShowDialog() == true)
                     {
                         Staff.ChgPushNo(info.orderId, push.inputText.Text);
