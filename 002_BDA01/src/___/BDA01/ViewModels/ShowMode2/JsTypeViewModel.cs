@@ -93,6 +93,7 @@ namespace BDA01.ViewModels.ShowMode2
             set
             {
                 this._CurrentStaff = value;
+                value?.RaisePropertyChanged("BackColor");
                 RaisePropertyChanged();
             }
         }
