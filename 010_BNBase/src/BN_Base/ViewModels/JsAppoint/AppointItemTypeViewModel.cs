@@ -119,7 +119,7 @@ namespace BN_Base.ViewModels.JsAppoint
         {
             this.model = model;
             this.vm = vm;
-            this._itemTypeName = (this.model as dynamic).itemTypeName;
+            this._itemTypeName = (this.model as ItemTypeModel)?.name;
             this._backColor = "#ffffff";
             this._foreColor = "#8199bc";
             OnClickItemTypeCommand = new DelegateCommand(OnSelectItemTypeFunc,
@@ -136,8 +136,9 @@ namespace BN_Base.ViewModels.JsAppoint
         /// </summary>
         public void OnSelectItemTypeFunc(object obj)
         {
-            vm.AddUpData.Clear();
-            foreach (AppointItemTypeViewModel item in vm.ItemTypeModelList)
+            vm.SelectType = this;
+            vm.GetJsServiceItemList((this.model as ItemTypeModel)?.id);
+            foreach (AppointItemTypeViewModel item in vm.SourceItemType)
             {
                 if (item.model == model)
                 {

@@ -1,7 +1,9 @@
 using BN_Base.Commands;
 using BN_Base.IServices;
+using BN_Base.IServices.BNBaseService;
+using BN_Base.Model.JsAssign;
 using BN_Base.Views;
-using MaterialDesignThemes.Wpf;
+using System.Windows;
 using System;
 using System.Collections.Generic;
 using System.Collections.ObjectModel;
@@ -35,6 +37,13 @@ namespace BN_Base.ViewModels.JsAppoint
             this.OnClickSubmitCommand = new DelegateCommand(OnClickSubmit, f => true);
 
             bnbaseService = new BNBaseService();
+
+            if (string.IsNullOrWhiteSpace(staffId))
+                InitTypeList();
+            else
+                GetStaffTypeList();
+            if (SelectType?.model is ItemTypeModel)
+                GetJsServiceItemList(((ItemTypeModel)SelectType.model).id);
         }
 
         public void InitTypeList()
@@ -42,11 +51,10 @@ namespace BN_Base.ViewModels.JsAppoint
             List<AppointItemTypeViewModel> appointItemTypes = new List<AppointItemTypeViewModel>();
 
             // 获取分类服务信息
-            BNListResult<AppointItemTypeViewModel> serviceItemTypeList = bnbaseService.GetItemTypeList();
-            if (serviceItemTypeList.Success && serviceItemTypeList.Codes.Contains(BASE_ERR.SUCCESS))
+            List<ItemTypeModel> serviceItemTypeList = bnbaseService.GetJsServiceItemTypeList(null)?.typeList;
+            if (serviceItemTypeList != null)
             {
-                appointItemTypes.AddRange(serviceItemTypeList.Entity);
-                appointItemTypes = appointItemTypes.OrderBy(d => d.RelationId).ToList();
+                appointItemTypes.AddRange(serviceItemTypeList.Select(t => new AppointItemTypeViewModel(this, t)));
             }
 
             SourceItemType = new ObservableCollection<AppointItemTypeViewModel>(appointItemTypes);
@@ -58,12 +66,13 @@ namespace BN_Base.ViewModels.JsAppoint
         {
             List<AppointItemViewModel> appointItem = new List<AppointItemViewModel>();
 
-            BNListResult<AppointItemViewModel> jsServiceItemList = bnbaseService.GetAppointJsServiceItemList(typeId);
-            if (jsServiceItemList.Success && jsServiceItemList.Codes.Contains(BASE_ERR.SUCCESS))
+            List<ItemModel> jsServiceItemList = bnbaseService.GetJsServiceItemList(new { typeId })?.typeList;
+            if (jsServiceItemList != null)
             {
-                appointItem.AddRange(jsServiceItemList.Entity);
+                appointItem.AddRange(jsServiceItemList.Select(i => new AppointItemViewModel(i)));
             }
             this.SourceItem = new ObservableCollection<AppointItemViewModel>(appointItem);
+            RaisePropertyChanged(nameof(SourceItem));
         }
 
         /// <summary>
@@ -79,10 +88,10 @@ namespace BN_Base.ViewModels.JsAppoint
             }
 
             // 获取分类服务信息
-            BNListResult<AppointItemTypeViewModel> serviceItemTypeList = bnbaseService.GetItemTypeList(StaffId);
-            if (serviceItemTypeList.Success && serviceItemTypeList.Codes.Contains(BASE_ERR.SUCCESS))
+            List<ItemTypeModel> serviceItemTypeList = bnbaseService.GetJsServiceItemTypeList(new { staffId = StaffId })?.typeList;
+            if (serviceItemTypeList != null)
             {
-                SourceItemType = new ObservableCollection<AppointItemTypeViewModel>(serviceItemTypeList.Entity);
+                SourceItemType = new ObservableCollection<AppointItemTypeViewModel>(serviceItemTypeList.Select(t => new AppointItemTypeViewModel(this, t)));
             }
 
             this.SelectType = SourceItemType?.FirstOrDefault();
@@ -131,27 +140,12 @@ namespace BN_Base.ViewModels.JsAppoint
                 content = "确认变更留钟服务？";
             }
 
-            DialogHost dialog = view.ExistParentView<DialogHost>();
-            if (dialog == null) throw new NullReferenceException("Do not find target!");
-
-            dialog.CloseDialogCommand.Execute(null);
-
-            if (CustomMessageDialog.ShowDialog("留钟服务", content, MessageDialogType.CONFIRM, () =>
+            if (MessageBoxDlg.MessageBoxDlg.MessageBoxEx(content, "留钟服务", MessageBoxButton.OKCancel) == MessageBoxResult.OK)
             {
-                this.View.CloseParentDialog();
+                try
+                {
+                    bnbaseService.AssignOrder(new { staffId = this.StaffId, itemId = (string)this.SelectItem.model.id, seriNo = ItemId });
 
-                BNResult result;
-                if (string.IsNullOrWhiteSpace(ItemId))
-                {
-                    result = bnbaseService.SubmitAppointStaff(new AppointStaff() { Id = this.StaffId, ItemId = this.SelectItem.ItemId });
-                }
-                else
-                {
-                    result = bnbaseService.SubmitAppointStaff(new AppointStaff() { Id = this.StaffId, ItemId = this.SelectItem.ItemId }, seriNo: ItemId);
-                }
-
-                if (result.Success && result.Codes.Contains(BASE_ERR.SUCCESS))
-                {
                     string showText = string.Empty;
                     if (string.IsNullOrWhiteSpace(ItemId))
                     {
@@ -162,12 +156,11 @@ namespace BN_Base.ViewModels.JsAppoint
                         showText = "变更成功！";
                     }
 
-                    CustomMessageDialog.ShowDialog("留钟服务", showText);
+                    this.ShowErrMsg(showText);
+                    this.View.DialogResult = true;
                 }
-                else
+                catch (Comm.BnException ex)
                 {
-                    Action action = () => { this.View.OpenParentDialog(this.View); };
-
                     string showText = string.Empty;
                     if (string.IsNullOrWhiteSpace(ItemId))
                     {
@@ -178,19 +171,18 @@ namespace BN_Base.ViewModels.JsAppoint
                         showText = "变更失败！";
                     }
 
-                    CustomMessageDialog.ShowDialog("留钟服务", showText, callBack: action);
+                    this.ShowErrMsg(showText + ex.Message);
                 }
-            }, () =>
+            }
+            else
             {
-                Action action = () => { this.View.OpenParentDialog(this.View); };
-
-                CustomMessageDialog.ShowDialog("留钟服务", "已取消！", MessageDialogType.CONFIRM, callBack: action);
-            }));
+                this.ShowErrMsg("已取消！");
+            }
         }
 
         private void ShowErrMsg(string msg)
         {
-            this.ShowMessageBox(msg);
+            MessageBoxDlg.MessageBoxDlg.Show(msg);
         }
     }
 }

@@ -31,6 +31,7 @@ namespace BN_Base.Views
         public JsAppointItemView(string staffId, string itemId)
         {
             InitializeComponent();
+            this.DataContext = new ViewModels.JsAppoint.JsAppointItemViewModel(this, staffId, itemId);
         }
 
         private void Window_KeyDown(object sender, KeyEventArgs e)
@@ -56,34 +57,11 @@ namespace BN_Base.Views
             var button = sender as Button;
             button.IsEnabled = false;
 
-            JsAppoint jsapp = new JsAppoint
-            {
-                ItemId = itemId,
-                ItemName = itemName,
-                TypeId = typeId
-            };
-
-            var result = jsapp.IsAppointFunc();
-
-            if (result == 0)
-            {
-                var parent = this.Parent as StepView;
-                parent.JsOrderId = jsapp.OrderId;
-                parent.Next();
-            }
-            else if (result == 1)
-            {
-                this.Hide();
-                var addView = new AddWindow(itemId, itemName, typeId);
-                addView.ShowDialog();
-            }
-            else
-            {
-                this.Hide();
-                var shiftView = new ShiftWindow(itemId, itemName, typeId);
-                shiftView.Owner = Application.Current.MainWindow;
-                shiftView.ShowDialog();
-            }
+            var vm = (ViewModels.JsAppoint.JsAppointItemViewModel)this.DataContext;
+            itemId = (string)vm.SelectItem?.model.id;
+            itemName = vm.SelectItem?.ItemName;
+            typeId = ((Model.JsAssign.ItemTypeModel)vm.SelectType?.model)?.id;
+            vm.OnClickSubmit(this);
 
             button.IsEnabled = true;
         }

@@ -49,6 +49,15 @@ namespace BN_Base.ViewModels.JsAppoint
             GetReserveList();
         });
 
+        /// <summary>
+        /// 为预约的技师选留钟服务项目 (参数: 该技师的 JsInfoApp)
+        /// </summary>
+        public DelegateCommand OnPickItemCommand => new DelegateCommand(d =>
+        {
+            new Views.JsAppointItemView((d as JsInfoApp)?.staffId, null) { Owner = view }.ShowDialog();
+            GetReserveList();
+        });
+
         private static string OrderId(object appoint)
         {
             return (appoint as AppointViewModel)?.model?.orderId;
