@@ -27,6 +27,7 @@ namespace BN_Base.Views
 		{
 			InitializeComponent();
 			_msg = msg;
+			this.DataContext = new ViewModels.FuchAuth.FuncAuthViewModel(this, msg);
 		}
 
 
@@ -64,6 +65,7 @@ namespace BN_Base.Views
 			bool ok = (bool)results["ok"];
 			if(ok)
 			{
+				FuncResult = true;
 				OnCloseFunc();
 				Window window = (Window)WindowsTools.GetWindowThroughType<BaseAdmin>(out _);
 

@@ -160,6 +160,7 @@ namespace BN_Base.ViewModels.FuchAuth
 
             #endregion
             Title = msg;
+            view.Closed += delegate { this.StopReadMode(); };
         }
         //开启授权模式-使用手卡和 员工卡授权
         public void SetReadMode()

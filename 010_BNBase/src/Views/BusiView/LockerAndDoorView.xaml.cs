@@ -12,6 +12,7 @@ namespace BN_Base.Views
         public LockerAndDoorView()
         {
             InitializeComponent();
+            this.DataContext = new ViewModels.LockerAndDoor.LockerAndDoorViewModel(this);
             this.Loaded += delegate
             {
                 lockerAndDoorSnackeBar.PseudoParent = this;

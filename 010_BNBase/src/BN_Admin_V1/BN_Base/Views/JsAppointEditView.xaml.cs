@@ -74,7 +74,9 @@ namespace BN_Base.Views
 			#endregion
 			#region 操作数据
 			//前台修改: 授权后才能修改
-			if (new FuncAuthView("前台修改预约") { Owner = this }.ShowDialog() != true) {
+			var funcAuthView = new FuncAuthView("前台修改预约") { Owner = this };
+			funcAuthView.ShowDialog();
+			if (!(funcAuthView.FuncResult is bool authorized && authorized)) {
 				SnackbarTools.ShowTip("未授权修改" , jsAppointSnackeBar);
 				return;
 			}

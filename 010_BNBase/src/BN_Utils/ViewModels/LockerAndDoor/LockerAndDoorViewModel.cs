@@ -23,7 +23,18 @@ namespace BN_Base.ViewModels.LockerAndDoor
 		public LockerAndDoorViewModel(LockerAndDoorView view)
 		{
 			this.view = view;
-			Thread thd = new Thread(LoadLockers);
+			this.bnBaseService = Ioc.Container.Instance.Resolve<IServices.IBNBaseService>();
+			Thread thd = new Thread(() =>
+			{
+				try
+				{
+					LoadLockers();
+				}
+				catch (Comm.BnException ex)
+				{
+					view.Dispatcher.Invoke(() => ShowErrMsg(ex.Message));
+				}
+			});
 			thd.Start();
 		}
 

@@ -13,6 +13,7 @@ namespace BN_Base.Views
         {
             InitializeComponent();
             DataContext = this;
+            LoadTodaySum();
         }
 
         private void Window_KeyDown(object d, KeyEventArgs e)

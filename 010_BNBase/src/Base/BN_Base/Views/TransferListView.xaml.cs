@@ -12,7 +12,7 @@ namespace BN_Base.Views
         public TransferListView()
         {
             InitializeComponent();
-            DataContext = this;
+            DataContext = new ViewModels.TransferList.TransferListViewModel(this);
         }
 
         private void Window_KeyDown(object d, KeyEventArgs e)

@@ -17,6 +17,7 @@ namespace BN_Base.Views
         public KeyboardNumView(string title = "",double total = 0,double defaultNum = 0)
         {
             InitializeComponent();
+            this.DataContext = new ViewModels.KeyBoardNumViewModel(this, title, total, defaultNum);
             if (title.Contains(":"))
             {
                 main.BorderBrush = BrushUtil.Conver2SolidColorBrush(title.Split(':')[0]);

@@ -146,6 +146,12 @@ namespace BN_Base.ViewModels.TransferList
         /// <param name="d"></param>
         private void BtnSelectOperatorClick(object d)
         {
+            var staffView = new StaffSearchView("选择操作员", OperId) { Owner = view };
+            if (staffView.ShowDialog() == true)
+            {
+                OperId = staffView.staffNo;
+                OperatorName = staffView.staffName;
+            }
         }
 
         /// <summary>
@@ -156,6 +162,7 @@ namespace BN_Base.ViewModels.TransferList
         {
             List<TransferHisModel> model = await bnService.GetTransferList();
 
+            SourceTest.Clear();
             foreach (TransferHisModel item in model)
             {
                 SourceTest.Add(item);
