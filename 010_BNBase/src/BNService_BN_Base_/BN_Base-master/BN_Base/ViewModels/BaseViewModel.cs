@@ -1,4 +1,5 @@
 using System;
+using System.Collections;
 using System.Collections.Generic;
 using System.ComponentModel;
 using BN_Base.Comm;
@@ -7,8 +8,29 @@ using System.Linq.Expressions;
 using System.Runtime.CompilerServices;
 
 namespace BN_Base.ViewModels {
-    public class BaseViewModel : INotifyPropertyChanged {
+    public partial class BaseViewModel : INotifyPropertyChanged {
         public event PropertyChangedEventHandler PropertyChanged;
+
+        /// <summary>
+        /// 已弹出的提示 (键: 来源 + 时间)
+        /// </summary>
+        public static IDictionary TipsDictionary { get; } = Hashtable.Synchronized(new Hashtable());
+
+        public BaseViewModel() {
+        }
+
+        /// <summary>
+        /// closeAction: 关闭其界面
+        /// </summary>
+        public BaseViewModel(Action<object> closeAction) {
+            CloseAction = closeAction;
+        }
+
+        /// <summary>
+        /// 关闭其界面
+        /// </summary>
+        public Action<object> CloseAction { get; }
+
         [MethodImpl(MethodImplOptions.NoInlining)]
         public void RaisePropertyChanged([CallerMemberName] string propertyName = null) {
             var handler = PropertyChanged;
@@ -78,6 +100,13 @@ namespace BN_Base.ViewModels {
 
         public void DoPropertyChanged(string propertyName) {
             RaisePropertyChanged(propertyName);
+        }
+
+        /// <summary>
+        /// 所有属性已变
+        /// </summary>
+        public void StateChanged() {
+            RaisePropertyChanged(string.Empty);
         }
 
         /// <summary>
