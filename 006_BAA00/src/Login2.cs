@@ -186,6 +186,7 @@ namespace Login2
 								// 登录, 保留会话 (令牌在 NetUtil, 登录员在 Common.userInfo), 进入主界面
 								AuthLoginRes res = await Task.Factory.StartNew(() => new BAA00Service().Login(username_input, password_input));
 								Common.userInfo = res.userInfo;
+								BN_Utils.DeviceHelper.User = res.userInfo == null ? null : new BN_Utils.DeviceUser { Id = res.userInfo.staffId, Code = res.userInfo.code, Name = res.userInfo.name, Role = new BN_Utils.DeviceRole { Type = res.userInfo.workerTypes } };
 								this.ParentWindow.DialogResult = true;
 							}
 							catch (BnException ex)

@@ -17,6 +17,7 @@ namespace BNManagerProject.ViewModel
         {
             AddPart(Modules.Module01, "手牌管理", () => new DRAROTRA.Views.HandCardView());
             AddPart(Modules.Module03, "消费", () => new BCA01.Views.BCA01MainView());
+            AddPart("/member", "会员", () => new MemberCtrl.Views.MemberView());
             AddPart("/tquene", "排队评价", () => new T_Quene.Views.TQueneView());
             AddPart("/foodctrl", "出品", () => new FoodCtrl.Views.FoodMainView());
             AddPart("/tbuffet", "员工餐", () => new T_BuffetCtrl.Views.StaffPanel());
