@@ -1,6 +1,7 @@
 using System.Windows;
 using System.Windows.Controls;
 using BAA00.Views;
+using BN_Base.Views;
 using BNManagerProject.ViewModel;
 
 namespace BNManagerProject.Views
@@ -8,8 +9,10 @@ namespace BNManagerProject.Views
     /// <summary>
     /// 主界面: 菜单, 选中的视图, 门店/登录员/时间/公告, 对话框 "RootDialog" "Root" "BottomDialog" "BtnsDialog"
     /// </summary>
-    public partial class MainWindow : Window
+    public partial class MainWindow : Window, BaseAdmin
     {
+        Grid BaseAdmin.baseMainGrid => this.baseMainGrid;
+
         public MainWindowViewModel ViewModel { get; }
 
         public MainWindow()
