@@ -79,7 +79,7 @@ namespace BEA01.ViewModels.BillOperator
         /// <summary>
         /// 未付金额: 账单未付减去加入的优惠与支付
         /// </summary>
-        public double UnpaidAmount => (this.TotalInfo?.noPayAmount ?? 0) - (this.SourceDisc?.Sum(d => d.DiscAmt) ?? 0) - (this.SourcePay?.Sum(p => p.Total) ?? 0);
+        public double UnpaidAmount => BillMoney.Unpaid(this.TotalInfo, this.SourceDisc, this.SourcePay);
 
         /// <summary>
         /// 加入一笔支付: 会员卡方式打开会员卡支付, 其他方式输入金额 (收款多于未付时多出的为找零)
@@ -182,19 +182,11 @@ namespace BEA01.ViewModels.BillOperator
         /// </summary>
         public PayViewModel AddPay(PayMethodModel m, double received, double unpaid, string cardId = null)
         {
-            var pay = new PayViewModel(this, new PayModel
-            {
-                payType = m.payType,
-                payName = m.name,
-                typeName = m.type,
-                payAmount = Math.Min(received, unpaid),
-                amount = received.ToString(),
-                cardId = cardId
-            });
+            var pay = new PayViewModel(this, BillMoney.Pay(m, received, unpaid, cardId));
             this.operatorView.EventAggregator.GetEvent<PaymentChangedChangedEventHandler>().Publish(new PaymentChangedEventModel { IsAdd = true, PayModel = pay });
             if (received > unpaid)
             {
-                new GiveChangeView(pay.Balance - pay.Total) { Owner = Window.GetWindow(this.operatorView) }.ShowDialog();
+                new GiveChangeView(BillMoney.Change(pay)) { Owner = Window.GetWindow(this.operatorView) }.ShowDialog();
             }
             return pay;
         }
