@@ -43,6 +43,10 @@ namespace BEA01.Views
             {
                 SnackMessageSetting.Snackbar = this.billSnackbar;
                 this.viewModel.LoadPayMethods();
+                if (string.IsNullOrEmpty(roomNo))
+                {
+                    this.viewModel.SetReadingMode();
+                }
                 ActDllHandler.SetReadMode(this.viewModel);
                 InstructionHelper.Instruction += this.OnInstruction;
             };

@@ -690,6 +690,15 @@ namespace BEA01.ViewModels.BillOperator
         /// <returns></returns>
         public bool Execute(Dictionary<string, object> parameters)
         {
+            // 读到手牌: 按读到的卡查询账单
+            object rfid;
+            if (!IsEnableReadCard || !parameters.TryGetValue("rfid", out rfid) || rfid == null)
+                return false;
+            Dispatcher.Invoke(() =>
+            {
+                NewHandCard = rfid.ToString();
+                OnListenEnterFunc(null);
+            });
             return true;
         }
 
