@@ -137,6 +137,11 @@ namespace BEA01.ViewModels.BillOperator
                         this.ShowErrMsg(error);
                         return;
                     }
+                    if (!string.IsNullOrEmpty(m.cardValidMethod) && m.cardValidMethod != "0"
+                        && new VIPPasswordView(vip.CardId) { Owner = this.VipPayDlg }.ShowDialog() != true)
+                    {
+                        return;
+                    }
                     this.AddPay(m, money, unpaid, vip.CardId);
                     this.OpenVIPCardCoupons(vip.CardId);
                 }
