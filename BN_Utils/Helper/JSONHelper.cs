@@ -1,6 +1,5 @@
 using System;
 using System.Reflection;
-using System.Windows;
 using System.Windows.Input;
 using Newtonsoft.Json;
 using Newtonsoft.Json.Serialization;
@@ -35,13 +34,13 @@ namespace BN_Utils.Helper
             {
                 JsonProperty property = base.CreateProperty(member, memberSerialization);
                 Type type = property.PropertyType;
-                if (typeof(DependencyObject).IsAssignableFrom(type) || typeof(ICommand).IsAssignableFrom(type) || typeof(Delegate).IsAssignableFrom(type))
+                if (typeof(System.Windows.Threading.DispatcherObject).IsAssignableFrom(type) || type == typeof(System.Windows.Threading.Dispatcher) || typeof(ICommand).IsAssignableFrom(type) || typeof(Delegate).IsAssignableFrom(type))
                 {
                     property.Ignored = true;
                 }
                 else if (type == typeof(object))
                 {
-                    property.ShouldSerialize = o => !(property.ValueProvider.GetValue(o) is DependencyObject);
+                    property.ShouldSerialize = o => !(property.ValueProvider.GetValue(o) is System.Windows.Threading.DispatcherObject);
                 }
                 return property;
             }
