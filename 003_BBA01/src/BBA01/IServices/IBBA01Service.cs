@@ -3,6 +3,7 @@ using System.Collections.Generic;
 using BBA01.Dto;
 using BBA01.Models;
 using BBA01.ViewModels.KfMode;
+using PayMethodModel = DRAROTRA.Models.PayMethodModel;
 
 namespace BBA01.IServices
 {

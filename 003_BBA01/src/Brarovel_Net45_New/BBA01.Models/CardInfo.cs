@@ -1,4 +1,3 @@
-using BBA01.Common;
 using Newtonsoft.Json;
 
 namespace BBA01.Models

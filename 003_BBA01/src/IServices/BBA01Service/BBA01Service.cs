@@ -1,66 +1,55 @@
-using DRAROTRA;
-using BBA01.Common;
-using BBA01.Component;
-using BBA01.Component.Utils;
 using BBA01.Dto;
-using BBA01.IServices.Base;
+using BBA01.IServices;
 using BBA01.Models;
-using BBA01.Properties;
-using BBA01.ViewModels.PageVM;
-using BEA01.Component.Utils;
 using BEA01.DataHelper;
-using BN_Utils;
-using BN_Utils.Common;
-using MaterialDesignThemes.Wpf;
-using MessageBoxDlg;
-using Newtonsoft.Json;
-using Newtonsoft.Json.Linq;
+using BN_Base.Net;
 using System;
 using System.Collections.Generic;
+using PayMethodModel = DRAROTRA.Models.PayMethodModel;
 
-namespace BBA01.IServices.BBA01Service
+namespace BBA01.Services
 {
     public class BBA01Service : IBBA01Service
     {
         #region 获取房间明细
         public List<RoomModel> GetRoomList(object req)
         {
-            return null;
+            return NetUtil.httpRequest<List<RoomModel>>("bba01/getroomlist", HttpType.Post, req);
         }
         #endregion
 
         #region 獲取房間樓層匯總（總房數、佔用數、可用數）
         public RoomFloorList GetRoomFloorSum()
         {
-            return null;
+            return NetUtil.httpRequest<RoomFloorList>("bba01/getroomfloorsum", HttpType.Post, null);
         }
         #endregion
 
         #region 獲取房間住房的匯總（總房數、佔用數、可用數）
         public RoomTypeList GetRoomTypeSum()
         {
-            return null;
+            return NetUtil.httpRequest<RoomTypeList>("bba01/getroomtypesum", HttpType.Post, null);
         }
         #endregion
 
         #region 获取超时住房信息
         public List<RoomOverTimeModel> GetRoomOverTime()
         {
-            return null;
+            return NetUtil.httpRequest<List<RoomOverTimeModel>>("bba01/getroomovertime", HttpType.Post, null);
         }
         #endregion
 
         #region 获取房间明细
         public RoomDetailModel GetRoomDetail(object req)
         {
-            return null;
+            return NetUtil.httpRequest<RoomDetailModel>("bba01/getroomdetail", HttpType.Post, req);
         }
         #endregion
 
         #region 獲取房間詳情
         public RoomDetailModel GetRoomDetailNew(object req)
         {
-            return null;
+            return NetUtil.httpRequest<RoomDetailModel>("bba01/getroomdetailnew", HttpType.Post, req);
         }
         #endregion
 
@@ -68,6 +57,7 @@ namespace BBA01.IServices.BBA01Service
 
         public bool OpenMassRoom(object req)
         {
+            NetUtil.httpRequest("bba01/openmassroom", HttpType.Post, req);
             return true;
         }
         #endregion
@@ -76,6 +66,7 @@ namespace BBA01.IServices.BBA01Service
         #region 开全天房
         public bool OpenRestRoom(object req)
         {
+            NetUtil.httpRequest("bba01/openrestroom", HttpType.Post, req);
             return true;
         }
         #endregion
@@ -83,6 +74,7 @@ namespace BBA01.IServices.BBA01Service
         #region 改变佔用
         public bool ChgOccupyRoom(object req)
         {
+            NetUtil.httpRequest("bba01/chgoccupyroom", HttpType.Post, req);
             return true;
         }
         #endregion
@@ -90,6 +82,7 @@ namespace BBA01.IServices.BBA01Service
         #region 更改清潔
         public bool ChgCleanRoom(object req)
         {
+            NetUtil.httpRequest("bba01/chgcleanroom", HttpType.Post, req);
             return true;
         }
         #endregion
@@ -97,13 +90,14 @@ namespace BBA01.IServices.BBA01Service
         #region 房卡记录、补卡记录
         public RoomAddCard RoomAddCard(object req)
         {
-            return null;
+            return NetUtil.httpRequest<RoomAddCard>("bba01/roomaddcard", HttpType.Post, req);
         }
         #endregion
 
         #region 钟点转全天
         public bool MassToRestRoom(object req)
         {
+            NetUtil.httpRequest("bba01/masstorestroom", HttpType.Post, req);
             return true;
         }
         #endregion
@@ -114,6 +108,7 @@ namespace BBA01.IServices.BBA01Service
         /// </summary>
         public bool ChangeRoom(object req)
         {
+            NetUtil.httpRequest("bba01/changeroom", HttpType.Post, req);
             return true;
         }
 
@@ -122,7 +117,7 @@ namespace BBA01.IServices.BBA01Service
         #region 退房处理(离开入住)
         public Dictionary<string, object> LeaveRoom(object req)
         {
-            return null;
+            return NetUtil.httpRequest<Dictionary<string, object>>("bba01/leaveroom", HttpType.Post, req);
         }
         #endregion
 
@@ -132,13 +127,14 @@ namespace BBA01.IServices.BBA01Service
         /// </summary>
         public Dictionary<string, object> LeaveRoomNew(object req)
         {
-            return null;
+            return NetUtil.httpRequest<Dictionary<string, object>>("bba01/leaveroomnew", HttpType.Post, req);
         }
         #endregion
 
         #region 开房取消
         public bool CancelRoom(object req)
         {
+            NetUtil.httpRequest("bba01/cancelroom", HttpType.Post, req);
             return true;
         }
         #endregion
@@ -146,6 +142,7 @@ namespace BBA01.IServices.BBA01Service
         #region 更改房费方案
         public bool ChangeFeePlan(object req)
         {
+            NetUtil.httpRequest("bba01/changefeeplan", HttpType.Post, req);
             return true;
         }
         #endregion
@@ -153,6 +150,7 @@ namespace BBA01.IServices.BBA01Service
         #region 休息转钟点
         public bool RestToMassRoom(object req)
         {
+            NetUtil.httpRequest("bba01/resttomassroom", HttpType.Post, req);
             return true;
         }
         #endregion
@@ -161,7 +159,7 @@ namespace BBA01.IServices.BBA01Service
         public List<RoomPlanModel> GetRoomPlanList(object req)
         {
 
-            return null;
+            return NetUtil.httpRequest<List<RoomPlanModel>>("bba01/getroomplanlist", HttpType.Post, req);
         }
         #endregion
 
@@ -169,7 +167,7 @@ namespace BBA01.IServices.BBA01Service
         public List<RoomPlanModel> GetRoomPlanListNew(object req)
         {
 
-            return null;
+            return NetUtil.httpRequest<List<RoomPlanModel>>("bba01/getroomplanlistnew", HttpType.Post, req);
         }
         #endregion
 
@@ -177,7 +175,7 @@ namespace BBA01.IServices.BBA01Service
         public List<RoomOccupyModel> GetRoomOccTypeList()
         {
 
-            return null;
+            return NetUtil.httpRequest<List<RoomOccupyModel>>("bba01/getroomocctypelist", HttpType.Post, null);
         }
         #endregion
 
@@ -186,7 +184,7 @@ namespace BBA01.IServices.BBA01Service
         public List<RoomEmptyModel> GetEmptyRoomList(object req)
         {
 
-            return null;
+            return NetUtil.httpRequest<List<RoomEmptyModel>>("bba01/getemptyroomlist", HttpType.Post, req);
         }
         #endregion
 
@@ -200,14 +198,14 @@ namespace BBA01.IServices.BBA01Service
         #region 获取指定房间已点的坚食品
         public List<QueryRoomOrderModel> GetRoomConsList(object req)
         {
-            return null;
+            return NetUtil.httpRequest<List<QueryRoomOrderModel>>("bba01/getroomconslist", HttpType.Post, req);
         }
         #endregion
 
         #region 获取指定房间土豪金 叫菜叫服务列表
         public List<RoomCallingInfoModel> GetRoomCallingList(object req)
         {
-            return null;
+            return NetUtil.httpRequest<List<RoomCallingInfoModel>>("bba01/getroomcallinglist", HttpType.Post, req);
         }
 
         #endregion
@@ -216,6 +214,7 @@ namespace BBA01.IServices.BBA01Service
 
         public void CallStaffService(object req)
         {
+            NetUtil.httpRequest("bba01/callstaffservice", HttpType.Post, req);
         }
 
 
@@ -225,25 +224,28 @@ namespace BBA01.IServices.BBA01Service
         public List<CanMergeRoomModel> GetCanMergeRoomList(object req)
         {
 
-            return null;
+            return NetUtil.httpRequest<List<CanMergeRoomModel>>("bba01/getcanmergeroomlist", HttpType.Post, req);
         }
         #endregion
 
         #region 房间并房
         public void MergeRoom(object req)
         {
+            NetUtil.httpRequest("bba01/mergeroom", HttpType.Post, req);
         }
         #endregion
 
         #region 房间分房
         public void SplitRoom(object req)
         {
+            NetUtil.httpRequest("bba01/splitroom", HttpType.Post, req);
         }
         #endregion
 
         #region 房间拆分
         public void UnpackRoom(object req)
         {
+            NetUtil.httpRequest("bba01/unpackroom", HttpType.Post, req);
         }
         #endregion
 
@@ -251,7 +253,7 @@ namespace BBA01.IServices.BBA01Service
         public List<JSOnWaitingModel> GetWaitingList()
         {
 
-            return null;
+            return NetUtil.httpRequest<List<JSOnWaitingModel>>("bba01/getwaitinglist", HttpType.Post, null);
         }
         #endregion
 
@@ -269,7 +271,7 @@ namespace BBA01.IServices.BBA01Service
         /// </summary>
         public object GetVoiceText(object req)
         {
-            return null;
+            return NetUtil.httpRequest<object>("bba01/getvoicetext", HttpType.Post, req);
         }
         #endregion
 
@@ -280,7 +282,7 @@ namespace BBA01.IServices.BBA01Service
         public List<FoodCtrlRoomInfoModel> GetFoodCtrlRoomList(object req)
         {
 
-            return null;
+            return NetUtil.httpRequest<List<FoodCtrlRoomInfoModel>>("bba01/getfoodctrlroomlist", HttpType.Post, req);
         }
         #endregion
 
@@ -293,6 +295,7 @@ namespace BBA01.IServices.BBA01Service
         /// </summary>
         public void ChangeOrderInfo(object req)
         {
+            NetUtil.httpRequest("bba01/changeorderinfo", HttpType.Post, req);
         }
         #endregion
 
@@ -302,6 +305,7 @@ namespace BBA01.IServices.BBA01Service
         /// </summary>
         public void ChgPushMan(object req)
         {
+            NetUtil.httpRequest("bba01/chgpushman", HttpType.Post, req);
         }
         #endregion
 
@@ -309,7 +313,7 @@ namespace BBA01.IServices.BBA01Service
         public List<RoomFeeModel> GetRoomFee(object req)
         {
 
-            return null;
+            return NetUtil.httpRequest<List<RoomFeeModel>>("bba01/getroomfee", HttpType.Post, req);
         }
         #endregion
 
@@ -317,13 +321,14 @@ namespace BBA01.IServices.BBA01Service
         public List<VoRoomModel> GetVoRoomList(object req)
         {
 
-            return null;
+            return NetUtil.httpRequest<List<VoRoomModel>>("bba01/getvoroomlist", HttpType.Post, req);
         }
         #endregion
 
         #region 房間催促（APP-房態）
         public void RoomCallWarning(object req)
         {
+            NetUtil.httpRequest("bba01/roomcallwarning", HttpType.Post, req);
         }
         #endregion
 
@@ -331,7 +336,7 @@ namespace BBA01.IServices.BBA01Service
         public List<PayMethodModel> GetPaymentMethods(object req)
         {
 
-            return null;
+            return NetUtil.httpRequest<List<PayMethodModel>>("bba01/getpaymentmethods", HttpType.Post, req);
         }
         #endregion
 
@@ -339,7 +344,7 @@ namespace BBA01.IServices.BBA01Service
         public List<KfComeTypeModel> GetKfCustSrcList()
         {
 
-            return null;
+            return NetUtil.httpRequest<List<KfComeTypeModel>>("bba01/getkfcustsrclist", HttpType.Post, null);
         }
         #endregion
 
@@ -347,7 +352,7 @@ namespace BBA01.IServices.BBA01Service
         public List<KfMemberModel> GetMemberList(object req)
         {
 
-            return null;
+            return NetUtil.httpRequest<List<KfMemberModel>>("bba01/getmemberlist", HttpType.Post, req);
         }
         #endregion
 
@@ -355,14 +360,14 @@ namespace BBA01.IServices.BBA01Service
         public List<KfCreditModel> KfGetCreditList(object req)
         {
 
-            return null;
+            return NetUtil.httpRequest<List<KfCreditModel>>("bba01/kfgetcreditlist", HttpType.Post, req);
         }
         #endregion
 
         #region KF 保存硬仔押金
         public String SaveHardOrderDeposit(Object req)
         {
-            return null;
+            return NetUtil.httpRequest<String>("bba01/savehardorderdeposit", HttpType.Post, req);
         }
         #endregion
 
@@ -370,7 +375,7 @@ namespace BBA01.IServices.BBA01Service
         public List<KfAgencyModel> KfGetAngencyList(object req)
         {
 
-            return null;
+            return NetUtil.httpRequest<List<KfAgencyModel>>("bba01/kfgetangencylist", HttpType.Post, req);
         }
         #endregion
 
@@ -378,20 +383,21 @@ namespace BBA01.IServices.BBA01Service
         public List<KfRoomPlanModel> KfGetCustPlanList(object req)
         {
 
-            return null;
+            return NetUtil.httpRequest<List<KfRoomPlanModel>>("bba01/kfgetcustplanlist", HttpType.Post, req);
         }
         #endregion
 
         #region KF 保存硬仔、会员押金
         public KfDepositModel KfSavehardOrderDeposit(object req)
         {
-            return null;
+            return NetUtil.httpRequest<KfDepositModel>("bba01/kfsavehardorderdeposit", HttpType.Post, req);
         }
         #endregion
 
         #region KF硬智环境清除订单押金
         public void KfClearOrderDeposit(object req)
         {
+            NetUtil.httpRequest("bba01/kfclearorderdeposit", HttpType.Post, req);
         }
         #endregion
 
@@ -399,7 +405,7 @@ namespace BBA01.IServices.BBA01Service
         public List<KfEntryInfoModel> KfEnterRoom(object req)
         {
 
-            return null;
+            return NetUtil.httpRequest<List<KfEntryInfoModel>>("bba01/kfenterroom", HttpType.Post, req);
         }
         #endregion
 
@@ -407,7 +413,7 @@ namespace BBA01.IServices.BBA01Service
         public List<GroupRoomModel> GroupRoomList()
         {
 
-            return null;
+            return NetUtil.httpRequest<List<GroupRoomModel>>("bba01/grouproomlist", HttpType.Post, null);
         }
         #endregion
 
@@ -415,7 +421,7 @@ namespace BBA01.IServices.BBA01Service
         public KfGroupRes KfGetUnionRooms(object req)
         {
 
-            return null;
+            return NetUtil.httpRequest<KfGroupRes>("bba01/kfgetunionrooms", HttpType.Post, req);
         }
         #endregion
 
@@ -423,7 +429,7 @@ namespace BBA01.IServices.BBA01Service
         public KfDRoomModel KfGetRoomDetailByUid(object req)
         {
 
-            return null;
+            return NetUtil.httpRequest<KfDRoomModel>("bba01/kfgetroomdetailbyuid", HttpType.Post, req);
         }
         #endregion
 
@@ -431,25 +437,28 @@ namespace BBA01.IServices.BBA01Service
         public List<ViewModels.KfMode.KfInUseModel> KfGetEnterRoomList(object req)
         {
 
-            return null;
+            return NetUtil.httpRequest<List<ViewModels.KfMode.KfInUseModel>>("bba01/kfgetenterroomlist", HttpType.Post, req);
         }
         #endregion
 
         #region KF连接团体房间
         public void KfConnGroup(object req)
         {
+            NetUtil.httpRequest("bba01/kfconngroup", HttpType.Post, req);
         }
         #endregion
 
         #region KF取消开房
         public void KfCancelOpenRoom(object req)
         {
+            NetUtil.httpRequest("bba01/kfcancelopenroom", HttpType.Post, req);
         }
         #endregion
 
         #region KF拆分团体
         public void KfSplitGroup(object req)
         {
+            NetUtil.httpRequest("bba01/kfsplitgroup", HttpType.Post, req);
         }
         #endregion
 
@@ -457,7 +466,7 @@ namespace BBA01.IServices.BBA01Service
         public List<KfChgReasonModel> KfGetChgReason(object req)
         {
 
-            return null;
+            return NetUtil.httpRequest<List<KfChgReasonModel>>("bba01/kfgetchgreason", HttpType.Post, req);
         }
         #endregion
 
@@ -465,16 +474,18 @@ namespace BBA01.IServices.BBA01Service
         public KfEntryInfoModel KfChgRoom(object req)
         {
 
-            return null;
+            return NetUtil.httpRequest<KfEntryInfoModel>("bba01/kfchgroom", HttpType.Post, req);
         }
         #endregion
 
         public void KfTempCredit(object req)
         {
+            NetUtil.httpRequest("bba01/kftempcredit", HttpType.Post, req);
         }
 
         public void KfEditEnter(object req)
         {
+            NetUtil.httpRequest("bba01/kfeditenter", HttpType.Post, req);
         }
 
         #region KF GetSysCode type=262(宾客类别)，263（住客身份）264（当地国划分）265（其他国家/地区）
@@ -489,7 +500,7 @@ namespace BBA01.IServices.BBA01Service
         /// </summary>
         public List<SysCodeModel> GetSysCode(object req)
         {
-            return null;
+            return NetUtil.httpRequest<List<SysCodeModel>>("bba01/getsyscode", HttpType.Post, req);
         }
         #endregion
 
@@ -497,7 +508,7 @@ namespace BBA01.IServices.BBA01Service
         public List<KfWornModel> KfGetWornsList()
         {
 
-            return null;
+            return NetUtil.httpRequest<List<KfWornModel>>("bba01/kfgetwornslist", HttpType.Post, null);
         }
         #endregion
 
@@ -505,7 +516,7 @@ namespace BBA01.IServices.BBA01Service
         public List<KfCountryModel> KfGetCountryList()
         {
 
-            return null;
+            return NetUtil.httpRequest<List<KfCountryModel>>("bba01/kfgetcountrylist", HttpType.Post, null);
         }
         #endregion
 
@@ -513,32 +524,35 @@ namespace BBA01.IServices.BBA01Service
         public List<KfNationModel> KfGetNationList()
         {
 
-            return null;
+            return NetUtil.httpRequest<List<KfNationModel>>("bba01/kfgetnationlist", HttpType.Post, null);
         }
         #endregion
 
         #region KF 根据国家信息获取省份城市列表
         public List<KfAreaModel> KfGetAreaList(object req)
         {
-            return null;
+            return NetUtil.httpRequest<List<KfAreaModel>>("bba01/kfgetarealist", HttpType.Post, req);
         }
         #endregion
 
         #region KF 住客单个开台、住客單入住,保存入住信息
         public void KfAddEnterInfo(object req)
         {
+            NetUtil.httpRequest("bba01/kfaddenterinfo", HttpType.Post, req);
         }
         #endregion
 
         #region KF 办理住房,续住
         public void KfStayRoom(object req)
         {
+            NetUtil.httpRequest("bba01/kfstayroom", HttpType.Post, req);
         }
         #endregion
 
         #region KF 提前退房
         public void KfLeaveEarly(object req)
         {
+            NetUtil.httpRequest("bba01/kfleaveearly", HttpType.Post, req);
         }
         #endregion
 
@@ -546,19 +560,21 @@ namespace BBA01.IServices.BBA01Service
         public KfPlanPriceRes KfGetPlanPriceList(object req)
         {
 
-            return null;
+            return NetUtil.httpRequest<KfPlanPriceRes>("bba01/kfgetplanpricelist", HttpType.Post, req);
         }
         #endregion
 
         #region KF 保存住客方案房价修改
         public void KfEditPlanPrice(object req)
         {
+            NetUtil.httpRequest("bba01/kfeditplanprice", HttpType.Post, req);
         }
         #endregion
 
         #region KF 住客退房
         public void KfLeaveCustRoom(object req)
         {
+            NetUtil.httpRequest("bba01/kfleavecustroom", HttpType.Post, req);
         }
         #endregion
 
@@ -566,40 +582,42 @@ namespace BBA01.IServices.BBA01Service
         public List<KfFeatureModel> KfGetFeatureList()
         {
 
-            return null;
+            return NetUtil.httpRequest<List<KfFeatureModel>>("bba01/kfgetfeaturelist", HttpType.Post, null);
         }
         #endregion
 
         #region KF 根据入住编码查询信息
         public KfCustInfoModel KfGetEnterInfo(object req)
         {
-            return null;
+            return NetUtil.httpRequest<KfCustInfoModel>("bba01/kfgetenterinfo", HttpType.Post, req);
         }
         #endregion
 
         #region KF住客身份信息修改
         public void KfEditIdenInfo(object req)
         {
+            NetUtil.httpRequest("bba01/kfeditideninfo", HttpType.Post, req);
         }
         #endregion
 
         #region KF获取房间换房日志
         public List<KfRoomLogModel> KfGetRoomChgLogList(object req)
         {
-            return null;
+            return NetUtil.httpRequest<List<KfRoomLogModel>>("bba01/kfgetroomchgloglist", HttpType.Post, req);
         }
         #endregion
 
         #region KF房間變更狀態(清潔：清潔中，已清潔；維修中，已維修)
         public void KfChgDirtyStatus(object req)
         {
+            NetUtil.httpRequest("bba01/kfchgdirtystatus", HttpType.Post, req);
         }
         #endregion
 
         #region KF获取Mqtt提示词
         public Dictionary<String, Object> KfGetMqttText(Object req)
         {
-            return null;
+            return NetUtil.httpRequest<Dictionary<String, Object>>("bba01/kfgetmqtttext", HttpType.Post, req);
         }
 
         #endregion
@@ -607,20 +625,21 @@ namespace BBA01.IServices.BBA01Service
         #region KF超时订金处理页面查询
         public KfOverDepostRes KfGetOverDeposit(object req)
         {
-            return null;
+            return NetUtil.httpRequest<KfOverDepostRes>("bba01/kfgetoverdeposit", HttpType.Post, req);
         }
         #endregion
 
         #region KF 根據關鍵字查詢入住信息
         public List<KfSearchCustModel> KfGetEntryInfoByKey(object req)
         {
-            return null;
+            return NetUtil.httpRequest<List<KfSearchCustModel>>("bba01/kfgetentryinfobykey", HttpType.Post, req);
         }
         #endregion
 
         #region 台面收银改房间状态
         public void SetRoomDai(object req)
         {
+            NetUtil.httpRequest("bba01/setroomdai", HttpType.Post, req);
         }
 
         #endregion
@@ -628,6 +647,7 @@ namespace BBA01.IServices.BBA01Service
         #region 房间补卡
         public void SetRoomCard(object req)
         {
+            NetUtil.httpRequest("bba01/setroomcard", HttpType.Post, req);
         }
 
 
@@ -636,6 +656,7 @@ namespace BBA01.IServices.BBA01Service
         #region 会员卡时长重置
         public void ResetRoomTime(object req)
         {
+            NetUtil.httpRequest("bba01/resetroomtime", HttpType.Post, req);
         }
 
         #endregion

@@ -1,4 +1,3 @@
-using BN_Base.ModelHelpers;
 
 namespace BBA01.Models
 {

@@ -1,0 +1,6 @@
+namespace BBA01.Models
+{
+    public class KfWornModel
+    {
+    }
+}
