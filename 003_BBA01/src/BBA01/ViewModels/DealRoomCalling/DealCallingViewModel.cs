@@ -3,7 +3,6 @@ using BBA01.Services;
 using BBA01.ViewModels.DealRoomCalling;
 using BBA01.Views;
 using BN_Base.Commands;
-using BN_Base.EventArgs;
 using BN_Base.Model;
 using BN_Base.ViewModels;
 using BN_Utils;

@@ -1,15 +1,9 @@
-using BBA01.Controls.CtrlAssist;
-using BBA01.Controls.CtrlHighSearch;
-using BBA01.Helpers;
 using BBA01.IServices;
 using BBA01.Models;
 using BBA01.Services;
 using BBA01.Views.OpenRoom2;
 using BN_Base.Commands;
-using BN_Base.Common;
-using BN_Base.Enums;
 using BN_Base.IServices;
-using BN_Base.Models;
 using BN_Base.Services;
 using BN_Base.ViewModels;
 using System;

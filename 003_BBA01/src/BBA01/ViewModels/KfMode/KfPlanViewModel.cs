@@ -1,7 +1,5 @@
 using BBA01.Dto;
 using BBA01.Models;
-using BBA01.ViewModels.Base;
-using BBA01.ViewModels.DataMg;
 using BN_Base;
 using BN_Base.Commands;
 using BN_Base.ViewModels;

@@ -1,9 +1,4 @@
-using BBA01.Dal;
 using BBA01.Models;
-using BBA01.ViewModels.Base;
-using BBA01.ViewModels.DataMg;
-using BBA01.Windows;
-using BBA01.Windows.KfMode;
 using BN_Base;
 using BN_Base.Commands;
 using BN_Base.ViewModels;

@@ -8,7 +8,6 @@ using System.Linq;
 using System.Windows.Controls;
 using System.Windows;
 using MessageBoxDlg;
-using BN_Utils.Helper;
 using Newtonsoft.Json;
 using Newtonsoft.Json.Linq;
 using DRAROTRA;

@@ -1,14 +1,7 @@
 using BN_Base;
 using BN_Base.Commands;
-using BN_Base.Models;
-using BN_Base.Models.Log;
-using BN_Base.Models.Worn;
 using BN_Base.ViewModels;
 using BN_Base.Views;
-using BN_Utils.Net;
-using BN_Utils.Plc;
-using BN_Utils.Tcl;
-using BN_Utils.Time;
 using MessageBoxDlg;
 using System.Windows;
 using Worn = BN_Base.Models.Worn.Worn;

@@ -1,6 +1,5 @@
 using BBA01.Models;
 using BBA01.Views.RoomDetial1;
-using BEA01.Compent.BND;
 using BN_Base;
 using BN_Base.Commands;
 using BN_Base.Utils;

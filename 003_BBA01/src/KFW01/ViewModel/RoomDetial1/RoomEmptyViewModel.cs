@@ -1,5 +1,4 @@
 using BBA01.Models;
-using BCA01.Logic;
 using BN_Base.ViewModels;
 
 namespace BBA01.ViewModel.RoomDetial1

@@ -1,5 +1,4 @@
 using BBA01.Models;
-using BCA01.BL_Service.BL_Base.ServiceFacade;
 using BN_Base.Commands;
 using BN_Base.ViewModels;
 using MaterialDesignThemes.Wpf;

@@ -1,7 +1,6 @@
 using System;
 using System.Threading.Tasks;
 using System.Windows;
-using BN_Base.Models;
 using MessageBoxDlg;
 
 namespace BBA01.ViewModels.KfMode

@@ -1,8 +1,6 @@
 using System.Linq;
-using BN_Base.Utilitys;
 using BN_Base.ViewModels;
 using BBA01.ViewModels;
-using BN_Base.Controllers;
 using BN_Utils;
 using Newtonsoft.Json.Linq;
 using BN_Base.Commands;

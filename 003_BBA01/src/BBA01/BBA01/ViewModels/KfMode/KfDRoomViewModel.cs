@@ -1,6 +1,5 @@
 using BBA01.Models;
 using BN_Base.Commands;
-using BN_Base.Message;
 using BN_Utils;
 using BBA01.Common;
 using System.Windows;

@@ -1,6 +1,5 @@
 using BBA01.Common;
 using BBA01.Models;
-using BN_Base.Message;
 
 namespace BBA01.ViewModels.KfMode
 {

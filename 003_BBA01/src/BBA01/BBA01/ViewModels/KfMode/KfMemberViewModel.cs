@@ -2,7 +2,6 @@ using System;
 using System.Collections.Generic;
 using System.Collections.ObjectModel;
 using BN_Base.Commands;
-using BN_Base.Message;
 using BBA01.Models;
 using System.Threading;
 using BBA01.Views.OpenRoom2;

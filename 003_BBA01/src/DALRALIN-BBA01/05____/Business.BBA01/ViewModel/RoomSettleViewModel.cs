@@ -1,5 +1,4 @@
 using BBA01.Views;
-using BEA01.Views;
 using BN_Base.Commands;
 using BN_Base.ViewModels;
 

@@ -1,12 +1,8 @@
 using BBA01.Models;
 using BBA01.ViewModels.KfMode;
 using BBA01.Views;
-using BN_Base.Base;
 using BN_Base.Commands;
-using BN_Base.GLog;
 using BN_Base.ViewModels;
-using BN_Base.Window.Dialogues;
-using BN_Utils.HandlerCheck;
 using BN_Utils.Utils;
 
 using Newtonsoft.Json.Linq;

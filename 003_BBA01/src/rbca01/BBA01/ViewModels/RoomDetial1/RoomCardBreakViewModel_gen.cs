@@ -1,6 +1,4 @@
 using BN_Base.Commands;
-using BN_Base.Common;
-using BN_Base.Constants;
 using BN_Base.ViewModels;
 using BBA01.IServices;
 using MessageBoxDlg;

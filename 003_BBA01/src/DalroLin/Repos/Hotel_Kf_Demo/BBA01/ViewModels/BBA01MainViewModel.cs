@@ -1,7 +1,3 @@
-using DRAROTRA.Model;
-using DRAROTRA.Model.Collections;
-using DRAROTRA.Views.OpenRoom;
-using DRAROTRA.Views.StaffRoom;
 using BBA01.Common;
 using BBA01.IServices;
 using BBA01.Models;
@@ -15,11 +11,6 @@ using BBA01.Views.StaffRoom;
 using BBA01.Views.UnionRoom;
 using BBA01.Views.VacantManagment;
 using BN_Base.Commands;
-using BN_Base.Common;
-using BN_Base.DialogResults;
-using BN_Base.Dialogs;
-using BN_Base.Helper;
-using BN_Base.Messages;
 using BN_Base.ViewModels;
 using MaterialDesignThemes.Wpf;
 using MessageBoxDlg;
@@ -38,7 +29,6 @@ using System.Windows.Controls.Primitives;
 using System.Windows.Media;
 using System.Windows.Threading;
 using static BBA01.Common.Const;
-using static BN_Utils.Utils.StaffCard;
 
 namespace BBA01.ViewModels
 {

@@ -1,11 +1,8 @@
 using BBA01.IServices;
 using BBA01.Services;
 using BBA01.Models;
-using BN_Base.UserControls;
 using BN_Base.ViewModels;
 using BN_Utils;
-using TALNOLOR_Message;
-using TALNOLOR_Message.Helper;
 using System;
 using System.Collections.Generic;
 using System.Collections.ObjectModel;
