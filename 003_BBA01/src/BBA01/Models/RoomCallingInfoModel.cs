@@ -1,3 +1,4 @@
+using Newtonsoft.Json;
 namespace BBA01.Models
 {
     /// <summary>
@@ -29,5 +30,17 @@ namespace BBA01.Models
         /// roomId
         /// </summary>
         public string roomId { get; set; }
+
+        [JsonIgnore]
+        public string ID { get => id; set => id = value; }
+        [JsonIgnore]
+        public string CallingId { get => contId; set => contId = value; }
+        [JsonIgnore]
+        public string CallStatusDesc { get => cont; set => cont = value; }
+        public string RoomNo { get; set; }
+        public string CallingStatus { get; set; }
+        public int IntStatus { get; set; }
+        public string CallResponseTime { get; set; }
+        public string BusinessCategory { get; set; }
     }
 }

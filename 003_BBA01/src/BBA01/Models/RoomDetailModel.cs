@@ -100,5 +100,12 @@ namespace BBA01.Models
         /// 呼叫次数
         /// </summary>
         public long dai { get; set; }
+        /// <summary>
+        /// 是否违和 ("True"/"False")
+        /// </summary>
+        public string isMistake { get; set; }
+        public string itemClassCode { get; set; }
+        public string mistakeItemClassCode { get; set; }
+        public string roomGuestInfoId { get; set; }
     }
 }

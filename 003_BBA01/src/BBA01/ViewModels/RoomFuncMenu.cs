@@ -1,11 +1,9 @@
 using BN_Base.Commands;
 using BN_Base.ViewModels;
 
-using MaterialDesignThemes.Wpf;
-
 namespace BBA01.ViewModels
 {
-    public class RoomFuncMenu : BaseViewModel
+    public partial class RoomFuncMenu : BaseViewModel
     {
         public string FuncCode { get; set; }
         public string FuncName { get; set; }
@@ -36,6 +34,10 @@ namespace BBA01.ViewModels
 
                 case RoomFunctionID.ChangeRoom:
                     BedManage();
+                    break;
+
+                default:
+                    OpenFunc(FuncCode);
                     break;
             }
         }

@@ -1,6 +1,3 @@
-using BBA01.Common1;
-using BBA01.DataProxy;
-using BBA01.Entity;
 using BN_Utils.Utils;
 using MaterialDesignThemes.Wpf;
 using Newtonsoft.Json.Linq;

@@ -1,5 +1,3 @@
-using BBA01.Common1;
-using BBA01.DataProxy;
 using BBA01.ViewModels.RoomDetial1;
 using System.Windows;
 using System.Windows.Controls;
@@ -16,6 +14,7 @@ namespace BBA01.Views
         public RestAddTimeView(RoomDetail1ViewModel roomViewModel)
         {
             this.InitializeComponent();
+            this.DataContext = new BBA01.ViewModels.RestAddTimeViewModel(roomViewModel);
         }
 
         // 返回(点击Enter和Escape时)

@@ -1,6 +1,3 @@
-using BBA01.Common1;
-using BBA01.DataProxy;
-using BBA01.Entity;
 using BBA01.ViewModels.RoomDetial1;
 using Newtonsoft.Json.Linq;
 using System.Windows;
@@ -18,6 +15,7 @@ namespace BBA01.Views
         public RestChgMassView(RoomDetail1ViewModel roomViewModel)
         {
             this.InitializeComponent();
+            this.DataContext = roomViewModel;
         }
 
         // 确认修改取消时间

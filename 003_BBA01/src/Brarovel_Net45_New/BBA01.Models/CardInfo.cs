@@ -11,5 +11,7 @@ namespace BBA01.Models
         public string startTime { get; set; }
         public string staffNo { get; set; }
         public int times { get; set; }
+        public string itemName { get; set; }
+        public string leftTime { get; set; }
     }
 }

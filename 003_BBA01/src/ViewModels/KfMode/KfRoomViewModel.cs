@@ -8,7 +8,6 @@ using BN_Base.ViewModels;
 using BN_Base.Commands;
 
 using BBA01.Models;
-using BBA01.Views.OpenDocument;
 using MaterialDesignThemes.Wpf;
 using MessageBoxDlg;
 using BBA01.Views.OpenRoom2;

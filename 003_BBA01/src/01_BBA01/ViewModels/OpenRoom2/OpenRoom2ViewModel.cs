@@ -6,8 +6,6 @@ using BN_Base.ViewModels;
 using BN_Base.Views;
 using BBA01.IServices;
 using BBA01.Models;
-using BBA01.Views.HandList;
-using BBA01.Views.OpenRoom;
 using BBA01.Views.OpenRoom2;
 using Newtonsoft.Json;
 using System;

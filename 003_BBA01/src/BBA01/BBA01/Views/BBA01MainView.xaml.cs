@@ -1,7 +1,4 @@
 using BBA01.ViewModels;
-using BN_Base.Ctrls;
-using BN_Base.Dlg;
-using BN_Base.Service;
 using System.Windows;
 using System.Windows.Controls;
 
@@ -27,7 +24,8 @@ namespace BBA01.Views
 
         private void UserControl_Unloaded( object sender, RoutedEventArgs e )
         {
-            var viewModel = new BBA01MainViewModel();
+            var viewModel = DataContext as BBA01MainViewModel;
+            viewModel?.Close();
         }
 
     }

@@ -2,10 +2,8 @@ using System.Windows;
 using System.Windows.Controls;
 using System.Windows.Input;
 using BBA01.ViewModels;
-using BN_Base.Ctrls;
 using BBA01.ViewModels.RoomDetial1;
 using BN_Base.Utils;
-using BN_Base.Service;
 
 namespace BBA01.Views
 {
@@ -18,6 +16,7 @@ namespace BBA01.Views
         public RoomCardBreakView( RoomDetail1ViewModel roomViewModel )
         {
             InitializeComponent();
+            DataContext = new RoomCardBreakViewModel( roomViewModel );
         }
 
         //. リストのスクロール処理

@@ -1,9 +1,7 @@
 using System.Windows;
 using System.Windows.Controls;
 using BN_Base.Utils;
-using BN_Base.Service;
-using BCA01.Entities;
-using BN_Base.Dlg;
+using BBA01.ViewModels;
 using BBA01.ViewModels.RoomDetial1;
 
 namespace BBA01.Views

@@ -2,9 +2,6 @@ using System.Windows;
 using System.Windows.Controls;
 using System.Windows.Input;
 using System.Runtime.CompilerServices;
-using BN_Base.Dlg;
-using BN_Base.Service;
-using BCA01.Entities;
 using BN_Base.ViewModels;
 using BBA01.ViewModels.RoomDetial1;
 

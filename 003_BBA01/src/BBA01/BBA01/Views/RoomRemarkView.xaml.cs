@@ -2,8 +2,6 @@ using System.Windows;
 using System.Windows.Controls;
 using BBA01.ViewModels;
 using BN_Base.Utils;
-using BN_Base.Service;
-using BN_Base.Ctrls;
 
 namespace BBA01.Views
 {
@@ -16,6 +14,7 @@ namespace BBA01.Views
         public RoomRemarkView( BBA01.ViewModels.RoomDetial1.RoomDetail1ViewModel roomViewModel )
         {
             InitializeComponent();
+            DataContext = new BBA01.ViewModels.RoomDetial1.RoomRemarkViewModel( roomViewModel );
         }
     }
 }

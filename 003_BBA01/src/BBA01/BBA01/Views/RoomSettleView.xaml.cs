@@ -3,9 +3,6 @@ using System.Windows.Controls;
 using BBA01.ViewModels;
 using BBA01.ViewModels.RoomDetial1;
 using BN_Base.Utils;
-using BN_Base.Service;
-using BN_Base.Dlg;
-using BCA01.Entities;
 using BN_Base.ViewModels;
 
 namespace BBA01.Views

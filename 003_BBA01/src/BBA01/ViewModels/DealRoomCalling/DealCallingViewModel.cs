@@ -1,4 +1,5 @@
 using BBA01.IServices;
+using BBA01.Models;
 using BBA01.Services;
 using BBA01.ViewModels.DealRoomCalling;
 using BBA01.Views;
@@ -71,7 +72,7 @@ namespace BBA01.ViewModels.DealRoomCalling
         public DealCallingViewModel(DealCallingView view, string roomNo, string roomId)
         {
             this._sourceCallingItem = new ObservableCollection<CallingViewModel>();
-            this.bBA02Service = this.Resolve<IBBA01Service>();
+            this.bBA02Service = new BBA01Service();
             this._OnClickDealAllCommand = new DelegateCommand(this.DealAllCalling);
             this.view = view;
             this.RoomNo = roomNo;

@@ -4,7 +4,6 @@ using BN_Base.ViewModels;
 using BN_Base.Views;
 using MessageBoxDlg;
 using System.Windows;
-using Worn = BN_Base.Models.Worn.Worn;
 
 namespace BBA01.ViewModels.KfMode
 {

@@ -1,5 +1,4 @@
 using BBA01.Models;
-using BBA01.Views.RoomDetial1;
 using BN_Base;
 using BN_Base.Commands;
 using BN_Base.Utils;

@@ -12,7 +12,7 @@ namespace BBA01.ViewModels.RoomDetial1
         /// </summary>
         public string CardNo
         {
-            get { return model.CardNo; }
+            get { return model.cardno; }
         }
 
         bool _IsEnabled;
@@ -46,10 +46,17 @@ namespace BBA01.ViewModels.RoomDetial1
         }
 
 
-        public string StaffNo { get { return this.model.StaffNo; } }
-        public string StartTime { get { return this.model.StartTime; } }
-        public string ItemName { get { return this.model.ItemName; } }
+        public string StaffNo { get { return this.model.staffNo; } }
+        public string StartTime { get { return this.model.startTime; } }
+        public string ItemName { get { return this.model.itemName; } }
         public string leftTime { get { return this.model.leftTime; } }
+
+        /// <summary>
+        /// 卡片说明与正反面
+        /// </summary>
+        public string Desc { get; set; }
+        public CardFace CardFaceInfo { get; set; }
+        public CardFace CardBackInfo { get; set; }
         
     }
 }

@@ -20,7 +20,7 @@ using Newtonsoft.Json.Linq;
 
 namespace BBA01.ViewModels.RoomDetial1
 {
-    public class RoomDetail1ViewModel : BaseViewModel
+    public partial class RoomDetail1ViewModel : BaseViewModel
     {
         private ObservableCollection<FuncButtonViewModel> _SourceFuncButton;
         private ObservableCollection<RoomCardDetailViewModel> _SourceRoomCard;
@@ -81,69 +81,69 @@ namespace BBA01.ViewModels.RoomDetial1
 
         public string StatusStr
         {
-            get => _DetailModel.RoomStatusName;
+            get => _DetailModel.statusStr;
         }
         public string RoomNo
         {
-            get => _DetailModel.RoomNo;
+            get => _DetailModel.roomNo;
         }
         public string FloorName
         {
-            get => _DetailModel.FloorName;
+            get => _DetailModel.floorName;
         }
 
         public string TypeName
         {
-            get => _DetailModel.RoomTypeName;
+            get => _DetailModel.roomName;
         }
 
         public string PlanName
         {
-            get => _DetailModel.PlanName;
+            get => _DetailModel.planName;
         }
         public string OpenHours
         {
-            get => _DetailModel.OpenHours;
+            get => _DetailModel.hours.ToString();
         }
         public string OpenTime
         {
-            get => _DetailModel.OpenTime;
+            get => _DetailModel.startTime;
         }
 
         public string UsedHours
         {
-            get => _DetailModel.UsedHours;
+            get => _DetailModel.useTime.ToString();
         }
 
         public string LeftHours
         {
-            get => _DetailModel.LeftHours;
+            get => _DetailModel.surplus.ToString();
         }
         public string OverHours
         {
-            get => _DetailModel.OverHours;
+            get => _DetailModel.overTime.ToString();
         }
         public string Remark
         {
-            get => _DetailModel.Remark;
+            get => _DetailModel.remark;
             set
             {
-                _DetailModel.Remark = value;
+                _DetailModel.remark = value;
                 OnPropertyChanged();
             }
         }
         public string Desc
         {
-            get => _DetailModel.RoomDesc;
+            get => _DetailModel.cooRemark;
         }
 
         public string StaffNo
         {
-            get => _DetailModel.StaffNo;
+            get => _DetailModel.staffNo;
         }
         public string VisResetTime
         {
-            get => _DetailModel.IsVisRestTime;
+            get => string.IsNullOrEmpty(_DetailModel.startTime) ? "Collapsed" : "Visible";
         }
 
         public object SelectView
@@ -258,7 +258,7 @@ namespace BBA01.ViewModels.RoomDetial1
                 RespJson respData = bba01Service.QueryRoomDetailData(model);
                 if (BusiCodeEnum.Success.Equals(respData.code))
                 {
-                    Dictionary<string, object> map = JsonConvert.DeserializeObject<Dictionary<string, object>>(respData.datajson);
+                    Dictionary<string, object> map = JsonConvert.DeserializeObject<Dictionary<string, object>>(JsonConvert.SerializeObject(respData.data));
                     DetailModel = JsonConvert.DeserializeObject<RoomDetailModel>(map["roomDetail"].ToString());
                     SourceRoomCard = new();
                     var model1 = JsonConvert.DeserializeObject<List<RoomFeeModel>>(map["roomFee"].ToString());
@@ -271,18 +271,18 @@ namespace BBA01.ViewModels.RoomDetial1
                     }
                     SourceRoomFee = new(model1);
 
-                    this.InitFuncButtons(DetailModel.RoomStatus, string.Format("{0}_{1}", DetailModel.RoomStatus, DetailModel.IsMistake));
+                    this.InitFuncButtons(DetailModel.status, string.Format("{0}_{1}", DetailModel.status, DetailModel.isMistake));
                     if (isFlg)
                     {
                         object o;
-                        if (DetailModel.IsMistake.Equals(IsMistakeEnum.True.ToString()))
-                            o = DetailModel.MistakeItemClassCode;
+                        if (IsMistakeEnum.True.ToString().Equals(DetailModel.isMistake))
+                            o = DetailModel.mistakeItemClassCode;
                         else
-                            o = DetailModel.ItemClassCode;
+                            o = DetailModel.itemClassCode;
                         Dictionary<string, object> param = new()
                         {
                                 { ParamKeyEnum.RoomId.ToString(), roomId },
-                                { ParamKeyEnum.RoomStatus.ToString(), DetailModel.RoomStatus },
+                                { ParamKeyEnum.RoomStatus.ToString(), DetailModel.status },
                                 { ItemClassCodeEnum.GetName(), o }
                         };
                         string model0 = JsonConvert.SerializeObject(param);
@@ -331,7 +331,8 @@ namespace BBA01.ViewModels.RoomDetial1
             RespJson resp = bba01Service.QueryFuncButtons(model);
             if (BusiCodeEnum.Success.Equals(resp.code))
             {
-                this.SourceFuncButton = JsonConvert.DeserializeObject<ObservableCollection<FuncButtonViewModel>>(resp.datajson);
+                this.SourceFuncButton = JsonConvert.DeserializeObject<ObservableCollection<FuncButtonViewModel>>(JsonConvert.SerializeObject(resp.data));
+                this.JoinFuncButtons();
             }
             else
             {
@@ -353,20 +354,20 @@ namespace BBA01.ViewModels.RoomDetial1
 
             Dictionary<string, object> param = new()
             {
-                { ParamKeyEnum.RoomId.ToString(), DetailModel.RoomId },
+                { ParamKeyEnum.RoomId.ToString(), DetailModel.id },
                 { ParamKeyEnum.EmpId.ToString(), LoginInfoDef.EmployeeCode },
             };
             var model = JsonConvert.SerializeObject(param);
-            MessageBoxDef m2 = DataUtils.GetMessageBoxDef($"{FuncNameEnum.CancelRoom.GetMsgName()}{BN_Base.Constants.InfoMessageConstant.SUCCESS}");
+            MessageBoxDef m2 = DataUtils.GetMessageBoxDef($"{FuncNameEnum.CancelRoom.GetMsgName()}{InfoMessageConstant.SUCCESS}");
 
             //sync
-            var responseResult = Util.HttpPostJsonSync<RespJson>(Constants.ApiBaseAdress + "/api/bba01service/cancelRoom", model);
+            var responseResult = RoomAction(() => bba01Service.CancelRoom(param));
             if (BusiCodeEnum.Success.Equals(responseResult.code))
             {
                 if (ResultEnumValue.yes.Equals(MessageBoxHelper.ShowDialog(m2)))
                 {
                     OnQueryRoomCons(null);
-                    BN_Base.Message.MessageCenter.Publish<bool>(MsgType.CloseMsg, true);
+                    view.OnCloseFunc();
                 }
             }
             else
@@ -381,8 +382,7 @@ namespace BBA01.ViewModels.RoomDetial1
         /// </summary>
         public void OnClickSettle()
         {
-            Window window = new SettleView(this.DetailModel);
-            window.ShowDialog();
+            RoomFunctionID.ShowWindow(RoomFunctionID.Settle, DetailRoom);
         }
 
         /// <summary>
@@ -391,9 +391,7 @@ namespace BBA01.ViewModels.RoomDetial1
         /// <param name="obj"></param>
         public void OnQueryRoomCons(object obj)
         {
-            Window win = new RoomQueryView(this.DetailModel);
-
-            win.ShowDialog();
+            RoomFunctionID.ShowWindow(RoomFunctionID.Consume, DetailRoom);
         }
 
         /// <summary>
@@ -404,14 +402,14 @@ namespace BBA01.ViewModels.RoomDetial1
         {
             Dictionary<string, object> param = new()
             {
-                { ParamKeyEnum.RoomId.ToString(), DetailModel.RoomId },
+                { ParamKeyEnum.RoomId.ToString(), DetailModel.id },
                 { ParamKeyEnum.EmpId.ToString(), LoginInfoDef.EmployeeCode }
             };
             var model = JsonConvert.SerializeObject(param);
-            MessageBoxDef m2 = DataUtils.GetMessageBoxDef($"{FuncNameEnum.ResetTime.GetMsgName()}{BN_Base.Constants.InfoMessageConstant.SUCCESS}");
+            MessageBoxDef m2 = DataUtils.GetMessageBoxDef($"{FuncNameEnum.ResetTime.GetMsgName()}{InfoMessageConstant.SUCCESS}");
 
             //sync
-            var responseResult = Util.HttpPostJsonSync<RespJson>(Constants.ApiBaseAdress + "/api/bba01service/resetTime", model);
+            var responseResult = RoomAction(() => bba01Service.ResetRoomTime(param));
             if (BusiCodeEnum.Success.Equals(responseResult.code))
             {
                 if (ResultEnumValue.yes.Equals(MessageBoxHelper.ShowDialog(m2)))
@@ -438,15 +436,15 @@ namespace BBA01.ViewModels.RoomDetial1
 
             Dictionary<string, object> param = new()
             {
-                { ParamKeyEnum.RoomId.ToString(), DetailModel.RoomId },
-                { ParamKeyEnum.RoomGuestGInfoId.ToString(), DetailModel.RoomGuestInfoId },
+                { ParamKeyEnum.RoomId.ToString(), DetailModel.id },
+                { ParamKeyEnum.RoomGuestGInfoId.ToString(), DetailModel.roomGuestInfoId },
                 { ParamKeyEnum.EmpId.ToString(), LoginInfoDef.EmployeeCode }
             };
             var model = JsonConvert.SerializeObject(param);
-            MessageBoxDef m2 = DataUtils.GetMessageBoxDef($"{FuncNameEnum.CancelTeam.GetMsgName()}{BN_Base.Constants.InfoMessageConstant.SUCCESS}");
+            MessageBoxDef m2 = DataUtils.GetMessageBoxDef($"{FuncNameEnum.CancelTeam.GetMsgName()}{InfoMessageConstant.SUCCESS}");
 
             //sync
-            var responseResult = Util.HttpPostJsonSync<RespJson>(Constants.ApiBaseAdress + "/api/bba01service/cancelTeam", model);
+            var responseResult = RoomAction(() => bba01Service.SplitRoom(param));
             if (BusiCodeEnum.Success.Equals(responseResult.code))
             {
                 if (ResultEnumValue.yes.Equals(MessageBoxHelper.ShowDialog(m2)))

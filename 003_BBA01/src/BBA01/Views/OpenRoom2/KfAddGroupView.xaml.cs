@@ -1,6 +1,5 @@
 using System.Windows;
 using System.Windows.Input;
-using BCA01.Payments;
 using BN_Utils;
 
 namespace BBA01.Views.OpenRoom2

@@ -1,4 +1,6 @@
 using BBA01.IServices;
+using BBA01.Services;
+using DRAROTRA.ViewModels.Deposit;
 using BBA01.Views;
 using BBA01.Views.OpenRoom2;
 using BN_Base.ViewModels;

@@ -13,7 +13,6 @@ using System.Net;
 using System.Windows;
 using System.Collections.ObjectModel;
 using System.Linq;
-using BBA01.Views.OpenRoom;
 
 namespace BBA01.ViewModels.KfMode
 {

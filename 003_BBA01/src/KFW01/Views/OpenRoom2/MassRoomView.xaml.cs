@@ -1,5 +1,4 @@
 using BBA01.ViewModels.OpenRoom2;
-using BCA01.Logic;
 using System;
 using System.Linq;
 using System.Windows;

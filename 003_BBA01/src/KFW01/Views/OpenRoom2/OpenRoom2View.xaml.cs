@@ -1,6 +1,4 @@
 using BBA01.ViewModels.OpenRoom2;
-using BCA01.Logic;
-using BCA01.Models;
 using System;
 using System.Windows;
 using System.Windows.Controls;
@@ -32,11 +30,12 @@ namespace BBA01.Views.OpenRoom2
 
             var viewModel = new OpenRoom2ViewModel(this.roomId,time => Utility.RunTask(time, OnCloseFunc),OnCloseFailFunc);
             viewModel.roomNo = roomNo;
-            if (code == BCA01.Code.ComCode.ERROR_MEMBER_CARDINFO)
+            viewModel.view = this;
+            if (code == ComCode.ERROR_MEMBER_CARDINFO)
             {
                 viewModel.MassCardInputOverBaseInfoQuery();
             }
-            else if (code == BCA01.Code.ComCode.ERROR_MEMBER_ROOMSTATUS)
+            else if (code == ComCode.ERROR_MEMBER_ROOMSTATUS)
             {
                 KfWornNoticeView kfWornNoticeView = new KfWornNoticeView("房间状态异常，请联系管理员处理！");
                 kfWornNoticeView.ShowDialog();

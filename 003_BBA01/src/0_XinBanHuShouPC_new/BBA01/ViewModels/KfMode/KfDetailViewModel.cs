@@ -14,7 +14,7 @@ namespace BBA01.ViewModels.KfMode
     /// <summary>
     /// 开房详情页面 DataContext
     /// </summary>
-    public class KfDetailViewModel : BN_Base.ViewModels.BaseViewModel
+    public partial class KfDetailViewModel : BN_Base.ViewModels.BaseViewModel
     {
         #region Properties
 
@@ -242,7 +242,7 @@ namespace BBA01.ViewModels.KfMode
         {
             SourceRoomList = new ObservableCollection<KfDRoomViewModel>();
 
-            var dmsg = new DwDInfo()
+            var dmsg = new
             {
                 RoomUid = RoomUid,
                 PageIndex = 1,
@@ -252,21 +252,21 @@ namespace BBA01.ViewModels.KfMode
 
             var task = Task.Run(() =>
             {
-                var resp = service.HVV30e20(dmsg);
-                return App.Init(resp);
+                var resp = service.KfGetUnionRooms(dmsg);
+                return resp;
             });
 
             task.Wait();
 
             var reply = task.Result;
 
-            var dataResp = BN_Base.Models.ResponseObject<List<DwDInfoResp>>.From(reply);
+            var dataResp = reply?.roomList;
 
-            if (dataResp.T != null && dataResp.T.Count > 0)
+            if (dataResp != null && dataResp.Count > 0)
             {
-                foreach (var item in dataResp.T)
+                foreach (var item in dataResp)
                 {
-                    SourceRoomList.Add(new KfDRoomViewModel(item));
+                    SourceRoomList.Add(new KfDRoomViewModel(this, item));
                 }
             }
             else
@@ -287,22 +287,23 @@ namespace BBA01.ViewModels.KfMode
         {
             if (SourceRoomList != null && SourceRoomList.Count > 0)
             {
-                var roomUid = SourceRoomList[0].model.RoomUid;
+                var roomUid = SourceRoomList[0].model.roomUid;
 
                 if (!string.IsNullOrEmpty(roomUid))
                 {
-                    var reqInfo = new BDiInfo() { RoomUid = roomUid };
+                    var reqInfo = new { RoomUid = roomUid };
 
-                    Task.Run(() => service.HV2s35p5(reqInfo))
+                    Task.Run(() => service.KfGetRoomDetailByUid(reqInfo))
                     .ContinueWith((t) =>
                     {
-                        var reply = App.Init(t.Result);
+                        var reply = t.Exception == null ? t.Result : null;
 
-                        var dataResp = BN_Base.Models.ResponseObject<List<BDoInfo>>.From(reply);
+                        var dataResp = reply;
 
-                        if (dataResp.T != null && dataResp.T.Count > 0)
+                        if (dataResp != null)
                         {
-                            SelectDetail = new KfDetailInfoViewModel(dataResp.T[0]);
+                            SelectDetail = new KfDetailInfoViewModel(dataResp);
+                            OnPropertyChanged(nameof(SelectDetail));
                         }
                     }, System.Threading.Tasks.TaskScheduler.FromCurrentSynchronizationContext());
                 }
@@ -319,27 +320,27 @@ namespace BBA01.ViewModels.KfMode
         {
             var result = false;
 
-            DbaHiInfo info = new DbaHiInfo() { OrderId = string.Join(",", ids), RoomUids = roomUids };
+            var info = new { OrderId = string.Join(",", ids), RoomUids = roomUids };
 
             var task = Task.Run(() =>
             {
-                var reply = service.Invoke(info);
-                return reply;
+                try { service.KfClearOrderDeposit(info); return (string)null; }
+                catch (System.Exception ex) { return ex.Message; }
             });
 
             task.Wait();
 
             var replyData = task.Result;
 
-            var dataResp = BN_Base.Models.ResponseObject<PageRespDatum>.From(replyData);
+            var dataResp = replyData;
 
-            if (dataResp != null && (dataResp.D1 == 1 || dataResp.D1 == 200))
+            if (dataResp == null)
             {
                 result = true;
             }
             else
             {
-                MsgBox.ShowOK(dataResp.D2);
+                MsgBox.ShowOK(dataResp);
             }
 
             return result;

@@ -1,12 +1,11 @@
 using BBA01.Models;
 using BN_Base.Commands;
 using BN_Utils;
-using BBA01.Common;
 using System.Windows;
 
 namespace BBA01.ViewModels.KfMode
 {
-    public class KfDRoomViewModel : BN_Base.ViewModels.BaseViewModel
+    public partial class KfDRoomViewModel : BN_Base.ViewModels.BaseViewModel
     {
         private KfGroupModel _Model;
         private KfDetailViewModel _vm;
@@ -24,7 +23,7 @@ namespace BBA01.ViewModels.KfMode
         /// </summary>
         public string StatusColor
         {
-            get { return model.StatusColor; }
+            get { return model.status == 1 ? "#FF4CAF50" : "#FF9E9E9E"; }
         }
 
         /// <summary>
@@ -32,7 +31,7 @@ namespace BBA01.ViewModels.KfMode
         /// </summary>
         public string StatusVal
         {
-            get { return model.StatusVal; }
+            get { return model.statusVal; }
         }
 
         /// <summary>
@@ -40,7 +39,7 @@ namespace BBA01.ViewModels.KfMode
         /// </summary>
         public string Num
         {
-            get { return model.roomGroup; }
+            get { return $"{model.innum}/{model.num}"; }
         }
 
         /// <summary>
@@ -56,7 +55,7 @@ namespace BBA01.ViewModels.KfMode
         /// </summary>
         public double UseableAmount
         {
-            get { return model.useableAmt; }
+            get { return model.depositAmount - model.roomFee; }
         }
 
         /// <summary>

@@ -1,4 +1,3 @@
-using BBA01.Common;
 using BBA01.Models;
 
 namespace BBA01.ViewModels.KfMode

@@ -5,7 +5,6 @@ using BN_Base.Commands;
 using BBA01.Models;
 using System.Threading;
 using BBA01.Views.OpenRoom2;
-using BBA01.Common;
 
 namespace BBA01.ViewModels.KfMode
 {

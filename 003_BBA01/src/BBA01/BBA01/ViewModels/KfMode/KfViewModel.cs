@@ -1,6 +1,5 @@
 using DRAROTRA;
 using DRAROTRA.IServices;
-using BBA01.Common;
 using BBA01.IServices;
 using BBA01.Models;
 using BBA01.Services;

@@ -19,7 +19,7 @@ namespace BBA01.ViewModels
 
         public string CardNo
         {
-            get { return this.model.cardNo; }
+            get { return this.model.cardno; }
         }
 
         /// <summary>

@@ -18,7 +18,28 @@ namespace BBA01.ViewModels
             set { _view = value; }
         }
         public RoomConsumeViewModel(RoomConsumeView view, string cardNo, string kfRoomNo) {
-            this.SelectedView = new BCA01MainView("/Views/BCA01MainView.xaml");
+            this.SelectedView = new BCA01MainView(cardNo, view.OnCloseFunc, kfRoomNo);
+        }
+
+        public RoomConsumeViewModel()
+        {
+        }
+
+        /// <summary>
+        /// 按卡号打开消费界面
+        /// </summary>
+        public void InitRoomInfo(string cardNo, RoomConsumeView view)
+        {
+            this.InitRoomInfo(cardNo, null, view);
+        }
+
+        /// <summary>
+        /// 按卡号 (客房: 房号) 打开消费界面
+        /// </summary>
+        public void InitRoomInfo(string cardNo, string kfRoomNo, RoomConsumeView view)
+        {
+            this.SelectedView = new BCA01MainView(cardNo, view.OnCloseFunc, kfRoomNo);
+            OnPropertyChanged(nameof(SelectedView));
         }
     }
 }

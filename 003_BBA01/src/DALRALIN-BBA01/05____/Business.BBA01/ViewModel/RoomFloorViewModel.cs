@@ -18,13 +18,13 @@ namespace BBA01.ViewModels
         /// 楼层名称 
         /// </summary>
 
-        public string FloorName { get { return this.model.floorName; } }
+        public string FloorName { get { return this.model.name; } }
 
         /// <summary>
         /// 楼层下客房数量
         /// </summary>
        
-        public string FloorCount { get { return this.model.floorCount; } }
+        public string FloorCount { get { return this.model.roomAllSum; } }
 
         /// <summary>
         /// 是否选中
@@ -66,6 +66,11 @@ namespace BBA01.ViewModels
             });
             this.viewModel = viewModel;
             
+        }
+
+        public RoomFloorViewModel(RoomFloorModel model) : this((object)null)
+        {
+            this.model = model;
         }
     }
 }

@@ -10,9 +10,9 @@ namespace BBA01.ViewModels
         /// </summary>
         public RoomOverTimeModel model { get; set; }
 
-        public string RoomNo { get { return this.model.roomNo; } }
+        public string RoomNo { get { return this.model.code; } }
 
-        public string RoomOverTime { get { return this.model.overTimeMinute.ToString(); } }
+        public string RoomOverTime { get { return this.model.overtimes.ToString(); } }
 
         /// <summary>
         /// 构造函数

@@ -13,7 +13,7 @@ namespace BBA01.ViewModels
 
         public string PlanName
         {
-            get { return this.model.PlanName; }
+            get { return this.model.name; }
         }
 
         public bool IsChecked { get; set; } = false;

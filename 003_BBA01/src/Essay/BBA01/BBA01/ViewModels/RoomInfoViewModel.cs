@@ -19,22 +19,22 @@ namespace BBA01.ViewModels
     {
         #region- 房间信息 -
         public RoomModel model { get; set; }
-        public string RoomNo { get => model.RoomNo; }
-        public string RoomName { get => model.TypeName; }
-        public string RoomStatusVal { get => model.StatusVal; }
+        public string RoomNo { get => model.code; }
+        public string RoomName { get => model.typename; }
+        public string RoomStatusVal { get => model.statusStr; }
         public string BackColor { get => $"#FF{model.Record.RecordColor}"; }
-        public string RoomCardList { get => model.RoomCardList; }
-        public string RoomStaffList { get => model.StaffList; }
-        public string RoomFloor { get => model.FloorNo; }
-        public string IsCalling { get => model.IsCalling; }
-        public string FinishStaff { get => model.FinishStaff; }
-        public string FinishStaffDetail { get => model.FinishStaffDetail; }
-        public string GroupRoom { get => $"同:{model.GroupRoom}"; }
-        public string NeedPayAmount { get => model.NeedPayAmount; }
-        public string RoomUsedTime { get => model.UsedTime; }
-        public string RoomLeftTime { get => model.LeftTime; }
+        public string RoomCardList { get => model.cardnos; }
+        public string RoomStaffList { get => model.staffnos; }
+        public string RoomFloor { get => model.floorname; }
+        public string IsCalling { get => model.callCount > 0 ? "Visible" : "Collapsed"; }
+        public string FinishStaff { get => model.completedStaffnos; }
+        public string FinishStaffDetail { get => model.completedStaffnos; }
+        public string GroupRoom { get => $"同:{model.groupRoom}"; }
+        public string NeedPayAmount { get => model.needPayAmount.ToString("0.##"); }
+        public string RoomUsedTime { get => $"{model.hours}"; }
+        public string RoomLeftTime { get => $"{model.surplus}"; }
         public string RoomNeedStaff { get => $"{model.NeedStaff}人"; set => model.NeedStaff = value; }
-        public string IsVisPayMoney { get => model.IsShowPayMoney; }
+        public string IsVisPayMoney { get => model.needPayAmount > 0 ? "Visible" : "Collapsed"; }
         public string RoomIconColor
         {
             get => model.IconColor;
@@ -45,10 +45,10 @@ namespace BBA01.ViewModels
             }
         }
         public string RoomIcon { get => $"/Resources/Icons/{model.Icon}"; }
-        public string IsShowRemark { get => $"{model.IsShowRemark}"; }
-        public string Remark { get => $"{model.Remark}"; }
-        public string RoomCleaner { get => model.Cleaner; }
-        public string LastSvrTime { get => CommonUtils.SvrFormat(model.LastModified); }
+        public string IsShowRemark { get => string.IsNullOrEmpty(model.remark) ? "Collapsed" : "Visible"; }
+        public string Remark { get => $"{model.remark}"; }
+        public string RoomCleaner { get => model.cleanerName; }
+        public string LastSvrTime { get => CommonUtils.SvrFormat(model.lastSvrTime); }
         public uint Height { get => 100; }
         public uint Width { get => 100; }
         public uint RoomNoFontSize { get => 20; }
@@ -123,6 +123,9 @@ namespace BBA01.ViewModels
             this.viewModel = viewModel;
             this.model = model;
             this.onJsWaiting = onJsWaiting;
+            this.model.Record = new RoomRecord(model);
+            if (onJsWaiting != null && model.code != null && onJsWaiting.TryGetValue(model.code, out StaffRoomModel waiting))
+                this.model.NeedStaff = waiting.num.ToString();
 
             KfDetail = new KfDetailInfoViewModel(viewModel, model);
 
@@ -153,8 +156,7 @@ namespace BBA01.ViewModels
             {
                 model.LightOn = "0";
 
-                BBA01DB queryConn = new BBA01DB(Global.DBPath);
-                queryConn.CloseRoomNotify();
+                new RoomFuncMenu(this) { FuncCode = RoomFunctionID.Calling }.OnClickFuncMenuCommand.Execute(null);
             }
         }
 
@@ -167,7 +169,7 @@ namespace BBA01.ViewModels
         {
             IsEnableToolTip = false;
 
-            model.Record = Global.QueryConn.GetRoomInfoDetail(model);
+            model.Record = new RoomRecord(model);
             
             await Dispatcher.CurrentDispatcher.BeginInvoke(DispatcherPriority.Background, (Action)(delegate
             {
@@ -202,12 +204,13 @@ namespace BBA01.ViewModels
         {
             Task.Run(() =>
             {
-                var funcs = Global.Funcs.FindAll(i => i.TypeCode == viewModel.TypeCode && i.IsFunc.ToUpper() == "TRUE");
+                var funcs = RoomFunctionID.RoomFuncs(model);
 
-                var menus = new ObservableCollection<RoomFuncMenu>(funcs.Select(i => new RoomFuncMenu
+                var menus = new ObservableCollection<RoomFuncMenu>(funcs.Select(i =>
                 {
-                    FuncID = $" 方案{i.ID}（{GetStaffName(i.ID)}）重置费{i.ResetFee}",
-                    FunctionHandler = _ => new StaffRoomFuncModel(model.RoomNo, model.StaffList).OpenWindow(viewModel)
+                    var menu = new RoomFuncMenu(this) { FuncCode = i.Key, FuncName = i.Value, FuncID = $" {i.Value}" };
+                    menu.FunctionHandler = menu.OnClickFuncMenuCommand.Execute;
+                    return menu;
                 }));
 
                 System.Windows.Application.Current.Dispatcher.Invoke(delegate
@@ -215,7 +218,7 @@ namespace BBA01.ViewModels
                     SourceFuncMenu = menus;
                     OnPropertyChanged(nameof(SourceFuncMenu));
 
-                    SourceStaffList = new ObservableCollection<string>(model.StaffList?.Split(',').Select(e => e.Split(new[] { '口', '（' })[1]) ?? new string[] { });
+                    SourceStaffList = new ObservableCollection<string>(model.staffnos?.Split(',').Select(e => e.Split(new[] { '口', '（' }).Last()) ?? new string[] { });
                     OnPropertyChanged(nameof(SourceStaffList));
                 });
             });
@@ -224,11 +227,13 @@ namespace BBA01.ViewModels
         {
             Task.Run(() =>
             {
-                var funcs = Global.KfFuncs.FindAll(i => i.TypeCode == viewModel.TypeCode);
+                var funcs = RoomFunctionID.KfFuncs(model);
 
-                var menus = new ObservableCollection<RoomFuncMenu>(funcs.Select(i => new RoomFuncMenu
+                var menus = new ObservableCollection<RoomFuncMenu>(funcs.Select(i =>
                 {
-                    FuncID = $" {i.ID}（{GetStaffName(i.KfID)}）"
+                    var menu = new RoomFuncMenu(this) { FuncCode = i.Key, FuncName = i.Value, FuncID = $" {i.Value}" };
+                    menu.FunctionHandler = menu.OnClickFuncMenuCommand.Execute;
+                    return menu;
                 }));
 
                 System.Windows.Application.Current.Dispatcher.Invoke(delegate
@@ -236,7 +241,7 @@ namespace BBA01.ViewModels
                     SourceKfFuncMenu = menus;
                     OnPropertyChanged(nameof(SourceKfFuncMenu));
 
-                    SourceStaffList = new ObservableCollection<string>(model.StaffList?.Split(',').Select(e => e.Split(new[] { '口', '（' })[1]) ?? new string[] { });
+                    SourceStaffList = new ObservableCollection<string>(model.staffnos?.Split(',').Select(e => e.Split(new[] { '口', '（' }).Last()) ?? new string[] { });
                     OnPropertyChanged(nameof(SourceStaffList));
                 });
             });
@@ -248,7 +253,7 @@ namespace BBA01.ViewModels
 
 
     #region- 功能菜单 -
-    public class RoomFuncMenu
+    public partial class RoomFuncMenu
     {
         public string FuncID { get; set; }
         public Action<object> FunctionHandler { get; set; }

@@ -43,7 +43,7 @@ namespace BBA01.ViewModels
         {
             get
             {
-                return (this.model != null ? this.model.TypeName : "");
+                return (this.model != null ? this.model.name : "");
             }
         }
 
@@ -54,7 +54,7 @@ namespace BBA01.ViewModels
         {
             get
             {
-                return (this.model != null ? ("(" + this.model.TypeCount + ") 间") : "(0) 间");
+                return (this.model != null ? ("(" + this.model.roomAllSum + ") 间") : "(0) 间");
             }
         }
 
@@ -65,7 +65,7 @@ namespace BBA01.ViewModels
         {
             get
             {
-                return (this.model != null ? this.model.TypeIsChecked : false);
+                return (this.model != null ? this._IsChecked : false);
             }
             set
             {
@@ -96,6 +96,11 @@ namespace BBA01.ViewModels
             // 客房类型点击 - 创建命令
             this.OnSelectedTypeCommand = new DelegateCommand(this.OnSelectedTypeCommandByViewModel, e => { return true; });
         }
+
+        public RoomTypeViewModel(RoomTypeModel model) : this((Object)null)
+        {
+            this.model = model;
+        }
         
         /// <summary>
         /// 客房类型 - 点击事件
@@ -103,6 +108,17 @@ namespace BBA01.ViewModels
         /// <param name="e"></param>
         private void OnSelectedTypeCommandByViewModel(Object e)
         {
+            //取消其他选项的选中状态
+            var list = this.viewModel?.GetType().GetProperty("SourceRoomType")?.GetValue(this.viewModel) as System.Collections.Generic.IEnumerable<RoomTypeViewModel>;
+            if (list != null)
+            {
+                foreach (var x in list)
+                {
+                    x.IsChecked = false;
+                }
+            }
+            //更改选中状态
+            this.IsChecked = true;
         }
     }
 }

@@ -4,7 +4,7 @@ namespace BBA01.Models
     /// <summary>
     /// 运维APP房间
     /// </summary>
-    public class RoomModel
+    public partial class RoomModel
     {
         /// <summary>
         /// 房间号

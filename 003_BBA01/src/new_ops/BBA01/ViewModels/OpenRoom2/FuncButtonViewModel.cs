@@ -26,7 +26,7 @@ namespace BBA01.ViewModels.OpenRoom2
 
         #region 커맨드
 
-        public DelegateCommand OnSelectFuncButtonCommand { get; set; } = new DelegateCommand(o => true);
+        public DelegateCommand OnSelectFuncButtonCommand { get; set; } = new DelegateCommand(null, o => true);
 
         #endregion
 

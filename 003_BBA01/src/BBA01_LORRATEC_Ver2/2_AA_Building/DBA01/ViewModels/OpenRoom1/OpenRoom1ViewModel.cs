@@ -14,7 +14,6 @@ using BN_Base.ViewModels;
 using Newtonsoft.Json.Linq;
 using Newtonsoft.Json;
 using System.Diagnostics;
-using BBA01.Common;
 using BN_Utils.Utils.HandCard;
 using BN_Utils.Helpers;
 using BBA01.IServices;

@@ -62,7 +62,7 @@ namespace BBA01.ViewModels.RoomDetial1
 
         private async void OnClickButton(object e)
         {
-            GlobalViewModel globalVM = GlobalViewModel.Instance;
+            var globalVM = BN_Base.Comm.Common.userInfo;
 
             if (IsEnableClick == false)
             {
@@ -76,15 +76,15 @@ namespace BBA01.ViewModels.RoomDetial1
             param.Add("MethodName", "CreateRoomRemark");
 
             param.Add("remark", Remark);
-            param.Add("useId", globalVM.aW1LEPn8ko);
+            param.Add("useId", globalVM?.staffId);
 
             param.Add("op", "set room remark");
-            param.Add("ch", globalVM.sUdLE23M7x);
-            param.Add("op_id", globalVM.aW1LEPn8ko);
+            param.Add("ch", globalVM?.code);
+            param.Add("op_id", globalVM?.staffId);
             param.Add("bar_code", this.roomViewModel.ScanCodeText);
 
 
-            var result = await BN_Base.Services.HttpServices.Instance.SendAsync("BBA02.dll", param);
+            var result = await this.roomViewModel.SetRemarkAsync(param);
 
             if (result.IsSuccess == false)
             {

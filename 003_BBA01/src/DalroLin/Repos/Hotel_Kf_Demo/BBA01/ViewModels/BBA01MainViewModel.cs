@@ -1,15 +1,7 @@
-using BBA01.Common;
 using BBA01.IServices;
 using BBA01.Models;
 using BBA01.Services;
-using BBA01.Views.EnterRoom;
-using BBA01.Views.MenuCleanRoom;
 using BBA01.Views.OpenRoom2;
-using BBA01.Views.OverTimeManagment;
-using BBA01.Views.Rentinformation;
-using BBA01.Views.StaffRoom;
-using BBA01.Views.UnionRoom;
-using BBA01.Views.VacantManagment;
 using BN_Base.Commands;
 using BN_Base.ViewModels;
 using MaterialDesignThemes.Wpf;

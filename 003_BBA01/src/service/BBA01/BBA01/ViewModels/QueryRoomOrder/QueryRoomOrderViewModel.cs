@@ -63,7 +63,7 @@ namespace BBA01.ViewModels.QueryRoomOrder
         /// </summary>
         public QueryRoomOrderViewModel(QueryRoomOrderView view, string roomId, string roomUid)
         {
-            this.bba01Service = Instance.bba01Service;
+            this.bba01Service = new BBA01Service();
 
             this.RoomId = roomId;
             this.RoomUid = roomUid;

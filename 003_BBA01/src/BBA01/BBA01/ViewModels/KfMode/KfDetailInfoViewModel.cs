@@ -1,0 +1,91 @@
+using System;
+using System.Collections.ObjectModel;
+using System.Linq;
+using BBA01.IServices;
+using BBA01.Models;
+using BBA01.Services;
+using BN_Base.Commands;
+using BN_Base.ViewModels;
+using BN_Utils;
+
+namespace BBA01.ViewModels.KfMode
+{
+    /// <summary>
+    /// 客房详情: 房间信息, 住客, 押金, 提醒事项
+    /// </summary>
+    public class KfDetailInfoViewModel : BaseViewModel
+    {
+        /// <summary>
+        /// 客房详情 (KfGetRoomDetailByUid)
+        /// </summary>
+        public KfDRoomModel model { get; set; }
+
+        /// <summary>
+        /// 看板上的房间
+        /// </summary>
+        public RoomModel roomModel { get; set; }
+
+        public BBA01MainViewModel MainViewModel { get; set; }
+
+        public IBBA01Service bba01Service { get; set; }
+
+        public ObservableCollection<KfEnterInfo> SourcePerson { get; set; } = new ObservableCollection<KfEnterInfo>();
+        public ObservableCollection<Depo> SourceDeposit { get; set; } = new ObservableCollection<Depo>();
+        public ObservableCollection<KfServiceViewModel> SourceWorn { get; set; } = new ObservableCollection<KfServiceViewModel>();
+
+        public string RoomNo => model?.RoomNo ?? roomModel?.code;
+        public string CustName => model?.MbrName ?? roomModel?.custName;
+        public double DepositAmount => SourceDeposit.Sum(d => d.amount);
+
+        public DelegateCommand RefreshCommand { get; set; }
+
+        /// <summary>
+        /// 看板上的房间提示 (不取服务端)
+        /// </summary>
+        public KfDetailInfoViewModel(BBA01MainViewModel vm, RoomModel room)
+        {
+            this.MainViewModel = vm;
+            this.roomModel = room;
+            this.RefreshCommand = new DelegateCommand(o => InitData());
+        }
+
+        /// <summary>
+        /// 已取得的客房详情
+        /// </summary>
+        public KfDetailInfoViewModel(KfDRoomModel model)
+        {
+            this.model = model;
+            this.RefreshCommand = new DelegateCommand(o => InitData());
+            Fill();
+        }
+
+        /// <summary>
+        /// 取客房详情与提醒事项
+        /// </summary>
+        public void InitData()
+        {
+            string roomUid = model?.RoomUid ?? roomModel?.uid;
+            if (string.IsNullOrEmpty(roomUid))
+                return;
+            try
+            {
+                bba01Service = bba01Service ?? new BBA01Service();
+                model = bba01Service.KfGetRoomDetailByUid(new { roomUid = roomUid }) ?? model;
+                Fill();
+                SourceWorn = new ObservableCollection<KfServiceViewModel>(
+                    (model?.WornList ?? new System.Collections.Generic.List<WornInfo>()).Select(w => new KfServiceViewModel(this, w)));
+                StateChanged();
+            }
+            catch (Exception ex)
+            {
+                LogHelper.Instance.Error("客房详情加载失败", ex);
+            }
+        }
+
+        private void Fill()
+        {
+            SourcePerson = new ObservableCollection<KfEnterInfo>(model?.EnterList ?? new System.Collections.Generic.List<KfEnterInfo>());
+            SourceDeposit = new ObservableCollection<Depo>(model?.DepoList ?? new System.Collections.Generic.List<Depo>());
+        }
+    }
+}

@@ -1,0 +1,127 @@
+using System;
+using System.Collections.Generic;
+using System.Linq;
+using BBA01.Models;
+using DRAROTRA.Models;
+using DRAROTRA.ViewModels.Deposit;
+using Newtonsoft.Json;
+
+namespace BBA01.IServices
+{
+    /// <summary>
+    /// 房态界面对 IBBA01Service 的其他调用写法 => 接口方法
+    /// </summary>
+    public static class BBA01ServiceExtensions
+    {
+        /// <summary>
+        /// 支付方式按钮 (GetPaymentMethods)
+        /// </summary>
+        public static List<PaymethodViewModel> GetPaymethodAll(this IBBA01Service service, object req)
+        {
+            return (service.GetPaymentMethods(req) ?? new List<DRAROTRA.Models.PayMethodModel>())
+                .Select(m => new PaymethodViewModel { PaymethodModel = m }).ToList();
+        }
+
+        /// <summary>
+        /// 房间的呼叫列表 (GetRoomCallingList)
+        /// </summary>
+        public static ResponseResult GetRoomCallingDetail(this IBBA01Service service, object req)
+        {
+            return Reply(() => service.GetRoomCallingList(req) ?? new List<RoomCallingInfoModel>());
+        }
+
+        /// <summary>
+        /// 处理一条呼叫 (CallStaffService); 成功时 Data 为界面认的更新成功文字
+        /// </summary>
+        public static ResponseResult DealRoomCalling(this IBBA01Service service, object req)
+        {
+            return Reply(() =>
+            {
+                service.CallStaffService(req);
+                return "房间CallingInfo成功更新";
+            });
+        }
+
+        /// <summary>
+        /// 房间已点的订单 (GetRoomConsList), 结果交给回调
+        /// </summary>
+        public static void GetRoomConsList(this IBBA01Service service, string roomId, string roomUid, Action<ServiceReply<List<QueryRoomOrderModel>>> callback)
+        {
+            callback(Call(() => service.GetRoomConsList(new { roomId = roomId, roomUid = roomUid }) ?? new List<QueryRoomOrderModel>()));
+        }
+
+        /// <summary>
+        /// 调整排队顺序 (ChgPushMan): type 0 向前, 1 向后
+        /// </summary>
+        public static void ChangeRoomPushNo(this IBBA01Service service, object req, string type, Action<ServiceReply<object>> callback)
+        {
+            callback(Call<object>(() =>
+            {
+                service.ChgPushMan(new { order = req, type = type });
+                return null;
+            }, "调整成功"));
+        }
+
+        /// <summary>
+        /// 房间详情界面的数据 (GetRoomDetail + GetRoomFee): roomDetail, roomFee, cardList
+        /// </summary>
+        public static RespJson QueryRoomDetailData(this IBBA01Service service, string model)
+        {
+            try
+            {
+                var req = JsonConvert.DeserializeObject<Dictionary<string, object>>(model);
+                RoomDetailModel detail = service.GetRoomDetail(req) ?? new RoomDetailModel();
+                List<RoomFeeModel> fees = service.GetRoomFee(req) ?? new List<RoomFeeModel>();
+                var cards = (detail.cardlist ?? new List<CardInfo>()).Select(c => new Dictionary<string, object>
+                {
+                    { SummaryViewConstant.DESC, $"{c.cardno} {c.name} {c.staffNo}".Trim() },
+                    { SummaryViewConstant.CARDFACE, new CardFace { CardNo = c.cardno, Title = c.name, Content = c.itemName } },
+                    { SummaryViewConstant.CARDBACK, new CardFace { CardNo = c.cardno, Title = c.staffNo, Content = c.startTime } }
+                }).ToList();
+                return new RespJson
+                {
+                    code = BusiCodeEnum.Success,
+                    data = new Dictionary<string, object> { { "roomDetail", detail }, { "roomFee", fees }, { "cardList", cards } }
+                };
+            }
+            catch (Exception ex)
+            {
+                return new RespJson { code = "9999", message = ex.Message };
+            }
+        }
+
+        /// <summary>
+        /// 房间详情的功能按钮 (按房态)
+        /// </summary>
+        public static RespJson QueryFuncButtons(this IBBA01Service service, string model)
+        {
+            var req = JsonConvert.DeserializeObject<Dictionary<string, object>>(model);
+            req.TryGetValue(ParamKeyEnum.RoomStatus.ToString(), out object status);
+            return new RespJson { code = BusiCodeEnum.Success, data = ViewModels.RoomDetial1.RoomDetail1ViewModel.FuncButtons(status?.ToString()) };
+        }
+
+        private static ResponseResult Reply(Func<object> call)
+        {
+            try
+            {
+                return new ResponseResult { Success = true, Data = call() };
+            }
+            catch (Exception ex)
+            {
+                return new ResponseResult { Success = false, Message = ex.Message };
+            }
+        }
+
+        private static ServiceReply<T> Call<T>(Func<T> call, string okMsg = "")
+        {
+            try
+            {
+                return new ServiceReply<T> { Code = 1, Msg = okMsg, Data = call() };
+            }
+            catch (Exception ex)
+            {
+                return new ServiceReply<T> { Code = 0, Msg = ex.Message };
+            }
+        }
+    }
+}
