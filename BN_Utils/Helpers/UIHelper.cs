@@ -50,6 +50,14 @@ namespace BN_Utils.Helpers
             }
         }
 
+        /// <summary>
+        /// 提示框
+        /// </summary>
+        public static void ShowMessageDialog(string msg)
+        {
+            MessageBoxDlg.MessageBoxDlg.MessageBoxEx(msg, "提示", System.Windows.MessageBoxButton.OK);
+        }
+
         public static void ShowErrorAlert(string msg, string btnText, Action action, bool isModal)
         {
             Alert("错误", msg, btnText, action, isModal);

@@ -32,6 +32,12 @@ namespace BBA01.Dto
         /// 金额
         /// </summary>
         public Double price { get; set; }
+        /// <summary>
+        /// 改价的日 (逗号分隔)
+        /// </summary>
+        public string chgPrice { get; set; }
+        public string year { get; set; }
+        public string month { get; set; }
 
     }
 }

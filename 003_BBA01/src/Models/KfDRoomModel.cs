@@ -1,6 +1,43 @@
+using System;
+using System.Collections.Generic;
+
 namespace BBA01.Models
 {
+    /// <summary>
+    /// 客房详情 (按入住 UID): 房间、住客、押金、提醒
+    /// </summary>
     public class KfDRoomModel
     {
+        public string RoomUid { get; set; }
+        public string RoomId { get; set; }
+        public string RoomNo { get; set; }
+        public string RoomTypeNo { get; set; }
+        /// <summary>
+        /// 房型名称
+        /// </summary>
+        public string OrdeTtypeName { get; set; }
+        /// <summary>
+        /// 住客单号 (续住时的房单)
+        /// </summary>
+        public string WhseCode { get; set; }
+        public string MbrName { get; set; }
+        public string Note { get; set; }
+        public string ExpectCheckoutTime { get; set; }
+        public DateTime ArriDate { get; set; }
+        public DateTime LeaveDate { get; set; }
+        /// <summary>
+        /// 房费合计
+        /// </summary>
+        public double RoomPrice { get; set; }
+        /// <summary>
+        /// 每日房价
+        /// </summary>
+        public double DayPrice { get; set; }
+        public double LowestPrice { get; set; }
+        public double CurronPrice { get; set; }
+        public double BeforeCostPrice { get; set; }
+        public List<KfEnterInfo> EnterList { get; set; }
+        public List<Depo> DepoList { get; set; }
+        public List<WornInfo> WornList { get; set; }
     }
 }

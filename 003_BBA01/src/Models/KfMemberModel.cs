@@ -1,3 +1,4 @@
+using Newtonsoft.Json;
 namespace BBA01.Models
 {
     /// <summary>
@@ -30,5 +31,14 @@ namespace BBA01.Models
         ///     金额
         /// </summary>
         public double amount { get; set; }
+        public string roomNo { get; set; }
+        [JsonIgnore]
+        public string MemberNo { get => cardNo; set => cardNo = value; }
+        [JsonIgnore]
+        public string MemberName { get => name; set => name = value; }
+        [JsonIgnore]
+        public string GroupNo { get => cardTypeId; set => cardTypeId = value; }
+        public string InteNo { get; set; }
+        public string InteName { get; set; }
     }
 }

@@ -28,5 +28,16 @@ namespace BBA01.Models
         public string eventParamRemark { get; set; }
 
         public string authName { get; set; }
+        public string RoomId { get; set; }
+        public string OperId { get; set; }
+        public string AuthId { get; set; }
+        /// <summary>
+        /// 操作记录类型
+        /// </summary>
+        public string RecordType { get; set; }
+        /// <summary>
+        /// 操作时间 yyyyMMddHHmm[ss]
+        /// </summary>
+        public string OperTime { get; set; }
     }
 }

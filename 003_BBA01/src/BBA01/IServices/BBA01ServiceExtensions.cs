@@ -3,6 +3,7 @@ using System.Collections.Generic;
 using System.Linq;
 using BBA01.Models;
 using DRAROTRA.Models;
+using BBA01.ViewModels.KfMode;
 using DRAROTRA.ViewModels.Deposit;
 using Newtonsoft.Json;
 
@@ -98,6 +99,97 @@ namespace BBA01.IServices
             var req = JsonConvert.DeserializeObject<Dictionary<string, object>>(model);
             req.TryGetValue(ParamKeyEnum.RoomStatus.ToString(), out object status);
             return new RespJson { code = BusiCodeEnum.Success, data = ViewModels.RoomDetial1.RoomDetail1ViewModel.FuncButtons(status?.ToString()) };
+        }
+
+        /// <summary>
+        /// 续住结果: InfoCode 0 成功, 否则 InfoMessage 为错误
+        /// </summary>
+        public class StayResult
+        {
+            public int InfoCode { get; set; }
+            public string InfoMessage { get; set; }
+        }
+
+        /// <summary>
+        /// 续住 (KfStayRoom): 房单 whseCode 按 price 续 days 天
+        /// </summary>
+        public static StayResult AddHouse(this IBBA01Service service, string whseCode, double price, int days)
+        {
+            try
+            {
+                service.KfStayRoom(new { whseCode = whseCode, price = price, days = days });
+                return new StayResult { InfoCode = 0, InfoMessage = string.Empty };
+            }
+            catch (Exception ex)
+            {
+                return new StayResult { InfoCode = 1, InfoMessage = ex.Message };
+            }
+        }
+
+        /// <summary>
+        /// 换房: 客户查询 (GetMemberList)
+        /// </summary>
+        public static List<KfMemberModel> KfGetMemberList_BBA01(this IBBA01Service service, string key)
+        {
+            return service.GetMemberList(new { key = key }) ?? new List<KfMemberModel>();
+        }
+
+        /// <summary>
+        /// 换房: 房价方案 (KfGetCustPlanList)
+        /// </summary>
+        public static List<KfPlanViewModel> GetRoomPlan_BBA01(this IBBA01Service service, string roomTypeNo)
+        {
+            return (service.KfGetCustPlanList(new { roomTypeNo = roomTypeNo }) ?? new List<KfRoomPlanModel>())
+                .Select(p => new KfPlanViewModel { planModel = p, PlanNo = p.PlanNo, PlanName = p.PlanName }).ToList();
+        }
+
+        /// <summary>
+        /// 换房: 来店方式 (GetKfCustSrcList)
+        /// </summary>
+        public static List<KfComeTypeModel> GetListComeType_BBA01(this IBBA01Service service)
+        {
+            return service.GetKfCustSrcList() ?? new List<KfComeTypeModel>();
+        }
+
+        /// <summary>
+        /// 换房: 信用凭证 (KfGetCreditList)
+        /// </summary>
+        public static List<KfCreditModel> KfGetCreditList_BBA01(this IBBA01Service service)
+        {
+            return service.KfGetCreditList(null) ?? new List<KfCreditModel>();
+        }
+
+        /// <summary>
+        /// 换房: 协议单位 (KfGetAngencyList)
+        /// </summary>
+        public static List<KfAgencyModel> GetAgencyList_BBA01(this IBBA01Service service)
+        {
+            return service.KfGetAngencyList(null) ?? new List<KfAgencyModel>();
+        }
+
+        /// <summary>
+        /// 换房: 换房原因 (KfGetChgReason)
+        /// </summary>
+        public static List<KfChgReasonModel> GetChgReasonList_BBA01(this IBBA01Service service)
+        {
+            return service.KfGetChgReason(null) ?? new List<KfChgReasonModel>();
+        }
+
+        /// <summary>
+        /// 换房: 担保类型 (手牌模块的 KFGetListGuarantee)
+        /// </summary>
+        public static List<SysCodeModel> GetListGuarantee_BBA01(this IBBA01Service service)
+        {
+            return new DRAROTRA.IServices.BAA01Service.BAA01Service().KFGetListGuarantee<SysCodeModel>(null).Result ?? new List<SysCodeModel>();
+        }
+
+        /// <summary>
+        /// 换房提交 (KfChgRoom); 成功返回 1
+        /// </summary>
+        public static int SingleAssignChange_BBA01(this IBBA01Service service, KfChgRoomSubmitModel model)
+        {
+            service.KfChgRoom(model);
+            return 1;
         }
 
         private static ResponseResult Reply(Func<object> call)

@@ -1,3 +1,4 @@
+using Newtonsoft.Json;
 namespace BBA01.Models
 {
 	public class KfChgReasonModel
@@ -7,5 +8,9 @@ namespace BBA01.Models
 		public string Type { get; set; }
 
 		public string Cont { get; set; }
+		[JsonIgnore]
+		public string ChgReasonNo { get => Id; set => Id = value; }
+		[JsonIgnore]
+		public string ChgReasonExp { get => Cont; set => Cont = value; }
 	}
 }

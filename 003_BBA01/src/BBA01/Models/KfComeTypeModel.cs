@@ -1,3 +1,4 @@
+using Newtonsoft.Json;
 namespace BBA01.Models
 {
 	public class KfComeTypeModel
@@ -11,5 +12,9 @@ namespace BBA01.Models
 		public int Type { get; set; }
 
 		public string Dist { get; set; }
+		[JsonIgnore]
+		public string OrderTypeNo { get => Id; set => Id = value; }
+		[JsonIgnore]
+		public string OrderTypeExp { get => srcName; set => srcName = value; }
 	}
 }

@@ -1,3 +1,4 @@
+using Newtonsoft.Json;
 namespace BBA01.Models
 {
 	public class KfCreditModel
@@ -11,5 +12,11 @@ namespace BBA01.Models
 		public string staffNo { get; set; }
 
 		public string staffName { get; set; }
+		[JsonIgnore]
+		public string CreditNo { get => Id; set => Id = value; }
+		[JsonIgnore]
+		public string CreditName { get => Name; set => Name = value; }
+		public string InteNo { get; set; }
+		public string InteName { get; set; }
 	}
 }

@@ -51,7 +51,6 @@ namespace BBA01.ViewModels
                 list.Add(new KeyValuePair<string, string>(Settle, "结账"));
                 list.Add(new KeyValuePair<string, string>(Orders, "房间订单"));
             }
-            list.Add(new KeyValuePair<string, string>(Remark, "备注"));
             if (room != null && room.callCount > 0)
             {
                 list.Add(new KeyValuePair<string, string>(Calling, "呼叫处理"));
@@ -93,8 +92,6 @@ namespace BBA01.ViewModels
                 case Consume:
                     string card = (room.cardnos ?? "").Split(',').FirstOrDefault(c => c.Trim().Length > 0)?.Trim();
                     return card == null ? new RoomConsumeView(room.code, room.code) : new RoomConsumeView(card);
-                case Remark:
-                    return new RoomChgRemarkView(room.id);
                 case Calling:
                     return new DealCallingView(room.code, room.id);
                 case Orders:
@@ -114,7 +111,16 @@ namespace BBA01.ViewModels
                     if (detail == null)
                         return null;
                     if (funcCode == KfAddDays)
-                        return new KfAddDaysView(detail);
+                    {
+                        var addDays = new KfAddDaysView(detail);
+                        //续住完成后显示结果
+                        addDays.Closed += (s, e) =>
+                        {
+                            if (addDays.DialogResult == true)
+                                new KfAddDayFinishView(detail, addDays.ChargeType, addDays.DayCount, addDays.money, addDays.expectTime).ShowDialog();
+                        };
+                        return addDays;
+                    }
                     if (funcCode == KfChgRoom)
                         return new KfChgRoomView(detail);
                     return new KfAddPersonView(detail);

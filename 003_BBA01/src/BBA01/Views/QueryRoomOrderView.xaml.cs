@@ -16,6 +16,7 @@ namespace BBA01.Views
         public QueryRoomOrderView(string roomId, string roomUid)
         {
             InitializeComponent();
+            DataContext = new BBA01.ViewModels.QueryRoomOrder.QueryRoomOrderViewModel(this, roomId, roomUid);
         }
 
         // 返回按键

@@ -88,7 +88,6 @@ namespace BBA01.ViewModels
         public List<RoomOverTimeViewModel> SourceRoomOverTime { get; set; } = new List<RoomOverTimeViewModel>();
         public List<RoomComeTypeViewModel> ComeTypeList { get; set; } = new List<RoomComeTypeViewModel>();
         public List<RoomFeatureViewModel> KFeatureList { get; set; } = new List<RoomFeatureViewModel>();
-        public List<GroupRoomViewModel> SourceGroupRoom { get; set; } = new List<GroupRoomViewModel>();
 
         public string SearchRoomNo
         {
@@ -159,7 +158,7 @@ namespace BBA01.ViewModels
         }
 
         /// <summary>
-        /// 筛选项: 楼层, 房型, 超时房间, 客源, 特征, 组合房
+        /// 筛选项: 楼层, 房型, 超时房间, 客源, 特征
         /// </summary>
         private void LoadFilters()
         {
@@ -168,7 +167,6 @@ namespace BBA01.ViewModels
             var overTimes = bba01Service.GetRoomOverTime() ?? new List<RoomOverTimeModel>();
             var comeTypes = bba01Service.GetKfCustSrcList() ?? new List<KfComeTypeModel>();
             var features = bba01Service.KfGetFeatureList() ?? new List<KfFeatureModel>();
-            var groups = bba01Service.GroupRoomList() ?? new List<GroupRoomModel>();
             Dispatch(() =>
             {
                 FloorTree = floors.Select(f => WithReload(new RoomFloorViewModel(this) { model = f }, v => v.OnSelectedFloorCommand, (v, c) => v.OnSelectedFloorCommand = c)).ToList();
@@ -176,7 +174,6 @@ namespace BBA01.ViewModels
                 SourceRoomOverTime = overTimes.Select(o => new RoomOverTimeViewModel { model = o }).ToList();
                 ComeTypeList = comeTypes.Select(c => WithReload(new RoomComeTypeViewModel(this, c), v => v.OnSelectedComeTypeCommand, (v, cmd) => v.OnSelectedComeTypeCommand = cmd)).ToList();
                 KFeatureList = features.Select(f => WithReload(new RoomFeatureViewModel(this, f), v => v.OnSelectedRoomFeatureCommand, (v, c) => v.OnSelectedRoomFeatureCommand = c)).ToList();
-                SourceGroupRoom = groups.Select(g => new GroupRoomViewModel(this, g)).ToList();
                 Filter.OverTimeRooms.Clear();
                 overTimes.ForEach(o => Filter.OverTimeRooms.Add(o.code));
                 OnPropertyChanged(nameof(FloorTree));
@@ -184,7 +181,6 @@ namespace BBA01.ViewModels
                 OnPropertyChanged(nameof(SourceRoomOverTime));
                 OnPropertyChanged(nameof(ComeTypeList));
                 OnPropertyChanged(nameof(KFeatureList));
-                OnPropertyChanged(nameof(SourceGroupRoom));
             });
         }
 

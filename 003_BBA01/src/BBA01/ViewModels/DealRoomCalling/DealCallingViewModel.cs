@@ -92,7 +92,7 @@ namespace BBA01.ViewModels.DealRoomCalling
         {
             dynamic Param = new DynamicModel();
             Param.RoomId = roomId;
-            ResponseResult respons = bBA02Service.GetRoomCallingDetail(Param);
+            ResponseResult respons = bBA02Service.GetRoomCallingDetail((object)Param);
             if (respons.Success)
             {
                 this._sourceCallingItem.Clear();
@@ -156,7 +156,7 @@ namespace BBA01.ViewModels.DealRoomCalling
         {
             dynamic Obj = new DynamicModel();
             Obj.ID = id;
-            ResponseResult respons = bBA02Service.DealRoomCalling(Obj);
+            ResponseResult respons = bBA02Service.DealRoomCalling((object)Obj);
             if (respons.Success == false)
             {
                 this.ShowMessageBox(message: respons.Message);

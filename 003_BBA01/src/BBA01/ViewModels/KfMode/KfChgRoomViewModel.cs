@@ -139,7 +139,7 @@ namespace BBA01.ViewModels.KfMode
                 {
                     return "";
                 }
-                return MemberDataDictionary.GroupType(this.SelectMember.GroupNo);
+                return this.SelectMember.cardType;
             }
 
         }
@@ -216,7 +216,7 @@ namespace BBA01.ViewModels.KfMode
         /// </summary>
         public string WarrTypeName
         {
-            get { return this.SelectGuarantee == null ? null : this.SelectGuarantee.Name; }
+            get { return this.SelectGuarantee == null ? null : this.SelectGuarantee.vals; }
         }
 
 
@@ -274,7 +274,7 @@ namespace BBA01.ViewModels.KfMode
                 {
                     return null;
                 }
-                return this.SelectRoom.CleanStatus == "1" ? "[脏房]" + this.SelectRoom.RoomNo : this.SelectRoom.RoomNo;
+                return this.SelectRoom.dirtyFlg == "1" ? "[脏房]" + this.SelectRoom.code : this.SelectRoom.code;
             }
 
 
@@ -612,7 +612,7 @@ namespace BBA01.ViewModels.KfMode
         public void OnClickSelect(object obj)
         {
             this.view.tb_member.Focus();
-            this.Remark = "房间调整--从" + this.model.RoomNo + Environment.NewLine + "调整为-" + this.SelectRoom.RoomNo;
+            this.Remark = "房间调整--从" + this.model.RoomNo + Environment.NewLine + "调整为-" + this.SelectRoom.code;
         }
 
         public async void OnListenMemberEnter(object obj)
@@ -841,7 +841,7 @@ namespace BBA01.ViewModels.KfMode
                 }
                 else
                 {
-                    realoadQuot.Add(new SysCodeModel() { TypeNo = "000", Name = "非担保" });
+                    realoadQuot.Add(new SysCodeModel() { code = "000", vals = "非担保" });
 
                     this.SourceGuarantee = new ObservableCollection<SysCodeModel>(realoadQuot);
                     this.SelectGuarantee = realoadQuot.First();
@@ -983,11 +983,11 @@ namespace BBA01.ViewModels.KfMode
                     if (this.Remark == null)
                     {
 
-                        this.Remark = "换房--从-" + this.model.RoomNo + Environment.NewLine + "调整为-" + this.SelectRoom.RoomNo;
+                        this.Remark = "换房--从-" + this.model.RoomNo + Environment.NewLine + "调整为-" + this.SelectRoom.code;
                     }
                     else
                     {
-                        this.Remark += Environment.NewLine + "换房--从-" + this.model.RoomNo + Environment.NewLine + "调整为-" + this.SelectRoom.RoomNo;
+                        this.Remark += Environment.NewLine + "换房--从-" + this.model.RoomNo + Environment.NewLine + "调整为-" + this.SelectRoom.code;
                     }
 
                     var MessageBox = new DialogYesOrNoView("若客房已清洁,请点击[是]" + Environment.NewLine + "若故障待修房,请点击[否]");
@@ -1039,7 +1039,7 @@ namespace BBA01.ViewModels.KfMode
                     MemberNo = this.SelectMember == null ? null : this.SelectMember.MemberNo,
                     CreditNo = this.SelectCredit == null ? "2019080002" : this.SelectCredit.CreditNo,
                     InteNo = this.SelectAgency == null ? "06029" : this.SelectAgency.InteNo,
-                    WarrType = this.SelectGuarantee == null ? "00" : this.SelectGuarantee.TypeNo,
+                    WarrType = this.SelectGuarantee == null ? "00" : this.SelectGuarantee.code,
                     AgencyOrderNo = this.AgencyOrderNo,
                     IsClean = this.IsCleanChecked,
                     ReasonNo = this.SelectReason.ChgReasonNo,

@@ -11,7 +11,7 @@ using System.Windows;
 
 namespace BBA01.ViewModels.KfMode
 {
-    public class KfPlanViewModel : BaseViewModel
+    public partial class KfPlanViewModel : BaseViewModel
     {
         private KfRoomPlanModel _planModel;
         private double _actPrice;//实际房费原价

@@ -77,10 +77,11 @@ namespace BBA01.ViewModels.KfMode
         /// <param name="e"></param>
         private async void RefundHandle(object e)
         {
-            if (_vm is KfRoomDepositAddViewModel)
+            if (_vm is KfDepositViewModel)
             {
                 var idList = new List<string>();
-                idList.Add(model.Id);
+                idList.Add(model.No);
+                new Services.BBA01Service().KfClearOrderDeposit(new { ids = idList });
             }
         }
 

@@ -213,6 +213,12 @@ namespace BBA01.ViewModels.KfMode
             _view = view;
             _roomId = roomId;
             _roomUid = roomUid;
+            _bba01Service = new Services.BBA01Service();
+            _sourceOperCode.Add(new SysCodeModel { code = "00", vals = "全部" });
+            foreach (var code in _bba01Service.GetSysCode(new { type = "RoomLog" }) ?? new List<SysCodeModel>())
+            {
+                _sourceOperCode.Add(code);
+            }
         }
 
         #endregion 构造函数
@@ -290,7 +296,7 @@ namespace BBA01.ViewModels.KfMode
                     ShowErrMsg("请选择病房");
                     return;
                 }
-                List<KfRoomLogModel> lstRoomLogs = new List<KfRoomLogModel>();
+                List<KfRoomLogModel> lstRoomLogs = bba01Service.KfGetRoomChgLogList(new { roomId = RoomId, roomUid = RoomUid }) ?? new List<KfRoomLogModel>();
                 string OperId=view.txtOperId.Text;//操作工号
                 string AuthId=view.txtAuth.Text;//授权工号
 
@@ -308,11 +314,11 @@ namespace BBA01.ViewModels.KfMode
                     lstRoomLogs = lstRoomLogs.Where(c => c.OperId == OperId).ToList();//根据操作工号进行过滤
                 }
 
-                if ((sysModel.SysCode != "09") && (sysModel.SysCode != "11") && (sysModel.SysCode != "13"))//过滤操作记录类型
+                if ((sysModel.code != "09") && (sysModel.code != "11") && (sysModel.code != "13"))//过滤操作记录类型
                 {
                     if (view.cboRecordType.SelectedIndex != 0)
                     {
-                        lstRoomLogs = lstRoomLogs.Where(c => c.RecordType == sysModel.SysCode).ToList();
+                        lstRoomLogs = lstRoomLogs.Where(c => c.RecordType == sysModel.code).ToList();
                     }
                     else
                     {

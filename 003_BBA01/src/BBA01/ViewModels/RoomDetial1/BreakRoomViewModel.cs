@@ -25,7 +25,7 @@ namespace BBA01.ViewModels.RoomDetial1
         /// </summary>
         public string RoomDesc
         {
-            get { return model.RoomDesc; }
+            get { return model.name; }
         }
         string _BackColor;
         /// <summary>

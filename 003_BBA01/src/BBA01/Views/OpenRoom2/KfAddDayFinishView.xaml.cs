@@ -48,7 +48,7 @@ namespace BBA01.Views.OpenRoom2
                     {
                         Method.MainActivity.CloseDoor = false;
                     };
-                   new Task(new Action(() => BBA01.Method.MainActivity.OpenDoor(model.RoomNo, BCA01.Models.OpenDoorType.NormalOpen))).Start(); });
+                   new Task(new Action(() => BBA01.Method.MainActivity.OpenDoor(model.RoomNo, OpenDoorType.NormalOpen))).Start(); });
             }
         }
 

@@ -2,7 +2,9 @@ using System;
 using System.Windows;
 using System.Windows.Controls;
 using System.Windows.Input;
+using BBA01.IServices;
 using BBA01.Models;
+using BBA01.Services;
 using BN_Utils;
 
 namespace BBA01.Views.OpenRoom2
@@ -106,7 +108,7 @@ namespace BBA01.Views.OpenRoom2
                 return;
             }
 
-            var result = Yun_Base.BusinessService.AddHouse(Petone.WhseCode, Convert.ToDouble(mins), int.Parse(addDays));
+            var result = new BBA01Service().AddHouse(Petone.WhseCode, Convert.ToDouble(mins), int.Parse(addDays));
             if (result.InfoCode == 0)
             {
                 _days = Convert.ToInt32(addDays);

@@ -7,7 +7,7 @@ namespace BBA01.ViewModel.RoomDetial1
     {
         public RoomEmptyModel model;
         private bool _isChecked;
-        public string RoomDesc => LogicConver.RoomDesc(model.RoomType);
+        public string RoomDesc => model.vals;
 
         public bool IsChecked { get => _isChecked; set => _isChecked = value; }
         private string backColor;

@@ -10,7 +10,7 @@ using System.Windows;
 
 namespace BBA01.ViewModels.RoomDetial1
 {
-    public class MergeRoomViewModel : BaseViewModel
+    public partial class MergeRoomViewModel : BaseViewModel
     {
         #region Attributes & Properties
         private ObservableCollection<GroupMerggeRoomViewModel> _sourceGroupRoom;
@@ -107,7 +107,7 @@ namespace BBA01.ViewModels.RoomDetial1
 
                                 if (roomGroupSelect.Any())
                                 {
-                                    roomViewModel.RoomControl.Add("MERGE", new List<Models.RoomDetailModel>() { itemGroupRoom.GroupKey.ToString() });
+                                    roomViewModel.RoomControl.Add("MERGE", new List<string>() { itemGroupRoom.GroupKey.ToString() });
                                 }
                             }
                         }

@@ -1,3 +1,4 @@
+using Newtonsoft.Json;
 namespace BBA01.Models
 {
     public class CanMergeRoomModel
@@ -12,5 +13,19 @@ namespace BBA01.Models
         public string groupKey { get; set; }
 
         public int status { get; set; }
+        /// <summary>
+        /// 被并房号 / 并入房号
+        /// </summary>
+        [JsonIgnore]
+        public string BeRoomNo { get => roomNo; set => roomNo = value; }
+        [JsonIgnore]
+        public string DirectRoomNo { get => groupRoom; set => groupRoom = value; }
+        [JsonIgnore]
+        public string GroupKey { get => groupKey; set => groupKey = value; }
+        /// <summary>
+        /// 房号查找命中
+        /// </summary>
+        public bool BeRoomIsFiltered { get; set; }
+        public bool DirectRoomIsFiltered { get; set; }
     }
 }

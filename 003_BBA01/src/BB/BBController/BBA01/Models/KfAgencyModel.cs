@@ -1,3 +1,4 @@
+using Newtonsoft.Json;
 namespace BBA01.Models
 {
     /// <summary>
@@ -7,5 +8,9 @@ namespace BBA01.Models
     {
         public string id { get; set; }
         public string name { get; set; }
+        [JsonIgnore]
+        public string InteNo { get => id; set => id = value; }
+        [JsonIgnore]
+        public string InteName { get => name; set => name = value; }
     }
 }

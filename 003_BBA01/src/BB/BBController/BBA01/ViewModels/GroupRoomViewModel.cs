@@ -1,6 +1,7 @@
 using System.Linq;
 using BN_Base.ViewModels;
 using BBA01.ViewModels;
+using BBA01.ViewModels.RoomDetial1;
 using BN_Utils;
 using Newtonsoft.Json.Linq;
 using BN_Base.Commands;

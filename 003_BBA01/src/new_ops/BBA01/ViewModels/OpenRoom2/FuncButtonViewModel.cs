@@ -1,4 +1,5 @@
 using System.Windows;
+using BBA01.Views.OpenRoom2;
 using BN_Base.Commands;
 using BN_Base.ViewModels;
 

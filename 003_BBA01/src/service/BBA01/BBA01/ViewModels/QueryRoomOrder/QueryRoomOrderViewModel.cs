@@ -3,6 +3,7 @@ using BBA01.Services;
 using BBA01.Models;
 using BN_Base.ViewModels;
 using BN_Utils;
+using BN_Utils.Helpers;
 using System;
 using System.Collections.Generic;
 using System.Collections.ObjectModel;
@@ -138,11 +139,8 @@ namespace BBA01.ViewModels.QueryRoomOrder
 
                 messageWindow.MessageBoxResultAction += delegate (object m, EventArgs ev)
                 {
-                    Application.Current.MainWindow.Close();
-
-                    this.view.Close();
                 };
-                messageWindow.ShowMessageBox("提  示", "\n确定要关闭消息吗?", MessageBoxButton.OKCancel, MessageBoxImage.Question, MessageBoxResult.No);
+                e.Cancel = messageWindow.ShowMessageBox("提  示", "\n确定要关闭消息吗?", MessageBoxButton.OKCancel, MessageBoxImage.Question, MessageBoxResult.No) != MessageBoxResult.OK;
             };
 
         }

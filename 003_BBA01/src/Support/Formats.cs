@@ -1,0 +1,43 @@
+using System;
+
+namespace BBA01
+{
+    /// <summary>
+    /// 日期显示格式
+    /// </summary>
+    public static class DateFormatExtensions
+    {
+        /// <summary>
+        /// yyyy-MM-dd
+        /// </summary>
+        public static string FMTD(this DateTime time)
+        {
+            return time.ToString("yyyy-MM-dd");
+        }
+
+        /// <summary>
+        /// yyyy-MM-dd HH:mm
+        /// </summary>
+        public static string FMTDHM(this DateTime time)
+        {
+            return time.ToString("yyyy-MM-dd HH:mm");
+        }
+    }
+}
+
+namespace BBA01.ViewModels.KfMode
+{
+    /// <summary>
+    /// 客房界面的日期格式
+    /// </summary>
+    internal static class Common
+    {
+        /// <summary>
+        /// 日期 yyyy-MM-dd
+        /// </summary>
+        public static string formatDateTimeFMTD(DateTime time)
+        {
+            return time.FMTD();
+        }
+    }
+}
