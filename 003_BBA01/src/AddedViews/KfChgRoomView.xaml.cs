@@ -20,5 +20,15 @@ namespace BBA01.Views.OpenRoom2
             InitializeComponent();
             DataContext = new KfChgRoomViewModel(this, model);
         }
+
+        private void OnLoaded(object sender, RoutedEventArgs e)
+        {
+            (DataContext as KfChgRoomViewModel)?.LoadChoices();
+        }
+
+        private void OnClickClose(object sender, RoutedEventArgs e)
+        {
+            Close();
+        }
     }
 }

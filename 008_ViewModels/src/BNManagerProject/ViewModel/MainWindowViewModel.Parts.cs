@@ -16,6 +16,7 @@ namespace BNManagerProject.ViewModel
         void InitPartToolBars()
         {
             AddPart(Modules.Module01, "手牌管理", () => new DRAROTRA.Views.HandCardView());
+            AddPart(Modules.Module02, "房态", () => new BBA01.Views.BBA01MainView());
             AddPart(Modules.Module03, "消费", () => new BCA01.Views.BCA01MainView());
             AddPart("/member", "会员", () => new MemberCtrl.Views.MemberView());
             AddPart("/tquene", "排队评价", () => new T_Quene.Views.TQueneView());

@@ -19,7 +19,7 @@ using System.Windows.Controls.Primitives;
 
 namespace BBA01.ViewModels.KfMode
 {
-    public class KfChgRoomViewModel : BaseViewModel
+    public partial class KfChgRoomViewModel : BaseViewModel
     {
         #region  实体类
 

@@ -68,7 +68,12 @@ namespace BBA01.ViewModels.RoomDetial1
 
         private void OnSelectRoom(object e)
         {
-
+            //单选目标房间
+            foreach (var room in viewModel.SourceRoom)
+            {
+                room.IsChecked = room == this && !room.IsChecked;
+                room.OnPropertyChanged(nameof(IsChecked));
+            }
         }
     }
 }

@@ -14,6 +14,7 @@ namespace BBA01.Views.OpenRoom2
         public KfAddGroupView(string roomId)
         {
             InitializeComponent();
+            DataContext = new BBA01.ViewModels.KfMode.KfAddGroupViewModel(this, roomId);
         }
 
         #endregion

@@ -98,12 +98,13 @@ namespace BBA01.ViewModels.RoomDetial1
         [MethodImpl(MethodImplOptions.NoInlining)]
 public BreakCardViewModel()
         {
+            this.OnSelectCardCommand = new DelegateCommand(OnSelectCard);
         }
 
         [MethodImpl(MethodImplOptions.NoInlining)]
 private void OnSelectCard(object e)
         {
-
+            this.IsChecked = !this.IsChecked;
         }
     }
 }

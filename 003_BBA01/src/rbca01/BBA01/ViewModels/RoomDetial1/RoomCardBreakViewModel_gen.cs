@@ -125,7 +125,13 @@ namespace BBA01.ViewModels.RoomDetial1
         [MethodImpl(MethodImplOptions.NoInlining)]
 public RoomCardBreakViewModel(RoomDetail1ViewModel roomViewModel)
         {
-
+            this.roomViewModel = roomViewModel;
+            this.BBA01Service = roomViewModel.bba01Service;
+            this.OnListenEnterCommand = new DelegateCommand(OnListenEnter);
+            this.OnBreakRoomCommand = new DelegateCommand(o => SetBreakRoom());
+            this.IsEnableClick = true;
+            SetHanCardList();
+            SetRoomList();
         }
         #endregion
 
@@ -134,7 +140,7 @@ public RoomCardBreakViewModel(RoomDetail1ViewModel roomViewModel)
         [MethodImpl(MethodImplOptions.NoInlining)]
 private void OnListenEnter(object e)
         {
-
+            SetRoomList();
         }
          
         /// <summary>
@@ -143,7 +149,12 @@ private void OnListenEnter(object e)
         [MethodImpl(MethodImplOptions.NoInlining)]
 private void SetHanCardList()
         {
-
+            var cards = new ObservableCollection<BreakCardViewModel>();
+            foreach (var card in roomViewModel.DetailModel?.cardlist ?? new System.Collections.Generic.List<Models.CardInfo>())
+            {
+                cards.Add(new BreakCardViewModel { CardNo = card.cardno, CardId = card.cardId });
+            }
+            this.SourceHandCard = cards;
         }
 
         /// <summary>
@@ -152,7 +163,22 @@ private void SetHanCardList()
         [MethodImpl(MethodImplOptions.NoInlining)]
 private void SetRoomList()
         {
-
+            try
+            {
+                var rooms = new ObservableCollection<BreakRoomViewModel>();
+                foreach (var room in BBA01Service.GetRoomList(new { roomNo = SearchRoomNo }) ?? new System.Collections.Generic.List<Models.RoomModel>())
+                {
+                    if (room.id != roomViewModel.DetailModel?.id)
+                    {
+                        rooms.Add(new BreakRoomViewModel(this, room) { IsChecked = false });
+                    }
+                }
+                this.SourceRoom = rooms;
+            }
+            catch (System.Exception ex)
+            {
+                roomViewModel.ShowErrMsg(ex.Message);
+            }
         }
 
         /// <summary>
@@ -170,7 +196,48 @@ private async void SetRoomChecked(object e)
         [MethodImpl(MethodImplOptions.NoInlining)]
 private void SetBreakRoom()
         {
-
+            var cards = new System.Collections.Generic.List<string>();
+            foreach (var card in SourceHandCard ?? new ObservableCollection<BreakCardViewModel>())
+            {
+                if (card.IsChecked)
+                    cards.Add(card.CardNo);
+            }
+            if (cards.Count == 0)
+            {
+                roomViewModel.ShowErrMsg("请选择手牌");
+                return;
+            }
+            BreakRoomViewModel target = null;
+            foreach (var room in SourceRoom ?? new ObservableCollection<BreakRoomViewModel>())
+            {
+                if (room.IsChecked)
+                    target = room;
+            }
+            this.IsEnableClick = false;
+            try
+            {
+                if (target == null)
+                {
+                    //拆卡: 所选手牌拆为新房间
+                    BBA01Service.UnpackRoom(new { roomId = roomViewModel.DetailModel?.id, cardNos = cards });
+                }
+                else
+                {
+                    //拆房: 所选手牌转到目标房间
+                    BBA01Service.SplitRoom(new { roomId = roomViewModel.DetailModel?.id, toRoomId = target.model.id, cardNos = cards });
+                }
+                roomViewModel.ShowErrMsg("操作成功");
+                roomViewModel.InitRoomDetailUI(roomViewModel.DetailModel?.id, false);
+                SetHanCardList();
+            }
+            catch (System.Exception ex)
+            {
+                roomViewModel.ShowErrMsg(ex.Message);
+            }
+            finally
+            {
+                this.IsEnableClick = true;
+            }
         }
 
         /// <summary>
