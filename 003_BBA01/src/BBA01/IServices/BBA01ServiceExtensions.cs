@@ -98,7 +98,7 @@ namespace BBA01.IServices
         {
             var req = JsonConvert.DeserializeObject<Dictionary<string, object>>(model);
             req.TryGetValue(ParamKeyEnum.RoomStatus.ToString(), out object status);
-            return new RespJson { code = BusiCodeEnum.Success, data = ViewModels.RoomDetial1.RoomDetail1ViewModel.FuncButtons(status?.ToString()) };
+            return new RespJson { code = BusiCodeEnum.Success, data = ViewModels.RoomDetial1.RoomTimeRule.FuncButtons(status?.ToString()) };
         }
 
         /// <summary>

@@ -2,7 +2,6 @@ using System;
 using System.Collections.Generic;
 using System.Collections.ObjectModel;
 using System.Linq;
-using System.Text.RegularExpressions;
 using System.Threading.Tasks;
 using System.Windows.Controls;
 using BBA01.Models;
@@ -223,27 +222,6 @@ namespace BBA01.ViewModels.RoomDetial1
         }
 
         /// <summary>
-        /// 面板的功能按钮 (按房态)
-        /// </summary>
-        public static List<Dictionary<string, string>> FuncButtons(string status)
-        {
-            var list = new List<Dictionary<string, string>>
-            {
-                Button("Remark", "备注"),
-                Button("AddTime", "加时"),
-                Button("ChangeRoom", "换房"),
-                Button("RestToMass", "钟点/全天"),
-                Button("BreakCard", "拆卡拆房")
-            };
-            return list;
-        }
-
-        private static Dictionary<string, string> Button(string code, string name)
-        {
-            return new Dictionary<string, string> { { "FuncCode", code }, { "FuncName", name } };
-        }
-
-        /// <summary>
         /// 房间操作 (撤台、重计时、撤团) 的结果
         /// </summary>
         private RespJson RoomAction(Action call)
@@ -290,16 +268,7 @@ namespace BBA01.ViewModels.RoomDetial1
         /// </summary>
         private void AddTime(string remark)
         {
-            Act(() => bba01Service.RestAddTime(new { roomId = roomId, minutes = AddedMinutes(remark), remark = remark }));
-        }
-
-        /// <summary>
-        /// 加时说明 "...房费时间加长N分钟..." 中的分钟数, 无则 0
-        /// </summary>
-        public static int AddedMinutes(string remark)
-        {
-            Match match = Regex.Match(remark ?? "", @"加长(\d+)分钟");
-            return match.Success ? int.Parse(match.Groups[1].Value) : 0;
+            Act(() => bba01Service.RestAddTime(new { roomId = roomId, minutes = RoomTimeRule.AddedMinutes(remark), remark = remark }));
         }
 
         /// <summary>
