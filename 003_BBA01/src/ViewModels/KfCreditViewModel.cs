@@ -5,10 +5,14 @@ using BN_Base.ViewModels;
 using System;
 using System.Collections.ObjectModel;
 using System.Linq;
+using BN_Base.Common;
 using BN_Utils;
 using Newtonsoft.Json;
+using BN_Base.Common.LogModel;
 using System.Windows;
 using BBA01.IServices;
+using BCA01.Services;
+using BEA01.Services;
 
 namespace BBA01.ViewModels.KfMode
 {

@@ -3,9 +3,13 @@ using BN_Base.ViewModels;
 using System;
 using BN_Base.Commands;
 using BN_Utils;
+using BN_Base.Common;
 using BBA01.Views.OpenRoom2;
+using BN_Utils.Helper;
 using Newtonsoft.Json;
+using BN_Base.Common.LogModel;
 using BBA01.IServices;
+using BCA01.Services;
 
 namespace BBA01.ViewModels.KfMode
 {

@@ -7,6 +7,8 @@ using BBA01.Views;
 
 using BN_Base.Commands;
 using BN_Base.ViewModels;
+using BN_Base.ViewModels.DialogUI;
+using BN_Base.Views.Msg;
 
 namespace BBA01.ViewModels
 {

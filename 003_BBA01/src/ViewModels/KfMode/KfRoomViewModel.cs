@@ -6,13 +6,18 @@ using System.Collections.ObjectModel;
 
 using BN_Base.ViewModels;
 using BN_Base.Commands;
+using BN_Utils.Helper;
 
+using DRAROTRA.Services;
 using BBA01.Models;
+using BBA01.Views.OpenDocument;
 using MaterialDesignThemes.Wpf;
 using MessageBoxDlg;
 using BBA01.Views.OpenRoom2;
 using Newtonsoft.Json;
+using BEA01.Codes5;
 using DRAROTRA.Models;
+using BN_Utils.Models;
 using MessageBoxDlg.Models;
 using BBA01.Views;
 

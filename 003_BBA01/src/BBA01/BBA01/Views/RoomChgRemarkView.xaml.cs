@@ -2,8 +2,12 @@ using System.Windows;
 using System.Windows.Controls;
 using System.Windows.Input;
 using BN_Base.Utils;
+using BN_Base.Service;
+using BN_Base.Dlg;
+using BCA01.Entities;
 using BCA01.ViewModels;
 using BBA01.ViewModels;
+using BN_Base.Ctrls;
 using BBA01.ViewModels.RoomDetial1;
 
 namespace BBA01.Views
@@ -21,7 +25,7 @@ namespace BBA01.Views
             if ( EventButler.MainWinViewModel.View != null )
                 Owner = EventButler.MainWinViewModel.View;
 
-            DataContext = new RoomChgRemarkViewModel( this, roomId );
+            DataContext = new RoomChgRemarkViewModel( roomId, this );
         }
 
         //. Keyup時のカスタムイベント定義

@@ -1,8 +1,12 @@
 using BBA01.IServices;
 using BBA01.Models;
 using BBA01.Views.OpenRoom2;
+using BBA01.Reports;
 using BN_Base.Commands;
 using BN_Base.ViewModels;
+using BN_Base.Wrappers;
+using BN_Utils.Extends;
+using BN_Utils.Print;
 using MaterialDesignThemes.Wpf;
 using System;
 using System.Collections.Generic;

@@ -1,5 +1,9 @@
+using BBA01.ViewModels.Base;
+using BBA01.ViewModels.House;
+using BBA01.Windows.KfMode;
 using BN_Base;
 using BN_Base.Commands;
+using BN_Base.scripts;
 using BN_Base.ViewModels;
 using BN_Utils;
 using System;

@@ -1,5 +1,6 @@
 using BN_Base.ViewModels;
 using BN_Base.Commands;
+using static BN_Base.Logging.SystemLogger;
 using BBA01.Models;
 
 namespace BBA01.ViewModels.KfMode

@@ -3,6 +3,7 @@ using System.Collections.Generic;
 using System.Collections.ObjectModel;
 using System.Linq;
 using System.Windows;
+using BBA01.DataProxy;
 using BN_Base.Commands;
 using BN_Base.ViewModels;
 using BN_Utils.Utils.HandCard;

@@ -1,9 +1,11 @@
 using DRAROTRA.Models;
+using DRAROTRA.Viewmodel.Master;
 using BCA01.Models;
 using BN_Base.Commands;
 using BN_Base.ViewModels;
 using BN_Utils.Utils.HandCard;
 using BN_Utils.Utils.StaffCard;
+using Messages;
 using Newtonsoft.Json;
 using System;
 using System.Collections.Generic;

@@ -5,6 +5,7 @@ using System.Linq;
 using System.Windows.Controls;
 using BBA01.ViewModel.RoomDetial1;
 using BCA01;
+using BCA01.Controls;
 using BN_Base.Commands;
 using BN_Base.ViewModels;
 using Newtonsoft.Json;

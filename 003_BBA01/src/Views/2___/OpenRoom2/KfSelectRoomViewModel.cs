@@ -1,7 +1,9 @@
 using BBA01.IServices;
 using BBA01.Models;
+using BBA01.Utility;
 using BBA01.Views.OpenRoom2;
 using BN_Base.Commands;
+using BN_Base.Utility;
 using System;
 using System.Collections.Generic;
 using System.Collections.ObjectModel;

@@ -1,6 +1,7 @@
 using System;
 using System.Threading.Tasks;
 using System.Windows;
+using BN_Base.Models;
 using MessageBoxDlg;
 
 namespace BBA01.ViewModels.KfMode

@@ -39,6 +39,29 @@ namespace BBA01.ViewModels.KfMode
 
         public DelegateCommand RefreshCommand { get; set; }
 
+        public KfEnterInfo SelectPerson { get; set; }
+        public Depo SelectDeposit { get; set; }
+
+        /// <summary>
+        /// 住客提前离店 (KfLeaveEarly)
+        /// </summary>
+        public DelegateCommand OnLeaveEarlyCommand { get; set; }
+
+        /// <summary>
+        /// 退房 (KfLeaveCustRoom)
+        /// </summary>
+        public DelegateCommand OnLeaveRoomCommand { get; set; }
+
+        /// <summary>
+        /// 挂账退房 (KfTempCredit)
+        /// </summary>
+        public DelegateCommand OnCreditCommand { get; set; }
+
+        /// <summary>
+        /// 退押金 (KfClearOrderDeposit)
+        /// </summary>
+        public DelegateCommand OnRefundDepositCommand { get; set; }
+
         /// <summary>
         /// 看板上的房间提示 (不取服务端)
         /// </summary>
@@ -56,7 +79,33 @@ namespace BBA01.ViewModels.KfMode
         {
             this.model = model;
             this.RefreshCommand = new DelegateCommand(o => InitData());
+            this.OnLeaveEarlyCommand = new DelegateCommand(o => Act(s => s.KfLeaveEarly(new { roomUid = model?.RoomUid, enterId = SelectPerson?.id }), SelectPerson == null ? "请选择住客" : null));
+            this.OnLeaveRoomCommand = new DelegateCommand(o => Act(s => s.KfLeaveCustRoom(new { roomUid = model?.RoomUid }), null));
+            this.OnCreditCommand = new DelegateCommand(o => Act(s => s.KfTempCredit(new { roomUid = model?.RoomUid }), null));
+            this.OnRefundDepositCommand = new DelegateCommand(o => Act(s => s.KfClearOrderDeposit(new { roomUid = model?.RoomUid, depoId = SelectDeposit?.depoId }), SelectDeposit == null ? "请选择押金" : null));
             Fill();
+        }
+
+        /// <summary>
+        /// 客房操作, 成功后重取详情
+        /// </summary>
+        private void Act(Action<IBBA01Service> call, string missing)
+        {
+            if (missing != null)
+            {
+                MessageBoxDlg.MessageBoxDlg.MessageBoxEx(missing, "提示", System.Windows.MessageBoxButton.OK);
+                return;
+            }
+            try
+            {
+                bba01Service = bba01Service ?? new BBA01Service();
+                call(bba01Service);
+                InitData();
+            }
+            catch (Exception ex)
+            {
+                MessageBoxDlg.MessageBoxDlg.MessageBoxEx(ex.Message, "提示", System.Windows.MessageBoxButton.OK);
+            }
         }
 
         /// <summary>

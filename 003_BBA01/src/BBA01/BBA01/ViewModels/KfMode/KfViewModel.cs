@@ -1,7 +1,9 @@
 using DRAROTRA;
 using DRAROTRA.IServices;
+using BBA01.Common;
 using BBA01.IServices;
 using BBA01.Models;
+using BBA01.Models.KfMode;
 using BBA01.Services;
 using BBA01.Views.OpenRoom2;
 using BN_Base;
@@ -18,6 +20,7 @@ using System.Windows.Threading;
 using System.Windows;
 using System.Collections.ObjectModel;
 using System.Windows.Controls;
+using BBA01.Models.IhmMode;
 using BN_Utils.Helpers;
 
 namespace BBA01.ViewModels.KfMode

@@ -9,6 +9,8 @@ using MessageBoxDlg;
 using BN_Utils.Utils;
 using System.Windows;
 using MaterialDesignThemes.Wpf;
+using BBA01.Models.WS_Models;
+using BBA01.Comm;
 
 namespace BBA01.ViewModels.OpenRoom2
 {

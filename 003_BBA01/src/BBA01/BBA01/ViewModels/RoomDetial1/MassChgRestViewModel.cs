@@ -1,5 +1,6 @@
 using BBA01.Models;
 using BBA01.ViewModels.RoomDetial1;
+using BBA01.Views.RoomDetial1;
 using BN_Base.Commands;
 using BN_Base.ViewModels;
 using BN_Utils.Utils;

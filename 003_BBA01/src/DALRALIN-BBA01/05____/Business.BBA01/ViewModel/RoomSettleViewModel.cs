@@ -27,9 +27,22 @@ namespace BBA01.ViewModels
         public RoomSettleViewModel(RoomSettleView view, string roomNo, string roomUid = null,int mode =0)
         {
             if (mode == 0)
-                this.SelectedView = new BillOperatorView("/Views/MasterBillOperatorView.xaml");
+                this.SelectedView = new BillOperatorView(roomNo, view.OnCloseFunc, roomUid, mode);
             else
-                this.SelectedView = new BillOperatorView("/Views/BillOperatorView.xaml");
+                this.SelectedView = new BillOperatorView(roomNo, view.OnCloseFunc, roomUid, mode);
+        }
+
+        public RoomSettleViewModel()
+        {
+        }
+
+        /// <summary>
+        /// 打开房间的结算界面
+        /// </summary>
+        public void InitRoomInfo(RoomSettleView view, string roomNo, string roomUid = null, int mode = 0)
+        {
+            this.SelectedView = new BillOperatorView(roomNo, view.OnCloseFunc, roomUid, mode);
+            OnPropertyChanged(nameof(SelectedView));
         }
     }
 }

@@ -4,7 +4,11 @@ using System.Collections.ObjectModel;
 using BEA01;
 using BN_Base.Commands;
 using BN_Base.ViewModels;
+using BN_Utils.Configs;
 using BN_Utils.Services;
+using BN_ViewModels;
+using BN_WS.WS_04_WorkingTime_V2;
+using BN_WS.WS_08_Calendar;
 using MaterialDesignThemes.Wpf;
 
 namespace BBA01.ViewModels.RoomDetial1

@@ -7,6 +7,8 @@ namespace BBA01.ViewModels.RoomDetial1
     using System.Collections.ObjectModel;
     using System.Linq;
 
+    using BBA01.BLL;
+    using BBA01.Models.Enum;
 
     using BN_Base.Commands;
     using BN_Base.ViewModels;

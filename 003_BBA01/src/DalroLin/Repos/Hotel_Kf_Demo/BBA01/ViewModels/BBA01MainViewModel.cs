@@ -1,8 +1,25 @@
+using DRAROTRA.Model;
+using DRAROTRA.Model.Collections;
+using DRAROTRA.Views.OpenRoom;
+using DRAROTRA.Views.StaffRoom;
+using BBA01.Common;
 using BBA01.IServices;
 using BBA01.Models;
 using BBA01.Services;
+using BBA01.Views.EnterRoom;
+using BBA01.Views.MenuCleanRoom;
 using BBA01.Views.OpenRoom2;
+using BBA01.Views.OverTimeManagment;
+using BBA01.Views.Rentinformation;
+using BBA01.Views.StaffRoom;
+using BBA01.Views.UnionRoom;
+using BBA01.Views.VacantManagment;
 using BN_Base.Commands;
+using BN_Base.Common;
+using BN_Base.DialogResults;
+using BN_Base.Dialogs;
+using BN_Base.Helper;
+using BN_Base.Messages;
 using BN_Base.ViewModels;
 using MaterialDesignThemes.Wpf;
 using MessageBoxDlg;
@@ -21,6 +38,7 @@ using System.Windows.Controls.Primitives;
 using System.Windows.Media;
 using System.Windows.Threading;
 using static BBA01.Common.Const;
+using static BN_Utils.Utils.StaffCard;
 
 namespace BBA01.ViewModels
 {

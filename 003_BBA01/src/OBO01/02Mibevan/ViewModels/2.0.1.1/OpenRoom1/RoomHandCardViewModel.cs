@@ -1,4 +1,5 @@
 using BN_Base.Commands;
+using BN_Base.DomainModels.Bases;
 using BN_Base.ViewModels;
 using BBA01.ViewModels.OpenRoom1;
 using System;

@@ -4,9 +4,15 @@ using System.Linq;
 using BN_Base.ViewModels;
 using BBA01.Models;
 using System.Collections.ObjectModel;
+using BN_Base.Commons;
 using BN_Base.Commands;
+using BBA01.Service;
+using BCA01.Service;
+using MessageBoxDemo;
+using BN_Base.Controls;
 using BBA01.ViewModel.RoomDetial1;
 using System.Windows.Controls;
+using BBA01.OpenViews.RoomDetail;
 using BN_Utils;
 using System.Windows;
 
