@@ -157,7 +157,10 @@ namespace BBA01.ViewModels
             try
             {
                 if (RoomFunctionID.ShowWindow(funcCode, room))
+                {
+                    viewModel.viewModel?.ResumeReaders();
                     viewModel.viewModel?.RefreshRooms();
+                }
             }
             catch (Exception ex)
             {

@@ -146,6 +146,15 @@ namespace BBA01.ViewModels
         }
 
         /// <summary>
+        /// 房间窗口关闭后: 读卡器交回房态界面
+        /// </summary>
+        public void ResumeReaders()
+        {
+            ActDllHandler.SetReadMode(this);
+            StaffCardHandler.SetReadMode(this);
+        }
+
+        /// <summary>
         /// 界面卸载: 停止读卡与 MQTT
         /// </summary>
         public void Close()
