@@ -41,12 +41,12 @@ namespace BN_SAAS.Tests.P003
                     ? (object)new { FloorList = new[] { new { id = "1", name = "8F", roomUseSum = "3", roomAllSum = "10" } } }
                     : new { RoomTypeList = new[] { new { id = "2", name = "豪华间", roomUseSum = "1", roomAllSum = "4" } } });
 
-                var floors = service.GetRoomFloorSum();
-                var types = service.GetRoomTypeSum();
+                var floors = service.GetRoomFloor();
+                var types = service.GetRoomType();
 
                 Assert.Equal(new[] { "bba01/getroomfloorsum", "bba01/getroomtypesum" }, server.Requests.Select(r => r.Key));
-                Assert.Equal("10", Assert.Single(floors.floorList).roomAllSum);
-                Assert.Equal("豪华间", Assert.Single(types.roomTypeList).name);
+                Assert.Equal("10", Assert.Single(floors).roomAllSum);
+                Assert.Equal("豪华间", Assert.Single(types).name);
             }
         }
 

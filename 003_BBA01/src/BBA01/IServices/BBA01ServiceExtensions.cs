@@ -15,6 +15,22 @@ namespace BBA01.IServices
     public static class BBA01ServiceExtensions
     {
         /// <summary>
+        /// 楼层列表 (GetRoomFloorSum)
+        /// </summary>
+        public static List<RoomFloorModel> GetRoomFloor(this IBBA01Service service)
+        {
+            return service.GetRoomFloorSum()?.floorList ?? new List<RoomFloorModel>();
+        }
+
+        /// <summary>
+        /// 房型列表 (GetRoomTypeSum)
+        /// </summary>
+        public static List<RoomTypeModel> GetRoomType(this IBBA01Service service)
+        {
+            return service.GetRoomTypeSum()?.roomTypeList ?? new List<RoomTypeModel>();
+        }
+
+        /// <summary>
         /// 支付方式按钮 (GetPaymentMethods)
         /// </summary>
         public static List<PaymethodViewModel> GetPaymethodAll(this IBBA01Service service, object req)

@@ -171,8 +171,8 @@ namespace BBA01.ViewModels
         /// </summary>
         private void LoadFilters()
         {
-            var floors = bba01Service.GetRoomFloorSum()?.floorList ?? new List<RoomFloorModel>();
-            var types = bba01Service.GetRoomTypeSum()?.roomTypeList ?? new List<RoomTypeModel>();
+            var floors = bba01Service.GetRoomFloor();
+            var types = bba01Service.GetRoomType();
             var overTimes = bba01Service.GetRoomOverTime() ?? new List<RoomOverTimeModel>();
             var comeTypes = bba01Service.GetKfCustSrcList() ?? new List<KfComeTypeModel>();
             var features = bba01Service.KfGetFeatureList() ?? new List<KfFeatureModel>();
