@@ -28,7 +28,6 @@ namespace BBA01.ViewModels
         public const string KfDetail = "KfDetail";       //客房详情
         public const string KfAddDays = "KfAddDays";     //续住
         public const string KfChgRoom = "KfChgRoom";     //换房
-        public const string KfAddPerson = "KfAddPerson"; //住客登记
         public const string KfAddGroup = "KfAddGroup";   //组团
         public const string KfDeposit = "KfDeposit";     //押金
         public const string KfRoomLog = "KfRoomLog";     //换房日志
@@ -71,7 +70,6 @@ namespace BBA01.ViewModels
             list.Add(new KeyValuePair<string, string>(KfDetail, "客房详情"));
             list.Add(new KeyValuePair<string, string>(KfAddDays, "续住"));
             list.Add(new KeyValuePair<string, string>(KfChgRoom, "换房"));
-            list.Add(new KeyValuePair<string, string>(KfAddPerson, "住客登记"));
             list.Add(new KeyValuePair<string, string>(KfAddGroup, "组团"));
             list.Add(new KeyValuePair<string, string>(KfDeposit, "押金"));
             list.Add(new KeyValuePair<string, string>(KfRoomLog, "换房日志"));
@@ -106,7 +104,6 @@ namespace BBA01.ViewModels
                     return new KfRoomLogView(room.id, room.uid);
                 case KfAddDays:
                 case KfChgRoom:
-                case KfAddPerson:
                     KfDRoomModel detail = new BBA01Service().KfGetRoomDetailByUid(new { roomUid = room.uid, roomId = room.id });
                     if (detail == null)
                         return null;
@@ -121,9 +118,7 @@ namespace BBA01.ViewModels
                         };
                         return addDays;
                     }
-                    if (funcCode == KfChgRoom)
-                        return new KfChgRoomView(detail);
-                    return new KfAddPersonView(detail);
+                    return new KfChgRoomView(detail);
             }
             return null;
         }
