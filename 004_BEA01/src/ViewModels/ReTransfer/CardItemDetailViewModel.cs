@@ -1,5 +1,4 @@
 using BN_Base.Commands;
-using BN_Base.Models;
 using BN_Base.Utils;
 using BN_Base.ViewModels;
 using BN_Utils.Helpers;
@@ -8,7 +7,7 @@ using System.Windows;
 
 namespace BEA01.ViewModels.ReTransfer
 {
-    public class CardItemDetailViewModel : BaseViewModel
+    public partial class CardItemDetailViewModel : BaseViewModel
     {
         /// <summary>
         /// 分单单品详情

@@ -64,6 +64,17 @@ namespace BN_Base.Commands
         }
 
         /// <summary>
+        /// 命令是否可用 (为 false 时不能执行)
+        /// </summary>
+        public bool IsActive
+        {
+            get => isActive;
+            set { isActive = value; RaiseCanExecuteChanged(); }
+        }
+
+        private bool isActive = true;
+
+        /// <summary>
         /// name: 命令名 (日志用); 执行体由 OnDo 给出
         /// </summary>
         public DelegateCommand(Func<object, bool> canExecuteFunc, string name)
@@ -79,7 +90,7 @@ namespace BN_Base.Commands
 
         public bool CanExecute(object parameter)
         {
-            return CanExecuteFunc == null || CanExecuteFunc(parameter);
+            return isActive && (CanExecuteFunc == null || CanExecuteFunc(parameter));
         }
 
         public void Execute(object parameter)

@@ -1,14 +1,10 @@
-using BEA01.Common;
-using BEA01.Common.Data;
 using BEA01.ViewModels.ECoupons;
-using BN_Popup.Popup;
 using BN_Utils.Utils;
 using MaterialDesignThemes.Wpf;
 using System;
 using System.Collections.Generic;
 using System.Windows;
 using System.Windows.Input;
-using System.Windows.Interactivity;
 
 namespace BEA01.Views
 {
@@ -31,7 +27,7 @@ namespace BEA01.Views
             this.btn_cancel.AddHandler(System.Windows.Controls.Button.ClickEvent, new RoutedEventHandler(this.Window_CanRetrun));
 
             scanner = new BarScannerHook();
-            scanner.onScanFinished += BarScanner_onScanFinished;
+            scanner.OnScaned += BarScanner_onScanFinished;
         }
         #region 键盘、鼠标、退出窗口操作
         private void OnKeyDown(object sender, KeyEventArgs e)

@@ -1,8 +1,7 @@
 using System.Windows;
 using System.Windows.Input;
-using BEA01.ViewModels.MenuOperation;
-using BEA01.ViewModels.ExceptTransaction;
 using MaterialDesignThemes.Wpf;
+using BEA01.ViewModels.ExceptPayTransaction;
 
 namespace BEA01.Views
 {

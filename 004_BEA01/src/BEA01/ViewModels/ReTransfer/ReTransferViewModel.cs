@@ -6,21 +6,9 @@ using System.Windows;
 using System.Windows.Controls;
 using System.Windows.Controls.Primitives;
 using System.Windows.Documents;
-using BCA01.Models.Result;
-using BCA01.ViewModels.TransferControl;
-using BEA01.Extensions;
 using BEA01.Iservices;
 using BEA01.Models;
-using BEA01.Models.BillOrder;
-using BEA01.Models.HandCard;
-using BEA01.Models.PackageBillOrders;
-using BEA01.Models.ReTransfer;
 using BEA01.Views;
-using BEA01.Views.AllBills;
-using BEA01.Views.CommonBillOrderItem;
-using BEA01.Views.CommonDialog;
-using BEA01.Views.HandCard;
-using BEA01.Views.ReTransfer;
 using BN_Base.Commands;
 using BN_Base.ViewModels;
 using BN_Utils;
@@ -180,6 +168,7 @@ namespace BEA01.ViewModels.ReTransfer
         public ReTransferViewModel(ReTransferView view)
         {
             this.view = view;
+            this.bea01Service = new BEA01.Iservices.BEA01Service.BEA01Service();
             InitControls();
         }
 
@@ -229,7 +218,7 @@ namespace BEA01.ViewModels.ReTransfer
                 }
                 var tmpData = new Dictionary<string, object>()
                 {
-                    { Function01.ReTransferApply.OrderId, "此处写个ID" },
+                    { Function01.ReTransferApply.OrderId, this.SourceHandBill.FirstOrDefault(b => b.IsCardChecked)?.HandId },
                     { Function01.ReTransferApply.OrderType,  GloConst.ClientConfig.OrderType},
                     { Function01.ReTransferApply.ReTransferReasonContent,  null},
                 };

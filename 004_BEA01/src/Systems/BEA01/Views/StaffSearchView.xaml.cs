@@ -7,9 +7,6 @@ using MaterialDesignThemes.Wpf;
 
 using Utility.Tool.Controls;
 
-using BN_Base.Application;
-using BN_Base.Logger;
-using BN_Base.Secs;
 
 using BEA01.Models;
 
@@ -23,6 +20,7 @@ namespace BEA01.Views {
 
         public StaffSearchView(string title) {
             InitializeComponent();
+            DataContext = new BCA01.ViewModels.SearchStaff.StaffSearchViewModel(this, title);
 
             //以最小化再啟開啟時設為最上方 
             this.Activated += (d, e) => {

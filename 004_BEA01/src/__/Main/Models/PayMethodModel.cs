@@ -109,5 +109,14 @@ namespace BEA01.Models.BillOperatorModel
             get { return _isCardPhoneValid; }
             set { _isCardPhoneValid = value; }
         }
+
+        public string Icon => this.icons;
+        public string PayCHName => this.name;
+
+
+        /// <summary>
+        /// 用这个方式支付的金额 (挂账支付后)
+        /// </summary>
+        public double PayAmount { get; set; }
     }
 }

@@ -5,17 +5,15 @@ using System.Windows.Input;
 
 using MaterialDesignThemes.Wpf;
 
-using BN_Base.Services.CustomMsgBox;
-using BN_Base.Secs;
-using BN_Base.Application;
-using BN_Base.Services.Manager;
-using BN_Base.Logger;
 
 namespace BEA01.Views {
     public partial class RewriteHandCardView : Window {
 
         public RewriteHandCardView(Dictionary<string,string> cardList) {
             InitializeComponent();
+            var viewModel = new BEA01.ViewModels.RewriteHandCard.RewriteHandCardViewModel(this, cardList);
+            DataContext = viewModel;
+            Loaded += (d, e) => System.Threading.Tasks.Task.Run(() => BN_Utils.Utils.HandCard.ActDllHandler.Reader?.ReadAndRewriteCard(viewModel, cardList));
 
             rewriteHandCardSnackeBar.Hidden += (d, e) => {
                 Snackbar snack = d as Snackbar;

@@ -40,5 +40,31 @@ namespace BEA01.Models.GroupCards
         /// 卡完整信息(设备返回)
         /// </summary>
         public Dictionary<String, Object> cardInfoMap { get; set; }
+
+        public String CardNo => this.cardNo;
+        public String cardNoShow => this.cardNo;
+        public String Remark => this.remark;
+
+        /// <summary>
+        /// 手牌的使用状态 (0 未使用)
+        /// </summary>
+        public int CardUseStatus { get; set; }
+
+        /// <summary>
+        /// 离场退卡状态 (3 已退卡)
+        /// </summary>
+        public String leaveCardStatus { get; set; }
+
+
+        /// <summary>
+        /// 是否预留 (离场处理刷新房间卡时)
+        /// </summary>
+        public String Rv_is_for_spot { get; set; }
+
+
+        /// <summary>
+        /// 手牌类型 (写卡时)
+        /// </summary>
+        public int CardType { get; set; }
     }
 }
