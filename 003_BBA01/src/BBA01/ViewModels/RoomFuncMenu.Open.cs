@@ -90,6 +90,8 @@ namespace BBA01.ViewModels
                 case Consume:
                     string card = (room.cardnos ?? "").Split(',').FirstOrDefault(c => c.Trim().Length > 0)?.Trim();
                     return card == null ? new RoomConsumeView(room.code, room.code) : new RoomConsumeView(card);
+                case Settle:
+                    return new RoomSettleView(room.code, room.uid, 1);
                 case Calling:
                     return new DealCallingView(room.code, room.id);
                 case Orders:

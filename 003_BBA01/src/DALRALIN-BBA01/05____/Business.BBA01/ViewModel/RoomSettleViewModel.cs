@@ -1,4 +1,5 @@
 using BBA01.Views;
+using BEA01.Views;
 using BN_Base.Commands;
 using BN_Base.ViewModels;
 
