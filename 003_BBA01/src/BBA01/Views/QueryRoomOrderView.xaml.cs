@@ -1,6 +1,3 @@
-using BBA01.Common1;
-using BBA01.DataProxy;
-using BBA01.Entity;
 using BN_Utils.Utils;
 using MaterialDesignThemes.Wpf;
 using Newtonsoft.Json.Linq;
@@ -19,6 +16,7 @@ namespace BBA01.Views
         public QueryRoomOrderView(string roomId, string roomUid)
         {
             InitializeComponent();
+            DataContext = new BBA01.ViewModels.QueryRoomOrder.QueryRoomOrderViewModel(this, roomId, roomUid);
         }
 
         // 返回按键

@@ -1,9 +1,4 @@
-using BBA01.Dal;
 using BBA01.Models;
-using BBA01.ViewModels.Base;
-using BBA01.ViewModels.DataMg;
-using BBA01.Windows;
-using BBA01.Windows.KfMode;
 using BN_Base;
 using BN_Base.Commands;
 using BN_Base.ViewModels;
@@ -82,10 +77,11 @@ namespace BBA01.ViewModels.KfMode
         /// <param name="e"></param>
         private async void RefundHandle(object e)
         {
-            if (_vm is KfRoomDepositAddViewModel)
+            if (_vm is KfDepositViewModel)
             {
                 var idList = new List<string>();
-                idList.Add(model.Id);
+                idList.Add(model.No);
+                new Services.BBA01Service().KfClearOrderDeposit(new { ids = idList });
             }
         }
 

@@ -1,6 +1,4 @@
 using BBA01.Models;
-using BBA01.Views.RoomDetial1;
-using BEA01.Compent.BND;
 using BN_Base;
 using BN_Base.Commands;
 using BN_Base.Utils;
@@ -27,7 +25,7 @@ namespace BBA01.ViewModels.RoomDetial1
         /// </summary>
         public string RoomDesc
         {
-            get { return model.RoomDesc; }
+            get { return model.name; }
         }
         string _BackColor;
         /// <summary>
@@ -70,7 +68,12 @@ namespace BBA01.ViewModels.RoomDetial1
 
         private void OnSelectRoom(object e)
         {
-
+            //单选目标房间
+            foreach (var room in viewModel.SourceRoom)
+            {
+                room.IsChecked = room == this && !room.IsChecked;
+                room.OnPropertyChanged(nameof(IsChecked));
+            }
         }
     }
 }

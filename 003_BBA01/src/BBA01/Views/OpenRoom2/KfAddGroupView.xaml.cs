@@ -1,6 +1,5 @@
 using System.Windows;
 using System.Windows.Input;
-using BCA01.Payments;
 using BN_Utils;
 
 namespace BBA01.Views.OpenRoom2
@@ -15,6 +14,7 @@ namespace BBA01.Views.OpenRoom2
         public KfAddGroupView(string roomId)
         {
             InitializeComponent();
+            DataContext = new BBA01.ViewModels.KfMode.KfAddGroupViewModel(this, roomId);
         }
 
         #endregion

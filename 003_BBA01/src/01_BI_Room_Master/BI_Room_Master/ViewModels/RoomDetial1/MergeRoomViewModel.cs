@@ -1,5 +1,4 @@
 using BBA01.Models;
-using BCA01.BL_Service.BL_Base.ServiceFacade;
 using BN_Base.Commands;
 using BN_Base.ViewModels;
 using MaterialDesignThemes.Wpf;
@@ -11,7 +10,7 @@ using System.Windows;
 
 namespace BBA01.ViewModels.RoomDetial1
 {
-    public class MergeRoomViewModel : BaseViewModel
+    public partial class MergeRoomViewModel : BaseViewModel
     {
         #region Attributes & Properties
         private ObservableCollection<GroupMerggeRoomViewModel> _sourceGroupRoom;
@@ -108,7 +107,7 @@ namespace BBA01.ViewModels.RoomDetial1
 
                                 if (roomGroupSelect.Any())
                                 {
-                                    roomViewModel.RoomControl.Add("MERGE", new List<Models.RoomDetailModel>() { itemGroupRoom.GroupKey.ToString() });
+                                    roomViewModel.RoomControl.Add("MERGE", new List<string>() { itemGroupRoom.GroupKey.ToString() });
                                 }
                             }
                         }

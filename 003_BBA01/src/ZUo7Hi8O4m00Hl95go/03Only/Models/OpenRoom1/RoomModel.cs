@@ -1,11 +1,10 @@
-using BN_Base.ModelHelpers;
 
 namespace BBA01.Models
 {
     /// <summary>
     /// 运维APP房间
     /// </summary>
-    public class RoomModel
+    public partial class RoomModel
     {
         /// <summary>
         /// 房间号

@@ -1,6 +1,4 @@
 using BN_Base.Commands;
-using BN_Base.Common;
-using BN_Base.Constants;
 using BN_Base.ViewModels;
 using System.Windows;
 
@@ -100,12 +98,13 @@ namespace BBA01.ViewModels.RoomDetial1
         [MethodImpl(MethodImplOptions.NoInlining)]
 public BreakCardViewModel()
         {
+            this.OnSelectCardCommand = new DelegateCommand(OnSelectCard);
         }
 
         [MethodImpl(MethodImplOptions.NoInlining)]
 private void OnSelectCard(object e)
         {
-
+            this.IsChecked = !this.IsChecked;
         }
     }
 }
