@@ -1,3 +1,4 @@
+using System;
 using System.Collections.Generic;
 using System.Collections.ObjectModel;
 using BN_Base.Commands;
@@ -8,7 +9,6 @@ using SystemConfigure.ViewModels.TicketPrint;
 using SystemConfigure.Views;
 using SystemConfigure.Views.Account;
 using SystemConfigure.Views.ObjectCard;
-using SystemConfigure.Views.PermissionRoles;
 using SystemConfigure.Views.ShopParams;
 
 namespace SystemConfigure.ViewModels {
@@ -64,12 +64,61 @@ namespace SystemConfigure.ViewModels {
                 })
             };
 
+            SourceSystemFunctions.Insert(0, new FunctionViewModel(new FunctionModel {
+                Id = 1,
+                Text = "权限设置",
+                RelativeFunctionModels = permissionRoles
+            }));
+            // 其他设置页
+            SourceSystemFunctions.Add(new FunctionViewModel(new FunctionModel {
+                Id = 20,
+                Text = "其他设置",
+                RelativeFunctionModels = new List<FunctionViewModel> {
+                    new FunctionViewModel(new FunctionModel { Id = 21, Text = "房态模板", ViewFullName = typeof(TemplateSelectView).FullName }),
+                    new FunctionViewModel(new FunctionModel { Id = 22, Text = "手牌卡号", ViewFullName = typeof(SetHandUidView).FullName }),
+                    new FunctionViewModel(new FunctionModel { Id = 23, Text = "员工卡号", ViewFullName = typeof(SetStaffUidView).FullName }),
+                    new FunctionViewModel(new FunctionModel { Id = 24, Text = "房间通知", ViewFullName = typeof(BZQNoticeView).FullName }),
+                    new FunctionViewModel(new FunctionModel { Id = 25, Text = "语音播报", ViewFullName = typeof(StaffVoiceView).FullName })
+                }
+            }));
+
             GotoViewModeCommand = new DelegateCommand(GotoViewModeCommandFunc,
                 o => SelectedViewMode != null && SelectedViewMode.Id > 0);
         }
 
         private void GotoViewModeCommandFunc(object o) {
             Gotod(o);
+        }
+
+        private object _currentView;
+
+        public DelegateCommand GotoViewModeCommand { get; set; }
+
+        /// <summary>
+        /// 打开的设置页
+        /// </summary>
+        public object CurrentView {
+            get => _currentView;
+            set {
+                _currentView = value;
+                RaisePropertyChanged();
+            }
+        }
+
+        /// <summary>
+        /// 打开所选菜单项的设置页
+        /// </summary>
+        public void Gotod(object o) {
+            var function = o as FunctionViewModel ?? SelectedViewMode;
+            if (string.IsNullOrEmpty(function?.ViewFullName))
+                return;
+            ErrMessage = string.Empty;
+            try {
+                CurrentView = Activator.CreateInstance(GetType().Assembly.GetType(function.ViewFullName));
+            }
+            catch (System.Reflection.TargetInvocationException ex) {
+                ShowErr(ex.InnerException?.Message ?? ex.Message);
+            }
         }
     }
 }

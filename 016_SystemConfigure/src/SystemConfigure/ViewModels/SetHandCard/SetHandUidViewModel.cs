@@ -1,10 +1,8 @@
-using Staff.IServices;
-using Staff.Models;
-using Staff.Services;
-using Staff.Tables;
+using BAA00.IServices;
+using BAA00.Models;
+using BAA00.Services;
 using BN_Base.Commands;
 using BN_Base.ViewModels;
-using BN_BaseIO;
 using BN_Utils.Models;
 using BN_Utils.Utils;
 using BN_Utils.Utils.HandCard;

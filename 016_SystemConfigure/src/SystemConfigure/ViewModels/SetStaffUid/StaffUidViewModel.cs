@@ -1,5 +1,4 @@
-using Staff.Models;
-using Staff.Tables;
+using BAA00.Models;
 using BN_Base.ViewModels;
 using BN_Utils.Models;
 using SystemConfigure.ViewModels.SetHandCard;

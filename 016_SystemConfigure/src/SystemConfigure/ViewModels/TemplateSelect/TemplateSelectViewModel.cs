@@ -2,12 +2,12 @@ using System;
 using System.Windows;
 using BBA01.Services;
 using BAA00.Services;
-using BAA00.Database;
 using BN_Base.Services;
 using BN_Base.Utils;
 using BN_Base.Commands;
 using BN_Base.ViewModels;
 using BN_Base.Model;
+using BN_Base.Comm;
 using Newtonsoft.Json;
 using BN_Utils.UI;
 using System.Windows.Controls;
@@ -38,6 +38,16 @@ namespace SystemConfigure.ViewModels.TemplateSelect
         {
             get { return _view; }
             set { _view = value; }
+        }
+
+        /// <summary>
+        /// 房态模板 (程序的设置)
+        /// </summary>
+        public RoomTemplateModel model { get; set; }
+
+        RoomTemplateModel GetRoomTemplateModel()
+        {
+            return Common.ROOM_TEMPLATE_OPTION;
         }
 
         public TemplateSelectViewModel(TemplateSelectView view)

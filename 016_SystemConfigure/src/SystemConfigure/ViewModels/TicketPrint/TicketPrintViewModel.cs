@@ -1,13 +1,15 @@
 using System.Collections.Generic;
 using System.Collections.ObjectModel;
+using System.Linq;
 using BN_Base;
 using BN_Base.Commands;
 using BN_Base.IServices;
-using BN_Base.Model.TicketPrint;
+using BN_Base.Net;
 using BN_Base.Utils;
 using BN_Base.ViewModels;
 using Microsoft.Win32;
 using Newtonsoft.Json;
+using SystemConfigure.Models;
 using SystemConfigure.Views;
 using SystemConfigure.Views.ShopParams;
 
@@ -64,7 +66,7 @@ namespace SystemConfigure.ViewModels.TicketPrint {
         }
 
         public TicketPrintViewModel(TicketPrintView view) {
-            _bnService = BNGlobal.GetBNBaseService();
+            _bnService = App.BNBaseService;
             _view = view;
             OnTestPrintCommand = new DelegateCommand(OnTestPrint, o => true);
             OnResetPrintCommand = new DelegateCommand(OnResetPrint, o => true);
@@ -90,9 +92,7 @@ namespace SystemConfigure.ViewModels.TicketPrint {
 
         public void OnTestPrint(object obj) {
             if (!string.IsNullOrEmpty(
-                _bnService.YTryouLzmj(BnCmdProperties.LocalGetValue,
-                        new Dictionary<string, string> {{"propertyKey", "YYJL06"}})
-                    ?.PropertyValue)) {
+                _bnService.GetSystemSetting("YYJL06"))) {
                 LoadFormModel formModel = new LoadFormModel("ticket/testPrintTicket",
                     new Dictionary<string, string>());
                 Complex complex = new Complex(new List<BN_Base.IStates.Status> {new LoadingStatus("Get", formModel)});
@@ -108,6 +108,16 @@ namespace SystemConfigure.ViewModels.TicketPrint {
             var o = JsonConvert.DeserializeObject<GenArgMap>(mResult);
             if (o != null) {
                 ShowErrMsg(o.result == 0 ? "重置打印机成功" : o.message);
+            }
+        }
+
+        /// <summary>
+        /// 小票种类列表 (ticket/getWastebook) 加载后列出
+        /// </summary>
+        protected override void OnStatusLoaded(LoadFormModel form, object data) {
+            if (form.Url == "ticket/getWastebook") {
+                var models = JsonUtil.str2Obj<List<TicketTypeModel>>(JsonUtil.obj2Str(data)) ?? new List<TicketTypeModel>();
+                SourceTypes = new ObservableCollection<TicketTypeViewModel>(models.Select(m => new TicketTypeViewModel(this, m)));
             }
         }
 

@@ -1,9 +1,9 @@
 using System.Collections.Generic;
 using BN_Base;
 using BN_Base.Commands;
-using BN_Base.Model.TicketPrint;
 using BN_Base.Utils;
 using BN_Base.ViewModels;
+using SystemConfigure.Models;
 
 namespace SystemConfigure.ViewModels.TicketPrint {
     public class TicketTypeViewModel : BaseViewModel {

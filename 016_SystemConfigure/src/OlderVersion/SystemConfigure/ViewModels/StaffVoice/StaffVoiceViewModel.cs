@@ -5,17 +5,15 @@ using System.IO.Ports;
 using System.Windows;
 using Newtonsoft.Json;
 using MaterialDesignThemes.Wpf;
-using BasicDataUtils.Enums;
-using BasicDataUtils.ConstReference;
 using BasicDataUtils.DataReference;
 using BN_Base.ViewModels;
 using BN_Base.Commands;
 using SysConfigInfoUtils.StaffVoice;
-using BasicDataUtils.EnumType;
+using AppContext = BN_Base.AppContext;
 #endregion
 
 namespace SystemConfigure.ViewModels.StaffVoice {
-    public class StaffVoiceViewModel : BaseViewModel {
+    public partial class StaffVoiceViewModel : BaseViewModel {
 
         public DelegateCommand OnClickStaffNoCommand { get; set; }
 

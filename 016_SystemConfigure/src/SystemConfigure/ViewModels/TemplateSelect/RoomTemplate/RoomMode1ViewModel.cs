@@ -1,6 +1,5 @@
 using BBA01.Services;
 using BAA00.Services;
-using BAA00.Database;
 using BN_Base.Services;
 using BN_Base.Utils;
 using BN_Base.Commands;

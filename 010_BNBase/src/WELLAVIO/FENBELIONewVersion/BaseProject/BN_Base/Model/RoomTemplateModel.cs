@@ -71,5 +71,10 @@ namespace BN_Base.Model
         /// 底部图标字体大小
         /// </summary>
         public uint BottomFontSize { get; set; }
+
+        /// <summary>
+        /// 选用的模板
+        /// </summary>
+        public int index { get; set; }
     }
 }

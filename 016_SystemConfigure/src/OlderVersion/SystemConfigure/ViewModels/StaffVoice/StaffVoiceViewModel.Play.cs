@@ -1,0 +1,95 @@
+using System;
+using System.Linq;
+using System.Speech.Synthesis;
+using BBA01.Services;
+using BN_Base.Comm;
+
+namespace SystemConfigure.ViewModels.StaffVoice {
+    /// <summary>
+    /// 播报: 设定的文本与次数 (Common 的 *_PLAY_TEXT / *_PLAY_COUNT), 以本机的语音合成 (System.Speech) 试播
+    /// </summary>
+    public partial class StaffVoiceViewModel {
+        private SpeechSynthesizer speech;
+
+        /// <summary>
+        /// 读入设定的播报文本与次数, 列出本机的语音
+        /// </summary>
+        private void RefreshVoicDataList() {
+            this.PlayText = Common.STAFF_PLAY_TEXT;
+            this.PlayCount = Common.STAFF_PLAY_COUNT;
+            this.OrderPlayText = Common.ORDER_PLAY_TEXT;
+            this.OrderPlayCount = Common.ORDER_PLAY_COUNT;
+            this.CallPlayText = Common.CALL_PLAY_TEXT;
+            this.CallPlayCount = Common.CALL_PLAY_COUNT;
+            try {
+                using (var synthesizer = new SpeechSynthesizer()) {
+                    foreach (var voice in synthesizer.GetInstalledVoices()) {
+                        this.SourceVoices.Add(voice.VoiceInfo.Name);
+                    }
+                }
+            }
+            catch (Exception ex) {
+                BN_Utils.LogHelper.Error("没有可用的语音", ex);
+            }
+        }
+
+        /// <summary>
+        /// 试播技师语音
+        /// </summary>
+        private void StaffPlaySpeak() {
+            this.JudgeAndPlayText(this.PlayText, (int)this.PlayCount);
+        }
+
+        /// <summary>
+        /// 停止试播
+        /// </summary>
+        private void StopLocalPlayer() {
+            this.speech?.SpeakAsyncCancelAll();
+        }
+
+        /// <summary>
+        /// 点单播报的文本: 未填时用设定的文本
+        /// </summary>
+        private void GeneratorOrderText() {
+            if (string.IsNullOrEmpty(this.OrderPlayText))
+                this.OrderPlayText = Common.ORDER_PLAY_TEXT;
+        }
+
+        /// <summary>
+        /// 呼叫播报的文本: 未填时用设定的文本
+        /// </summary>
+        private void GeneratorCallText() {
+            if (string.IsNullOrEmpty(this.CallPlayText))
+                this.CallPlayText = Common.CALL_PLAY_TEXT;
+        }
+
+        /// <summary>
+        /// 有文本时以所选的语音与语速播报 count 次
+        /// </summary>
+        private void JudgeAndPlayText(string text, int count) {
+            if (string.IsNullOrWhiteSpace(text) || count <= 0)
+                return;
+            this.speech = this.speech ?? new SpeechSynthesizer();
+            if (this.SelectVoiceIndex >= 0 && this.SelectVoiceIndex < this.SourceVoices.Count)
+                this.speech.SelectVoice(this.SourceVoices[this.SelectVoiceIndex]);
+            this.speech.Rate = Math.Max(-10, Math.Min(10, this.VoiceRate));
+            for (int i = 0; i < count; i++) {
+                this.speech.SpeakAsync(text);
+            }
+        }
+
+        /// <summary>
+        /// 播报一次点单文本
+        /// </summary>
+        private void PlayNextSound() {
+            this.JudgeAndPlayText(this.OrderPlayText, 1);
+        }
+
+        /// <summary>
+        /// 房间点单的播报文本 (IBBA01Service.GetVoiceText)
+        /// </summary>
+        private void GetRoomOrderInfo() {
+            this.OrderPlayText = Convert.ToString(new BBA01Service().GetVoiceText(new { }));
+        }
+    }
+}

@@ -1,0 +1,14 @@
+using System.Windows.Controls;
+using SystemConfigure.ViewModels.StaffVoice;
+
+namespace SystemConfigure.Views {
+    /// <summary>
+    /// 语音播报设置: 技师、点单、呼叫的播报文本与次数, 试播
+    /// </summary>
+    public partial class StaffVoiceView : UserControl {
+        public StaffVoiceView() {
+            InitializeComponent();
+            DataContext = new StaffVoiceViewModel();
+        }
+    }
+}
