@@ -1,8 +1,7 @@
-using BN_Utils.ValidationManager;
 using Newtonsoft.Json;
 using System.Collections.Generic;
 using TakeOutCtrl.Models;
-using static BEA01.Models.BillOperatorModel;
+using BEA01.Models.BillOperatorModel;
 
 namespace TakeOutCtrl.Dto
 {

@@ -1,9 +1,7 @@
 using System.Windows;
 using System.Windows.Controls;
 using BN_Base;
-using BEA01.Models.BillOperatorModel;
 using BN_Base.ViewModels;
-using BTakeOutCtrl.ViewModels;
 using TakeOutCtrl.ViewModels;
 
 namespace TakeOutCtrl.Views
@@ -25,6 +23,15 @@ namespace TakeOutCtrl.Views
 		public void OnCloseAsFalse()
 		{
 			Close();
+		}
+
+		/// <summary>
+		/// 确定: 确认下单并打印账单
+		/// </summary>
+		private void btn_confirm_Click(object sender, RoutedEventArgs e)
+		{
+			((ConfirmingOrderViewModel)DataContext).ConfirmOrder();
+			OnCloseAsTrue();
 		}
 
 		private void ContentControl_MouseDown(object sender, RoutedEventArgs e)

@@ -1,8 +1,4 @@
 using TakeOutCtrl.Dto;
-using BN_Base.Services;
-using BN_Utils;
-using BN_Utils.AttributeManager;
-using Newtonsoft.Json;
 
 namespace TakeOutCtrl.IServices.WmCtrlService
 {
@@ -16,7 +12,7 @@ namespace TakeOutCtrl.IServices.WmCtrlService
         public object SettleAccount(object req)
         {
             // 调用通用的账单结账
-            WmSettleAccountReq settleAccountReq = new WmSettleAccountReq();
+            WmSettleAccountReq settleAccountReq = req as WmSettleAccountReq ?? new WmSettleAccountReq();
             return WmCtrlProxyService.WeiMiSettleAccount(settleAccountReq);
         }
 
@@ -28,7 +24,7 @@ namespace TakeOutCtrl.IServices.WmCtrlService
         /// <returns>请求响应</returns>
         public string ConfirmOrder(object req)
         {
-            WmConfirmOrderReq confirmOrderReq = new WmConfirmOrderReq();
+            WmConfirmOrderReq confirmOrderReq = req as WmConfirmOrderReq ?? new WmConfirmOrderReq();
             return WmCtrlProxyService.WeiMiConfirmOrder(confirmOrderReq);
         }
     }

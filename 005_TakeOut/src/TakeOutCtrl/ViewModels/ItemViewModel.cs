@@ -1,20 +1,10 @@
-using BEA01;
 using System;
 using TakeOutCtrl.Models;
 using System.Windows;
 using BN_Utils;
-using NBugs = BN_Utils.DebugUtils;
 using BN_Base.Commands;
 using BN_Base.ViewModels;
-using BN_Base.Controls;
-using BN_Base.Container;
 using BN_Base.Utils;
-using BN_Base.BaseObject;
-using NDirectorys = BN_Utils.DirectoryUtils;
-using NFiles = BN_Utils.FilesUtils;
-using NC = BN_Base.AppSystems.BaseConsts;
-using NStr = BN_Utils.StringUtils;
-using NDb = BN_Utils.DbUtils;
 
 namespace TakeOutCtrl.ViewModels
 {
@@ -55,7 +45,7 @@ namespace TakeOutCtrl.ViewModels
 
         public string StaffNo
         {
-            get { return _model.WM_COMPANY_NO; }
+            get { return _model.staffNo; }
         }
         public double Num
         {

@@ -21,6 +21,8 @@ namespace BNManagerProject.ViewModel
             AddPart("/tquene", "排队评价", () => new T_Quene.Views.TQueneView());
             AddPart("/foodctrl", "出品", () => new FoodCtrl.Views.FoodMainView());
             AddPart("/tbuffet", "员工餐", () => new T_BuffetCtrl.Views.StaffPanel());
+            AddPart("/takeout", "速点服务", () => new TakeOutCtrl.Views.TakeoutMainView());
+            AddPart(Modules.Bnsystem, "系统设置", () => new SystemConfigure.Views.SystemConfigView());
         }
 
         /// <summary>

@@ -5,11 +5,12 @@ using System.Windows;
 using System.Windows.Controls;
 using BN_Base.BaseControls;
 using BN_Base.Commands;
-using BN_Base.Global;
 using BN_Base.HardWare;
 using BN_Base.Utils;
 using BN_Base.ViewModels;
+using TakeOutCtrl.Dto;
 using TakeOutCtrl.IServices;
+using TakeOutCtrl.IServices.WmCtrlService;
 using TakeOutCtrl.Views;
 using BN_Utils.Utils.Printer;
 using BN_Base.DataCache;
@@ -42,6 +43,7 @@ namespace TakeOutCtrl.ViewModels
             this.view = view;
             _dataService = new WmCtrlService();
             printService = Global.HardWare.PrintService;
+            OnCancelPayCommand = new DelegateCommand(o => view.OnCloseAsFalse());
         }
 
 
@@ -61,6 +63,7 @@ namespace TakeOutCtrl.ViewModels
                 {
                     case "TabInfo":
                         var tab = param[key] as TabModel;
+                        _dataService.ConfirmOrder(new WmConfirmOrderReq { orderId = tab.orderId, payType = tab.payType, payAmount = tab.payAmount });
 
                         Task.Factory.StartNew(PrintOrderPayBill, tab);
                         view.WindowState = WindowState.Minimized;

@@ -24,7 +24,7 @@ namespace TakeOutCtrl.ViewModels
         {
             get
             {
-                return this.itemModel.ItemName;
+                return this.itemModel.name;
             }
         }
 
@@ -32,7 +32,7 @@ namespace TakeOutCtrl.ViewModels
         {
             get
             {
-                return this.itemModel.UnitName;
+                return this.itemModel.unit;
             }
         }
 
@@ -40,11 +40,11 @@ namespace TakeOutCtrl.ViewModels
         {
             get
             {
-                return $"https://img.example/imgs/{this.itemModel.ItemId}.jpg";
+                return $"https://img.example/imgs/{this.itemModel.id}.jpg";
             }
         }
 
-        public double ItemPrice { get { return this.itemModel.ItemPrice.ToDouble();  } }  //现价
+        public double ItemPrice { get { return this.itemModel.price.ToDouble();  } }  //现价
 
         public ItemDetailViewModel(ItemModel itemModel)
         {

@@ -31,6 +31,7 @@ namespace TakeOutCtrl.Views
         public TakeoutMainView()
         {          
             InitializeComponent();         
+            this.DataContext = new TakeoutMainViewModel(this);
             this.PreviewKeyUp += HandleWholeHotKey;
         }
 

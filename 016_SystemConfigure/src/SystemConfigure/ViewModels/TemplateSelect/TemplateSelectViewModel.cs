@@ -1,6 +1,5 @@
 using System;
 using System.Windows;
-using BBA01.Services;
 using BAA00.Services;
 using BN_Base.Services;
 using BN_Base.Utils;

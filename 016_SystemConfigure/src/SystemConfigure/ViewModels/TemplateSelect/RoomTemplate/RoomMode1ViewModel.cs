@@ -1,4 +1,3 @@
-using BBA01.Services;
 using BAA00.Services;
 using BN_Base.Services;
 using BN_Base.Utils;

@@ -1,6 +1,8 @@
 using System.Collections.Generic;
 using System.Collections.ObjectModel;
+using System.Linq;
 using BBA01.Models;
+using BBA01.Services;
 using BBA01.ViewModels;
 using BN_Base.Commands;
 using BN_Base.ViewModels;
@@ -98,6 +100,9 @@ namespace SystemConfigure.ViewModels.BZQNotice
         public BZQNoticeViewModel(BZQNoticeView view)
         {
             this.view = view;
+            this.service = new BBA01Service();
+            this.OnClickCallCommand = new DelegateCommand(o => OnClickCall(1));
+            this.OnClickClearCommand = new DelegateCommand(o => OnClickCall(0));
             this.SourceRoomList = new ObservableCollection<RoomViewModel>();
             this.SourceRoomFloors = new ObservableCollection<RoomFloorViewModel>();
             this.SourceRoomType = new ObservableCollection<RoomTypeViewModel>();
@@ -128,7 +133,7 @@ namespace SystemConfigure.ViewModels.BZQNotice
         public void GetRoomList()
         {
             List<RoomViewModel> roomList = new List<RoomViewModel>();
-            var listTmp = service.GetRoomList("");
+            var listTmp = service.GetVoRoomList("");
             if (listTmp != null && listTmp.Count > 0)
             {
                 listTmp.ForEach(r =>
@@ -137,6 +142,15 @@ namespace SystemConfigure.ViewModels.BZQNotice
                 });
             }
             SourceRoomList = new ObservableCollection<RoomViewModel>(roomList);
+        }
+
+        /// <summary>
+        /// 呼叫 (flg 1) 或清空消息 (flg 0): 所选的房间
+        /// </summary>
+        private void OnClickCall(int flg)
+        {
+            var roomIds = SourceRoomList.Where(r => r.IsChecked).Select(r => r.model.roomId).ToList();
+            service.RoomCallWarning(new { roomIds, flg });
         }
 
         /// <summary>
@@ -153,12 +167,12 @@ namespace SystemConfigure.ViewModels.BZQNotice
         private void GetRoomFloorList()
         {
             List<RoomFloorViewModel> roomFloorList = new List<RoomFloorViewModel>();
-            var listTmp = service.GetRoomFloor();
+            var listTmp = service.GetRoomFloorSum()?.floorList;
             if (listTmp != null && listTmp.Count > 0)
             {
                 listTmp.ForEach(r =>
                 {
-                    roomFloorList.Add(new RoomFloorViewModel(r));
+                    roomFloorList.Add(new RoomFloorViewModel(this) { model = r });
                 });
             }
             SourceRoomFloors = new ObservableCollection<RoomFloorViewModel>(roomFloorList);
@@ -170,12 +184,12 @@ namespace SystemConfigure.ViewModels.BZQNotice
         private void GetRoomType()
         {
             List<RoomTypeViewModel> roomTypeList = new List<RoomTypeViewModel>();
-            var listTmp = service.GetRoomType();
+            var listTmp = service.GetRoomTypeSum()?.roomTypeList;
             if (listTmp != null && listTmp.Count > 0)
             {
                 listTmp.ForEach(r =>
                 {
-                    roomTypeList.Add(new RoomTypeViewModel(r));
+                    roomTypeList.Add(new RoomTypeViewModel(this) { model = r });
                 });
             }
             SourceRoomType = new ObservableCollection<RoomTypeViewModel>(roomTypeList);

@@ -37,7 +37,7 @@ namespace SystemConfigure.ViewModels.BZQNotice
         /// </summary>
         public string RoomNo
         {
-            get { return _model.RoomNo.ToString(); }
+            get { return _model.roomCode; }
         }
 
         /// <summary>
