@@ -1,9 +1,9 @@
 using BBA01.IServices;
+using BBA01.Models;
 using BBA01.Services;
 using BBA01.ViewModels.DealRoomCalling;
 using BBA01.Views;
 using BN_Base.Commands;
-using BN_Base.EventArgs;
 using BN_Base.Model;
 using BN_Base.ViewModels;
 using BN_Utils;
@@ -72,7 +72,7 @@ namespace BBA01.ViewModels.DealRoomCalling
         public DealCallingViewModel(DealCallingView view, string roomNo, string roomId)
         {
             this._sourceCallingItem = new ObservableCollection<CallingViewModel>();
-            this.bBA02Service = this.Resolve<IBBA01Service>();
+            this.bBA02Service = new BBA01Service();
             this._OnClickDealAllCommand = new DelegateCommand(this.DealAllCalling);
             this.view = view;
             this.RoomNo = roomNo;
@@ -92,7 +92,7 @@ namespace BBA01.ViewModels.DealRoomCalling
         {
             dynamic Param = new DynamicModel();
             Param.RoomId = roomId;
-            ResponseResult respons = bBA02Service.GetRoomCallingDetail(Param);
+            ResponseResult respons = bBA02Service.GetRoomCallingDetail((object)Param);
             if (respons.Success)
             {
                 this._sourceCallingItem.Clear();
@@ -156,7 +156,7 @@ namespace BBA01.ViewModels.DealRoomCalling
         {
             dynamic Obj = new DynamicModel();
             Obj.ID = id;
-            ResponseResult respons = bBA02Service.DealRoomCalling(Obj);
+            ResponseResult respons = bBA02Service.DealRoomCalling((object)Obj);
             if (respons.Success == false)
             {
                 this.ShowMessageBox(message: respons.Message);

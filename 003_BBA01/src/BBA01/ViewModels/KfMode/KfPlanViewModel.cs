@@ -1,7 +1,5 @@
 using BBA01.Dto;
 using BBA01.Models;
-using BBA01.ViewModels.Base;
-using BBA01.ViewModels.DataMg;
 using BN_Base;
 using BN_Base.Commands;
 using BN_Base.ViewModels;
@@ -13,7 +11,7 @@ using System.Windows;
 
 namespace BBA01.ViewModels.KfMode
 {
-    public class KfPlanViewModel : BaseViewModel
+    public partial class KfPlanViewModel : BaseViewModel
     {
         private KfRoomPlanModel _planModel;
         private double _actPrice;//实际房费原价

@@ -2,11 +2,9 @@ using System;
 using System.Collections.Generic;
 using System.Collections.ObjectModel;
 using BN_Base.Commands;
-using BN_Base.Message;
 using BBA01.Models;
 using System.Threading;
 using BBA01.Views.OpenRoom2;
-using BBA01.Common;
 
 namespace BBA01.ViewModels.KfMode
 {

@@ -1,4 +1,5 @@
 using System.Windows;
+using BBA01.Views.OpenRoom2;
 using BN_Base.Commands;
 using BN_Base.ViewModels;
 
@@ -26,7 +27,7 @@ namespace BBA01.ViewModels.OpenRoom2
 
         #region 커맨드
 
-        public DelegateCommand OnSelectFuncButtonCommand { get; set; } = new DelegateCommand(o => true);
+        public DelegateCommand OnSelectFuncButtonCommand { get; set; } = new DelegateCommand(null, o => true);
 
         #endregion
 

@@ -1,11 +1,9 @@
 using BBA01.IServices;
 using BBA01.Services;
 using BBA01.Models;
-using BN_Base.UserControls;
 using BN_Base.ViewModels;
 using BN_Utils;
-using TALNOLOR_Message;
-using TALNOLOR_Message.Helper;
+using BN_Utils.Helpers;
 using System;
 using System.Collections.Generic;
 using System.Collections.ObjectModel;
@@ -66,7 +64,7 @@ namespace BBA01.ViewModels.QueryRoomOrder
         /// </summary>
         public QueryRoomOrderViewModel(QueryRoomOrderView view, string roomId, string roomUid)
         {
-            this.bba01Service = Instance.bba01Service;
+            this.bba01Service = new BBA01Service();
 
             this.RoomId = roomId;
             this.RoomUid = roomUid;
@@ -141,11 +139,8 @@ namespace BBA01.ViewModels.QueryRoomOrder
 
                 messageWindow.MessageBoxResultAction += delegate (object m, EventArgs ev)
                 {
-                    Application.Current.MainWindow.Close();
-
-                    this.view.Close();
                 };
-                messageWindow.ShowMessageBox("提  示", "\n确定要关闭消息吗?", MessageBoxButton.OKCancel, MessageBoxImage.Question, MessageBoxResult.No);
+                e.Cancel = messageWindow.ShowMessageBox("提  示", "\n确定要关闭消息吗?", MessageBoxButton.OKCancel, MessageBoxImage.Question, MessageBoxResult.No) != MessageBoxResult.OK;
             };
 
         }
