@@ -76,7 +76,9 @@ namespace SystemConfigure.ViewModels {
                 RelativeFunctionModels = new List<FunctionViewModel> {
                     new FunctionViewModel(new FunctionModel { Id = 21, Text = "房态模板", ViewFullName = typeof(TemplateSelectView).FullName }),
                     new FunctionViewModel(new FunctionModel { Id = 22, Text = "手牌卡号", ViewFullName = typeof(SetHandUidView).FullName }),
-                    new FunctionViewModel(new FunctionModel { Id = 23, Text = "员工卡号", ViewFullName = typeof(SetStaffUidView).FullName })
+                    new FunctionViewModel(new FunctionModel { Id = 23, Text = "员工卡号", ViewFullName = typeof(SetStaffUidView).FullName }),
+                    new FunctionViewModel(new FunctionModel { Id = 24, Text = "房间通知", ViewFullName = typeof(BZQNoticeView).FullName }),
+                    new FunctionViewModel(new FunctionModel { Id = 25, Text = "语音播报", ViewFullName = typeof(StaffVoiceView).FullName })
                 }
             }));
 

@@ -1,6 +1,7 @@
 using System.Collections.Generic;
 using System.Collections.ObjectModel;
 using System.Linq;
+using BBA01.IServices;
 using BBA01.Models;
 using BBA01.Services;
 using BBA01.ViewModels;
@@ -167,12 +168,12 @@ namespace SystemConfigure.ViewModels.BZQNotice
         private void GetRoomFloorList()
         {
             List<RoomFloorViewModel> roomFloorList = new List<RoomFloorViewModel>();
-            var listTmp = service.GetRoomFloorSum()?.floorList;
+            var listTmp = service.GetRoomFloor();
             if (listTmp != null && listTmp.Count > 0)
             {
                 listTmp.ForEach(r =>
                 {
-                    roomFloorList.Add(new RoomFloorViewModel(this) { model = r });
+                    roomFloorList.Add(new RoomFloorViewModel(r));
                 });
             }
             SourceRoomFloors = new ObservableCollection<RoomFloorViewModel>(roomFloorList);
@@ -184,12 +185,12 @@ namespace SystemConfigure.ViewModels.BZQNotice
         private void GetRoomType()
         {
             List<RoomTypeViewModel> roomTypeList = new List<RoomTypeViewModel>();
-            var listTmp = service.GetRoomTypeSum()?.roomTypeList;
+            var listTmp = service.GetRoomType();
             if (listTmp != null && listTmp.Count > 0)
             {
                 listTmp.ForEach(r =>
                 {
-                    roomTypeList.Add(new RoomTypeViewModel(this) { model = r });
+                    roomTypeList.Add(new RoomTypeViewModel(r));
                 });
             }
             SourceRoomType = new ObservableCollection<RoomTypeViewModel>(roomTypeList);
