@@ -1,15 +1,13 @@
-using BEA01.Commands;
 using MessageBoxDlg;
 using MemberCtrl.Views;
 using BN_Base.Commands;
 using BN_Base.ViewModels;
-using BN_Utils.Converters.XmlToModle;
 using System;
 using System.Windows;
 
 namespace BEA01.ViewModels.VIPCardPay
 {
-    public class MouseRightMenuViewModel : BaseViewModel
+    public partial class MouseRightMenuViewModel : BaseViewModel
     {
         #region Fields
 

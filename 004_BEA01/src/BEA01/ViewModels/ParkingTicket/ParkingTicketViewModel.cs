@@ -1,15 +1,11 @@
 using BEA01.Iservices;
+using BEA01.Models.ParkingTicket;
 using BEA01.Views;
-using BN_Base.Bootstrapper;
 using BN_Base.Commands;
-using BN_Base.Models;
 using BN_Base.ViewModels;
-using BN_Base.Service;
 using System;
 using System.Collections.Generic;
 using System.Threading;
-using BN_Base.State;
-using BEA01.Models.ParkingTicketModel;
 using Newtonsoft.Json;
 using System.Windows;
 
@@ -39,7 +35,7 @@ namespace BEA01.ViewModels.ParkingTicket
             this.view = view;
             this.OrderId = orderId;
             this.OrderNo = orderNo;
-            this.bea01Service = ServiceLocator.Current.GetInstance<IBEA01Service>();
+            this.bea01Service = new BEA01.Iservices.BEA01Service.BEA01Service();
             
             this.PrintNum = 1;
         }

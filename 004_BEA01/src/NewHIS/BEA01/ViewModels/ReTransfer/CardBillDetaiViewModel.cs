@@ -1,17 +1,14 @@
 using System;
 using System.Collections.ObjectModel;
 using System.Windows;
-using BEA01.BLLEA;
 using BEA01.Models;
-using BEA01.Properties;
 using BEA01.Views;
 using BN_Base.Commands;
-using BN_Base.Models.Region;
 using BN_Base.ViewModels;
 
 namespace BEA01.ViewModels.ReTransfer
 {
-    public class CardBillDetaiViewModel : BaseViewModel
+    public partial class CardBillDetaiViewModel : BaseViewModel
     {
         #region SourceBillItem计费卡项
         ObservableCollection<CardItemDetailViewModel> _SourceBillItem;

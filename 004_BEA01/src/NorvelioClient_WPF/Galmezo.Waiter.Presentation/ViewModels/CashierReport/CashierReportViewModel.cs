@@ -8,11 +8,10 @@ using System.Collections.Generic;
 using System.Collections.ObjectModel;
 using System.Linq;
 using System.Text;
-using Utility.Tool.PrintService;
 
 namespace BEA01.ViewModels.CashierReport
 {
-    public class CashierReportViewModel : BaseViewModel
+    public partial class CashierReportViewModel : BaseViewModel
     {
         #region 编程
 

@@ -8,10 +8,6 @@ using MaterialDesignThemes.Wpf;
 
 using Utility.Tool.Controls;
 
-using BN_Base.Application;
-using BN_Base.CountDownTimer;
-using BN_Base.Logger;
-using BN_Base.Service.ConfigManager;
 
 namespace BEA01.Views {
     /// <summary>
@@ -28,6 +24,8 @@ namespace BEA01.Views {
             InitializeComponent();
             this.req = req;
             this.model = model;
+            this.res = new BE200101_Response();
+            this.DataContext = new BEA01.ViewModels.SingleItemDisc.SingleItemDiscViewModel(this) { orderItemModel = req };
 
             singleItemDiscSnackeBar.Hidden += (d, e) => {
                 Snackbar snack = d as Snackbar;
