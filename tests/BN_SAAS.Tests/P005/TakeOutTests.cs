@@ -1,9 +1,7 @@
-using System.Collections.Generic;
 using System.Linq;
 using BN_SAAS.Tests;
 using TakeOutCtrl.Dto;
 using TakeOutCtrl.IServices.WmCtrlService;
-using TakeOutCtrl.Models;
 using TakeOutCtrl.ViewModels;
 using Xunit;
 
@@ -110,17 +108,49 @@ namespace BN_SAAS.Tests.P005
         }
 
         [Fact]
-        public void SettleSendsTheCallersRequest()
+        public void SettleSendsTheLinesAndOffersThePayMethods()
         {
-            var req = new WmSettleAccountReq { areaId = "A1", orderInfos = new List<WmItemModel> { new WmItemModel { itemId = "I1", num = 2, price = 5, payAmount = 10 } } };
-            using (var server = new TestServer().Returns(new { totalInfo = new { totalAmount = 10 } }))
+            using (var server = new TestServer())
             {
-                var res = new WmCtrlService().SettleAccount(req);
+                var vm = Screen(server);
+                vm.OnSelectDishCommand.Execute(vm.SourceDishes[1]);
+                vm.SetSingleDisc(vm.SourceItems[0], 50);
+                server.Answer = path => path == "bea01/getpaymentmethods"
+                    ? TestServer.Envelope(new[] { new { id = "1", name = "现金", payType = "1" } })
+                    : TestServer.Envelope(new { totalInfo = new { totalAmount = 38, discAmount = 19, noPayAmount = 19 }, orderInfos = new[] { new { orderId = "O7", itemName = "果盘", num = 1, price = 38, payAmount = 19 } } });
+                vm.OpenAccountCommand.Execute(null);
+
+                Assert.Equal(new[] { "takeout/settleaccount", "bea01/getpaymentmethods" }, server.Requests.Select(r => r.Key));
+                var body = server.Requests[0].Value;
+                Assert.Equal("I2", (string)body["orderInfos"][0]["itemId"]);
+                Assert.Equal(19, (double)body["orderInfos"][0]["discAmount"]);
+                Assert.True(vm.IsShowPayMethods);
+                Assert.Equal("现金", vm.SourcePayMethods.Single().PayName);
+
+                // the bill of the chosen pay method: the server's order and amounts
+                var tab = vm.CreateTab(vm.SourcePayMethods[0]);
+                Assert.Equal("O7", tab.orderId);
+                Assert.Equal(19, tab.payAmount);
+                Assert.Equal("1", tab.payType);
+            }
+        }
+
+        [Fact]
+        public void SettleStopsAtAnEmptyOrderOrShortStock()
+        {
+            using (var server = new TestServer())
+            {
+                var vm = Screen(server);
+                vm.OpenAccountCommand.Execute(null);
+                Assert.Equal("请先点单", vm.ErrMessage);
+                Assert.Empty(server.Requests);
+
+                vm.OnSelectDishCommand.Execute(vm.SourceDishes[0]);
+                server.Returns(new { itemStoreNumErrors = new[] { new { itemId = "I1", storeNum = 0 } } });
+                vm.OpenAccountCommand.Execute(null);
+                Assert.Equal("库存不足: 可乐 余 0", vm.ErrMessage);
                 Assert.Equal("takeout/settleaccount", server.Path);
-                Assert.Equal("A1", (string)server.Body["areaId"]);
-                Assert.Equal("I1", (string)server.Body["orderInfos"][0]["itemId"]);
-                Assert.Equal(2, (double)server.Body["orderInfos"][0]["num"]);
-                Assert.NotNull(res);
+                Assert.False(vm.IsShowPayMethods);
             }
         }
 
