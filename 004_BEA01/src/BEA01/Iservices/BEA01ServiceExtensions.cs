@@ -817,6 +817,35 @@ namespace BEA01.Iservices
 
         #endregion
 
+        #region 确认开单 (ConfirmingOrderViewModel)
+
+        /// <summary>
+        /// 确认待确认的单 (ConfirmOrder): 成功时为 "success", 单的 SettleId 为单号; 否则为原因
+        /// </summary>
+        public static System.Threading.Tasks.Task<string> Cashier_CheckValidOrder(this IBEA01Service service, Enums.CheckValidOrderType type)
+        {
+            return System.Threading.Tasks.Task.Run(() =>
+            {
+                Models.SendOrder order = Models.ShopContext.Instance.SelectSendOrder;
+                if (order?.Request == null)
+                {
+                    return "没有待确认的单";
+                }
+                try
+                {
+                    order.SettleId = service.ConfirmOrder(order.Request);
+                    LogHelper.Info("确认开单: 类型 " + type.OrderId + " 单号 " + order.SettleId);
+                    return "success";
+                }
+                catch (BnException ex)
+                {
+                    return ex.Message;
+                }
+            });
+        }
+
+        #endregion
+
         private static void SnackTip(string msg)
         {
             Common.SnackMessageSetting.MessageSetting(msg, System.Drawing.Color.Red);

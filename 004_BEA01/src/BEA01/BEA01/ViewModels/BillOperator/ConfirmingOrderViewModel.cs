@@ -17,7 +17,7 @@ using System.Windows.Controls.Primitives;
 
 namespace BEA01.ViewModels.BillOperator
 {
-    public class ConfirmingOrderViewModel
+    public partial class ConfirmingOrderViewModel
     {
         private IBEA01Service bea01Service { get; set; }
 
@@ -43,7 +43,7 @@ namespace BEA01.ViewModels.BillOperator
             });
 
             this.typeId = typeId;
-            bea01Service = DIService.ResolveGlobal<IBEA01Service>();
+            bea01Service = new BEA01.Iservices.BEA01Service.BEA01Service();
 
 
         }
@@ -166,7 +166,7 @@ namespace BEA01.ViewModels.BillOperator
         {
             this.view.ButtonConfirm.IsEnabled = true;
 
-            MessageBoxDlg.Show(msg, "提示", MessageBoxButton.OKCancel, MessageBoxResultView.OK, MaterialDesignThemes.Wpf.PackIconKind.Null, result => { });
+            MessageBoxDlg.MessageBoxDlg.Show(msg, "提示", MessageBoxButton.OKCancel, MessageBoxDlg.MessageBoxResultView.OK, MaterialDesignThemes.Wpf.PackIconKind.Null, result => { });
         }
     }
 }

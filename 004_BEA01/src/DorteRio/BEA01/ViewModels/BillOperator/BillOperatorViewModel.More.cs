@@ -60,6 +60,7 @@ namespace BEA01.ViewModels.BillOperator
                 case "重写手牌": this.ShowOwned(new RewriteHandCardView(new Dictionary<string, string> { { bill.CardNoShow, bill.CardId } })); break;
                 case "停车票": this.ShowOwned(new ParkingTicketView(item?.orderId, item?.orderId)); break;
                 case "评价": this.OpenServiceEval(bill.CardNoShow); break;
+                case "确认开单": this.ShowOwned(new ConfirmingOrderView(this, 0)); break;
             }
         }
 

@@ -91,6 +91,9 @@ namespace BEA01.Models.BillOperatorModel
         [JsonIgnore] public string Ordered { get; set; }
         [JsonIgnore] public string Scode { get; set; }
         [JsonIgnore] public string Tptype { get; set; }
+
+        // 确认开单出品单的单号前缀 (ConfirmingOrderViewModel)
+        public string ztatPrintNoPrefix { get; set; }
     }
 
     /// <summary>
