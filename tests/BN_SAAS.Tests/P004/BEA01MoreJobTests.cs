@@ -2,6 +2,9 @@ using System.Collections.Generic;
 using BEA01.Dto.request;
 using BEA01.Iservices;
 using BEA01.Models;
+using BEA01.Models.BillOperatorModel;
+using BEA01.ViewModels.ChangeItem;
+using Newtonsoft.Json.Linq;
 using Xunit;
 using BEA01Service = BEA01.Iservices.BEA01Service.BEA01Service;
 
@@ -31,6 +34,26 @@ namespace BN_SAAS.Tests.P004
                 Assert.Equal("单已结", service.Cashier_CheckValidOrder(new Enums.CheckValidOrderType { OrderId = "0" }).Result);
             }
             ShopContext.Instance.SelectSendOrder = null;
+        }
+    
+        [Fact]
+        public void ChangedItemTakesThePriceTheStaffHasForIt()
+        {
+            var item = new OrderItemModel { orderId = "O1", itemId = "I1", Quantity = 2, price = 60 };
+            BIllModel.Inst = new BIllModel { 订单商品 = new List<OrderItemModel> { item } };
+            using (var server = new TestServer { Answer = path => TestServer.Envelope(path == "bea01/getstaffinfobystaffnoorstaffuid" ? new { serverItem = new[] { new { item_id = "I2", price = 88.0 } } } : null) })
+            {
+                var res = service.PushDataToCentreServer<string>(JLY_Parameter.OrderUpdateFoodInfoApiUrl,
+                    new Dictionary<string, object> { { "masterNumber", "C1" }, { "foodNum", "O1" }, { "foodPLU", "I2" }, { "staffID", "0007" } });
+                Assert.True(res.OperationIsSuccess);
+                Assert.Equal("bea01/changeitem", server.Requests[0].Key);
+                Assert.Equal("I2", (string)server.Requests[0].Value["foodPLU"]);
+                Assert.Equal("0007", (string)server.Requests[1].Value["staffNo"]);
+                double price = (double)JObject.Parse(res.Data)["foodPrice"];
+                Assert.Equal(88, price);
+                Assert.True(service.UpData_ItemID("I2", price, "O1", "", "C1", OperationType.换菜));
+                Assert.Equal(176, item.amount);
+            }
         }
     }
 }

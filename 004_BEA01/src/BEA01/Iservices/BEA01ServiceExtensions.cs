@@ -846,6 +846,89 @@ namespace BEA01.Iservices
 
         #endregion
 
+        #region 更换项目 (ChangeItemViewModel)
+
+        /// <summary>
+        /// 更换项目的请求 (url 为 JLY_Parameter 的路径): 可选项目 (GetStaffItemList) 的 Data 为 [{Id, Name, Price}];
+        /// 更换 (ChangeItem) 的 Data 为 {foodPrice}, 新项目在该员工项目 (GetStaffInfoByStaffNoOrStaffUid) 中的价格
+        /// </summary>
+        public static ViewModels.ChangeItem.CentreServerResult<T> PushDataToCentreServer<T>(this IBEA01Service service, string url, Dictionary<string, object> param) where T : class
+        {
+            var res = new ViewModels.ChangeItem.CentreServerResult<T>();
+            try
+            {
+                object data;
+                if (url == ViewModels.ChangeItem.JLY_Parameter.OrderGetFoodMenuApiUrl)
+                {
+                    data = (service.GetStaffItemList(param)?.itemList ?? new List<JsCanDoModel>()).Select(i => new { Id = i.itemId, Name = i.name, Price = i.price });
+                }
+                else if (url == ViewModels.ChangeItem.JLY_Parameter.OrderUpdateFoodInfoApiUrl)
+                {
+                    service.ChangeItem(param);
+                    var items = service.GetStaffInfoByStaffNoOrStaffUid(new { staffNo = param.TryGetString("staffID") })?.serverItem;
+                    data = new { foodPrice = items?.FirstOrDefault(i => i.item_id == param.TryGetString("foodPLU"))?.price };
+                }
+                else
+                {
+                    res.ErrMessage = "不支持的请求: " + url;
+                    return res;
+                }
+                res.Data = JsonConvert.SerializeObject(data) as T;
+                res.OperationIsSuccess = true;
+            }
+            catch (BnException ex)
+            {
+                res.ErrMessage = ex.Message;
+            }
+            return res;
+        }
+
+        /// <summary>
+        /// 结账中的单 (BIllModel.Inst) 里该项目 (订单条码) 换为 itemId 与新价格
+        /// </summary>
+        public static bool UpData_ItemID(this IBEA01Service service, string itemId, double price, string orderBarcode, string accountBookId, string orderId, ViewModels.ChangeItem.OperationType type)
+        {
+            OrderItemModel item = ViewModels.ChangeItem.BIllModel.Inst.订单商品.FirstOrDefault(i => i.订单条码 == orderBarcode);
+            if (item == null)
+            {
+                return false;
+            }
+            item.itemId = itemId;
+            item.price = price;
+            return true;
+        }
+
+        /// <summary>
+        /// 记下更换前的项目
+        /// </summary>
+        public static void InsertItemBeforeChange(this IBEA01Service service, string key, string itemId, string itemName, string orderBarcode)
+        {
+            LogHelper.Info(string.Format("更换项目 {0}: 原项目 {1} {2}", orderBarcode, itemId, itemName));
+        }
+
+        /// <summary>
+        /// 记下更换后的项目
+        /// </summary>
+        public static void InsertItemAfterChange(this IBEA01Service service, string key, string itemId, string itemName, string orderBarcode)
+        {
+            LogHelper.Info(string.Format("更换项目 {0}: 新项目 {1} {2}", orderBarcode, itemId, itemName));
+            OrderItemModel item = ViewModels.ChangeItem.BIllModel.Inst.订单商品.FirstOrDefault(i => i.订单条码 == orderBarcode);
+            if (item != null)
+            {
+                item.itemName = itemName;
+            }
+        }
+
+        /// <summary>
+        /// 该项目已更换: 结账中的单有此项目
+        /// </summary>
+        public static bool UpdataItemChangeFlag(this IBEA01Service service, string key, string orderBarcode)
+        {
+            return ViewModels.ChangeItem.BIllModel.Inst.订单商品.Any(i => i.订单条码 == orderBarcode);
+        }
+
+        #endregion
+
         private static void SnackTip(string msg)
         {
             Common.SnackMessageSetting.MessageSetting(msg, System.Drawing.Color.Red);

@@ -15,6 +15,7 @@ using System.Collections.ObjectModel;
 using System.Linq;
 using System.Threading;
 using System.Windows;
+using BEA01Service = BEA01.Iservices.BEA01Service.BEA01Service;
 
 namespace BEA01.ViewModels.ChangeItem
 {
@@ -110,6 +111,7 @@ namespace BEA01.ViewModels.ChangeItem
             bea01Service = new BEA01Service();
             this.view = view;
             ItemModel = itemModel;
+            OrderId = itemModel?.cardId;
 
             OnClickSubmitCommand = new DelegateCommand(OnClickSubmit, (d) => { return true; });
             //初始化数据
@@ -174,7 +176,7 @@ namespace BEA01.ViewModels.ChangeItem
                 else //成功获取更换后的商品价格
                 {
                     var krRsult = JsonConvert.DeserializeObject<dynamic>(jsServerResult.Data);
-                    var newprice = krRsult.foodPrice == null ? "0" : krRsult.foodPrice.ToString();
+                    string newprice = krRsult.foodPrice == null ? "0" : krRsult.foodPrice.ToString();
                     if (bea01Service.UpData_ItemID(SelectItem.ItemId, Convert.ToDouble(newprice), ItemModel.订单条码, Global.accountBookId, OrderId,OperationType.换菜) == false)
                     {
                         ShowErrMsg("更换远程数据库商品失败");

@@ -61,6 +61,15 @@ namespace BEA01.ViewModels.BillOperator
                 case "停车票": this.ShowOwned(new ParkingTicketView(item?.orderId, item?.orderId)); break;
                 case "评价": this.OpenServiceEval(bill.CardNoShow); break;
                 case "确认开单": this.ShowOwned(new ConfirmingOrderView(this, 0)); break;
+                case "更换项目":
+                    if (this.CurrentClickSelectItemVM == null)
+                    {
+                        this.ShowErrMsg("请先选择项目");
+                        return;
+                    }
+                    ChangeItem.BIllModel.Inst = new ChangeItem.BIllModel { 订单商品 = bill.UpdateItemModelList, 下单时间 = bill.BeginTime.ToString("yyyy-MM-dd HH:mm:ss"), CardId = bill.CardId };
+                    this.ShowOwned(new ChangeItemView(this.CurrentClickSelectItemVM.OrderItem));
+                    break;
             }
         }
 

@@ -94,6 +94,14 @@ namespace BEA01.Models.BillOperatorModel
 
         // 确认开单出品单的单号前缀 (ConfirmingOrderViewModel)
         public string ztatPrintNoPrefix { get; set; }
+
+        // 更换项目 (ChangeItemViewModel): 订单条码为项目的单号, 四位代码为项目代码
+        [JsonIgnore] public string 订单条码 => this.orderId;
+        [JsonIgnore] public string 四位代码 { get => this.itemId; set => this.itemId = value; }
+        [JsonIgnore] public string 予下四位 => this.itemId;
+        [JsonIgnore] public string 标签商品名 => this.itemName;
+        [JsonIgnore] public int WY赠菜 { get; set; }
+        [JsonIgnore] public string 打厂 { get; set; }
     }
 
     /// <summary>
