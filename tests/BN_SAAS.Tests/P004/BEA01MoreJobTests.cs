@@ -4,6 +4,7 @@ using BEA01.Iservices;
 using BEA01.Models;
 using BEA01.Models.BillOperatorModel;
 using BEA01.ViewModels.ChangeItem;
+using BEA01.ViewModels.CreditReturn;
 using Newtonsoft.Json.Linq;
 using Xunit;
 using BEA01Service = BEA01.Iservices.BEA01Service.BEA01Service;
@@ -53,6 +54,33 @@ namespace BN_SAAS.Tests.P004
                 Assert.Equal(88, price);
                 Assert.True(service.UpData_ItemID("I2", price, "O1", "", "C1", OperationType.换菜));
                 Assert.Equal(176, item.amount);
+            }
+        }
+    
+        [Fact]
+        public void CreditIsFoundThenRepaidWithThePayMethod()
+        {
+            using (var server = new TestServer().Returns(new { creditCustList = new[] { new { code = "K01", coupId = "P1", payAmount = 300.0 } } }))
+            {
+                CreditListResult list = service.GetCreditListByCode("K01");
+                Assert.Equal("bea01/getcreditlist", server.Path);
+                Assert.Equal(StatusCode.Success, list.Code);
+                Assert.Equal(300, list.CreditDatas[0].payAmount);
+            }
+            using (var server = new TestServer().Returns("R77"))
+            {
+                var record = service.RepayCredit(new BEA01.Models.CreditPay.CreditModel { code = "K01", coupId = "P1" }, 120, new PayMethodModel { id = "PM2", payType = "0001" }, "BD", "0001");
+                Assert.Equal("bea01/creditrepayment", server.Path);
+                Assert.Equal("K01", (string)server.Body["code"]);
+                Assert.Equal(120, (double)server.Body["amount"]);
+                Assert.Equal("PM2", (string)server.Body["paymethodId"]);
+                Assert.Equal("R77", record["orderNo"]);
+            }
+            using (var server = new TestServer { Answer = path => TestServer.Envelope(null, "1001", "无权限") })
+            {
+                CreditListResult list = service.GetCreditListByCode();
+                Assert.Equal(StatusCode.Fail, list.Code);
+                Assert.Equal("无权限", list.Message);
             }
         }
     }

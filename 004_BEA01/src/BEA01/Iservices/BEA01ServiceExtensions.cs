@@ -929,6 +929,43 @@ namespace BEA01.Iservices
 
         #endregion
 
+        #region 挂账还款 (CreditReturnViewModel)
+
+        /// <summary>
+        /// 挂账列表 (GetCreditList): Code 为 Success 时 CreditDatas 为挂账, 否则 Message 为原因
+        /// </summary>
+        public static ViewModels.CreditReturn.CreditListResult GetCreditListByCode(this IBEA01Service service, string code = null)
+        {
+            try
+            {
+                return new ViewModels.CreditReturn.CreditListResult
+                {
+                    Code = ViewModels.CreditReturn.StatusCode.Success,
+                    CreditDatas = service.GetCreditList(new { code })?.creditCustList ?? new List<Models.CreditPay.CreditModel>()
+                };
+            }
+            catch (BnException ex)
+            {
+                return new ViewModels.CreditReturn.CreditListResult { Code = ViewModels.CreditReturn.StatusCode.Fail, Message = ex.Message, CreditDatas = new List<Models.CreditPay.CreditModel>() };
+            }
+        }
+
+        /// <summary>
+        /// 挂账还款 (CreditRepayment): 返回还款的记录, orderNo 为还款单号
+        /// </summary>
+        public static Dictionary<string, object> RepayCredit(this IBEA01Service service, Models.CreditPay.CreditModel credit, double amount, PayMethodModel pay, string payMethodCode, string payInstitution)
+        {
+            var req = new Dictionary<string, object>
+            {
+                { "code", credit.code }, { "coupId", credit.coupId }, { "amount", amount }, { "paymethodId", pay.id }, { "payType", pay.payType },
+                { "payMethodCode", payMethodCode }, { "payInstitution", payInstitution }
+            };
+            req["orderNo"] = service.CreditRepayment(req);
+            return req;
+        }
+
+        #endregion
+
         private static void SnackTip(string msg)
         {
             Common.SnackMessageSetting.MessageSetting(msg, System.Drawing.Color.Red);

@@ -112,6 +112,7 @@ namespace BEA01.Models.BillOperatorModel
 
         public string Icon => this.icons;
         public string PayCHName => this.name;
+        public string PAY_INSTITUTION => this.payType;
 
 
         /// <summary>

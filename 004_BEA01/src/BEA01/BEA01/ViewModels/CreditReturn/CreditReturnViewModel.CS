@@ -19,7 +19,7 @@ namespace BEA01.ViewModels.CreditReturn
     /// <summary>
     /// 信用卡退貨 ViewModel
     /// </summary>
-    public class CreditReturnViewModel : BaseViewModel
+    public partial class CreditReturnViewModel : BaseViewModel
     {
         #region 屬性
         /// <summary>
@@ -146,7 +146,7 @@ namespace BEA01.ViewModels.CreditReturn
             SourceCredit = new ObservableCollection<CreditViewModel>();
             if (bea01Service == null)
             {
-                bea01Service = IBEA01ServiceFactory.CreateServiceInstance();
+                bea01Service = new Iservices.BEA01Service.BEA01Service();
             }
             var result = bea01Service.GetCreditListByCode();
             switch (result.Code)
