@@ -1,10 +1,13 @@
 using System.Collections.Generic;
+using System.Linq;
+using BEA01.Dto;
 using BEA01.Dto.request;
 using BEA01.Iservices;
 using BEA01.Models;
 using BEA01.Models.BillOperatorModel;
 using BEA01.ViewModels.ChangeItem;
 using BEA01.ViewModels.CreditReturn;
+using BEA01.ViewModels.QueryBillOrder;
 using Newtonsoft.Json.Linq;
 using Xunit;
 using BEA01Service = BEA01.Iservices.BEA01Service.BEA01Service;
@@ -81,6 +84,67 @@ namespace BN_SAAS.Tests.P004
                 CreditListResult list = service.GetCreditListByCode();
                 Assert.Equal(StatusCode.Fail, list.Code);
                 Assert.Equal("无权限", list.Message);
+            }
+        }
+    
+        [Fact]
+        public void SettledBillsOfThePeriodAreListed()
+        {
+            using (var server = new TestServer().Returns(new { orderinfo = new[] { new { orderNo = "N1", cardNo = "S001", amount = 130.0, staffName = "王", createTime = "2024-05-01 10:00" } } }))
+            {
+                var res = service.QueryCashiers("2024-05-01", "2024-05-02", 0, "S001", null, null, null, null, null).Result;
+                Assert.Equal("bea01/getpayorderlist", server.Path);
+                Assert.Equal("2024-05-01", (string)server.Body["startDate"]);
+                Assert.Equal("S001", (string)server.Body["cardNo"]);
+                Assert.True(res.IsExcuteSuccess);
+                Assert.Equal("N1", res.data[0].subOrder);
+                Assert.Equal(130, res.data[0].amt);
+            }
+            using (var server = new TestServer { Answer = path => TestServer.Envelope(null, "1001", "日期有误") })
+            {
+                var res = service.QueryCashiers("2024-05-01", "2024-05-02", 0, null, null, null, null, null, null).Result;
+                Assert.False(res.IsExcuteSuccess);
+                Assert.Equal("日期有误", res.ErrorMessage);
+            }
+        }
+
+        [Fact]
+        public void BillDetailIsReadReprintedVoidedAndItsOnlinePayRefunded()
+        {
+            var detail = new
+            {
+                orderInfo = new { orderno = "N1", status = 1 },
+                detailList = new[] { new { itemName = "足浴", amount = 98.0 } },
+                coupList = new[] { new { coupName = "代金券" } },
+                onlinePaymentList = new[] { new { id = "L1", payType = "ZFB", amount = 50.0, status = 1 } }
+            };
+            using (var server = new TestServer().Returns(detail))
+            {
+                var res = service.PostWithResult(UrlHelper.BEA01UrlProvider.ORDERDETAIL, new { orderSn = "N1" }).Result;
+                Assert.Equal("bea01/getorderdetail", server.Path);
+                Assert.Equal("N1", (string)server.Body["orderSn"]);
+                var rows = ((OrderDetailListRes)res.Model).OrderDetailData;
+                Assert.Equal(new[] { 1, 2, 3 }, rows.Select(r => r.ServiceType).ToArray());
+                Assert.True(((BEA01.Models.QueryBillOrder.OnLinePayModel)rows[2].Item).IsPay);
+            }
+            using (var server = new TestServer().Returns(null))
+            {
+                service.ReprintReceipt("N1");
+                Assert.Equal(new[] { "bea01/reprintorder", "bea01/reprintqrcode" }, server.Requests.Select(r => r.Key).ToArray());
+            }
+            using (var server = new TestServer().Returns("OK"))
+            {
+                Assert.True(service.PostWithResult(UrlHelper.BEA01UrlProvider.CANCELORDER, new { outParkingId = "N1", noFaPiao = 1 }).Result.IsSuccess);
+                Assert.Equal("bea01/cancelbill", server.Path);
+                Assert.Equal("N1", (string)server.Body["outParkingId"]);
+            }
+            using (var server = new TestServer { Answer = path => TestServer.Envelope(null, "1001", "已退款") })
+            {
+                var refund = service.RefundMoney("L1", "N1", "007").Result;
+                Assert.Equal("bea01/refundonlinepayment", server.Path);
+                Assert.Equal("L1", (string)server.Body["logId"]);
+                Assert.False(refund.IsExcuteSuccess);
+                Assert.Equal("已退款", refund.ErrorMessage);
             }
         }
     }

@@ -17,6 +17,16 @@ using Newtonsoft.Json.Linq;
 namespace BEA01.Iservices
 {
     /// <summary>
+    /// 账单明细请求的结果
+    /// </summary>
+    public class PostResult
+    {
+        public bool IsSuccess { get; set; }
+        public string Message { get; set; }
+        public object Model { get; set; }
+    }
+
+    /// <summary>
     /// 优惠券查询的结果
     /// </summary>
     public class CouponsResult
@@ -962,6 +972,257 @@ namespace BEA01.Iservices
             };
             req["orderNo"] = service.CreditRepayment(req);
             return req;
+        }
+
+        #endregion
+
+        #region 账单查询与明细 (QueryBillViewModel, QueryBillDetailViewModel, OnLinePayViewModel)
+
+        private static System.Threading.Tasks.Task<ViewModels.QueryBillOrder.QueryResult<T>> Query<T>(Func<T> query)
+        {
+            return System.Threading.Tasks.Task.Run(() =>
+            {
+                try
+                {
+                    return new ViewModels.QueryBillOrder.QueryResult<T> { data = query() };
+                }
+                catch (BnException ex)
+                {
+                    return new ViewModels.QueryBillOrder.QueryResult<T> { IsExcuteSuccess = false, ErrorMessage = ex.Message };
+                }
+            });
+        }
+
+        /// <summary>
+        /// 一张已结账单的明细 (GetOrderDetail, 按付款单号)
+        /// </summary>
+        private static OrderDetailListRes DetailOf(IBEA01Service service, string orderNo)
+        {
+            return service.GetOrderDetail(new { orderSn = orderNo }) ?? new OrderDetailListRes();
+        }
+
+        /// <summary>
+        /// 期间内已结的账单 (GetPayOrderList), 每单一行: code 与 subOrder 为付款单号
+        /// </summary>
+        public static System.Threading.Tasks.Task<ViewModels.QueryBillOrder.QueryResult<List<ViewModels.QueryBillOrder.CashierRow>>> QueryCashiers(this IBEA01Service service,
+            string startDate, string endDate, int typeId, string cardNo, string staffNo, string phone, string roomNo, string orderNo, string workNo)
+        {
+            return Query(() => (service.GetPayOrderList(new { startDate, endDate, typeId, cardNo, staffNo, phone, roomNo, orderNo, workNo })?.orderinfo ?? new List<Models.QueryBillOrder.OrderInfoModel>())
+                .Select((o, i) => new ViewModels.QueryBillOrder.CashierRow
+                {
+                    code = o.orderNo, subOrder = o.orderNo, items = o.cardNo, amt = o.amount, printRow = i + 1, staffMName = o.staffName, taxNo = o.orderSerialNo, time = o.createTime
+                }).ToList());
+        }
+
+        /// <summary>
+        /// 账单的线上支付 (GetOrderDetail)
+        /// </summary>
+        public static System.Threading.Tasks.Task<ViewModels.QueryBillOrder.QueryResult<List<Models.QueryBillOrder.OnLinePayModel>>> QueryOnLinePay2(this IBEA01Service service, string code, string billItemNo)
+        {
+            return Query(() => (DetailOf(service, billItemNo).onlinePaymentList ?? new List<Models.QueryBillOrder.OnLinePayModel>()).Select(p =>
+            {
+                p.code = code;
+                p.subOrder = billItemNo;
+                return p;
+            }).ToList());
+        }
+
+        /// <summary>
+        /// 第三方平台的订单项 (本系统无)
+        /// </summary>
+        public static System.Threading.Tasks.Task<ViewModels.QueryBillOrder.QueryResult<List<ViewModels.QueryBillOrder.CleanCrystalOrderItemModel>>> QueryCleanCrystalOrderItem(this IBEA01Service service, string logId)
+        {
+            return Query(() => new List<ViewModels.QueryBillOrder.CleanCrystalOrderItemModel>());
+        }
+
+        public static System.Threading.Tasks.Task<ViewModels.QueryBillOrder.QueryResult<List<ViewModels.QueryBillOrder.CleanCrystalNewOrderMasterModel>>> QueryCleanCrystalNewOrderMaster(this IBEA01Service service, string logId)
+        {
+            return Query(() => new List<ViewModels.QueryBillOrder.CleanCrystalNewOrderMasterModel>());
+        }
+
+        /// <summary>
+        /// 线下支付明细 (本系统的线上支付不分明细)
+        /// </summary>
+        public static System.Threading.Tasks.Task<ViewModels.QueryBillOrder.QueryResult<List<ViewModels.QueryBillOrder.OnLinePayItemModel>>> QueryOnLinePayItem2(this IBEA01Service service, string code, string billItemNo)
+        {
+            return Query(() => new List<ViewModels.QueryBillOrder.OnLinePayItemModel>());
+        }
+
+        public static System.Threading.Tasks.Task<ViewModels.QueryBillOrder.QueryResult<List<ViewModels.QueryBillOrder.OrderRefundState>>> QueryOrdersByIdList(this IBEA01Service service, List<string> orderIds, List<string> alignGoodsNos)
+        {
+            return Query(() => new List<ViewModels.QueryBillOrder.OrderRefundState>());
+        }
+
+        public static System.Threading.Tasks.Task<ViewModels.QueryBillOrder.CHRefundLogData> QueryCHRefundLogDataAsync(this IBEA01Service service, string code, string payCode, string staffNo, int logType, string logId)
+        {
+            return System.Threading.Tasks.Task.FromResult(new ViewModels.QueryBillOrder.CHRefundLogData());
+        }
+
+        /// <summary>
+        /// 账单的收银记录 (GetOrderDetail): 单号与状态
+        /// </summary>
+        public static System.Threading.Tasks.Task<ViewModels.QueryBillOrder.QueryResult<List<ViewModels.QueryBillOrder.CashierHisItemModel>>> QueryCashierHisById(this IBEA01Service service, string code, string billItemNo)
+        {
+            return Query(() =>
+            {
+                var info = DetailOf(service, billItemNo).orderInfo;
+                return info == null ? new List<ViewModels.QueryBillOrder.CashierHisItemModel>()
+                    : new List<ViewModels.QueryBillOrder.CashierHisItemModel> { new ViewModels.QueryBillOrder.CashierHisItemModel { code = info.orderno, CookeLog = info.statusVal } };
+            });
+        }
+
+        public static System.Threading.Tasks.Task<ViewModels.QueryBillOrder.QueryResult<string>> QueryRoomNo(this IBEA01Service service, string code, string billItemNo)
+        {
+            return Query(() => DetailOf(service, billItemNo).orderInfo?.rooms);
+        }
+
+        /// <summary>
+        /// 会员卡类型、卡号与流水号
+        /// </summary>
+        public static System.Threading.Tasks.Task<ViewModels.QueryBillOrder.QueryResult<ViewModels.QueryBillOrder.OtherMessage>> QueryOtherMessage(this IBEA01Service service, string code, string billItemNo)
+        {
+            return Query(() =>
+            {
+                var info = DetailOf(service, billItemNo).orderInfo;
+                return new ViewModels.QueryBillOrder.OtherMessage { vip = info?.cardType, vipNo = info?.cardNo, bdOrderNo = info?.orderSerialNo };
+            });
+        }
+
+        /// <summary>
+        /// 账单的项目
+        /// </summary>
+        public static System.Threading.Tasks.Task<ViewModels.QueryBillOrder.QueryResult<ViewModels.QueryBillOrder.BigRowData>> GetBigRowAmtData(this IBEA01Service service, string code, string billItemNo)
+        {
+            return Query(() => new ViewModels.QueryBillOrder.BigRowData { BigItemData = DetailOf(service, billItemNo).detailList ?? new List<Models.QueryBillOrder.OrderItemModel>() });
+        }
+
+        /// <summary>
+        /// 联系人 (会员名)
+        /// </summary>
+        public static System.Threading.Tasks.Task<ViewModels.QueryBillOrder.ContactInfo> GetContactInfoAsync(this IBEA01Service service, string code, string billItemNo)
+        {
+            return System.Threading.Tasks.Task.Run(() =>
+            {
+                try
+                {
+                    return new ViewModels.QueryBillOrder.ContactInfo { contactName = DetailOf(service, billItemNo).orderInfo?.memberName };
+                }
+                catch (BnException ex)
+                {
+                    LogHelper.Error("账单联系人", ex);
+                    return null;
+                }
+            });
+        }
+
+        /// <summary>
+        /// 客源与市场 (本系统无)
+        /// </summary>
+        public static System.Threading.Tasks.Task<ViewModels.QueryBillOrder.QueryResult<ViewModels.QueryBillOrder.MarketSource>> GetMarketNameAndSourceNameAsync(this IBEA01Service service, string code, string billItemNo, string subOrder)
+        {
+            return Query(() => new ViewModels.QueryBillOrder.MarketSource());
+        }
+
+        /// <summary>
+        /// 联合账户 (本系统无: "N")
+        /// </summary>
+        public static System.Threading.Tasks.Task<ViewModels.QueryBillOrder.QueryResult<ViewModels.QueryBillOrder.ValueData>> JudgeIsRelateAsync(this IBEA01Service service, string typeId, string code)
+        {
+            return Query(() => new ViewModels.QueryBillOrder.ValueData { value = "N" });
+        }
+
+        public static System.Threading.Tasks.Task<ViewModels.QueryBillOrder.QueryResult<ViewModels.QueryBillOrder.ValueData>> NewVirtualAccountAsync(this IBEA01Service service, string accountCode)
+        {
+            return Query(() => new ViewModels.QueryBillOrder.ValueData { value = "N" });
+        }
+
+        public static System.Threading.Tasks.Task<ViewModels.QueryBillOrder.QueryResult<object>> ConsolidatedAccountAsync(this IBEA01Service service, string accountCode)
+        {
+            return Query(() => (object)null);
+        }
+
+        /// <summary>
+        /// 账单的收款 (GetOrderDetail 的线上支付): 支付方式与金额, 收款工号
+        /// </summary>
+        public static System.Threading.Tasks.Task<ViewModels.QueryBillOrder.QueryResult<ViewModels.QueryBillOrder.MoneyData>> GetMonyeAsync(this IBEA01Service service, string code, string billItemNo)
+        {
+            return Query(() =>
+            {
+                OrderDetailListRes detail = DetailOf(service, billItemNo);
+                return new ViewModels.QueryBillOrder.MoneyData
+                {
+                    PayMethodList = (detail.onlinePaymentList ?? new List<Models.QueryBillOrder.OnLinePayModel>())
+                        .Select(p => new PayMethodModel { name = p.payTypeName, payType = p.payType, PayAmount = p.amount, userName = string.Empty, workNo = detail.orderInfo?.operatorCode }).ToList()
+                };
+            });
+        }
+
+        /// <summary>
+        /// 账单明细的请求 (url 为 UrlHelper.BEA01UrlProvider 的名字): 明细 (GetOrderDetail) 的 Model 为 OrderDetailListRes; 作废 (CancelBill) 的 Message 为应答
+        /// </summary>
+        public static System.Threading.Tasks.Task<PostResult> PostWithResult(this IBEA01Service service, string url, object request)
+        {
+            return System.Threading.Tasks.Task.Run(() =>
+            {
+                try
+                {
+                    switch (url)
+                    {
+                        case UrlHelper.BEA01UrlProvider.ORDERDETAIL:
+                            return new PostResult { IsSuccess = true, Message = string.Empty, Model = service.GetOrderDetail(request) };
+                        case UrlHelper.BEA01UrlProvider.CANCELORDER:
+                            return new PostResult { IsSuccess = true, Message = service.CancelBill(request) ?? string.Empty };
+                        default:
+                            return new PostResult { Message = "不支持的请求: " + url };
+                    }
+                }
+                catch (BnException ex)
+                {
+                    return new PostResult { Message = ex.Message ?? string.Empty };
+                }
+            });
+        }
+
+        /// <summary>
+        /// 线上支付退款 (RefundOnlinePayment)
+        /// </summary>
+        public static System.Threading.Tasks.Task<ViewModels.QueryBillOrder.QueryResult<object>> RefundMoney(this IBEA01Service service, string logId, string billNo, string workNo)
+        {
+            return Query(() =>
+            {
+                service.RefundOnlinePayment(new { logId, billNo, workNo });
+                return (object)logId;
+            });
+        }
+
+        /// <summary>
+        /// 作废后该单的二维码 (RePrintQrCode) 都已失效
+        /// </summary>
+        public static bool TerminateBillOrderWithBarCodePayMode(this IBEA01Service service, string orderNo)
+        {
+            try
+            {
+                return !(service.RePrintQrCode(new { orderNo }) ?? new List<QrCodeInfo>()).Any(c => DateTime.TryParse(c.expirationDate, out DateTime end) && end > DateTime.Now);
+            }
+            catch (BnException ex)
+            {
+                LogHelper.Error("作废的二维码", ex);
+                return false;
+            }
+        }
+
+        /// <summary>
+        /// 重打付款小票 (ReprintOrder) 与二维码 (RePrintQrCode, 打印二维码内容与有效期)
+        /// </summary>
+        public static List<QrCodeInfo> ReprintReceipt(this IBEA01Service service, string orderNo)
+        {
+            service.ReprintOrder(new { orderNo });
+            List<QrCodeInfo> codes = service.RePrintQrCode(new { orderNo }) ?? new List<QrCodeInfo>();
+            foreach (QrCodeInfo code in codes)
+            {
+                BN_PrintService.Print("二维码 " + code.hardCardNo, new[] { "手牌: " + code.hardCardNo, code.qrData, "有效期至: " + code.expirationDate });
+            }
+            return codes;
         }
 
         #endregion

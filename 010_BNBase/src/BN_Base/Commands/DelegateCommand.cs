@@ -75,6 +75,13 @@ namespace BN_Base.Commands
         private bool isActive = true;
 
         /// <summary>
+        /// 可用 (同 IsActive)
+        /// </summary>
+        public bool IsEnabled { get => IsActive; set => IsActive = value; }
+
+        public bool IsEnable { get => IsActive; set => IsActive = value; }
+
+        /// <summary>
         /// name: 命令名 (日志用); 执行体由 OnDo 给出
         /// </summary>
         public DelegateCommand(Func<object, bool> canExecuteFunc, string name)

@@ -1,6 +1,6 @@
 namespace BEA01.Models.QueryBillOrder
 {
-    public class OnLinePayModel
+    public partial class OnLinePayModel
     {
         public string id
         {

@@ -2,7 +2,7 @@ using System;
 
 namespace BEA01.Models.QueryBillOrder
 {
-    public class OrderInfoDetail
+    public partial class OrderInfoDetail
     {
         public String orderno { get; set; }
         public String orderSerialNo { get; set; }

@@ -2,7 +2,7 @@ using System;
 
 namespace BEA01.Models.QueryBillOrder
 {
-    public class OrderItemModel 
+    public partial class OrderItemModel 
     {
         public String cardId { get; set; }
         public String cardno { get; set; }

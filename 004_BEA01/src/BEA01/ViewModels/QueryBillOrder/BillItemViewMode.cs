@@ -5,7 +5,7 @@ using System.Collections.ObjectModel;
 
 namespace BEA01.ViewModels.QueryBillOrder
 {
-    public class BillItemViewMode : BaseViewModel
+    public partial class BillItemViewMode : BaseViewModel
     {
 
         #region 初始化

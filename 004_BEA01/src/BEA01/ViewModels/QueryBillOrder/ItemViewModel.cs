@@ -8,7 +8,7 @@ using BN_Base.Commands;
 
 namespace BEA01.ViewModels.QueryBillOrder
 {
-    public class ItemViewModel : BaseViewModel
+    public partial class ItemViewModel : BaseViewModel
     {
         private OrderItemModel _model;
         private ObservableCollection<MouseRightClickViewModel> _sourceMouseRightMenu;

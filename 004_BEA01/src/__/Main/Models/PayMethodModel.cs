@@ -114,6 +114,12 @@ namespace BEA01.Models.BillOperatorModel
         public string PayCHName => this.name;
         public string PAY_INSTITUTION => this.payType;
 
+        /// <summary>
+        /// 收款人与工号 (账单查询的收款明细)
+        /// </summary>
+        public string userName { get; set; }
+        public string workNo { get; set; }
+
 
         /// <summary>
         /// 用这个方式支付的金额 (挂账支付后)

@@ -17,7 +17,7 @@ using Microsoft.CSharp.RuntimeBinder;
 
 namespace BEA01.ViewModels.QueryBillOrder
 {
-    public class QueryBillDetailViewModel : BaseViewModel
+    public partial class QueryBillDetailViewModel : BaseViewModel
     {
         /// <summary>
         /// 费用明细
@@ -226,7 +226,7 @@ namespace BEA01.ViewModels.QueryBillOrder
 
             OnClickEndCommand = new DelegateCommand(OnClickEnd);
 
-            this.bea01Service = ((IBEA01Service)ServiceProxy.Instance.GetService(typeof(IBEA01Service).FullName));
+            this.bea01Service = new BEA01.Iservices.BEA01Service.BEA01Service();
             this.SelectIndex = index;
 
             // 样式

@@ -1,3 +1,4 @@
+using BEA01.Iservices;
 using BEA01.Models.QueryBillOrder;
 using BN_Base.Commands;
 using System;

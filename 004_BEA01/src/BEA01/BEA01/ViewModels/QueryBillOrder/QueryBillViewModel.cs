@@ -10,6 +10,7 @@ using System.Collections.Generic;
 using System.Collections.ObjectModel;
 using System.Linq;
 using System.Windows;
+using BEA01Service = BEA01.Iservices.BEA01Service.BEA01Service;
 
 namespace BEA01.ViewModels.QueryBillOrder
 {

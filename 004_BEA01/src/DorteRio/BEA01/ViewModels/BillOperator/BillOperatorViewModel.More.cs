@@ -33,6 +33,7 @@ namespace BEA01.ViewModels.BillOperator
                 case "取消转账": this.ShowOwned(new ReTransferView()); return;
                 case "员工查询": this.ShowOwned(new StaffSearchView("员工查询")); return;
                 case "挂账还款": this.ShowOwned(new CreditReturnView()); return;
+                case "账单查询": this.ShowOwned(new QueryBillView()); return;
             }
             HandCardBillDetaiViewModel bill = this.SourceHandBill?.FirstOrDefault();
             if (bill == null)

@@ -3,7 +3,7 @@ using BN_Base.ViewModels;
 
 namespace BEA01.ViewModels.QueryBillOrder
 {
-    public class MouseRightClickViewModel : BaseViewModel
+    public partial class MouseRightClickViewModel : BaseViewModel
     {
         public string FuncName { get; set; }
         public int FuncType { get; set; }

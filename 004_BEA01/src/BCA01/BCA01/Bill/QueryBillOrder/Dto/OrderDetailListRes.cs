@@ -8,7 +8,7 @@ using Utility.Tool;
 
 namespace BEA01.Dto
 {
-    public class OrderDetailListRes
+    public partial class OrderDetailListRes
     {
         /// <summary>
         /// 订单信息
