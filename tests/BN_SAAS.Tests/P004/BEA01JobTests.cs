@@ -366,6 +366,8 @@ namespace BN_SAAS.Tests.P004
             {
                 Assert.NotNull(service.saveApply(new Dictionary<string, object> { { "orderId", "O1" } }).Result);
                 Assert.Equal("bea01/canceltransact", server.Path);
+                Assert.NotNull(service.saveApply(new Dictionary<string, object> { { "orderId", "O1" }, { "orderType", "1" } }).Result);
+                Assert.Equal("bea01/canceltransroomact", server.Requests[1].Key);
                 server.Answer = path => TestServer.Envelope(null, "8001", "已结账");
                 Assert.Null(service.saveApply(new Dictionary<string, object>()).Result);
             }

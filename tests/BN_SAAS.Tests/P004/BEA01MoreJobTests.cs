@@ -147,5 +147,41 @@ namespace BN_SAAS.Tests.P004
                 Assert.Equal("已退款", refund.ErrorMessage);
             }
         }
+    
+        [Fact]
+        public void TransferMovesTheDepositAndTheChosenItems()
+        {
+            var bill = new
+            {
+                roominfo = new { roomUid = "R-UID" },
+                orderinfo = new[] { new { orderId = "O1", price = 60.0, num = 2.0 } },
+                depositInfos = new[] { new { id = "D1", pmName = "现金", payAmount = 200.0 } }
+            };
+            using (var server = new TestServer().Returns(bill))
+            {
+                JObject data = null;
+                service.GetTransferData(new Dictionary<string, object> { { "CARD_ID", "C1" } }, (info, e) => data = e);
+                Assert.Equal("bea01/getorderlistbycardnooruid", server.Path);
+                Assert.Equal("C1", (string)server.Body["cardId"]);
+                Assert.Equal(120, (double)data["roomList"][0]["HOUSE_PLAY_CREDIT"]);
+                Assert.Equal(200, (double)data["roomList"][0]["WALLET_DEPOSIT_AF"]);
+            }
+            using (var server = new TestServer().Returns(bill))
+            {
+                BEA01.Models.BillOperatorModel.HandCardDetailModel moved = null;
+                service.GetTransfer(new Dictionary<string, object> { { "SRC_CARD_ID", "C1" }, { "DST_CARD_ID_LIST", "C2" } }, (k, i) => moved = i);
+                Assert.Equal("bea01/transferroomdeposit", server.Requests[1].Key);
+                Assert.Equal("R-UID", (string)server.Requests[1].Value["roomUid"]);
+                Assert.Equal("C2", moved.CARD_ID);
+                Assert.Equal(200, moved.HOUSE_PLAY_CREDIT);
+            }
+            using (var server = new TestServer())
+            {
+                service.TransferItems("C2", new List<OrderItemModel> { new OrderItemModel { orderId = "O1", cardId = "C1" } });
+                Assert.Equal("bea01/transferact", server.Path);
+                Assert.Equal("C2", (string)server.Body["toCardId"]);
+                Assert.Equal("O1", (string)server.Body["orderIds"][0]);
+            }
+        }
     }
 }

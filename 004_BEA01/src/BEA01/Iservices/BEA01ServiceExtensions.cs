@@ -733,7 +733,7 @@ namespace BEA01.Iservices
         }
 
         /// <summary>
-        /// 取消转账 (CancelTransAct); 服务端拒绝时为 null
+        /// 取消转账: 订单类型 (orderType) 为 "1" 房间时 CancelTransRoomAct, 否则 CancelTransAct; 服务端拒绝时为 null
         /// </summary>
         public static System.Threading.Tasks.Task<object> saveApply(this IBEA01Service service, Dictionary<string, object> apply)
         {
@@ -741,7 +741,14 @@ namespace BEA01.Iservices
             {
                 try
                 {
-                    service.CancelTransAct(apply);
+                    if (apply.TryGetString("orderType") == "1")
+                    {
+                        service.CancelTransRoomAct(apply);
+                    }
+                    else
+                    {
+                        service.CancelTransAct(apply);
+                    }
                     return (object)apply;
                 }
                 catch (BnException ex)
@@ -1223,6 +1230,150 @@ namespace BEA01.Iservices
                 BN_PrintService.Print("二维码 " + code.hardCardNo, new[] { "手牌: " + code.hardCardNo, code.qrData, "有效期至: " + code.expirationDate });
             }
             return codes;
+        }
+
+        #endregion
+
+        #region 转账 (TransferViewModel)
+
+        /// <summary>
+        /// 手牌 (GetHardInfo): s 为手牌, e 为 {retData: {HANDCARD_ITEM: 手牌及 canUse (已开单为 "1"), cardType, CARD_TYPE, SYSTEM_CODE, HANDCARD_UID, PLATFORM_TYPE}}
+        /// </summary>
+        public static async System.Threading.Tasks.Task GetQueryCardByCardId(this IBEA01Service service, Dictionary<string, object> para, Action<HandCardDetailModel, JObject> callback)
+        {
+            string cardId = para.TryGetString("CARD_ID");
+            HandCardDetailModel card;
+            try
+            {
+                card = await System.Threading.Tasks.Task.Run(() => service.GetHardInfo(new { cardNo = cardId, cardId })) ?? new HandCardDetailModel();
+            }
+            catch (BnException ex)
+            {
+                SnackTip(ex.Message);
+                return;
+            }
+            card.CARD_ID = card.CARD_ID ?? card.id ?? cardId;
+            card.CARD_TYPE = card.CARD_TYPE ?? card.type.ToString();
+            card.SYSTEM_CODE = card.SYSTEM_CODE ?? "BEA01";
+            card.HANDCARD_UID = card.HANDCARD_UID ?? card.cardIds ?? string.Empty;
+            card.PLATFORM_TYPE = card.PLATFORM_TYPE ?? string.Empty;
+            JObject item = JObject.FromObject(card);
+            item["canUse"] = card.status > 0 ? "1" : "0";
+            item["cardType"] = "1";
+            item["DepositAmount"] = card.HOUSE_PLAY_CREDIT;
+            callback(card, new JObject { ["retData"] = new JObject { ["HANDCARD_ITEM"] = item } });
+        }
+
+        /// <summary>
+        /// 手牌的账单 (GetOrderListByCardNoOrUid) 为一个房间行: 消费 (HOUSE_PLAY_CREDIT) 与储值 (WALLET_DEPOSIT_AF); cardAvailable "2" 为账单有未成交的项目
+        /// </summary>
+        public static void GetTransferData(this IBEA01Service service, Dictionary<string, object> para, Action<OrderInfo, JObject> callback)
+        {
+            string cardId = para.TryGetString("CARD_ID");
+            OrderInfo info;
+            try
+            {
+                info = service.GetOrderListByCardNoOrUid(new GetOrderListByCardReq { cardId = cardId, cardUid = para.TryGetString("HANDCARD_UID") }) ?? new OrderInfo();
+            }
+            catch (BnException ex)
+            {
+                SnackTip(ex.Message);
+                return;
+            }
+            double consumption = (info.orderinfo ?? new List<OrderItemModel>()).Sum(o => o.amount);
+            var deposits = info.depositInfos ?? new List<Models.DepositPay.DepositModel>();
+            double deposit = deposits.Sum(d => d.payAmount);
+            var room = new JObject
+            {
+                ["CARD_ID"] = cardId, ["ROOM_UID"] = info.roominfo?.roomUid ?? string.Empty, ["roomUid"] = string.Empty, ["REMARK"] = string.Empty,
+                ["HOUSE_PLAY_CREDIT"] = consumption, ["DEPOSIT_AMOUNT"] = deposit,
+                ["HOUSE_PLAY_CREDIT_BF"] = consumption, ["HOUSE_PLAY_CREDIT_OS"] = 0, ["HOUSE_PLAY_CREDIT_AF"] = consumption,
+                ["WALLET_DEPOSIT_BF"] = deposit, ["WALLET_DEPOSIT_OS"] = 0, ["WALLET_DEPOSIT_AF"] = deposit, ["WALLET_POINT_OS"] = 0, ["ROOM_REBATE"] = 0,
+                ["DEPOSIT_TYPE"] = deposits.Select(d => d.pmName).FirstOrDefault() ?? string.Empty
+            };
+            callback(info, new JObject { ["roomList"] = new JArray(room), ["cardAvailable"] = info.purOrderStatus ? "1" : "2" });
+        }
+
+        private static List<Models.DepositPay.DepositModel> DepositsOf(IBEA01Service service, string cardId)
+        {
+            return service.GetOrderDepositList(new { cardIds = new List<string> { cardId } }) ?? new List<Models.DepositPay.DepositModel>();
+        }
+
+        /// <summary>
+        /// 手牌的储值记录 (GetOrderDepositList)
+        /// </summary>
+        public static void GetHouseDepositRecords(this IBEA01Service service, Dictionary<string, object> para, Action<object, ViewModels.Transfer.HouseDepositRecords> callback)
+        {
+            try
+            {
+                var records = new ViewModels.Transfer.HouseDepositRecords();
+                records.houseDepositList.AddRange(DepositsOf(service, para.TryGetString("CARD_ID")).Select(d => new ViewModels.Transfer.HouseDepositRecord
+                {
+                    DEPOSIT_LOG_UID = d.id, DEPOSIT_TYPE = d.pmName, DEPOSIT_AMOUNT = d.payAmount, WALLET_DEPOSIT_BF = d.payAmount, WALLET_DEPOSIT_AF = d.payAmount, DEP_INFO = d.remark
+                }));
+                callback(para, records);
+            }
+            catch (BnException ex)
+            {
+                SnackTip(ex.Message);
+            }
+        }
+
+        /// <summary>
+        /// 转入手牌的储值 (GetOrderDepositList)
+        /// </summary>
+        public static void GetDepositItem(this IBEA01Service service, Dictionary<string, object> para, Action<object, List<Models.DepositPay.DepositModel>> callback)
+        {
+            try
+            {
+                callback(para, DepositsOf(service, para.TryGetString("CARD_ID")));
+            }
+            catch (BnException ex)
+            {
+                SnackTip(ex.Message);
+            }
+        }
+
+        /// <summary>
+        /// 储值转账: SRC_CARD_ID 的储值转到 DST_CARD_ID_LIST; 转出手牌在房钟时 TransferRoomDeposit (加 roomUid), 否则 TransferDeposit.
+        /// i 为转入的手牌, HOUSE_PLAY_CREDIT 为转出的储值
+        /// </summary>
+        public static void GetTransfer(this IBEA01Service service, Dictionary<string, object> para, Action<object, HandCardDetailModel> callback)
+        {
+            string src = para.TryGetString("SRC_CARD_ID");
+            try
+            {
+                OrderInfo info = service.GetOrderListByCardNoOrUid(new GetOrderListByCardReq { cardId = src }) ?? new OrderInfo();
+                double amount = (info.depositInfos ?? new List<Models.DepositPay.DepositModel>()).Sum(d => d.payAmount);
+                var req = new Dictionary<string, object>(para);
+                if (!string.IsNullOrEmpty(info.roominfo?.roomUid))
+                {
+                    req["roomUid"] = info.roominfo.roomUid;
+                    service.TransferRoomDeposit(req);
+                }
+                else
+                {
+                    service.TransferDeposit(req);
+                }
+                callback(para, new HandCardDetailModel { CARD_ID = para.TryGetString("DST_CARD_ID_LIST"), HOUSE_PLAY_CREDIT = amount });
+            }
+            catch (BnException ex)
+            {
+                SnackTip(ex.Message);
+            }
+        }
+
+        /// <summary>
+        /// 服务转账 (TransferAct): 选中的项目 (所在手牌与单号) 转入 toCardId
+        /// </summary>
+        public static void TransferItems(this IBEA01Service service, string toCardId, List<OrderItemModel> items)
+        {
+            service.TransferAct(new
+            {
+                toCardId,
+                fromCardIds = items.Select(i => i.cardId).Distinct().ToList(),
+                orderIds = items.Select(i => i.orderId).ToList()
+            });
         }
 
         #endregion

@@ -52,6 +52,12 @@ namespace BEA01.ViewModels.BillOperator
         public List<DepositModel> DepositList { get => this.DepositInfos; set => this.DepositInfos = value; }
         public HandCardBillDetaiViewModel HandCard => this;
 
+        // 转账界面列出的手牌: 手牌号, 房间, 消费
+        public string kind => "手牌";
+        public string bankType => this.HandNo;
+        public string serialNo => this.RoomNoShow;
+        public double quantity => this.SellAmount;
+
         /// <summary>
         /// 手牌的订单项 (服务端给的原样)
         /// </summary>

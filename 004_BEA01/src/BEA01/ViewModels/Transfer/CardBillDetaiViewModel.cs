@@ -12,7 +12,7 @@ namespace BEA01.ViewModels.Transfer
     /// <summary>
     /// 卡號
     /// </summary>
-    public class CardBillDetaiViewModel : BaseViewModel
+    public partial class CardBillDetaiViewModel : BaseViewModel
     {
 
         ObservableCollection<CardItemDetailViewModel> _SourceBillItem;
@@ -178,7 +178,7 @@ namespace BEA01.ViewModels.Transfer
 
         private async void CheckCard(object d)
         {
-            switch (viewModel.charge.FindParent<MemberCtrl.UCNoClearTabControl>().SelectedIndex)
+            switch (viewModel.charge.FindParent<System.Windows.Controls.TabControl>().SelectedIndex)
             {
                 case 1:
                     viewModel.mainWin.OnOpenCheckOutCancel();

@@ -8,7 +8,7 @@ namespace BEA01.ViewModels.Transfer
     /// <summary>
     /// 转账单项数据绑定类
     /// </summary>
-    public class CardItemDetailViewModel : BaseViewModel
+    public partial class CardItemDetailViewModel : BaseViewModel
     {
         private OrderItemModel _orderItemModel;
 

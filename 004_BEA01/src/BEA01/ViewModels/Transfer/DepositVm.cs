@@ -5,7 +5,7 @@ using System.Windows;
 
 namespace BEA01.ViewModels.Transfer
 {
-    public class DepositVm : BaseViewModel
+    public partial class DepositVm : BaseViewModel
     {
         private DepositModel _dto;
 

@@ -14,7 +14,7 @@ using System.Linq;
 
 namespace BEA01.ViewModels.Transfer
 {
-    public class TransferViewModel : BaseViewModel
+    public partial class TransferViewModel : BaseViewModel
     {
         /// <summary>
         /// 源手牌数据
@@ -304,6 +304,7 @@ namespace BEA01.ViewModels.Transfer
         }
         public TransferViewModel(TransferView view, List<HandCardBillDetaiViewModel> handBillList)
         {
+            this.bea01Service = new Iservices.BEA01Service.BEA01Service();
             this.View = view;
             if (handBillList != null && handBillList.Count > 0)
             {

@@ -39,6 +39,8 @@ namespace BEA01.Views {
                 Topmost = true;
                 Topmost = false;
             };
+
+            DataContext = new BEA01.ViewModels.Transfer.TransferViewModel(this, handBillList);
         }
 
         public void OnCloseWindow() {

@@ -3,7 +3,7 @@ namespace BEA01.Models.BillOperatorModel
     /// <summary>
     /// 手卡明细
     /// </summary>
-    public class HandCardDetailModel
+    public partial class HandCardDetailModel
     {
         /// <summary>
         /// 状态索引

@@ -63,6 +63,7 @@ namespace BEA01.ViewModels.BillOperator
                 case "停车票": this.ShowOwned(new ParkingTicketView(item?.orderId, item?.orderId)); break;
                 case "评价": this.OpenServiceEval(bill.CardNoShow); break;
                 case "确认开单": this.ShowOwned(new ConfirmingOrderView(this, 0)); break;
+                case "转账": this.ShowOwned(new TransferView(this.SourceHandBill.ToList())); break;
                 case "更换项目":
                     if (this.CurrentClickSelectItemVM == null)
                     {

@@ -67,6 +67,21 @@ namespace BEA01.Views
         }
 
         public ResourceDictionaryText dicResource { get; } = new ResourceDictionaryText();
+
+        /// <summary>
+        /// 登录的操作员
+        /// </summary>
+        public AuthLoginModel AuthLoginModel => new AuthLoginModel { req = new AuthLoginReq { OPERATOR_ID = BN_Base.Comm.Common.userInfo?.staffId } };
+    }
+
+    public class AuthLoginModel
+    {
+        public AuthLoginReq req { get; set; }
+    }
+
+    public class AuthLoginReq
+    {
+        public string OPERATOR_ID { get; set; }
     }
 
     public class ResourceDictionaryText
