@@ -43,7 +43,7 @@ namespace BEA01.Views
             {
                 SnackMessageSetting.Snackbar = this.billSnackbar;
                 this.viewModel.LoadPayMethods();
-                if (string.IsNullOrEmpty(roomNo))
+                if (string.IsNullOrEmpty(roomNo) && this.MenuCode != Utils.GlobalMenu.RoomMenu)
                 {
                     this.viewModel.SetReadingMode();
                 }
@@ -70,6 +70,7 @@ namespace BEA01.Views
         /// </summary>
         private void OnPaymentChanged(PaymentChangedEventModel e)
         {
+            this.VoucherState = VoucherState.DataChanged;
             if (e.IsAdd)
             {
                 this.viewModel.SourcePay.Add(e.PayModel);

@@ -39,6 +39,12 @@ namespace BEA01.Services
     public static class ServicesFactory
     {
         public static DockService DockService { get; } = new DockService();
+
+        // 结账主界面 (BEA01MainViewModel) 设定的服务
+        public static MessageBoxService MessageBoxService { get; set; }
+        public static ListViewService ListViewService { get; set; }
+        public static RightMouseService RightMouseService { get; set; }
+        public static ToolBarService ToolBarService { get; set; }
     }
 
     public class DockService
@@ -47,6 +53,15 @@ namespace BEA01.Services
         {
             window.Owner = Application.Current?.MainWindow;
             window.Show();
+        }
+
+        /// <summary>
+        /// 关闭页签中的结账界面: 清空并隐藏
+        /// </summary>
+        public void Close(Views.BillOperatorView view)
+        {
+            view.viewModel?.CleanUIData();
+            view.Visibility = Visibility.Collapsed;
         }
     }
 }

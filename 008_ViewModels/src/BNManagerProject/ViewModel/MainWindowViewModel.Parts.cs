@@ -18,7 +18,7 @@ namespace BNManagerProject.ViewModel
             AddPart(Modules.Module01, "手牌管理", () => new DRAROTRA.Views.HandCardView());
             AddPart(Modules.Module02, "房态", () => new BBA01.Views.BBA01MainView());
             AddPart(Modules.Module03, "消费", () => new BCA01.Views.BCA01MainView());
-            AddPart(Modules.Module06, "结账", () => new BEA01.Views.BillOperatorView());
+            AddPart(Modules.Module06, "结账", () => new BEA01.Views.BEA01MainView());
             AddPart(Modules.Module04, "排钟", () => new BDA01.Views.BDA01MainView());
             AddPart("/member", "会员", () => new MemberCtrl.Views.MemberView());
             AddPart("/tquene", "排队评价", () => new T_Quene.Views.TQueneView());
