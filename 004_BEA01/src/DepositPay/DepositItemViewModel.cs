@@ -5,6 +5,7 @@ using BN_Base.Commands;
 using BN_Base;
 using MaterialDesignThemes.Wpf;
 using MessageBoxDlg;
+using BEA01.Common;
 using BEA01.Models.DepositPay;
 using System.Dynamic;
 using System.Windows;

@@ -183,5 +183,28 @@ namespace BN_SAAS.Tests.P004
                 Assert.Equal("O1", (string)server.Body["orderIds"][0]);
             }
         }
+    
+        [Fact]
+        public void DepositIsRefundedAfterTheCardsBalanceIsRead()
+        {
+            using (var server = new TestServer().Returns(new { cardinfo = new { card_no = "V01", amount = 88.5 } }))
+            {
+                dynamic res = MemberCtrl.MemberCtrl_.RequestCRM.requestAsync("{\"Account\":{\"CrdNo\":\"V01\"},\"Option\":\"request/debitActPresentQuery\"}").Result;
+                Assert.Equal("mc/getcardinfo", server.Path);
+                Assert.Equal("V01", (string)server.Body["cardNo"]);
+                Assert.Equal("0", (string)res["code"]);
+                Assert.Equal(88.5, (double)res["data"]["amount"]);
+            }
+            using (var server = new TestServer())
+            {
+                var deposit = new BEA01.Models.DepositPay.DepositModel { id = "D1", hardCardId = "C1", hardCardNo = "S001", pmName = "储值卡", payAmount = 100 };
+                Assert.Equal(BEA01.Models.DepositPay.DepositType.Account, deposit.depositType);
+                var receipt = service.RefundDeposit(deposit, "V01", 88.5);
+                Assert.Equal("bea01/clearhardorderdeposit", server.Path);
+                Assert.Equal("D1", (string)server.Body["depositId"]);
+                Assert.Equal(88.5, (double)server.Body["amount"]);
+                Assert.Contains("储值卡: 88.50", receipt);
+            }
+        }
     }
 }

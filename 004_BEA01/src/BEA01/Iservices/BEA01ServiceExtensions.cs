@@ -1378,6 +1378,19 @@ namespace BEA01.Iservices
 
         #endregion
 
+        #region 押金退款 (DepositItemViewModel)
+
+        /// <summary>
+        /// 退押金 (ClearHardOrderDeposit): 手牌的该押金, 退到的卡号与金额; 返回退款小票的内容
+        /// </summary>
+        public static List<string> RefundDeposit(this IBEA01Service service, Models.DepositPay.DepositModel deposit, string cardNo, double amount)
+        {
+            service.ClearHardOrderDeposit(new { cardId = deposit.hardCardId, depositId = deposit.id, cardNo, amount });
+            return new List<string> { "手牌: " + deposit.hardCardNo, deposit.pmName + ": " + amount.ToString("0.00"), "时间: " + DateTime.Now.ToString("yyyy-MM-dd HH:mm:ss") };
+        }
+
+        #endregion
+
         private static void SnackTip(string msg)
         {
             Common.SnackMessageSetting.MessageSetting(msg, System.Drawing.Color.Red);

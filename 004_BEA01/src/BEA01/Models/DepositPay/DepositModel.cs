@@ -27,5 +27,16 @@ namespace BEA01.Models.DepositPay
         public bool DepositCardHeaderFlag { get; set; }
         public bool DepositFlag { get; set; }
         public string PaymentTypeCode { get; set; }
+
+        // 押金退款 (DepositItemViewModel): 券的状态, 押金的类型 (默认按支付方式名: 含"卡"为储值卡, 含"券"为电子券), 单号与流水号
+        public string ticketStatus { get; set; } = string.Empty;
+        public DepositType depositType
+        {
+            get => this.depositTypeValue ?? (this.pmName != null && this.pmName.Contains("卡") ? DepositType.Account : this.pmName != null && this.pmName.Contains("券") ? DepositType.ECoupon : DepositType.Cash);
+            set => this.depositTypeValue = value;
+        }
+        private DepositType? depositTypeValue;
+        public string billCode { get; set; }
+        public string transferCode { get; set; }
     }
 }
