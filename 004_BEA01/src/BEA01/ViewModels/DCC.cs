@@ -21,6 +21,16 @@ namespace BEA01.ViewModels
                 LogHelper.Info(value);
             }
         }
+
+        /// <summary>
+        /// 评价中的手牌
+        /// </summary>
+        public static string RegCode { get; set; }
+
+        /// <summary>
+        /// 评价中的手牌的服务与选中的评价
+        /// </summary>
+        public static ServiceEval.DccModel Model { get; } = new ServiceEval.DccModel();
     }
 
     /// <summary>

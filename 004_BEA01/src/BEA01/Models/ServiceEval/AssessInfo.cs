@@ -1,6 +1,6 @@
 namespace BEA01.Models.ServiceEval
 {
-    public class AssessInfo
+    public partial class AssessInfo
     {
         public string id
         {

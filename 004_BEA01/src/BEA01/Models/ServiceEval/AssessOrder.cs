@@ -1,6 +1,6 @@
 namespace BEA01.Models.ServiceEval
 {
-    public class AssessOrder
+    public partial class AssessOrder
     {
         public string assessContId
         {

@@ -13,13 +13,14 @@ using System.Windows;
 using System.Threading.Tasks;
 using Newtonsoft.Json;
 using MessageBoxDlg;
+using service_assess = BEA01.Models.ServiceEval.ServiceEvalModel;
 
 namespace BEA01.ViewModels.ServiceEval
 {
     /// <summary>
     /// ViewModel 护士评估界面
     /// </summary>
-    public class ServiceEvalViewModel : BaseViewModel
+    public partial class ServiceEvalViewModel : BaseViewModel
     {
         #region view护士评估界面
         private ServiceEvalView _view;
@@ -135,7 +136,7 @@ namespace BEA01.ViewModels.ServiceEval
         }
         #endregion
 
-        private IBEA01Service _bea01Service = SpringRest.GetObject<IBEA01Service>();
+        private IBEA01Service _bea01Service = new BEA01.Iservices.BEA01Service.BEA01Service();
 
         public IBEA01Service bea01Service
         {

@@ -6,7 +6,7 @@ using System.Windows;
 
 namespace BEA01.ViewModels.ServiceEval
 {
-    public class AssessViewModel : BaseViewModel
+    public partial class AssessViewModel : BaseViewModel
     {
         public Models.ServiceEval.AssessInfo model { get; set; }
 

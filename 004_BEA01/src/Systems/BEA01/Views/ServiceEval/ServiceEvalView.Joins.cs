@@ -4,6 +4,14 @@ using BEA01.Models.ServiceEval;
 
 namespace BEA01.Views
 {
+    public partial class ServiceEvalView
+    {
+        /// <summary>
+        /// 评价项的选择 (选中一项时重新读取手牌未评价的服务)
+        /// </summary>
+        public ViewModels.ServiceEval.ServiceEvalViewModel evalViewModel { get; }
+    }
+
     /// <summary>
     /// 评价框: 未选评价的项目默认第一个评价
     /// </summary>

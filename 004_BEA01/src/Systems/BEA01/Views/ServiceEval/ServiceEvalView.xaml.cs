@@ -30,6 +30,7 @@ namespace BEA01.Views {
             };
 
             DataContext = model;
+            evalViewModel = new ViewModels.ServiceEval.ServiceEvalViewModel(this, model).Load(model);
         }
         #endregion
 
