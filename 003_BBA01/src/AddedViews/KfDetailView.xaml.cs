@@ -14,5 +14,15 @@ namespace BBA01.Views.OpenRoom2
             InitializeComponent();
             DataContext = new KfDetailViewModel(this, roomUid);
         }
+
+        /// <summary>
+        /// 客房请求 (按请求码)
+        /// </summary>
+        public BN_Base.Common.HttpUtils http { get; } = new BN_Base.Common.HttpUtils();
+
+        public void ShowMsgBox(string msg)
+        {
+            MessageBoxDlg.MessageBoxDlg.MessageBoxEx(msg, "提示", MessageBoxButton.OK);
+        }
     }
 }

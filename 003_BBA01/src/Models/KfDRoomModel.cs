@@ -36,6 +36,15 @@ namespace BBA01.Models
         public double LowestPrice { get; set; }
         public double CurronPrice { get; set; }
         public double BeforeCostPrice { get; set; }
+        /// <summary>
+        /// 挂账退房: 房间描述, 客户, 账户, 操作员, 押金合计
+        /// </summary>
+        public string RId { get; set; }
+        public string Descr { get; set; }
+        public string CusId { get; set; }
+        public string PadNo { get; set; }
+        public string Operator { get; set; }
+        public double DepoAmt { get; set; }
         public List<KfEnterInfo> EnterList { get; set; }
         public List<Depo> DepoList { get; set; }
         public List<WornInfo> WornList { get; set; }

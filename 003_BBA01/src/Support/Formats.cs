@@ -39,5 +39,16 @@ namespace BBA01.ViewModels.KfMode
         {
             return time.FMTD();
         }
+
+        /// <summary>
+        /// 本机的登录与业务设置
+        /// </summary>
+        public static readonly BN_Base.Common.LoginInfo LoginInfo = new BN_Base.Common.LoginInfo();
+        public static readonly BN_Base.Common.Business Business = new BN_Base.Common.Business();
+
+        /// <summary>
+        /// 终端类型
+        /// </summary>
+        public static string ClientType => "PC";
     }
 }

@@ -11,7 +11,7 @@ using Newtonsoft.Json;
 using BN_Base.Common.LogModel;
 using System.Windows;
 using BBA01.IServices;
-using BCA01.Services;
+using BBA01.Services;
 using BEA01.Services;
 
 namespace BBA01.ViewModels.KfMode
@@ -150,7 +150,7 @@ namespace BBA01.ViewModels.KfMode
 
 
             var showmsg = $"确定退房，房间:{model.Descr}吗?";
-            var result = MessageBoxDlg.MessageBoxEx(showmsg, "退房", MessageBoxButton.YesNo);
+            var result = MessageBoxDlg.MessageBoxDlg.MessageBoxEx(showmsg, "退房", MessageBoxButton.YesNo);
             if (result == MessageBoxResult.No)
             {
                 ShowMsgBox("退房取消!");

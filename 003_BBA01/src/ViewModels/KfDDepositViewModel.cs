@@ -5,15 +5,14 @@ using BN_Base.Commands;
 using BN_Utils;
 using BN_Base.Common;
 using BBA01.Views.OpenRoom2;
-using BN_Utils.Helper;
 using Newtonsoft.Json;
 using BN_Base.Common.LogModel;
 using BBA01.IServices;
-using BCA01.Services;
+using BBA01.Services;
 
 namespace BBA01.ViewModels.KfMode
 {
-    public class KfDDepositViewModel : BaseViewModel
+    public partial class KfDDepositViewModel : BaseViewModel
     {
         private Depo model_;
         public Depo model { get => model_; set => Set(ref model_, value); }

@@ -208,6 +208,22 @@ namespace BBA01.IServices
             return 1;
         }
 
+        /// <summary>
+        /// 退房 / 退押金后: 停用该房间的门卡 (UpdateRoomLock)
+        /// </summary>
+        public static void SendDisableCardNotify(this IBBA01Service service, object card, BN_Base.ViewModels.BaseViewModel vm)
+        {
+            KfDRoomModel room = (vm as KfCreditViewModel)?.model ?? (vm as KfDetailInfoViewModel)?.model;
+            try
+            {
+                service.UpdateRoomLock(new { roomUid = room?.RoomUid, roomNo = room?.RoomNo, card = (card as KfEnterInfo)?.cardno, disable = 1 });
+            }
+            catch (Exception ex)
+            {
+                BN_Utils.LogHelper.Instance.Error("停用门卡失败", ex);
+            }
+        }
+
         private static ResponseResult Reply(Func<object> call)
         {
             try

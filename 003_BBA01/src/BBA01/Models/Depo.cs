@@ -2,6 +2,12 @@ namespace BBA01.Models
 {
     public class Depo
     {
+        /// <summary>
+        /// 押金记录号 / 入住房间号 / 付款类型 (1-3 可退)
+        /// </summary>
+        public string Id { get; set; }
+        public string RId { get; set; }
+        public int PayType { get; set; }
         private string _depoId;
         private string _cardno;
         private string _payTypeName;

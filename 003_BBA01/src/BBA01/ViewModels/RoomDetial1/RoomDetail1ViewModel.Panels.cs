@@ -149,7 +149,7 @@ namespace BBA01.ViewModels.RoomDetial1
             this.OnMassToRestCommand = new DelegateCommand(o => Act(() => bba01Service.MassToRestRoom(new { roomId = roomId })));
             this.OnChangePlanCommand = new DelegateCommand(o => Act(() => bba01Service.ChangeFeePlan(new { roomId = roomId, planId = SelectPlan?.model?.id })));
             this.OnAddCardCommand = new DelegateCommand(o => Act(() => bba01Service.RoomAddCard(new { roomId = roomId, cardNo = NewHandCard }) != null));
-            this.OnLeaveRoomCommand = new DelegateCommand(o => Act(() => bba01Service.LeaveRoom(new { roomId = roomId, roomNo = DetailModel?.roomNo }) != null));
+            this.OnLeaveRoomCommand = new DelegateCommand(o => ShowLeavePanel());
             this.OnDndCommand = new DelegateCommand(o => OnClickDnd());
             this.OnMurCommand = new DelegateCommand(o => OnClickMur());
             this.OnMistakeCommand = new DelegateCommand(o => OnClickMistake());

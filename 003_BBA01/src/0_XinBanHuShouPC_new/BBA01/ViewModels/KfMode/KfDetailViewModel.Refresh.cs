@@ -1,3 +1,4 @@
+using System.Threading.Tasks;
 using BN_Base.Commands;
 
 namespace BBA01.ViewModels.KfMode
@@ -12,6 +13,14 @@ namespace BBA01.ViewModels.KfMode
         public DelegateCommand RefreshCommand
         {
             get { return refreshCommand ?? (refreshCommand = new DelegateCommand(o => StateChanged())); }
+        }
+
+        /// <summary>
+        /// 客房任务 (如房态更新) 发往服务端
+        /// </summary>
+        public Task PostAsync(string taskType, object req)
+        {
+            return view.http.PostAsync(taskType, req);
         }
     }
 }

@@ -303,6 +303,7 @@ namespace BBA01.ViewModels.KfMode
                         if (dataResp != null)
                         {
                             SelectDetail = new KfDetailInfoViewModel(dataResp);
+                            SelectDetail.ParentDetail = this;
                             OnPropertyChanged(nameof(SelectDetail));
                         }
                     }, System.Threading.Tasks.TaskScheduler.FromCurrentSynchronizationContext());

@@ -27,6 +27,11 @@ namespace BBA01.ViewModels.KfMode
 
         public BBA01MainViewModel MainViewModel { get; set; }
 
+        /// <summary>
+        /// 所在的客房详情窗口
+        /// </summary>
+        public KfDetailViewModel ParentDetail { get; set; }
+
         public IBBA01Service bba01Service { get; set; }
 
         public ObservableCollection<KfEnterInfo> SourcePerson { get; set; } = new ObservableCollection<KfEnterInfo>();
@@ -81,8 +86,8 @@ namespace BBA01.ViewModels.KfMode
             this.RefreshCommand = new DelegateCommand(o => InitData());
             this.OnLeaveEarlyCommand = new DelegateCommand(o => Act(s => s.KfLeaveEarly(new { roomUid = model?.RoomUid, enterId = SelectPerson?.id }), SelectPerson == null ? "请选择住客" : null));
             this.OnLeaveRoomCommand = new DelegateCommand(o => Act(s => s.KfLeaveCustRoom(new { roomUid = model?.RoomUid }), null));
-            this.OnCreditCommand = new DelegateCommand(o => Act(s => s.KfTempCredit(new { roomUid = model?.RoomUid }), null));
-            this.OnRefundDepositCommand = new DelegateCommand(o => Act(s => s.KfClearOrderDeposit(new { roomUid = model?.RoomUid, depoId = SelectDeposit?.depoId }), SelectDeposit == null ? "请选择押金" : null));
+            this.OnCreditCommand = new DelegateCommand(o => OnCredit());
+            this.OnRefundDepositCommand = new DelegateCommand(o => OnRefundDeposit());
             Fill();
         }
 
@@ -106,6 +111,28 @@ namespace BBA01.ViewModels.KfMode
             {
                 MessageBoxDlg.MessageBoxDlg.MessageBoxEx(ex.Message, "提示", System.Windows.MessageBoxButton.OK);
             }
+        }
+
+        /// <summary>
+        /// 挂账退房窗口 (KfCreditViewModel)
+        /// </summary>
+        private void OnCredit()
+        {
+            if (new Views.OpenRoom2.KfCreditView(model).ShowDialog() == true)
+                InitData();
+        }
+
+        /// <summary>
+        /// 退选中的押金 (KfDDepositViewModel)
+        /// </summary>
+        private void OnRefundDeposit()
+        {
+            if (SelectDeposit == null)
+            {
+                MessageBoxDlg.MessageBoxDlg.MessageBoxEx("请选择押金", "提示", System.Windows.MessageBoxButton.OK);
+                return;
+            }
+            new KfDDepositViewModel(this, SelectDeposit).OnClickRefundCommand.Execute(null);
         }
 
         /// <summary>

@@ -1,6 +1,6 @@
 namespace BBA01.ViewModels.RoomDetial1
 {
-    public class RoomLeaveCardViewModel : BN_Base.ViewModels.BaseViewModel
+    public partial class RoomLeaveCardViewModel : BN_Base.ViewModels.BaseViewModel
     {
         private string handNo;
 
