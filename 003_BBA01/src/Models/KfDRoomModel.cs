@@ -45,6 +45,19 @@ namespace BBA01.Models
         public string PadNo { get; set; }
         public string Operator { get; set; }
         public double DepoAmt { get; set; }
+        /// <summary>
+        /// 换房结果: 房单号, 模式 (0 新制卡), 未退原因, 住客 (JSON 数组: RoomNo, CustName, LeaveTime, Param)
+        /// </summary>
+        public string OrderId { get; set; }
+        public string ModeType { get; set; }
+        public string UnRefReason { get; set; } = string.Empty;
+        public string UnRefReasonTemp { get; set; } = string.Empty;
+        public string UnRefReasonDesc { get; set; }
+        public string BillCustInfo { get; set; }
+        /// <summary>
+        /// 续住后写入的房卡
+        /// </summary>
+        public string RfidUUID { get; set; }
         public List<KfEnterInfo> EnterList { get; set; }
         public List<Depo> DepoList { get; set; }
         public List<WornInfo> WornList { get; set; }

@@ -61,9 +61,15 @@ namespace BBA01
     {
         public static class Global
         {
+            /// <summary>
+            /// 提示加入后 (按提示键)
+            /// </summary>
+            public static event Action<string> NoticeAppended;
+
             public static void GlobalNoticeAppendMessage(string key, string msg)
             {
                 BN_Base.Comm.Common.bba01SnackBar?.Enqueue(msg);
+                NoticeAppended?.Invoke(key);
             }
         }
     }

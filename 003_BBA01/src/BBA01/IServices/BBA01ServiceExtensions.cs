@@ -224,6 +224,14 @@ namespace BBA01.IServices
             }
         }
 
+        /// <summary>
+        /// 房卡写好后登记 (SetRoomCard)
+        /// </summary>
+        public static void SetRfid(this IBBA01Service service, KfMakeRfid rfid, string orderId, bool isAppend)
+        {
+            service.SetRoomCard(new { roomId = rfid.RoomId, endTime = rfid.EndTime, type = rfid.AlixType, rfid = rfid.RfidNo, orderId = orderId, isAppend = isAppend });
+        }
+
         private static ResponseResult Reply(Func<object> call)
         {
             try

@@ -120,7 +120,19 @@ namespace BBA01.ViewModels
                         };
                         return addDays;
                     }
-                    return new KfChgRoomView(detail);
+                    var chgRoom = new KfChgRoomView(detail);
+                    //换房成功后为住客制作房卡
+                    bool changed = false;
+                    Action<string> onNotice = key => changed |= key == "BBA01_KfChangeRoomNotice";
+                    XCall.Global.NoticeAppended += onNotice;
+                    chgRoom.Closed += (s, e) =>
+                    {
+                        XCall.Global.NoticeAppended -= onNotice;
+                        KfDRoomModel changedRoom = changed ? new BBA01Service().KfGetRoomDetailByUid(new { roomUid = room.uid }) : null;
+                        if (changedRoom != null)
+                            new KfChgRoomFinishView(changedRoom).ShowDialog();
+                    };
+                    return chgRoom;
             }
             return null;
         }

@@ -1,17 +1,11 @@
 using BN_Base.ViewModels;
-using System.Data.SqlClient;
 using Newtonsoft.Json;
 using BN_Base.Commands;
 using BBA01.IServices;
 using BBA01.Views.OpenRoom2;
-using BN_Utils.Extends;
-using BBA01.Reports;
-using BN_Utils.Print;
 using MaterialDesignThemes.Wpf;
 using System.Windows;
-using BN_Base.Wrappers;
 using BN_Base.Views;
-using BEA01.Util;
 using BN_Utils.Data;
 using BEA01;
 using System.Runtime.CompilerServices;

@@ -1,12 +1,10 @@
 using BBA01.IServices;
+using BBA01.Services;
 using BBA01.Models;
 using BBA01.Views.OpenRoom2;
-using BBA01.Reports;
 using BN_Base.Commands;
 using BN_Base.ViewModels;
-using BN_Base.Wrappers;
 using BN_Utils.Extends;
-using BN_Utils.Print;
 using MaterialDesignThemes.Wpf;
 using System;
 using System.Collections.Generic;
@@ -16,7 +14,7 @@ using System.Windows.Documents;
 
 namespace BBA01.ViewModels.KfMode
 {
-    public class KfChgRoomFinishViewModel : BaseViewModel
+    public partial class KfChgRoomFinishViewModel : BaseViewModel
     {
         public KfDRoomModel model
         {
@@ -52,6 +50,8 @@ namespace BBA01.ViewModels.KfMode
 
             this.SourceCustInfo = new ObservableCollection<KfChgRoomFinishCustInfo>();
             SourceCustInfo.DeserializeObject(model.BillCustInfo);
+            foreach (var item in this.SourceCustInfo)
+                item.vm = this;
 
             if (this.model.ModeType == "0")
             {
