@@ -58,6 +58,17 @@ namespace BBA01.Models
         /// 续住后写入的房卡
         /// </summary>
         public string RfidUUID { get; set; }
+        /// <summary>
+        /// 住客登记: 住址, 电话, 证件号, 证件姓名, 性别码, 生日, 实名卡号, 床位
+        /// </summary>
+        public string Address { get; set; }
+        public string Phone { get; set; }
+        public string IdCardNo { get; set; }
+        public string IdCardName { get; set; }
+        public string IdCode { get; set; }
+        public string Birthdate { get; set; }
+        public string CardNo { get; set; } = string.Empty;
+        public string DepositNo { get; set; }
         public List<KfEnterInfo> EnterList { get; set; }
         public List<Depo> DepoList { get; set; }
         public List<WornInfo> WornList { get; set; }

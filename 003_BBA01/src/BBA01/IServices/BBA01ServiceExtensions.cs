@@ -232,6 +232,84 @@ namespace BBA01.IServices
             service.SetRoomCard(new { roomId = rfid.RoomId, endTime = rfid.EndTime, type = rfid.AlixType, rfid = rfid.RfidNo, orderId = orderId, isAppend = isAppend });
         }
 
+        /// <summary>
+        /// 住客登记: 国籍 (KfGetCountryList)
+        /// </summary>
+        public static List<KfCountryModel> GetCountr(this IBBA01Service service, KfCountryModel req)
+        {
+            return service.KfGetCountryList() ?? new List<KfCountryModel>();
+        }
+
+        /// <summary>
+        /// 住客登记: 民族 (KfGetNationList)
+        /// </summary>
+        public static List<KfNationModel> NationSelect(this IBBA01Service service, KfNationModel req)
+        {
+            return service.KfGetNationList() ?? new List<KfNationModel>();
+        }
+
+        /// <summary>
+        /// 住客登记: 省 / 市 / 区 (KfGetAreaList, 按上级地区)
+        /// </summary>
+        public static List<KfAreaModel> getPronvinceList(this IBBA01Service service, KfAreaModel req)
+        {
+            return Areas(service, req, 1);
+        }
+
+        public static List<KfAreaModel> getCityList(this IBBA01Service service, KfAreaModel req)
+        {
+            return Areas(service, req, 2);
+        }
+
+        public static List<KfAreaModel> getDistrctList(this IBBA01Service service, KfAreaModel req)
+        {
+            return Areas(service, req, 3);
+        }
+
+        private static List<KfAreaModel> Areas(IBBA01Service service, KfAreaModel req, int level)
+        {
+            return service.KfGetAreaList(new { parentId = req.areacode, level = level }) ?? new List<KfAreaModel>();
+        }
+
+        /// <summary>
+        /// 住客登记: 提交前的准备 (无需服务端)
+        /// </summary>
+        public static ResultModel ParamEdit(this IBBA01Service service, Dictionary<string, object> req)
+        {
+            return new ResultModel { Success = true };
+        }
+
+        /// <summary>
+        /// 住客登记: 提交的结果 (错误信息, 成功为空)
+        /// </summary>
+        public static ResultModel ParamResult(this IBBA01Service service, string result)
+        {
+            return new ResultModel { Success = string.IsNullOrEmpty(result), Message = result };
+        }
+
+        /// <summary>
+        /// 住客登记: 提交的进度 (直接提交, 无中间进度)
+        /// </summary>
+        public static KfProcessModel StartKfOverTime(this IBBA01Service service)
+        {
+            return new KfProcessModel();
+        }
+
+        public static KfProcessModel StartDSMidCom(this IBBA01Service service)
+        {
+            return new KfProcessModel();
+        }
+
+        public static KfProcessModel GetKfOverTimeProcess(this IBBA01Service service)
+        {
+            return new KfProcessModel();
+        }
+
+        public static KfProcessModel GetDSMidComProcess(this IBBA01Service service)
+        {
+            return new KfProcessModel();
+        }
+
         private static ResponseResult Reply(Func<object> call)
         {
             try

@@ -16,5 +16,13 @@ namespace BBA01.Models
         /// 值
         /// </summary>
         public string vals { get; set; }
+
+        /// <summary>
+        /// 登记界面的写法: 名称 (vals), 编码 (code)
+        /// </summary>
+        [JsonIgnore]
+        public string CODENAME { get { return vals; } set { vals = value; } }
+        [JsonIgnore]
+        public string CODEID { get { return code; } set { code = value; } }
     }
 }

@@ -10,7 +10,6 @@ using System.Collections.Generic;
 using System.Collections.ObjectModel;
 using System.Windows.Controls;
 using System.Windows.Threading;
-using static BBA01.Utils.KfConstString;
 
 namespace BBA01.ViewModels.KfMode
 {

@@ -14,6 +14,7 @@ namespace BBA01.Views.OpenRoom2
         public KfAddPersonView(KfDRoomModel custInfo, string enterId = null)
         {
             InitializeComponent();
+            DataContext = new BBA01.ViewModels.KfMode.KfAddPersonViewModel(this, custInfo, enterId);
         }
 
         #endregion

@@ -68,6 +68,11 @@ namespace BBA01.ViewModels.KfMode
         public DelegateCommand OnRefundDepositCommand { get; set; }
 
         /// <summary>
+        /// 住客登记 (KfAddPersonViewModel)
+        /// </summary>
+        public DelegateCommand OnAddPersonCommand { get; set; }
+
+        /// <summary>
         /// 看板上的房间提示 (不取服务端)
         /// </summary>
         public KfDetailInfoViewModel(BBA01MainViewModel vm, RoomModel room)
@@ -88,6 +93,7 @@ namespace BBA01.ViewModels.KfMode
             this.OnLeaveRoomCommand = new DelegateCommand(o => Act(s => s.KfLeaveCustRoom(new { roomUid = model?.RoomUid }), null));
             this.OnCreditCommand = new DelegateCommand(o => OnCredit());
             this.OnRefundDepositCommand = new DelegateCommand(o => OnRefundDeposit());
+            this.OnAddPersonCommand = new DelegateCommand(o => OnAddPerson());
             Fill();
         }
 
@@ -119,6 +125,15 @@ namespace BBA01.ViewModels.KfMode
         private void OnCredit()
         {
             if (new Views.OpenRoom2.KfCreditView(model).ShowDialog() == true)
+                InitData();
+        }
+
+        /// <summary>
+        /// 登记住客 (读证件), 成功后重取详情
+        /// </summary>
+        private void OnAddPerson()
+        {
+            if (new Views.OpenRoom2.KfAddPersonView(model, SelectPerson?.id).ShowDialog() == true)
                 InitData();
         }
 
