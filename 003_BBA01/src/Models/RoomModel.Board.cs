@@ -25,6 +25,18 @@ namespace BBA01.Models
         public string IconColor { get; set; }
 
         /// <summary>
+        /// 选房界面的写法: 房号 (code), 房型 (typename), 开房时间 (start_time)
+        /// </summary>
+        [JsonIgnore]
+        public string roomNo => code;
+        [JsonIgnore]
+        public string myRoomNo => code;
+        [JsonIgnore]
+        public string roomType => typename;
+        [JsonIgnore]
+        public string mytimeString => start_time;
+
+        /// <summary>
         /// 房态图标
         /// </summary>
         [JsonIgnore]

@@ -310,6 +310,22 @@ namespace BBA01.IServices
             return new KfProcessModel();
         }
 
+        /// <summary>
+        /// 选房: 该房型的房间 (GetRoomList)
+        /// </summary>
+        public static System.Threading.Tasks.Task<List<RoomModel>> SelecGrounpByRoomType(this IBBA01Service service, string roomType)
+        {
+            return System.Threading.Tasks.Task.Run(() => service.GetRoomList(new { status = "", floor = "", type = roomType }) ?? new List<RoomModel>());
+        }
+
+        /// <summary>
+        /// 选房: 全部可开的房间 (GetRoomList)
+        /// </summary>
+        public static System.Threading.Tasks.Task<List<RoomModel>> GetCurOpenRoomSource(this IBBA01Service service)
+        {
+            return System.Threading.Tasks.Task.Run(() => service.GetRoomList(new { status = "", floor = "", type = "" }) ?? new List<RoomModel>());
+        }
+
         private static ResponseResult Reply(Func<object> call)
         {
             try

@@ -1,20 +1,16 @@
 using BBA01.IServices;
 using BBA01.Models;
 using BBA01.Views.OpenRoom2;
-using BBA01.Reports;
 using BN_Base.Commands;
 using BN_Base.ViewModels;
 
-using BN_Utils.Extends;
 using BCA01;
-using BN_Utils.Print;
 using System.Runtime.CompilerServices;
-using BEA01.Util;
 
 
 namespace BBA01.ViewModels.KfMode
 {
-    public class KfCheckedViewModel : BaseViewModel
+    public partial class KfCheckedViewModel : BaseViewModel
     {
         public RoomModel model
         {

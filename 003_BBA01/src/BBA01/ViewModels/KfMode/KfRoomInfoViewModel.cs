@@ -7,7 +7,7 @@ namespace BBA01.ViewModels.KfMode
     /// <summary>
     /// 病房信息
     /// </summary>
-    public class KfRoomInfoViewModel : BaseViewModel
+    public partial class KfRoomInfoViewModel : BaseViewModel
     {
         #region 字段
         private RoomModel _model;

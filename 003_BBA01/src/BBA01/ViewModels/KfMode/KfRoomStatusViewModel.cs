@@ -1,11 +1,10 @@
 using BN_Base.ViewModels;
 using BN_Base.Commands;
-using static BN_Base.Logging.SystemLogger;
 using BBA01.Models;
 
 namespace BBA01.ViewModels.KfMode
 {
-    public class KfRoomStatusViewModel : BaseViewModel
+    public partial class KfRoomStatusViewModel : BaseViewModel
     {
         #region public property   Background
         public string BackColor { get; set; }

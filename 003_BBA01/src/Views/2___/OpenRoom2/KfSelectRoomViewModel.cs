@@ -1,16 +1,14 @@
 using BBA01.IServices;
 using BBA01.Models;
-using BBA01.Utility;
 using BBA01.Views.OpenRoom2;
 using BN_Base.Commands;
-using BN_Base.Utility;
 using System;
 using System.Collections.Generic;
 using System.Collections.ObjectModel;
 
 namespace BBA01.ViewModels.KfMode
 {
-    public class KfSelectRoomViewModel : BN_Base.ViewModels.BaseViewModel
+    public partial class KfSelectRoomViewModel : BN_Base.ViewModels.BaseViewModel
     {
         private ObservableCollection<KfRoomStatusViewModel> souceRoomStatus;
         private KfRoomStatusViewModel selectStatus;
@@ -101,6 +99,7 @@ namespace BBA01.ViewModels.KfMode
 
         public KfSelectRoomViewModel(KfSelectRoomView view, List<RoomModel> roomList, bool isSingle)
         {
+            this.bba01Service = new Services.BBA01Service();
             this.view = view;
             this.RoomList = roomList;
             this.IsSingle = isSingle;

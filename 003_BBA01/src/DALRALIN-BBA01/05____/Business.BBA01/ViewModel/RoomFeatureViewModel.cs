@@ -6,7 +6,7 @@ using System.Collections.Generic;
 
 namespace BBA01.ViewModels
 {
-    public class RoomFeatureViewModel : BaseViewModel
+    public partial class RoomFeatureViewModel : BaseViewModel
     {
         /// <summary>
         /// 客房特征

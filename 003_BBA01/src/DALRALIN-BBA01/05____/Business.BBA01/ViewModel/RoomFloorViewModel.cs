@@ -6,7 +6,7 @@ using System.Collections.Generic;
 
 namespace BBA01.ViewModels
 {
-    public class RoomFloorViewModel : BaseViewModel
+    public partial class RoomFloorViewModel : BaseViewModel
     {
         /// <summary>
         /// 客房楼层树 

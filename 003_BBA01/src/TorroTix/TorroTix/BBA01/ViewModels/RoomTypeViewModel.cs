@@ -8,7 +8,7 @@ namespace BBA01.ViewModels
     /// <summary>
     /// 客房类型视图模型类
     /// </summary>
-    public class RoomTypeViewModel : BaseViewModel
+    public partial class RoomTypeViewModel : BaseViewModel
     {
         /// <summary>
         /// 客房类型实体模型
