@@ -326,6 +326,14 @@ namespace BBA01.IServices
             return System.Threading.Tasks.Task.Run(() => service.GetRoomList(new { status = "", floor = "", type = "" }) ?? new List<RoomModel>());
         }
 
+        /// <summary>
+        /// 修改房间备注 (SetRemark)
+        /// </summary>
+        public static void UpdateRoomRemarkAsync(this IBBA01Service service, string roomId, string remark)
+        {
+            service.SetRemark(new Dictionary<string, object> { { "roomId", roomId }, { "remark", remark } });
+        }
+
         private static ResponseResult Reply(Func<object> call)
         {
             try

@@ -64,6 +64,22 @@ namespace BBA01.Models
         /// 展示用备注
         /// </summary>
         public string remark { get; set; }
+
+        /// <summary>
+        /// 备注窗口的写法: 房间空间状态 (status)
+        /// </summary>
+        [Newtonsoft.Json.JsonIgnore]
+        public RoomRes Res => new RoomRes { SpaceS = new RoomSpace { Type = status } };
+
+        public class RoomRes
+        {
+            public RoomSpace SpaceS { get; set; }
+        }
+
+        public class RoomSpace
+        {
+            public string Type { get; set; }
+        }
         /// <summary>
         /// 产品计划表计划结束原因
         /// </summary>

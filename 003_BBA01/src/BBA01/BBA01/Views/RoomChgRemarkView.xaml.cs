@@ -3,11 +3,8 @@ using System.Windows.Controls;
 using System.Windows.Input;
 using BN_Base.Utils;
 using BN_Base.Service;
-using BN_Base.Dlg;
-using BCA01.Entities;
 using BCA01.ViewModels;
 using BBA01.ViewModels;
-using BN_Base.Ctrls;
 using BBA01.ViewModels.RoomDetial1;
 
 namespace BBA01.Views
@@ -25,7 +22,7 @@ namespace BBA01.Views
             if ( EventButler.MainWinViewModel.View != null )
                 Owner = EventButler.MainWinViewModel.View;
 
-            DataContext = new RoomChgRemarkViewModel( roomId, this );
+            DataContext = new RoomChgRemarkViewModel( this, roomId );
         }
 
         //. Keyup時のカスタムイベント定義

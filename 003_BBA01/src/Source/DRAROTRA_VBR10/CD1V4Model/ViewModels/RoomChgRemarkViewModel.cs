@@ -14,7 +14,7 @@ using System.Windows.Data;
 
 namespace BBA01.ViewModels
 {
-    public class RoomChgRemarkViewModel : BaseViewModel
+    public partial class RoomChgRemarkViewModel : BaseViewModel
     {
         private string roomNo;
         private string remark;
@@ -87,6 +87,7 @@ namespace BBA01.ViewModels
         {
             this.view = view;
             this.RoomId = roomId;
+            this.bba01Service = new Services.BBA01Service();
 
             //加截获事件
             this.OnSubmitCommand = new DelegateCommand(async (e) => {
