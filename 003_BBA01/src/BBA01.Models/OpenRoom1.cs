@@ -1,21 +1,10 @@
 using BN_Base.Commands;
-using BN_Base.Dialog;
-using BN_Base.HelperClasses;
 using BN_Base.ViewModels;
-using BN_Utils.Convert;
-using BN_Utils.DataSendUtil;
-using BN_Utils.EnumUtil;
-using BN_Utils.JsonUtil;
-using BN_Utils.Windows;
-using DRAROTRA.Models;
-using DRAROTRA.Models.Client;
 using BBA01.ViewModels.OpenRoom1;
-using System.Windows;
-using static BN_Utils.JsonUtil.JsonClass;
 
 namespace BBA01.Models.OpenRoom1
 {
-    public class RoomOccupyViewModel : BaseViewModel
+    public partial class RoomOccupyViewModel : BaseViewModel
     {
         public RoomOccupyModel model;
         #region

@@ -71,6 +71,43 @@ namespace BBA01.Models
         [Newtonsoft.Json.JsonIgnore]
         public RoomRes Res => new RoomRes { SpaceS = new RoomSpace { Type = status } };
 
+        private RoomInfoView roomInfo;
+
+        /// <summary>
+        /// 单房界面的写法: 房号, 楼层, 房型, 房间, 方案, 备注
+        /// </summary>
+        [JsonIgnore]
+        public RoomInfoView RoomInfo => roomInfo ?? (roomInfo = new RoomInfoView(this));
+
+        /// <summary>
+        /// 房间的首张手牌 (无手牌为 "00")
+        /// </summary>
+        [JsonIgnore]
+        public string RoomHand => cardlist?.Count > 0 ? cardlist[0].cardno : "00";
+
+        public class RoomInfoView
+        {
+            private readonly RoomDetailModel model;
+
+            public RoomInfoView(RoomDetailModel model)
+            {
+                this.model = model;
+            }
+
+            public string RoomNo => model.roomNo;
+            public string RoomFloor => model.floorName;
+            public string RoomType => model.roomName;
+            public string RoomId => model.id;
+            public string RoomPlanId => model.planId;
+            public string IsShowHandList { get; set; } = "1";
+
+            public string PostRemark
+            {
+                get { return model.remark; }
+                set { model.remark = value; }
+            }
+        }
+
         public class RoomRes
         {
             public RoomSpace SpaceS { get; set; }

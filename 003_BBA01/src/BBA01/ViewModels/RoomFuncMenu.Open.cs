@@ -19,6 +19,7 @@ namespace BBA01.ViewModels
         public const string Return = "Return";           //还款
         public const string ChangeRoom = "ChangeRoom";   //床位管理
         public const string OpenRoom = "OpenRoom";       //开房
+        public const string OpenRoom1 = "OpenRoom1";     //单房作业
         public const string Detail = "Detail";           //房间详情
         public const string Consume = "Consume";         //房间消费
         public const string Settle = "Settle";           //结账
@@ -42,6 +43,7 @@ namespace BBA01.ViewModels
             if (isEmpty)
             {
                 list.Add(new KeyValuePair<string, string>(OpenRoom, "开房"));
+                list.Add(new KeyValuePair<string, string>(OpenRoom1, "单房作业"));
             }
             else
             {
@@ -85,6 +87,8 @@ namespace BBA01.ViewModels
             {
                 case OpenRoom:
                     return new OpenRoom2View(room.id, room.code);
+                case OpenRoom1:
+                    return new OpenRoom1View(room.id);
                 case Detail:
                     return new RoomDetail1View(room.id);
                 case Consume:

@@ -6,6 +6,11 @@ namespace BBA01.Models
     {
         public string id { get; set; }
         public string name { get; set; }
+        /// <summary>
+        /// 单房界面的写法: 方案名 (name)
+        /// </summary>
+        [JsonIgnore]
+        public string PlanName => name;
         public double day_price { get; set; }
         public string remark { get; set; }
         /// <summary>

@@ -104,6 +104,19 @@ namespace DRAROTRA.Models
         /// 退卡时间
         /// </summary>
         public DateTime CheckOutTime { get; set; }
+
+        /// <summary>
+        /// 手牌号 (单房界面的写法)
+        /// </summary>
+        public string HandCardCode
+        {
+            get { return cardno; }
+        }
+
+        /// <summary>
+        /// 是本房间的手牌
+        /// </summary>
+        public bool IsCheck { get; set; }
     }
 
     /// <summary>

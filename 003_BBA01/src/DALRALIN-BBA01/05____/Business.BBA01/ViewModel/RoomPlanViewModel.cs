@@ -3,7 +3,7 @@ using BN_Base.ViewModels;
 
 namespace BBA01.ViewModels
 {
-    public class RoomPlanViewModel : BaseViewModel
+    public partial class RoomPlanViewModel : BaseViewModel
     {
         /// <summary>
         /// 当前方案详情模型 

@@ -2,7 +2,6 @@ using System;
 using System.Collections.Generic;
 using System.Linq;
 using BBA01.Views;
-using MessageBoxControl;
 using System.Collections.ObjectModel;
 using DRAROTRA.Models;
 using BBA01.Models;
@@ -12,16 +11,12 @@ using System.Windows.Controls;
 using BBA01.Models.OpenRoom1;
 using BN_Base.Commands;
 using BN_Base.ViewModels;
-using BN_Base.Common;
-using BN_Utils.Convert;
 using Newtonsoft.Json.Linq;
 using Newtonsoft.Json;
-using BN_Utils.Configs;
 using System.Diagnostics;
 using DRAROTRA.Common;
-using BBA01.Common;
-using BN_Utils.Extensions;
 using BN_Utils.Utils.HandCard;
+using BN_Utils;
 using BN_Utils.Helpers;
 using BBA01.IServices;
 using DRAROTRA.IServices;
@@ -31,7 +26,7 @@ namespace BBA01.ViewModels.OpenRoom1
     /// <summary>
     /// 单房作业
     /// </summary>
-    public class OpenRoom1ViewModel : BaseViewModel, IHandCardExecute
+    public partial class OpenRoom1ViewModel : BaseViewModel, IHandCardExecute
     {
         /// <summary>
         /// 房间基础数据

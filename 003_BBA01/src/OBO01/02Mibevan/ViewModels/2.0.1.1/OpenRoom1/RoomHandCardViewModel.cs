@@ -1,5 +1,4 @@
 using BN_Base.Commands;
-using BN_Base.DomainModels.Bases;
 using BN_Base.ViewModels;
 using BBA01.ViewModels.OpenRoom1;
 using System;
@@ -11,7 +10,7 @@ namespace BBA01.Models.OpenRoom1
     /// <summary>
     /// 会员卡模型
     /// </summary>
-    public class RoomHandCardViewModel : BaseViewModel
+    public partial class RoomHandCardViewModel : BaseViewModel
     {
         #region HandNo  会员卡号
         /// <summary>
