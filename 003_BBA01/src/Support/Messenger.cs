@@ -46,6 +46,14 @@ namespace BBA01
         }
 
         /// <summary>
+        /// 发给标记 token 的接收者
+        /// </summary>
+        public void Send(object message, object token)
+        {
+            Send(message, token?.ToString());
+        }
+
+        /// <summary>
         /// 发给无标记的接收者
         /// </summary>
         public void Send(object message)

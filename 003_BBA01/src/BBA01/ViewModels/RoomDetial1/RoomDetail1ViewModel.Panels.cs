@@ -147,7 +147,7 @@ namespace BBA01.ViewModels.RoomDetial1
             this.OnChangeRoomCommand = new DelegateCommand(o => Act(() => bba01Service.ChangeRoom(new { roomId = roomId, toRoomId = SelectEmptyRoom?.model?.id })));
             this.OnRestToMassCommand = new DelegateCommand(o => Act(() => bba01Service.RestToMassRoom(new { roomId = roomId })));
             this.OnMassToRestCommand = new DelegateCommand(o => Act(() => bba01Service.MassToRestRoom(new { roomId = roomId })));
-            this.OnChangePlanCommand = new DelegateCommand(o => Act(() => bba01Service.ChangeFeePlan(new { roomId = roomId, planId = SelectPlan?.model?.id })));
+            this.OnChangePlanCommand = new DelegateCommand(o => ShowChangePlanPanel());
             this.OnAddCardCommand = new DelegateCommand(o => Act(() => bba01Service.RoomAddCard(new { roomId = roomId, cardNo = NewHandCard }) != null));
             this.OnLeaveRoomCommand = new DelegateCommand(o => ShowLeavePanel());
             this.OnDndCommand = new DelegateCommand(o => OnClickDnd());

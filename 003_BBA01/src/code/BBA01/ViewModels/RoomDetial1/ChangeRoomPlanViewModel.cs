@@ -15,7 +15,7 @@ namespace BBA01.ViewModels.RoomDetial1
 
     #endregion using
 
-    public class ChangeRoomPlanViewModel : BaseViewModel
+    public partial class ChangeRoomPlanViewModel : BaseViewModel
     {
         #region Private Fields
 
