@@ -14,7 +14,9 @@ namespace BBA01.Views
         public RestChangeRoomView(RoomDetail1ViewModel roomViewModel)
         {
             this.InitializeComponent();
-            this.DataContext = roomViewModel;
+            var viewModel = new RestChangeRoomViewModel(roomViewModel);
+            this.DataContext = viewModel;
+            viewModel.InitEmptyRoomList();
         }
 
         // 返回(点击Enter和Escape时)

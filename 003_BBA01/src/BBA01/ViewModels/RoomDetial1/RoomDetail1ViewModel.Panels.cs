@@ -110,17 +110,12 @@ namespace BBA01.ViewModels.RoomDetial1
             set { Remark = value; }
         }
 
-        public ObservableCollection<RoomEmptyViewModel> SourceEmptyRoom { get; set; } = new ObservableCollection<RoomEmptyViewModel>();
-        public RoomEmptyViewModel SelectEmptyRoom { get; set; }
-        public ObservableCollection<RoomPlanViewModel> SourcePlan { get; set; } = new ObservableCollection<RoomPlanViewModel>();
-        public RoomPlanViewModel SelectPlan { get; set; }
         public string NewHandCard { get; set; }
 
         public DelegateCommand ChangeRoomHourDiscCommand { get; set; }
         public DelegateCommand OnCancelRoomCommand { get; set; }
         public DelegateCommand OnCancelTeamCommand { get; set; }
         public DelegateCommand OnSettleCommand { get; set; }
-        public DelegateCommand OnChangeRoomCommand { get; set; }
         public DelegateCommand OnRestToMassCommand { get; set; }
         public DelegateCommand OnMassToRestCommand { get; set; }
         public DelegateCommand OnChangePlanCommand { get; set; }
@@ -144,7 +139,6 @@ namespace BBA01.ViewModels.RoomDetial1
             this.OnCancelRoomCommand = new DelegateCommand(o => CancelRoomFunc());
             this.OnCancelTeamCommand = new DelegateCommand(o => CancelTeam());
             this.OnSettleCommand = new DelegateCommand(o => OnClickSettle());
-            this.OnChangeRoomCommand = new DelegateCommand(o => Act(() => bba01Service.ChangeRoom(new { roomId = roomId, toRoomId = SelectEmptyRoom?.model?.id })));
             this.OnRestToMassCommand = new DelegateCommand(o => Act(() => bba01Service.RestToMassRoom(new { roomId = roomId })));
             this.OnMassToRestCommand = new DelegateCommand(o => Act(() => bba01Service.MassToRestRoom(new { roomId = roomId })));
             this.OnChangePlanCommand = new DelegateCommand(o => ShowChangePlanPanel());
@@ -177,19 +171,15 @@ namespace BBA01.ViewModels.RoomDetial1
         }
 
         /// <summary>
-        /// 换房的空房, 房费方案, 可并房间
+        /// 可并房间
         /// </summary>
         private void LoadPanelData()
         {
             try
             {
-                var empty = bba01Service.GetEmptyRoomList(new { roomId = roomId }) ?? new List<RoomEmptyModel>();
-                var plans = bba01Service.GetRoomPlanList(new { roomId = roomId }) ?? new List<RoomPlanModel>();
                 var merge = bba01Service.GetCanMergeRoomList(new { roomId = roomId }) ?? new List<CanMergeRoomModel>();
                 System.Windows.Application.Current?.Dispatcher.Invoke(() =>
                 {
-                    SourceEmptyRoom = new ObservableCollection<RoomEmptyViewModel>(empty.Select(e => new RoomEmptyViewModel { model = e }));
-                    SourcePlan = new ObservableCollection<RoomPlanViewModel>(plans.Select(p => new RoomPlanViewModel { model = p }));
                     SourceRoomModel.CanMergeRoom = merge;
                     StateChanged();
                 });

@@ -3,7 +3,7 @@ using BN_Base.ViewModels;
 
 namespace BBA01.ViewModel.RoomDetial1
 {
-    public class RoomEmptyViewModel : BaseViewModel
+    public partial class RoomEmptyViewModel : BaseViewModel
     {
         public RoomEmptyModel model;
         private bool _isChecked;

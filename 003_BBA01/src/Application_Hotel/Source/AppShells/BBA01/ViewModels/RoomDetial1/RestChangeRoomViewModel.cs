@@ -7,7 +7,6 @@ using System.Collections.ObjectModel;
 using BN_Base.Commons;
 using BN_Base.Commands;
 using BBA01.Service;
-using BCA01.Service;
 using MessageBoxDemo;
 using BN_Base.Controls;
 using BBA01.ViewModel.RoomDetial1;
@@ -21,7 +20,7 @@ namespace BBA01.ViewModels.RoomDetial1
     /// <summary>
     /// 空室一覧を管理する
     /// </summary>
-    public class RestChangeRoomViewModel : BaseViewModel
+    public partial class RestChangeRoomViewModel : BaseViewModel
     {
         #region プロパティ
         private ObservableCollection<RoomEmptyViewModel> SourceEmptyRoom_;
