@@ -28,6 +28,15 @@ namespace BCA01.ViewModels
             get { return str_ServiceTypeCode; }
             set { str_ServiceTypeCode = value; }
         }
+
+        /// <summary>
+        /// 业务类型编号
+        /// </summary>
+        public string Code
+        {
+            get { return ServiceTypeCode; }
+            set { ServiceTypeCode = value; }
+        }
         
         /// <summary>
         /// 是否选中

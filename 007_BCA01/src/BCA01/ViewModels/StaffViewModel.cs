@@ -30,6 +30,7 @@ namespace BCA01.ViewModels
         public string StaffNo
         {
             get { return staffModel.staffNo; }
+            set { staffModel.staffNo = value; }
         }
 
         /// <summary>
@@ -38,6 +39,7 @@ namespace BCA01.ViewModels
         public string StaffName
         {
             get { return staffModel.staffName; }
+            set { staffModel.staffName = value; }
         }
 
         /// <summary>
@@ -58,5 +60,14 @@ namespace BCA01.ViewModels
         {
             this.staffModel = staffModel;
         }
+
+        public StaffViewModel() : this(new StaffSearchModel())
+        {
+        }
+
+        /// <summary>
+        /// 所在的服务类型画面
+        /// </summary>
+        public Views.SelectServiceTypeView view { get; set; }
     }
 }

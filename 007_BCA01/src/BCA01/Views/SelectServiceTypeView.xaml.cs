@@ -31,6 +31,11 @@ namespace BCA01.Views
         public string pushNo { get; set; } = string.Empty;
 
         /// <summary>
+        /// 画面の ViewModel
+        /// </summary>
+        public ViewModels.SelectServiceTypeViewModel ViewModel { get; set; }
+
+        /// <summary>
         /// コンストラクタ
         /// </summary>
         public SelectServiceTypeView()

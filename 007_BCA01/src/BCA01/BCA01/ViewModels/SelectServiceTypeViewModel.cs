@@ -3,35 +3,21 @@ using System.Collections.Generic;
 using System.Collections.ObjectModel;
 using System.Data;
 using System.Linq;
-using System.Windows;
 using BCA01.Helpers;
 using BCA01.IService;
 using BCA01.MessageModel.app;
 using BCA01.Model;
 using BN_Base.Commands;
-using BN_Base.Enums;
-using BN_Base.Message;
-using BN_Base.Message.Messages;
-using BN_Base.Utils;
 using BN_Base.ViewModels;
-using BN_Utils.Constants;
-using BN_Utils.ReturnMessageUtil;
-using Core.Helper;
-using DataLib.ExtensionMethod;
-using MaterialDesignThemes.Wpf;
-using MessageUtil.MessageHelper;
 using Newtonsoft.Json;
-using Utility.JsonHelper;
-using Utility.Tool.Controls;
-using Utility.Tool.Controls.message;
-using ViewAdapter.Helper;
+using BCA01APIService = BCA01.IService.BCA01Service.BCA01Service;
 
 namespace BCA01.ViewModels
 {
     /// <summary>
     /// 回饋檢舉選擇班線畫面ViewModel
     /// </summary>
-    public class SelectServiceTypeViewModel : BaseViewModel
+    public partial class SelectServiceTypeViewModel : BaseViewModel
     {
         #region ========P R O P E R T Y========■
         #region -----    工作狀態List     -----□
@@ -297,8 +283,8 @@ namespace BCA01.ViewModels
 
             this.view = view;
             this.OnClickSubmitCommand = new DelegateCommand(OnClickSubmitFunc);
-            this.OnSelectStaffNoCommand = new DelegateCommand(OnSelectStaffNo);
-            this.OnSelectPushNoCommand = new DelegateCommand(OnSelectPushNo);
+            this.OnSelectStaffNoCommand = new DelegateCommand(o => OnSelectStaffNo(o as string));
+            this.OnSelectPushNoCommand = new DelegateCommand(o => OnSelectPushNo(o as string));
 
             SourceWorkStatus = new ObservableCollection<WorkStatusViewModel>();
             SourceServiceType = new ObservableCollection<ServiceTypeViewModel>();

@@ -5,6 +5,8 @@ using System.Windows.Controls;
 using BCA01.IService;
 using BCA01.Models;
 using BCA01.ViewModels;
+using BN_Base.Model;
+using MaterialDesignThemes.Wpf;
 
 namespace BCA01.Views
 {
@@ -27,7 +29,11 @@ namespace BCA01.Views
         /// </summary>
         private void Btn_area_Click(object sender, RoutedEventArgs e)
         {
-            var area = this.ShowOwned(new SelectSelAreaView()).selectedWorkArea;
+            this.SelectArea(this.ShowOwned(new SelectSelAreaView()).selectedWorkArea);
+        }
+
+        private void SelectArea(WorkAreaModel area)
+        {
             if (area != null)
             {
                 this.Controller.SelAreaId = area.areaId;
@@ -35,6 +41,19 @@ namespace BCA01.Views
                 this.Controller.SourceItemType.Clear();
                 this.Controller.UpdateItemTypeList(area.areaId);
             }
+        }
+
+        /// <summary>
+        /// 营业区域对话框 (AreaDialog): 有营业点可选而尚未选时打开, 选中的区域再取商品分类
+        /// </summary>
+        private async void ChooseArea()
+        {
+            if (!this.Controller.IsShowArea || !string.IsNullOrEmpty(this.Controller.SelAreaId) || DialogHost.IsDialogOpen("BCA01Dialog"))
+            {
+                return;
+            }
+            this.Controller.AreaDialog = new AreaDialog(this);
+            this.SelectArea(await DialogHost.Show(this.Controller.AreaDialog, "BCA01Dialog") as WorkAreaModel);
         }
 
         /// <summary>
@@ -173,17 +192,18 @@ namespace BCA01.Views
         }
 
         /// <summary>
-        /// 母手牌: 选择服务类型与员工 (员工列表 GetStaffList)
+        /// 母手牌: 选择服务类型, 员工 (SelectServiceTypeViewModel 取员工列表) 与推送编号, 记在新单的每一笔
         /// </summary>
         public void OnSelectServiceType()
         {
             this.Dispatcher.Invoke(() =>
             {
-                var staffs = this.Controller.bca01Service.Call(s => s.GetStaffList(new { }));
                 var view = new SelectServiceTypeView();
-                view.DataContext = (staffs.data?.stafflist ?? new System.Collections.Generic.List<BN_Base.Model.StaffSearchModel>()).Select(s => new StaffViewModel(s)).ToList();
+                var model = new SelectServiceTypeViewModel(view);
+                view.DataContext = model;
                 this.ShowOwned(view);
-                this.Controller.AddLog("服务类型 " + view.serviceType + ", 员工 " + view.staffNo + ", 推送 " + view.pushNo);
+                var staff = model.SourceStaff.FirstOrDefault(s => s.IsChecked);
+                this.Controller.SetServiceType(view.serviceType, staff?.StaffNo ?? view.staffNo, view.pushNo, view.overFlg);
             });
         }
     }

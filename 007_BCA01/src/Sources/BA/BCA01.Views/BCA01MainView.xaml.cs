@@ -65,6 +65,7 @@ namespace BCA01.Views
                 this.keyListen.OnScaned += new BarScannerHook.ScanedHandle(KeyListen_OnScaned);
                 this.isFirst = false;
                 (((dynamic)this.DataContext).vm as BCA01MainViewModel).StartReading();
+                this.ChooseArea();
             }
 
         }

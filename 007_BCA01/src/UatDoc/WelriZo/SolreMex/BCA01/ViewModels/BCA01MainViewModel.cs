@@ -1322,7 +1322,7 @@ namespace BCA01.ViewModels
                             if (item.Qty > 0)
                             {
                                 this.ShowLoading(-1);
-                                var response1 = commonService.EvtMergeOrder(orderId, item.ItemCode, item.Qty);
+                                var response1 = commonService.EvtMergeOrder(orderId, item.ItemCode, item.Qty, item);
                                 this.HideLoading();
 
                                 if (response1.message != "")
@@ -1373,7 +1373,7 @@ namespace BCA01.ViewModels
                             this.AddLog("納入訂單");
 
                             this.ShowLoading(-1);
-                            var response1 = commonService.EvtMergeOrderII(orderId, item.ItemCode, item.Qty, workNo);
+                            var response1 = commonService.EvtMergeOrderII(orderId, item.ItemCode, item.Qty, workNo, item);
                             this.HideLoading();
 
                             if (response1.message != "")
@@ -1881,6 +1881,42 @@ namespace BCA01.ViewModels
         /// 进度讯息
         /// </summary>
         public string ProgressMsg { get; set; }
+
+        /// <summary>
+        /// 母手牌选的服务类型 (1 店内, 2 外带, 3 外送), 员工, 推送编号, 商品小分类是否足够
+        /// </summary>
+        public string ServiceType { get; set; }
+
+        public string ServiceStaffNo { get; set; }
+
+        public string ServicePushNo { get; set; }
+
+        public string ServiceOverFlg { get; set; }
+
+        /// <summary>
+        /// 记下服务类型: 新单的每一笔 (含之后加入的) 都带上
+        /// </summary>
+        public void SetServiceType(string type, string staffNo, string pushNo, string overFlg)
+        {
+            if (this.ServiceType == null)
+            {
+                this.SourceNewItems.CollectionChanged += (s, e) => (e.NewItems ?? new List<ItemViewModel>()).OfType<ItemViewModel>().ToList().ForEach(this.ApplyServiceType);
+            }
+            this.ServiceType = type ?? string.Empty;
+            this.ServiceStaffNo = staffNo;
+            this.ServicePushNo = pushNo;
+            this.ServiceOverFlg = overFlg;
+            this.SourceNewItems.ToList().ForEach(this.ApplyServiceType);
+            this.AddLog("服务类型 " + type + ", 员工 " + staffNo + ", 推送 " + pushNo);
+        }
+
+        private void ApplyServiceType(ItemViewModel line)
+        {
+            line.Type = this.ServiceType;
+            line.StaffNo = this.ServiceStaffNo;
+            line.PushNo = this.ServicePushNo;
+            line.OverFlg = this.ServiceOverFlg;
+        }
 
         /// <summary>
         /// 所在的对话框
