@@ -13,5 +13,10 @@ namespace BN_Base.Views
         /// 授权请求的参数 (BranchCode, RFIDNum …)
         /// </summary>
         public Dictionary<string, object> _params { get; set; } = new Dictionary<string, object>();
+
+        /// <summary>
+        /// 授权人 (输入的用户名)
+        /// </summary>
+        public string authUser => this.txtUserName.Text;
     }
 }

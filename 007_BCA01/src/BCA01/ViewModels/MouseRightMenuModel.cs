@@ -1,7 +1,6 @@
 using BCA01.Views;
 using BN_Base.Commands;
 using BN_Base.ViewModels;
-using BN_Utils.Message;
 using System;
 
 namespace BCA01.ViewModels
@@ -133,7 +132,7 @@ namespace BCA01.ViewModels
                         priceView.SingleCallBack += (o) =>
                         {
                             var temp = Convert.ToDouble(o);
-                            viewModel.orderModel.staffCode = (viewModel.mainViewModel.mainView.DataContext as BCA01MainViewModel).CustAuthInfo.ValidUser.EMP_NO;
+                            viewModel.orderModel.staffCode = viewModel.mainViewModel.CustAuthInfo.ValidUser.EMP_NO;
                             viewModel.orderModel.Obj.RETAIL_PR = 0;
                             viewModel.orderModel.ACTUAL_PR = temp;
                             if (viewModel.orderModel.calculateTypeList.Count > 2)
@@ -149,7 +148,7 @@ namespace BCA01.ViewModels
                         {
                             IPCListener.CloseWinDialog();
                             await IPCListener.PopWinDialog();
-                            (this.viewModel.mainViewModel.mainView.DataContext as BCA01MainViewModel).CustAuthInfo = new Model.AuthInfoModel() { };
+                            this.viewModel.mainViewModel.CustAuthInfo = new Model.AuthInfoModel() { };
 
                         };
                         priceView.Owner = viewModel.mainViewModel.mainView;

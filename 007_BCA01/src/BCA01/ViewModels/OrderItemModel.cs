@@ -1,20 +1,14 @@
-using BN_Base.Model;
-using BN_Base.Utils;
 using BN_Base.ViewModels;
 using System.Collections.ObjectModel;
 using System.Windows;
-using BCA01.Views;
 using BCA01.Models;
 using BN_Base.Model.ChgTpItem;
 using BN_Base.Commands;
-using BCA01.Master;
 using System.Windows.Controls;
-using BN_Utils.Net;
-using BN_Base.Utils.Msg;
 
 namespace BCA01.ViewModels
 {
-    public class OrderItemViewModel : BaseViewModel
+    public partial class OrderItemViewModel : BaseViewModel
     {
         #region 变量
 
@@ -41,6 +35,7 @@ namespace BCA01.ViewModels
         public string ItemName
         {
             get { return orderModel.Obj.ITEM_N; }
+            set { orderModel.Obj.ITEM_N = value; }
         }
 
         public string AreaName
@@ -125,7 +120,7 @@ namespace BCA01.ViewModels
             var tmpList = new ObservableCollection<TpDetail>();
             if (tpModel!=null)
             {
-                foreach (var item in tpModel.CONT_TP_DT)
+                foreach (var item in tpModel.groupList)
                 {
                     tmpList.Add(item);
                 }

@@ -37,6 +37,13 @@ namespace BCA01.Views
         }
 
         /// <summary>
+        /// コンストラクタ (数量 0)
+        /// </summary>
+        public RefundNumView() : this(0)
+        {
+        }
+
+        /// <summary>
         /// 戻るボタン押下時の処理
         /// </summary>
         /// <param name="sender">送信元</param>

@@ -71,6 +71,16 @@ namespace BCA01.Models
             public string ReMark { get; set; }
 
             public string OrderId { get; set; }
+
+            /// <summary>
+            /// 单价 (改过价时为新单价)
+            /// </summary>
+            public double Price { get; set; }
+
+            /// <summary>
+            /// 改价的授权人
+            /// </summary>
+            public string StaffCode { get; set; }
         }
 
         /// <summary>

@@ -96,7 +96,7 @@ namespace BCA01.ViewModels
         /// <summary>
         /// 该商品的已订商品
         /// </summary>
-        public List<OrderItemModel> OrderItems { get; set; } = new List<OrderItemModel>();
+        public List<OrderItemViewModel> OrderItems { get; set; } = new List<OrderItemViewModel>();
 
         #endregion
     }

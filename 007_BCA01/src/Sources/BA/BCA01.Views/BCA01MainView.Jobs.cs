@@ -87,7 +87,7 @@ namespace BCA01.Views
         /// </summary>
         private void Btn_refund_Click(object sender, RoutedEventArgs e)
         {
-            var line = (sender as FrameworkElement).DataContext as OrderItemModel;
+            var line = (sender as FrameworkElement).DataContext as OrderItemViewModel;
             var numView = new RefundNumView(line.CanRefundQty);
             var numViewModel = new RefundNumViewModel(numView) { MaxNum = line.CanRefundQty };
             numView.DataContext = numViewModel;
@@ -106,7 +106,7 @@ namespace BCA01.Views
         /// </summary>
         private void Btn_chargeBack_Click(object sender, RoutedEventArgs e)
         {
-            var line = (sender as FrameworkElement).DataContext as OrderItemModel;
+            var line = (sender as FrameworkElement).DataContext as OrderItemViewModel;
             var view = new ChargeBackOrderView();
             var model = ((dynamic)view.DataContext).vm as ChargeBackOrderModel;
             model.CardNo = line.CardNO;

@@ -1,3 +1,6 @@
+using System.Collections.Generic;
+using System.Linq;
+using BCA01.ViewModels;
 using Newtonsoft.Json;
 
 namespace BCA01.Models
@@ -109,6 +112,76 @@ namespace BCA01.Models
 
         [JsonIgnore]
         public string State { get; set; }
+
+        #endregion
+
+        #region 订单行 (Obj) 的栏位: 改价与退菜用
+
+        [JsonIgnore]
+        public OrderItemModel Obj => this;
+
+        [JsonIgnore]
+        public string ITEM_N { get => this.itemname; set => this.itemname = value; }
+
+        [JsonIgnore]
+        public string AREA_N => this.areaName;
+
+        [JsonIgnore]
+        public double ITEM_NUM => this.num;
+
+        /// <summary>
+        /// 零售价 (当前单价)
+        /// </summary>
+        [JsonIgnore]
+        public double RETAIL_PR { get => this.price; set => this.price = value; }
+
+        [JsonIgnore]
+        public double ITEM_RETAIL_PR => this.price;
+
+        [JsonIgnore]
+        public double ITEM_AMT => this.price * this.num;
+
+        [JsonIgnore]
+        public string STAFF_NO => this.staffNo;
+
+        /// <summary>
+        /// 订单状态 (7: 已退)
+        /// </summary>
+        [JsonIgnore]
+        public int ORD_CLS => this.orderStatus;
+
+        /// <summary>
+        /// 是否赠送 (1 赠送)
+        /// </summary>
+        public int IS_GIVE { get; set; }
+
+        /// <summary>
+        /// 最低售价
+        /// </summary>
+        public double RETAIL_PR_MIN { get; set; }
+
+        /// <summary>
+        /// 实际单价 (改价后)
+        /// </summary>
+        [JsonIgnore]
+        public double ACTUAL_PR { get => this.RealCost; set => this.RealCost = value; }
+
+        /// <summary>
+        /// 计价方式 (3: 改价)
+        /// </summary>
+        [JsonIgnore]
+        public List<OrderCalculateTypeViewModel> calculateTypeList { get; set; } = new List<OrderCalculateTypeViewModel>();
+
+        /// <summary>
+        /// 依计价方式设定单价: 改过价的用实际单价
+        /// </summary>
+        public void setOrderItemPQ()
+        {
+            if (this.calculateTypeList.Any(c => c.calculateType == 3))
+            {
+                this.price = this.ACTUAL_PR;
+            }
+        }
 
         #endregion
     }

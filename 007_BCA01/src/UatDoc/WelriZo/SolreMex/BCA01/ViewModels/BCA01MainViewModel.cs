@@ -1,6 +1,8 @@
 using BCA01.Comm;
 using BCA01.Dto;
 using BCA01.IService;
+using BCA01.Model;
+using BN_Base.Comm;
 using BCA01.Models;
 using BCA01.Views;
 using BN_Base.Commands;
@@ -21,13 +23,13 @@ using System.Linq;
 using System.Threading;
 using System.Threading.Tasks;
 using System.Windows;
+using System.Windows.Controls;
 using System.Windows.Data;
 using System.Windows.Media;
 using static BN_Base.Services.ApiResponseOutput;
 using BCA01Service = BCA01.IService.BCA01Service.BCA01Service;
 using CommonService = BCA01.IService.BCA01Service.BCA01Service;
 using ItemTypeViewModel = BCA01.Models.ItemTypeModel;
-using OrderItemViewModel = BCA01.Models.OrderItemModel;
 using OrderViewModel = BCA01.ViewModels.BCA01MainViewModel;
 using KeyboardViewModel = BN_Base.ViewModels.KeyBoardViewModel;
 
@@ -1205,7 +1207,9 @@ namespace BCA01.ViewModels
                             TransDate = DateTime.Now.ToString("yyyyMMdd"),
                             TransTime = DateTime.Now.ToString("HHmmss"),
                             ReMark = "1",
-                            OrderId = this.SelectOldItem.OrderId
+                            OrderId = this.SelectOldItem.OrderId,
+                            Price = this.SelectOldItem.Price,
+                            StaffCode = this.SelectOldItem.orderModel.staffCode
                         }
                     }
             };
@@ -1932,7 +1936,80 @@ namespace BCA01.ViewModels
             BindingOperations.EnableCollectionSynchronization(this.SourceOldItems, this.SourceOldItems);
             BindingOperations.EnableCollectionSynchronization(this.SourceItemType, this.SourceItemType);
             BindingOperations.EnableCollectionSynchronization(this.SourceItemDetail, this.SourceItemDetail);
+            // 旧单的每一笔: 右键功能 (改价, 上移, 下移) 回到本界面
+            this.SourceOldItems.CollectionChanged += (s, e) => (e.NewItems ?? new List<OrderItemViewModel>()).OfType<OrderItemViewModel>().ToList().ForEach(l => l.mainViewModel = this);
         }
+
+        #region 旧单的右键功能
+
+        /// <summary>
+        /// 本次改价的授权人
+        /// </summary>
+        public AuthInfoModel CustAuthInfo { get; set; } = new AuthInfoModel();
+
+        /// <summary>
+        /// 本界面所在的窗口
+        /// </summary>
+        public Window mainView => Window.GetWindow(this.view as DependencyObject);
+
+        /// <summary>
+        /// 旧单列表
+        /// </summary>
+        public ListBox OrderLinesListView => (this.view as BCA01MainView)?.orderLines;
+
+        /// <summary>
+        /// 登录者是否有此权限 (1 有, 0 需授权)
+        /// </summary>
+        public int HasAuthority(string funcCode)
+        {
+            return Common.HashAuthRole != null && Common.HashAuthRole.TryGetValue(funcCode, out bool ok) && ok ? 1 : 0;
+        }
+
+        public bool IsCanDo(string funcCode) => this.HasAuthority(funcCode) == 1;
+
+        /// <summary>
+        /// 可否改价: 登录者有改价权限, 或有人授权 (授权人记在 CustAuthInfo)
+        /// </summary>
+        public bool IsModifyPrice()
+        {
+            if (this.HasAuthority("AUTH_PRICE") == 1)
+            {
+                this.CustAuthInfo = new AuthInfoModel { ValidUser = { EMP_NO = Common.userInfo?.code } };
+                return true;
+            }
+            var auth = new AuthorityValidateView("确定改价？") { Owner = this.mainView };
+            auth.ShowDialog();
+            if (auth.FuncResult is bool ok && ok)
+            {
+                this.CustAuthInfo = new AuthInfoModel { ValidUser = { EMP_NO = auth.authUser } };
+                return true;
+            }
+            return false;
+        }
+
+        /// <summary>
+        /// 重算合计: 认退的金额, 与新单合计 (新单金额减认退金额)
+        /// </summary>
+        public void CalculateTotal()
+        {
+            this.OldTotalAmount = Math.Round(this.SourceOldItems.Sum(o => o.Price * o.RefundQty), 0, MidpointRounding.AwayFromZero);
+            this.TotalAmount = Math.Round(this.SourceNewItems.Sum(i => i.SalePrice * i.Qty) - this.OldTotalAmount, 0, MidpointRounding.AwayFromZero);
+        }
+
+        public void OnClickMoveRowup(OrderItemViewModel line) => this.MoveOldItem(line, -1);
+
+        public void OnClickMoveRowdown(OrderItemViewModel line) => this.MoveOldItem(line, 1);
+
+        private void MoveOldItem(OrderItemViewModel line, int step)
+        {
+            var index = this.SourceOldItems.IndexOf(line);
+            if (index >= 0 && index + step >= 0 && index + step < this.SourceOldItems.Count)
+            {
+                this.SourceOldItems.Move(index, index + step);
+            }
+        }
+
+        #endregion
 
         /// <summary>
         /// 开始认刷手牌与员工卡: 读卡器读到的卡交给本界面
