@@ -10,6 +10,8 @@ using BCA01.Models;
 using BCA01.ViewModels;
 using BN_Base.Comm;
 using Newtonsoft.Json;
+using Newtonsoft.Json.Linq;
+using ProtoItem;
 using static BN_Base.Services.ApiResponseOutput;
 
 namespace BCA01.IService
@@ -209,6 +211,21 @@ namespace BCA01.IService
                 reply.OutputParameters["@O_Info"] = JsonConvert.SerializeObject(ds);
             }
             return JsonConvert.SerializeObject(reply);
+        }
+    
+        /// <summary>
+        /// 按名称调用, JSON 进出: "ListItemInfoByType" ({classID}) 为该分类的商品 (GetItemList), 应答 {content: 商品列表的 JSON}
+        /// </summary>
+        public static string GetJSON(this IBCA01Service service, string name, string password, string json)
+        {
+            if (name != "ListItemInfoByType")
+            {
+                throw new BnException("服务端没有此功能: " + name);
+            }
+            var req = JObject.Parse(json);
+            var items = service.GetItemList(new { typeId = (string)req["classID"], userName = (string)req["userName"], eqpID = (string)req["eqpID"] })?.itemList ?? new List<ItemModel>();
+            var products = items.Select(m => new ListProductInfo { productID = m.id, name = m.name, price = m.price, photos = m.pic_path, classID = m.typeId, banner = "N", unit = m.unit });
+            return JsonConvert.SerializeObject(new ResponseObj { content = JsonConvert.SerializeObject(products) });
         }
     }
 }

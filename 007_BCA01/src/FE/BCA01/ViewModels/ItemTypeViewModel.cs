@@ -1,6 +1,7 @@
 using BCA01.Models;
 using BN_Base.ViewModels;
-using BN_Utils.StaticData;
+using BCA01.Comm;
+using BCA01.IService;
 using Newtonsoft.Json;
 using ProtoItem;
 using System;
@@ -9,7 +10,7 @@ using BN_Base.Commands;
 
 namespace BCA01.ViewModels
 {
-    public class ItemTypeViewModel : BaseViewModel
+    public partial class ItemTypeViewModel : BaseViewModel
     {
         ItemTypeModel _itemTypeModel;
         public ItemTypeModel itemTypeModel

@@ -61,10 +61,10 @@ namespace BCA01.Views
         /// </summary>
         private void ItemType_SelectionChanged(object sender, SelectionChangedEventArgs e)
         {
-            if (!string.IsNullOrEmpty(this.Controller.SelectedItemType))
+            var type = e.AddedItems.OfType<ItemTypeViewModel>().FirstOrDefault();
+            if (!string.IsNullOrEmpty(type?.ItemId))
             {
-                this.Controller.SourceItemDetail.Clear();
-                this.Controller.UpdateItemList(this.Controller.SelAreaId, this.Controller.SelectedItemType, string.Empty);
+                type.OnSelectItemTypeCommand.Execute(null);
             }
         }
 

@@ -13,6 +13,12 @@ namespace BCA01.Models
         [JsonIgnore]
         public string ItemName { get => this.name; set => this.name = value; }
 
+        [JsonIgnore]
+        public string ClassName => this.name;
+
+        [JsonIgnore]
+        public string classID => this.id;
+
         /// <summary>
         /// 排列顺序
         /// </summary>

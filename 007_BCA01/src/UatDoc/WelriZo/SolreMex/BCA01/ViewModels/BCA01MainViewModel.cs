@@ -29,7 +29,6 @@ using System.Windows.Media;
 using static BN_Base.Services.ApiResponseOutput;
 using BCA01Service = BCA01.IService.BCA01Service.BCA01Service;
 using CommonService = BCA01.IService.BCA01Service.BCA01Service;
-using ItemTypeViewModel = BCA01.Models.ItemTypeModel;
 using OrderViewModel = BCA01.ViewModels.BCA01MainViewModel;
 using KeyboardViewModel = BN_Base.ViewModels.KeyBoardViewModel;
 
@@ -1938,7 +1937,24 @@ namespace BCA01.ViewModels
             BindingOperations.EnableCollectionSynchronization(this.SourceItemDetail, this.SourceItemDetail);
             // 旧单的每一笔: 右键功能 (改价, 上移, 下移) 回到本界面
             this.SourceOldItems.CollectionChanged += (s, e) => (e.NewItems ?? new List<OrderItemViewModel>()).OfType<OrderItemViewModel>().ToList().ForEach(l => l.mainViewModel = this);
+            // 商品分类: 选中时由分类取商品 (listItemDetailModel), 列入商品列表
+            this.SourceItemType.CollectionChanged += (s, e) => (e.NewItems ?? new List<ItemTypeViewModel>()).OfType<ItemTypeViewModel>().ToList().ForEach(t => t.viewModel = this);
+            this.listItemDetailModel.CollectionChanged += (s, e) =>
+            {
+                this.SourceItemDetail.Clear();
+                this.listItemDetailModel.ToList().ForEach(m => this.SourceItemDetail.Add(new ItemDetailViewModel(this, m) { PluNo = m.id }));
+            };
         }
+
+        /// <summary>
+        /// 选中分类的商品
+        /// </summary>
+        public ObservableCollection<ItemModel> listItemDetailModel { get; } = new ObservableCollection<ItemModel>();
+
+        /// <summary>
+        /// 登录者
+        /// </summary>
+        public dynamic LoginUserModel => new { UserName = Common.userInfo?.code };
 
         #region 旧单的右键功能
 
