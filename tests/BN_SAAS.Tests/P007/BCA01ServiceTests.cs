@@ -1,9 +1,14 @@
 using System.Collections.Generic;
+using System.Data;
 using System.Threading.Tasks;
 using BCA01.Comm;
 using BCA01.IService;
 using BCA01.IService.BCA01Service;
+using BCA01.MessageModel.app;
 using BCA01.Models;
+using BCA01.ViewModels;
+using Newtonsoft.Json;
+using ProtoItem;
 using Xunit;
 
 namespace BN_SAAS.Tests.P007
@@ -122,16 +127,23 @@ namespace BN_SAAS.Tests.P007
         }
 
         [Fact]
-        public void ItemIsMergedIntoTheOrder()
+        public void ItemIsMergedIntoTheOrderWithItsLine()
         {
+            var line = new ItemViewModel { DeskNo = "T3", Remark = "少冰", TagIds = new List<long> { 31 }, Type = "2", StaffNo = "8001", PushNo = "P5" };
             using (var server = new TestServer())
             {
-                var res = service.EvtMergeOrderII("O9", "P1", 2, "W0001");
+                var res = service.EvtMergeOrderII("O9", "P1", 2, "W0001", line);
                 Assert.Equal("bca01/batchupdateroomorder", server.Path);
                 Assert.Equal("O9", (string)server.Body["orderId"]);
                 Assert.Equal("P1", (string)server.Body["itemId"]);
                 Assert.Equal(2, (double)server.Body["num"]);
                 Assert.Equal("W0001", (string)server.Body["workNo"]);
+                Assert.Equal("T3", (string)server.Body["deskNo"]);
+                Assert.Equal("少冰", (string)server.Body["remark"]);
+                Assert.Equal(31, (long)server.Body["tagIds"][0]);
+                Assert.Equal("2", (string)server.Body["type"]);
+                Assert.Equal("8001", (string)server.Body["staffNo"]);
+                Assert.Equal("P5", (string)server.Body["pushNo"]);
                 Assert.Equal(string.Empty, res.message);
             }
         }
@@ -190,13 +202,40 @@ namespace BN_SAAS.Tests.P007
         }
 
         [Fact]
-        public void StaffListForTheServiceType()
+        public void ServiceTypeStaffComeAsTheRequestsDataSet()
         {
+            var block = new MessageBlock { Functions = new List<FunctionData> { new FunctionData { FunctionName = "Send.Business.SystemCode.GetStaffNo", Parameters = new Dictionary<string, string> { { "@Business_Type", "01" } } } } };
             using (var server = new TestServer().Returns(new { stafflist = new[] { new { staffNo = "8001", staffName = "王" } } }))
             {
-                var res = service.GetStaffList(new { });
+                var reply = JsonConvert.DeserializeObject<MessageBlock>(service.BCA01Run(block));
                 Assert.Equal("bca01/getstafflist", server.Path);
-                Assert.Equal("8001", Assert.Single(res.stafflist).staffNo);
+                Assert.Equal("01", (string)server.Body["@Business_Type"]);
+                Assert.False(reply.HasError);
+                var ds = JsonConvert.DeserializeObject<DataSet>(reply.OutputParameters["@O_Info"].ToString());
+                Assert.Equal("8001", ds.Tables[0].Rows[0]["STAFF_NO"]);
+                Assert.Equal(0, ds.Tables[1].Rows.Count);
+                Assert.Equal(1, ds.Tables[2].Rows.Count);
+            }
+        }
+
+        [Fact]
+        public void ServiceTypeFunctionTheServerLacksIsAnError()
+        {
+            var block = new MessageBlock { Functions = new List<FunctionData> { new FunctionData { FunctionName = "Send.Business.SystemCode.InsertQuptonTrven" } } };
+            Assert.Contains("InsertQuptonTrven", JsonConvert.DeserializeObject<MessageBlock>(service.BCA01Run(block)).ErrorMessage);
+        }
+
+        [Fact]
+        public void ItemsOfATypeByName()
+        {
+            using (var server = new TestServer().Returns(new { itemList = new[] { new { id = "P1", name = "啤酒", price = 20, typeId = "T1" } } }))
+            {
+                var json = StaticDataPool.APIAgent.GetAttachAPI().GetJSON("ListItemInfoByType", null, "{\"classID\":\"T1\"}");
+                Assert.Equal("bca01/getitemlist", server.Path);
+                Assert.Equal("T1", (string)server.Body["typeId"]);
+                var products = JsonConvert.DeserializeObject<List<ListProductInfo>>(JsonConvert.DeserializeObject<ResponseObj>(json).content);
+                Assert.Equal("P1", Assert.Single(products).productID);
+                Assert.Equal("N", products[0].banner);
             }
         }
 

@@ -58,5 +58,19 @@ namespace BN_SAAS.Tests.P007
             Assert.Equal("啤酒", item.ItemName);
             Assert.Equal(40, item.ItemAmount);
         }
+    
+        [Fact]
+        public void ChangedPriceBecomesTheLinesPrice()
+        {
+            var line = new OrderItemModel { price = 20, num = 3 };
+            line.Obj.RETAIL_PR = 0;
+            line.ACTUAL_PR = 15;
+            line.setOrderItemPQ();
+            Assert.Equal(0, line.ITEM_AMT);
+            line.calculateTypeList.Add(new OrderCalculateTypeViewModel { calculateType = 3 });
+            line.setOrderItemPQ();
+            Assert.Equal(15, line.RETAIL_PR);
+            Assert.Equal(45, line.ITEM_AMT);
+        }
     }
 }
