@@ -37,6 +37,7 @@ namespace MemberCtrl.Views
             this.inputText.Text = this._inputAmount.ToString();
             this.inputText.Focus();
             this.inputText.SelectAll();
+            this.DataContext = new ViewModels.InputPayAmount.InputPayAmountViewModel(this, paymethodModel, unpaidAmount) { InputMoney = this.inputText.Text };
         }
         /// <summary>
         /// 光标在输入框聚焦

@@ -5,7 +5,7 @@ using MemberCtrl.Views;
 using System;
 using System.Windows;
 using System.Windows.Controls;
-using Utility.Tool.Controls;
+using BN_Utils;
 
 namespace MemberCtrl.ViewModels.InputPayAmount
 {
