@@ -109,5 +109,52 @@ namespace BN_SAAS.Tests.P003
                 Assert.Equal("p2", plans.Single(p => p.IsSelsect).CMD);
             }
         }
+        [Fact]
+        public void FeePlanPanelOffersTheRentalPlansAndChangesThePlan()
+        {
+            using (var server = new TestServer().Returns(new[]
+            {
+                new { id = "p1", name = "A方案", RoomType = "出租", RoomPlan = "A" },
+                new { id = "p2", name = "自用A", RoomType = "出租", RoomPlan = "AF" },
+                new { id = "p3", name = "B2方案", RoomType = "出租", RoomPlan = "B2" }
+            }))
+            {
+                var panel = new ChangeRoomPlanViewModel(null);
+                Assert.Equal("bba01/getroomplanlist", server.Path);
+                Assert.Equal(new[] { "p1", "p3" }, panel.SourceRoomPlan.Select(p => p.Current.RoomInfo.RoomId));
+            }
+            using (var server = new TestServer())
+            {
+                var result = BBA01.BLL.CorrespondenceReleationBLL.UpdateCorrespondenceRelationByRoomId("r1", new System.Collections.Generic.Dictionary<string, object> { { "nextRoomId", "p3" }, { "nextRoomName", "B2方案" } });
+                Assert.True(result.Success);
+                Assert.Equal("bba01/changefeeplan", server.Path);
+                Assert.Equal("p3", (string)server.Body["planId"]);
+            }
+        }
+
+        [Fact]
+        public void ChangeRoomOffersTheEmptyRoomsPlansAndMovesTheStay()
+        {
+            using (var server = new TestServer())
+            {
+                server.Answer = path => TestServer.Envelope(path == "bba01/getemptyroomlist"
+                    ? (object)new[] { new { id = "r8", value = "808" }, new { id = "r9", value = "809" } }
+                    : new[] { new { id = "p1", name = "钟点" } });
+
+                var plans = BBA01.Service.RoomService.Instance.GetRoomPlan("r1", System.DateTime.Today, System.DateTime.Today).ResultData.Plans;
+                Assert.Equal(new[] { "r8", "r9" }, plans.Select(p => p.RoomId));
+
+                server.Requests.Clear();
+                server.Answer = path => TestServer.Envelope(true);
+                var moved = BBA01.Service.RoomService.Instance.MoveNotOnlyRoom(new System.Collections.Generic.Dictionary<string, object>
+                {
+                    { "StayId", "r1" }, { "RoomId", "r9" }, { "RoomTypeId", "p1" }, { "CleaningMovingClass", "3" }
+                }).Result;
+                Assert.False(moved.IsError);
+                Assert.Equal("bba01/changeroom", server.Path);
+                Assert.Equal("r9", (string)server.Body["toRoomId"]);
+                Assert.True((bool)server.Body["clean"]);
+            }
+        }
     }
 }

@@ -7,12 +7,12 @@ namespace BBA01.ViewModels.RoomDetial1
 {
     public partial class ChangeRoomPlanViewModel
     {
-        private Visibility indicatorVisibility = Visibility.Collapsed;
+        private object indicatorVisibility = "Collapsed";
 
         /// <summary>
-        /// 提交中的指示
+        /// 提交中的指示 (Visibility)
         /// </summary>
-        public Visibility IndicatorVisibility
+        public object IndicatorVisibility
         {
             get { return indicatorVisibility; }
             set { indicatorVisibility = value; OnPropertyChanged(); }
