@@ -156,5 +156,28 @@ namespace BN_SAAS.Tests.P003
                 Assert.True((bool)server.Body["clean"]);
             }
         }
+        [Fact]
+        public void OnlyAGuestOfACounterStayWithUnleftItemsCanLeaveEarly()
+        {
+            var guest = new KfEnterInfo { CustId = "c1", RoomUid = "u1", CounterRole = "1", IsHaveNoLeave = "Y" };
+            guest.StayInfo.StayType = "MSE01.STAYTYPE.NORMAL";
+            Assert.Equal("Visible", new BBA01.ViewModels.KfMode.KfDPersonViewModel(null, guest).IsVisLeaveBtn);
+            guest.IsHaveNoLeave = "N";
+            Assert.Equal("Hidden", new BBA01.ViewModels.KfMode.KfDPersonViewModel(null, guest).IsVisLeaveBtn);
+
+            using (var server = new TestServer())
+            {
+                var leave = new BBA01.ViewModels.KfMode.KfDetailViewModel.LeaveService();
+                var reply = BBA01.ResponseObject<string>.From(leave.LeaveRoomV3("u1", new BBA01.DBLiInfo { HouseId = "u1", CheckAcountAction = "1", RealConsume = 30 }));
+                Assert.Equal(0, reply.D1);
+                Assert.Equal("bba01/kfleaveearly", server.Path);
+                Assert.Equal("u1", (string)server.Body["HouseId"]);
+
+                server.Answer = path => TestServer.Envelope(null, "6001", "有未结账款");
+                reply = BBA01.ResponseObject<string>.From(leave.LeaveRoomV3("u1", new BBA01.DBLiInfo { HouseId = "u1" }));
+                Assert.NotEqual(0, reply.D1);
+                Assert.Equal("有未结账款", reply.D2);
+            }
+        }
     }
 }

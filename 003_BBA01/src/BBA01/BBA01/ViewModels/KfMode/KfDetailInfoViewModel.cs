@@ -34,7 +34,7 @@ namespace BBA01.ViewModels.KfMode
 
         public IBBA01Service bba01Service { get; set; }
 
-        public ObservableCollection<KfEnterInfo> SourcePerson { get; set; } = new ObservableCollection<KfEnterInfo>();
+        public ObservableCollection<KfDPersonViewModel> SourcePerson { get; set; } = new ObservableCollection<KfDPersonViewModel>();
         public ObservableCollection<Depo> SourceDeposit { get; set; } = new ObservableCollection<Depo>();
         public ObservableCollection<KfServiceViewModel> SourceWorn { get; set; } = new ObservableCollection<KfServiceViewModel>();
 
@@ -44,13 +44,13 @@ namespace BBA01.ViewModels.KfMode
 
         public DelegateCommand RefreshCommand { get; set; }
 
-        public KfEnterInfo SelectPerson { get; set; }
-        public Depo SelectDeposit { get; set; }
+        public KfDPersonViewModel SelectPerson { get; set; }
 
         /// <summary>
-        /// 住客提前离店 (KfLeaveEarly)
+        /// 住客未结的商品 (离店时核对)
         /// </summary>
-        public DelegateCommand OnLeaveEarlyCommand { get; set; }
+        public KfHouseList AllHouseList { get; } = new KfHouseList();
+        public Depo SelectDeposit { get; set; }
 
         /// <summary>
         /// 退房 (KfLeaveCustRoom)
@@ -89,7 +89,6 @@ namespace BBA01.ViewModels.KfMode
         {
             this.model = model;
             this.RefreshCommand = new DelegateCommand(o => InitData());
-            this.OnLeaveEarlyCommand = new DelegateCommand(o => Act(s => s.KfLeaveEarly(new { roomUid = model?.RoomUid, enterId = SelectPerson?.id }), SelectPerson == null ? "请选择住客" : null));
             this.OnLeaveRoomCommand = new DelegateCommand(o => Act(s => s.KfLeaveCustRoom(new { roomUid = model?.RoomUid }), null));
             this.OnCreditCommand = new DelegateCommand(o => OnCredit());
             this.OnRefundDepositCommand = new DelegateCommand(o => OnRefundDeposit());
@@ -133,7 +132,7 @@ namespace BBA01.ViewModels.KfMode
         /// </summary>
         private void OnAddPerson()
         {
-            if (new Views.OpenRoom2.KfAddPersonView(model, SelectPerson?.id).ShowDialog() == true)
+            if (new Views.OpenRoom2.KfAddPersonView(model, SelectPerson?.model?.id).ShowDialog() == true)
                 InitData();
         }
 
@@ -175,7 +174,7 @@ namespace BBA01.ViewModels.KfMode
 
         private void Fill()
         {
-            SourcePerson = new ObservableCollection<KfEnterInfo>(model?.EnterList ?? new System.Collections.Generic.List<KfEnterInfo>());
+            SourcePerson = new ObservableCollection<KfDPersonViewModel>((model?.EnterList ?? new System.Collections.Generic.List<KfEnterInfo>()).Select(p => new KfDPersonViewModel(this, p)));
             SourceDeposit = new ObservableCollection<Depo>(model?.DepoList ?? new System.Collections.Generic.List<Depo>());
         }
     }
