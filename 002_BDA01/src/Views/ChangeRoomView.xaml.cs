@@ -1,3 +1,4 @@
+using BDA01.ViewModels.StaffOperator;
 using MaterialDesignThemes.Wpf;
 using System;
 using System.Windows;
@@ -32,6 +33,7 @@ namespace BDA01.Views
             newRoomNo = roomNo;
             NewRoomNo.Text = roomNo;
             btn_close.Click += btn_close_Click;
+            this.DataContext = new ChangeRoomViewModel(this, roomNo);
         }
 
         /// <summary>
@@ -40,6 +42,7 @@ namespace BDA01.Views
         public ChangeRoomView(string roomNo, string title) : this(roomNo)
         {
             this.Title = title;
+            this.DataContext = null;
         }
 
         /// <summary>
@@ -76,8 +79,17 @@ namespace BDA01.Views
             this.Close();
         }
 
+        /// <summary>
+        /// 换房窗口由视图模型提交; 带标题的只取输入
+        /// </summary>
         private void btn_ok_Click(object sender, RoutedEventArgs e)
         {
+            if (this.DataContext is ChangeRoomViewModel vm)
+            {
+                vm.NewRoomNo = NewRoomNo.Text.Trim();
+                vm.OnClickSubmitCommand.Execute(null);
+                return;
+            }
             OnCloseWindow();
         }
 

@@ -3,7 +3,9 @@ using System.Collections.Generic;
 using System.Threading.Tasks;
 using BDA01.Models;
 using BDA01.ViewModels.BacthClock;
+using BBA01.IServices;
 using BN_Base.Comm;
+using BN_Base.Payload;
 using Newtonsoft.Json;
 using Newtonsoft.Json.Linq;
 
@@ -24,6 +26,15 @@ namespace BDA01.IServices
         public int RetCode { get; set; }
         public JToken ResultData { get; set; }
         public string Message { get; set; }
+    }
+
+    /// <summary>
+    /// 钟工的职位检查 (checkStaffYakushoku) 的结果: 钟工详情, 不可调整时的消息编码
+    /// </summary>
+    public class EM_AFI02_STAFF_INFO
+    {
+        public StaffDetailModel Staff { get; set; }
+        public string StaffJobDtaiCd { get; set; }
     }
 
     /// <summary>
@@ -146,6 +157,68 @@ namespace BDA01.IServices
                 case 5: service.BatchLeaveWork(req); break;
                 case 6: service.BatchAfkWork(req); break;
                 default: throw new BnException("未知的批量操作: " + type);
+            }
+        }
+
+        /// <summary>
+        /// 工号是在册的钟工 (GetStaffInfoByStaffNoOrStaffUid)
+        /// </summary>
+        public static Task<Res<bool>> checkStaff(this IBDA01Service service, string staffNo)
+        {
+            return Task.Run(() =>
+            {
+                Res<Tuple<bool, EM_AFI02_STAFF_INFO>> res = service.checkStaffYakushoku(staffNo, null);
+                return new Res<bool> { isSucceed = res.isSucceed, body = res.isSucceed, messageCode = res.body.Item2.StaffJobDtaiCd };
+            });
+        }
+
+        /// <summary>
+        /// 钟工 (工号, 工种) 的详情; 无此人 ML0027, 服务器拒绝时为其提示
+        /// </summary>
+        public static Res<Tuple<bool, EM_AFI02_STAFF_INFO>> checkStaffYakushoku(this IBDA01Service service, string staffNo, string typeId)
+        {
+            var info = new EM_AFI02_STAFF_INFO();
+            try
+            {
+                info.Staff = service.GetStaffInfoByStaffNoOrStaffUid(new { staffNo, typeId })?.staffInfo;
+                info.StaffJobDtaiCd = info.Staff == null ? "ML0027" : null;
+            }
+            catch (BnException ex)
+            {
+                info.StaffJobDtaiCd = ex.Message;
+            }
+            bool found = info.Staff != null;
+            return new Res<Tuple<bool, EM_AFI02_STAFF_INFO>> { isSucceed = found, body = Tuple.Create(found, info), messageCode = info.StaffJobDtaiCd };
+        }
+
+        /// <summary>
+        /// 调整钟工的位置 (ChangePosition); 失败 ML0004
+        /// </summary>
+        public static Res<bool> updateChangeStaff(this IBDA01Service service, string staffNo)
+        {
+            return Result(() => service.ChangePosition(new { staffNo }), "ML0004");
+        }
+
+        /// <summary>
+        /// 换房 (IBBA01Service.ChangeRoom): 失败时消息编码为 EL0002 或服务器的提示
+        /// </summary>
+        public static Res<bool> UpdateChangeRoom(this IBBA01Service service, string oldRoomNo, string newRoomNo)
+        {
+            bool changed = false;
+            Res<bool> res = Result(() => changed = service.ChangeRoom(new { roomNo = oldRoomNo, toRoomNo = newRoomNo }), "EL0002");
+            return res.isSucceed && !changed ? new Res<bool> { messageCode = "EL0002" } : res;
+        }
+
+        private static Res<bool> Result(Action call, string failCode)
+        {
+            try
+            {
+                call();
+                return new Res<bool> { isSucceed = true, body = true };
+            }
+            catch (BnException ex)
+            {
+                return new Res<bool> { messageCode = string.IsNullOrEmpty(ex.Message) ? failCode : ex.Message };
             }
         }
 

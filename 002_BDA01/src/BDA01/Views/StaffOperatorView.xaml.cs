@@ -27,6 +27,23 @@ namespace BDA01.Views
             this.Closed += (o, s) => Messenger.Default.Unregister(vm);
         }
 
+        /// <summary>
+        /// 钟工的房间号 (换房窗口改后写回)
+        /// </summary>
+        public string RoomNo
+        {
+            get { return ((StaffOperatorViewModel)this.DataContext).StaffInfo?.roomNo; }
+            set
+            {
+                var vm = (StaffOperatorViewModel)this.DataContext;
+                if (vm.StaffInfo != null)
+                {
+                    vm.StaffInfo.roomNo = value;
+                    vm.RaisePropertyChanged("StaffInfo");
+                }
+            }
+        }
+
         private void ListView_MouseWheel(object o, MouseWheelEventArgs s)
         {
             if (scrollViewer.VerticalScrollBarVisibility == ScrollBarVisibility.Visible)

@@ -1,6 +1,7 @@
 namespace BDA01.Views
 {
   using System.Windows.Input;
+  using BDA01.ViewModels.StaffOperator;
 
   /// <summary>
   /// ChangePositionView.xaml 的交互逻辑
@@ -16,6 +17,8 @@ namespace BDA01.Views
       {
         this.inputText.Tag = "请输入职位";
       }
+      this.staffNo.Text = staffId;
+      this.DataContext = new ChangePositionViewModel(this, staffId, typeId);
       this.changePositionSnackeBar.IsActiveChanged += (o, s) =>
       {
         if (this.changePositionSnackeBar.IsActive == false && this.isClosing == true)
@@ -50,10 +53,6 @@ namespace BDA01.Views
     {
     }
 
-    private void btnOkClick(object o, System.Windows.RoutedEventArgs s)
-    {
-      this.DialogResult = true;
-    }
     private void btnCancelClick(object o, System.Windows.RoutedEventArgs s)
     {
       if (this.changePositionSnackeBar.IsActive == false && this.isClosing == false)

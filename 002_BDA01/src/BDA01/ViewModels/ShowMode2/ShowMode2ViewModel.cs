@@ -104,6 +104,8 @@ namespace BDA01.ViewModels.ShowMode2
             OnClickStaffOperatorCommand = new DelegateCommand(o => OpenStaffOperator(CurrentStaff));
             OnClickPositionCommand = new DelegateCommand(o => new JsPositionView { Owner = App.Current?.MainWindow }.ShowDialog());
             OnClickBatchClockCommand = new DelegateCommand(o => { new BatchClockView { Owner = App.Current?.MainWindow }.ShowDialog(); _ = Refresh(); });
+            // 修改窗口 (RefreshExplorer) 改了钟工后重新加载
+            ExplorerRefreshing += () => { _ = Refresh(); };
             foreach (var func in new[] { new[] { "01", "安排位置" }, new[] { "02", "开始所有" }, new[] { "03", "停止所有" } })
             {
                 SourceMoreFunc.Add(new MoreFuncViewModel(this) { FuncCode = func[0], FuncName = func[1] });

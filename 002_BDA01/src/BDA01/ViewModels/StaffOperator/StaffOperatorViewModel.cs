@@ -154,6 +154,8 @@ namespace BDA01.ViewModels.StaffOperator
         private void DoFunc(string code)
         {
             StaffDetailModel info = StaffInfo ?? new StaffDetailModel();
+            // 修改窗口的所有者: 本钟工的操作窗口
+            var owner = System.Windows.Application.Current?.Windows.OfType<StaffOperatorView>().FirstOrDefault(w => w.DataContext == this);
             switch (code)
             {
                 case "StartServer":
@@ -206,27 +208,14 @@ namespace BDA01.ViewModels.StaffOperator
                     }
                     break;
                 case "ChgPushNo":
-                    var push = new ChangePositionView(info.id, "PushNo");
-                    push.inputText.Tag = "请输入钟号";
+                    var push = new ChangeRoomView(info.pushNo, "修改钟号");
                     if (push.ShowDialog() == true)
                     {
-                        Staff.ChgPushNo(info.orderId, push.inputText.Text);
+                        Staff.ChgPushNo(info.orderId, push.roomNo);
                     }
                     break;
-                case "ChangePosition":
-                    var position = new ChangePositionView(info.id, "PositionTypeId");
-                    if (position.ShowDialog() == true)
-                    {
-                        bda01Service.ChangePosition(new { staffId = info.id, staffNo = StaffNo, position = position.inputText.Text });
-                    }
-                    break;
-                case "ChangeRoom":
-                    var changeRoom = new ChangeRoomView(info.roomNo);
-                    if (changeRoom.ShowDialog() == true)
-                    {
-                        Staff.ChangeRoom(changeRoom.newRoomNo);
-                    }
-                    break;
+                case "ChangePosition": new ChangePositionView(StaffNo, TypeId) { Owner = owner }.ShowDialog(); break;
+                case "ChangeRoom": new ChangeRoomView(info.roomNo) { Owner = owner }.ShowDialog(); break;
                 case "ChangeStaff":
                     var changeStaff = new ChangeStaffView(info, StaffNo, TypeId);
                     if (changeStaff.ShowDialog() == true)

@@ -1,18 +1,15 @@
 using System;
 using System.Threading.Tasks;
 
-using BN_Base;
 using BN_Base.Commands;
 using BN_Base.Payload;
 
 using Utility.Tool.Controls.Receiver;
 using Newtonsoft.Json;
-using BN_Utils.Converters;
 
 using BDA01.Views;
-using DRAROTRA.Entities;
-using DRAROTRA.Logics;
 using BDA01.IServices;
+using BDA01Service = BDA01.IServices.BDA01Service.BDA01Service;
 
 namespace BDA01.ViewModels.StaffOperator
 {
@@ -205,7 +202,7 @@ namespace BDA01.ViewModels.StaffOperator
 
         private void WindowClose()
         {
-            BDA00.Views.StaffDetailView view = (BDA00.Views.StaffDetailView)this.view.Owner;
+            StaffOperatorView view = (StaffOperatorView)this.view.Owner;
             this.view.Close();
             view.Close();
         }

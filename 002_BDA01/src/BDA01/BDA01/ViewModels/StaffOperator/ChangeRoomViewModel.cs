@@ -1,15 +1,12 @@
 using System;
 
-using BN_Base;
 using BN_Base.Commands;
 using BN_Base.Payload;
-using BN_Base.Messages;
 
 using Utility.Tool.Controls.Receiver;
-using Newtonsoft.Json;
-using BN_Utils.Converters;
 
 using BDA01.Views;
+using BDA01.IServices;
 using BBA01.IServices;
 using System.Threading;
 
@@ -120,7 +117,7 @@ namespace BDA01.ViewModels.StaffOperator
             RefreshExplorer();
             // close window
             this.view.Close();
-            BDA00.Views.StaffDetailView view = (BDA00.Views.StaffDetailView)this.view.Owner;
+            StaffOperatorView view = (StaffOperatorView)this.view.Owner;
             view.RoomNo = NewRoomNo;
             this.view.Close();
         }
@@ -133,7 +130,7 @@ namespace BDA01.ViewModels.StaffOperator
 
         private void WindowClose()
         {
-            BDA00.Views.StaffDetailView view = (BDA00.Views.StaffDetailView)this.view.Owner;
+            StaffOperatorView view = (StaffOperatorView)this.view.Owner;
             this.view.Close();
             view.Close();
         }
