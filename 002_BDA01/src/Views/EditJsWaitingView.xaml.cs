@@ -21,28 +21,14 @@ namespace BDA01.Views
             this.MouseLeftButtonDown += MainWnd_MouseLeftButtonDown;
 
             btn_close.Click += btn_close_Click;
+            this.DataContext = new EditJsWaitingViewModel(this, model) { bda01Service = new IServices.BDA01Service.BDA01Service() };
         }
 
-        private readonly JSOnWaitingModel model;
-        private readonly ShowMode2ViewModel board;
-
         /// <summary>
-        /// 从看板的等候队列打开: 确认时按输入的牌号分配
+        /// 从看板的等候队列打开 (分配成功后看板收到消息重新加载)
         /// </summary>
         public EditJsWaitingView(JSOnWaitingModel model, ShowMode2ViewModel board) : this(model)
         {
-            this.model = model;
-            this.board = board;
-            this.txtPushNo.Text = model.pushNo;
-        }
-
-        private void btn_ok_Click(object sender, RoutedEventArgs e)
-        {
-            if (board != null && !board.AssignWaiting(model, txtPushNo.Text.Trim()))
-            {
-                return;
-            }
-            OnCloseWindow();
         }
 
         #region 事件

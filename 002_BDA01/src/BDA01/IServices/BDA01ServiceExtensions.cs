@@ -161,6 +161,42 @@ namespace BDA01.IServices
         }
 
         /// <summary>
+        /// 分配等候的单 (AssignOrder): 结果 {msg: "success" 或服务器的提示}
+        /// </summary>
+        public static Task<JObject> AssignWaiting(this IBDA01Service service, Dictionary<string, object> param)
+        {
+            return Task.Run(() =>
+            {
+                try
+                {
+                    return new JObject { ["msg"] = service.AssignOrder(param) ? "success" : "分配失败" };
+                }
+                catch (BnException ex)
+                {
+                    return new JObject { ["msg"] = ex.Message };
+                }
+            });
+        }
+
+        /// <summary>
+        /// 钟工可服务的项目 (GetStaffInfoByStaffNoOrStaffUid 的 serverItem), 交给 callback
+        /// </summary>
+        public static void GetServerItemList(this IBDA01Service service, string staffNo, Action<List<ServerItemModel>> callback)
+        {
+            List<ServerItemModel> items;
+            try
+            {
+                items = service.GetStaffInfoByStaffNoOrStaffUid(new { staffNo })?.serverItem;
+            }
+            catch (BnException ex)
+            {
+                BDA01.Common.Util.ShowMessage(ex.Message);
+                items = null;
+            }
+            callback(items ?? new List<ServerItemModel>());
+        }
+
+        /// <summary>
         /// 工号是在册的钟工 (GetStaffInfoByStaffNoOrStaffUid)
         /// </summary>
         public static Task<Res<bool>> checkStaff(this IBDA01Service service, string staffNo)

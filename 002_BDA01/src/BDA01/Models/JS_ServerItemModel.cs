@@ -13,5 +13,20 @@ namespace BDA01.Models
         public string status { get; set; }
         public string add_times { get; set; }
         #endregion
+
+        #region 显示用名称 (同一字段)
+        public string Item_Name => itemName;
+        public double Item_Price => price;
+        public int Item_Hours => times;
+        public string Temp1 => pic_path;
+        public string Ysb301 => item_id;
+        public string Ysb302 => itemName;
+        public string Ysb303 => typeId;
+        public string Ysb304 => times.ToString();
+        public string Ysb305 => isAssign;
+        public string Ysb306 => status;
+        public string Ysb307 => pic_path;
+        public string Ysb308 => add_times;
+        #endregion
     }
 }

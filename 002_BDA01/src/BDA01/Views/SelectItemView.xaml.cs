@@ -1,4 +1,5 @@
 using BDA01.Models;
+using BDA01.ViewModels.StaffOperator;
 using System.Collections.Generic;
 using System.Windows;
 using System.Windows.Controls;
@@ -78,6 +79,23 @@ namespace BDA01.Views
         /// </summary>
         public int Num { get => _num; set => _num = value; }
 
+        /// <summary>
+        /// 已有的项目 (不可重复选)
+        /// </summary>
+        public List<ItemViewModel> oldItemList { get; set; }
+
+        /// <summary>
+        /// 原项目ID / 类型
+        /// </summary>
+        public string oldItemId { get; set; }
+        public string oldTypeId { get; set; }
+
+        /// <summary>
+        /// 选择的结果 {Name, Value (项目ID), DrugUnit, Num}, 及是否勾选确认
+        /// </summary>
+        public dynamic handResult { get; set; }
+        public bool handSuccess { get; set; }
+
         #endregion
 
         /// <summary>
@@ -86,7 +104,9 @@ namespace BDA01.Views
         public SelectItemView(List<ServerItemModel> list, string oldItemId, string staffNo = null, string typeId = null, int type = 0)
         {
             InitializeComponent();
-            this.itemList.ItemsSource = list;
+            this.oldItemId = oldItemId;
+            this.oldTypeId = typeId;
+            this.DataContext = new SelectItemViewModel(this, list, oldItemId, staffNo, typeId, type);
         }
 
         /// <summary>

@@ -1,4 +1,5 @@
 using BDA01.Messages;
+using BN_Base.Messaging;
 using BDA01.ViewModels.StaffOperator;
 using System.Windows;
 using System.Windows.Controls;

@@ -118,6 +118,10 @@ namespace BDA01.Models
         public string RoomNo => roomNo;
         public string RoomCode => roomNo;
         public string ServerNo => staffNo;
+        public string ServerStaffNo => staffNo;
+        public string ServerStaffId => staffNo;
+        public int ServerStaffSex => sex;
+        public string ItemId => itemId;
         public string StaffNo => staffNo;
         public string CardNo => cardNo;
         public string ItemName => itemName;
@@ -128,6 +132,16 @@ namespace BDA01.Models
         public double NeedWaitingTime => needwaitTime;
         public double WaitingTime => needwaitTime;
         public double HaveWaitingTime => waitTime;
+
+        /// <summary>
+        /// 分配时一并提交的: 钟工姓名、门店、预约时间、数量、备注、任务状态 (1 等候中)
+        /// </summary>
+        public string ServerStaffName { get; set; }
+        public string HotelId { get; set; }
+        public string SetTime { get; set; }
+        public int Num { get; set; } = 1;
+        public string Remark { get; set; }
+        public int TaskStatus { get; set; }
 
         /// <summary>
         /// 队列中的次序 (小的在前)

@@ -5,6 +5,7 @@ using System.Linq;
 using System.Threading.Tasks;
 using BDA01.Common;
 using BDA01.IServices;
+using BDA01.Messages;
 using BDA01.Models;
 using BDA01.ViewModels.StaffOperator;
 using BDA01.Views;
@@ -106,6 +107,8 @@ namespace BDA01.ViewModels.ShowMode2
             OnClickBatchClockCommand = new DelegateCommand(o => { new BatchClockView { Owner = App.Current?.MainWindow }.ShowDialog(); _ = Refresh(); });
             // 修改窗口 (RefreshExplorer) 改了钟工后重新加载
             ExplorerRefreshing += () => { _ = Refresh(); };
+            // 等候的单分配成功 (EditJsWaitingViewModel) 后重新加载
+            MessengerInstance.Register<OnInTimeMessage>(this, m => { _ = Refresh(); });
             foreach (var func in new[] { new[] { "01", "安排位置" }, new[] { "02", "开始所有" }, new[] { "03", "停止所有" } })
             {
                 SourceMoreFunc.Add(new MoreFuncViewModel(this) { FuncCode = func[0], FuncName = func[1] });
@@ -209,29 +212,6 @@ namespace BDA01.ViewModels.ShowMode2
             ((StaffOperatorViewModel)view.DataContext).Staff = staff;
             view.ShowDialog();
             _ = Refresh();
-        }
-
-        /// <summary>
-        /// 按等候的单分配 (AssignOrder), pushNo 牌号; 成功后重新加载
-        /// </summary>
-        public bool AssignWaiting(JSOnWaitingModel model, string pushNo)
-        {
-            if (string.IsNullOrEmpty(pushNo))
-            {
-                Util.ShowMessage("请输入牌号");
-                return false;
-            }
-            try
-            {
-                bda01Service.AssignOrder(new { orderId = model.orderId, roomNo = model.roomNo, cardNo = model.cardNo, staffNo = model.staffNo, itemId = model.itemId, workType = model.workType, pushNo });
-            }
-            catch (BnException ex)
-            {
-                Util.ShowMessage(ex.Message);
-                return false;
-            }
-            _ = Refresh();
-            return true;
         }
 
         /// <summary>

@@ -6,7 +6,7 @@ namespace BDA01.ViewModels.StaffOperator
     /// <summary>
     /// 子商品信息
     /// </summary>
-    public class ItemViewModel : BaseViewModel
+    public partial class ItemViewModel : BaseViewModel
     {
         /// <summary>
         /// 服务器商品Model

@@ -2,20 +2,16 @@ using DRAROTRA.IServices;
 using DRAROTRA.Models;
 using BDA01.IServices;
 using BDA01.Models;
+using BDA01.Common;
 using BN_Base.Commands;
 using BN_Base.ViewModels;
-using BN_Utils.Commons;
 using BN_Utils.Extensions;
 using BN_Utils.Helpers;
-using BN_Utils.ServiceLocators;
-using BrushConverter;
 using System;
 using System.Collections.Generic;
 using System.Collections.ObjectModel;
 using System.Linq;
 using System.Windows;
-using Utility.Tool.Controls.Helper;
-using BN_Base.Extensions;
 using BDA01.Views;
 
 namespace BDA01.ViewModels.StaffOperator
@@ -43,7 +39,7 @@ namespace BDA01.ViewModels.StaffOperator
         {
             this.view = view;
             this.OnClickSubmitCommand = new DelegateCommand(this.OnClickSubmit);
-            this.bda01Service = BN_Utils.ServiceLocators.ServiceLocator.Instance.GetService<IBDA01Service>();
+            this.bda01Service = new IServices.BDA01Service.BDA01Service();
             this.staffId = staffNo;
             if (list == null)
             {

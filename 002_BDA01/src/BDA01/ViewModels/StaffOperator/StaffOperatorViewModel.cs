@@ -8,6 +8,7 @@ using BDA01.Config;
 using BDA01.Dto;
 using BDA01.IServices;
 using BDA01.Messages;
+using BN_Base.Messaging;
 using BDA01.Models;
 using BDA01.ViewModels.ShowMode2;
 using BDA01.Views;
@@ -151,6 +152,20 @@ namespace BDA01.ViewModels.StaffOperator
             }
         }
 
+        /// <summary>
+        /// 选择项目窗口 (SelectItemViewModel, 单选): 选中的项目ID 与数量; 未选或选 "不打折" 为 null
+        /// </summary>
+        private string PickItem(string oldItemId, int type, System.Windows.Window owner, out int num)
+        {
+            var view = new SelectItemView(ServerItems, oldItemId, StaffNo, TypeId, type) { Owner = owner };
+            var vm = (SelectItemViewModel)view.DataContext;
+            vm.IsChecked = true;
+            vm.Num = 1;
+            view.ShowDialog();
+            num = vm.Num;
+            return string.IsNullOrEmpty((string)view.handResult?.Name) ? null : (string)view.handResult.Value;
+        }
+
         private void DoFunc(string code)
         {
             StaffDetailModel info = StaffInfo ?? new StaffDetailModel();
@@ -159,19 +174,19 @@ namespace BDA01.ViewModels.StaffOperator
             switch (code)
             {
                 case "StartServer":
-                    var item = new SelectItemView(ServerItems, info.itemId, StaffNo, TypeId);
+                    string startItem = PickItem(null, 0, owner, out int startNum);
                     var hand = new SelectHandCardView();
                     var room = new SelectRoomView();
-                    if (item.ShowDialog() == true && item.SelectItem != null && (hand.ShowDialog() == true || hand.handSuccess) && room.ShowDialog() == true)
+                    if (startItem != null && (hand.ShowDialog() == true || hand.handSuccess) && room.ShowDialog() == true)
                     {
-                        Staff.StartServer(item.SelectItem.item_id, hand.NewCardNo.Text.Trim(), room.RoomNo);
+                        Staff.StartServer(startItem, hand.NewCardNo.Text.Trim(), room.RoomNo);
                     }
                     break;
                 case "AddServer":
-                    var add = new SelectItemView(ServerItems, info.itemId, StaffNo, TypeId, 1) { Num = 1 };
-                    if (add.ShowDialog() == true && add.SelectItem != null)
+                    string addItem = PickItem(null, 1, owner, out int addNum);
+                    if (addItem != null)
                     {
-                        Staff.AddServer(add.SelectItem.item_id, info.roomId, info.hardCardId, info.pushId, add.Num);
+                        Staff.AddServer(addItem, info.roomId, info.hardCardId, info.pushId, addNum);
                     }
                     break;
                 case "EndServer": Staff.EndServer(); break;
@@ -201,10 +216,10 @@ namespace BDA01.ViewModels.StaffOperator
                     }
                     break;
                 case "ChangeServer":
-                    var change = new SelectItemView(ServerItems, info.itemId, StaffNo, TypeId);
-                    if (change.ShowDialog() == true && change.SelectItem != null)
+                    string changeItem = PickItem(info.itemId, 0, owner, out int changeNum);
+                    if (changeItem != null)
                     {
-                        Staff.ChangeServer(info.orderId, change.SelectItem.item_id);
+                        Staff.ChangeServer(info.orderId, changeItem);
                     }
                     break;
                 case "ChgPushNo":

@@ -347,7 +347,7 @@ namespace BDA01.ViewModels.ShowMode2
             param.Add("remark", this.waitingModel.Remark);
 
             param.Add(Constant.USER_ID, Global.UserInfo.UserID);
-            JObject result = await Utility.BARequestService.HttpPost<Object>("", "", "", param);
+            JObject result = await bda01Service.AssignWaiting(param);
             if (result != null)
             {
                 string msg = result["msg"].ToString();

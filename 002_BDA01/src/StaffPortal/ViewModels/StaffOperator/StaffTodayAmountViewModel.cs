@@ -1,5 +1,6 @@
 using BDA01.IServices;
 using BDA01.Messages;
+using BN_Base.Messaging;
 using BDA01.Models;
 using BN_Base.Commands;
 using BN_Base.ViewModels;

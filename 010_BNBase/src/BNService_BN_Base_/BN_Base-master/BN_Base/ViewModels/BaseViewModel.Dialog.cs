@@ -45,6 +45,11 @@ namespace BN_Base.ViewModels {
         }
 
         /// <summary>
+        /// 视图模型间的消息
+        /// </summary>
+        public BN_Base.Messaging.Messenger MessengerInstance => BN_Base.Messaging.Messenger.Default;
+
+        /// <summary>
         /// 刷新列表
         /// </summary>
         public void RefreshExplorer() {
