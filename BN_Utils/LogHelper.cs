@@ -25,6 +25,8 @@ namespace BN_Utils
 
         public void DebugLog(string msg) => Write("DEBUG", msg);
 
+        public void Inform(string msg, string source) => Info(msg, source);
+
         public void Error(string msg, object ex) => Write("ERROR", msg + Environment.NewLine + ex);
         #endregion
 

@@ -18,6 +18,11 @@ namespace BN_Utils
             {
                 Utils.MessageUtil.ShowErrorAsync(msg, "提示");
             }
+
+            public static void Error(string msg)
+            {
+                Utils.MessageUtil.ShowErrorAsync(msg, "错误");
+            }
         }
     }
 }

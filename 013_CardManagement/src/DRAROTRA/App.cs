@@ -15,6 +15,11 @@ namespace DRAROTRA
         }
 
         /// <summary>
+        /// 主窗口 (特殊卡的窗口关闭前解锁)
+        /// </summary>
+        public static MainScreen speScreen { get; } = new MainScreen();
+
+        /// <summary>
         /// 延时 milliseconds 毫秒后在界面线程执行 action
         /// </summary>
         public static void SetTimeDelayTask(int milliseconds, Action action)
@@ -39,6 +44,23 @@ namespace DRAROTRA
                 form.Owner = main;
             }
             form.Tag = name;
+        }
+    }
+
+    /// <summary>
+    /// 主窗口的锁定
+    /// </summary>
+    public class MainScreen
+    {
+        /// <summary>
+        /// 解锁: 主窗口可操作
+        /// </summary>
+        public void UnLockMainScreen()
+        {
+            if (App.Current?.MainWindow != null)
+            {
+                App.Current.MainWindow.IsEnabled = true;
+            }
         }
     }
 }

@@ -7,6 +7,7 @@ using BN_Utils;
 
 using DRAROTRA.ViewModels;
 using BN_Base.Comm;
+using BN_Base.Messaging;
 using MaterialDesignThemes.Wpf;
 
 namespace DRAROTRA.Views
@@ -41,6 +42,8 @@ namespace DRAROTRA.Views
                 }
             };
             this.Loaded += OnLoadHandCards;
+            // 功能窗口的提示 (如快速录入的 "保存成功") 显示在提示条
+            MessageBus.Default.Register<ShowMsg>(this, m => this.baa01SnackeBar.MessageQueue?.Enqueue(m.Msg));
         }
 
         /// <summary>

@@ -1,5 +1,7 @@
+using System.Threading.Tasks;
 using System.Windows;
 using System.Windows.Input;
+using DRAROTRA.ViewModels.SpecialRemark;
 
 namespace DRAROTRA.Views
 {
@@ -36,6 +38,15 @@ namespace DRAROTRA.Views
                 this.remark.Focus();
             };
 
+            this.DataContext = new SpecialRemarkViewModel(this, cardNo, cardId);
+        }
+
+        /// <summary>
+        /// 提示框 (MessageBoxDlg)
+        /// </summary>
+        public Task<MessageBoxResult> ShowMessageAsync(string msg, string okText, string cancelText)
+        {
+            return Task.FromResult(MessageBoxDlg.MessageBoxDlg.MessageBoxEx(msg, "特殊备注", cancelText == null ? MessageBoxButton.OK : MessageBoxButton.OKCancel));
         }
         public void OnCloseWindow()
         {

@@ -3,12 +3,16 @@ using System.Collections.Generic;
 using System.Collections.ObjectModel;
 using System.Linq;
 using System.Threading.Tasks;
+using BN_Base.Comm;
 using BN_Base.Dto;
 using BN_Base.Model.TodaySum;
 using BN_Base.ViewModels.TodaySum;
 using DRAROTRA.Dto;
 using DRAROTRA.Dto.request;
+using DRAROTRA.Dto.response;
 using DRAROTRA.Models;
+using DRAROTRA.Models.WebModels;
+using DRAROTRA.ViewModels.QuickInsert;
 
 namespace DRAROTRA.IServices
 {
@@ -136,6 +140,91 @@ namespace DRAROTRA.IServices
             double payAmount;
             double.TryParse(amount, out payAmount);
             return service.SaveHardOrderDeposit(new DepositPayDetail { hardCardNo = cardNo, payAmount = payAmount, pmName = payMethod?.name });
+        }
+        /// <summary>
+        /// 快速录入: 卡号的手牌ID (GetHardInfo); 无此手牌时 Data 为 null
+        /// </summary>
+        public static Task<RestResult<FaseEnterRes>> FaseEnter(this IBAA01Service service, FaseEnterReq req)
+        {
+            return Rest(() =>
+            {
+                HandCardDetailModel card = service.GetCardInfoByCardno(req.cardNo);
+                return card == null ? null : new FaseEnterRes { cardId = card.id };
+            }, "无此手牌: " + req.cardNo);
+        }
+
+        /// <summary>
+        /// 可录入的物品 (GetItemList)
+        /// </summary>
+        public static Task<RestResult<QueryGoodsListRes>> GetGoodsList(this IBAA01Service service, QueryGoodsListReq req)
+        {
+            return Rest(() => new QueryGoodsListRes
+            {
+                goodsList = (service.GetItemList() ?? new List<GoodsItemModel>()).Select(m => new GoodsItemViewModel { goodsItemModel = m }).ToList()
+            }, "没有可录入的物品");
+        }
+
+        /// <summary>
+        /// 把数量大于 0 的物品录入手牌 (FastEnter)
+        /// </summary>
+        public static Task<RestResult<object>> SaveInvoiceInfo(this IBAA01Service service, SaveInvoiceInfoReq req)
+        {
+            return Rest(() =>
+            {
+                service.FastEnter(new FaseEnterReq
+                {
+                    id = req.cardId,
+                    items = (req.goodsList ?? new ObservableCollection<GoodsItemViewModel>()).Where(g => g.ItemCount > 0).Select(g => new FastItem { id = g.goodsItemModel.Id, num = g.ItemCount }).ToList()
+                });
+                return new object();
+            }, null);
+        }
+
+        /// <summary>
+        /// 录入结束: 查卡 (FaseEnter) 未作登记, 无可取消的
+        /// </summary>
+        public static Task<RestResult<object>> FaseEnterCancel(this IBAA01Service service, FaseEnterCancelReq req)
+        {
+            return Task.FromResult(new RestResult<object> { Data = req.cardId });
+        }
+
+        private static Task<RestResult<T>> Rest<T>(Func<T> call, string emptyMessage) where T : class
+        {
+            return Task.Run(() =>
+            {
+                try
+                {
+                    T data = call();
+                    return new RestResult<T> { Data = data, Message = data == null ? emptyMessage : string.Empty };
+                }
+                catch (BnException ex)
+                {
+                    return new RestResult<T> { HasError = true, Message = ex.Message };
+                }
+            });
+        }
+
+        /// <summary>
+        /// 特殊卡的操作 (按 method_type): change_SpecialCardRemark => SetLimitRemark
+        /// </summary>
+        public static Task<SpecialCardTypeModel_Response> ChangeSpecialCardTypeAsync(this IBAA01Service service, SpecialCardTypeModel_Request req)
+        {
+            return Task.Run(() =>
+            {
+                if (req.method_type != "change_SpecialCardRemark")
+                {
+                    return new SpecialCardTypeModel_Response { error_name = req.method_type, error_msg = "未知的操作: " + req.method_type };
+                }
+                try
+                {
+                    service.SetLimitRemark(new { cardno = req.card_no, remark = req.remark });
+                    return new SpecialCardTypeModel_Response { result_code = true };
+                }
+                catch (BnException ex)
+                {
+                    return new SpecialCardTypeModel_Response { error_msg = ex.Message };
+                }
+            });
         }
     }
 }

@@ -2,14 +2,10 @@ using System;
 using System.Windows;
 using BN_Base.Commands;
 using BN_Base.ViewModels;
-using BN_Base.Extends;
 using DRAROTRA.IServices;
 using DRAROTRA.Models.WebModels;
 using BN_Base.Infrastructure;
-using BN_Globle;
 using BN_Utils;
-using DRAROTRA.Models;
-using DRAROTRA.Extends;
 
 namespace DRAROTRA.ViewModels.SpecialRemark
 {

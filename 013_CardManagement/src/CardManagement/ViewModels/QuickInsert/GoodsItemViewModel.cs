@@ -77,6 +77,16 @@ namespace DRAROTRA.ViewModels.QuickInsert
         }
         #endregion
 
+        #region IsValid属性+bool IsValid 可录入
+        /// <summary>
+        /// 可录入
+        /// </summary>
+        public bool IsValid
+        {
+            get; set;
+        }
+        #endregion
+
         #region BackgroundColor属性+string BackgroundColor 背景色属性
         /// <summary>
         /// 背景色属性

@@ -1,7 +1,6 @@
 using BN_Base.Commands;
 using DRAROTRA.Dto.request;
 using DRAROTRA.IServices;
-using DRAROTRA.Services;
 using DRAROTRA.Views;
 using BN_Base.Messaging;
 using BN_Base.ViewModels;
@@ -10,7 +9,8 @@ using System.Collections.Generic;
 using System.Collections.ObjectModel;
 using System;
 using System.Threading.Tasks;
-using DRAROTRA.Common;
+using static BN_Utils.ShowHandyControl;
+using BAA01Service = DRAROTRA.IServices.BAA01Service.BAA01Service;
 
 namespace DRAROTRA.ViewModels.QuickInsert
 {
@@ -123,7 +123,7 @@ namespace DRAROTRA.ViewModels.QuickInsert
 
             });
         }
-        private async void Load()
+        public async void Load()
         {
             var res = await baa01Service.GetGoodsList(new QueryGoodsListReq() { invoiceNo = CardNo });
             if (res.HasError)

@@ -45,6 +45,14 @@ namespace BN_Base.ViewModels {
         }
 
         /// <summary>
+        /// 记下异常, 显示在错误行
+        /// </summary>
+        public void ErrorMsg(Exception ex) {
+            BN_Utils.LogHelper.Error(ex);
+            ErrMessage = ex.Message;
+        }
+
+        /// <summary>
         /// 视图模型间的消息
         /// </summary>
         public BN_Base.Messaging.Messenger MessengerInstance => BN_Base.Messaging.Messenger.Default;

@@ -1,5 +1,6 @@
 using System;
 using System.Collections.Generic;
+using Newtonsoft.Json;
 
 namespace DRAROTRA.Dto.request
 {
@@ -12,5 +13,14 @@ namespace DRAROTRA.Dto.request
         public String id { get; set; }
 
         public List<FastItem> items { get; set; }
+
+        /// <summary>
+        /// 查卡用: 卡号、人员码 (不随录入提交)
+        /// </summary>
+        [JsonIgnore]
+        public String cardNo { get; set; }
+
+        [JsonIgnore]
+        public String persionCode { get; set; }
     }
 }

@@ -1,13 +1,9 @@
 using System;
 using System.Windows;
 using System.Windows.Input;
+using System.Windows.Controls;
 using MaterialDesignThemes.Wpf;
-using System.Collections.Generic;
-using System.Linq;
-using DRAROTRA.Dto.request;
 using DRAROTRA.ViewModels.QuickInsert;
-using BN_Base.Comm;
-using BAA01Service = DRAROTRA.IServices.BAA01Service.BAA01Service;
 
 namespace DRAROTRA.Views
 {
@@ -21,6 +17,7 @@ namespace DRAROTRA.Views
             InitializeComponent();
             quickInsertSnackeBar.MessageQueue = new SnackbarMessageQueue(TimeSpan.FromSeconds(5));
             App.OpenForm(this, "QuickInsertView");
+            this.DataContext = this.vm = new QuickInsertViewModel(this, cardNo);
             newCardNo.Text = cardNo;
             if (cardNo != "")
             {
@@ -56,37 +53,36 @@ namespace DRAROTRA.Views
             newCardNo.Focus();
         }
 
+        private readonly QuickInsertViewModel vm;
+
         /// <summary>
-        /// 读取可录入的商品 (GetItemList)
+        /// 刷手牌的输入框
         /// </summary>
-        private void btnConfirm_Click(object sender, RoutedEventArgs e)
+        public TextBox DeviceTextBox => newCardNo;
+
+        public BN_Utils.LogHelper logHelper => BN_Utils.LogHelper.Instance;
+
+        /// <summary>
+        /// 读取可录入的物品
+        /// </summary>
+        public void Load()
         {
-            try
-            {
-                goodsList.ItemsSource = new BAA01Service().GetItemList()?.Select(m => new GoodsItemViewModel { goodsItemModel = m }).ToList();
-            }
-            catch (BnException ex)
-            {
-                quickInsertSnackeBar.MessageQueue.Enqueue(ex.Message);
-            }
+            vm.Load();
         }
 
         /// <summary>
-        /// 把选好的商品录入手牌 (FastEnter)
+        /// 录入的卡号: 查手牌 (手牌号 18/19 位)
         /// </summary>
-        private void btnSubmit_Click(object sender, RoutedEventArgs e)
+        private void btnConfirm_Click(object sender, RoutedEventArgs e)
         {
-            var items = (goodsList.ItemsSource as IEnumerable<GoodsItemViewModel>)?.Where(g => g.ItemCount > 0)
-                .Select(g => new FastItem { id = g.goodsItemModel.Id, num = g.ItemCount }).ToList();
-            try
+            string card = newCardNo.Text.Trim();
+            if (card.Length < 10)
             {
-                new BAA01Service().FastEnter(new FaseEnterReq { id = newCardNo.Text, items = items ?? new List<FastItem>() });
-                quickInsertSnackeBar.MessageQueue.Enqueue("录入成功");
+                quickInsertSnackeBar.MessageQueue.Enqueue("请刷手牌或输入手牌号");
+                return;
             }
-            catch (BnException ex)
-            {
-                quickInsertSnackeBar.MessageQueue.Enqueue(ex.Message);
-            }
+            vm.CardNo = card;
+            vm.OnListenEnterCommand.Execute(null);
         }
     }
 }
