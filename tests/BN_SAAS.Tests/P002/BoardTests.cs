@@ -5,14 +5,18 @@ using System.Threading;
 using System.Threading.Tasks;
 using BDA01.Helpers.Common;
 using BDA01.IServices;
+using BDA01.Messages;
 using BDA01.Models;
+using BDA01.Tool;
 using BDA01.ViewModels.JsPosition;
 using BDA01.ViewModels.ShowMode2;
 using BDA01.ViewModels.StaffOperator;
 using BN_Base.Comm;
+using BN_Base.Messaging;
 using Newtonsoft.Json.Linq;
 using Xunit;
 using JSOnWaitingViewModel = BDA01.ViewModels.ShowMode2.JSOnWaitingViewModel;
+using Common = BDA01.ViewModels.ShowMode2.Common;
 using BDA01Service = BDA01.IServices.BDA01Service.BDA01Service;
 
 namespace BN_SAAS.Tests.P002
@@ -172,19 +176,27 @@ namespace BN_SAAS.Tests.P002
         }
 
         [Fact]
-        public void AssignFromTheQueueSendsThePushNumber()
+        public async Task AssignFromTheQueueSendsThePushNumberAndTheBoardReloads()
         {
             var board = new ShowMode2ViewModel();
             using (var server = new TestServer { Answer = BoardAnswer })
             {
-                Assert.True(board.AssignWaiting(new JSOnWaitingModel { orderId = "W1", roomNo = "A01", staffNo = "018" }, "P7"));
+                var waiting = new JSOnWaitingModel { orderId = "W1", roomNo = "A01", cardNo = "H1", itemId = "I1" };
+                var param = new Dictionary<string, object> { { Constant.ACTION_KEY, Constant.Assigning }, { "roomCode", waiting.RoomCode }, { "pushNo", "P7" }, { "itemId", waiting.ItemId } };
+                JObject result = await service.AssignWaiting(param);
+
+                Assert.Equal("success", (string)result["msg"]);
+                Assert.Equal("bda01/assignorder", server.Requests[0].Key);
+                Assert.Equal("Assigning", (string)server.Requests[0].Value["action"]);
+                Assert.Equal("P7", (string)server.Requests[0].Value["pushNo"]);
+
+                Messenger.Default.Send(new OnInTimeMessage { Action = "AssignSuccess", Model = Common.getModelOnIntimeByOnWaiting(waiting) });
                 for (int i = 0; i < 200 && board.JSOnWaitingList.Count == 0; i++)
                     Thread.Sleep(10);
-
-                Assert.Equal("bda01/assignorder", server.Requests[0].Key);
-                Assert.Equal("W1", (string)server.Requests[0].Value["orderId"]);
-                Assert.Equal("P7", (string)server.Requests[0].Value["pushNo"]);
                 Assert.Equal("W2", board.JSOnWaitingList.Single().orderId);
+
+                server.Answer = path => TestServer.Envelope(null, "1001", "牌号已使用");
+                Assert.Equal("牌号已使用", (string)(await service.AssignWaiting(param))["msg"]);
             }
         }
 

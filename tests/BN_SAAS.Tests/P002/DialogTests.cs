@@ -4,14 +4,17 @@ using System.Threading.Tasks;
 using BDA01;
 using BDA01.Common;
 using BDA01.IServices;
+using BDA01.Models;
+using BN_Base.Payload;
 using Newtonsoft.Json.Linq;
+using Utility.Tool.Controls.Receiver;
 using Xunit;
 using BDA01Service = BDA01.IServices.BDA01Service.BDA01Service;
 
 namespace BN_SAAS.Tests.P002
 {
     /// <summary>
-    /// 钟工窗口的修改对话框 (卡号、剩余时间、牌数、分配房间、换人) 的请求与结果
+    /// 钟工窗口的修改对话框 (卡号、剩余时间、牌数、分配房间、换人、位置、换房、选项目) 的请求与结果
     /// </summary>
     public class DialogTests
     {
@@ -104,6 +107,65 @@ namespace BN_SAAS.Tests.P002
 
                 server.Answer = path => TestServer.Envelope(new { staffInfo = new { id = "S2", staffNo = "020" } });
                 Assert.False(PubFunc.StaffDefComn("020"));
+            }
+        }
+
+        [Fact]
+        public async Task PositionChangeChecksTheStaffThenSendsIt()
+        {
+            using (var server = new TestServer())
+            {
+                server.Answer = path => TestServer.Envelope(path == "bda01/getstaffinfobystaffnoorstaffuid" ? new { staffInfo = new { id = "S1", staffNo = "018" } } : null);
+                Res<bool> found = await service.checkStaff("018");
+                Res<bool> updated = service.updateChangeStaff("018");
+
+                Assert.True(found.isSucceed);
+                Assert.Equal("bda01/changeposition", server.Requests[1].Key);
+                Assert.Equal("018", (string)server.Requests[1].Value["staffNo"]);
+                Assert.True(updated.isSucceed);
+
+                server.Answer = path => TestServer.Envelope(null);
+                Res<Tuple<bool, EM_AFI02_STAFF_INFO>> unknown = service.checkStaffYakushoku("099", "1");
+                Assert.False(unknown.isSucceed);
+                Assert.Equal("没有此员工", WindowShowDialog.GetMessage(unknown.body.Item2.StaffJobDtaiCd, "099"));
+            }
+        }
+
+        [Fact]
+        public void RoomChangeGoesToTheRoomsServiceAndShowsItsRefusal()
+        {
+            using (var server = new TestServer())
+            {
+                Res<bool> res = new BBA01.Services.BBA01Service().UpdateChangeRoom("A01", "A02");
+
+                Assert.Equal("bba01/changeroom", server.Path);
+                Assert.Equal("A01", (string)server.Body["roomNo"]);
+                Assert.Equal("A02", (string)server.Body["toRoomNo"]);
+                Assert.True(res.isSucceed);
+
+                server.Answer = path => TestServer.Envelope(null, "2001", "房间已占用");
+                res = new BBA01.Services.BBA01Service().UpdateChangeRoom("A01", "A02");
+                Assert.False(res.isSucceed);
+                Assert.Equal("房间已占用", WindowShowDialog.GetMessage(res.messageCode, "更新（部屋番号）", "BBA01_部屋テーブル"));
+            }
+        }
+
+        [Fact]
+        public void ItemPickerListsTheStaffsServiceItems()
+        {
+            var data = new { staffInfo = new { id = "S1" }, serverItem = new[] { new { item_id = "I1", itemName = "足疗", times = 60, typeId = "2", isAssign = "1" } } };
+            using (var server = new TestServer().Returns(data))
+            {
+                List<ServerItemModel> items = null;
+                service.GetServerItemList("018", d => items = d);
+
+                Assert.Equal("bda01/getstaffinfobystaffnoorstaffuid", server.Path);
+                Assert.Equal("018", (string)server.Body["staffNo"]);
+                ServerItemModel item = Assert.Single(items);
+                Assert.Equal("I1", item.Ysb301);
+                Assert.Equal("足疗", item.Ysb302);
+                Assert.Equal("60", item.Ysb304);
+                Assert.Equal("1", item.Ysb305);
             }
         }
     }

@@ -1,5 +1,6 @@
 using System;
 using System.Collections.Generic;
+using System.Collections.ObjectModel;
 using System.Linq;
 using System.Threading.Tasks;
 using BN_Base.Comm;
@@ -8,6 +9,7 @@ using DRAROTRA.Dto;
 using DRAROTRA.Dto.request;
 using DRAROTRA.IServices;
 using DRAROTRA.Models;
+using DRAROTRA.Models.WebModels;
 using DRAROTRA.ViewModels;
 using DRAROTRA.ViewModels.QuickInsert;
 using Xunit;
@@ -150,25 +152,63 @@ namespace BN_SAAS.Tests.P013
         }
 
         [Fact]
-        public void QuickEntryPostsTheCardAndTheChosenGoods()
+        public async Task QuickEntryFindsTheCardAndPostsTheChosenGoods()
         {
-            using (var server = new TestServer().Returns(new[] { new { id = "G1", name = "搓澡", num = 0 } }))
+            using (var server = new TestServer().Returns(new { id = "C9", cardno = "A018" }))
             {
-                var goods = service.GetItemList().Select(m => new GoodsItemViewModel { goodsItemModel = m }).Single();
-                goods.OnClickSubCommand.Execute(null);
-                goods.OnClickPlusCommand.Execute(null);
-                goods.OnClickPlusCommand.Execute(null);
+                var card = await service.FaseEnter(new FaseEnterReq { cardNo = "A018", persionCode = "00001" });
 
-                Assert.Equal("搓澡", goods.ItemName);
-                Assert.Equal(2, goods.ItemCount);
+                Assert.Equal("baa01/gethardinfo", server.Path);
+                Assert.Equal("A018", (string)server.Body["cardno"]);
+                Assert.Equal("C9", card.GetRestResponseData().cardId);
             }
+            using (var server = new TestServer().Returns(new[] { new { id = "G1", name = "搓澡", num = 0 }, new { id = "G2", name = "茶", num = 0 } }))
+            {
+                var goods = (await service.GetGoodsList(new QueryGoodsListReq { invoiceNo = "A018" })).GetRestResponseData().goodsList;
+                goods[0].OnClickSubCommand.Execute(null);
+                goods[0].OnClickPlusCommand.Execute(null);
+                goods[0].OnClickPlusCommand.Execute(null);
+
+                Assert.Equal("baa01/getitemlist", server.Path);
+                Assert.Equal("搓澡", goods[0].ItemName);
+                Assert.Equal(2, goods[0].ItemCount);
+
+                lock (server.Requests) server.Requests.Clear();
+                var saved = await service.SaveInvoiceInfo(new SaveInvoiceInfoReq { invoiceNo = "A018", cardId = "C9", goodsList = new ObservableCollection<GoodsItemViewModel>(goods) });
+
+                Assert.False(saved.HasError);
+                Assert.Equal("baa01/fastenter", server.Path);
+                Assert.Equal("C9", (string)server.Body["id"]);
+                Assert.Equal("G1", (string)Assert.Single(server.Body["items"])["id"]);
+                Assert.Equal(2, (int)server.Body["items"][0]["num"]);
+                Assert.Null(server.Body["cardNo"]);
+            }
+        }
+
+        [Fact]
+        public async Task SpecialRemarkIsTheCardsLimitRemark()
+        {
             using (var server = new TestServer())
             {
-                service.FastEnter(new FaseEnterReq { id = "A018", items = new List<FastItem> { new FastItem { id = "G1", num = 2 } } });
+                var req = CommonService.GetSubmitRegModel<SpecialCardTypeModel_Request>(out string msg);
+                req.method_type = "change_SpecialCardRemark";
+                req.card_no = "A018";
+                req.remark = "VIP";
+                SpecialCardTypeModel_Response res = await service.ChangeSpecialCardTypeAsync(req);
 
-                Assert.Equal("baa01/fastenter", server.Path);
-                Assert.Equal("A018", (string)server.Body["id"]);
-                Assert.Equal(2, (int)server.Body["items"][0]["num"]);
+                Assert.True(res.result_code);
+                Assert.Equal("baa01/setlimitremark", server.Path);
+                Assert.Equal("A018", (string)server.Body["cardno"]);
+                Assert.Equal("VIP", (string)server.Body["remark"]);
+
+                server.Answer = path => TestServer.Envelope(null, "4001", "手牌不存在");
+                res = await service.ChangeSpecialCardTypeAsync(req);
+                Assert.False(res.result_code);
+                Assert.Equal("手牌不存在", res.error_msg);
+
+                req.method_type = "get_giftCardNo";
+                Assert.False((await service.ChangeSpecialCardTypeAsync(req)).result_code);
+                Assert.Equal(2, server.Requests.Count);
             }
         }
 
