@@ -1,6 +1,8 @@
 using BCA01.Comm;
 using BCA01.Dto;
 using BCA01.IService;
+using BCA01.Model;
+using BN_Base.Comm;
 using BCA01.Models;
 using BCA01.Views;
 using BN_Base.Commands;
@@ -21,13 +23,12 @@ using System.Linq;
 using System.Threading;
 using System.Threading.Tasks;
 using System.Windows;
+using System.Windows.Controls;
 using System.Windows.Data;
 using System.Windows.Media;
 using static BN_Base.Services.ApiResponseOutput;
 using BCA01Service = BCA01.IService.BCA01Service.BCA01Service;
 using CommonService = BCA01.IService.BCA01Service.BCA01Service;
-using ItemTypeViewModel = BCA01.Models.ItemTypeModel;
-using OrderItemViewModel = BCA01.Models.OrderItemModel;
 using OrderViewModel = BCA01.ViewModels.BCA01MainViewModel;
 using KeyboardViewModel = BN_Base.ViewModels.KeyBoardViewModel;
 
@@ -1205,7 +1206,9 @@ namespace BCA01.ViewModels
                             TransDate = DateTime.Now.ToString("yyyyMMdd"),
                             TransTime = DateTime.Now.ToString("HHmmss"),
                             ReMark = "1",
-                            OrderId = this.SelectOldItem.OrderId
+                            OrderId = this.SelectOldItem.OrderId,
+                            Price = this.SelectOldItem.Price,
+                            StaffCode = this.SelectOldItem.orderModel.staffCode
                         }
                     }
             };
@@ -1322,7 +1325,7 @@ namespace BCA01.ViewModels
                             if (item.Qty > 0)
                             {
                                 this.ShowLoading(-1);
-                                var response1 = commonService.EvtMergeOrder(orderId, item.ItemCode, item.Qty);
+                                var response1 = commonService.EvtMergeOrder(orderId, item.ItemCode, item.Qty, item);
                                 this.HideLoading();
 
                                 if (response1.message != "")
@@ -1373,7 +1376,7 @@ namespace BCA01.ViewModels
                             this.AddLog("納入訂單");
 
                             this.ShowLoading(-1);
-                            var response1 = commonService.EvtMergeOrderII(orderId, item.ItemCode, item.Qty, workNo);
+                            var response1 = commonService.EvtMergeOrderII(orderId, item.ItemCode, item.Qty, workNo, item);
                             this.HideLoading();
 
                             if (response1.message != "")
@@ -1883,6 +1886,42 @@ namespace BCA01.ViewModels
         public string ProgressMsg { get; set; }
 
         /// <summary>
+        /// 母手牌选的服务类型 (1 店内, 2 外带, 3 外送), 员工, 推送编号, 商品小分类是否足够
+        /// </summary>
+        public string ServiceType { get; set; }
+
+        public string ServiceStaffNo { get; set; }
+
+        public string ServicePushNo { get; set; }
+
+        public string ServiceOverFlg { get; set; }
+
+        /// <summary>
+        /// 记下服务类型: 新单的每一笔 (含之后加入的) 都带上
+        /// </summary>
+        public void SetServiceType(string type, string staffNo, string pushNo, string overFlg)
+        {
+            if (this.ServiceType == null)
+            {
+                this.SourceNewItems.CollectionChanged += (s, e) => (e.NewItems ?? new List<ItemViewModel>()).OfType<ItemViewModel>().ToList().ForEach(this.ApplyServiceType);
+            }
+            this.ServiceType = type ?? string.Empty;
+            this.ServiceStaffNo = staffNo;
+            this.ServicePushNo = pushNo;
+            this.ServiceOverFlg = overFlg;
+            this.SourceNewItems.ToList().ForEach(this.ApplyServiceType);
+            this.AddLog("服务类型 " + type + ", 员工 " + staffNo + ", 推送 " + pushNo);
+        }
+
+        private void ApplyServiceType(ItemViewModel line)
+        {
+            line.Type = this.ServiceType;
+            line.StaffNo = this.ServiceStaffNo;
+            line.PushNo = this.ServicePushNo;
+            line.OverFlg = this.ServiceOverFlg;
+        }
+
+        /// <summary>
         /// 所在的对话框
         /// </summary>
         private DialogHostCloser _dialogHost { get; } = new DialogHostCloser();
@@ -1896,7 +1935,97 @@ namespace BCA01.ViewModels
             BindingOperations.EnableCollectionSynchronization(this.SourceOldItems, this.SourceOldItems);
             BindingOperations.EnableCollectionSynchronization(this.SourceItemType, this.SourceItemType);
             BindingOperations.EnableCollectionSynchronization(this.SourceItemDetail, this.SourceItemDetail);
+            // 旧单的每一笔: 右键功能 (改价, 上移, 下移) 回到本界面
+            this.SourceOldItems.CollectionChanged += (s, e) => (e.NewItems ?? new List<OrderItemViewModel>()).OfType<OrderItemViewModel>().ToList().ForEach(l => l.mainViewModel = this);
+            // 商品分类: 选中时由分类取商品 (listItemDetailModel), 列入商品列表
+            this.SourceItemType.CollectionChanged += (s, e) => (e.NewItems ?? new List<ItemTypeViewModel>()).OfType<ItemTypeViewModel>().ToList().ForEach(t => t.viewModel = this);
+            this.listItemDetailModel.CollectionChanged += (s, e) =>
+            {
+                this.SourceItemDetail.Clear();
+                this.listItemDetailModel.ToList().ForEach(m => this.SourceItemDetail.Add(new ItemDetailViewModel(this, m) { PluNo = m.id }));
+            };
         }
+
+        /// <summary>
+        /// 选中分类的商品
+        /// </summary>
+        public ObservableCollection<ItemModel> listItemDetailModel { get; } = new ObservableCollection<ItemModel>();
+
+        /// <summary>
+        /// 登录者
+        /// </summary>
+        public dynamic LoginUserModel => new { UserName = Common.userInfo?.code };
+
+        #region 旧单的右键功能
+
+        /// <summary>
+        /// 本次改价的授权人
+        /// </summary>
+        public AuthInfoModel CustAuthInfo { get; set; } = new AuthInfoModel();
+
+        /// <summary>
+        /// 本界面所在的窗口
+        /// </summary>
+        public Window mainView => Window.GetWindow(this.view as DependencyObject);
+
+        /// <summary>
+        /// 旧单列表
+        /// </summary>
+        public ListBox OrderLinesListView => (this.view as BCA01MainView)?.orderLines;
+
+        /// <summary>
+        /// 登录者是否有此权限 (1 有, 0 需授权)
+        /// </summary>
+        public int HasAuthority(string funcCode)
+        {
+            return Common.HashAuthRole != null && Common.HashAuthRole.TryGetValue(funcCode, out bool ok) && ok ? 1 : 0;
+        }
+
+        public bool IsCanDo(string funcCode) => this.HasAuthority(funcCode) == 1;
+
+        /// <summary>
+        /// 可否改价: 登录者有改价权限, 或有人授权 (授权人记在 CustAuthInfo)
+        /// </summary>
+        public bool IsModifyPrice()
+        {
+            if (this.HasAuthority("AUTH_PRICE") == 1)
+            {
+                this.CustAuthInfo = new AuthInfoModel { ValidUser = { EMP_NO = Common.userInfo?.code } };
+                return true;
+            }
+            var auth = new AuthorityValidateView("确定改价？") { Owner = this.mainView };
+            auth.ShowDialog();
+            if (auth.FuncResult is bool ok && ok)
+            {
+                this.CustAuthInfo = new AuthInfoModel { ValidUser = { EMP_NO = auth.authUser } };
+                return true;
+            }
+            return false;
+        }
+
+        /// <summary>
+        /// 重算合计: 认退的金额, 与新单合计 (新单金额减认退金额)
+        /// </summary>
+        public void CalculateTotal()
+        {
+            this.OldTotalAmount = Math.Round(this.SourceOldItems.Sum(o => o.Price * o.RefundQty), 0, MidpointRounding.AwayFromZero);
+            this.TotalAmount = Math.Round(this.SourceNewItems.Sum(i => i.SalePrice * i.Qty) - this.OldTotalAmount, 0, MidpointRounding.AwayFromZero);
+        }
+
+        public void OnClickMoveRowup(OrderItemViewModel line) => this.MoveOldItem(line, -1);
+
+        public void OnClickMoveRowdown(OrderItemViewModel line) => this.MoveOldItem(line, 1);
+
+        private void MoveOldItem(OrderItemViewModel line, int step)
+        {
+            var index = this.SourceOldItems.IndexOf(line);
+            if (index >= 0 && index + step >= 0 && index + step < this.SourceOldItems.Count)
+            {
+                this.SourceOldItems.Move(index, index + step);
+            }
+        }
+
+        #endregion
 
         /// <summary>
         /// 开始认刷手牌与员工卡: 读卡器读到的卡交给本界面
