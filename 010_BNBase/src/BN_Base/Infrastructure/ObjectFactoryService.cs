@@ -1,5 +1,6 @@
 using System;
 using System.Linq;
+using System.Reflection;
 
 namespace BN_Base.Infrastructure
 {
@@ -15,13 +16,25 @@ namespace BN_Base.Infrastructure
         {
             Type type = AppDomain.CurrentDomain.GetAssemblies()
                 .Where(a => a.GetName().Name == assemblyKey)
-                .SelectMany(a => a.GetTypes())
+                .SelectMany(a => LoadableTypes(a))
                 .FirstOrDefault(t => typeof(T).IsAssignableFrom(t) && t.IsClass && !t.IsAbstract && t.GetConstructor(Type.EmptyTypes) != null);
             if (type == null)
             {
                 throw new InvalidOperationException(assemblyKey + " 中没有 " + typeof(T).Name + " 的实现");
             }
             return (T)Activator.CreateInstance(type);
+        }
+
+        private static Type[] LoadableTypes(Assembly assembly)
+        {
+            try
+            {
+                return assembly.GetTypes();
+            }
+            catch (ReflectionTypeLoadException ex)
+            {
+                return ex.Types.Where(t => t != null).ToArray();
+            }
         }
     }
 }
