@@ -1,4 +1,5 @@
 using BDA01.Messages;
+using BN_Base.Messaging;
 using BDA01.ViewModels.StaffOperator;
 using System.Windows;
 using System.Windows.Controls;
@@ -25,6 +26,23 @@ namespace BDA01.Views
             this.DataContext = vm;
             this.Loaded += (o, s) => vm.Refresh();
             this.Closed += (o, s) => Messenger.Default.Unregister(vm);
+        }
+
+        /// <summary>
+        /// 钟工的房间号 (换房窗口改后写回)
+        /// </summary>
+        public string RoomNo
+        {
+            get { return ((StaffOperatorViewModel)this.DataContext).StaffInfo?.roomNo; }
+            set
+            {
+                var vm = (StaffOperatorViewModel)this.DataContext;
+                if (vm.StaffInfo != null)
+                {
+                    vm.StaffInfo.roomNo = value;
+                    vm.RaisePropertyChanged("StaffInfo");
+                }
+            }
         }
 
         private void ListView_MouseWheel(object o, MouseWheelEventArgs s)

@@ -8,6 +8,7 @@ using BDA01.Config;
 using BDA01.Dto;
 using BDA01.IServices;
 using BDA01.Messages;
+using BN_Base.Messaging;
 using BDA01.Models;
 using BDA01.ViewModels.ShowMode2;
 using BDA01.Views;
@@ -151,25 +152,41 @@ namespace BDA01.ViewModels.StaffOperator
             }
         }
 
+        /// <summary>
+        /// 选择项目窗口 (SelectItemViewModel, 单选): 选中的项目ID 与数量; 未选或选 "不打折" 为 null
+        /// </summary>
+        private string PickItem(string oldItemId, int type, System.Windows.Window owner, out int num)
+        {
+            var view = new SelectItemView(ServerItems, oldItemId, StaffNo, TypeId, type) { Owner = owner };
+            var vm = (SelectItemViewModel)view.DataContext;
+            vm.IsChecked = true;
+            vm.Num = 1;
+            view.ShowDialog();
+            num = vm.Num;
+            return string.IsNullOrEmpty((string)view.handResult?.Name) ? null : (string)view.handResult.Value;
+        }
+
         private void DoFunc(string code)
         {
             StaffDetailModel info = StaffInfo ?? new StaffDetailModel();
+            // 修改窗口的所有者: 本钟工的操作窗口
+            var owner = System.Windows.Application.Current?.Windows.OfType<StaffOperatorView>().FirstOrDefault(w => w.DataContext == this);
             switch (code)
             {
                 case "StartServer":
-                    var item = new SelectItemView(ServerItems, info.itemId, StaffNo, TypeId);
+                    string startItem = PickItem(null, 0, owner, out int startNum);
                     var hand = new SelectHandCardView();
                     var room = new SelectRoomView();
-                    if (item.ShowDialog() == true && item.SelectItem != null && (hand.ShowDialog() == true || hand.handSuccess) && room.ShowDialog() == true)
+                    if (startItem != null && (hand.ShowDialog() == true || hand.handSuccess) && room.ShowDialog() == true)
                     {
-                        Staff.StartServer(item.SelectItem.item_id, hand.NewCardNo.Text.Trim(), room.RoomNo);
+                        Staff.StartServer(startItem, hand.NewCardNo.Text.Trim(), room.RoomNo);
                     }
                     break;
                 case "AddServer":
-                    var add = new SelectItemView(ServerItems, info.itemId, StaffNo, TypeId, 1) { Num = 1 };
-                    if (add.ShowDialog() == true && add.SelectItem != null)
+                    string addItem = PickItem(null, 1, owner, out int addNum);
+                    if (addItem != null)
                     {
-                        Staff.AddServer(add.SelectItem.item_id, info.roomId, info.hardCardId, info.pushId, add.Num);
+                        Staff.AddServer(addItem, info.roomId, info.hardCardId, info.pushId, addNum);
                     }
                     break;
                 case "EndServer": Staff.EndServer(); break;
@@ -199,34 +216,21 @@ namespace BDA01.ViewModels.StaffOperator
                     }
                     break;
                 case "ChangeServer":
-                    var change = new SelectItemView(ServerItems, info.itemId, StaffNo, TypeId);
-                    if (change.ShowDialog() == true && change.SelectItem != null)
+                    string changeItem = PickItem(info.itemId, 0, owner, out int changeNum);
+                    if (changeItem != null)
                     {
-                        Staff.ChangeServer(info.orderId, change.SelectItem.item_id);
+                        Staff.ChangeServer(info.orderId, changeItem);
                     }
                     break;
                 case "ChgPushNo":
-                    var push = new ChangePositionView(info.id, "PushNo");
-                    push.inputText.Tag = "请输入钟号";
+                    var push = new ChangeRoomView(info.pushNo, "修改钟号");
                     if (push.ShowDialog() == true)
                     {
-                        Staff.ChgPushNo(info.orderId, push.inputText.Text);
+                        Staff.ChgPushNo(info.orderId, push.roomNo);
                     }
                     break;
-                case "ChangePosition":
-                    var position = new ChangePositionView(info.id, "PositionTypeId");
-                    if (position.ShowDialog() == true)
-                    {
-                        bda01Service.ChangePosition(new { staffId = info.id, staffNo = StaffNo, position = position.inputText.Text });
-                    }
-                    break;
-                case "ChangeRoom":
-                    var changeRoom = new ChangeRoomView(info.roomNo);
-                    if (changeRoom.ShowDialog() == true)
-                    {
-                        Staff.ChangeRoom(changeRoom.newRoomNo);
-                    }
-                    break;
+                case "ChangePosition": new ChangePositionView(StaffNo, TypeId) { Owner = owner }.ShowDialog(); break;
+                case "ChangeRoom": new ChangeRoomView(info.roomNo) { Owner = owner }.ShowDialog(); break;
                 case "ChangeStaff":
                     var changeStaff = new ChangeStaffView(info, StaffNo, TypeId);
                     if (changeStaff.ShowDialog() == true)
