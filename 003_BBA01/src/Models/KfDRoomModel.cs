@@ -36,6 +36,39 @@ namespace BBA01.Models
         public double LowestPrice { get; set; }
         public double CurronPrice { get; set; }
         public double BeforeCostPrice { get; set; }
+        /// <summary>
+        /// 挂账退房: 房间描述, 客户, 账户, 操作员, 押金合计
+        /// </summary>
+        public string RId { get; set; }
+        public string Descr { get; set; }
+        public string CusId { get; set; }
+        public string PadNo { get; set; }
+        public string Operator { get; set; }
+        public double DepoAmt { get; set; }
+        /// <summary>
+        /// 换房结果: 房单号, 模式 (0 新制卡), 未退原因, 住客 (JSON 数组: RoomNo, CustName, LeaveTime, Param)
+        /// </summary>
+        public string OrderId { get; set; }
+        public string ModeType { get; set; }
+        public string UnRefReason { get; set; } = string.Empty;
+        public string UnRefReasonTemp { get; set; } = string.Empty;
+        public string UnRefReasonDesc { get; set; }
+        public string BillCustInfo { get; set; }
+        /// <summary>
+        /// 续住后写入的房卡
+        /// </summary>
+        public string RfidUUID { get; set; }
+        /// <summary>
+        /// 住客登记: 住址, 电话, 证件号, 证件姓名, 性别码, 生日, 实名卡号, 床位
+        /// </summary>
+        public string Address { get; set; }
+        public string Phone { get; set; }
+        public string IdCardNo { get; set; }
+        public string IdCardName { get; set; }
+        public string IdCode { get; set; }
+        public string Birthdate { get; set; }
+        public string CardNo { get; set; } = string.Empty;
+        public string DepositNo { get; set; }
         public List<KfEnterInfo> EnterList { get; set; }
         public List<Depo> DepoList { get; set; }
         public List<WornInfo> WornList { get; set; }

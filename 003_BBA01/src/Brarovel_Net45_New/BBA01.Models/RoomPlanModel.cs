@@ -6,6 +6,11 @@ namespace BBA01.Models
     {
         public string id { get; set; }
         public string name { get; set; }
+        /// <summary>
+        /// 单房界面的写法: 方案名 (name)
+        /// </summary>
+        [JsonIgnore]
+        public string PlanName => name;
         public double day_price { get; set; }
         public string remark { get; set; }
         /// <summary>
@@ -16,6 +21,11 @@ namespace BBA01.Models
         /// 费用
         /// </summary>
         public double min_fee { get; set; }
+        /// <summary>
+        /// 房间用途 (出租 / 自用) 与方案代码 (A、A1、…)
+        /// </summary>
+        public string RoomType { get; set; }
+        public string RoomPlan { get; set; }
 
     }
 }

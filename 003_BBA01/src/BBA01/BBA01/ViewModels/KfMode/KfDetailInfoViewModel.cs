@@ -27,9 +27,14 @@ namespace BBA01.ViewModels.KfMode
 
         public BBA01MainViewModel MainViewModel { get; set; }
 
+        /// <summary>
+        /// 所在的客房详情窗口
+        /// </summary>
+        public KfDetailViewModel ParentDetail { get; set; }
+
         public IBBA01Service bba01Service { get; set; }
 
-        public ObservableCollection<KfEnterInfo> SourcePerson { get; set; } = new ObservableCollection<KfEnterInfo>();
+        public ObservableCollection<KfDPersonViewModel> SourcePerson { get; set; } = new ObservableCollection<KfDPersonViewModel>();
         public ObservableCollection<Depo> SourceDeposit { get; set; } = new ObservableCollection<Depo>();
         public ObservableCollection<KfServiceViewModel> SourceWorn { get; set; } = new ObservableCollection<KfServiceViewModel>();
 
@@ -39,13 +44,13 @@ namespace BBA01.ViewModels.KfMode
 
         public DelegateCommand RefreshCommand { get; set; }
 
-        public KfEnterInfo SelectPerson { get; set; }
-        public Depo SelectDeposit { get; set; }
+        public KfDPersonViewModel SelectPerson { get; set; }
 
         /// <summary>
-        /// 住客提前离店 (KfLeaveEarly)
+        /// 住客未结的商品 (离店时核对)
         /// </summary>
-        public DelegateCommand OnLeaveEarlyCommand { get; set; }
+        public KfHouseList AllHouseList { get; } = new KfHouseList();
+        public Depo SelectDeposit { get; set; }
 
         /// <summary>
         /// 退房 (KfLeaveCustRoom)
@@ -61,6 +66,11 @@ namespace BBA01.ViewModels.KfMode
         /// 退押金 (KfClearOrderDeposit)
         /// </summary>
         public DelegateCommand OnRefundDepositCommand { get; set; }
+
+        /// <summary>
+        /// 住客登记 (KfAddPersonViewModel)
+        /// </summary>
+        public DelegateCommand OnAddPersonCommand { get; set; }
 
         /// <summary>
         /// 看板上的房间提示 (不取服务端)
@@ -79,10 +89,10 @@ namespace BBA01.ViewModels.KfMode
         {
             this.model = model;
             this.RefreshCommand = new DelegateCommand(o => InitData());
-            this.OnLeaveEarlyCommand = new DelegateCommand(o => Act(s => s.KfLeaveEarly(new { roomUid = model?.RoomUid, enterId = SelectPerson?.id }), SelectPerson == null ? "请选择住客" : null));
             this.OnLeaveRoomCommand = new DelegateCommand(o => Act(s => s.KfLeaveCustRoom(new { roomUid = model?.RoomUid }), null));
-            this.OnCreditCommand = new DelegateCommand(o => Act(s => s.KfTempCredit(new { roomUid = model?.RoomUid }), null));
-            this.OnRefundDepositCommand = new DelegateCommand(o => Act(s => s.KfClearOrderDeposit(new { roomUid = model?.RoomUid, depoId = SelectDeposit?.depoId }), SelectDeposit == null ? "请选择押金" : null));
+            this.OnCreditCommand = new DelegateCommand(o => OnCredit());
+            this.OnRefundDepositCommand = new DelegateCommand(o => OnRefundDeposit());
+            this.OnAddPersonCommand = new DelegateCommand(o => OnAddPerson());
             Fill();
         }
 
@@ -106,6 +116,37 @@ namespace BBA01.ViewModels.KfMode
             {
                 MessageBoxDlg.MessageBoxDlg.MessageBoxEx(ex.Message, "提示", System.Windows.MessageBoxButton.OK);
             }
+        }
+
+        /// <summary>
+        /// 挂账退房窗口 (KfCreditViewModel)
+        /// </summary>
+        private void OnCredit()
+        {
+            if (new Views.OpenRoom2.KfCreditView(model).ShowDialog() == true)
+                InitData();
+        }
+
+        /// <summary>
+        /// 登记住客 (读证件), 成功后重取详情
+        /// </summary>
+        private void OnAddPerson()
+        {
+            if (new Views.OpenRoom2.KfAddPersonView(model, SelectPerson?.model?.id).ShowDialog() == true)
+                InitData();
+        }
+
+        /// <summary>
+        /// 退选中的押金 (KfDDepositViewModel)
+        /// </summary>
+        private void OnRefundDeposit()
+        {
+            if (SelectDeposit == null)
+            {
+                MessageBoxDlg.MessageBoxDlg.MessageBoxEx("请选择押金", "提示", System.Windows.MessageBoxButton.OK);
+                return;
+            }
+            new KfDDepositViewModel(this, SelectDeposit).OnClickRefundCommand.Execute(null);
         }
 
         /// <summary>
@@ -133,7 +174,7 @@ namespace BBA01.ViewModels.KfMode
 
         private void Fill()
         {
-            SourcePerson = new ObservableCollection<KfEnterInfo>(model?.EnterList ?? new System.Collections.Generic.List<KfEnterInfo>());
+            SourcePerson = new ObservableCollection<KfDPersonViewModel>((model?.EnterList ?? new System.Collections.Generic.List<KfEnterInfo>()).Select(p => new KfDPersonViewModel(this, p)));
             SourceDeposit = new ObservableCollection<Depo>(model?.DepoList ?? new System.Collections.Generic.List<Depo>());
         }
     }
