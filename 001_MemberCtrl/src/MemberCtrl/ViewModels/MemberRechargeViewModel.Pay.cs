@@ -8,6 +8,7 @@ using MemberCtrl.Dto;
 using MemberCtrl.Dto.Reprint;
 using MemberCtrl.Models;
 using MemberCtrl.Models.Face;
+using BN_Base.Utils;
 using MemberCtrl.Utils;
 using MemberCtrl.Views;
 using MemberCtrl.Views.Pop;

@@ -5,6 +5,7 @@ using MemberCtrl.Dto;
 using MemberCtrl.IServices;
 using MemberCtrl.Models;
 using MemberCtrl.Models.Face;
+using BN_Base.Utils;
 using MemberCtrl.Utils;
 using MemberCtrl.Views;
 using Newtonsoft.Json;
