@@ -1,6 +1,5 @@
 using System.Linq;
-using System.Windows.Controls;
-using System.Windows.Documents;
+using BN_Utils.Services;
 
 namespace BN_Utils.PrinterUtils
 {
@@ -22,13 +21,7 @@ namespace BN_Utils.PrinterUtils
         /// </summary>
         public void printNotification(object notification)
         {
-            var doc = new FlowDocument { FontSize = 12, PagePadding = new System.Windows.Thickness(24) };
-            doc.Blocks.Add(new Paragraph(new Run("通知单 " + this.recordId)) { FontSize = 16 });
-            foreach (var line in Lines(notification))
-            {
-                doc.Blocks.Add(new Paragraph(new Run(line)) { Margin = new System.Windows.Thickness(0) });
-            }
-            new PrintDialog().PrintDocument(((IDocumentPaginatorSource)doc).DocumentPaginator, "通知单");
+            BN_PrintService.Print("通知单", new[] { "通知单 " + this.recordId }.Concat(Lines(notification)));
         }
 
         /// <summary>
