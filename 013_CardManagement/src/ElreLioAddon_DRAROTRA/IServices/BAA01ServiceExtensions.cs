@@ -133,6 +133,32 @@ namespace DRAROTRA.IServices
         }
 
         /// <summary>
+        /// 批量开牌 (BatchHandCards): CardIDList 的各手牌, 备注为登记人; Code 0 为成功
+        /// </summary>
+        public static Task<BatchResult> BatchHardCardsAsync(this IBAA01Service service, BatchHardCardsReq req)
+        {
+            return Task.Run(() =>
+            {
+                req.cardinfo = (req.CardIDList ?? new List<string>()).Select(id => new CardInfo { id = id, remark = req.BookName }).ToList();
+                try
+                {
+                    return service.BatchHandCards(req) ? new BatchResult() : new BatchResult { Code = 1, Msg = "开牌失败" };
+                }
+                catch (BnException ex)
+                {
+                    return new BatchResult { Code = 1, Msg = ex.Message };
+                }
+            });
+        }
+
+        public class BatchResult
+        {
+            public int Code { get; set; }
+
+            public string Msg { get; set; }
+        }
+
+        /// <summary>
         /// 保存押金付款 (SaveHardOrderDeposit)
         /// </summary>
         public static string CreateDepositPay(this IBAA01Service service, string cardNo, string amount, PayMethodModel payMethod)

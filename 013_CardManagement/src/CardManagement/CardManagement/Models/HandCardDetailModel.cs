@@ -98,6 +98,46 @@ namespace DRAROTRA.Models
         public string CardNo
         {
             get { return cardno; }
+            set { cardno = value; }
+        }
+
+        /// <summary>
+        /// 手牌号 (开牌、账单界面的写法)
+        /// </summary>
+        public string HandNo
+        {
+            get { return cardno; }
+            set { cardno = value; }
+        }
+
+        /// <summary>
+        /// 开牌时间
+        /// </summary>
+        public string InTime
+        {
+            get { return openCardTime; }
+        }
+
+        /// <summary>
+        /// 读卡器读出的物理编号
+        /// </summary>
+        public string RFID_Num { get; set; }
+
+        /// <summary>
+        /// 手牌状态 (1 有效)
+        /// </summary>
+        public int CardExStatus
+        {
+            get { return status; }
+        }
+
+        /// <summary>
+        /// 手牌状态 (1 有效 2 无效)
+        /// </summary>
+        public int CardState
+        {
+            get { return status; }
+            set { status = value; }
         }
 
         /// <summary>

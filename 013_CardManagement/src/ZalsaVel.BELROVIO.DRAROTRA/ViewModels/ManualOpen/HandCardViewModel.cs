@@ -27,6 +27,16 @@ namespace DRAROTRA.ViewModels.ManualOpen
             get { return Detail == null ? null : Detail.InTime; }
         }
 
+        /// <summary>
+        /// 金卡卡号
+        /// </summary>
+        public string JinKaCardNo { get; set; }
+
+        /// <summary>
+        /// 手牌说明
+        /// </summary>
+        public string HandDesc { get; set; }
+
         private int _ChildCount = 0;
         /// <summary>
         /// 组小孩数量
@@ -101,12 +111,12 @@ namespace DRAROTRA.ViewModels.ManualOpen
         {
             if (this.Detail == null)
             {
-                new BN_Utils.MessageBoxShow(owner: this.vmMain._view.GetParentWindow()).ShowError("手环不存在，请重试。");
+                new BN_Utils.MessageBoxShow(owner: this.vmMain.view.GetParentWindow()).ShowError("手环不存在，请重试。");
                 return;
             }
 
             this.vmMain.IsEnableClick = false;
-            var grp = await this.vmMain.ManualOpen_BLL.DoCreaterGroup(this.vmMain._view, this);
+            var grp = await this.vmMain.ManualOpen_BLL.DoCreaterGroup(this.vmMain.view, this);
             if (grp != null && grp.IsSuccess)
             {
                 this.vmMain.RealyAmt = grp.RealyAmt;
@@ -118,7 +128,7 @@ namespace DRAROTRA.ViewModels.ManualOpen
             else if (grp != null && !grp.IsSuccess)
             {
                 BN_Utils.MessageBoxShow.Show(
-                    form: this.vmMain._view.GetParentWindow(),
+                    form: this.vmMain.view.GetParentWindow(),
                     params_msg: grp.Remark, params_caption: AppStatus.GetVersion(),
                     button: System.Windows.MessageBoxButton.OK,
                     icon: BN_Utils.MessageBoxShow.MessageBoxIcon.Error,

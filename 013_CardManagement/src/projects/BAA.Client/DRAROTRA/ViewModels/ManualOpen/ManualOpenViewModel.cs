@@ -1,33 +1,22 @@
-using DRAROTRA.Dto.Base;
 using DRAROTRA.Dto.request;
 using DRAROTRA.Dto.response;
 using DRAROTRA.IServices;
 using DRAROTRA.Models;
-using DRAROTRA.Serivces;
 using DRAROTRA.Views;
 using BN_Base.Commands;
-using BN_Base.Const;
-using BN_Base.Helpers;
 using BN_Base.ViewModels;
-using BN_Models;
-using BN_Models.Dto.Base;
-using BN_Models.Helper;
 using BN_Utils;
-using BN_Utils.CardReader;
 using BN_Utils.Extensions;
 using BN_Utils.Helpers;
 using BN_Utils.Utils;
-using BN_Utils.Utils.CommonKeyUtil.CommonKeyUtil;
 using BN_Utils.Utils.HandCard;
-using CommonServiceLocator;
-using MITC_02;
-using ReaderB;
 using System;
 using System.Collections.Generic;
 using System.Collections.ObjectModel;
 using System.Linq;
 using System.Windows;
 using System.Windows.Controls;
+using BAA01Service = DRAROTRA.IServices.BAA01Service.BAA01Service;
 
 namespace DRAROTRA.ViewModels.ManualOpen
 {
@@ -155,6 +144,43 @@ namespace DRAROTRA.ViewModels.ManualOpen
             set { _baa01Service = value; }
         }
 
+        private string _clearHandCardErrorTip;
+
+        /// <summary>
+        /// 读卡提示
+        /// </summary>
+        public string ClearHandCardErrorTip
+        {
+            get { return _clearHandCardErrorTip; }
+            set { _clearHandCardErrorTip = value; RaisePropertyChanged("ClearHandCardErrorTip"); }
+        }
+
+        /// <summary>
+        /// 验卡中
+        /// </summary>
+        public bool IsTessCardDialogShowed { get; set; }
+
+        /// <summary>
+        /// 建组 (手环连同大人、小孩数)
+        /// </summary>
+        public ManualOpenBll ManualOpen_BLL { get; private set; }
+
+        /// <summary>
+        /// 实收、应收金额, 实到、应到人数 (建组结果)
+        /// </summary>
+        public double RealyAmt { get; set; }
+
+        public double ShouldAmt { get; set; }
+
+        public int RealyNum { get; set; }
+
+        public int ShouldNum { get; set; }
+
+        /// <summary>
+        /// 手环颜色
+        /// </summary>
+        public string IsClickColor { get; set; }
+
         #endregion 属性
 
         #region 命令
@@ -209,7 +235,8 @@ namespace DRAROTRA.ViewModels.ManualOpen
         {
             this.view = view; // 保存对视图的引用
             SourceHandList = _sourceHandList;//重新赋值
-            Baa01Service = ServiceLocator.Current.GetInstance<BaseService>();
+            Baa01Service = new BAA01Service();
+            ManualOpen_BLL = new ManualOpenBll(Baa01Service);
             //监听表单回车事件
             OnListenEnterCommand = new DelegateCommand(OnListenEnterFunc);
             //单选按钮事件
@@ -225,59 +252,8 @@ namespace DRAROTRA.ViewModels.ManualOpen
         /// </summary>
         public void StartReading()
         {
-            if (ReaderApi.Instance.comidishandle == 0 || ReaderApi.Instance.bIsNewMode == false)
-            {
-                int hateid = ReaderApi.Instance.gethandle(Properties.Settings.Default.CardReaderName);
-            }
-            CardCommonHelper.Instance.Start(CardReadOperationType.手牌登记)
-                .OnGotData((r) =>
-                {
-                    var onlyCode = r.ToString().On_OnlyCode();
-                    if (onlyCode == 3)
-                    {
-                        try
-                        {
-                            return r.To_RFHandCardModel().AsString("CardNo");
-                        }
-                        catch (Exception)
-                        {
-                            return "";
-                        }
-                    }
-                    else if (onlyCode == 8)
-                    {
-                        return r.To_RFIdCardModel().CardNo.ToString();
-                    }
-                    else
-                    {
-                        return r.ToString();
-                    }
-                })
-                .OnValidata((cardNumber) =>
-                {
-                    if (!cardNumber.Equals(NewHandCard))
-                    {
-                        if (NewHandCard?.Length > 0)
-                            ClearHandCardErrorTip = "请更换与当前人员相绑定的手牌。";
-                        return false;
-                    }
-
-                    return true;
-                })
-                .OnStart(() =>
-                {
-                    ClearHandCardErrorTip = "";
-                })
-                .OnStop(() =>
-                {
-                    IsTessCardDialogShowed = false;
-
-                })
-                .OnErrorMsgChanged((r) =>
-                {
-                    ClearHandCardErrorTip = r;
-                });
-
+            ClearHandCardErrorTip = "";
+            ActDllHandler.SetReadMode(this);
         }
 
         /// <summary>
@@ -285,7 +261,7 @@ namespace DRAROTRA.ViewModels.ManualOpen
         /// </summary>
         public void StopReading()
         {
-            CardCommonHelper.Instance.Stop();
+            ActDllHandler.StopReadMode();
         }
 
         /// <summary>
@@ -332,7 +308,7 @@ namespace DRAROTRA.ViewModels.ManualOpen
 
             var request = new BatchHardCardsReq()
             {
-                BookName = CurrentStudent.Name,
+                BookName = HandCardDesc,
                 CardIDList = SourceHandList.Select(i => i.HandNo).ToList(),
                 CardStatusInfo = 1
             };
@@ -342,6 +318,7 @@ namespace DRAROTRA.ViewModels.ManualOpen
                 ShowMsgBox(result.Msg, false);
                 return;
             }
+            ShowMsgBox("开牌成功", true);
 
             #endregion 检查手牌
 
@@ -372,9 +349,9 @@ namespace DRAROTRA.ViewModels.ManualOpen
                         var _handCardList = new List<HandCardViewModel>();
                         SourceHandList = new ObservableCollection<HandCardViewModel>(_handCardList);
 
-                        SourceHandList.Add(new HandCardViewModel()
+                        SourceHandList.Add(new HandCardViewModel(this)
                         {
-                            HandNo = model.RFID_Num,
+                            Detail = model,
                             JinKaCardNo = model.CardNo,
                             HandDesc = "胸前专用手牌"
                         });
@@ -398,6 +375,12 @@ namespace DRAROTRA.ViewModels.ManualOpen
         /// <returns></returns>
         public bool Execute(Dictionary<string, object> parameters)
         {
+            object rfid;
+            if (parameters != null && parameters.TryGetValue("rfid", out rfid) && rfid != null)
+            {
+                NewHandCard = rfid.ToString();
+                OnListenEnterFunc("HandCard");
+            }
             return true;
         }
 
@@ -409,44 +392,20 @@ namespace DRAROTRA.ViewModels.ManualOpen
         private HandCardDetailModel SaveHandCardsFunc(string rfid, string cardNo)
         {
             var _hardCardList = new List<HandCardDetailModel>();
-            HandCard[] _handcard;
-            string _hascard;
-            ReaderApi.Instance.GetTypeAHandCard(out _hascard, out _handcard);
-            if (_handcard.Length != 0)
+            HandCardDetailModel card;
+            try
             {
-                var handCard = _handcard.Select(m => (dynamic)new
-                {
-                    m.rfid,
-                    m.KaRedSixInfo,
-                    m.QuFan,
-                    m.XingZuo
-                }).ToList();
-                handCard.ForEach(delegate (dynamic m)
-                {
-                    _hardCardList.Add(new HandCardDetailModel
-                    {
-                        RFID_Num = m.rfid
-                    });
-                });
+                card = Baa01Service.GetCardInfo(rfid);
             }
-            CallCard[] _callcard;
-            string _hascallcard;
-            ReaderApi.Instance.PickUpCalledCardNo(out _hascallcard, out _callcard);
-            if (_callcard.Length != 0)
+            catch (BN_Base.Comm.BnException ex)
             {
-                var callCard = _callcard.Select(m => (dynamic)new
-                {
-                    m.rfid,
-                    m.Cardno
-                }).ToList();
-                callCard.ForEach(delegate (dynamic m)
-                {
-                    _hardCardList.Add(new HandCardDetailModel
-                    {
-                        CardNo = m.Cardno,
-                        RFID_Num = m.rfid
-                    });
-                });
+                ShowMsgBox(ex.Message, false);
+                return null;
+            }
+            if (card != null)
+            {
+                card.RFID_Num = rfid;
+                _hardCardList.Add(card);
             }
             MainCon.HandCardDetailList = _hardCardList;
             var model = _hardCardList.Where(p => p.RFID_Num == rfid).FirstOrDefault();
@@ -455,7 +414,8 @@ namespace DRAROTRA.ViewModels.ManualOpen
                 ShowMsgBox("此手牌无效!", false);
                 return null;
             }
-            model.CardNo = cardNo;
+            if (!string.IsNullOrEmpty(cardNo))
+                model.CardNo = cardNo;
             return model;
         }
 
@@ -508,6 +468,14 @@ namespace DRAROTRA.ViewModels.ManualOpen
         {
             var handCard = MainCon.HandCardDetailList.Where(P => P.CardNo == cardNo).FirstOrDefault();
             return handCard;
+        }
+
+        /// <summary>
+        /// 提示 (界面的提示条)
+        /// </summary>
+        private void ShowMsgBox(string msg, bool isSuccess)
+        {
+            view?.manualOpenViewSnackeBar.MessageQueue?.Enqueue(msg);
         }
     }
 

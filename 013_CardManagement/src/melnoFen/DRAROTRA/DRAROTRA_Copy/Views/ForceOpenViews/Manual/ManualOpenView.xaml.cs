@@ -2,10 +2,7 @@ using System;
 using System.Windows;
 using System.Windows.Input;
 using MaterialDesignThemes.Wpf;
-using System.Collections.Generic;
-using DRAROTRA.Dto.request;
-using BN_Base.Comm;
-using BAA01Service = DRAROTRA.IServices.BAA01Service.BAA01Service;
+using DRAROTRA.ViewModels.ManualOpen;
 
 namespace DRAROTRA.Views
 {
@@ -19,6 +16,10 @@ namespace DRAROTRA.Views
             InitializeComponent();
             manualOpenViewSnackeBar.MessageQueue = new SnackbarMessageQueue(TimeSpan.FromSeconds(5));
             App.OpenForm(this, "ManualOpenView");
+            var viewModel = new ManualOpenViewModel(this, mode);
+            this.DataContext = viewModel;
+            viewModel.StartReading();
+            this.Closed += delegate { viewModel.StopReading(); };
             
         }
 
@@ -57,19 +58,11 @@ namespace DRAROTRA.Views
         }
 
         /// <summary>
-        /// 以录入的手牌开牌 (BatchHandCards)
+        /// 以录入的手牌开牌
         /// </summary>
         private void btnConfirm_Click(object sender, RoutedEventArgs e)
         {
-            try
-            {
-                bool ok = new BAA01Service().BatchHandCards(new BatchHardCardsReq { cardinfo = new List<CardInfo> { new CardInfo { id = newCardNo.Text } } });
-                manualOpenViewSnackeBar.MessageQueue.Enqueue(ok ? "开牌成功" : "开牌失败");
-            }
-            catch (BnException ex)
-            {
-                manualOpenViewSnackeBar.MessageQueue.Enqueue(ex.Message);
-            }
+            (this.DataContext as ManualOpenViewModel)?.OnListenEnterCommand.Execute("HandCard");
             newCardNo.SelectAll();
             QuerySyFunc();
         }
