@@ -13,5 +13,13 @@ namespace DRAROTRA
             msg = string.Empty;
             return new T();
         }
+
+        /// <summary>
+        /// 扫到的条码中的卡号
+        /// </summary>
+        public static string GetCardNo(char[] barCode)
+        {
+            return new string(barCode).Trim();
+        }
     }
 }

@@ -1,5 +1,7 @@
 using System.Windows;
 using System.Windows.Input;
+using MaterialDesignThemes.Wpf;
+using DRAROTRA.ViewModels.SpecialCardType;
 
 namespace DRAROTRA.Views
 {
@@ -37,10 +39,20 @@ namespace DRAROTRA.Views
             };
 
             this.newCardNo.Text = cardNo;
+            specialCardTypeSnackeBar.MessageQueue = new SnackbarMessageQueue(System.TimeSpan.FromSeconds(5));
+            this.DataContext = new SpecialCardTypeViewModel(this, cardNo);
 
 
 
         }
+        /// <summary>
+        /// 提示 (界面的提示条)
+        /// </summary>
+        public void ShowMessage(string msg)
+        {
+            specialCardTypeSnackeBar.MessageQueue?.Enqueue(msg);
+        }
+
         public void OnCloseFunc()
         {
             IsClose = true;

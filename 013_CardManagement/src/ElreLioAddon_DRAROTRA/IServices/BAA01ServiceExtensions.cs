@@ -231,12 +231,27 @@ namespace DRAROTRA.IServices
         }
 
         /// <summary>
-        /// 特殊卡的操作 (按 method_type): change_SpecialCardRemark => SetLimitRemark
+        /// 特殊卡的操作 (按 method_type): change_SpecialCardRemark => SetLimitRemark;
+        /// get_giftCardNo => 卡号的手牌 (GetHardInfo), special_type 为其卡种, 无此手牌时 error_name 为 "not maintain"
         /// </summary>
         public static Task<SpecialCardTypeModel_Response> ChangeSpecialCardTypeAsync(this IBAA01Service service, SpecialCardTypeModel_Request req)
         {
             return Task.Run(() =>
             {
+                if (req.method_type == "get_giftCardNo")
+                {
+                    try
+                    {
+                        HandCardDetailModel card = service.GetCardInfoByCardno(req.card_no);
+                        return card == null
+                            ? new SpecialCardTypeModel_Response { error_name = "not maintain" }
+                            : new SpecialCardTypeModel_Response { result_code = true, special_type = card.type.ToString() };
+                    }
+                    catch (BnException ex)
+                    {
+                        return new SpecialCardTypeModel_Response { error_msg = ex.Message };
+                    }
+                }
                 if (req.method_type != "change_SpecialCardRemark")
                 {
                     return new SpecialCardTypeModel_Response { error_name = req.method_type, error_msg = "未知的操作: " + req.method_type };

@@ -1,17 +1,16 @@
 using DRAROTRA.IServices;
 using DRAROTRA.Models;
-using DRAROTRA.Services;
-using DRAROTRA.ViewModels.Config;
-using DRAROTRA.ViewModels.Dialog;
 using DRAROTRA.Views;
 using BN_Base.Commands;
 using BN_Base.ViewModels;
 using BN_Utils.Utils.HandCard;
-using BN_Utils.Utils.HttpService;
 using System.Collections.Generic;
 using System.Collections.ObjectModel;
 using System.Linq;
 using System.Reflection;
+using System.Windows.Controls;
+using BN_Base.Comm;
+using BAA01Service = DRAROTRA.IServices.BAA01Service.BAA01Service;
 
 namespace DRAROTRA.ViewModels.SpecialCardType
 {
@@ -185,6 +184,14 @@ namespace DRAROTRA.ViewModels.SpecialCardType
         }
 
 
+        /// <summary>
+        /// 扫码的卡号输入框
+        /// </summary>
+        public TextBox txtBarCodeText
+        {
+            get { return this._view?.newCardNo; }
+        }
+
         #region CardNumber属性+string CardNumber 手牌字段
         /// <summary>
         /// 手牌字段
@@ -206,7 +213,8 @@ namespace DRAROTRA.ViewModels.SpecialCardType
         public SpecialCardTypeViewModel(SpecialCardTypeView view, string cardNo)
         {
             this._view = view;
-            this.baa01Service = VMTools.BaSce;
+            this.View = view;
+            this.baa01Service = new BAA01Service();
             _OnListenEnterCommand = new DelegateCommand(OnListenEnter
                 , (o) => { return true; }
                 );
@@ -214,13 +222,20 @@ namespace DRAROTRA.ViewModels.SpecialCardType
             this.CardNo = cardNo;
 
             this.SourceSpecialType = new ObservableCollection<HandTypeViewModel>();
-            var handProp = typeof(HandCardDetailModel).GetRuntimeProperties().ToList();
+            List<SpecialCardTypeModel> handProp;
+            try
+            {
+                handProp = baa01Service.GetSpecialTypeList(new { cardno = cardNo }) ?? new List<SpecialCardTypeModel>();
+            }
+            catch (BnException ex)
+            {
+                handProp = new List<SpecialCardTypeModel>();
+                ShowErrMsg(ex.Message);
+            }
             int index = 1;
             foreach (var item in handProp)
             {
-                if (item.Name == "TotalPoints")
-                    break;
-                this.SourceSpecialType.Add(new HandTypeViewModel() { TypeName = item.Name, TypeValue = 0, TypeIndex = index, IsChecked = false });
+                this.SourceSpecialType.Add(new HandTypeViewModel(this, item) { TypeValue = 0, TypeIndex = index, IsChecked = false });
                 index++;
             }
         }
@@ -250,6 +265,7 @@ namespace DRAROTRA.ViewModels.SpecialCardType
         /// <param name="isSuccess">是否成功</param>
         public void ShowErrMsg(string msg,bool isSuccess=false)
         {
+            this.View?.ShowMessage(msg);
         }
         #endregion
     }

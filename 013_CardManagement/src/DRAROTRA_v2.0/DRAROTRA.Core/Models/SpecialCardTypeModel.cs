@@ -46,5 +46,29 @@ namespace DRAROTRA.Models
         /// 是否消费
         /// </summary>
         public Int32 is_consume { get; set; }
+
+        /// <summary>
+        /// 卡种名 (选择界面的写法)
+        /// </summary>
+        public String TypeName
+        {
+            get { return name; }
+            set { name = value; }
+        }
+
+        public String BackColor
+        {
+            get { return backcolor; }
+        }
+
+        public String ForeColor
+        {
+            get { return forecolor; }
+        }
+
+        public String IconName
+        {
+            get { return icons; }
+        }
     }
 }

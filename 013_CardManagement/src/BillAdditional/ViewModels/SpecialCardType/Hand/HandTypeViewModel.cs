@@ -4,8 +4,8 @@ using DRAROTRA.Models.WebModels;
 using DRAROTRA.Views;
 using BN_Base.Commands;
 using BN_Base.ViewModels;
-using BN_Globle;
 using BN_Utils;
+using BN_Base.Infrastructure;
 using System;
 using System.Threading.Tasks;
 
@@ -40,6 +40,15 @@ namespace DRAROTRA.ViewModels.SpecialCardType
         {
             get { return "Checkbox" + model.IconName+".png"; }
         }
+
+        /// <summary>
+        /// 序号、数值、选中 (卡种列表)
+        /// </summary>
+        public int TypeValue { get; set; }
+
+        public int TypeIndex { get; set; }
+
+        public bool IsChecked { get; set; }
 
         private int childCount;
 
@@ -234,11 +243,11 @@ namespace DRAROTRA.ViewModels.SpecialCardType
                     }
                 }
             }
-            if (viewModel.baa01Interface == null)
+            if (viewModel.baa01Service == null)
             {
-                viewModel.baa01Interface = ObjectFactoryService.CreateFromAssemblyKey<DRAROTRA.IServices.IBAA01Service>("DRAROTRA");
+                viewModel.baa01Service = ObjectFactoryService.CreateFromAssemblyKey<DRAROTRA.IServices.IBAA01Service>("DRAROTRA");
             }
-            var result = await viewModel.baa01Interface.ChangeSpecialCardTypeAsync(model);
+            var result = await viewModel.baa01Service.ChangeSpecialCardTypeAsync(model);
             if (result.result_code)
             {
                 NextToPassengerVouncher(result);
