@@ -1,5 +1,6 @@
 using System;
 using System.Collections.Generic;
+using System.Linq;
 using System.Threading.Tasks;
 using BDA01.Models;
 using BDA01.ViewModels.BacthClock;
@@ -158,6 +159,14 @@ namespace BDA01.IServices
                 case 6: service.BatchAfkWork(req); break;
                 default: throw new BnException("未知的批量操作: " + type);
             }
+        }
+
+        /// <summary>
+        /// 请求的参数 (键值对 => body)
+        /// </summary>
+        public static Dictionary<string, string> RenderData(this IBDA01Service service, KeyValuePair<string, string>[] data)
+        {
+            return data.ToDictionary(p => p.Key, p => p.Value);
         }
 
         /// <summary>

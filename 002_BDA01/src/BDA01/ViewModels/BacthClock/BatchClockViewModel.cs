@@ -1,6 +1,3 @@
-using DRAROTRA.Dto;
-using DRAROTRA.Utils;
-using BDA01.Dto.Order;
 using BDA01.Models;
 using BDA01.Services;
 using BDA01.Views;
@@ -17,7 +14,6 @@ using BDA01.RequestModels;
 using BDA01.ResponseModels;
 using BDA01.IServices;
 using BN_Utils.Manager;
-using DRAROTRA.Context;
 
 namespace BDA01.ViewModels.BacthClock
 {
@@ -36,7 +32,7 @@ namespace BDA01.ViewModels.BacthClock
 		#endregion
 
 		#region 服务列表
-		private IBDA01Service Service { get; set; } = ServiceManager.GetService<IBDA01Service>();
+		private IBDA01Service Service { get; set; } = new IServices.BDA01Service.BDA01Service();
 		#endregion
 
 		#region 功能区
@@ -145,6 +141,14 @@ namespace BDA01.ViewModels.BacthClock
 		}
 
 		/// <summary>
+		/// 本店可做的操作 (OPERBRANCH 的 TACCOUNTS_List)
+		/// </summary>
+		private void JsonLoadObject(List<OperTypeViewModel> list)
+		{
+			SouceOperType = new ObservableCollection<OperTypeViewModel>(list);
+		}
+
+		/// <summary>
 		///监听查询事件
 		/// </summary>
 		private void OnEnterSearch(Object o)
@@ -162,14 +166,14 @@ namespace BDA01.ViewModels.BacthClock
 			//如果是OnClockEnterTextBox则拉起账号文本框输入
 			//针对于出现列表是试下-回车上去搜索档案账号
 			if (s && o.Equals("OnClockEnterTextBox")) {
-				view.AutoCompleteBox_AccAc2.IsPopupOpen = true;
+				view.AutoCompleteBox_AccAc2.IsDropDownOpen = true;
 				view.AutoCompleteBox_AccAc2.ItemsSource = null;
 
 				reqStr.Add("branchno", UserContext.instance.brchNo);
 				reqStr.Add("reqStr", view.OnClockEnterTextBox.Text);
 				req.Add("body", reqStr);
 			} else {
-				view.AutoCompleteBox_AccAc2.IsPopupOpen = false;
+				view.AutoCompleteBox_AccAc2.IsDropDownOpen = false;
 				view.AutoCompleteBox_AccAc2.ItemsSource = null;
 				req.Add("body", new
 				{
