@@ -7,6 +7,7 @@ using BN_Base.Dto;
 using BN_Base.Model;
 using BN_Base.Model.LockerAndDoorModel;
 using BN_Base.Net;
+using BN_Utils;
 using BN_Utils.Log;
 using BN_Utils.Utils.HandCard;
 
@@ -111,6 +112,65 @@ namespace BN_Base.IServices
         public static void GetJsServiceItemList(this IBNBaseService service, string typeId, Action<dynamic> callback)
         {
             Callback(() => service.GetJsServiceItemList(new { typeId })?.typeList, callback);
+        }
+
+        /// <summary>
+        /// 手牌押金记录 (GetHandDepositList): 单号, 手牌号, 日期范围
+        /// </summary>
+        public static Task<HandDepositRes> HandDepositHisResList(this IBNBaseService service, string depoNo, string cardNo, string startDate, string endDate)
+        {
+            return Task.Run(() => service.GetHandDepositList(new { depoNo, cardNo, startDate, endDate }));
+        }
+
+        /// <summary>
+        /// 记一笔作业 (InsertJobInfo): 作业号, 操作类型, 操作员, 程序
+        /// </summary>
+        public static bool InsertJobInfo(this IBNBaseService service, string jobId, string operCode, string operId, string program)
+        {
+            return service.InsertJobInfo(new { jobId, operCode, operId, program });
+        }
+
+        /// <summary>
+        /// 撤销一笔手牌押金 (RevokeHandDeposit): success, 未成功时 message 为原因
+        /// </summary>
+        public static Task<(bool success, string message)> RevokeHandDeposit(this IBNBaseService service, string cardNo, string userId, string depoNo, decimal depoAmount, List<KfDepositPayListModel> payList, string operCode, decimal depoCoin, string operId, string machineNo)
+        {
+            return Task.Run(() =>
+            {
+                try
+                {
+                    service.RevokeHandDeposit(new { cardNo, userId, depoNo, depoAmount, payList, operCode, depoCoin, operId, machineNo });
+                    return (true, (string)null);
+                }
+                catch (BnException ex)
+                {
+                    return (false, ex.Message);
+                }
+            });
+        }
+
+        /// <summary>
+        /// 离线押金转在线 (DepositHistoryTransfer): 服务端拒绝时为 false
+        /// </summary>
+        public static bool DepositHistoryTransfer(this IBNBaseService service, string operCode, string cardNo, string depoNo)
+        {
+            try
+            {
+                return service.DepositHistoryTransfer(new { operCode, cardNo, depoNo });
+            }
+            catch (BnException ex)
+            {
+                LogHelper.Error("离线转在线 " + depoNo, ex);
+                return false;
+            }
+        }
+
+        /// <summary>
+        /// 押金是否离线存放 (系统设置 IsDepositOffLine 为 1)
+        /// </summary>
+        public static bool IsDepositOffLine(this IBNBaseService service)
+        {
+            return service.GetSystemSetting("IsDepositOffLine") == "1";
         }
 
         private static void Callback<T>(Func<List<T>> request, Action<dynamic> callback)

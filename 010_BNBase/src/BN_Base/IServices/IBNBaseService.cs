@@ -45,6 +45,10 @@ namespace BN_Base.IServices
         List<KfCancelModel> KfGetCancelList(object req);
         KfDepositRes KfGetDepositList(object req);
         HandDepositRes GetHandDepositList(object req);
+        bool InsertJobInfo(object req);
+        void RevokeHandDeposit(object req);
+        bool DepositHistoryTransfer(object req);
+        void AddKfTransaction(object req);
         List<KfDepositPayModel> GetKfPaymentMethods(object req);
         List<SysInfoCodeModel> GetSysCode(object req);
         JsAssignListRes GetAssignList();

@@ -13,6 +13,7 @@ namespace BN_Base.Views
 		public HandDepositHisView()
 		{
 			InitializeComponent();
+			this.DataContext = new ViewModels.HandDepositHis.DepositHisViewModel(this);
 		}
 		private void PreviewKeyDown_Close(object sender, KeyEventArgs e)
 		{ 

@@ -252,6 +252,32 @@ namespace BN_Base.IServices.BNBaseService
         }
 
         [MethodImpl(MethodImplOptions.NoInlining)]
+        public Boolean InsertJobInfo(dynamic req)
+        {
+            NetUtil.httpRequest("bnbase/insertjobinfo", HttpType.Post, req);
+            return true;
+        }
+
+        [MethodImpl(MethodImplOptions.NoInlining)]
+        public void RevokeHandDeposit(dynamic req)
+        {
+            NetUtil.httpRequest("bnbase/revokehanddeposit", HttpType.Post, req);
+        }
+
+        [MethodImpl(MethodImplOptions.NoInlining)]
+        public Boolean DepositHistoryTransfer(dynamic req)
+        {
+            NetUtil.httpRequest("bnbase/deposithistorytransfer", HttpType.Post, req);
+            return true;
+        }
+
+        [MethodImpl(MethodImplOptions.NoInlining)]
+        public void AddKfTransaction(dynamic req)
+        {
+            NetUtil.httpRequest("bnbase/addkftransaction", HttpType.Post, req);
+        }
+
+        [MethodImpl(MethodImplOptions.NoInlining)]
         public List<KfDepositPayModel> GetKfPaymentMethods(dynamic req)
         {
             return NetUtil.httpRequest<List<KfDepositPayModel>>("bnbase/getkfpaymentmethods", HttpType.Post, req);

@@ -3,12 +3,13 @@ using BN_Base.Dto;
 using BN_Base.IServices;
 using BN_Base.Model;
 using BN_Base.Views;
-using MaterialDesignThemes.Wpf;
+using BN_Utils;
 using System;
 using System.Collections.Generic;
 using System.Collections.ObjectModel;
 using System.Linq;
 using System.Threading.Tasks;
+using System.Windows;
 
 namespace BN_Base.ViewModels.HandDepositHis
 {
@@ -211,7 +212,7 @@ namespace BN_Base.ViewModels.HandDepositHis
 
         private void OnLoadedView()
         {
-            bnService = JIoc.Resolve<IBNBaseService>();
+            bnService = Ioc.Container.Instance.Resolve<IBNBaseService>();
             Task.Factory.StartNew(() =>
             {
                 StartDate = DateTime.Now.ToString("yyyy-MM-dd");
@@ -221,7 +222,7 @@ namespace BN_Base.ViewModels.HandDepositHis
             Task.Factory.StartNew(() =>
             {
                 List<KfDepositPayModel> sourcePayMethod = new List<KfDepositPayModel>();
-                List<KfDepositPayModel> temps = JDbHelper.JSqliteHelper.GetListKfDepositPayModel("SELECT ID,CHANGE_TYPE, CD_NAME FROM KF_DEPOSIT_PAY");
+                List<KfDepositPayModel> temps = this.bnService.GetKfPaymentMethods(null);
                 if (temps != null && temps.Count > 0)
                 {
                     temps.ForEach(r =>
@@ -230,7 +231,7 @@ namespace BN_Base.ViewModels.HandDepositHis
                     });
                 }
                 this.SourcePayMethod = new ObservableCollection<KfDepositPayModel>(sourcePayMethod);
-                this.SelectPayway = (from p in this.SourcePayMethod where p.Id == 1 select p).First();
+                this.SelectPayway = (from p in this.SourcePayMethod where p.payType == 1 select p).First();
             });
             // 获取操作类型
             Task.Factory.StartNew(() =>
@@ -238,7 +239,7 @@ namespace BN_Base.ViewModels.HandDepositHis
                 var OperCode = "115";
                 var OperParentId = "s10041";
                 List<SysInfoCodeModel> source_oper_code = new List<SysInfoCodeModel>();
-                List<SysInfoCodeModel> tempList = JDbHelper.JSqliteHelper.GetSysInfoCodeListByParentIdAndCode(OperParentId, OperCode);
+                List<SysInfoCodeModel> tempList = this.bnService.GetSysCode(new { parentId = OperParentId, code = OperCode });
                 if (tempList != null && tempList.Count > 0)
                 {
                     tempList.ForEach(r =>
@@ -254,26 +255,25 @@ namespace BN_Base.ViewModels.HandDepositHis
 
         private void OnSelectOperator(object d)
         {
-            var t = this.bnService.HandDepositSelectOperId();
+            var t = this.HandDepositSelectOperId();
             t.ContinueWith(task =>
             {
                 string opeID = task.Result;
                 if (!string.IsNullOrWhiteSpace(opeID))
                 {
-                    this.bnService.LoadMainResource(opeID);
                     this.OperId = opeID;
-                    var tmpName = this.bnService.DBTableData["RY"].Where(x => x["operatorId"] == opeID).Select(x => x["employeName"]).FirstOrDefault();
+                    var tmpName = this.bnService.GetStaffInfoByStaffNoFromSWCTempStaff(opeID)?.staffName;
                     if (!string.IsNullOrWhiteSpace(tmpName))
                     {
                         this.OperatorName = tmpName;
                     }
-                    var operContext = JDbHelper.JSqliteHelper.GetSysInfoCodeModeContextlByModelId("OperatorType", opeID);
+                    var operContext = this.bnService.GetSysCode(new { code = "OperatorType", modelId = opeID })?.FirstOrDefault()?.vals;
                     if (operContext == null) ShowErrMsg("操作员类型未设置！");
                     if (operContext != null && this.SourceOperCode != null)
                     {
-                        if (this.SourceOperCode.Any(x => x.NAME == operContext))
+                        if (this.SourceOperCode.Any(x => x.vals == operContext))
                         {
-                            this.SelectOperCode = this.SourceOperCode.First(x => x.NAME == operContext);
+                            this.SelectOperCode = this.SourceOperCode.First(x => x.vals == operContext);
                         }
                         else
                         {
@@ -291,7 +291,7 @@ namespace BN_Base.ViewModels.HandDepositHis
             var hasData = true;
             t.ContinueWith(task =>
             {
-                if (task.Result == null || task.Result.data.items.Length == 0)
+                if (task.Result?.list == null || task.Result.list.Count == 0)
                 {
                     hasData = false;
                 }
@@ -300,11 +300,12 @@ namespace BN_Base.ViewModels.HandDepositHis
             {
                 t.ContinueWith(task =>
                 {
-                    task.Result.data.items.ToList().ForEach(r =>
+                    task.Result.list.ForEach(r =>
                     {
                         source_deposit_list.Add(new HandDepositHisModel
                         {
                             depoNo = r.depoNo,
+                            cardNo = r.cardNo,
                             depoDate = r.depoDate,
                             machineNo = r.machineNo,
                             UserId = r.UserId,
@@ -321,13 +322,13 @@ namespace BN_Base.ViewModels.HandDepositHis
                             Details = r.Details,
                             depoCoin = r.depoCoin,
                             Status = r.Status == "1" ? "有效" : "已撤销",
-                            PayList = r.details[0].paBGDetailsList,
+                            PayList = r.PayList,
                             source = r
                         });
                     });
                 }).Wait();
             }
-            Ioc.Default.GetInstance<ISnackbarMessageQueue>().Enqueue(JB.Daltelor.GetTranslation("存款历史请求处理完成"));
+            ShowErrMsg("存款历史请求处理完成");
             this.SourceDepositList = new ObservableCollection<HandDepositHisModel>(source_deposit_list);
         }
 
@@ -338,12 +339,12 @@ namespace BN_Base.ViewModels.HandDepositHis
                 ShowErrMsg("请选择操作类型！");
                 return;
             }
-            if (this.bnService.InsertJobInfo("89", SelectOperCode.CODE, OperId, "BNQTSWYDL"))
+            if (this.bnService.InsertJobInfo("89", SelectOperCode.code, OperId, "BNQTSWYDL"))
             {
                 // 验证场次
                 var regex = new System.Text.RegularExpressions.Regex(@"^([1-9][0-9]*|0)\.([0-9]{2})$");
                 this.PayInfo = "";
-                if (this.bnService.bnDanger)
+                if (this.bnService.GetSystemSetting("bnDanger") == "1")
                 {
                     if (SourceDepositList.Select(x => x.depoDate).Distinct().Count() != 1)
                     {
@@ -360,7 +361,7 @@ namespace BN_Base.ViewModels.HandDepositHis
                             ShowErrMsg("请选择操作类型！");
                         }
                         // 限额提示
-                        if (SelectOperCode.CODE != "124")
+                        if (SelectOperCode.code != "124")
                         {
                             var matchResult = regex.IsMatch(entity.depoAmount.ToString());
                             if (!matchResult)
@@ -368,18 +369,18 @@ namespace BN_Base.ViewModels.HandDepositHis
                             int rightNow = int.Parse(DateTime.Now.ToString("yyyyMMdd"));
                             int depoDate = int.Parse(entity.depoDate);
                             var dateRange = (TimeSpan)(DateTime.ParseExact(rightNow.ToString(), "yyyyMMdd", System.Globalization.CultureInfo.InvariantCulture) - DateTime.ParseExact(depoDate.ToString(), "yyyyMMdd", System.Globalization.CultureInfo.InvariantCulture));
-                            List<string> spHGperiodList = JDbHelper.JSqliteHelper.GetSpGlobalNoHGperiodList("spA_GetEGDeposit");
+                            List<string> spHGperiodList = (this.bnService.GetSysCode(new { code = "spA_GetEGDeposit" }) ?? new List<SysInfoCodeModel>()).Select(x => x.vals).ToList();
                             if (spHGperiodList.Count > 0)
                             {
                                 if (dateRange.Days > decimal.Parse(spHGperiodList[0]))
-                                    if (!this.bnService.SecondConfirmUpperHg(entity.machineNo, ref Global.G_OUT, entity.cardNo))
+                                    if (!this.SecondConfirmUpperHg(entity.machineNo, entity.depoNo))
                                         continue;
                             }
                         }
-                        var rr = await new BN_Index.WebAPIs.WbApiBNEntry().APIXS003ExecHand(
+                        var rr = await this.bnService.RevokeHandDeposit(
                             entity.cardNo, entity.UserId, entity.depoNo,
-                            entity.depoAmount, entity.source.depositHis.payList,
-                            SelectOperCode.CODE, entity.depoCoin,
+                            entity.depoAmount, entity.source.PayList,
+                            SelectOperCode.code, entity.depoCoin,
                             OperId, entity.machineNo
                         );
                         if (rr.success)
@@ -387,11 +388,11 @@ namespace BN_Base.ViewModels.HandDepositHis
                             // 入库
                             if (!isOnLiveChecked)//离线转在线
                             {
-                                if (bnService.DepositHistoryTransfer(SelectOperCode.CODE, entity.cardNo, entity.depoNo))
+                                if (bnService.DepositHistoryTransfer(SelectOperCode.code, entity.cardNo, entity.depoNo))
                                     InsertKfDepositHistory(entity.cardNo, entity.machineNo, entity.depoNo);
                                 else PayInfo += "离线转在线出错：" + entity.depoNo;
                             }
-                            else if ((SelectOperCode.CODE == "1241") || (SelectOperCode.CODE == "125") || (bnService.IsDepositOffLine() && (SelectOperCode.CODE == "129")))
+                            else if ((SelectOperCode.code == "1241") || (SelectOperCode.code == "125") || (bnService.IsDepositOffLine() && (SelectOperCode.code == "129")))
                             {
                                 InsertKfDepositHistory(entity.cardNo, entity.machineNo, entity.depoNo);
                             }
@@ -399,12 +400,27 @@ namespace BN_Base.ViewModels.HandDepositHis
                         else PayInfo += rr.message + "\r";
                     }
                 }
-                Ioc.Default.GetInstance<ISnackbarMessageQueue>().Enqueue(JB.Daltelor.GetTranslation("操作完成"));
+                ShowErrMsg("操作完成");
             }
         }
         private void ShowErrMsg(string msg)
         {
-            TipBarPopUtil.PopupSmallMsg("存款", msg, 3);
+            SnackbarTools.ShowTip(msg, this.HostView?.handDepositSnackBar);
+        }
+        /// <summary>
+        /// 选择操作员 (员工查询), 返回工号
+        /// </summary>
+        private Task<string> HandDepositSelectOperId()
+        {
+            var staffView = new StaffSearchView("选择操作员", this.OperId);
+            return Task.FromResult(staffView.ShowDialog() == true ? staffView.staffNo : null);
+        }
+        /// <summary>
+        /// 超过期限的存款: 再次确认
+        /// </summary>
+        private bool SecondConfirmUpperHg(string machineNo, string depoNo)
+        {
+            return MessageBox.Show("存款 " + depoNo + " (机台 " + machineNo + ") 已超过期限，确认撤销？", "存款", MessageBoxButton.YesNo, MessageBoxImage.Question) == MessageBoxResult.Yes;
         }
         private static string SqlText(string value)
         {
@@ -412,28 +428,15 @@ namespace BN_Base.ViewModels.HandDepositHis
         }
         private void InsertKfDepositHistory(string cardNo, string machineNo, string depNo)
         {
-            this.bnService.Initialize(true);
-            this.bnService.LogPrint("开始更新余额表", ref Global.G_OUT);
+            LogHelper.Info("开始更新余额表");
             Task.Factory.StartNew(() =>
             {
-                if (new SqlServerHelper(SqlServerHelper.SETTLEMENT_SFFIX).ExistsSQLServer(string.Format("SELECT depoCoin FROM KF_DEPOSIT_HISTORY WHERE depoNo ='{0}' ", SqlText(depNo))))
-                {
-                    if (new SqlServerHelper(SqlServerHelper.SETTLEMENT_SFFIX).ExistsSQLServer(string.Format("SELECT 1 FROM KF_TRANSACTION WHERE USER_ID=(SELECT USER_ID FROM KF_CARD  WHERE CARD_NO='{0}')  AND INOUT=2 AND GAMEID=106 AND PAYMENT=0 AND ISCANCEL=0 AND MACHINENO='{1}'", SqlText(cardNo), SqlText(machineNo))))
-                    {
-                        new SqlServerHelper(SqlServerHelper.SETTLEMENT_SFFIX).ExecuteNonQuery(string.Format("DELETE FROM KF_TRANSACTION WHERE USER_ID=(SELECT USER_ID FROM KF_CARD  WHERE CARD_NO='{0}')  AND INOUT=2 AND GAMEID=106 AND PAYMENT=0 AND ISCANCEL=0 AND MACHINENO='{1}'", SqlText(cardNo), SqlText(machineNo)));
-                    }
-                    if (new SqlServerHelper(SqlServerHelper.SETTLEMENT_SFFIX).ExistsSQLServer(string.Format("SELECT 1 FROM KF_TRANSACTION WHERE USER_ID=(SELECT USER_ID FROM KF_CARD  WHERE CARD_NO='{0}')  AND INOUT=2 AND GAMEID=0 AND PAYMENT=0 AND ISCANCEL=0 AND MACHINENO='{1}'", SqlText(cardNo), SqlText(machineNo))))
-                    {
-                        new SqlServerHelper(SqlServerHelper.SETTLEMENT_SFFIX).ExecuteNonQuery(
-                            string.Format("DELETE FROM KF_TRANSACTION WHERE USER_ID=(SELECT USER_ID FROM KF_CARD  WHERE CARD_NO='{0}')  AND INOUT=2 AND GAMEID=0 AND PAYMENT=0 AND ISCANCEL=0 AND MACHINENO='{1}'", SqlText(cardNo), SqlText(machineNo)));
-
-                    }
-                }
-                this.bnService.AddKfTransaction(106, depNo, 24, 0, 0);
+                // 结算库在服务端: 删除该手牌在该机台未结的交易 (GAMEID 106 / 0), 再记一笔
+                this.bnService.AddKfTransaction(new { gameId = 106, depoNo = depNo, type = 24, payment = 0, isCancel = 0, cardNo, machineNo });
             }).ContinueWith(t =>
             {
-                this.bnService.LogPrint("开始更新余额表成功", ref Global.G_OUT);
-                Ioc.Default.GetInstance<ISnackbarMessageQueue>().Enqueue(JB.Daltelor.GetTranslation("修改状态成功"));
+                LogHelper.Info("开始更新余额表成功");
+                ShowErrMsg("修改状态成功");
             });
         }
     }
