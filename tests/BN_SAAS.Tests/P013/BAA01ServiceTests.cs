@@ -207,8 +207,10 @@ namespace BN_SAAS.Tests.P013
                 Assert.Equal("手牌不存在", res.error_msg);
 
                 req.method_type = "get_giftCardNo";
-                Assert.False((await service.ChangeSpecialCardTypeAsync(req)).result_code);
-                Assert.Equal(2, server.Requests.Count);
+                res = await service.ChangeSpecialCardTypeAsync(req);
+                Assert.False(res.result_code);
+                Assert.Equal("手牌不存在", res.error_msg);
+                Assert.Equal("baa01/gethardinfo", server.Requests.Last().Key);
             }
         }
 
