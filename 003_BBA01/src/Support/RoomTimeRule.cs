@@ -18,7 +18,7 @@ namespace BBA01.ViewModels.RoomDetial1
         }
 
         /// <summary>
-        /// 房间详情左侧的功能按钮 (面板): 备注、加时、换房、钟点/全天、拆卡拆房
+        /// 房间详情左侧的功能按钮 (面板): 备注、加时、换房、钟点/全天、拆卡拆房、补卡
         /// </summary>
         public static List<Dictionary<string, string>> FuncButtons(string status)
         {
@@ -28,7 +28,8 @@ namespace BBA01.ViewModels.RoomDetial1
                 Button("AddTime", "加时"),
                 Button("ChangeRoom", "换房"),
                 Button("RestToMass", "钟点/全天"),
-                Button("BreakCard", "拆卡拆房")
+                Button("BreakCard", "拆卡拆房"),
+                Button("AddNewCard", "补卡")
             };
         }
 

@@ -1,6 +1,4 @@
 using DRAROTRA.Models;
-using DRAROTRA.Viewmodel.Master;
-using BCA01.Models;
 using BN_Base.Commands;
 using BN_Base.ViewModels;
 using BN_Utils.Utils.HandCard;
@@ -15,7 +13,7 @@ using System.Windows;
 
 namespace BBA01.ViewModels.RoomDetial1
 {
-    public class AddNewCardViewModel : BaseViewModel, IHandCardExecute,IStaffCardExecute
+    public partial class AddNewCardViewModel : BaseViewModel, IHandCardExecute,IStaffCardExecute
     {
         private ObservableCollection<RoomCardDetailViewModel> _SourceRoomCard;
         private ObservableCollection<RoomHandCardViewModel> _SourceRoomNewCard;

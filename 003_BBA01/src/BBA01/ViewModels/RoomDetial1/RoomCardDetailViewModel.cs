@@ -57,6 +57,20 @@ namespace BBA01.ViewModels.RoomDetial1
         public string Desc { get; set; }
         public CardFace CardFaceInfo { get; set; }
         public CardFace CardBackInfo { get; set; }
+
+        /// <summary>
+        /// 补卡面板的手牌项目 (OverAllCardModel.CardDetailDatas)
+        /// </summary>
+        public string Cost { get; set; }
+        public string CreditNo { get; set; }
+        public string Division { get; set; }
+        public string HandRFID { get; set; }
+        public string PoNo { get; set; }
+        public string ProductName { get; set; }
+        public string RackNo { get; set; }
+        public string SRCode { get; set; }
+        public string StaffName { get; set; }
+        public string StaffRFID { get; set; }
         
     }
 }

@@ -207,6 +207,7 @@ namespace BBA01.ViewModels.RoomDetial1
                     case "ChangeRoom": button.FuncView = new RestChangeRoomView(this); break;
                     case "RestToMass": button.FuncView = new RestChgMassView(this); break;
                     case "BreakCard": button.FuncView = new RoomCardBreakView(this); break;
+                    case "AddNewCard": button.FuncView = new AddNewCardView(this); break;
                 }
             }
         }

@@ -117,6 +117,19 @@ namespace DRAROTRA.Models
         /// 是本房间的手牌
         /// </summary>
         public bool IsCheck { get; set; }
+
+        /// <summary>
+        /// 手牌号与手牌卡号 (补卡面板的写法)
+        /// </summary>
+        public string HandNo
+        {
+            get { return cardno; }
+        }
+
+        public string HandId
+        {
+            get { return cardno; }
+        }
     }
 
     /// <summary>

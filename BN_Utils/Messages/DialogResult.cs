@@ -1,0 +1,12 @@
+namespace Messages
+{
+    /// <summary>
+    /// Messages.MessageBoxDlg 的结果
+    /// </summary>
+    public enum DialogResult
+    {
+        None,
+        Yes,
+        No
+    }
+}
