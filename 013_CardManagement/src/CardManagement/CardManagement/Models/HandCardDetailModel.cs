@@ -102,15 +102,6 @@ namespace DRAROTRA.Models
         }
 
         /// <summary>
-        /// 手牌号 (开牌、账单界面的写法)
-        /// </summary>
-        public string HandNo
-        {
-            get { return cardno; }
-            set { cardno = value; }
-        }
-
-        /// <summary>
         /// 开牌时间
         /// </summary>
         public string InTime
@@ -157,6 +148,20 @@ namespace DRAROTRA.Models
         /// 是本房间的手牌
         /// </summary>
         public bool IsCheck { get; set; }
+
+        /// <summary>
+        /// 手牌号与手牌卡号 (补卡面板、开牌界面的写法)
+        /// </summary>
+        public string HandNo
+        {
+            get { return cardno; }
+            set { cardno = value; }
+        }
+
+        public string HandId
+        {
+            get { return cardno; }
+        }
     }
 
     /// <summary>
