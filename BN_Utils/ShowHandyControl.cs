@@ -14,6 +14,11 @@ namespace BN_Utils
                 Utils.MessageUtil.ShowErrorAsync(msg, "提示");
             }
 
+            public static void WarningGlobal(string msg)
+            {
+                Utils.MessageUtil.ShowErrorAsync(msg, "提示");
+            }
+
             public static void Info(string msg)
             {
                 Utils.MessageUtil.ShowErrorAsync(msg, "提示");

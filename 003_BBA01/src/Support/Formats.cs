@@ -30,7 +30,7 @@ namespace BBA01.ViewModels.KfMode
     /// <summary>
     /// 客房界面的日期格式
     /// </summary>
-    internal static class Common
+    internal static partial class Common
     {
         /// <summary>
         /// 日期 yyyy-MM-dd

@@ -69,6 +69,7 @@ namespace BBA01.IServices
         KfDepositModel KfSavehardOrderDeposit(Object req);
         void KfClearOrderDeposit(Object req);
         List<KfEntryInfoModel> KfEnterRoom(Object req);
+        KfGuaranteeRes KfCheckGuarantee(Object req);
         List<GroupRoomModel> GroupRoomList();
         KfGroupRes KfGetUnionRooms(Object req);
         KfDRoomModel KfGetRoomDetailByUid(Object req);

@@ -24,5 +24,11 @@ namespace BBA01.Models
         public string CODENAME { get { return vals; } set { vals = value; } }
         [JsonIgnore]
         public string CODEID { get { return code; } set { code = value; } }
+
+        /// <summary>
+        /// 开房入住的写法: 编码 (code)
+        /// </summary>
+        [JsonIgnore]
+        public string SetCode { get { return code; } set { code = value; } }
     }
 }

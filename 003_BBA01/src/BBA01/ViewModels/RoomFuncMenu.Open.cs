@@ -32,6 +32,7 @@ namespace BBA01.ViewModels
         public const string KfAddGroup = "KfAddGroup";   //组团
         public const string KfDeposit = "KfDeposit";     //押金
         public const string KfRoomLog = "KfRoomLog";     //换房日志
+        public const string KfCheckIn = "KfCheckIn";     //客房入住
 
         /// <summary>
         /// 房间的功能菜单: 空房以开房为首, 在用房间以详情为首 (双击执行首项)
@@ -44,6 +45,7 @@ namespace BBA01.ViewModels
             {
                 list.Add(new KeyValuePair<string, string>(OpenRoom, "开房"));
                 list.Add(new KeyValuePair<string, string>(OpenRoom1, "单房作业"));
+                list.Add(new KeyValuePair<string, string>(KfCheckIn, "客房入住"));
             }
             else
             {
@@ -100,6 +102,8 @@ namespace BBA01.ViewModels
                     return new DealCallingView(room.code, room.id);
                 case Orders:
                     return new QueryRoomOrderView(room.id, room.uid);
+                case KfCheckIn:
+                    return new KfView(room.id);
                 case KfDetail:
                     return new KfDetailView(room.uid);
                 case KfAddGroup:

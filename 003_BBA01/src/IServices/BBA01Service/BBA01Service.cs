@@ -409,6 +409,13 @@ namespace BBA01.Services
         }
         #endregion
 
+        #region KF 入住前按担保规则核算担保费
+        public KfGuaranteeRes KfCheckGuarantee(object req)
+        {
+            return NetUtil.httpRequest<KfGuaranteeRes>("bba01/kfcheckguarantee", HttpType.Post, req);
+        }
+        #endregion
+
         #region KF 组团获取房间列表
         public List<GroupRoomModel> GroupRoomList()
         {

@@ -32,6 +32,16 @@ namespace BBA01.ViewModels.KfMode
             model_ = model;
         }
 
+        /// <summary>
+        /// 客人类型编码 (1 散客)
+        /// </summary>
+        public string ComeTypeCode => model?.Id;
+
+        /// <summary>
+        /// 挂账 (信用) 类的客人类型
+        /// </summary>
+        public bool IsCredit => ComeTypeCode == "3";
+
 
     }
 }

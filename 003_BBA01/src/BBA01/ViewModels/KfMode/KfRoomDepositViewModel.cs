@@ -59,7 +59,6 @@ namespace BBA01.ViewModels.KfMode
             }
         }
 
-
         /// <summary>
         /// 构造函数
         /// </summary>
@@ -91,5 +90,10 @@ namespace BBA01.ViewModels.KfMode
         private void CancelHandle()
         {
         }
-    }
+    
+        /// <summary>
+        /// 订金金额
+        /// </summary>
+        public double? SourcePrice => model?.payAmount;
+}
 }

@@ -1,27 +1,21 @@
 using DRAROTRA;
 using DRAROTRA.IServices;
-using BBA01.Common;
+using BAA01Service = DRAROTRA.IServices.BAA01Service.BAA01Service;
+using static BBA01.ViewModels.KfMode.Common;
 using BBA01.IServices;
 using BBA01.Models;
-using BBA01.Models.KfMode;
 using BBA01.Services;
 using BBA01.Views.OpenRoom2;
-using BN_Base;
 using BN_Base.ViewModels;
 using BN_Base.Commands;
 using System;
 using System.Collections.Generic;
 using System.Linq;
-using System.Runtime.CompilerServices;
 using System.Text;
-using BN_Utils;
-using BN_Base.Dto;
-using System.Windows.Threading;
 using System.Windows;
+using System.Windows.Media.Animation;
 using System.Collections.ObjectModel;
-using System.Windows.Controls;
-using BBA01.Models.IhmMode;
-using BN_Utils.Helpers;
+using static BN_Utils.ShowHandyControl;
 
 namespace BBA01.ViewModels.KfMode
 {
@@ -575,7 +569,7 @@ namespace BBA01.ViewModels.KfMode
             if (res)
             {
                 //刷新交班列表
-                KfGetMemberList("");
+                KfGetMemberList(dtoParam.MemberKey);
             }
         }
 
@@ -651,7 +645,7 @@ namespace BBA01.ViewModels.KfMode
             // 获得列表
             var dtoParam = new object();
             //调用服务端
-            var model = await baa01Service.KFGetListGuarantee(dtoParam);
+            var model = await baa01Service.KFGetListGuarantee<SysCodeModel>(dtoParam);
             if (model != null && model.Count > 0)
             {
                 SourceGuarantee = new ObservableCollection<SysCodeModel>(model);
