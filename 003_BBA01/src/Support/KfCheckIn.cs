@@ -22,10 +22,13 @@ namespace BBA01.ViewModels.KfMode
             /// </summary>
             public static string staffId => BN_Base.Comm.Common.userInfo?.staffId;
             public static string StaffCode => BN_Base.Comm.Common.userInfo?.code;
-            public static string PassWord => ConfigurationManager.AppSettings["StaffPass"];
+            /// <summary>
+            /// 本机不存登录密码 (服务端凭登录的令牌认人)
+            /// </summary>
+            public static string PassWord => string.Empty;
             public static string ruleId => ConfigurationManager.AppSettings["KfRuleId"];
             public static string PmsCode => ConfigurationManager.AppSettings["PmsCode"];
-            public static string DeviceId => new BN_Base.Common.LoginInfo().Device;
+            public static string DeviceId => BN_Base.Comm.Common.deviceId ?? new BN_Base.Common.LoginInfo().Device;
             /// <summary>
             /// 入住小票的纸型设置文件 (程序目录下)
             /// </summary>
