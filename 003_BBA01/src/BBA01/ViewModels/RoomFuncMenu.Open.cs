@@ -32,6 +32,7 @@ namespace BBA01.ViewModels
         public const string KfAddGroup = "KfAddGroup";   //组团
         public const string KfDeposit = "KfDeposit";     //押金
         public const string KfRoomLog = "KfRoomLog";     //换房日志
+        public const string KfDepositHis = "KfDepositHis"; //押金记录
         public const string KfCheckIn = "KfCheckIn";     //客房入住
 
         /// <summary>
@@ -77,6 +78,7 @@ namespace BBA01.ViewModels
             list.Add(new KeyValuePair<string, string>(KfAddGroup, "组团"));
             list.Add(new KeyValuePair<string, string>(KfDeposit, "押金"));
             list.Add(new KeyValuePair<string, string>(KfRoomLog, "换房日志"));
+            list.Add(new KeyValuePair<string, string>(KfDepositHis, "押金记录"));
             return list;
         }
 
@@ -110,6 +112,8 @@ namespace BBA01.ViewModels
                     return new KfAddGroupView(room.id);
                 case KfDeposit:
                     return new KfDepositView(room.id, room.uid, 0, room.custName);
+                case KfDepositHis:
+                    return new BN_Base.Views.KfDepositHisView();
                 case KfRoomLog:
                     return new KfRoomLogView(room.id, room.uid);
                 case KfAddDays:

@@ -93,6 +93,7 @@ namespace DRAROTRA.Views
                 case "CancelAsReadingView": view = new CancelAsReadingView(cardId); break;
                 case "OperatorView": view = new OperatorView(cardNo); break;
                 case "QRCodePayView": view = new QRCodePayView(new Dictionary<string, object> { { "cardNo", cardNo } }); break;
+                case "HandDepositHisView": view = new BN_Base.Views.HandDepositHisView(); break;
                 default: return;
             }
             view.Owner = Window.GetWindow(this);
