@@ -13,6 +13,11 @@ namespace BN_Utils.Utils
         private static Dispatcher Dispatcher => Application.Current?.Dispatcher ?? Dispatcher.CurrentDispatcher;
 
         /// <summary>
+        /// 界面线程的 Dispatcher
+        /// </summary>
+        public static Dispatcher UIDispatcher => Dispatcher;
+
+        /// <summary>
         /// 排入界面线程 (可延时), 不等待
         /// </summary>
         public static void RunAsync(Action action, TimeSpan delay = default(TimeSpan))

@@ -1,5 +1,7 @@
 using System.Windows;
 using System.Windows.Input;
+using BN_Utils.Utils.HandCard;
+using DRAROTRA.ViewModels.TP;
 
 namespace DRAROTRA.Views
 {
@@ -12,6 +14,9 @@ namespace DRAROTRA.Views
         public TpView()
         {
             InitializeComponent();
+            this.viewModel = new TpViewModel(this);
+            this.DataContext = this.viewModel;
+            this.Closed += (e, o) => ActDllHandler.StopReadMode();
 
             this.KeyDown += delegate (object e, KeyEventArgs o) {
                 switch (o.Key)
@@ -36,7 +41,12 @@ namespace DRAROTRA.Views
             base.Loaded += delegate (object e, RoutedEventArgs o)
             {
                 this.newCardNo.Focus();
+                //套票列表, 读卡
+                this.viewModel.InitTpList();
+                this.viewModel.StartReadingCardMode();
             };
         }
+
+        private TpViewModel viewModel;
     }
 }

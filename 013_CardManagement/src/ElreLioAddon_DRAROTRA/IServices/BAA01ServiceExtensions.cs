@@ -19,7 +19,7 @@ namespace DRAROTRA.IServices
     /// <summary>
     /// 调用方的写法 => IBAA01Service 已声明的成员
     /// </summary>
-    public static class BAA01ServiceExtensions
+    public static partial class BAA01ServiceExtensions
     {
         /// <summary>
         /// 手牌一览的一页 (GetHandCardList)

@@ -40,5 +40,14 @@ namespace DRAROTRA.Models
         /// 创建时间
         /// </summary>
         public string createtime { get; set; }
+
+        public string CardNo => cardno;
+
+        /// <summary>
+        /// 状态名称
+        /// </summary>
+        public string StatusName => status == -1 ? "预办" : status == 0 ? "停用" : status == 1 ? "启用" : status.ToString();
+
+        public string CreateOn => createtime;
     }
 }

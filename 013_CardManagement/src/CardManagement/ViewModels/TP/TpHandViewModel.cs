@@ -1,11 +1,10 @@
-using CardManagement.Methods;
 using DRAROTRA.Models;
 using BN_Base.Commands;
 using BN_Base.Model.ChgTpItem;
 using BN_Base.Utils;
 using System.Collections.Generic;
 using System.Collections.ObjectModel;
-using System.Threading.Tasks;
+using System.Linq;
 using System.Windows;
 
 namespace DRAROTRA.ViewModels.TP
@@ -36,32 +35,32 @@ namespace DRAROTRA.ViewModels.TP
 
         public string CardNo
         {
-            get { return _model.CardNo; }
+            get { return _model.cardno; }
         }
 
         public string CardType
         {
-            get { return _model.CardType; }
+            get { return _model.typeName; }
         }
 
         public string ItemName
         {
-            get { return _model.ItemName; }
+            get { return _model.serverName; }
         }
 
         public double ItemPrice
         {
-            get { return _model.ItemPrice; }
+            get { return _model.serverPrice; }
         }
 
         public string StaffNo
         {
-            get { return _model.StaffNo; }
+            get { return _viewModel.StaffNo; }
         }
 
         public bool IsEnableTpTip
         {
-            get { return Config.Properties.TpTip; }
+            get { return FunAppSetting("TpTip"); }
         }
 
         public ObservableCollection<TpCont> SourceContList
@@ -97,7 +96,7 @@ namespace DRAROTRA.ViewModels.TP
             this.model = model;
             OnSelectFuncCommand = new DelegateCommand(OnSelectFunc, (e) => true);
 
-            if (Config.Properties.TpTip)
+            if (FunAppSetting("TpTip"))
             {
                 OnMouseEnterCommand = new DelegateCommand((e) => ShowSelectedBackground(), (e) => true);
             }
@@ -108,18 +107,19 @@ namespace DRAROTRA.ViewModels.TP
 
         public async void OnSelectFunc(object obj)
         {
-            if (Config.Properties.TpTip)
+            if (FunAppSetting("TpTip"))
             {
-                var result = await TpUtil.RequestTpContList(CardNoUtil.convertCardToLong(CardNo), CardType, 3, OnContListMessage);
+                //卡的套票内容 (套票列表)
+                var result = viewModel.SourceTp.FirstOrDefault(t => t.id == model.pkgTktId);
 
                 ObservableCollection<TpCont> rtnList = new ObservableCollection<TpCont>();
 
-                if (result != null && result.Data.Count > 0)
+                if (result != null && result.contList != null && result.contList.Count > 0)
                 {
                     int index = 0;
-                    while (index < 3 && index < result.Data.Count)
+                    while (index < 3 && index < result.contList.Count)
                     {
-                        rtnList.Add(result.Data[index]);
+                        rtnList.Add(result.contList[index]);
                         index++;
                     }
                 }
@@ -153,8 +153,8 @@ namespace DRAROTRA.ViewModels.TP
                         }
                     );
 
-                    staffSearchView.Owner = (Window)PublicDeclare.Host;
-                    staffSearchView.InitForm(((Window)PublicDeclare.Host).ActualWidth, ((Window)PublicDeclare.Host).ActualHeight);
+                    staffSearchView.Owner = Application.Current.MainWindow;
+                    staffSearchView.InitForm(Application.Current.MainWindow.ActualWidth, Application.Current.MainWindow.ActualHeight);
                     if (staffSearchView.ShowDialog() == true)
                     {
                         if (staffSearchView.GetResult() == "refresh")
@@ -184,20 +184,8 @@ namespace DRAROTRA.ViewModels.TP
 
         private void Card_1_MouseUpEvent()
         {
-            NoticeService.FireChg_5_View((int)BN_Base.Methods.MsgId.再购, model,
-                new NCallBack(() =>
-            {
-                return Task.Run(() =>
-                {
-
-                });
-            }, (e) =>
-            {
-                return Task.Run(() =>
-                {
-
-                });
-            }), null);
+            //再购: 选中卡的套票
+            viewModel.SelectTp = viewModel.SourceTp.FirstOrDefault(t => t.id == model.pkgTktId) ?? viewModel.SelectTp;
         }
 
         private void ShowSelectedBackground()

@@ -11,6 +11,7 @@ namespace DRAROTRA.Views
         public OperatorView(string cardNo) 
         {
             InitializeComponent();
+            this.DataContext = new DRAROTRA.ViewModels.HandOperator.OperatorViewModel(this, cardNo);
         }
         private void OldOperatorIdNo_KeyDown(object sender, KeyEventArgs e)
         {

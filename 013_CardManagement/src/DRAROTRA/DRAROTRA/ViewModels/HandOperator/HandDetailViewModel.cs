@@ -1,18 +1,15 @@
-using DRAROTRA.Events.HandOperator;
-using DRAROTRA.Common;
-using DRAROTRA.Common.Utils;
 using DRAROTRA.Enums;
 using DRAROTRA.Models;
 using BN_Base.Commands;
 using BN_Base.ViewModels;
-using Module.Common.BaaWebAPI;
-using Newtonsoft.Json;
 using System;
 using System.Collections.Generic;
 using System.Collections.ObjectModel;
 using System.Linq;
 using System.Threading.Tasks;
 using System.Windows;
+using DRAROTRA.IServices;
+using DRAROTRA.Views;
 
 namespace DRAROTRA.ViewModels.HandOperator
 {
@@ -47,7 +44,7 @@ namespace DRAROTRA.ViewModels.HandOperator
     {
       get
       {
-        return CommUtil.GetHandCardStatus(model.StatusName);
+        return model.StatusName;
       }
     }
 
@@ -63,8 +60,8 @@ namespace DRAROTRA.ViewModels.HandOperator
     {
       get
       {
-        var max = model.ProductionPictureUrl.Count();
-        var current = model.PictureCout;
+        var max = 0;                  //停用
+        var current = model.status;
         if(current == max)
         {
           return "#acacac";
@@ -110,6 +107,13 @@ namespace DRAROTRA.ViewModels.HandOperator
       InitOperatorBututon();
     }
 
+    public HandDetailViewModel(OperatorViewModel viewModel, GroupHandCardModel model)
+    {
+      this._model = model;
+      this.viewModel = viewModel;
+      InitOperatorBututon();
+    }
+
 
     /// <summary>
     /// 初始化操作按鈕
@@ -118,7 +122,7 @@ namespace DRAROTRA.ViewModels.HandOperator
     {
       //如果是暂停状态则功能为继续、超时
       List<OperatorFuncViewModel> VMs = null;
-      if (CommUtil.IsHand(this._model.StatusName))
+      if (this._model != null && this._model.status == 0)
       {
         VMs = new List<OperatorFuncViewModel>()
             {
@@ -170,7 +174,7 @@ namespace DRAROTRA.ViewModels.HandOperator
       }
 
       //过滤按钮
-      if(CommUtil.TerminalType.Equals(Defines.TerminalType.HandCar))
+      if(FunAppSetting("HandCar"))
       {
         SourceFunc = new ObservableCollection<OperatorFuncViewModel>();
         foreach (var item in VMs)
@@ -199,10 +203,10 @@ namespace DRAROTRA.ViewModels.HandOperator
         await Task.Run(() =>
         {
           //调用后台接口
-          var result = BAA01Helper.Instance.ChangeStatus(cardId, type);
-          if (!result.Success)
+          var result = viewModel.baa01Interface.ChangeHandCardStatus(new List<string> { cardId }, type).Result;
+          if (result.Status != 1)
           {
-            MessageBox.Show("调用BAA01后台出错:" + result.Msg);
+            MessageBox.Show("调用BAA01后台出错:" + result.ErrMessage);
             return;
           }
         });
@@ -224,26 +228,15 @@ namespace DRAROTRA.ViewModels.HandOperator
         await Task.Run(() =>
         {
           //调用后台接口
-          var result = BAA01Helper.Instance.QueryCard(cardNo);
-          if (!result.Success)
+          var result = viewModel.baa01Interface.GetCardInfoByCardno(cardNo);
+          if (result == null)
           {
-            MessageBox.Show("加载卡片出错:" + result.Msg);
+            MessageBox.Show("加载卡片出错:" + "无此手牌");
             return;
           }
-          var serializerSettings = new JsonSerializerSettings() { StringEscapeHandling = StringEscapeHandling.EscapeNonAscii };
-          var sss = JsonConvert.SerializeObject(result, serializerSettings);
-          string xulie = JsonConvert.DeserializeObject<ResultDto>(result.Content).Content;
-          CardModelList model = JsonConvert.DeserializeObject<CardModelList>(xulie);
-          var path = PathHelper.GetHandCardPath(cardNo);
-          PathHelper.SaveAsTXT(path, sss);
 
-          HandCardCommUtil.Instance.SetCache(xulie
-            , OtherUserResult.Instance.UserId
-            , OtherUserResult.Instance.MegUserResult
-            , OtherUserResult.Instance.MacId
-            , OtherUserResult.Instance.UserIp);
-
-          CommUtil.OpenHandDetailWindow(xulie, false);
+          //手牌的账单
+          Application.Current.Dispatcher.Invoke(() => new QueryCardBillView(result.cardno).ShowDialog());
         });
       }
       catch (Exception ex)

@@ -1,12 +1,9 @@
-using DRAROTRA.Common.Utils;
-using DRAROTRA.Dialog;
 using DRAROTRA.Enums;
 using BN_Base.ViewModels;
 using System;
 using System.Linq;
 using BN_Base.Commands;
 using System.Windows;
-using DRAROTRA.Common;
 
 namespace DRAROTRA.ViewModels.HandOperator
 {
@@ -99,7 +96,7 @@ namespace DRAROTRA.ViewModels.HandOperator
           break;
         case nameof(CardFuncType.Timeout):  //超时
 
-          if(CommUtil.TerminalType.Equals(Defines.TerminalType.HandCar))
+          if(FunAppSetting("HandCar"))
           {
             //手牌车变化手牌状态
             viewModel.ChangeStatus(this.viewModel.model.CardNo, 4);
@@ -109,22 +106,23 @@ namespace DRAROTRA.ViewModels.HandOperator
           {
             //弹出抽单窗体
             var topWindow = Application.Current.Windows
-              .OfType<Window>().Where(x => x.IsActive).FirstOrDefault() as Metro;
+              .OfType<Window>().Where(x => x.IsActive).FirstOrDefault();
             var result = MessageBox.Show("时间间隔必须大于1分钟,可选择指定人员当审核人", "", MessageBoxButton.YesNo) == MessageBoxResult.Yes;
             if(result)
             {
               //都审批参照UC023手牌抽单窗体
-              var dlg = new WithDrawalDialog(viewModel.model.CardNo,this.viewModel);
+              //指定审核人 (员工查询)
+              var dlg = new BN_Base.Views.StaffSearchView("审核人");
               if(topWindow != null)
               {
                 dlg.Owner = topWindow;
               }
-              var userResponseInfo = Service.UserInfoService.Instance.GetUserInfoResultById(viewModel.model.CreateBy);
 
-              dlg.CC_OPERATOR = userResponseInfo.MegUserResult.USER_NAME;
-              dlg.CC_O_ID = userResponseInfo.UserId;
-
-              dlg.ShowDialog();
+              if (dlg.ShowDialog() == true)
+              {
+                //手牌变化手牌状态
+                viewModel.ChangeStatus(this.viewModel.model.CardNo, 4);
+              }
             }
           }
 

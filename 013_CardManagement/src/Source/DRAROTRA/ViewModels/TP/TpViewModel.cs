@@ -3,40 +3,29 @@ using DRAROTRA.Dto.request;
 using DRAROTRA.Dto.response;
 using DRAROTRA.IServices;
 using DRAROTRA.Models;
-using DRAROTRA.Services;
 using DRAROTRA.Views;
 using BN_Base.Commands;
 using BN_Base.Model;
 using BN_Base.Model.ChgTpItem;
 using BN_Base.ViewModels;
-using Newtonsoft.Json;
-using Newtonsoft.Json.Linq;
 using System;
 using System.Collections.Generic;
 using System.Collections.ObjectModel;
 using System.Linq;
 using System.Threading;
 using System.Windows;
-using BN_Base;
-using BN_Base.Response;
-using BN_Utils.Common;
-using BN_Base.Response.Cache;
-using System.Windows.Threading;
-using BN_Utils.Utils.Common;
-using DRAROTRA.ViewModels.Main;
 using BN_Utils.Utils;
 using BN_Utils.Utils.HandCard;
-using System.Media;
 using BN_Base.Commands.Tip;
-using BN_Base.QrCode;
 using System.Threading.Tasks;
+using BAA01Service = DRAROTRA.IServices.BAA01Service.BAA01Service;
 
 namespace DRAROTRA.ViewModels.TP
 {
     /// <summary>
     /// 转派VM
     /// </summary>
-    public class TpViewModel : BaseViewModel, IHandCardExecute
+    public partial class TpViewModel : BaseViewModel, IHandCardExecute
     {
         #region 变量
         public string NewHandCard { get; set; }
@@ -170,7 +159,7 @@ namespace DRAROTRA.ViewModels.TP
         public void StartReadingCardMode()
         {
             //启动读卡事件
-            BN_Utils.Utils.HandCard.Event.StartEnvet(this, out string errMsg);
+            ActDllHandler.SetReadMode(this);
         }
         #endregion
 
@@ -189,7 +178,7 @@ namespace DRAROTRA.ViewModels.TP
                 BatchHardCardsReq batchHardCardsReq = new BatchHardCardsReq()
                 {
 
-                    barCodeList = new List<BatchHardCardsReq.barCodeList>() { new BatchHardCardsReq.barCodeList() { barCodes = cardno } }
+                    cardinfo = new List<CardInfo>() { new CardInfo() { id = cardno } }
                   
                 }; 
                   Response response = Task.Run(() =>  baa01Service.BatchHardCards(batchHardCardsReq).Result).Result;
@@ -255,11 +244,11 @@ namespace DRAROTRA.ViewModels.TP
                 foreach (TpCardModel model in list)
                 {
                     //提交转派
-                    bool result = ChgTpStaff(model.CardNo, StaffId, StaffNo);
+                    bool result = ChgTpStaff(model.cardno, StaffId, StaffNo);
 
                     if (result == false)
                     {
-                        string errMsg = Default.Msg.Replace("{0}", $"卡序列编号：{model.CardNo}，状态：{model.RefundStateStr}");
+                        string errMsg = "转派失败，请手动退票：{0}".Replace("{0}", $"卡序列编号：{model.cardno}，类型：{model.typeName}");
                         MessageBox.Show(errMsg, "提示", MessageBoxButton.OK, MessageBoxImage.Information);
                         continue;
 
@@ -275,7 +264,7 @@ namespace DRAROTRA.ViewModels.TP
                 }
                 //一次性重新加载转派手牌
                 InitTpList();
-                Dispatcher.CurrentDispatcher.Invoke(() =>
+                DispatcherHelper.UIDispatcher.Invoke(() =>
                 {
                     // 处理UI界面上的数据
                     //提示语音消失
@@ -300,18 +289,16 @@ namespace DRAROTRA.ViewModels.TP
         /// <param name="obj"></param>
         public void OnSelectStaff(object obj)
         {
-            TpSelectUserView tpSelectUserView = new TpSelectUserView();
-            TpSelectUserViewModel tpSelectUserViewModel = new TpSelectUserViewModel(tpSelectUserView);
-            tpSelectUserView.DataContext = tpSelectUserViewModel;
-            tpSelectUserView.ShowDialog();
-            if (tpSelectUserViewModel.DialogResults == false)
+            BN_Base.Views.StaffSearchView tpSelectUserView = new BN_Base.Views.StaffSearchView("转派员工");
+            tpSelectUserView.Owner = view;
+            if (tpSelectUserView.ShowDialog() != true)
             {
                 return;
             }
 
-            SoundHelper.Play($"当前已选择，{tpSelectUserViewModel.HandSelect.Staffname}", 1);
-            StaffNo = tpSelectUserViewModel.HandSelect.Staffno;
-            StaffId = tpSelectUserViewModel.HandSelect.Mobileno;
+            SoundHelper.Play($"当前已选择，{tpSelectUserView.staffName}", 1);
+            StaffNo = tpSelectUserView.staffNo;
+            StaffId = tpSelectUserView.staffId;
 
 
 
@@ -346,32 +333,20 @@ namespace DRAROTRA.ViewModels.TP
             SourceHandCard.Clear();
             SourceTp.Clear();
 
-            BN_Base.Model.QueryTransParParam trans = new BN_Base.Model.QueryTransParParam()
-            {
-                flightNo = "",
-                stationCode = SettingsCache.Instance.SettingsInfo.StationCode
-            };
-            BN_Base.Response.Response response = baa01Service.QueryTransferParam(trans);
+            //套票列表
+            List<TpDetailModel> response = baa01Service.GetPkgTktsList(null);
 
             if (response != null)
             {
-                foreach (TpCardModel model in response.data)
+                foreach (TpDetailModel model in response)
                 {
-                    if (SourceTp.Where(f => f.bookno == model.BookNo).Count() == 0)
+                    if (SourceTp.Where(f => f.id == model.id).Count() == 0)
                     {
-                        SourceTp.Add(new TpDetailModel()
-                        {
-                            bookno = model.BookNo,               //订单号
-                            passengerName = model.Name,              //姓名
-                            identity = model.PsgIdType,             //身份证件类型"1"身份证
-                            idNumber = model.IdCardNo,                   //证件号码
-                            passengerType = model.FltTicketTypeDes,  //乘客类型
-                            phone = model.PhoneNo,                //电话号
-                        });
+                        SourceTp.Add(model);
                         TotalCount += 1;
 
                     }
-                    SourceTp = new ObservableCollection<TpDetailModel>(SourceTp.OrderBy(x => x.bookno));
+                    SourceTp = new ObservableCollection<TpDetailModel>(SourceTp.OrderBy(x => x.name));
                 }
 
             }
@@ -411,10 +386,10 @@ namespace DRAROTRA.ViewModels.TP
         public bool ChgTpStaff(string cardId, string staffId, string orderId)
         {
 
-            DRAROTRA.Dto.request.C23BM02QueryReq query = new DRAROTRA.Dto.request.C23BM02QueryReq();
+            GetHandCardInfoReq query = new GetHandCardInfoReq() { cardno = cardId };
 
 
-            Response response = baa01Service.UploadHardCardTransferInfo(query);
+            Response response = baa01Service.QueryHardCardInfo(query);
 
             if (response == null)
             {
@@ -427,32 +402,13 @@ namespace DRAROTRA.ViewModels.TP
                 return false;
             }
 
-            DRAROTRA.Dto.request.TransPassengerReq TransPassengerReq = new DRAROTRA.Dto.request.TransPassengerReq
+            //套票开卡: 卡号、选中的套票、转派员工
+            var TransPassengerReq = new
             {
-                transEndInfo = new TransEndInfo
-                {
-                    flightScheduledDate = null,
-                    flightDate = null,
-                    flightStartTime = null,
-                    flightEndTime = null
-                }
-                ,
-                transHard = new TransHard()
-                {
-                    hardCardId = "",
-                    hardinstall = "",
-                    hardnumber = 200,
-                    hardOutId = "",
-                    hardOutno = 0,
-                    hardValue = 200,
-                    hardStatus = ""
-                }
-                ,
-                transHandLuggages = new TransHandLuggage
-                {
-                    belongsPawn = ""
-                    , taggatype = ""
-                }
+                cardno = cardId,
+                pkgTktId = SelectTp?.id,
+                staffId = staffId,
+                staffNo = orderId
             };
             Response response1 = baa01Service.UploadHardCardTransferInfo(TransPassengerReq);
 
@@ -480,6 +436,7 @@ namespace DRAROTRA.ViewModels.TP
         /// <returns></returns>
         public bool Execute(Dictionary<string, object> parameters)
         {
+            AddReadCard(parameters);
             return true;
         }
 
@@ -493,7 +450,7 @@ namespace DRAROTRA.ViewModels.TP
         /// </summary>
         public void UpdatePeopleSum()
         {
-            TotalCount = SourceHandCard.Sum(c => c.model.HandCardPsgnum);
+            TotalCount = SourceHandCard.Count;
         }
         #endregion
 
@@ -505,7 +462,10 @@ namespace DRAROTRA.ViewModels.TP
         public void ShowErrMsg(string msg, bool flg = false)
         {
             //页面提示信息
-            (SwitchViewModel.View.DataContext as MainViewModel).mustTip.ShowMustTip(msg);
+            if (!IsEmpty(msg))
+            {
+                view.tpSnackeBar.MessageQueue?.Enqueue(msg);
+            }
 
         }
         #endregion

@@ -2,19 +2,17 @@ using DRAROTRA.Dto;
 using DRAROTRA.IServices;
 using DRAROTRA.Models;
 using DRAROTRA.Views;
-using BN_Base.BNException;
 using BN_Base.Commands;
-using BN_Base.Mapper;
-using BN_Base.Services;
 using BN_Base.ViewModels;
-using BN_Utils.BN_Validation;
-using MaterialDesignThemes.Wpf;
 using System;
 using System.Collections.Generic;
 using System.Collections.ObjectModel;
 using System.Linq;
 using System.Threading.Tasks;
 using System.Windows;
+using BN_Base.Comm;
+using DRAROTRA.Dto.request;
+using BAA01Service = DRAROTRA.IServices.BAA01Service.BAA01Service;
 
 namespace DRAROTRA.ViewModels.HandOperator
 {
@@ -156,9 +154,7 @@ namespace DRAROTRA.ViewModels.HandOperator
         public OperatorViewModel(DRAROTRA.Views.OperatorView view ,string cardNo )
         {
             #region 引用BAA01Service依赖接口
-            var provider = MefStaticProvider<IServiceProvider>.Instance;
-            baa01Interface = new BAA01Service(provider[typeof(ICommonBizService)]
-                                        , provider[typeof(IAuth)]);
+            baa01Interface = new BAA01Service();
             #endregion
 
             _view = view;
@@ -169,30 +165,8 @@ namespace DRAROTRA.ViewModels.HandOperator
             if (!string.IsNullOrWhiteSpace(cardNo))
             {
                 _newHandCard =  cardNo;
-                var hand = GetHandDetail("", "");
-
-                #region 添加信息到列表显示
-                ObservableCollection<HandDetailViewModel> handDetailViewModels = new ObservableCollection<HandDetailViewModel>();
-
-                handDetailViewModels.Add(hand.LastArriveWarehouseHandCardDetail);
-
-                handDetailViewModels.Add(hand.LastDispatchWarehouseCardDetail);
-
-                handDetailViewModels.Add(hand.LastArriveTruckCardDetail);
-
-                handDetailViewModels.Add(hand.PollHandCardDetail);
-
-                handDetailViewModels.Add(hand.PreExportCardDetail);
-
-                handDetailViewModels.Add(hand.TempCardDetail);
-
-                // 增加御前箱检查
-                handDetailViewModels.Add(hand.ImperialCardDetail);
-
-
-                // 更新
-                SourceHandCard = handDetailViewModels;
-                #endregion
+                // 获取列表信息
+                GetHandCardInfoFunc(cardNo, "");
             }
         }
 
@@ -213,7 +187,7 @@ namespace DRAROTRA.ViewModels.HandOperator
         {
             if (string.IsNullOrEmpty(NewHandCard))
             {
-                ShowErrMsg(ComMessage.CM009(new string[]{ String.Format(DRAROTRA.Properties.Resources.FIELDS_RFID_CARD, "")}));
+                ShowErrMsg("请输入手牌编号");
                 return;
             }
             if (NewHandCard.Length < 32)
@@ -224,14 +198,14 @@ namespace DRAROTRA.ViewModels.HandOperator
             // 判断长度是否小于32位
             if (NewHandCard.Length < 32)
             {
-                ShowErrMsg(ComMessage.CM008(new string[] { DRAROTRA.Properties.Resources.FIELDS_RFID_CARD }));
+                ShowErrMsg("手牌编号须为32位");
                 return;
             }
             if (this._view != null && !this._view.Flag )
             {
                 if (!this._view.ValidateCardNo(NewHandCard))
                 {
-                    ShowErrMsg(string.Format(DRAROTRA.Properties.Resources.These_hardcases_are_outside_the_scope_of_the_jurisdiction, this._view.company.ctnm));
+                    ShowErrMsg(string.Format("手牌编号不正确：{0}", NewHandCard));
 
                     NewHandCard = "";
                 }
@@ -256,45 +230,40 @@ namespace DRAROTRA.ViewModels.HandOperator
         {
             if (this._view == null)
             {
-                this.ShowErrMsg(DRAROTRA.Properties.Resources.M163);
+                this.ShowErrMsg("手牌操作界面未打开");
                 return;
             }
-            if (this._view.UcCompany.IsNullOrEmpty())
+            if (string.IsNullOrEmpty(NewHandCard))
             {
-                this.ShowErrMsg(DRAROTRA.Properties.Resources.E062);
+                this.ShowErrMsg("请先输入手牌编号");
                 return;
             }
-            if (this._view.UcOrg.IsNullOrEmpty())
+            // 手牌所在的组
+            List<GroupHandCardModel> result;
+            try
             {
-                this.ShowErrMsg(DRAROTRA.Properties.Resources.E062);
-                return;
+                result = await Task.Run(() => _baa01Service.GetHardCardGroupList(new GetHandCardInfoReq { cardno = NewHandCard }));
             }
-            var result = await _baa01Service.SearchPassALLConditionalInitData(this._view.UcCompany, this._view.UcOrg);
-            if (result.IsNullOrEmpty())
-            {
-                // 发送错误信息至view
-                this.ShowErrMsg(result.ErrMessage);
-                return;
-            }
-            if (result.Status != 1)
+            catch (BnException ex)
             {
                 // 发送错误信息至view
-                this.ShowErrMsg(result.ErrMessage);
+                this.ShowErrMsg(ex.Message);
                 return;
             }
-            if (result.CompanyList.IsNullOrEmpty())
+            if (result == null || result.Count == 0)
             {
-                this.ShowErrMsg(DRAROTRA.Properties.Resources.E064);
+                this.ShowErrMsg("此手牌没有组");
                 return;
             }
-
-            var company = result.CompanyList[0];
-            // 设置场站集合
-            this._view.CompanyOptions = result.CompanyList;
-            // 设置场站
-            this._view.Company = company;
-            // 设置班组集合
-            this._view.TeamOptions = company.TeamViewModelList;
+            // 组内各手牌加入列表
+            if (SourceHandCard == null)
+            {
+                SourceHandCard = new ObservableCollection<HandDetailViewModel>();
+            }
+            foreach (var model in result.Where(m => SourceHandCard.All(h => h.CardNo != m.cardno)))
+            {
+                SourceHandCard.Add(new HandDetailViewModel(this, model));
+            }
         }
         #endregion
 
@@ -311,26 +280,24 @@ namespace DRAROTRA.ViewModels.HandOperator
         /// <returns></returns>
         public bool GetHandCardInfoFunc(string cardNo, string rfid)
         {
-            // 获取集装箱信息
+            // 获取手牌信息
             var handCard =  GetHandDetail(cardNo, rfid);
+            if (handCard == null)
+            {
+                return false;
+            }
 
             #region 添加信息到列表显示
             ObservableCollection<HandDetailViewModel> handDetailViewModels = new ObservableCollection<HandDetailViewModel>();
 
-            handDetailViewModels.Add(handCard.LastArriveWarehouseHandCardDetail);
-
-            handDetailViewModels.Add(handCard.LastDispatchWarehouseCardDetail);
-
-            handDetailViewModels.Add(handCard.LastArriveTruckCardDetail);
-
-            handDetailViewModels.Add(handCard.PollHandCardDetail);
-
-            handDetailViewModels.Add(handCard.PreExportCardDetail);
-
-            handDetailViewModels.Add(handCard.TempCardDetail);
-
-            // 增加御前箱检查
-            handDetailViewModels.Add(handCard.ImperialCardDetail);
+            handDetailViewModels.Add(new HandDetailViewModel(this, new GroupHandCardModel
+            {
+                id = handCard.id,
+                cardno = handCard.cardno,
+                status = handCard.status,
+                name = handCard.name,
+                createtime = handCard.createtime
+            }));
 
 
             // 更新
@@ -368,221 +335,16 @@ namespace DRAROTRA.ViewModels.HandOperator
         public HandCardDetailModel GetHandDetail(string cardNo,string rfid)
         {
 
-            bool hendResult = false;
-            HandCardDetailModel handCard = new HandCardDetailModel();
-
-            List<Task> tasks = new List<Task>();
-
-            Task task = Task.Factory.StartNew(() =>
+            try
             {
-                // 上次到达库区
-                    // 第一个箱条目
-                    var lastArriveWarehouseResult = _baa01Service.GetLastArriveWarehouseInfo(cardNo, rfid);
-
-                    var lastArriveWarehouseCardDetail = new IHandCardBase
-                    {
-                        CompanyName = lastArriveWarehouseResult.CompanyName,
-                        OrgName = lastArriveWarehouseResult.OrgName,
-                        RfidReadFlag = lastArriveWarehouseResult.RfidReadFlag,
-                        HandCardInfo = lastArriveWarehouseResult.InventoryViewModel,
-                        ConditionViewModel = lastArriveWarehouseResult.ConditionViewModel
-                    };
-
-                    if (lastArriveWarehouseResult.Status == 0)
-                    {
-                        hendResult = true;
-                    }
-                    else
-                    {
-                        handCard.LastArriveWarehouseHandCardDetail = lastArriveWarehouseCardDetail;
-                    }
-
-                // 上次调度作业
-                    var lastDispatchResult = _baa01Service.GetLastDispatchWarehouseInfo(cardNo, rfid).Result;
-
-                    var lastDispatchWarehousel = new IHandCardBase
-                    {
-                        CompanyName = lastDispatchResult.CompanyName,
-                        OrgName = lastDispatchResult.OrgName,
-                        AppointmentViewModelList = lastDispatchResult.AppointmentViewModelList
-                    };
-
-                    if (lastDispatchResult.IsNullOrEmpty() || lastDispatchResult.Status == 0)
-                    {
-                        hendResult = true;
-                    }
-                    else
-                    {
-                        handCard.LastDispatchWarehouseCardDetail = lastDispatchWarehousel;
-                    }
-
-                // 上次装卸作业
-                    var lastArriveTruckResult = _baa01Service.GetLastArriveTruckInfo(cardNo, rfid).Result;
-
-                    var lastArriveTruckWarehousel = new IHandCardBase
-                    {
-                        CompanyName = lastArriveTruckResult.CompanyName,
-                        OrgName = lastArriveTruckResult.OrgName,
-                        HandCardInfo = lastArriveTruckResult.InventoryViewModel,
-                    };
-                    if (lastArriveTruckResult.IsNullOrEmpty() || lastArriveTruckResult.Status == 0)
-                    {
-                        hendResult = true;
-                    }
-                    else
-                    {
-                        handCard.LastArriveTruckCardDetail = lastArriveTruckWarehousel;
-                    }
-
-                // 调度作业计划
-                    var pollHandCardResult = _baa01Service.QueryPolledHandCardInfo(cardNo, rfid).Result;
-
-                    var pollHandCard = new IHandCardBase
-                    {
-                        CompanyName = pollHandCardResult.CompanyName,
-                        OrgName = pollHandCardResult.OrgName,
-                        AppointmentViewModelList = pollHandCardResult.AppointmentViewModelList,
-                    };
-                    if (pollHandCardResult.IsNullOrEmpty() || pollHandCardResult.Status == 0)
-                    {
-                        hendResult = true;
-                    }
-                    else
-                    {
-                        handCard.PollHandCardDetail = pollHandCard;
-                    }
-
-                // 预提单
-
-                    var predispatch = _baa01Service.GetPredispatchInfo(cardNo, rfid).Result;
-
-                    var predispatchWarehousel = new IHandCardBase
-                    {
-                        CompanyName = predispatch.CompanyName,
-                        OrgName = predispatch.OrgName,
-                        ConditionViewModel = predispatch.ConditionViewModel,
-                    };
-                    if (predispatch.IsNullOrEmpty() || predispatch.Status == 0)
-                    {
-                        hendResult = true;
-                    }
-                    else
-                    {
-                        handCard.PreExportCardDetail = predispatchWarehousel;
-                    }
-
-                // 临时指派
-
-                    var temporary = _baa01Service.GetTemporaryInfo(cardNo, rfid).Result;
-
-                    var temporaryWarehousel = new IHandCardBase
-                    {
-                        CompanyName = temporary.CompanyName,
-                        OrgName = temporary.OrgName,
-                    };
-
-                    if (temporary.IsNullOrEmpty() || temporary.Status == 0)
-                    {
-                        hendResult = true;
-                    }
-                    else
-                    {
-                        handCard.TempCardDetail = temporaryWarehousel;
-                    }
-
-                // 御前箱
-
-                    var imperial = _baa01Service.GetImperialInfo(cardNo, rfid).Result;
-
-                    var imperialWarehousel = new IHandCardBase
-                    {
-                        CompanyName = imperial.CompanyName,
-                        OrgName = imperial.OrgName
-                    };
-
-                    if (imperial.IsNullOrEmpty() || imperial.Status == 0)
-                    {
-                        hendResult = true;
-                    }
-                    else
-                    {
-                        handCard.ImperialCardDetail = imperialWarehousel;
-                    }
-
-
-                // 船期信息
-
-                    var bookingInfo = _baa01Service.QueryCurrentCvyVesselByPollCtnoInfo(cardNo, rfid).Result;
-
-                    // 正在作业的船期信息
-                    handCard.BookingInfo = bookingInfo.BookingViewModel;
-                    // 正在作业的泊位信息
-                    handCard.BerthInfo = bookingInfo.BerthViewModel;
-
-
-                // 业务条件
-
-                    var conditionResult = _baa01Service.GetBusinessConditionInfo(cardNo, rfid).Result;
-
-                    var conditionInfo = new IHandCardBase
-                    {
-                        // 申请信息 , 否则可能取不到毒危CRG信息
-                        ConditionViewModel = conditionResult.ConditionViewModel
-                    };
-
-                    if (conditionResult.IsNullOrEmpty() || conditionResult.Status == 0)
-                    {
-                        hendResult = true;
-                    }
-                    else if (!handCard.PollHandCardDetail.IsNullOrEmpty())
-                    {
-                        handCard.PollHandCardDetail.ConditionViewModel = conditionInfo.ConditionViewModel;
-                    }
-
-                // 现场申请信息
-                if (this._view != null)
-                {
-                    var siteResult = _baa01Service.QueryAllSiteApplyInfo(this._view.company, this._view.org, this._view.team);
-
-                    if (handCard.InspectAppTypeOptions.ToList().Count == 0)
-                    {
-                        handCard.InspectAppTypeOptions = siteResult.CrdtTypeList;
-                    }
-
-                    if (handCard.InspectJudgeTypeOptions.ToList().Count == 0)
-                    {
-                        handCard.InspectJudgeTypeOptions = siteResult.CjudgeRstList;
-                    }
-
-                    if (handCard.InspectRectifyTypeOptions.ToList().Count == 0)
-                    {
-                        handCard.InspectRectifyTypeOptions = siteResult.CrdtResultList;
-                    }
-                }
-
-                // 当日出闸注册信息
-                if (this._view != null)
-                {
-                    var anyRtgAppResult = _baa01Service.QuerySearchAnyRtgInfo(this._view.company, cardNo);
-
-                    var anyRtgResultInfo = new IHandCardBase
-                    {
-                        AnyRtgAppInfo = anyRtgAppResult
-                    };
-
-                    if (anyRtgResultInfo.IsNullOrEmpty())
-                    {
-                        hendResult = true;
-                    }
-                    else
-                    {
-                        handCard.AnyRtgAppInfo = anyRtgResultInfo.AnyRtgAppInfo;
-                    }
-                }
-            });
-            tasks.Add(task);
-            Task.WaitAll(tasks.ToArray());
-            return handCard ;
+                // 卡号或读到的编号的手牌
+                return _baa01Service.GetHardInfo(new GetHandCardInfoReq { cardno = cardNo, cardUid = string.IsNullOrEmpty(rfid) ? null : rfid });
+            }
+            catch (BnException ex)
+            {
+                this.ShowErrMsg(ex.Message);
+                return null;
+            }
         }
         #endregion
 
@@ -590,11 +352,13 @@ namespace DRAROTRA.ViewModels.HandOperator
         /// 保存手持机
         /// </summary>
         /// <param name="cardNo"></param>
+        private static readonly List<string> HandCards = new List<string>();
+
         public void SaveHardCard(string cardNo)
         {
-            if (!string.IsNullOrEmpty(cardNo) && ComValidate.HandCards.IndexOf(cardNo) < 0)
+            if (!string.IsNullOrEmpty(cardNo) && HandCards.IndexOf(cardNo) < 0)
             {
-                ComValidate.HandCards.Add(cardNo);
+                HandCards.Add(cardNo);
             }
         }
 
@@ -609,12 +373,9 @@ namespace DRAROTRA.ViewModels.HandOperator
                 this.IsShowProgress = false;
             }
             //显示Ｍessage
-            _progressDialog = new Message
-            {
-                Content = msg
-            };
+            _progressDialog = msg;
             //打开message
-            DialogHost.Show(_progressDialog, "RootDialog");
+            this._view?.Dispatcher.BeginInvoke(new Action(() => this._view.operatorSnackeBar.MessageQueue?.Enqueue(_progressDialog)));
         }
     }
 }

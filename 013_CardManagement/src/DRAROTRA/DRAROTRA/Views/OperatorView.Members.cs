@@ -1,0 +1,28 @@
+using System.Text.RegularExpressions;
+
+namespace DRAROTRA.Views
+{
+    public partial class OperatorView
+    {
+        /// <summary>
+        /// 已输入过手牌
+        /// </summary>
+        public bool Flag { get; set; }
+
+        /// <summary>
+        /// 手牌编号: 32 位十六进制
+        /// </summary>
+        public bool ValidateCardNo(string cardNo)
+        {
+            return Regex.IsMatch(cardNo ?? "", "^[0-9A-Fa-f]{32}$");
+        }
+
+        /// <summary>
+        /// 标题显示当前手牌
+        /// </summary>
+        public void BaseValidateCardNo(string cardNo)
+        {
+            this.Title = "手牌操作 " + cardNo;
+        }
+    }
+}
