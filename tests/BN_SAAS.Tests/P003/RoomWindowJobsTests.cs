@@ -12,7 +12,7 @@ namespace BN_SAAS.Tests.P003
 {
     /// <summary>
     /// Room and guest-room windows brought in from the first commit: the leave panel, credit check-out and
-    /// deposit refund, the change-room card making, guest registration and the single-room screen.
+    /// deposit refund, the change-room card making, guest registration, the single-room screen and the board's member pick.
     /// </summary>
     public class RoomWindowJobsTests
     {
@@ -177,6 +177,19 @@ namespace BN_SAAS.Tests.P003
                 reply = BBA01.ResponseObject<string>.From(leave.LeaveRoomV3("u1", new BBA01.DBLiInfo { HouseId = "u1" }));
                 Assert.NotEqual(0, reply.D1);
                 Assert.Equal("有未结账款", reply.D2);
+            }
+        }
+
+        [Fact]
+        public void BoardMemberPickListsInHouseMembersWithTheirRooms()
+        {
+            using (var server = new TestServer().Returns(new[] { new { name = "张三", cardNo = "M01", roomNo = "801" } }))
+            {
+                var list = service.KfGetMemberList(new KfMemberModel { MemberKey = "" }).Result;
+
+                Assert.Equal("bba01/getmemberlist", server.Path);
+                Assert.Equal("", (string)server.Body["key"]);
+                Assert.Equal("801", list.Single().roomNo);
             }
         }
     }

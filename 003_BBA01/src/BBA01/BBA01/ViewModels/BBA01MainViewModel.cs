@@ -111,6 +111,7 @@ namespace BBA01.ViewModels
 
         public DelegateCommand OnRefreshCommand { get; set; }
         public DelegateCommand OnClearFilterCommand { get; set; }
+        public DelegateCommand OnKfMemberCommand { get; set; }
 
         public BBA01MainViewModel()
         {
@@ -118,6 +119,7 @@ namespace BBA01.ViewModels
             this.Pager = new BoardPager(this);
             this.OnRefreshCommand = new DelegateCommand(o => RefreshRooms());
             this.OnClearFilterCommand = new DelegateCommand(o => ClearFilter());
+            this.OnKfMemberCommand = new DelegateCommand(o => ShowKfMember());
         }
 
         /// <summary>
@@ -143,6 +145,7 @@ namespace BBA01.ViewModels
             ActDllHandler.SetReadMode(this);
             StaffCardHandler.SetReadMode(this);
             InitMqtt();
+            Messenger.Register("MoveRoom", MoveRoom);
         }
 
         /// <summary>
@@ -164,6 +167,35 @@ namespace BBA01.ViewModels
             StaffCardHandler.StopReadMode();
             mqttApi?.MqttDestory();
             mqttApi = null;
+            Messenger.Unregister("MoveRoom", MoveRoom);
+        }
+
+        /// <summary>
+        /// 选择在住会员 (KfMemberView), 确定后转到其房间 ("MoveRoom")
+        /// </summary>
+        public async void ShowKfMember()
+        {
+            try
+            {
+                var list = await bba01Service.KfGetMemberList(new KfMemberModel { MemberKey = "" });
+                new Views.OpenRoom2.KfMemberView(list).ShowDialog();
+            }
+            catch (Exception ex)
+            {
+                ShowErrMsg(ex.Message);
+            }
+        }
+
+        /// <summary>
+        /// 转到房间: 清除筛选, 只显示该房号
+        /// </summary>
+        private void MoveRoom(object roomNo)
+        {
+            Dispatch(() =>
+            {
+                ClearFilter();
+                SearchRoomNo = roomNo?.ToString();
+            });
         }
 
         /// <summary>
