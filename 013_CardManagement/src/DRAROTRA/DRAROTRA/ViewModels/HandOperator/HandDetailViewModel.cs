@@ -1,6 +1,5 @@
 using DRAROTRA.Enums;
 using DRAROTRA.Models;
-using BN_Base.Commands;
 using BN_Base.ViewModels;
 using System;
 using System.Collections.Generic;
@@ -203,7 +202,7 @@ namespace DRAROTRA.ViewModels.HandOperator
         await Task.Run(() =>
         {
           //调用后台接口
-          var result = viewModel.baa01Interface.ChangeHandCardStatus(new List<string> { cardId }, type).Result;
+          var result = viewModel.ChangeHandCardStatus(new List<string> { cardId }, type);
           if (result.Status != 1)
           {
             MessageBox.Show("调用BAA01后台出错:" + result.ErrMessage);

@@ -1,11 +1,9 @@
-using DRAROTRA.Dto;
 using DRAROTRA.Dto.request;
 using DRAROTRA.Dto.response;
 using DRAROTRA.IServices;
 using DRAROTRA.Models;
 using DRAROTRA.Views;
 using BN_Base.Commands;
-using BN_Base.Model;
 using BN_Base.Model.ChgTpItem;
 using BN_Base.ViewModels;
 using System;

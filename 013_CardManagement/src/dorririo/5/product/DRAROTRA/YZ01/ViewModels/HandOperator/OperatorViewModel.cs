@@ -9,7 +9,6 @@ using System.Collections.Generic;
 using System.Collections.ObjectModel;
 using System.Linq;
 using System.Threading.Tasks;
-using System.Windows;
 using BN_Base.Comm;
 using DRAROTRA.Dto.request;
 using BAA01Service = DRAROTRA.IServices.BAA01Service.BAA01Service;
@@ -348,12 +347,12 @@ namespace DRAROTRA.ViewModels.HandOperator
         }
         #endregion
 
+        private static readonly List<string> HandCards = new List<string>();
+
         /// <summary>
         /// 保存手持机
         /// </summary>
         /// <param name="cardNo"></param>
-        private static readonly List<string> HandCards = new List<string>();
-
         public void SaveHardCard(string cardNo)
         {
             if (!string.IsNullOrEmpty(cardNo) && HandCards.IndexOf(cardNo) < 0)
