@@ -1,4 +1,5 @@
 using System.Collections.Generic;
+using System.Collections.ObjectModel;
 using System.Linq;
 using System.Threading.Tasks;
 using BN_Base.Model.ChgTpItem;
@@ -17,6 +18,11 @@ namespace DRAROTRA.ViewModels.TP
 
     public partial class TpViewModel
     {
+        private string staffNo;
+        private int totalCount;
+        private ObservableCollection<TpDetailModel> sourceTp;
+        private TpDetailModel selectTp;
+
         /// <summary>
         /// 重新读取套票列表, 选中第 index 条
         /// </summary>

@@ -30,7 +30,7 @@ namespace DRAROTRA.ViewModels.TP
         /// <summary>
         /// 工号
         /// </summary>
-        public string StaffNo { get; set; }
+        public string StaffNo { get => staffNo; set { staffNo = value; RaisePropertyChanged(nameof(StaffNo)); } }
         /// <summary>
         /// 姓名
         /// </summary>
@@ -51,7 +51,7 @@ namespace DRAROTRA.ViewModels.TP
         /// <summary>
         /// 总人数
         /// </summary>
-        public int TotalCount { get; set; }
+        public int TotalCount { get => totalCount; set { totalCount = value; RaisePropertyChanged(nameof(TotalCount)); } }
         /// <summary>
         /// 男性总数
         /// </summary>
@@ -69,12 +69,12 @@ namespace DRAROTRA.ViewModels.TP
         /// <summary>
         /// 转派旅客明细
         /// </summary>
-        public ObservableCollection<TpDetailModel> SourceTp { get; set; }
+        public ObservableCollection<TpDetailModel> SourceTp { get => sourceTp; set { sourceTp = value; RaisePropertyChanged(nameof(SourceTp)); } }
 
         /// <summary>
         /// 选中行数据
         /// </summary>
-        public TpDetailModel SelectTp { get; set; }
+        public TpDetailModel SelectTp { get => selectTp; set { selectTp = value; RaisePropertyChanged(nameof(SelectTp)); } }
         #endregion
 
 
