@@ -7,7 +7,7 @@ using BN_Base.Commands;
 
 namespace BN_Base.ViewModels.JsAppoint
 {
-    public class JsAppointStaffViewModel : BaseViewModel
+    public partial class JsAppointStaffViewModel : BaseViewModel
     {
         bool _IsLock = true;
         public bool IsLock

@@ -7,7 +7,7 @@ namespace BN_Base.ViewModels.JsAppoint
     /// <summary>
     /// 预约页面向右滑动时的 view model
     /// </summary>
-    public class AppointDateViewModel : BaseViewModel
+    public partial class AppointDateViewModel : BaseViewModel
     {
         /// <summary>
         /// 真实的时间

@@ -5,7 +5,7 @@ using BN_Utils.Common;
 using Newtonsoft.Json.Linq;
 namespace BN_Base.ViewModels.JsAppoint
 {
-    public class AppointTimeViewModel:BaseViewModel
+    public partial class AppointTimeViewModel:BaseViewModel
     {
         private string _appointTime;
         public string AppointTime
@@ -55,10 +55,10 @@ namespace BN_Base.ViewModels.JsAppoint
         public AppointTimeViewModel(object viewModel)
         {
             this.viewModel = viewModel;
-            AppointStaffViewModel vm = this.viewModel as AppointStaffViewModel;
+            JsAppointStaffViewModel vm = this.viewModel as JsAppointStaffViewModel;
             if (vm != null)
             {
-                AppointPanelViewModel panel = vm.ViewModel as AppointPanelViewModel;
+                JsAppointEditViewModel1 panel = vm.viewModel as JsAppointEditViewModel1;
                 if (panel != null)
                 {
                     panel.IsLock = true;

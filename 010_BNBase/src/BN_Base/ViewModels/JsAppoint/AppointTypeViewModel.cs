@@ -6,7 +6,7 @@ using Newtonsoft.Json.Linq;
 
 namespace BN_Base.ViewModels.JsAppoint
 {
-    public class AppointTypeViewModel : BaseViewModel
+    public partial class AppointTypeViewModel : BaseViewModel
     {
         private string _typeName;
         public string TypeName

@@ -11,7 +11,7 @@ namespace BN_Base.Model.JsAppoint
     /// <summary>
     /// 技师指定员工
     /// </summary>
-    public class JsAppointStaffModel : BN_Base.ViewModels.BaseViewModel
+    public partial class JsAppointStaffModel : BN_Base.ViewModels.BaseViewModel
     {
         /// <summary>
         /// 服务项目  1：服务能，2：接待流程

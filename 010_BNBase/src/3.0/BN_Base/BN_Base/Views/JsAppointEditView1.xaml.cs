@@ -1,8 +1,7 @@
-using MaterialDesignThemes.Wpf;
+using BN_Utils;
 using Newtonsoft.Json.Linq;
 using System;
 using System.Linq;
-using Newtonsoft.Json;
 using System.Windows;
 using System.Windows.Controls;
 using System.Windows.Input;
@@ -30,6 +29,9 @@ namespace BN_Base.Views
         public JsAppointEditView1(string title = null, string orderId = null)
         {
             InitializeComponent();
+            var vm = new ViewModels.JsAppoint.JsAppointEditViewModel1(this, title, orderId) { bnbaseService = Ioc.Container.Instance.Resolve<IServices.IBNBaseService>() };
+            this.DataContext = vm;
+            vm.Load();
             this.OrderId = orderId;
             this.Title = title;
         }
@@ -193,8 +195,8 @@ namespace BN_Base.Views
 
         private void Reserve()
         {
-            var step = this.Parent as StepView;
-            var JsAppointment=new JsAppointEdit();
+            var step = this;
+            var JsAppointment=(ViewModels.JsAppoint.JsAppointEditViewModel1)this.DataContext;
             JsAppointment.PersonName = name.Text;
             JsAppointment.MobilePhone = phone.Text;
             JsAppointment.JsQuantity = appNum.Text;
@@ -214,7 +216,7 @@ namespace BN_Base.Views
                     }
                     else
                     {
-                        MessageAlert.Show(result);
+                        SnackbarTools.ShowTip(result, jsAppointSnackeBar);
                     }
                 }
                 else
@@ -226,20 +228,20 @@ namespace BN_Base.Views
                     }
                     else
                     {
-                        MessageAlert.Show(result);
+                        SnackbarTools.ShowTip(result, jsAppointSnackeBar);
                     }
                 }
 
             }
             else
             {
-                MessageAlert.Show(result);
+                SnackbarTools.ShowTip(result, jsAppointSnackeBar);
             }
         }
 
         private void refreshReserve()
         {
-            var js = new JsService();
+            var js = (ViewModels.JsAppoint.JsAppointEditViewModel1)this.DataContext;
             var data = js.GetJsAppointById(OrderId);
             var jsa = (JObject)data;
             name.Text = (string)jsa["PersonName"];

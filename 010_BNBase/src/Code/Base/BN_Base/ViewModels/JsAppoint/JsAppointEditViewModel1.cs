@@ -1,20 +1,19 @@
-using Newtonsoft.Json.Linq;
 using System;
 using System.Collections.Generic;
 using System.Collections.ObjectModel;
 using System.Linq;
 using System.Windows;
 using System.Windows.Threading;
+using BN_Base.Comm;
 using BN_Base.Commands;
 using BN_Base.IServices;
 using BN_Base.Model.JsAppoint;
 using BN_Base.Views;
 using BN_Utils;
-using RestSharp;
 
 namespace BN_Base.ViewModels.JsAppoint
 {
-    public class JsAppointEditViewModel1 : BaseViewModel
+    public partial class JsAppointEditViewModel1 : BaseViewModel
     {
         #region 私有字段
 
@@ -22,7 +21,7 @@ namespace BN_Base.ViewModels.JsAppoint
         private ObservableCollection<AppointRoomViewModel> _sourceAppointRoom;
         private ObservableCollection<AppointDateViewModel> _sourceDate;
         private ObservableCollection<AppointTypeViewModel> _sourceAppointType;
-        private ObservableCollection<AppointStaffViewModel> _sourceAppointStaff;
+        private ObservableCollection<JsAppointStaffViewModel> _sourceAppointStaff;
 
         private AppointTypeViewModel _sltAppointType;
 
@@ -101,7 +100,7 @@ namespace BN_Base.ViewModels.JsAppoint
         /// <summary>
         /// 所选班次数据
         /// </summary>
-        public ObservableCollection<AppointStaffViewModel> SourceAppointStaff
+        public ObservableCollection<JsAppointStaffViewModel> SourceAppointStaff
         {
             get => _sourceAppointStaff;
             set => SetProperty(ref _sourceAppointStaff, value);
@@ -529,7 +528,7 @@ namespace BN_Base.ViewModels.JsAppoint
             //预约类型
             SourceAppointType = new ObservableCollection<AppointTypeViewModel>();
             //班次列表
-            SourceAppointStaff = new ObservableCollection<AppointStaffViewModel>();
+            SourceAppointStaff = new ObservableCollection<JsAppointStaffViewModel>();
 
             this.view = view;
             this.OrderId = orderId;
@@ -599,28 +598,17 @@ namespace BN_Base.ViewModels.JsAppoint
         /// <returns></returns>
         private string CheckDateAppoint(object orderList, string s_date)
         {
-            var data = string.Format(ResourceToken.ApiInitCalendar, AppContext.App.StoreId, s_date);
             var application = Application.Current ?? throw new InvalidOperationException();
-            var resp = WebApiClient.GetInstance().ExecuteQuery(data);
-            if (!resp.IsSuccessful)
+            var result = GetReserveList(s_date) as List<JsAppointModel>;
+            if (result == null || result.Count == 0)
             {
-                var error = string.Format(application.TryFindResource("ServerError") as string ?? string.Empty, "" + resp.ErrorException);
-                ShowErrMsg(error);
                 return null;
             }
 
-            var result = JsonHelper.Parse<ResultData>(resp.Content);
-
-            if (!result.result.Equals(ResultData.Success))
-            {
-                ShowErrMsg(application.TryFindResource(ResourceToken.DataSetFailed) as string);
-                return null;
-            }
-
-            int appTime = this.view.AppCtx.SourceJsAppointSettings[0].type1StartTime;
+            int appTime = Type1StartTime;
 
 
-            var model = (IEnumerable<dynamic>)result.info;
+            var model = CalendarRows(result);
 
             int minDay = model.Select(t => int.Parse(t.day.ToString())).Min();
             if (s_date == model.Select(t => t.day).Min())
@@ -684,19 +672,16 @@ namespace BN_Base.ViewModels.JsAppoint
         {
             await bnbaseService.Execute(delegate
             {
-                string xmlData = string.Format(ResourceToken.ApiInitStaffList, AppContext.App.StoreId,
-                    "AppointStaffModel", SelectDate);
-
-                var result = WebApiClient.GetInstance().LoadListData(xmlData);
-                if (result.IsSuccessful)
+                var result = bnbaseService.GetStaffList(new { storeId = Common.storeId, date = SelectDate });
+                if (result?.stafflist != null)
                 {
-                    var lst = JsonHelper.Parse<List<JsAppointStaffModel>>(result.Content);
+                    var lst = result.stafflist.Select(s => new JsAppointStaffModel { staffId = s.staffId, Number = s.staffNo, Name = s.staffName }).ToList();
                     StaffList = lst;
                     Dispatcher.CurrentDispatcher.Invoke(() =>
                     {
                         foreach (JsAppointStaffModel staffModel in StaffList)
                         {
-                            SourceAppointStaff.Add(new AppointStaffViewModel()
+                            SourceAppointStaff.Add(new JsAppointStaffViewModel()
                             {
                                 Code = staffModel.Number,
                                 QCCode = staffModel.QCCode,
@@ -712,7 +697,7 @@ namespace BN_Base.ViewModels.JsAppoint
                 }
                 else
                 {
-                    ShowErrMsg((Application.Current.TryFindResource(ResourceToken.DataRequestFailed) as string) + (object)string.Format("{0} {1}", (object)result.StatusCode, (object)result.ErrorMessage));
+                    ShowErrMsg(Application.Current.TryFindResource(ResourceToken.DataRequestFailed) as string);
                 }
             }, delegate
             {
@@ -722,25 +707,17 @@ namespace BN_Base.ViewModels.JsAppoint
 
         public object GetReserveList(string date)
         {
-            var data = string.Format(ResourceToken.ApiInitCalendar, AppContext.App.StoreId, date);
-            var resp = WebApiClient.GetInstance().ExecuteQuery(data);
-            if (!resp.IsSuccessful)
+            try
             {
-                var err = string.Format(Application.Current.TryFindResource(ResourceToken.ServerError) as string ?? null, resp.ErrorException);
+                var data1 = bnbaseService.GetReserveList(new { storeId = Common.storeId, date });
+                return data1;
+            }
+            catch (BnException ex)
+            {
+                var err = string.Format(Application.Current.TryFindResource(ResourceToken.ServerError) as string ?? null, ex.Message);
                 ShowErrMsg(err);
                 return null;
             }
-
-            var result = JsonHelper.Parse<ResultData>(resp.Content);
-
-            if (!result.result.Equals(ResultData.Success))
-            {
-                ShowErrMsg(Application.Current.TryFindResource(ResourceToken.DataSetFailed) as string);
-                return null;
-            }
-
-            var data1 = result.info;
-            return data1;
         }
         #endregion
 
@@ -753,7 +730,7 @@ namespace BN_Base.ViewModels.JsAppoint
         {
             Dispatcher.CurrentDispatcher.Invoke(() =>
             {
-                view.AppCtx.ShowMsgBox(msg);
+                SnackbarTools.ShowTip(msg, view.jsAppointSnackeBar);
             });
         }
         #endregion
@@ -769,31 +746,29 @@ namespace BN_Base.ViewModels.JsAppoint
             await bnbaseService.Execute(delegate
             {
                 //API：取得类型数据列表
-                var xmlData = string.Format(ResourceToken.ApiType, AppContext.App.StoreId);
-                IRestResponse<List<JsAppointTypeModel>> response =
-                    view.AppCtx.WebApi.LoadListData<List<JsAppointTypeModel>>(xmlData);
+                var response = bnbaseService.GetSysCode(new { type = "AppointType" });
 
                 //API调用是否成功
-                if (response.IsSuccessful)
+                if (response != null)
                 {
-                    var lstData = response.Data;
+                    var lstData = response;
                     Dispatcher.CurrentDispatcher.Invoke(delegate
                     {
                         SourceAppointType.Clear();
                         //排除房间预约
-                        foreach (JsAppointTypeModel appointTypeModel in lstData.Where(aType => !aType.Code.Equals("8")))
+                        foreach (Model.SysInfoCodeModel appointTypeModel in lstData.Where(aType => !aType.code.Equals("8")))
                         {
                             SourceAppointType.Add(new AppointTypeViewModel
                             {
-                                Code = appointTypeModel.Code,
-                                Name = appointTypeModel.Name
+                                Code = appointTypeModel.code,
+                                Name = appointTypeModel.vals
                             });
                         }
                     });
                 }
                 else
                 {
-                    view.AppCtx.ShowMsgBoxAsync(Application.Current.TryFindResource(ResourceToken.DataRequestFailed) as string + string.Format("{0} {1}", (object)response.ErrorMessage, (object)response.ErrorException));
+                    ShowErrMsg(Application.Current.TryFindResource(ResourceToken.DataRequestFailed) as string);
                 }
             });
         }
@@ -867,8 +842,8 @@ namespace BN_Base.ViewModels.JsAppoint
         private async void OnSendAppointData()
         {
             var data = new Dictionary<string, object>();
-            data.Add("shopId", AppContext.App.StoreId);
-            data.Add("appointDate", string.IsNullOrEmpty(SelectedTime.Code) ? AppointTime : SelectDate + " " + SelectedTime.Code);
+            data.Add("shopId", Common.storeId);
+            data.Add("appointDate", string.IsNullOrEmpty(SelectedTime?.Code) ? AppointTime : SelectDate + " " + SelectedTime.Code);
             if (IsEditFlg)
             {
                 data.Add("appointId", InfoId);
@@ -878,8 +853,8 @@ namespace BN_Base.ViewModels.JsAppoint
             data.Add("remarks", Remark);
             data.Add("gender", (bool)IsMan == true ? "1" : ((bool)IsWoman == true ? "2" : "3"));
             data.Add("typeId", this.SelectedAppointType.Code);
-            data.Add("operator", AppContext.App.Session.StaffName);
-            data.Add("operatorId", AppContext.App.Session.StaffId);
+            data.Add("operator", Common.userInfo?.name);
+            data.Add("operatorId", Common.userInfo?.staffId);
             data.Add("appointNum", AppointNum);
             data.Add("unlimitedStaffNum", OtherCount);
             data.Add("jobNum", ManCount);
@@ -902,36 +877,19 @@ namespace BN_Base.ViewModels.JsAppoint
 
             await this.bnbaseService.Execute((Func<dynamic>)(() => ((Window)this.view).Dispatcher.Invoke<dynamic>((Func<dynamic>)(() =>
             {
-                var json = Jsons.SerializeObject(data);
-                var s_url = string.Format(ResourceToken.AppointSaveEdit, AppContext.App.StoreId);
-                var result =
-                    view.AppCtx.WebApi.ExecutePost(new RestClient(s_url), new RestRequest(), json);
-
-                if (result.IsSuccessful)
+                if (IsEditFlg)
+                    bnbaseService.EditReserveOrder(data);
+                else
+                    bnbaseService.AddNewReserveOrder(data);
                 {
-                    var resultData = JsonHelper.Parse<ResultData>(result.Content);
                     Dispatcher.CurrentDispatcher.Invoke(delegate
                     {
-                        if (resultData.result == "1")
                         {
-                            view.AppCtx.ShowMsgBox(Application.Current.TryFindResource("SaveSuccess") as string);
-                            //确认完成后修改查询时间
-                            ((ShopOperateViewModel)view.DataContext).IsLoadTodayList = false;
-                            CallWindow.ReCancelAppoint();
-                            CallWindow.DateChange(true);
-                            ((Window)this.view).Close();
-                        }
-                        else
-                        {
-                            view.AppCtx.ShowMsgBox(Application.Current.TryFindResource("SaveFailed") as string);
-                            return;
+                            ShowErrMsg(Application.Current.TryFindResource("SaveSuccess") as string);
+                            //确认完成后关闭, 预约列表随即刷新
+                            this.view.closeWindow(true);
                         }
                     });
-                }
-                else
-                {
-                    view.AppCtx.ShowMsgBox(Application.Current.TryFindResource(ResourceToken.DataRequestFailed) as string + string.Format("{0} {1}", (object)result.ErrorMessage, (object)result.ErrorException));
-                    ((Window)this.view).Close();
                 }
                 return null;
             }))));
@@ -945,29 +903,25 @@ namespace BN_Base.ViewModels.JsAppoint
         {
             var dic = new Dictionary<string, object>();
             dic.Add("staffList", StaffList);
-            dic.Add("shopId", AppContext.App.StoreId);
+            dic.Add("shopId", Common.storeId);
 
-            var editStaff = new JsAppointEditStaffView1(dic);
+            var editStaff = new StaffSearchView("指定技师", StaffNo) { Owner = view };
             if (editStaff.ShowDialog() == true)
             {
-                ManCount = editStaff.NumM;
-                WomanCount = editStaff.NumF;
-                OtherCount = editStaff.NumH;
                 AppointNum = ManCount + WomanCount + OtherCount;
             }
 
-            if (editStaff.IsDisplayEditStaff)
+            if (!string.IsNullOrEmpty(editStaff.staffNo))
             {
                 StaffList = null;
-                StaffList = editStaff.Staff;
-                foreach (AppointStaffViewModel item in SourceAppointStaff)
+                StaffList = new List<JsAppointStaffModel> { new JsAppointStaffModel { staffId = editStaff.staffId, Number = editStaff.staffNo, Name = editStaff.staffName } };
+                foreach (JsAppointStaffViewModel item in SourceAppointStaff)
                 {
                     item.IsSelected = StaffList.Any(x => x.Number == item.Code);
                 }
-                StaffNo = editStaff.StaffNo;
-                StaffName = editStaff.StaffName;
-                this.StaffId = editStaff.StaffId;
-                this.SelectedAppointType.Code = editStaff.AppointTypeCode;
+                StaffNo = editStaff.staffNo;
+                StaffName = editStaff.staffName;
+                this.StaffId = editStaff.staffId;
             }
         }
 
@@ -977,19 +931,18 @@ namespace BN_Base.ViewModels.JsAppoint
         /// <param name="obj"></param>
         private void OnSelectItem(object obj)
         {
-            var addWindoItemSelectView = new AddWindoItemSelectView();
+            var addWindoItemSelectView = new JsAppointItemView(StaffId, ItemId);
             ((Window)addWindoItemSelectView).Owner = (Window)view;
-            addWindoItemSelectView.StoreId = AppContext.App.Session.ShopId;
             ((Window)addWindoItemSelectView).ShowInTaskbar = false;
             ((Window)addWindoItemSelectView).ShowDialog();
-            if (string.IsNullOrEmpty(addWindoItemSelectView.Id))
+            if (string.IsNullOrEmpty(addWindoItemSelectView.itemId))
                 return;
-            ItemId = addWindoItemSelectView.Id;
-            ItemName = addWindoItemSelectView.Name;
+            ItemId = addWindoItemSelectView.itemId;
+            ItemName = addWindoItemSelectView.itemName;
             ManCount = 0;
             WomanCount = 0;
             OtherCount = 0;
-            this.ItemTypeId = addWindoItemSelectView.ProductTypeCode == "AC" ? "3" : "1";
+            this.ItemTypeId = addWindoItemSelectView.typeId == "AC" ? "3" : "1";
             if (ItemId != "0")
                 AppointNum = ItemId == "0" ? 2 : 1;
         }

@@ -39,7 +39,7 @@ namespace BN_Base.ViewModels.JsAppoint
 
         public DelegateCommand OnEditOrderCommand => new DelegateCommand(d =>
         {
-            new Views.JsAppointEditView("修改预约信息", OrderId(d)) { Owner = view }.ShowDialog();
+            new Views.JsAppointEditView1("修改预约信息", OrderId(d)) { Owner = view }.ShowDialog();
             GetReserveList();
         });
 

@@ -335,7 +335,7 @@ namespace BN_Base.ViewModels.JsAppoint
         /// </summary>
         private void OnAddNewAppoint(object d)
         {
-            new JsAppointEditView("新增预约") { Owner = view }.ShowDialog();
+            new JsAppointEditView1("新增预约") { Owner = view }.ShowDialog();
             this.GetReserveList();
         }
 

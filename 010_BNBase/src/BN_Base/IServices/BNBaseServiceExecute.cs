@@ -1,0 +1,31 @@
+using System;
+using System.Threading.Tasks;
+using BN_Base.Comm;
+
+namespace BN_Base.IServices
+{
+    /// <summary>
+    /// 调用方的写法 bnService.Execute(..): 执行一段服务调用, 服务返回错误时提示并执行 onError
+    /// </summary>
+    public static class BNBaseServiceExecute
+    {
+        public static Task Execute(this IBNBaseService service, Action work, Action onError = null)
+        {
+            return service.Execute(() => { work(); return null; }, onError);
+        }
+
+        public static Task<dynamic> Execute(this IBNBaseService service, Func<dynamic> work, Action onError = null)
+        {
+            try
+            {
+                return Task.FromResult(work());
+            }
+            catch (BnException ex)
+            {
+                onError?.Invoke();
+                MessageBoxDlg.MessageBoxDlg.Show(ex.Message);
+                return Task.FromResult<dynamic>(null);
+            }
+        }
+    }
+}
