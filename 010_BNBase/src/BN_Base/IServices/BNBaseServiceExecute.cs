@@ -1,4 +1,5 @@
 using System;
+using System.Runtime.CompilerServices;
 using System.Threading.Tasks;
 using BN_Base.Comm;
 
@@ -18,14 +19,20 @@ namespace BN_Base.IServices
         {
             try
             {
-                return Task.FromResult(work());
+                return Task.FromResult<dynamic>(work());
             }
             catch (BnException ex)
             {
                 onError?.Invoke();
-                MessageBoxDlg.MessageBoxDlg.Show(ex.Message);
+                ShowError(ex.Message);
                 return Task.FromResult<dynamic>(null);
             }
+        }
+
+        [MethodImpl(MethodImplOptions.NoInlining)]
+        private static void ShowError(string msg)
+        {
+            MessageBoxDlg.MessageBoxDlg.Show(msg);
         }
     }
 }

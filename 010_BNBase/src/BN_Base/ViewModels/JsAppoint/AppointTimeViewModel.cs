@@ -1,8 +1,4 @@
-using System.Windows;
-using System.Windows.Controls;
 using BN_Base.Commands;
-using BN_Utils.Common;
-using Newtonsoft.Json.Linq;
 namespace BN_Base.ViewModels.JsAppoint
 {
     public partial class AppointTimeViewModel:BaseViewModel

@@ -1,5 +1,4 @@
 using BN_Base.Commands;
-using System.Windows;
 
 namespace BN_Base.ViewModels.JsAppoint
 {

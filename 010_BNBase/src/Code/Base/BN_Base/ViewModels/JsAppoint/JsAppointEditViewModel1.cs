@@ -886,8 +886,8 @@ namespace BN_Base.ViewModels.JsAppoint
                     {
                         {
                             ShowErrMsg(Application.Current.TryFindResource("SaveSuccess") as string);
-                            //确认完成后关闭, 预约列表随即刷新
-                            this.view.closeWindow(true);
+                            //确认完成后修改查询时间 (预约列表在本窗口关闭后刷新)
+                            ((Window)this.view).Close();
                         }
                     });
                 }
