@@ -6,7 +6,7 @@ namespace DRAROTRA.Models
     /// <summary>
     /// 手牌卡对象 模型
     /// </summary>
-    public class HandCardDetailModel
+    public partial class HandCardDetailModel
     {
 
         /// <summary>

@@ -7,9 +7,9 @@ using System.Windows.Input;
 using DRAROTRA.IServices;
 using DRAROTRA.Models;
 using DRAROTRA.Views;
+using DRAROTRA.SourceManagement;
 using BN_Base.Commands;
 using BN_Base.ViewModels;
-using BN_Utils;
 using Newtonsoft.Json;
 
 namespace DRAROTRA.ViewModels.QueryCardBill
@@ -52,7 +52,7 @@ namespace DRAROTRA.ViewModels.QueryCardBill
             set { SetProperty(ref _totalMoney, value); }
         }
 
-        public IBAA01Service baa01Service { get; set; } = new DRAROTRA.IServices.Imps.BAA01Service();
+        public IBAA01Service baa01Service { get; set; } = new DRAROTRA.IServices.BAA01Service.BAA01Service();
         private QueryCardBillView _view;
         #endregion
 
@@ -197,6 +197,17 @@ namespace DRAROTRA.ViewModels.QueryCardBill
                 {
                     SourceItemList.Add(new ItemDetailViewModel() { Item = new Models.ItemDetailModel() { ItemMoney = CardMode.DepositAmt, ItemName = "手环：---- 押金：" + CardMode.DepositAmt, Type = CommonEnums.SourceType.Hand } });
                     TotalMoney += CardMode.DepositAmt;
+                }
+            }
+
+            // 消费明细 (GetCardConsumeInfo 的 consumeList, 卡有套餐时按套餐计价)
+            if (CardMode != null && CardMode.consumeList != null)
+            {
+                int cardType = CardMode.pkgInfo == null ? 0 : 1;
+                foreach (var line in CardMode.consumeList)
+                {
+                    CurrentMangement.RefreshCurrentMangement();
+                    SourceItemList.Add(new ItemDetailViewModel(line, cardType, CardMode.cardinfo == null ? 0 : CardMode.cardinfo.id, this, CardMode.pkgInfo) { Item = new Models.ItemDetailModel() { ItemId = line.itemId, ItemName = line.name, ItemMoney = line.amount, Type = CommonEnums.SourceType.Bill } });
                 }
             }
         }

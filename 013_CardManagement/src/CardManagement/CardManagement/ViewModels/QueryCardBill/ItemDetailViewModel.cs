@@ -3,23 +3,19 @@ namespace DRAROTRA.ViewModels.QueryCardBill
     using BN_Base.ViewModels;
     using System.Collections.ObjectModel;
     using DRAROTRA.Models;
-    using CardManagement.SourceManagement;
+    using DRAROTRA.SourceManagement;
     using System.Text;
-    using SourceManagement = CardManagement.SourceManagement.CurrentMangement;
+    using SourceManagement = DRAROTRA.SourceManagement.CurrentMangement;
     using System.Collections.Generic;
     using BN_Base.Commands;
-    using BN_Utils.Helper;
     using BN_Base.Model.ChgTpItem;
-    using BN_Base.Helpers;
     using BN_Base.Views;
     using System.Linq;
     using System;
-    using BN_Base.Model.OffccardInfo;
-    using static BN_Base.Helpers.Common.Var;
-    using BN_Base.Helpers.Common;
-    using BN_Base.Enums;
+    using System.Threading.Tasks;
+    using DRAROTRA.IServices;
 
-    public class ItemDetailViewModel : BaseViewModel
+    public partial class ItemDetailViewModel : BaseViewModel
     {
         private QueryCardBillModel _Model;
         public QueryCardBillModel model
@@ -62,7 +58,7 @@ namespace DRAROTRA.ViewModels.QueryCardBill
             set { SetProperty(ref this.cardId, value); }
         }
 
-        public bool IsEnableTpTip => SystemType.SysType == EnumHosType.Military;
+        public bool IsEnableTpTip => this.SourceContList != null;
 
         private ObservableCollection<TpDetail> _SourceContList;
 
@@ -90,7 +86,7 @@ namespace DRAROTRA.ViewModels.QueryCardBill
             set
             {
                 _TpPrice = value;
-                RaisePropertyChanged(() => TpPrice);
+                OnPropertyChanged(() => TpPrice);
             }
         }
 
@@ -108,36 +104,36 @@ namespace DRAROTRA.ViewModels.QueryCardBill
             this.CardId = cardId;
             this.viewModel = viewModel;
 
-            if (this.CardType != (int)model.StrategyTypeCode)
+            if (this.CardType != model.is_pack_ticket)
             {
-                this.model.SubTotal = CalcHelper.CalcItemTotalPrice(this.model);
+                this.model.amount = CalcHelper.CalcItemTotalPrice(this.model);
             }
 
             string itemCode = string.Empty;
 
-            if (SystemType.SysType == EnumHosType.Military)
+            if (tpModel != null)
             {
                 if (tpModel != null)
                 {
                     var opRecordItemEntity = (
-                        from tp in tpModel.TpInfo
-                        where tp.ItemId == model.ItemId && tp.ExecuteGroup == model.ExecuteGroup && tp.Qty == model.Dosage
+                        from tp in tpModel.groupList
+                        where (tp.itemNames ?? "").Split(',').Contains(model.name) && tp.src_num == model.num
                         select tp).FirstOrDefault();
 
                     if (opRecordItemEntity != null)
                     {
-                        itemCode = opRecordItemEntity.ItemCode;
+                        itemCode = opRecordItemEntity.pkg_id;
                     }
                     else
                     {
                         var recordItemEntity = (
-                            from tp in tpModel.TpInfo
-                            where tp.ItemId == model.ItemId && tp.ExecuteGroup == model.ExecuteGroup
+                            from tp in tpModel.groupList
+                            where (tp.itemNames ?? "").Split(',').Contains(model.name)
                             select tp).FirstOrDefault();
 
                         if (recordItemEntity != null)
                         {
-                            itemCode = recordItemEntity.ItemCode;
+                            itemCode = recordItemEntity.pkg_id;
                         }
                     }
                 }
@@ -147,15 +143,15 @@ namespace DRAROTRA.ViewModels.QueryCardBill
                 {
                     if (tpModel != null)
                     {
-                        var tp = tpModel.TpInfo.Where(p => p.ItemCode == itemCode).ToList();
+                        var tp = tpModel.groupList.Where(p => p.pkg_id == itemCode).ToList();
                         this.SourceContList = tp.ToObservableCollection();
                         if (tp != null)
                         {
                             decimal cost = 0;
                             foreach (var item in tp)
                             {
-                                sb.AppendLine(item.TpName + " | " + item.TpPrice);
-                                cost += item.TpPrice;
+                                sb.AppendLine(item.itemNames + " | " + item.surplus);
+                                cost += item.surplus;
                             }
 
                             if (!string.IsNullOrEmpty(sb.ToString()))
@@ -168,7 +164,7 @@ namespace DRAROTRA.ViewModels.QueryCardBill
                 }
             }
             else
-                this._Icon = "Resources/imgs/" + BN_Base.Helpers.Common.Utils.EnumToInt(viewModel.CurrentHosType.ToModel()) + "hight.png";
+                this._Icon = "Resources/imgs/" + this.CardType + "hight.png";
 
             this._BackColor = "Resources/imgs/back.png";
 
@@ -247,12 +243,13 @@ namespace DRAROTRA.ViewModels.QueryCardBill
 
                 if ((bool)staffSearchView.ShowDialog())
                 {
-                    string cancelCode = staffSearchView.StaffCode;
-                    string cancelName = staffSearchView.StaffName;
+                    string cancelCode = staffSearchView.staffNo;
+                    string cancelName = staffSearchView.staffName;
 
                     SourceManagement.RefreshCurrentMangement();
 
-                    await ChargeOperation.Instance.ChargeCancel(model, cancelCode, cancelName, (int)TreeMenuKH.QD02);
+                    var chgRtn = await Task.Run(() => this.viewModel.viewModel.baa01Service.ChgTpStaff(model.id, model.cardno, cancelCode));
+                    if (chgRtn.Ret != (int)CommonEnums.ServerMessageEnum.Suc) this.viewModel.viewModel.ShowErrMsg(chgRtn.Remark);
                 }
             }
         }

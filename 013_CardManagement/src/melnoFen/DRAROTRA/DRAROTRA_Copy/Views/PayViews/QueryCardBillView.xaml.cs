@@ -1,6 +1,4 @@
-using BN_Base.Comm;
-using DRAROTRA.Dto.request;
-using BAA01Service = DRAROTRA.IServices.BAA01Service.BAA01Service;
+using DRAROTRA.ViewModels.QueryCardBill;
 using MaterialDesignThemes.Wpf;
 using System;
 using System.Windows;
@@ -43,19 +41,28 @@ namespace DRAROTRA.Views
             this.Close();
         }
 
+        private QueryCardBillViewMode viewModel;
+
         /// <summary>
-        /// 查询录入卡号的账单 (GetCardConsumeInfo)
+        /// 查询录入卡号的账单 (QueryCardBillViewMode)
         /// </summary>
         private void btnConfirm_Click(object sender, RoutedEventArgs e)
         {
-            try
+            if (viewModel == null)
             {
-                this.DataContext = new BAA01Service().GetCardConsumeInfo(new GetHandCardInfoReq { cardno = newCardNo.Text });
+                this.DataContext = viewModel = new QueryCardBillViewMode(this, newCardNo.Text);
+                return;
             }
-            catch (BnException ex)
-            {
-                queryCardBillSnackeBar.MessageQueue.Enqueue(ex.Message);
-            }
+            viewModel.CardNo = newCardNo.Text;
+            viewModel.GetCardCons(newCardNo.Text);
+        }
+
+        /// <summary>
+        /// 新手环录入后回车: 换手环
+        /// </summary>
+        private void NewHandCard_KeyUp(object sender, KeyEventArgs e)
+        {
+            viewModel?.OnListenEnterCommand.Execute(e);
         }
     }
 }
