@@ -21,6 +21,7 @@ namespace BDA01.Views
         public SelectRoomView()
         {
             InitializeComponent();
+            this.DataContext = new ViewModels.StaffOperator.SelectRoomViewModel(this);
         }
 
         /// <summary>

@@ -1,20 +1,13 @@
 namespace BDA01.ViewModels.StaffOperator
 {
-    using System.Windows;
     using BN_Base.Commands;
     using BN_Base.ViewModels;
-    using BN_Utils.Helpers;
     using BBA01.IServices;
-    using BBA01.Models;
-    using BDA01.Models;
     using BDA01.Views;
     using System;
-    using DRAROTRA.Services;
-    using BN_Base.Models;
-    using BDA01.Helper;
-    using MaterialDesignThemes.Wpf;
-    using Utility.Tool.Controls.MessageWindow;
-    using Utility.Tool.Controls;
+    using System.Linq;
+    using System.Threading.Tasks;
+    using BDA01.Common;
 
     /// <summary>
     /// 部屋番号入力views
@@ -75,7 +68,7 @@ namespace BDA01.ViewModels.StaffOperator
             {
                 if (this.bba01Service == default(IBBA01Service))
                 {
-                    this.bba01Service = ContainerHelper.Resolve<IBBA01Service>();
+                    this.bba01Service = new BBA01.Services.BBA01Service();
                 }
 
                 return this.bba01Service;
@@ -122,10 +115,9 @@ namespace BDA01.ViewModels.StaffOperator
                 this.IsBusy = true;
 
                 this.RoomNo = this.view.txt_RoomNo.Text.Trim();
-                MainWindowViewModel.GetInstance().StaffOperatorViewModel.RoomNo = this.RoomNo;
+                this.view.RoomNo = this.RoomNo;
 
                 // 部屋番号から、情報取得、メニュー表示&チェックイン
-                DRAROTRA.Models.AppSettingModel setting = AppSettingService.GetAppSettingInstance();
                 bool blnResult = false;
                 string message = string.Empty;
 
@@ -133,49 +125,38 @@ namespace BDA01.ViewModels.StaffOperator
                 {
                     // 客席番号 = 0 のとき、入力チェック
                     blnResult = false;
-                    message = "入力が正しくないです！";
+                    message = "房间号不正确！";
                 }
                 else
                 {
                     // SI Log
-                    DRAROTRA.Helper.LogHelper.WriteLog("開始し、ハウスキーパーを呼ぶを連絡", this.RoomNo, "");
+                    BN_Utils.LogHelper.WriteLog("选择房间: " + this.RoomNo);
 
-                    var responseModel = await this.BBA01service.ExecuteAsync(BSC00.UrlList.URL_SETS_HKPR_REMIND, new { Room_No = this.RoomNo });
+                    // 房间号是否存在 (房间列表 GetRoomList)
+                    var responseModel = await Task.Run(() => this.BBA01service.GetRoomList(new { status = "", floor = "", type = "" }));
 
-                    var result = (bool)responseModel.ResultData;
+                    var result = responseModel?.Any(r => r.roomNo == this.RoomNo) == true;
 
                     if (result == true)
                     {
                         blnResult = true;
-                        message = "お知らせがありました！";
+                        message = "房间已选择！";
                     }
                     else
                     {
                         blnResult = false;
-                        message = "入力が正しくないです！";
+                        message = "房间号不正确！";
                     }
                 }
 
                 if (blnResult == true)
                 {
-                    this.RoomNo = "GMCH101";
-                    // チェックインできれば、商品メニュー表示画面へ遷移
-                    if (setting.MyFlag_1 == "0")
-                    {
-                        MainWindowViewModel.GetInstance().StaffOperatorViewModel.StartLoad2();
-                    }
-                    else
-                    {
-                        MainWindowViewModel.GetInstance().StaffOperatorViewModel.SelectItemViewModel.GetItemData().Dialog_LoadingCtrlEnable = Visibility.Hidden;
-                        MainWindowViewModel.GetInstance().StaffOperatorViewModel.StartLoad3();
-                    }
-                    await this.view.MyDialog.DialogHost.CloseDialogCommand.ExecuteAsync(new MessageColorPopupModel() { MessageTitle = "確認", MessageContent = message }, this.view.MyDialog.DialogHost);
+                    // 选好房间: 关闭并返回 RoomNo
+                    this.view.DialogResult = true;
                 }
                 else
                 {
-                    await this.view.MyDialog.DialogHost.CloseDialogCommand.ExecuteAsync(new MessageColorPopupModel() { MessageTitle = "確認", MessageContent = message }, this.view.MyDialog.DialogHost);
-
-                    this.SampleB();
+                    Util.ShowMessage(message);
 
                     this.view.roomNo_Warning_Text.IsEnabled = true;
                     this.view.txt_RoomNo.IsEnabled = true;
@@ -190,7 +171,7 @@ namespace BDA01.ViewModels.StaffOperator
                 this.view.txt_RoomNo.Text = "";
                 this.view.txt_RoomNo.Focus();
                 // 例外エラーログ
-                DRAROTRA.Helper.LogHelper.WriteExceptionLog(System.Reflection.MethodBase.GetCurrentMethod().Name, ex, "");
+                BN_Utils.LogHelper.Error(System.Reflection.MethodBase.GetCurrentMethod().Name, ex);
             }
             finally
             {
