@@ -251,7 +251,7 @@ namespace BN_SAAS.Tests.P002
 
                 Assert.Equal("018", (string)server.Requests[0].Value["staffNo"]);
                 Assert.Equal("S1", vm.StaffInfo.id);
-                Assert.Equal("足疗", vm.SourceServiceItem.Single().itemName);
+                Assert.Equal("足疗", vm.SourceServiceItem.Single().ItemName);
                 Assert.Equal("W1", vm.SourceWaiting.Single().model.orderId);
                 Assert.Equal("bda01/getstafftodayserver", server.Requests[2].Key);
                 Assert.Equal("S1", (string)server.Requests[2].Value["staffId"]);

@@ -96,6 +96,11 @@ namespace BDA01.Views
         public dynamic handResult { get; set; }
         public bool handSuccess { get; set; }
 
+        /// <summary>
+        /// 选择结束 (确定后隐藏, 或关闭)
+        /// </summary>
+        public event System.EventHandler EnterEvent;
+
         #endregion
 
         /// <summary>
@@ -107,6 +112,16 @@ namespace BDA01.Views
             this.oldItemId = oldItemId;
             this.oldTypeId = typeId;
             this.DataContext = new SelectItemViewModel(this, list, oldItemId, staffNo, typeId, type);
+            this.IsVisibleChanged += (o, e) => { if (!this.IsVisible) EnterEvent?.Invoke(this, System.EventArgs.Empty); };
+        }
+
+        /// <summary>
+        /// 载入要更换的项目 (原项目不可再选)
+        /// </summary>
+        public System.Threading.Tasks.Task LoadDataGrid(OnServiceItemModel item)
+        {
+            this.oldItemId = item?.item_id;
+            return System.Threading.Tasks.Task.FromResult(0);
         }
 
         /// <summary>

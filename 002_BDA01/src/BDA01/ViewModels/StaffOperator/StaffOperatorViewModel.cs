@@ -49,7 +49,7 @@ namespace BDA01.ViewModels.StaffOperator
         /// <summary>
         /// 正在服务的项目
         /// </summary>
-        public ObservableCollection<OnServiceItemModel> SourceServiceItem { get; } = new ObservableCollection<OnServiceItemModel>();
+        public ObservableCollection<ServiceItemViewModel> SourceServiceItem { get; } = new ObservableCollection<ServiceItemViewModel>();
 
         /// <summary>
         /// 可服务的项目
@@ -117,7 +117,7 @@ namespace BDA01.ViewModels.StaffOperator
             JSStaffDetail detail = bda01Service.GetStaffInfoByStaffNoOrStaffUid(new { staffNo = StaffNo });
             StaffInfo = detail?.staffInfo ?? new StaffDetailModel { staffNo = StaffNo };
             ServerItems = detail?.serverItem ?? new List<ServerItemModel>();
-            Reset(SourceServiceItem, detail?.itemList ?? new List<OnServiceItemModel>());
+            Reset(SourceServiceItem, (detail?.itemList ?? new List<OnServiceItemModel>()).Select(i => new ServiceItemViewModel(this) { model = i }));
             Reset(SourceWaiting, (bda01Service.GetWaitingList() ?? new List<JSOnWaitingModel>()).Where(w => w.staffNo == StaffNo).Select(w => new JSOnWaitingViewModel(this, w)));
             Reset(SourceTodayAmount, (bda01Service.GetStaffTodayServer(new { staffId = StaffInfo.id, staffNo = StaffNo })?.itemlist ?? new List<JSStaffTodayAmountModel>()).Select(m => new StaffTodayAmountViewModel { model = m }));
         }
@@ -166,6 +166,47 @@ namespace BDA01.ViewModels.StaffOperator
             return string.IsNullOrEmpty((string)view.handResult?.Name) ? null : (string)view.handResult.Value;
         }
 
+        /// <summary>
+        /// 换项目的对话框 (选择项目窗口) 及其打开
+        /// </summary>
+        public object DefaultDialogHostContent { get; set; }
+
+        private object _dialog;
+        public bool IsOpenDefaultDialogHost
+        {
+            get { return _dialog != null; }
+            set
+            {
+                if (value && DefaultDialogHostContent is System.Windows.Window w)
+                {
+                    _dialog = w;
+                    w.Owner = System.Windows.Application.Current?.Windows.OfType<StaffOperatorView>().FirstOrDefault(o => o.DataContext == this);
+                    w.Show();
+                }
+                else if (!value && _dialog != null)
+                {
+                    var d = (System.Windows.Window)_dialog;
+                    _dialog = null;
+                    d.Dispatcher.BeginInvoke(new Action(d.Close));
+                }
+            }
+        }
+
+        private string changeOrderId;
+        private string changeItemId;
+
+        /// <summary>
+        /// 当前项目换成选择的项目 (ChangeServer)
+        /// </summary>
+        public void ChangeItem(OnServiceItemModel item, SelectItemView view)
+        {
+            if (!view.handSuccess || string.IsNullOrEmpty((string)view.handResult?.Name))
+                return;
+            changeOrderId = item.orderId;
+            changeItemId = (string)view.handResult.Value;
+            OnClickFunc("ChangeServer");
+        }
+
         private void DoFunc(string code)
         {
             StaffDetailModel info = StaffInfo ?? new StaffDetailModel();
@@ -198,7 +239,7 @@ namespace BDA01.ViewModels.StaffOperator
                 case "PunchRecord": Staff.PunchRecord(); break;
                 case "CancelPunch": Staff.CancelPunch(info.id); break;
                 case "PreSett": Staff.PreSett(); break;
-                case "ChargeBack": Staff.ChargeBack(SourceServiceItem.Select(i => i.orderId).ToList()); break;
+                case "ChargeBack": Staff.ChargeBack(SourceServiceItem.Select(i => i.model.orderId).ToList()); break;
                 case "SetOverStatus": Staff.SetOverStatus(info.id, info.purOverStatus == 1 ? 0 : 1); break;
                 case "BackWork":
                     var types = (bda01Service.GetWorkTypeList()?.worktype ?? new List<JSStaffTypeModel>()).ToDictionary(t => t.id, t => t.name);
@@ -216,11 +257,7 @@ namespace BDA01.ViewModels.StaffOperator
                     }
                     break;
                 case "ChangeServer":
-                    string changeItem = PickItem(info.itemId, 0, owner, out int changeNum);
-                    if (changeItem != null)
-                    {
-                        Staff.ChangeServer(info.orderId, changeItem);
-                    }
+                    Staff.ChangeServer(changeOrderId, changeItemId);
                     break;
                 case "ChgPushNo":
                     var push = new ChangeRoomView(info.pushNo, "修改钟号");

@@ -1,8 +1,5 @@
 using BDA01.Models;
 using BN_Base.Commands;
-using System;
-using System.Windows;
-using System.Windows.Controls;
 
 namespace BDA01.ViewModels.StaffOperator
 {
@@ -28,7 +25,7 @@ namespace BDA01.ViewModels.StaffOperator
 
         public string ItemName
         {
-            get { return model?.HIS_ITEM.ITEM_NAME; }
+            get { return model?.itemName; }
         }
 
         /// <summary>
@@ -83,8 +80,8 @@ namespace BDA01.ViewModels.StaffOperator
         /// </summary>
         private async void OnClickChangeItem(object o)
         {
-            BDA01.Views.SelectItemView v = new BDA01.Views.SelectItemView();
-            var staffModel = viewModel.MainTabSelectedItem.DataContext as BDA01.Models.StaffTransactionModel;
+            BDA01.Views.SelectItemView v = new BDA01.Views.SelectItemView(viewModel.ServerItems, model.item_id, viewModel.StaffNo, viewModel.TypeId);
+            var staffModel = model;
             await v.LoadDataGrid(staffModel);
             viewModel.DefaultDialogHostContent = v;
             viewModel.IsOpenDefaultDialogHost = true;
@@ -93,6 +90,7 @@ namespace BDA01.ViewModels.StaffOperator
             {
                 viewModel.DefaultDialogHostContent = null;
                 viewModel.IsOpenDefaultDialogHost = false;
+                viewModel.ChangeItem(staffModel, v);
             };
         }
     }
