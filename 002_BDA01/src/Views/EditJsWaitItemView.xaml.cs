@@ -31,6 +31,30 @@ namespace BDA01.Views
             btn_close.Click += btn_close_Click;
         }
 
+        /// <summary>
+        /// 等候的单改项目 (看板的等候队列打开)
+        /// </summary>
+        public EditJsWaitItemView(Models.JSOnWaitingModel model) : this()
+        {
+            var vm = new ViewModels.ShowMode2.EditJsWaitItemViewModel(this) { bda01Service = new IServices.BDA01Service.BDA01Service(), waitingModel = model };
+            vm.GetJsServiceItemTypeList();
+            this.DataContext = vm;
+        }
+
+        /// <summary>
+        /// 换项目类型: 载入该类型的项目
+        /// </summary>
+        private void itemTypes_SelectionChanged(object sender, SelectionChangedEventArgs e)
+        {
+            var vm = this.DataContext as ViewModels.ShowMode2.EditJsWaitItemViewModel;
+            if (vm == null || !(itemTypes.SelectedItem is BN_Base.ViewModels.JsAssign.ItemTypeViewModel type) || type == vm.SelectItemType)
+                return;
+            vm.SelectItemType = type;
+            vm.GetJsServiceItemList(type.Id);
+            items.ItemsSource = vm.SourceItem;
+            items.SelectedItem = vm.SelectItem;
+        }
+
         #region 事件
         /// <summary>
         /// 窗体快捷键响应事件

@@ -1,26 +1,25 @@
 using System;
 using System.Collections.Generic;
 using System.Collections.ObjectModel;
-using System.IO;
 using System.Linq;
 using System.Windows.Threading;
+using BDA01.Common;
 using BDA01.IServices;
+using BDA01.Messages;
 using BDA01.Views;
-using BN_Base;
+using BN_Base.Comm;
 using BN_Base.Commands;
 using BN_Base.ViewModels;
 using BN_Base.ViewModels.JsAssign;
-using BN_Utils.Consts.Enums;
-using BN_Utils.Exceptions.BusinessExceptions;
-using BN_Utils.Handlers.Push;
-using Newtonsoft.Json;
+// 项目行: 选择项目窗口的项目 (ServerItemModel)
+using ItemViewModel = BDA01.ViewModels.StaffOperator.ItemViewModel;
 
 namespace BDA01.ViewModels.ShowMode2
 {
     /// <summary>
     /// 人员编辑页面
     /// </summary>
-    public class EditJsWaitItemViewModel : BaseViewModel
+    public partial class EditJsWaitItemViewModel : BaseViewModel
     {
         private ObservableCollection<ItemTypeViewModel> _sourceItemType;
         private ObservableCollection<ItemViewModel> _sourceItem;
@@ -87,7 +86,8 @@ namespace BDA01.ViewModels.ShowMode2
             //设置当前服务项目类型
             SelectItemType = new ItemTypeViewModel();
             SourceItemType = null;
-            if (!File.Exists(FilesAddress.ItemTypePath))
+            List<ItemTypeViewModel> typeJsonArrary = ItemTypes();
+            if (typeJsonArrary == null)
             {
                 GetStaffTypeList();
                 return;
@@ -95,9 +95,6 @@ namespace BDA01.ViewModels.ShowMode2
 
 
             JsItemType.Clear();
-            List<ItemTypeViewModel> typeJsonArrary =
-                AssemblyHelper.JsonToObject<List<ItemTypeViewModel>>(
-                    File.ReadAllText(FilesAddress.ItemTypePath));
             foreach (ItemTypeViewModel json in typeJsonArrary)
             {
                 JsItemType.Add(json);
@@ -106,7 +103,7 @@ namespace BDA01.ViewModels.ShowMode2
             //设置服务项目类型列表
             SourceItemType = JsItemType;
             //默认选择当前菜单
-            SelectItemType = SourceItemType.FirstOrDefault(a => a.Id == "1");
+            SelectItemType = SourceItemType.FirstOrDefault(a => a.Id == "1") ?? SourceItemType.FirstOrDefault();
             //获取当前当前项目类型的列表
             GetJsServiceItemList(SelectItemType.Id);
         }
@@ -118,13 +115,13 @@ namespace BDA01.ViewModels.ShowMode2
         public void GetJsServiceItemList(string typeId)
         {
             //设置服务项目列表
-            if (!File.Exists(FilesAddress.ItemPath))
+            List<ItemViewModel> itemJsonArrary = Items(typeId);
+            if (itemJsonArrary == null)
             {
                 return;
             }
 
             JsItem.Clear();
-            List<ItemViewModel> itemJsonArrary = AssemblyHelper.ReadDataListFromCache<ItemViewModel>(FilesAddress.ItemPath);
             foreach (var json in itemJsonArrary)
             {
                 JsItem.Add(json);
@@ -170,65 +167,38 @@ namespace BDA01.ViewModels.ShowMode2
             }
 
             //默认选择第0个
-            SelectItem = SourceItem.FirstOrDefault(a => a.Id == SourceItem[0].Id);
+            SelectItem = SourceItem.FirstOrDefault(a => a.Id == waitingModel?.itemId) ?? SourceItem.FirstOrDefault();
         }
 
         public void OnClickSubmit(object obj)
         {
             //设置当前所处位置
             string CurLocation = "点钟";
-            App.SysLog.WriteLogStr($"提交点钟信息:开始签到", false, ConsoleColor.White);
-            string CurLocationIp = string.Empty;
-            if (AppConfig.SelectThreeHardwareVersion == "1")
-            {
-                CurLocationIp = BN_Main_Frame.ThreeHardWareFrame?.GetRoomNameByIp() ?? string.Empty;//Ip地址
-                CurLocation = CurLocation + "-" + CurLocationIp;
-            }
-
-            App.SysLog.WriteLogStr($"提交点钟信息:开始签到,获取当前所处位置:IP地址是{CurLocationIp},所处位置是{CurLocation}",
-                false, ConsoleColor.White);
-            bool isSignInResult = bda01Service?.MobileWorkSignIn(AppConfig.StaffId,
-                CurLocation, AppConfig.DeviceId, AppConfig.MsgId) ?? false;
-            if (isSignInResult)
-            {
-                PushEvents.Local.WriteMessage(new MessageInfo { eventType = EventEnum._2FeedBackSignIn, result = "" });
-            }
-
-
-            App.SysLog.WriteLogStr($"提交点钟信息:开始签到,服务器回复:{isSignInResult}", false, ConsoleColor.White);
+            BN_Utils.LogHelper.WriteLog($"提交点钟信息:{CurLocation} 等候的单 {waitingModel?.orderId}");
             if (string.IsNullOrEmpty(SelectItem?.Id) == true)
             {
-                throw new BusinessException("服务项目必须选择才能进行提交");
+                Util.ShowMessage("服务项目必须选择才能进行提交");
+                return;
             }
 
-            //获取上门时间
-            //获取服务点钟的ID
-            App.SysLog.WriteLogStr($"提交点钟信息:上门时间是{AppConfig.CurGetPushInServerTime}",
-                false, ConsoleColor.White);
-            int DaJiangItemId = bda01Service?.GetDaJiangItemId() ?? 0;
-            App.SysLog.WriteLogStr($"提交点钟信息:大姜项目的Id是{DaJiangItemId}",
-                false, ConsoleColor.White);
-            //提交服务类型
-            var submitResult = BdaHelper.SubmitJsItemWithOutPush2(AppConfig.CurGetPushInServerTime,
-                AppConfig.RoomInfo.RoomNo, AppConfig.TechInfo.StaffNo, 
-                SelectItem.ItemName,
-                AppConfig.TechInfo.StaffId,
-                CurLocation, AppConfig.MsgId);
-            App.SysLog.WriteLogStr($"提交点钟信息:开始提交到聚合服务器:请求结果{submitResult}", false, ConsoleColor.White);
+            //提交服务项目 (等候的单改项目)
+            try
+            {
+                bda01Service.EditJsWaiting(new { orderId = waitingModel?.orderId, itemId = SelectItem.Id, itemName = SelectItem.ItemName });
+            }
+            catch (BnException ex)
+            {
+                Util.ShowMessage(ex.Message);
+                return;
+            }
+            BN_Utils.LogHelper.WriteLog($"提交点钟信息:项目改为{SelectItem.ItemName}");
             //跳转界面
             Dispatcher.CurrentDispatcher.InvokeAsync((() =>
             {
                 //通讯、让排钟界面开始刷新
-                PushEvents.Local.WriteMessage(new MessageInfo
-                {
-                    result = BdaHelper.ConvertToSubmitJson(AppConfig.CurGetPushInServerTime,
-                        AppConfig.RoomInfo.RoomNo, AppConfig.TechInfo.StaffNo, SelectItem.ItemName,
-                        submitResult, AppConfig.TechInfo.StaffId, CurLocation).ConvertToBDAModel(),
-                    eventType = EventEnum._2FeedBackShowMode2SubmitCommand
-                });
-                //跳转界面
-                NavigationHelper.Instance().NavigateByKey(PageKeyEnum.ShowMode2CanDoWithNoInTag,
-                    null);
+                MessengerInstance.Send(new OnInTimeMessage { Action = "EditJsWaitItem" });
+                //关闭窗口
+                view.OnCloseWindow();
             }));
         }
 
@@ -237,15 +207,13 @@ namespace BDA01.ViewModels.ShowMode2
             //设置当前服务项目类型
             SelectItemType = new ItemTypeViewModel();
             SourceItemType = null;
-            if (!File.Exists(FilesAddress.ItemTypePath))
+            List<ItemTypeViewModel> typeJsonArrary = ItemTypes();
+            if (typeJsonArrary == null)
             {
                 return;
             }
 
             JsItemType.Clear();
-            List<ItemTypeViewModel> typeJsonArrary =
-                AssemblyHelper.JsonToObject<List<ItemTypeViewModel>>(
-                    File.ReadAllText(FilesAddress.ItemTypePath));
             foreach (ItemTypeViewModel json in typeJsonArrary)
             {
                 JsItemType.Add(json);
@@ -254,7 +222,7 @@ namespace BDA01.ViewModels.ShowMode2
             //设置服务项目类型列表
             SourceItemType = JsItemType;
             //默认选择当前菜单
-            SelectItemType = SourceItemType.FirstOrDefault(a => a.Id == "1");
+            SelectItemType = SourceItemType.FirstOrDefault(a => a.Id == "1") ?? SourceItemType.FirstOrDefault();
             //获取当前当前项目类型的列表
             GetJsServiceItemList(SelectItemType.Id);
         }

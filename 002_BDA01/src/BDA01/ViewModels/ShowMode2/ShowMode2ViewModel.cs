@@ -99,8 +99,14 @@ namespace BDA01.ViewModels.ShowMode2
         /// </summary>
         public DelegateCommand OnClickBatchClockCommand { get; }
 
+        /// <summary>
+        /// 等候的单改项目 (EditJsWaitItemView), 参数为等候的单
+        /// </summary>
+        public DelegateCommand OnEditWaitItemCommand { get; }
+
         public ShowMode2ViewModel()
         {
+            OnEditWaitItemCommand = new DelegateCommand(o => new EditJsWaitItemView(((JSOnWaitingViewModel)o).model) { Owner = App.Current?.MainWindow }.ShowDialog());
             CommandBack = new DelegateCommand(o => Refresh());
             OnClickStaffOperatorCommand = new DelegateCommand(o => OpenStaffOperator(CurrentStaff));
             OnClickPositionCommand = new DelegateCommand(o => new JsPositionView { Owner = App.Current?.MainWindow }.ShowDialog());
