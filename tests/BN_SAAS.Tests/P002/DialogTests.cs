@@ -168,5 +168,29 @@ namespace BN_SAAS.Tests.P002
                 Assert.Equal("1", item.Ysb305);
             }
         }
+
+        [Fact]
+        public void ChangeOfAQueuedOrdersItemSendsOrderAndItem()
+        {
+            using (var server = new TestServer())
+            {
+                service.EditJsWaiting(new { orderId = "W1", itemId = "I2", itemName = "足疗" });
+
+                Assert.Equal("bda01/editjswaiting", server.Path);
+                Assert.Equal("W1", (string)server.Body["orderId"]);
+                Assert.Equal("I2", (string)server.Body["itemId"]);
+            }
+        }
+
+        [Fact]
+        public void RefusedItemChangeOfAQueuedOrderThrows()
+        {
+            using (var server = new TestServer())
+            {
+                server.Answer = path => TestServer.Envelope(null, "3002", "该单已分配");
+                var ex = Assert.Throws<BN_Base.Comm.BnException>(() => service.EditJsWaiting(new { orderId = "W1", itemId = "I2" }));
+                Assert.Equal("该单已分配", ex.Message);
+            }
+        }
     }
 }
