@@ -116,11 +116,12 @@ namespace BDA01.Views
         }
 
         /// <summary>
-        /// 载入要更换的项目 (原项目不可再选)
+        /// 载入要更换的项目 (原项目不可再选; 换成一个项目: 单选)
         /// </summary>
         public System.Threading.Tasks.Task LoadDataGrid(OnServiceItemModel item)
         {
             this.oldItemId = item?.item_id;
+            ((SelectItemViewModel)this.DataContext).IsChecked = true;
             return System.Threading.Tasks.Task.FromResult(0);
         }
 
