@@ -19,20 +19,18 @@ namespace BDA01.Views
         public string typeCode { get => _typeCode; set => _typeCode = value; }
 
         /// <summary>
-        /// 可选的服务类型 (GetJsServiceItemTypeList)
+        /// 可选的服务类型 (ItemTypeModel: id, name)
         /// </summary>
-        public System.Collections.Generic.List<Models.ItemTypeModel> ServiceTypesList { get; }
+        public System.Collections.IEnumerable Types { get; set; }
         #endregion
 
         /// <summary>
         /// 选择类型构造函数
         /// </summary>
-        public SelectServerTypeView(string oldType, System.Collections.Generic.List<Models.ItemTypeModel> serviceTypes = null)
+        public SelectServerTypeView(string oldType)
         {
             InitializeComponent();
             this.typeCode = oldType;
-            this.ServiceTypesList = serviceTypes ?? new System.Collections.Generic.List<Models.ItemTypeModel>();
-            this.DataContext = new ViewModels.StaffOperator.SelectServerTypeViewModel(this, oldType);
         }
 
         /// <summary>

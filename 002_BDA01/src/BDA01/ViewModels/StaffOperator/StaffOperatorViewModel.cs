@@ -250,7 +250,7 @@ namespace BDA01.ViewModels.StaffOperator
                     }
                     break;
                 case "ChgAssignType":
-                    var serverType = new SelectServerTypeView(info.type, bda01Service.GetJsServiceItemTypeList()?.typeList);
+                    var serverType = new SelectServerTypeView(info.type) { Types = bda01Service.GetJsServiceItemTypeList()?.typeList };
                     if (serverType.ShowDialog() == true)
                     {
                         Staff.ChgAssignType(serverType.typeCode);
