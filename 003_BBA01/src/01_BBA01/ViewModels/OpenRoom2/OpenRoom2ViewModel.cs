@@ -1,17 +1,11 @@
-using DRAROTRA.Dto;
 using DRAROTRA.IServices;
-using BCA01.Domain.BCA01.Models;
-using BN_Base;
 using BN_Base.Commands;
 using BN_Base.ViewModels;
-using BN_Base.Views;
-using BN_Utils.OpenRoom;
 using BBA01.IServices;
+using BBA01.Services;
+using BAA01Service = DRAROTRA.IServices.BAA01Service.BAA01Service;
 using BBA01.Models;
-using BBA01.Views.HandList;
-using BBA01.Views.OpenRoom;
 using BBA01.Views.OpenRoom2;
-using Newtonsoft.Json;
 using MessageBoxDlg.MessageDialog;
 using System;
 using System.Collections.Generic;
@@ -22,7 +16,7 @@ using System.Windows;
 
 namespace BBA01.ViewModels.OpenRoom2
 {
-    public class OpenRoom2ViewModel : BaseViewModel
+    public partial class OpenRoom2ViewModel : BaseViewModel
     {
         /// <summary>
         /// 左側功能按鈕列表
@@ -96,7 +90,7 @@ namespace BBA01.ViewModels.OpenRoom2
         {
             get 
             {
-                return this.roomModel == null ? "M999" : this.roomModel.CROOM;
+                return this.roomModel == null ? "M999" : this.roomModel.roomNo;
             }
         }
 
@@ -104,7 +98,7 @@ namespace BBA01.ViewModels.OpenRoom2
         {
             get
             {
-                return this.roomModel == null ? "FM9" : "FL" + this.roomModel.CFLNO;
+                return this.roomModel == null ? "FM9" : this.roomModel.floorName;
             }
         }
 
@@ -112,7 +106,7 @@ namespace BBA01.ViewModels.OpenRoom2
         {
             get
             {
-                return this.roomModel == null ? "已滅房" : RM01CD.GetItemName(typeof(enuRM01CD), this.roomModel.CRMCD);
+                return this.roomModel == null ? "已滅房" : this.roomModel.roomName;
             }
         }
 
@@ -243,7 +237,7 @@ namespace BBA01.ViewModels.OpenRoom2
         public void InitUIData(string roomId)
         {
             var searchModel = new RoomDetailModel();
-            searchModel.CROOM = roomId;
+            searchModel.id = roomId;
             ResultModel<RoomDetailModel> resultModel = this.bba01Service.QueryRoomDetail(searchModel); // 查詢選中房型資料
             if (AFResult.QUERY_SUCESSFULLY == resultModel.resCode)
             {
@@ -256,27 +250,13 @@ namespace BBA01.ViewModels.OpenRoom2
         /// </summary>
         public void InitFuncButtons() 
         {
-            var switchButton = new SwitchRoomViewModel(this, this.view);
-            var reissueButton = new ReissueCardViewModel(this, this.view);
-            var batchReissueButton = new BatchReissueCardViewModel(new RoomDetailModel(), "MAIN");
-            var changeButton = new ChangeRoomViewModel(this, this.view);
-            var roomStateButton = new RoomStateViewModel(this, this.view, this.roomModel);
-            var reOpenButton = new ReOpenRoomViewModel(this, this.view, this.roomModel);
-            var specificButton = new SpecificRoomViewModel(this, this.view, this.roomModel);
-            var extendButton = new ExtenDateRoomViewModel(this, this.view, this.roomModel);
-            var outputButton = new OutputRoomViewModel(this.view, this.roomModel);
-            var oHandListButton = new OHandListViewModel(this, this.view);             
+            var massButton = new FuncButtonViewModel(this) { FuncCode = "Mass", FuncName = "钟点房", FuncView = new MassRoomView(this) };
+            var restButton = new FuncButtonViewModel(this) { FuncCode = "Rest", FuncName = "全天房", FuncView = new RestRoomView(this) };
+            var roomStateButton = new FuncButtonViewModel(this) { FuncCode = "Occupy", FuncName = "占用/清洁", FuncView = new OccupyRoomView(this) };
             // 組合左側按鈕
-            this.SourceFuncButton.Add(switchButton);
-            this.SourceFuncButton.Add(reissueButton);
-            this.SourceFuncButton.Add(batchReissueButton);
-            this.SourceFuncButton.Add(changeButton);
+            this.SourceFuncButton.Add(massButton);
+            this.SourceFuncButton.Add(restButton);
             this.SourceFuncButton.Add(roomStateButton);
-            this.SourceFuncButton.Add(reOpenButton);
-            this.SourceFuncButton.Add(specificButton);
-            this.SourceFuncButton.Add(extendButton);
-            this.SourceFuncButton.Add(outputButton);
-            this.SourceFuncButton.Add(oHandListButton);                                 // 手牌清單
         }
 
         /// <summary>
@@ -412,7 +392,7 @@ namespace BBA01.ViewModels.OpenRoom2
                 }
                 if(this.selectFuncButton != null && this.roomModel != null)
                 {
-                    InitUIData(this.roomModel.CROOM);
+                    InitUIData(this.roomModel.id);
                     // 重新加載界面
                     this.selectFuncButton.OnClick();
                 }
@@ -473,8 +453,8 @@ namespace BBA01.ViewModels.OpenRoom2
             var windowViewModel = window.DataContext as OpenRoom2ViewModel;
             if(windowViewModel.roomModel != null) 
             {
-                windowViewModel.InitUIData(windowViewModel.roomModel.CROOM);
-                m["RoomNo"] = windowViewModel.roomModel.CROOM;
+                windowViewModel.InitUIData(windowViewModel.roomModel.id);
+                m["RoomNo"] = windowViewModel.roomModel.roomNo;
             }
             //開門
             ResultModel<int> resultOpenLock = window.GetOpenFloorLockResult((string)m["RoomNo"]);

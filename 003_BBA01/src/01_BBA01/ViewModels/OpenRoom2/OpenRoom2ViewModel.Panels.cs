@@ -4,21 +4,17 @@ using System.Collections.ObjectModel;
 using System.Linq;
 using System.Threading.Tasks;
 using System.Windows;
-using BBA01.IServices;
 using BBA01.Models;
-using BBA01.Services;
-using BBA01.Views.OpenRoom2;
 using BN_Base.Commands;
-using BN_Base.ViewModels;
 using BN_Utils;
 using BN_Utils.Utils.HandCard;
 
 namespace BBA01.ViewModels.OpenRoom2
 {
     /// <summary>
-    /// 开房窗口: 钟点房 / 全天房 (手牌开房), 占用 / 清洁
+    /// 开房窗口 (按房间打开): 钟点房 / 全天房 (手牌开房), 占用 / 清洁; 房间的手牌
     /// </summary>
-    public class OpenRoom2ViewModel : BaseViewModel, IHandCardExecute
+    public partial class OpenRoom2ViewModel : IHandCardExecute
     {
         /// <summary>
         /// 当前功能按钮
@@ -28,24 +24,20 @@ namespace BBA01.ViewModels.OpenRoom2
             public string BtnNm { get; set; }
         }
 
-        private readonly Action<int> closeAfter;
-        private readonly Action onFail;
-        private OpenRoom2View _view;
+        private Action<int> closeAfter;
+        private Action onFail;
         private string _massCardNumber;
         private string _restCardNumber;
         private Visibility _massErrorVisible = Visibility.Collapsed;
         private Visibility _restErrorVisible = Visibility.Collapsed;
 
-        public IBBA01Service bba01Service { get; set; }
         public string roomId { get; set; }
         public string roomNo { get; set; }
-        public RoomDetailModel roomModel { get; set; }
         public FuncCode CommonCode { get; } = new FuncCode();
 
-        public ObservableCollection<FuncButtonViewModel> SourceFuncButton { get; set; } = new ObservableCollection<FuncButtonViewModel>();
         public ObservableCollection<RoomPlanViewModel> SourceRoomPlan { get; set; } = new ObservableCollection<RoomPlanViewModel>();
-        public ObservableCollection<RoomOccupyModel> SourceOccType { get; set; } = new ObservableCollection<RoomOccupyModel>();
         public RoomPlanViewModel SelectPlan { get; set; }
+        public ObservableCollection<RoomOccupyModel> SourceOccType { get; set; } = new ObservableCollection<RoomOccupyModel>();
         public RoomOccupyModel SelectOccType { get; set; }
 
         /// <summary>
@@ -77,70 +69,68 @@ namespace BBA01.ViewModels.OpenRoom2
             set { _restErrorVisible = value; OnPropertyChanged(); }
         }
 
-        public string Message { get; set; }
-
-        public DelegateCommand OnOpenMassCommand { get; set; }
-        public DelegateCommand OnOpenRestCommand { get; set; }
         public DelegateCommand OnOccupyCommand { get; set; }
         public DelegateCommand OnCleanCommand { get; set; }
-
-        /// <summary>
-        /// 开房窗口 (取得后显示首个功能)
-        /// </summary>
-        public OpenRoom2View view
-        {
-            get { return _view; }
-            set
-            {
-                _view = value;
-                SourceFuncButton.FirstOrDefault()?.OnSelectFuncButton(null);
-            }
-        }
 
         /// <param name="roomId">房间</param>
         /// <param name="closeAfter">开房成功: 若干秒后关闭窗口</param>
         /// <param name="onFail">开房失败</param>
-        public OpenRoom2ViewModel(string roomId, Action<int> closeAfter, Action onFail)
+        public OpenRoom2ViewModel(string roomId, Action<int> closeAfter, Action onFail) : this(null, 1)
         {
             this.roomId = roomId;
             this.closeAfter = closeAfter;
             this.onFail = onFail;
-            this.bba01Service = new BBA01Service();
-            this.OnOpenMassCommand = new DelegateCommand(o => MassCardInputOverBaseInfoQuery());
-            this.OnOpenRestCommand = new DelegateCommand(o => RestCardInputOverBaseInfoQuery());
             this.OnOccupyCommand = new DelegateCommand(o => ChgOccupy());
             this.OnCleanCommand = new DelegateCommand(o => ChgClean());
-            SourceFuncButton.Add(new FuncButtonViewModel(this) { FuncCode = "Mass", FuncName = "钟点房", FuncView = new MassRoomView(this) });
-            SourceFuncButton.Add(new FuncButtonViewModel(this) { FuncCode = "Rest", FuncName = "全天房", FuncView = new RestRoomView(this) });
-            SourceFuncButton.Add(new FuncButtonViewModel(this) { FuncCode = "Occupy", FuncName = "占用/清洁", FuncView = new OccupyRoomView(this) });
             Task.Run(() => LoadRoom());
             ActDllHandler.SetReadMode(this);
         }
 
         /// <summary>
-        /// 房间详情, 全天房方案, 占用类型
+        /// 房间详情, 全天房方案, 占用类型, 房间的手牌
         /// </summary>
         private void LoadRoom()
         {
             try
             {
-                var detail = bba01Service.GetRoomDetail(new { roomId = roomId });
+                InitUIData(roomId);
                 var plans = bba01Service.GetRoomPlanListNew(new { roomId = roomId }) ?? new List<RoomPlanModel>();
                 var occTypes = bba01Service.GetRoomOccTypeList() ?? new List<RoomOccupyModel>();
                 Dispatch(() =>
                 {
-                    roomModel = detail;
-                    roomNo = roomNo ?? detail?.roomNo;
+                    roomNo = roomNo ?? roomModel?.roomNo;
                     SourceRoomPlan = new ObservableCollection<RoomPlanViewModel>(plans.Select(p => new RoomPlanViewModel { model = p }));
                     SelectPlan = SourceRoomPlan.FirstOrDefault();
                     SourceOccType = new ObservableCollection<RoomOccupyModel>(occTypes);
                     SelectOccType = SourceOccType.FirstOrDefault();
-                    StateChanged();
+                    OnPropertyChanged(nameof(roomNo));
+                    OnPropertyChanged(nameof(SourceRoomPlan));
+                    OnPropertyChanged(nameof(SelectPlan));
+                    OnPropertyChanged(nameof(SourceOccType));
+                    OnPropertyChanged(nameof(SelectOccType));
                 });
+                LoadHandCards();
             }
             catch (Exception ex)
             {
-                ShowErrMsg(ex.Message);
+                Dispatch(() => ShowErrMsg(ex.Message));
+            }
+        }
+
+        /// <summary>
+        /// 房间的手牌 (IBAA01Service.GetHandCardDetailByRoomId)
+        /// </summary>
+        public async void LoadHandCards()
+        {
+            try
+            {
+                var cards = await baa01Service.GetHandCardDetailByRoomId(new { roomId = roomId });
+                Dispatch(() => SourceRoomHandCard = new ObservableCollection<RCardViewModel>(
+                    (cards?.Order ?? new List<DRAROTRA.Models.RoomHandCard>()).Select(c => new RCardViewModel { HandCard = c.HandCardCode })));
+            }
+            catch (Exception ex)
+            {
+                LogHelper.Instance.Error("房间手牌", ex);
             }
         }
 
@@ -182,7 +172,10 @@ namespace BBA01.ViewModels.OpenRoom2
             Open(() => bba01Service.ChgCleanRoom(new { roomId = roomId }), null);
         }
 
-        private void Open(Func<bool> call, Action failed)
+        /// <summary>
+        /// 执行开房 / 改房态: 成功后停止读手牌并关闭窗口, 失败时提示
+        /// </summary>
+        public void Open(Func<bool> call, Action failed)
         {
             try
             {
@@ -224,16 +217,6 @@ namespace BBA01.ViewModels.OpenRoom2
                 }
             });
             return true;
-        }
-
-        public void ShowErrMsg(string msg)
-        {
-            Dispatch(() =>
-            {
-                Message = msg;
-                OnPropertyChanged(nameof(Message));
-                view?.openRoom2SnackeBar.MessageQueue?.Enqueue(msg);
-            });
         }
 
         private static void Dispatch(Action action)
