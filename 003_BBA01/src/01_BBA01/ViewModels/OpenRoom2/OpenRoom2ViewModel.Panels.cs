@@ -69,6 +69,8 @@ namespace BBA01.ViewModels.OpenRoom2
             set { _restErrorVisible = value; OnPropertyChanged(); }
         }
 
+        public DelegateCommand OnOpenMassCommand { get; set; }
+        public DelegateCommand OnOpenRestCommand { get; set; }
         public DelegateCommand OnOccupyCommand { get; set; }
         public DelegateCommand OnCleanCommand { get; set; }
 
@@ -80,6 +82,8 @@ namespace BBA01.ViewModels.OpenRoom2
             this.roomId = roomId;
             this.closeAfter = closeAfter;
             this.onFail = onFail;
+            this.OnOpenMassCommand = new DelegateCommand(o => MassCardInputOverBaseInfoQuery());
+            this.OnOpenRestCommand = new DelegateCommand(o => RestCardInputOverBaseInfoQuery());
             this.OnOccupyCommand = new DelegateCommand(o => ChgOccupy());
             this.OnCleanCommand = new DelegateCommand(o => ChgClean());
             Task.Run(() => LoadRoom());
