@@ -3,7 +3,7 @@ using BN_Base.ViewModels;
 
 namespace BBA01.ViewModels
 {
-    public class RoomStatusViewModel : BaseViewModel
+    public partial class RoomStatusViewModel : BaseViewModel
     {
         public string TypeName { get; set; }
         public string TypeStatus { get; set; }

@@ -2,7 +2,7 @@ using BN_Base.ViewModels;
 
 namespace BBA01.ViewModels
 {
-    public class FuncViewModel : BaseViewModel
+    public partial class FuncViewModel : BaseViewModel
     {
         private string _funcName;
         private string _funcCode;

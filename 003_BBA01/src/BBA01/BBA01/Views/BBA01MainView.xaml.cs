@@ -17,7 +17,7 @@ namespace BBA01.Views
 
         private void UserControl_Loaded( object sender, RoutedEventArgs e )
         {
-            var viewModel = new BBA01MainViewModel();
+            var viewModel = new BBA01MainViewModel(this.bba01SnackBar);
             DataContext = viewModel;
             viewModel.Init( this );
         }

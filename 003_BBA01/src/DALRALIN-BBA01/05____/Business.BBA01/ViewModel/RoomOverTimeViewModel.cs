@@ -3,7 +3,7 @@ using BN_Base.ViewModels;
 
 namespace BBA01.ViewModels
 {
-    public class RoomOverTimeViewModel : BaseViewModel
+    public partial class RoomOverTimeViewModel : BaseViewModel
     {
         /// <summary>
         /// 客房卡详情

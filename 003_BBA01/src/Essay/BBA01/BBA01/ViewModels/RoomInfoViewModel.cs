@@ -15,7 +15,7 @@ using System.Windows.Threading;
 
 namespace BBA01.ViewModels
 {
-    public class RoomInfoViewModel : BaseViewModel
+    public partial class RoomInfoViewModel : BaseViewModel
     {
         #region- 房间信息 -
         public RoomModel model { get; set; }

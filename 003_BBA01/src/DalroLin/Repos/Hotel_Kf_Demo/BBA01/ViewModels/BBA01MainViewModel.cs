@@ -1,30 +1,14 @@
-using DRAROTRA.Model;
-using DRAROTRA.Model.Collections;
-using DRAROTRA.Views.OpenRoom;
-using DRAROTRA.Views.StaffRoom;
-using BBA01.Common;
 using BBA01.IServices;
 using BBA01.Models;
 using BBA01.Services;
-using BBA01.Views.EnterRoom;
-using BBA01.Views.MenuCleanRoom;
-using BBA01.Views.OpenRoom2;
-using BBA01.Views.OverTimeManagment;
-using BBA01.Views.Rentinformation;
-using BBA01.Views.StaffRoom;
-using BBA01.Views.UnionRoom;
-using BBA01.Views.VacantManagment;
 using BN_Base.Commands;
-using BN_Base.Common;
-using BN_Base.DialogResults;
-using BN_Base.Dialogs;
-using BN_Base.Helper;
-using BN_Base.Messages;
-using BN_Base.ViewModels;
+using BN_Utils;
+using BN_Utils.Utils.HandCard;
+using BN_Utils.Utils.StaffCard;
+using BBA01.Views;
+using App = System.Windows.Application;
 using MaterialDesignThemes.Wpf;
-using MessageBoxDlg;
 using Newtonsoft.Json;
-using Newtonsoft.Json.Linq;
 using System;
 using System.Collections.Concurrent;
 using System.Collections.Generic;
@@ -34,18 +18,15 @@ using System.Linq;
 using System.Threading.Tasks;
 using System.Windows;
 using System.Windows.Controls;
-using System.Windows.Controls.Primitives;
 using System.Windows.Media;
 using System.Windows.Threading;
-using static BBA01.Common.Const;
-using static BN_Utils.Utils.StaffCard;
 
 namespace BBA01.ViewModels
 {
     /// <summary>
     /// 開閉房メインViewModel
     /// </summary>
-    public class BBA01MainViewModel : BN_Base.ViewModels.BaseViewModel, BN_Utils.Utils.IMqttFuncInterface, BN_Utils.Utils.HandCard.IHandCardExecute, BN_Utils.Utils.StaffCard.IStaffCardExecute
+    public partial class BBA01MainViewModel : BN_Base.ViewModels.BaseViewModel, BN_Utils.Utils.IMqttFuncInterface, BN_Utils.Utils.HandCard.IHandCardExecute, BN_Utils.Utils.StaffCard.IStaffCardExecute
     {
 
         #region fields
@@ -57,7 +38,7 @@ namespace BBA01.ViewModels
         /// <summary>
         /// 開閉房用のソース
         /// </summary>
-        private ObservableCollection<RoomInfoViewModel> _SourceRoomInfo;
+        private ObservableCollection<RoomInfoViewModel> _SourceRoomInfo = new ObservableCollection<RoomInfoViewModel>();
 
         /// <summary>
         /// Floorコンボボックス用のソース
@@ -67,12 +48,12 @@ namespace BBA01.ViewModels
         /// <summary>
         /// RoomTypeコンボボックス用のソース
         /// </summary>
-        private ObservableCollection<RoomTypeViewModel> _SourceRoomType;
+        private ObservableCollection<RoomTypeViewModel> _SourceRoomType = new ObservableCollection<RoomTypeViewModel>();
 
         /// <summary>
         /// OverTimレベルコンボボックス用のソース
         /// </summary>
-        private ObservableCollection<RoomOverTimeViewModel> _SourceRoomOverTime;
+        private ObservableCollection<RoomOverTimeViewModel> _SourceRoomOverTime = new ObservableCollection<RoomOverTimeViewModel>();
 
         /// <summary>
         /// 部屋タイプコンボボックス用のソース
@@ -313,6 +294,7 @@ namespace BBA01.ViewModels
             this.funcMethod = funcMethod;
             this.CodeMode = codeMode;
             this.mqttClientId = mqttClientId;
+            this.InitBoard();
         }
 
         /// <summary>
@@ -320,7 +302,7 @@ namespace BBA01.ViewModels
         /// </summary>
         public void StartReadingCardMode()
         {
-            Common.Const.READ_CARD_World += OnReadCardWorld;
+            ActDllHandler.SetReadMode(this);
         }
 
 
@@ -329,7 +311,7 @@ namespace BBA01.ViewModels
         /// </summary>
         public void StopReadingCardMode()
         {
-            Common.Const.READ_CARD_World -= OnReadCardWorld;
+            ActDllHandler.StopReadMode();
         }
 
         /// <summary>
@@ -339,13 +321,13 @@ namespace BBA01.ViewModels
         /// <param name="value"></param>
         private void OnReadCardWorld(object e)
         {
-            LogHelper.Instance.DebugLog("OnMouseLeftButtonUp " + e + " " + Const.Card);
+            LogHelper.Instance.DebugLog("OnMouseLeftButtonUp " + e + " " + this.SearchCardNo);
 
-            if (MainContent.CurrentContent is BBA01.Views.OpenRoom2.View2)
+            if (this.view is BBA01MainView)
             {
 
                 // モードごとに追加処理
-                var mainV = ((BBA01.Views.OpenRoom2.View2)MainContent.CurrentContent);
+                var mainV = ((BBA01MainView)this.view);
                 mainV.CheckListenCardKey(e);
             }
 
@@ -358,7 +340,7 @@ namespace BBA01.ViewModels
         private async void OnSerialReceived(object e)
         {
             LogHelper.Instance.Log("onSerialReceived 1 ");
-            System.Threading.BNAutoResetEvent arEvent = new System.Threading.BNAutoResetEvent(false);
+            System.Threading.AutoResetEvent arEvent = new System.Threading.AutoResetEvent(false);
 
             if (CommonEvents.btn_event_qr != null)
             {
@@ -371,11 +353,11 @@ namespace BBA01.ViewModels
                         ((Button)CommonEvents.btn_event_qr).Dispatcher.Invoke(() =>
                         {
                             // ReceiveExecute内で実行されるので注意、一時的にフラグをYにする
-                            Common.Const.F_POKE_MODE = false;
+                            Const.F_POKE_MODE = false;
 
                             ((Button)CommonEvents.btn_event_qr).Command.Execute(null);
                             // 状態を戻す
-                            Common.Const.F_POKE_MODE = true;
+                            Const.F_POKE_MODE = true;
 
                             arEvent.Set();
                         });
@@ -392,7 +374,7 @@ namespace BBA01.ViewModels
         /// </summary>
         public void InitRoomStatus()
         {
-            RoomStatusCollection Items = new RoomStatusCollection();
+            RoomStatusCollection Items = new RoomStatusCollection(this);
             this.SourceRoomStatus = new ObservableCollection<RoomStatusViewModel>(Items.Select(p => new RoomStatusViewModel(p)));
             // 部屋全体
             this.OnClickRoom(null);
@@ -561,7 +543,7 @@ namespace BBA01.ViewModels
             System.Diagnostics.Debug.WriteLine("ルームステータスのみの更新 UpdateRoomList --- ");
 
             // AsNoTraking　をつけないと、キャッシュされて新しい部屋表示が行われない
-            var yaoQcCtrlRooms = Models.BCDatabase.getInstance().TPosWebOrderCtrlRoms.AsNoTracking();
+            var yaoQcCtrlRooms = this.bba01Service.GetFoodCtrlRoomList(new { });
             if (yaoQcCtrlRooms != null && yaoQcCtrlRooms.Count() > 0)
             {
                 System.Diagnostics.Debug.WriteLine("ルームステータスのみの更新 本日の発注データ取得取る " + yaoQcCtrlRooms.Count());
@@ -571,7 +553,7 @@ namespace BBA01.ViewModels
                     roomInfo.StatusBackGround = (Brush)App.Current.FindResource(RoomStatusConst.BACKGROUND);
                     roomInfo.StatusForeground = (Brush)App.Current.FindResource(RoomStatusConst.FOREGROUND);
 
-                    if (yaoQcCtrlRooms.Any(n => n.ROOM_NO == roomInfo.ROOM_NO && n.CTRL_FG == FOOD_SUPPLY_CTRL.Kadou) == true)
+                    if (yaoQcCtrlRooms.Any(n => n.roomNo == roomInfo.ROOM_NO) == true)
                     {
                         roomInfo.StatusBackGround = (Brush)App.Current.FindResource(RoomStatusConst.NO_USE_BACKGROUND);
                         roomInfo.StatusForeground = (Brush)App.Current.FindResource(RoomStatusConst.NO_USE_FOREGROUND);
@@ -605,7 +587,7 @@ namespace BBA01.ViewModels
                             break;
                     }
 
-                    roomInfo.IsEnable = roomInfo.CLEAN_METHOD == Common.Const.ROOM_STATUS_CODE.M_CLEAN || roomInfo.CLEAN_METHOD == Common.Const.ROOM_STATUS_CODE.COM;
+                    roomInfo.IsEnable = roomInfo.CLEAN_METHOD == Const.ROOM_STATUS_CODE.M_CLEAN || roomInfo.CLEAN_METHOD == Const.ROOM_STATUS_CODE.COM;
                 }
             }
             else
@@ -621,7 +603,7 @@ namespace BBA01.ViewModels
         {
             System.Diagnostics.Debug.WriteLine("ルームステータスのみの更新 UpdateRoomList2 ---  ");
 
-            var optCfg = BN_Base.Class.OptionConfig.GetOptionConfigInfo();
+            var optCfg = this;
             // 現在KfStartを表示している場合
             if (RsvNoController.SelectedRsvNoList.Count > 0)
             {
@@ -691,7 +673,7 @@ namespace BBA01.ViewModels
                     });
                 });
             }
-            else if (Common.Const.CarPort.OrderId > 0)
+            else if (Const.CarPort.OrderId > 0)
             {
                 // 選択されている部屋のみ変更する
                 Task.Factory.StartNew(() =>
@@ -710,7 +692,7 @@ namespace BBA01.ViewModels
                         }
                         else
                         {
-                            if (item.ROOM_UID == Common.Const.CarPort.RoomUid)
+                            if (item.ROOM_UID == Const.CarPort.RoomUid)
                             {
                                 item.StatusBackGround = (Brush)App.Current.FindResource(RoomStatusConst.ORANGE);
                                 item.StatusForeground = (Brush)App.Current.FindResource(RoomStatusConst.FOREGROUND);
@@ -804,6 +786,7 @@ namespace BBA01.ViewModels
             Debug.WriteLine("InitMqtt BBA01MainViewModel ConnectionServer --- ");
             var opt = BN_Utils.Utils.MqttNetApi.MqttConfigOption.GetInstance(this.mqttClientId);
             opt.Topics.Add(new Models.KfMqttNetModel());
+            this.SetMqttServer(opt);
             opt.HasConnectMsg = (s, e) => System.Diagnostics.Debug.WriteLine($"InitMqtt【electron】 Connected successfully with MQTT Brokers.");
             // 切断時のイベント受信イベントを登録
             opt.HasDisConnectMsg = (s, e) => System.Diagnostics.Debug.WriteLine($"InitMqtt 開房MqttApi【electron】 Disconnected.");
@@ -815,12 +798,12 @@ namespace BBA01.ViewModels
                     Task.Run(() =>
                     {
                         Debug.WriteLine("!!!!! InitMqtt Remote接続　ReceviceMsg " + s.Topic);
-                        if (s.Topic.EndsWith(Common.Const.MqttSubscribeApi.RSTFULL) && e.IsPublish)
+                        if (s.Topic.EndsWith(BN_Base.Comm.Common.mqttRoomStatus) && e.IsPublish)
                         {
                             KfMqttNetModel mqttmodel = (KfMqttNetModel)s;
                             mqttmodel.SetPayload(e.ApplicationMessage.Payload);
 
-                            System.Diagnostics.Debug.WriteLine("!!!!! InitMqtt MQTT " + Common.Const.MqttSubscribeApi.RSTFULL);
+                            System.Diagnostics.Debug.WriteLine("!!!!! InitMqtt MQTT " + BN_Base.Comm.Common.mqttRoomStatus);
 
                             Debug.WriteLine("!! !  UpdateFuncType.U_OPENCLOSE_ROOM_HEADNow!! 10 -------");
 
@@ -831,11 +814,11 @@ namespace BBA01.ViewModels
                                     // リフレッシュイベントを実行
                                     System.Windows.Threading.DispatcherOperation result = Application.Current.Dispatcher.InvokeAsync(() =>
                                     {
-                                        System.Diagnostics.Debug.WriteLine("!!! 3 View0 now !! 12 " + BN_Base.Common.CommonEvents.UpdateFunc + " " + ((int)UpdateFuncType.U_OPENCLOSE_ROOM_HEAD2 & BN_Base.Common.CommonEvents.UpdateFunc));
+                                        System.Diagnostics.Debug.WriteLine("!!! 3 View0 now !! 12 " + CommonEvents.UpdateFunc + " " + ((int)UpdateFuncType.U_OPENCLOSE_ROOM_HEAD2 & CommonEvents.UpdateFunc));
 
-                                        if (BN_Base.Common.CommonEvents.UpdateFunc == (int)UpdateFuncType.U_OPENCLOSE_ROOM_HEAD)
+                                        if (CommonEvents.UpdateFunc == (int)UpdateFuncType.U_OPENCLOSE_ROOM_HEAD)
                                         {
-                                            if (MainContent.CurrentContent is BBA01.Views.OpenRoom2.View0)
+                                            if (this.view is BBA01MainView)
                                             {
                                                 System.Diagnostics.Debug.WriteLine("!!! 4 Update RSTFULL start ");
 
@@ -845,9 +828,9 @@ namespace BBA01.ViewModels
                                             }
 
                                         }
-                                        else if (BN_Base.Common.CommonEvents.UpdateFunc == (int)UpdateFuncType.U_OPENCLOSE_ROOM_HEAD2)
+                                        else if (CommonEvents.UpdateFunc == (int)UpdateFuncType.U_OPENCLOSE_ROOM_HEAD2)
                                         {
-                                            if (MainContent.CurrentContent is BBA01.Views.OpenRoom2.View2)
+                                            if (this.view is BBA01MainView)
                                             {
                                                 System.Diagnostics.Debug.WriteLine("!!! 4 Update RSTFULL start 2");
 
@@ -857,9 +840,9 @@ namespace BBA01.ViewModels
                                             }
 
                                         }
-                                        else if (BN_Base.Common.CommonEvents.UpdateFunc == (int)UpdateFuncType.U_OPENCLOSE_ALLDATA_REFRESH)
+                                        else if (CommonEvents.UpdateFunc == (int)UpdateFuncType.U_OPENCLOSE_ALLDATA_REFRESH)
                                         {
-                                            if (MainContent.CurrentContent is BBA01.Views.OpenRoom2.View0)
+                                            if (this.view is BBA01MainView)
                                             {
 
                                                 System.Diagnostics.Debug.WriteLine("!!!UpdateFuncType.U_OPENCLOSE_ALLDATA_REFRESH");
@@ -956,18 +939,18 @@ namespace BBA01.ViewModels
         private void PreProcesss()
         {
             // URL取得 フォルダ作成がある 先に実行
-            Common.Common.GetControlUrl();
+            this.GetControlUrl();
 
             // DB接続ユーティリティクラスの生成（SQL文の取得）
             this.bba01Service = new BBA01Service();
-            this.baa01Service = new DRAROTRA.Services.BAA01Service();
+            this.baa01Service = new DRAROTRA.IServices.BAA01Service.BAA01Service();
             this._DataVoiceList = new ConcurrentQueue<Dictionary<string, object>>();
 
             //Mqttを開く処理
             this.InitMqtt();
 
-            BN_Utils.Utils.HandCard.getInstance().HandCardEvent = this;
-            BN_Utils.Utils.StaffCard.getInstance().StaffCardEvent = this;
+            ActDllHandler.Execute = this;
+            StaffCardHandler.SetReadMode(this);
         }
 
         /// <summary>
@@ -980,12 +963,12 @@ namespace BBA01.ViewModels
             LogHelper.Instance.Log("開閉房 Execute " + JsonConvert.SerializeObject(parameters));
 
             bool response = false;
-            if (parameters.ContainsKey(Common.Const.KF_PARAMETERS.FUNCTION) == true)
+            if (parameters.ContainsKey(Const.KF_PARAMETERS.FUNCTION) == true)
             {
-                string function = parameters[Common.Const.KF_PARAMETERS.FUNCTION].ToString();
+                string function = parameters[Const.KF_PARAMETERS.FUNCTION].ToString();
                 switch (function)
                 {
-                    case Common.Const.KF_PARAMETERS_FUNCTION.UPDATE_STATUS:
+                    case Const.KF_PARAMETERS_FUNCTION.UPDATE_STATUS:
                         {
                             Debug.WriteLine("地上Execute　-------");
 
@@ -993,35 +976,35 @@ namespace BBA01.ViewModels
                             System.Windows.Threading.DispatcherOperation result = Application.Current.Dispatcher.InvokeAsync(() =>
                             {
 
-                                Debug.WriteLine("!!! 3 地上Execute View0 now --- 12 " + BN_Base.Common.CommonEvents.UpdateFunc + " " + ((int)UpdateFuncType.U_OPENCLOSE_ROOM_HEAD2 & BN_Base.Common.CommonEvents.UpdateFunc));
+                                Debug.WriteLine("!!! 3 地上Execute View0 now --- 12 " + CommonEvents.UpdateFunc + " " + ((int)UpdateFuncType.U_OPENCLOSE_ROOM_HEAD2 & CommonEvents.UpdateFunc));
 
-                                if (((int)UpdateFuncType.U_OPENCLOSE_ROOM_HEAD & BN_Base.Common.CommonEvents.UpdateFunc) == (int)UpdateFuncType.U_OPENCLOSE_ROOM_HEAD)
+                                if (((int)UpdateFuncType.U_OPENCLOSE_ROOM_HEAD & CommonEvents.UpdateFunc) == (int)UpdateFuncType.U_OPENCLOSE_ROOM_HEAD)
                                 {
-                                    if (MainContent.CurrentContent is BBA01.Views.OpenRoom2.View0)
+                                    if (this.view is BBA01MainView)
                                     {
                                         Debug.WriteLine("!1 地上Execute Update RSTFULL start --- ");
 
-                                        BN_Base.Common.CommonEvents.RefreshPartialView((int)UpdateFuncType.U_OPENCLOSE_ROOM_HEAD, false, new EventArgs());
+                                        CommonEvents.RefreshPartialView((int)UpdateFuncType.U_OPENCLOSE_ROOM_HEAD, false, new EventArgs());
 
                                         Debug.WriteLine("!!! 2 地上Execute Update RSTFULL end --- ");
                                     }
 
                                 }
-                                else if (((int)UpdateFuncType.U_OPENCLOSE_ROOM_HEAD2 & BN_Base.Common.CommonEvents.UpdateFunc) == (int)UpdateFuncType.U_OPENCLOSE_ROOM_HEAD2)
+                                else if (((int)UpdateFuncType.U_OPENCLOSE_ROOM_HEAD2 & CommonEvents.UpdateFunc) == (int)UpdateFuncType.U_OPENCLOSE_ROOM_HEAD2)
                                 {
-                                    if (MainContent.CurrentContent is BBA01.Views.OpenRoom2.View2)
+                                    if (this.view is BBA01MainView)
                                     {
                                         Debug.WriteLine("!!! 4 地上Execute Update RSTFULL start 2 ---  ");
 
-                                        BN_Base.Common.CommonEvents.RefreshPartialView((int)UpdateFuncType.U_OPENCLOSE_ROOM_HEAD2, false, new EventArgs());
+                                        CommonEvents.RefreshPartialView((int)UpdateFuncType.U_OPENCLOSE_ROOM_HEAD2, false, new EventArgs());
 
                                         Debug.WriteLine("!!! 5 地上Execute Update RSTFULL end 2 ---  ");
                                     }
 
                                 }
-                                else if (((int)UpdateFuncType.U_OPENCLOSE_ALLDATA_REFRESH & BN_Base.Common.CommonEvents.UpdateFunc) == (int)UpdateFuncType.U_OPENCLOSE_ALLDATA_REFRESH)
+                                else if (((int)UpdateFuncType.U_OPENCLOSE_ALLDATA_REFRESH & CommonEvents.UpdateFunc) == (int)UpdateFuncType.U_OPENCLOSE_ALLDATA_REFRESH)
                                 {
-                                    if (MainContent.CurrentContent is BBA01.Views.OpenRoom2.View0)
+                                    if (this.view is BBA01MainView)
                                     {
 
                                         Debug.WriteLine("!!!UpdateFuncType.U_OPENCLOSE_ALLDATA_REFRESH --- ");
@@ -1032,12 +1015,12 @@ namespace BBA01.ViewModels
                                         });
 
 
-                                        Debug.WriteLine("!!!UpdateFuncType.U_OPENCLOSE_ALLDATA_REFRESH END  --- " + BN_Base.Common.CommonEvents.UpdateFunc);
+                                        Debug.WriteLine("!!!UpdateFuncType.U_OPENCLOSE_ALLDATA_REFRESH END  --- " + CommonEvents.UpdateFunc);
 
                                     }
                                     else
                                     {
-                                        Debug.WriteLine("!!!UpdateFuncType.U_OPENCLOSE_ALLDATA_REFRESH END2  --- " + BN_Base.Common.CommonEvents.UpdateFunc);
+                                        Debug.WriteLine("!!!UpdateFuncType.U_OPENCLOSE_ALLDATA_REFRESH END2  --- " + CommonEvents.UpdateFunc);
                                     }
 
 
@@ -1051,11 +1034,11 @@ namespace BBA01.ViewModels
                             Debug.WriteLine("!!1 View0 now false p 17 --- ");
                             break;
                         }
-                    case Common.Const.KF_PARAMETERS_FUNCTION.KFROOM_ERR:
+                    case Const.KF_PARAMETERS_FUNCTION.KFROOM_ERR:
                         {
-                            Updates.StatusUpdater.UpdateStatus(parameters, e =>
+                            this.UpdateStatus(parameters, e =>
                             {
-                                System.Threading.BNAutoResetEvent arEvent = new System.Threading.BNAutoResetEvent(false);
+                                System.Threading.AutoResetEvent arEvent = new System.Threading.AutoResetEvent(false);
 
                                 if (CommonEvents.btn_event_qr != null)
                                 {
@@ -1066,11 +1049,11 @@ namespace BBA01.ViewModels
                                             ((Button)CommonEvents.btn_event_qr).Dispatcher.Invoke(() =>
                                             {
                                                 // ReceiveExecute内で実行されるので注意、一時的にフラグをYにする
-                                                Common.Const.F_POKE_MODE = false;
+                                                Const.F_POKE_MODE = false;
 
                                                 ((Button)CommonEvents.btn_event_qr).Command.Execute(null);
                                                 // 状態を戻す
-                                                Common.Const.F_POKE_MODE = true;
+                                                Const.F_POKE_MODE = true;
 
                                                 arEvent.Set();
                                             });
@@ -1094,6 +1077,12 @@ namespace BBA01.ViewModels
 
 
             }
+            else
+            {
+                // 手牌: 房态显示该手牌的房间
+                this.OnReadCardWorld(parameters);
+                response = true;
+            }
 
 
 
@@ -1110,7 +1099,7 @@ namespace BBA01.ViewModels
         {
             LogHelper.Instance.DebugLog("開閉房 StaffExecute " + StaffReceviceMode);
             // 秘書カードの受信の場合
-            if (Common.Common.CurrentView == ScreenConsts.OpenRoomView0)
+            if (this.view != null)
             {
                 // レセプトチェック時
                 if (StaffReceviceMode == StaffConst.RECEVICE_MODE.RECECEPT_CHANGE)
@@ -1124,19 +1113,19 @@ namespace BBA01.ViewModels
                         string staff_cd = rfid.Substring(1, 10);
                         Dictionary<int, StaffRoomModel> roomList = new Dictionary<int, StaffRoomModel>();
                         roomList[0] = new StaffRoomModel();
-                        roomList[0].STAFF_CD = staff_cd;
+                        roomList[0].msg = staff_cd;
 
                         // コール
-                        if (BN_Base.Common.CommonEvents.btn_call_staff_event != null)
+                        if (CommonEvents.btn_call_staff_event != null)
                         {
                             ((Button)CommonEvents.btn_call_staff_event).Dispatcher.Invoke(() =>
                             {
                                 ((Button)CommonEvents.btn_call_staff_event).Command.Execute(roomList);
 
-                                LoginCode.ViewModels.StaffInfoViewModel viewModel = new LoginCode.ViewModels.StaffInfoViewModel(staff_cd);
-                                if (viewModel.CheckCommitProcess())
+                                BBA01MainViewModel viewModel = this;
+                                if (viewModel.CheckCommitProcess(rfid))
                                 {
-                                    Common.Common.UpdateHasUserProcess();
+                                    this.ReloadRoomList();
                                 }
                             });
                         }
@@ -1153,21 +1142,21 @@ namespace BBA01.ViewModels
                         else
                         {
                             roomList = new Dictionary<int, StaffRoomModel>();
-                            LoginCode.Models.OperateSecretaryModel viewModel = new LoginCode.Models.OperateSecretaryModel(JsonConvert.DeserializeObject<LoginCode.Class.OperateSecretaryCardInfo>(rfid));
-                            roomList[0] = new StaffRoomModel(viewModel);
+                            StaffRoomModel viewModel = JsonConvert.DeserializeObject<StaffRoomModel>(rfid);
+                            roomList[0] = viewModel;
 
                         }
                         // コール
-                        if (BN_Base.Common.CommonEvents.btn_call_staff_event != null)
+                        if (CommonEvents.btn_call_staff_event != null)
                         {
                             ((Button)CommonEvents.btn_call_staff_event).Dispatcher.Invoke(() =>
                             {
                                 ((Button)CommonEvents.btn_call_staff_event).Command.Execute(roomList);
 
-                                LoginCode.ViewModels.StaffInfoViewModel viewModel = new LoginCode.ViewModels.StaffInfoViewModel(StaggCardInfo(rfid));
-                                if (viewModel.CheckCommitProcess())
+                                BBA01MainViewModel viewModel = this;
+                                if (viewModel.CheckCommitProcess(rfid))
                                 {
-                                    Common.Common.UpdateHasUserProcess();
+                                    this.ReloadRoomList();
                                 }
                             });
                         }
@@ -1175,7 +1164,8 @@ namespace BBA01.ViewModels
                     return;
                 }
             }
-
+            // 员工卡: 房态显示该员工的房间
+            this.CheckCommitProcess(rfid);
         }
 
         /// <summary>
@@ -1186,7 +1176,7 @@ namespace BBA01.ViewModels
             // コール
             ((Button)CommonEvents.btn_event).Dispatcher.Invoke(() =>
             {
-                ((Button)CommonEvents.btn_event).Command.Execute(Class.RoomCardView.Create(this.NowUser.CARD_NO, this.NowUser.CARD_FG));
+                ((Button)CommonEvents.btn_event).Command.Execute(RoomCardView.Create(this.NowUser.CARD_NO, this.NowUser.CARD_FG));
 
                 // カードをクリアする
                 this.NowUser.CARD_NO = string.Empty;
@@ -1252,15 +1242,15 @@ namespace BBA01.ViewModels
         public void OnShowKfDetail(string roomUid)
         {
             // KfOrderViewの場合は画面を再描画する
-            if (MainContent.CurrentContent is BBA01.Views.OpenRoom2.View0
-                || (MainContent.CurrentContent is BBA01.Views.OpenRoom2.View
-                && BN_Base.Common.CommonEvents.UpdateFunc == (int)UpdateFuncType.U_OPENCLOSE_ALLDATA_REFRESH)
+            if (this.view is BBA01MainView
+                || (this.view is BBA01MainView
+                && CommonEvents.UpdateFunc == (int)UpdateFuncType.U_OPENCLOSE_ALLDATA_REFRESH)
                 )
             {
                 System.Diagnostics.Debug.WriteLine("=> 開閉房 詳細画面へ");
 
-                KfStartV1.DataContext = new KfStartViewModel(KfStartViewModel.KF_EXIT_TYPE.KF_MAIN);
-                ((Views.MenuCleanRoom.KfStartV1)KfStartV1.CurrentContent).OnLoadView(roomUid);
+                var KfStartV1 = new Views.OpenRoom2.KfDetailView(roomUid);
+                KfStartV1.ShowDialog();
             }
         }
 
@@ -1281,17 +1271,17 @@ namespace BBA01.ViewModels
         /// <param name="m"></param>
         private void OnLoadBBA01View(object e, EventArgs m)
         {
-            if (MainContent.CurrentContent is BBA01.Views.OpenRoom2.View0)
+            if (this.view is BBA01MainView)
             {
-                ((BBA01.Views.OpenRoom2.View0)MainContent.CurrentContent).OnLoadView();
+                ((BBA01MainView)this.view).OnLoadView();
             }
-            else if (MainContent.CurrentContent is BBA01.Views.OpenRoom2.View1)
+            else if (this.view is BBA01MainView)
             {
-                ((BBA01.Views.OpenRoom2.View1)MainContent.CurrentContent).OnLoadView();
+                ((BBA01MainView)this.view).OnLoadView();
             }
-            else if (MainContent.CurrentContent is BBA01.Views.OpenRoom2.View2)
+            else if (this.view is BBA01MainView)
             {
-                ((BBA01.Views.OpenRoom2.View2)MainContent.CurrentContent).OnLoadView();
+                ((BBA01MainView)this.view).OnLoadView();
             }
 
         }
@@ -1302,20 +1292,20 @@ namespace BBA01.ViewModels
         /// </summary>
         public void OnLoadView()
         {
-            if (Optset.goptRec != null && Optset.goptRec.DATAKB != "0" && Common.Const.CarPort.PortNum > 0)
+            if (Const.CarPort.PortNum > 0)
             {
-                double.TryParse(Common.Common.GetControlInfo("SpMargin"), out this._MarginTop);
+                double.TryParse(this.GetControlInfo("SpMargin"), out this._MarginTop);
 
             }
             else
             {
 
 
-                double.TryParse(Common.Common.GetControlInfo("WebVMargin"), out this._MarginTop);
+                double.TryParse(this.GetControlInfo("WebVMargin"), out this._MarginTop);
 
             }
 
-            ((BN_Base.Test.TestwebView)GlobalControl.mcMainWebView).GetTopFrom = (o => this.GetTopFrom());
+            this.view.Margin = new Thickness(0, this.GetTopFrom(), 0, 0);
 
             LogHelper.Instance.Log("OnLoadView 開半房 ");
 
@@ -1343,16 +1333,16 @@ namespace BBA01.ViewModels
             RsvNoController.HashSetRsvNo.Clear();
 
             // 路上用
-            Common.Const.CarPort.ResetQrNumVal();
-            CarPortData.Instance.Cancel();
+            Const.CarPort.ResetQrNumVal();
+            Const.CarPort.Cancel();
 
             // 予約を再取得
-            Common.RsvNoController.RsvNoGetResetInfo();
+            this.RefreshRooms();
             // ルームステータスを再描画
-            Common.RsvNoController.KfRoomStaReDB();
+            this.UpdateData2();
             // ページ数を初期化
             System.Diagnostics.Debug.WriteLine("⑤ ルーム初期化中");
-            Common.RsvNoController.ResetKfState();
+            this.Pager.GotoPage(1);
         }
 
         /// <summary>
@@ -1361,14 +1351,14 @@ namespace BBA01.ViewModels
         public void OnUnloadView()
         {
             // 清掃依頼情報の初期化
-            BN_Base.Common.CommonEvents.btn_event = null;
+            CommonEvents.btn_event = null;
             // 清掃依頼情報の初期化
-            BN_Base.Common.CommonEvents.btn_event_kanri = null;
+            CommonEvents.btn_event_kanri = null;
 
             // 清掃依頼情報の初期化　QR
-            BN_Base.Common.CommonEvents.btn_event_qr = null;
+            CommonEvents.btn_event_qr = null;
 
-            BN_Base.Common.CommonEvents.UCBtnMessage = null;
+            CommonEvents.UCBtnMessage = null;
         }
 
         /// <summary>
@@ -1380,7 +1370,7 @@ namespace BBA01.ViewModels
         {
 
             // グループ名を採番する
-            var groupName = UnionRoomService.CreateUnionGroupNumber(r1.ROOM_NO, r2.ROOM_NO);
+            var groupName = this.CreateUnionGroupNumber(r1.ROOM_NO, r2.ROOM_NO);
             var result = await this.baa01Service.HndApiUpdateGroupRoomInfo(r1.ROOM_NO, r2.ROOM_NO, groupName);
 
             if (result == "0" || result == "1")
@@ -1389,26 +1379,26 @@ namespace BBA01.ViewModels
                 if (result == "0")
                 {
                     // DBを最新にする
-                    var res = await DRAROTRA.Services.BAA01Service.Instatnce.RequestGroupRoom();
+                    var res = await this.RequestGroupRoom();
                     if (res == false)
                     {
                         return;
                     }
 
-                    this.ShowErrMsg(Common.Const.UnionRoomMessage.REGIST_SUCCESS);
+                    this.ShowErrMsg(Const.UnionRoomMessage.REGIST_SUCCESS);
 
                     // 画面の切り替えメッセージ BBA01
                     var parameters = new Dictionary<string, object>()
                     {
-                    { BBA01.Common.Const.UpdMessageParam.WORK_CODE,(int)WorkCodeType.U_ROOM_UNION },
-                    { BBA01.Common.Const.UpdMessageParam.IDEN_CODE,(int)WorkCodeType.U_ROOM_UNION },
-                    {FF.Common.Const.MqttPublishApi.PARAM_FUNCTION,
-                     BBA01.Common.Const.MqttPublishFunctionValue.UPDATE_STATUS }
+                    { Const.UpdMessageParam.WORK_CODE,(int)WorkCodeType.U_ROOM_UNION },
+                    { Const.UpdMessageParam.IDEN_CODE,(int)WorkCodeType.U_ROOM_UNION },
+                    {Const.MqttPublishApi.PARAM_FUNCTION,
+                     Const.MqttPublishFunctionValue.UPDATE_STATUS }
                     };
 
                     LogHelper.Instance.Log("UnionRooms start " + JsonConvert.SerializeObject(parameters));
                     // パブリッシュ
-                    _ = MqttApi.Publish(DRAROTRA.Common.Const.MqttPublishApi.UBA01, parameters);
+                    _ = MqttApi.Publish(Const.MqttPublishApi.UBA01, parameters);
                     LogHelper.Instance.Log("UnionRooms end " + JsonConvert.SerializeObject(parameters));
 
                     // リフレッシュイベントを実行
@@ -1421,12 +1411,12 @@ namespace BBA01.ViewModels
                 }
                 else
                 {
-                    this.ShowErrMsg(Common.Const.UnionRoomMessage.REGIST_ALREADY);
+                    this.ShowErrMsg(Const.UnionRoomMessage.REGIST_ALREADY);
                 }
             }
             else
             {
-                this.ShowErrMsg(Common.Const.UnionRoomMessage.REGIST_ERROR);
+                this.ShowErrMsg(Const.UnionRoomMessage.REGIST_ERROR);
             }
         }
 

@@ -1,6 +1,7 @@
 using System;
 using System.Collections.Generic;
 using System.Collections.ObjectModel;
+using System.Configuration;
 using System.Linq;
 using System.Threading.Tasks;
 using System.Windows;
@@ -8,20 +9,19 @@ using BBA01.IServices;
 using BBA01.Models;
 using BBA01.Services;
 using BBA01.Views;
-using BN_Base.Comm;
 using BN_Base.Commands;
-using BN_Base.ViewModels;
 using BN_Utils;
 using BN_Utils.Utils;
 using BN_Utils.Utils.HandCard;
 using BN_Utils.Utils.StaffCard;
+using Comm = BN_Base.Comm.Common;
 
 namespace BBA01.ViewModels
 {
     /// <summary>
-    /// 房态主界面: 房间看板与筛选 (状态/楼层/房型/超时/客源/特征), 读手牌/员工卡定位房间, MQTT 房态刷新
+    /// 房态主界面: 房间看板与筛选 (状态/楼层/房型/超时/客源/特征), 读手牌/员工卡定位房间, MQTT 房态刷新, 分页, 会员转房
     /// </summary>
-    public class BBA01MainViewModel : BaseViewModel, IHandCardExecute, IStaffCardExecute
+    public partial class BBA01MainViewModel
     {
         /// <summary>
         /// 员工 (编号, 姓名)
@@ -58,12 +58,15 @@ namespace BBA01.ViewModels
         }
 
         private List<RoomInfoViewModel> allRooms = new List<RoomInfoViewModel>();
-        private MqttNetApi mqttApi;
+        private BoardPager pager;
+        /// <summary>
+        /// 房态加载中
+        /// </summary>
+        private bool loadLock;
 
-        public IBBA01Service bba01Service { get; set; }
         public BBA01MainView view { get; set; }
         public RoomBoardFilter Filter { get; } = new RoomBoardFilter();
-        public BoardPager Pager { get; }
+        public BoardPager Pager { get { return pager ?? (pager = new BoardPager(this)); } }
 
         /// <summary>
         /// 当前状态筛选 (RoomBoardFilter.ALL_STATUS 为全部)
@@ -80,19 +83,17 @@ namespace BBA01.ViewModels
         public string TypeCode { get; set; }
 
         public List<BoardStaff> AllStaffs { get; set; } = new List<BoardStaff>();
-
-        public ObservableCollection<RoomInfoViewModel> SourceRoomInfo { get; set; } = new ObservableCollection<RoomInfoViewModel>();
-        public ObservableCollection<RoomStatusViewModel> SourceRoomStatus { get; set; } = new ObservableCollection<RoomStatusViewModel>();
         public List<RoomFloorViewModel> FloorTree { get; set; } = new List<RoomFloorViewModel>();
-        public List<RoomTypeViewModel> SourceRoomType { get; set; } = new List<RoomTypeViewModel>();
-        public List<RoomOverTimeViewModel> SourceRoomOverTime { get; set; } = new List<RoomOverTimeViewModel>();
         public List<RoomComeTypeViewModel> ComeTypeList { get; set; } = new List<RoomComeTypeViewModel>();
         public List<RoomFeatureViewModel> KFeatureList { get; set; } = new List<RoomFeatureViewModel>();
 
-        public string SearchRoomNo
+        /// <summary>
+        /// 房号查找 (输入即筛选)
+        /// </summary>
+        public string SearchRoom
         {
-            get { return Filter.RoomNo; }
-            set { Filter.RoomNo = value; ReloadRoomList(); }
+            get { return SearchRoomNo; }
+            set { SearchRoomNo = value; ReloadRoomList(); }
         }
 
         public bool IsOnlyOverTime
@@ -110,31 +111,41 @@ namespace BBA01.ViewModels
         }
 
         public DelegateCommand OnRefreshCommand { get; set; }
-        public DelegateCommand OnClearFilterCommand { get; set; }
         public DelegateCommand OnKfMemberCommand { get; set; }
 
-        public BBA01MainViewModel()
+        /// <summary>
+        /// 房间自动上锁 (开房时锁定房间)
+        /// </summary>
+        public bool RoomCtrlAutoLock { get; set; }
+
+        /// <summary>
+        /// 正在刷新房态
+        /// </summary>
+        public bool UpdateRoomHeadNow { get { return loadLock; } }
+
+        internal IEnumerable<RoomInfoViewModel> AllRooms { get { return allRooms; } }
+
+        private void InitBoard()
         {
-            this.bba01Service = new BBA01Service();
-            this.Pager = new BoardPager(this);
+            RegisterBrushes();
             this.OnRefreshCommand = new DelegateCommand(o => RefreshRooms());
-            this.OnClearFilterCommand = new DelegateCommand(o => ClearFilter());
+            this.OnClickClearCommand = new DelegateCommand(o => ClearFilter());
             this.OnKfMemberCommand = new DelegateCommand(o => ShowKfMember());
         }
 
         /// <summary>
-        /// 界面加载: 取房态与筛选项, 开启读卡器与 MQTT
+        /// 界面加载: 取房态与筛选项, 开启读卡器
         /// </summary>
         public void Init(BBA01MainView view)
         {
             this.view = view;
-            Common.bba01SnackBar = view.bba01SnackBar.MessageQueue;
+            Comm.bba01SnackBar = view.bba01SnackBar.MessageQueue;
+            CommonEvents.PartialViewRefreshed += OnPartialViewRefreshed;
             Task.Run(() =>
             {
                 try
                 {
                     LoadFilters();
-                    LoadRooms();
                 }
                 catch (Exception ex)
                 {
@@ -142,9 +153,17 @@ namespace BBA01.ViewModels
                     ShowErrMsg(ex.Message);
                 }
             });
-            ActDllHandler.SetReadMode(this);
+            try
+            {
+                this.OnLoadView();
+            }
+            catch (Exception ex)
+            {
+                LogHelper.Instance.Error("房态加载失败", ex);
+                ShowErrMsg(ex.Message);
+            }
+            this.StartReadingCardMode();
             StaffCardHandler.SetReadMode(this);
-            InitMqtt();
             Messenger.Register("MoveRoom", MoveRoom);
         }
 
@@ -163,11 +182,17 @@ namespace BBA01.ViewModels
         public void Close()
         {
             if (ActDllHandler.Execute == this)
-                ActDllHandler.StopReadMode();
+                this.StopReadingCardMode();
             StaffCardHandler.StopReadMode();
-            mqttApi?.MqttDestory();
-            mqttApi = null;
+            this.StopMqtt();
+            this.OnUnloadView();
+            CommonEvents.PartialViewRefreshed -= OnPartialViewRefreshed;
             Messenger.Unregister("MoveRoom", MoveRoom);
+        }
+
+        private void OnPartialViewRefreshed(int updateFunc)
+        {
+            RefreshRooms();
         }
 
         /// <summary>
@@ -194,7 +219,8 @@ namespace BBA01.ViewModels
             Dispatch(() =>
             {
                 ClearFilter();
-                SearchRoomNo = roomNo?.ToString();
+                SearchRoom = roomNo?.ToString();
+                OnPropertyChanged(nameof(SearchRoom));
             });
         }
 
@@ -211,10 +237,11 @@ namespace BBA01.ViewModels
             Dispatch(() =>
             {
                 FloorTree = floors.Select(f => WithReload(new RoomFloorViewModel(this) { model = f }, v => v.OnSelectedFloorCommand, (v, c) => v.OnSelectedFloorCommand = c)).ToList();
-                SourceRoomType = types.Select(t => WithReload(new RoomTypeViewModel(this) { model = t }, v => v.OnSelectedTypeCommand, (v, c) => v.OnSelectedTypeCommand = c)).ToList();
-                SourceRoomOverTime = overTimes.Select(o => new RoomOverTimeViewModel { model = o }).ToList();
+                SourceRoomType = new ObservableCollection<RoomTypeViewModel>(types.Select(t => WithReload(new RoomTypeViewModel(this) { model = t }, v => v.OnSelectedTypeCommand, (v, c) => v.OnSelectedTypeCommand = c)));
+                SourceRoomOverTime = new ObservableCollection<RoomOverTimeViewModel>(overTimes.Select(o => new RoomOverTimeViewModel { model = o }));
                 ComeTypeList = comeTypes.Select(c => WithReload(new RoomComeTypeViewModel(this, c), v => v.OnSelectedComeTypeCommand, (v, cmd) => v.OnSelectedComeTypeCommand = cmd)).ToList();
-                KFeatureList = features.Select(f => WithReload(new RoomFeatureViewModel(this, f), v => v.OnSelectedRoomFeatureCommand, (v, c) => v.OnSelectedRoomFeatureCommand = c)).ToList();
+                SourceFeature = new ObservableCollection<RoomFeatureViewModel>(features.Select(f => WithReload(new RoomFeatureViewModel(this, f), v => v.OnSelectedRoomFeatureCommand, (v, c) => v.OnSelectedRoomFeatureCommand = c)));
+                KFeatureList = SourceFeature.ToList();
                 Filter.OverTimeRooms.Clear();
                 overTimes.ForEach(o => Filter.OverTimeRooms.Add(o.code));
                 OnPropertyChanged(nameof(FloorTree));
@@ -252,17 +279,13 @@ namespace BBA01.ViewModels
                 AllStaffs = rooms.SelectMany(r => (r.staffnos ?? "").Split(','))
                     .Where(s => s.Trim().Length > 0).Distinct()
                     .Select(s => new BoardStaff { ID = s.Trim(), Name = s.Trim() }).ToList();
-                var statuses = rooms.GroupBy(r => r.status).OrderBy(g => g.Key)
-                    .Select(g => new RoomStatusViewModel(this)
-                    {
-                        TypeStatus = g.Key.ToString(),
-                        TypeName = $"{g.First().statusStr}({g.Count()})",
-                        IsChecked = CheckStatus == g.Key.ToString()
-                    });
-                SourceRoomStatus = new ObservableCollection<RoomStatusViewModel>(statuses);
+                this.InitRoomStatus();
+                foreach (var s in SourceRoomStatus)
+                    s.IsChecked = CheckStatus == s.TypeStatus && s.TypeStatus != RoomBoardFilter.ALL_STATUS;
                 OnPropertyChanged(nameof(SourceRoomStatus));
                 ReloadRoomList();
             });
+            this.UpdateData();
         }
 
         /// <summary>
@@ -272,6 +295,7 @@ namespace BBA01.ViewModels
         {
             Task.Run(() =>
             {
+                loadLock = true;
                 try
                 {
                     LoadRooms();
@@ -279,6 +303,10 @@ namespace BBA01.ViewModels
                 catch (Exception ex)
                 {
                     ShowErrMsg(ex.Message);
+                }
+                finally
+                {
+                    loadLock = false;
                 }
             });
         }
@@ -292,6 +320,7 @@ namespace BBA01.ViewModels
             Filter.TypeName = SourceRoomType.FirstOrDefault(t => t.IsChecked)?.model?.name;
             Filter.ComeType = ComeTypeList.FirstOrDefault(c => c.IsChecked)?.model?.srcName;
             Filter.Feature = KFeatureList.FirstOrDefault(f => f.IsChecked)?.model?.cont;
+            Filter.RoomNo = SearchRoomNo;
             Pager.GotoPage(1);
         }
 
@@ -302,13 +331,15 @@ namespace BBA01.ViewModels
         {
             CheckStatus = RoomBoardFilter.ALL_STATUS;
             FloorTree.ForEach(f => f.IsChecked = false);
-            SourceRoomType.ForEach(t => t.IsChecked = false);
+            foreach (var t in SourceRoomType)
+                t.IsChecked = false;
             ComeTypeList.ForEach(c => c.IsChecked = false);
             KFeatureList.ForEach(f => f.IsChecked = false);
             foreach (var s in SourceRoomStatus)
                 s.IsChecked = false;
             Filter.OnlyOverTime = false;
-            Filter.RoomNo = null;
+            SearchRoomNo = null;
+            SearchCardNo = null;
             Filter.CardNo = null;
             Filter.StaffNo = null;
             ReloadRoomList();
@@ -317,57 +348,130 @@ namespace BBA01.ViewModels
         /// <summary>
         /// 读到手牌: 显示该手牌所在的房间
         /// </summary>
-        public bool Execute(Dictionary<string, object> parameters)
+        public void CheckListenCardKey(object parameters)
         {
             object card = null;
-            if (parameters == null || !(parameters.TryGetValue("handCard", out card) || parameters.TryGetValue("raw", out card)))
-                return false;
+            var p = parameters as Dictionary<string, object>;
+            if (p != null && !(p.TryGetValue("handCard", out card) || p.TryGetValue("raw", out card)))
+                return;
             Dispatch(() =>
             {
-                Filter.CardNo = card?.ToString();
+                SearchCardNo = (card ?? parameters)?.ToString();
+                Filter.CardNo = SearchCardNo;
                 ReloadRoomList();
             });
-            return true;
         }
 
         /// <summary>
         /// 读到员工卡: 显示该员工服务的房间
         /// </summary>
-        public void StaffExecute(string rfid)
+        public bool CheckCommitProcess(string staffNo)
         {
             Dispatch(() =>
             {
-                Filter.StaffNo = rfid;
+                Filter.StaffNo = staffNo;
                 ReloadRoomList();
+            });
+            return !string.IsNullOrEmpty(staffNo);
+        }
+
+        /// <summary>
+        /// 相部屋 (联房) 与团队: 取联房列表
+        /// </summary>
+        public void UpdateRoomType(string stayType)
+        {
+            Task.Run(() =>
+            {
+                try
+                {
+                    var groups = bba01Service.GroupRoomList() ?? new List<GroupRoomModel>();
+                    Dispatch(() =>
+                    {
+                        SourceGroupRoom = new ObservableCollection<GroupRoomViewModel>(groups.Select(g => new GroupRoomViewModel(this, g)));
+                        OnPropertyChanged(nameof(SourceGroupRoom));
+                    });
+                }
+                catch (Exception ex)
+                {
+                    LogHelper.Instance.Error("联房加载失败 " + stayType, ex);
+                }
             });
         }
 
         /// <summary>
-        /// 房态变更 (MQTT 主题 ROOMSTATUS) 时刷新
+        /// 清除当前功能
         /// </summary>
-        private void InitMqtt()
+        private void CheckAfterCarPortMode()
         {
-            if (string.IsNullOrEmpty(Common.mqttUrl))
-                return;
-            try
-            {
-                mqttApi = new MqttNetApi();
-                mqttApi.MqttConnect(Common.mqttUrl, Common.mqttUserName, Common.mqttPassword, "bba01_" + Guid.NewGuid().ToString("N"),
-                    (topic, payload) => RefreshRooms(), Common.mqttPort);
-                mqttApi.MqttSubscribe(Common.mqttRoomStatus);
-            }
-            catch (Exception ex)
-            {
-                LogHelper.Instance.Error("房态 MQTT 连接失败", ex);
-            }
+            this.SelectFunc = null;
         }
 
         /// <summary>
-        /// 提示信息
+        /// 联房编号
         /// </summary>
-        public void ShowErrMsg(string msg, bool isFlg = false)
+        private string CreateUnionGroupNumber(string roomNo1, string roomNo2)
         {
-            Dispatch(() => view?.bba01SnackBar.MessageQueue?.Enqueue(msg));
+            return string.Compare(roomNo1, roomNo2, StringComparison.Ordinal) <= 0 ? roomNo1 + "-" + roomNo2 : roomNo2 + "-" + roomNo1;
+        }
+
+        /// <summary>
+        /// 重新取联房
+        /// </summary>
+        private Task<bool> RequestGroupRoom()
+        {
+            return Task.Run(() =>
+            {
+                try
+                {
+                    this.UpdateRoomType(StayType.Group);
+                    this.RefreshRooms();
+                    return true;
+                }
+                catch (Exception ex)
+                {
+                    ShowErrMsg(ex.Message);
+                    return false;
+                }
+            });
+        }
+
+        /// <summary>
+        /// 客房异常 (门锁/房卡): 提示并刷新房态
+        /// </summary>
+        private void UpdateStatus(Dictionary<string, object> parameters, Action<object> after)
+        {
+            object msg;
+            if (parameters.TryGetValue(Const.KF_PARAMETERS.MESSAGE, out msg) && msg != null)
+                ShowErrMsg(msg.ToString());
+            RefreshRooms();
+            after?.Invoke(parameters);
+        }
+
+        /// <summary>
+        /// 房态服务器 (MQTT)
+        /// </summary>
+        private void SetMqttServer(MqttNetApi.MqttConfigOption opt)
+        {
+            opt.IP = string.IsNullOrEmpty(Comm.mqttUrl) ? opt.IP : Comm.mqttUrl;
+            opt.Port = Comm.mqttPort > 0 ? Comm.mqttPort : opt.Port;
+            opt.UserName = Comm.mqttUserName ?? opt.UserName;
+            opt.Password = Comm.mqttPassword ?? opt.Password;
+        }
+
+        /// <summary>
+        /// 服务地址已由登录设定
+        /// </summary>
+        private void GetControlUrl()
+        {
+            LogHelper.Instance.Log("房态 " + BN_Base.Net.NetUtil.ServerUrl);
+        }
+
+        /// <summary>
+        /// 界面设定 (app.config appSettings)
+        /// </summary>
+        private string GetControlInfo(string key)
+        {
+            return ConfigurationManager.AppSettings[key];
         }
 
         private static void Dispatch(Action action)
