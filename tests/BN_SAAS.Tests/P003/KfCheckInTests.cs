@@ -33,7 +33,7 @@ namespace BN_SAAS.Tests.P003
         {
             using (var server = new TestServer { Answer = Answer })
             {
-                var room = new KfRoomViewModel { Exclude = new List<string> { "r1" } };
+                var room = new KfRoomViewModel(null, null) { Exclude = new List<string> { "r1" } };
                 room.SelectedRoomType = new RoomTypeModel { id = "T1", name = "大床房" };
                 var detail = new List<dynamic> { new { RoomId = room.SelectedRoomNum.RoomId, RoomName = room.SelectedRoomNum.RoomName, RoomTypeName = "大床房", ComeInTime = "2024-05-01 12:00", OrderExptLeave = "2024-05-02 12:00", DepositAmount = 288.0 } };
 
@@ -46,6 +46,47 @@ namespace BN_SAAS.Tests.P003
                 JToken body = server.Requests.Last(r => r.Key == "bba01/kfenterroom").Value;
                 Assert.Equal("r2", (string)body["rooms"][0]["RoomId"]);
                 Assert.Equal("P1", (string)body["order"]["RoomList"][0]["SelectPlan"]["PlanNo"]);
+            }
+        }
+
+        [Fact]
+        public void RoomCardsOfALineAreRegisteredAndDisabled()
+        {
+            using (var server = new TestServer { Answer = Answer })
+            {
+                var room = new KfRoomViewModel(null, null);
+                room.SelectedRoomType = new RoomTypeModel { id = "T1", name = "大床房" };
+
+                room.SetRoomCard(room.model.id, "2024-05-02 12:00", 1, "RF01");
+                KfRoomCardViewModel card = Assert.Single(room.SourceRoomCards);
+                Assert.Equal("RF01", card.HandId);
+                JToken body = server.Requests.Last(r => r.Key == "bba01/setroomcard").Value;
+                Assert.Equal("r1", (string)body["roomId"]);
+                Assert.Equal("RF01", (string)body["rfid"]);
+
+                room.DisableCard(card);
+                Assert.Empty(room.SourceRoomCards);
+                Assert.Equal("RF01", (string)server.Requests.Last(r => r.Key == "bba01/updateroomlock").Value["card"]);
+            }
+        }
+
+        [Fact]
+        public void DepositTopupIsTheMembersRecharge()
+        {
+            using (var server = new TestServer().Returns(new { RelationOrderId = "O7" }))
+            {
+                HPay.temp_pay_info = HPay.From(new KfMemberModel { name = "张三", phone = "13800000000", idCard = "110" }, 200);
+                var req = new ApiMemberTopupReq { MemberName = "张三", MemberPhone = "13800000000", MemberIdNumber = "110", MainAmt = 200, RoomID = "r1" };
+                Assert.Equal(PromptResultTypeEnum.AllRight, req.CheckDataForm(new List<string> { "MainAmt" }));
+                Assert.Equal(PromptResultTypeEnum.NoPhone, new ApiMemberTopupReq { MemberName = "张三" }.CheckDataForm(new List<string> { "MainAmt" }));
+
+                HPay.Topup(req);
+
+                Assert.Equal("cashier/sellrechgcard", server.Path);
+                Assert.Equal(200.0, (double)server.Body["MainAmt"]);
+                Assert.Equal("O7", HPay.temp_pay_info.payInfo.no);
+                Assert.False(HPay.temp_pay_info.payError);
+                HPay.temp_pay_info = null;
             }
         }
 

@@ -6,20 +6,11 @@ using System.Collections.ObjectModel;
 
 using BN_Base.ViewModels;
 using BN_Base.Commands;
-using BN_Utils.Helper;
-
-using DRAROTRA.Services;
+using BN_Base.Comm;
+using BN_Utils;
 using BBA01.Models;
-using BBA01.Views.OpenDocument;
-using MaterialDesignThemes.Wpf;
-using MessageBoxDlg;
-using BBA01.Views.OpenRoom2;
 using Newtonsoft.Json;
-using BEA01.Codes5;
-using DRAROTRA.Models;
-using BN_Utils.Models;
-using MessageBoxDlg.Models;
-using BBA01.Views;
+using static BN_Utils.ShowHandyControl;
 
 namespace BBA01.ViewModels.KfMode
 {
@@ -51,7 +42,7 @@ namespace BBA01.ViewModels.KfMode
 
         public string RoomName
         {
-            get { return model.Name; }
+            get { return model?.name; }
         }
 
         public string IsVisHandCard
@@ -90,6 +81,7 @@ namespace BBA01.ViewModels.KfMode
             set { _SourceRoomPerson = value;  }
         }
 
+        [JsonIgnore]
         public ObservableCollection<KfRoomCardViewModel> SourceRoomCards
         {
             get { return _SourceRoomCards; }
@@ -103,24 +95,28 @@ namespace BBA01.ViewModels.KfMode
         }
 
         //监听进入
+        [JsonIgnore]
         public DelegateCommand OnListenEnterCommand
         {
             get { return _OnListenEnterCommand; }
             set { this._OnListenEnterCommand = value; }
         }
         //定金弹窗
+        [JsonIgnore]
         public DelegateCommand OnClickPopCommand
         {
             get { return _OnClickPopCommand; }
             set { this._OnClickPopCommand = value; }
         }
         //确认提交改价
+        [JsonIgnore]
         public DelegateCommand OnSubmitChgPriceCommand
         {
             get { return _OnSubmitChgPriceCommand; }
             set { this._OnSubmitChgPriceCommand = value; }
         }
 
+        [JsonIgnore]
         public KfViewModel vm
         {
             get { return _vm; }
@@ -128,6 +124,7 @@ namespace BBA01.ViewModels.KfMode
         }
 
         //换房
+        [JsonIgnore]
         public DelegateCommand OnChgRoomCommand
         {
             get { return _OnChgRoomCommand; }
@@ -135,6 +132,7 @@ namespace BBA01.ViewModels.KfMode
         }
 
         //释放房源
+        [JsonIgnore]
         public DelegateCommand OnDelectRoomCommand
         {
             get { return _OnDelectRoomCommand; }
@@ -142,6 +140,7 @@ namespace BBA01.ViewModels.KfMode
         }
 
         //制作房卡
+        [JsonIgnore]
         public DelegateCommand OnMakeRoomCardCommand
         {
             get { return _OnMakeRoomCardCommand; }
@@ -168,23 +167,12 @@ namespace BBA01.ViewModels.KfMode
         {
 
             //KfRoomChgView.ShowChgRoom  换房PopUp窗口的方法
-            KfRoomChgView.ShowChgRoom(model, vm.TopRoomName, vm.TopKeyNoByRoomOpen, vm.TopDepositPrice, vm);
+            ShowChgRoom(model, RoomName);
 
-            vm.IsAppToBlack = Visibility.Visible;
-            vm.ShadeAppOpen = true;
-            KfMainViewModel.MainVM.ChgAppShow((int)BN_Base.VM.AppShowName.Pop1); //PopUp窗口(遮罩属性)
-            vm.IsPopView = true;
-
-            foreach (KfPlanViewModel item in vm.SourceRoomPlan)
+            SelectPlan = SourceRoomPlan.FirstOrDefault(); //清除点击状态
+            foreach (KfRoomCardViewModel item in SourceRoomCards.ToList())
             {
-                item.IsPressedEn = false;
-                item.IsLocalPress = false; //清除点击状态
-
-                item.IsVisRoomMask = Visibility.Hidden;
-            }
-            foreach (KfRoomCardViewModel item in vm.SourceRoomCards)
-            {
-                item.IsPressedEn = false;
+                DisableCard(item); //原房间的房卡停用
             }
         }
 
@@ -193,9 +181,9 @@ namespace BBA01.ViewModels.KfMode
         {
 
             Dictionary<string, object> dicModel = new Dictionary<string, object>();
-            dicModel["RoomName"] = vm.TopRoomName;
+            dicModel["RoomName"] = RoomName;
 
-            string stepStartTime = ViewHelper.GetItem(vm.TopKfPlanModel.Items, nameof(KfStepItemModel.StepNo), CommConstant.NoCloseMemberPhone)?.StartTime ?? null;
+            string stepStartTime = ComeInTime;
             if (stepStartTime != null)
             {
                 dicModel["RoomState"] = "准备中";
@@ -205,16 +193,10 @@ namespace BBA01.ViewModels.KfMode
                 dicModel["RoomState"] = "已打烊";
             }
 
-            dicModel["RoomTotlePrice"] = vm.TopKfPlanModel?.AllPrice;
+            dicModel["RoomTotlePrice"] = MinAmount;
 
-            //获取文档对象模型
-            IOpenDocumentNew openDoc = OpenDocumentFactory.InitOpenDocument(FileToOpen.ListenEnterTwo);
-            var commDic = Conn_DB.GetDB().Select(@" select Content from common where InitName = 'ListenEnterSpec'");
-            openDoc.LoadFromSample(this, dicModel, openDoc.FilePath, openDoc.SampleFilePath, "res_0", "res_1", new string[] { "res_2" }, new string[] { "res_2" }, null, commDic[0]["Content"].ToString(), 64.0f, 17);
-
-            string printerName = OpenDocumentFactory.GetMatchPrinter(FileToOpen.ListenEnterTwo, openDoc.GetSurfaceName());
-            if (!string.IsNullOrEmpty(printerName))
-                OpenDocumentFactory.PrintOpenPaper(openDoc.FilePath, FileToOpen.ListenEnterTwo, printerName);
+            //打印
+            BN_Utils.Services.BN_PrintService.Print("入住房间", dicModel.Select(d => d.Key + ": " + d.Value));
         }
 
         /// <summary>
@@ -228,6 +210,7 @@ namespace BBA01.ViewModels.KfMode
 
         public void OnSubmitChgPrice(object obj)
         {
+            HPay.temp_pay_info = HPay.temp_pay_info ?? HPay.From(vm?.SelectMember, DeduckAmount);
             if (HPay.temp_pay_info == null|| HPay.temp_pay_info.payError) return;
             
             ApiMemberTopupReq apiMemberTopupReq = new ApiMemberTopupReq()
@@ -240,20 +223,20 @@ namespace BBA01.ViewModels.KfMode
             PromptResultTypeEnum promptResult = apiMemberTopupReq.CheckDataForm(new List<string>() { "MainAmt" });
             if (promptResult != PromptResultTypeEnum.AllRight)
             {
-                GlobalHelper.Json2ErrReset(new List<JsonErrResetHelper.JsonKeyReset>() { new JsonErrResetHelper.JsonKeyReset(nameof(ApiMemberTopupReq.MemberPhone), nameof(ApiMemberTopupReq.MemberIdNumber)) });
-                MessageBoxResult mboxResult = MessageBoxWin.Show($"输入数据{promptResult.GetDisplay()}", "提示", MessageBoxStyleEnum.YesNoCancel);
+                HPay.temp_pay_info = null;
+                MessageBoxResult mboxResult = MessageBoxDlg.MessageBoxDlg.MessageBoxEx($"输入数据{promptResult.GetDisplay()}", "提示", MessageBoxButton.YesNoCancel);
                 if (mboxResult != MessageBoxResult.Cancel)
                 {
-                    PopChgPrice subWin = null;
+                    Action subWin = null;
                     if (mboxResult == MessageBoxResult.Yes)
                     {
-                        subWin = new PopChgPrice(false);
+                        subWin = () => vm.OnSelectStaff(null); //重选会员
                     }
                     else if (mboxResult == MessageBoxResult.No)
                     {
-                        subWin = new PopChgPrice(true);
+                        subWin = () => vm.OnClickDeposit(null);
                     }
-                    subWin.ShowDialog();
+                    subWin();
                 }
                 return;
             }
@@ -262,7 +245,7 @@ namespace BBA01.ViewModels.KfMode
             apiMemberTopupReq.MainAmt = HPay.temp_pay_info.use_amt;
             if (apiMemberTopupReq.MainAmt < 0)
             {
-                MessageBoxWin.Show("输入充值金额需大于0", "提示", MessageBoxStyleEnum.OK);
+                MessageBoxDlg.MessageBoxDlg.MessageBoxEx("输入充值金额需大于0", "提示", MessageBoxButton.OK);
 
                 return;
             }
@@ -272,19 +255,16 @@ namespace BBA01.ViewModels.KfMode
             apiMemberTopupReq.InvoiceTitle = HPay.temp_pay_info.invoiceTitle;
             apiMemberTopupReq.InvoiceTax = HPay.temp_pay_info.invoiceTax;
             apiMemberTopupReq.GiftPercent = HPay.temp_pay_info.GiftPercent;
-            apiMemberTopupReq.RoomID = vm.TopRoomIdNow;
-            apiMemberTopupReq.RoomName = vm.TopRoomName;
+            apiMemberTopupReq.RoomID = model?.id;
+            apiMemberTopupReq.RoomName = RoomName;
             apiMemberTopupReq.MemberCreate = CommConstant.RoomMemberCreate;
             apiMemberTopupReq.Coupon = HPay.temp_pay_info.Coupon;
             apiMemberTopupReq.IsSplitPay = true;//仅订金支付，不登记会员（其实在后面的OK函数里也会根据amt=0,keyno='S1'推断是否是拆分支付(未应用会员储值)）
 
-            KfMainViewModel.MainVM.ChgAppShow((int)BN_Base.VM.AppShowName.Bird);
+            HPay.Topup(apiMemberTopupReq); //会员充值 (会员模块)
 
             this.IsPopupOpen = false;
-            vm.IsPopView = false;
-            vm.IsOpenRoomEnable = Visibility.Hidden;
-            vm.IsAppToBlack = Visibility.Hidden;
-            vm.ShadeAppOpen = false; //关闭PopUp窗口时，关闭遮罩
+            vm.view.rectHandlerCard.Visibility = Visibility.Hidden; //关闭PopUp窗口时，关闭遮罩
             this.UpdateChgPriceList();
             var isPaied = HPay.temp_pay_info != null && !HPay.temp_pay_info.payError;
             HPay.temp_pay_info = null;//清空
@@ -297,22 +277,19 @@ namespace BBA01.ViewModels.KfMode
         /// </summary>
         public async void OnDelectRoom(object obj)
         {
-            if (vm.TopRoomIdNow == null || vm.SourceRoomPlan == null) return;
+            if (model?.id == null || vm?.SourceOpenRoom == null) return;
 
-            var items = vm.SourceRoomPlan.Where(item => item.model.RoomID == vm.TopRoomIdNow.ToString()).ToList();
-            var BBA01KfRoomView = await vm.ShowReopenView4(items);//获取的是用户点击释放时面板上的桌号
+            var BBA01KfRoomView = this;//获取的是用户点击释放时面板上的房间
+            if (!await MessageBoxDlg.MessageBoxDlg.ShowMsg("提示", "确定释放房间" + RoomName + "吗?")) return;
 
-            string roomId = BBA01KfRoomView.model.RoomID; //获取的是按键上的桌号(每房间号固定显示字段内容)
-            string roomName = BBA01KfRoomView.model.Name;
+            string roomId = BBA01KfRoomView.model.id; //获取的是按键上的房号
+            string roomName = BBA01KfRoomView.model.name;
 
-            var dicResult = HttpHelper.Post(BN_Api.CommApi.C_Api_ReopenCancel, new Dictionary<string, object>() { { nameof(ApiReopenCancelReq.MemberPhone), vm.TopRoleInfo.RoomOpenRole.Phone }, { nameof(ApiReopenCancelReq.MemberIdNumber), vm.TopRoleInfo.RoomOpenRole.IdNumber }, { nameof(ApiReopenCancelReq.OpType), nameof(EnumOpType.Openroom) }, { nameof(ApiReopenCancelReq.RoomID), roomId } });
+            vm.SourceOpenRoom.Remove(this);
+            foreach (KfRoomViewModel item in vm.SourceOpenRoom) item.Exclude.Remove(roomId);
 
-            if (dicResult.GetValueAsBooleanExtension(CommConstant.PostResponseIsSuccessStatus).Extension1AsBoolean != true) return;
-
-            if (dicResult["_role"] as string is var tmpRole && tmpRole != null) SessionInfo.Role = tmpRole; //解析开房角色
-
-            vm.InitSysInfo();
-            Growl.Info("当前房间已到期释放成功");
+            vm.GetMaxTime();
+            Growl.Info("房间" + roomName + "已释放");
         }
 
         /// <summary>
@@ -331,63 +308,31 @@ namespace BBA01.ViewModels.KfMode
                 "示例楼106房"
             };
 
-            if (vm.TopRoomIdNow != null)
+            if (model?.id != null)
             {
-                if (vm.IsCardRedCode == true)
+                if (ReadDoorCardThread.ReadingDoorCardThread == null)
                 {
-                    MessageBoxWin.Show("插入检测卡/插入开房身份证/拔卡后\n请点击 关键字区域 刷新卡信息", "开房凭证刷新提示", MessageBoxStyleEnum.OK);
-                }
-
-                if (!vm.IsRoomCardReady || vm.TopRoomCardViewModel.RfState == vm.chahua)
-                {
-                    KfRoomCardWriteView kfRoomCardWriteView = new KfRoomCardWriteView("凭证未准备好\n切换了房间/正在读卡/正在使用其他模式\n请点击 关键字区域 刷新卡信息", true, new DateTime(), DateTime.Now);
-
-                    kfRoomCardWriteView.ShowDialog();
+                    MessageBoxDlg.MessageBoxDlg.MessageBoxEx("未设置门卡发卡器", "开房凭证", MessageBoxButton.OK);
                     return;
                 }
-                else if (vm.TopRoomCardViewModel.RfState == vm.wuka || vm.TopRoomCardViewModel.RfState == vm.card_other)
+                else if (vm.IsMemberDetail == "Visible" && vm.SelectMember != null && staffList.Contains(RoomName))
                 {
-                    MessageBoxWin.Show("无卡/无开房凭证/别的位置感应器刷卡了", "开房凭证", MessageBoxStyleEnum.OK, "确定");
+                    MessageBoxDlg.MessageBoxDlg.MessageBoxEx("不可再溅射到拆分付款同会员的房间", "正在拆分付款", MessageBoxButton.OK);
                     return;
                 }
-                else if (vm.IsUseFragmentationPayment == true  && staffList.Contains(vm.TopRoomCardViewModel.CardAddr))
-                {
-                    MessageBoxWin.Show("不可再溅射到拆分付款同会员的房间", "正在拆分付款", MessageBoxStyleEnum.OK, "确定");
-                    return;
-                }
-                var KfRoomCardWriteView = new KfRoomCardWriteView("正在制作开房凭证，请稍等");
-                vm.TopRoomCardViewModel.RfInputValue = Users.Idcode;
-                var isMakeOK = vm.TopRoomCardViewModel.MakeRoomCard(EnumRoomCardType.RoomCash, true);
+                BN_Utils.Helpers.UIHelper.ShowLoading(); //正在制作开房凭证，请稍等
+                var resp = new Dictionary<string, string>();
+                var isMakeOK = ReadDoorCardThread.ReadingDoorCardThread.WriteDoor(new Dictionary<string, string> { { "roomNo", RoomName }, { "lockNo", model.lockNo }, { "startTime", ComeInTime }, { "endTime", ComeOutTime } }, ref resp);
                 if (isMakeOK == true)
                 {
-                    SetRoomCard(vm.TopRoomIdNow, vm.TopCardEndTime, vm.TopCardType, vm.TopCardRfid);
+                    SetRoomCard(model.id, ComeOutTime, 1, resp.TryGetValue("rfid", out string rfid) ? rfid : string.Empty);
                 }
                 else
                 {
-                    KfRoomCardModel tmpKfRoomCardModel = new KfRoomCardModel
-                    {
-                        CancelType = nameof(EnumRoomCardType.MiniRoomCash),
-                        Status = CommConstant.RoomCardStatus,
-                        Type = CommConstant.MakingRoomCardType,
-                        OpID = Users.ID,
-                        LoginID =Users.Login,
-                        OpName = Users.Name,
-                        IsCancel = "否",
-                        EndTime = DateTime.Now.ToString("yyyy-MM-dd HH:mm:ss"),
-                        Operate = "overdue",
-                        PrintValue = MyTxtHelper.PrintoutRoomCard( vm.TopRoomName, CommConstant.MakingRoomCardType,"15分钟内有效"),
-                        Amount = 0,
-                        RoomID = vm.TopRoomIdNow,
-                        RfID = vm.TopRoomCardViewModel.RfID,
-                        LineID = string.Empty,
-                        HashCode = string.Empty,
-                        Remark = string.Empty
-                    };
-                    KfRoomCardMsg.CheckRoomCardCancel(ApiHelper.ExecuteSql(tmpKfRoomCardModel, Method.Insert), null);
+                    LogHelper.Instance.Log("制作房卡失败: " + RoomName + " " + ComeOutTime);
                 }
 
-                vm.TopRoomCardViewModel.PublicRoomCardIsMake = isMakeOK;
-                KfRoomCardWriteView.Close();
+                BN_Utils.Helpers.UIHelper.CloseLoading();
             }
         }
         /// <summary>
@@ -399,58 +344,10 @@ namespace BBA01.ViewModels.KfMode
         /// <param name="rfid"></param>
         public void SetRoomCard(string roomId, string endTime, int type, string rfid)
         {
-            foreach (KfPlanViewModel item in vm.SourceRoomPlan)
-            {
-                item.IsVisRoomMask = Visibility.Hidden;
-                item.IsPressedEn = false;
-
-                item.IsLocalPress = false; //清除点击状态
-            }
-
-            vm.TopRoomIdNow = roomId;
-            vm.TopCardEndTime = endTime;
-            vm.TopCardType = type;
-            vm.TopCardRfid = rfid;
-            vm.TopRfid = rfid;
-            string a = "";
-            if (vm.TopRoomIdNow != null) a = vm.TopRoomIdNow.ToString();
-            var itemFrom = vm.SourceRoomPlan.Where(item => item.model.RoomID == a).FirstOrDefault();
-
-
-            if (itemFrom != null)
-            {
-                if (SxAutomatic.IsRunning)
-                {
-                    vm.TopRoomPlanViewModel.IsVisRoomMask = Visibility.Hidden;
-                    vm.TopRoomPlanViewModel.IsPressedEn = false;
-                    vm.TopRoomIdNow = null;
-                    vm.TopRfid = null;
-                    vm.TopRoomCardViewModel.RfState = 0;
-
-                    vm.TopRoomPlanViewModel.IsLocalPress = false; //清除点击状态
-
-                    Growl.Info("当前模式有房间【" + vm.TopRoomPlanViewModel.model.RoomName + "】正在计时，请勿开启其他模式");
-                    return;
-                }
-                else vm.TopRoomPlanViewModel = itemFrom;
-
-                vm.TopRoomPlanViewModel.IsVisRoomMask = Visibility.Visible;
-                vm.TopRoomPlanViewModel.IsPressedEn = true;
-
-                vm.TopRoomPlanViewModel.IsLocalPress = true; //修改点击状态 (制作房卡才恢复非默认值)
-            }
-            else vm.TopRoomPlanViewModel = null;
-
-            vm.IsRoomCardReady = true;
-
-            vm.RfState = 1;
-
-            if (vm.IsUseFragmentationPayment)
-            {
-                if (vm.TopRoleInfo.RoomOpenRole.SplitCouponUse == 0 || vm.TopRoleInfo.RoomOpenRole.SplitCouponUse == null) vm.RfState = 2;
-                else vm.RfState = 1;
-            }
-            KfMainViewModel.MainVM.ChgAppShow((int)BN_Base.VM.AppShowName.RoomInfo);
+            //登记房卡
+            bba01Service.SetRoomCard(new { roomId = roomId, endTime = endTime, type = type, rfid = rfid });
+            SourceRoomCards.Add(new KfRoomCardViewModel(this) { HandNo = RoomName, HandId = rfid });
+            IsVisHandCard = "Visible";
         }
     }
 }

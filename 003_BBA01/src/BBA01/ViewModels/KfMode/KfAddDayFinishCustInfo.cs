@@ -1,7 +1,6 @@
 using System.Collections.Generic;
 using System.Windows;
 using BN_Base;
-using BN_Base.Construction;
 using BN_Base.Commands;
 using BN_Base.ViewModels;
 using BN_Utils;

@@ -4,7 +4,6 @@ using System.Linq;
 using System.Windows;
 using Newtonsoft.Json;
 using BN_Base;
-using BN_Base.Construction;
 using BN_Base.Commands;
 using BN_Base.ViewModels;
 using BN_Utils;

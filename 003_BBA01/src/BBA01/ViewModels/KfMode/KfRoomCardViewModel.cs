@@ -1,12 +1,6 @@
-using BBA01.ViewModels.Base;
-using BBA01.ViewModels.House;
-using BBA01.Windows.KfMode;
-using BN_Base;
 using BN_Base.Commands;
-using BN_Base.scripts;
 using BN_Base.ViewModels;
-using BN_Utils;
-using System;
+using System.Windows;
 
 namespace BBA01.ViewModels.KfMode
 {
@@ -84,30 +78,22 @@ namespace BBA01.ViewModels.KfMode
         /// </summary>
         private void RemoveHandle(object e)
         {
-            if (ConfirmReturn("确定要移除该房卡吗?") != 0)
+            if (MessageBoxDlg.MessageBoxDlg.MessageBoxEx("确定要移除该房卡吗?", "提示", MessageBoxButton.YesNo) != MessageBoxResult.Yes)
             {
                 return;
             }
 
             //清除管理器里的房卡
-            KfRoomCtl.getInstance().KfCards.Remove(this);
+            _vm.DisableCard(this);
 
             //如果还有房卡，就重构到房卡的面板中
-            if (KfRoomCtl.getInstance().KfCards.Count > 0)
+            if (_vm.SourceRoomCards.Count > 0)
             {
-                _vm.SendMsg(new PAMsgData() { MsgType = (int)MsgPAType.CHANGE_CARD_INFO });
+                _vm.IsVisHandCard = "Visible";
             }
             else//如果没有，就移除总的房卡面板
             {
-                _vm.SendMsg(new PAMsgData() { MsgType = (int)MsgPAType.CHANGE_CARD_INFO_CLOSED });
-                _vm.TabViewData.ToRemove = true;
-            }
-
-            //鉴权
-            if (KfRoomCtl.getInstance().KfCards.Count == 0 && !Ctx.AppConfig.key.Contains(BaseData.KFRM_ALL_NAME))
-            {
-                or.perm.ClearClaimIC();
-                SwipingViewModel.ClearWaitIn();
+                _vm.IsVisHandCard = "Collapsed";
             }
         }
 

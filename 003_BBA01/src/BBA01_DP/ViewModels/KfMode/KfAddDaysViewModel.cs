@@ -1,14 +1,7 @@
 using BN_Base.Commands;
 using BN_Base.Utils;
 using BN_Base.ViewModels;
-using ContextData;
-using Elsa.Component;
-using Elsa.Consts;
-using Elsa.Entity;
-using Elsa.ToolUtil;
 using BBA01.Models;
-using BBA01.Utils;
-using BBA01.ViewModels.Page1;
 using BBA01.Views;
 using BBA01.Views.OpenRoom2;
 using MessageBoxDlg;
@@ -20,9 +13,6 @@ using System.Net;
 using System.Windows;
 using System.Collections.ObjectModel;
 using System.Linq;
-using BBA01.Helper;
-using BBA01.Views.OpenRoom;
-using static BBA01.Utils.LangFactory;
 
 namespace BBA01.ViewModels.KfMode
 {

@@ -9,7 +9,7 @@ using BN_Base.ViewModels;
 namespace BBA01.ViewModels.KfMode
 {
     /// <summary>
-    /// 开房入住的一间: 房型与空房 (GetEmptyRoomList), 房价方案 (KfGetCustPlanList), 租期、联系人与证件
+    /// 开房入住的一间: 房型与空房 (GetEmptyRoomList), 房价方案 (KfGetCustPlanList), 租期、联系人与证件, 房卡
     /// </summary>
     public partial class KfRoomViewModel : BaseViewModel
     {
@@ -17,16 +17,69 @@ namespace BBA01.ViewModels.KfMode
         private RoomTypeModel selectedRoomType;
         private KfRoomNumModel selectedRoomNum;
         private string selectedRoom;
-        private KfPlanViewModel selectPlan;
+        private string lockNo;
 
-        public KfRoomViewModel()
+        /// <summary>
+        /// 该房型的房价方案 (KfGetCustPlanList)
+        /// </summary>
+        private void InitRoomPlanList()
         {
-            SourceIdType = new ObservableCollection<SysCodeModel>(bba01Service.GetSysCode(new { module = "BCA01", type = "IDTP" }) ?? new List<SysCodeModel>());
-            if (SourceIdType.Count == 0)
+            SourceRoomPlan = new ObservableCollection<KfPlanViewModel>(selectedRoomType == null ? new List<KfPlanViewModel>() : (bba01Service.KfGetCustPlanList(new { roomTypeNo = selectedRoomType.id }) ?? new List<KfRoomPlanModel>())
+                .Select(p => new KfPlanViewModel(p) { PlanNo = p.PlanNo, PlanName = p.PlanName }));
+            SelectPlan = SourceRoomPlan.FirstOrDefault();
+        }
+
+        /// <summary>
+        /// 证件类型 (GetSysCode), 住客 (联系人) 与房卡
+        /// </summary>
+        private void InitRoomPerson()
+        {
+            if (SourceIdType == null)
             {
-                SourceIdType.Add(new SysCodeModel { CODENAME = "身份证", CODEID = "0" });
+                SourceIdType = new ObservableCollection<SysCodeModel>(bba01Service.GetSysCode(new { module = "BCA01", type = "IDTP" }) ?? new List<SysCodeModel>());
+                if (SourceIdType.Count == 0)
+                {
+                    SourceIdType.Add(new SysCodeModel { CODENAME = "身份证", CODEID = "0" });
+                }
+                SelectedIdType = SourceIdType[0];
             }
-            SelectedIdType = SourceIdType[0];
+            SourceRoomPerson = SourceRoomPerson ?? new ObservableCollection<KfPersonViewModel>();
+            if (!string.IsNullOrEmpty(SelectedLinkman) || !string.IsNullOrEmpty(InputIdNo))
+            {
+                SourceRoomPerson.Add(new KfPersonViewModel { Name = SelectedLinkman, Phone = LinkmanPhone, IdType = SelectedIdType, IdNo = InputIdNo, Deposit = DeduckAmount });
+            }
+            SourceRoomCards = SourceRoomCards ?? new ObservableCollection<KfRoomCardViewModel>();
+        }
+
+        /// <summary>
+        /// 停用一张房卡 (UpdateRoomLock) 并从房间移除
+        /// </summary>
+        public void DisableCard(KfRoomCardViewModel card)
+        {
+            try
+            {
+                bba01Service.UpdateRoomLock(new { roomId = model?.id, roomNo = RoomName, card = card.HandId, disable = 1 });
+            }
+            catch (Exception ex)
+            {
+                BN_Utils.LogHelper.Instance.Error("停用房卡失败", ex);
+            }
+            SourceRoomCards.Remove(card);
+        }
+
+        /// <summary>
+        /// 换房: 换为该房型的下一间空房
+        /// </summary>
+        private void ShowChgRoom(KfRoomModel room, string name)
+        {
+            LoadRooms();
+            if (SourceRoomNum.Count < 2)
+            {
+                vm?.MessageAlert("房型" + room?.typeName + "没有其他空房");
+                return;
+            }
+            int index = SourceRoomNum.IndexOf(SourceRoomNum.FirstOrDefault(r => r.RoomId == room?.id));
+            SelectedRoomNum = SourceRoomNum[(index + 1) % SourceRoomNum.Count];
         }
 
         public string BuildingName { get; set; }
@@ -53,6 +106,7 @@ namespace BBA01.ViewModels.KfMode
                     return;
                 }
                 RoomTypeModel type = SourceRoomType?.FirstOrDefault(t => t.name == detail.roomName);
+                lockNo = detail.lockNo;
                 SelectedRoomNum = new KfRoomNumModel { RoomId = detail.id ?? value, RoomName = detail.roomNo, RoomType = type?.id, RoomTypeName = detail.roomName };
                 SelectedRoomType = type;
             }
@@ -82,24 +136,18 @@ namespace BBA01.ViewModels.KfMode
         public KfRoomNumModel SelectedRoomNum
         {
             get { return selectedRoomNum; }
-            set { selectedRoomNum = value; OnPropertyChanged(nameof(SelectedRoomNum)); }
+            set
+            {
+                selectedRoomNum = value;
+                model = value == null ? null : new KfRoomModel { id = value.RoomId, name = value.RoomName, roomNo = value.RoomName, typeName = value.RoomTypeName, lockNo = value.RoomId == selectedRoom ? lockNo : null };
+                OnPropertyChanged(nameof(SelectedRoomNum));
+            }
         }
 
         /// <summary>
         /// 同一入住单里已选的房号 (不再列出)
         /// </summary>
         public List<string> Exclude { get; set; } = new List<string>();
-
-        public ObservableCollection<KfPlanViewModel> SourceRoomPlan { get; set; } = new ObservableCollection<KfPlanViewModel>();
-
-        /// <summary>
-        /// 房价方案: 其每日价格为房费
-        /// </summary>
-        public KfPlanViewModel SelectPlan
-        {
-            get { return selectPlan; }
-            set { selectPlan = value; OnPropertyChanged(nameof(SelectPlan)); }
-        }
 
         public List<KfHourOrDay> SourceHourOrDay { get; set; }
         public KfHourOrDay SelectedHourOrDay { get; set; }
@@ -180,10 +228,7 @@ namespace BBA01.ViewModels.KfMode
             SelectedRoomNum = rooms.FirstOrDefault(r => r.RoomId == selectedRoomNum?.RoomId) ?? rooms.FirstOrDefault();
             OnPropertyChanged(nameof(SourceRoomNum));
 
-            SourceRoomPlan = new ObservableCollection<KfPlanViewModel>((bba01Service.KfGetCustPlanList(new { roomTypeNo = selectedRoomType.id }) ?? new List<KfRoomPlanModel>())
-                .Select(p => new KfPlanViewModel(p) { PlanNo = p.PlanNo, PlanName = p.PlanName }));
-            SelectPlan = SourceRoomPlan.FirstOrDefault();
-            OnPropertyChanged(nameof(SourceRoomPlan));
+            InitRoomPlanList();
         }
     }
 }

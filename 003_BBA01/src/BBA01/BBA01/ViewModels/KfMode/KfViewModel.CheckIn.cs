@@ -44,7 +44,7 @@ namespace BBA01.ViewModels.KfMode
             {
                 return;
             }
-            var room = new KfRoomViewModel
+            var room = new KfRoomViewModel(this, null)
             {
                 BuildingName = first.BuildingName,
                 SourceRoomType = first.SourceRoomType,

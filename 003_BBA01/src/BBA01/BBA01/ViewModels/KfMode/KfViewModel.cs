@@ -428,7 +428,7 @@ namespace BBA01.ViewModels.KfMode
                 var tmpComeTime = model.ComeTime.Value.ToString("yyyy-MM-dd");
                 // 存在营业日
                 var isDay = baa01Service.JudgeIsDay(tmpComeTime + " 00:00", tmpComeTime + " 23:59");
-                var roomModel = new KfRoomViewModel();
+                var roomModel = new KfRoomViewModel(this, null);
                 roomModel.BuildingName = model.BuildingName;
                 roomModel.SourceRoomType = model.RoomTypeList;
                 roomModel.SourceRoom = model.RoomId;
