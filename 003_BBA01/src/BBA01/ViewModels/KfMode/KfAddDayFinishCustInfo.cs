@@ -1,9 +1,6 @@
 using System.Collections.Generic;
-using System.Windows;
-using BN_Base;
 using BN_Base.Commands;
 using BN_Base.ViewModels;
-using BN_Utils;
 
 namespace BBA01.ViewModels.KfMode
 {
@@ -30,7 +27,7 @@ namespace BBA01.ViewModels.KfMode
                     { "rfid", "" }
                 };
 
-                this.vm.view.RoomCardPanel.ShowOption(dic);
+                this.vm.MakeRoomCard(this, dic);
             });
         }
     }

@@ -1,9 +1,6 @@
 using System;
 using System.Collections.Generic;
-using System.Linq;
 using System.Windows;
-using Newtonsoft.Json;
-using BN_Base;
 using BN_Base.Commands;
 using BN_Base.ViewModels;
 using BN_Utils;
@@ -11,12 +8,10 @@ using BBA01.Views.OpenRoom2;
 using BBA01.IServices;
 using BBA01.Models;
 using System.Collections.ObjectModel;
-using MessageBoxDlg;
-using DRAROTRA.IServices;
 
 namespace BBA01.ViewModels.KfMode
 {
-    public class KfAddDayFinishViewModel : BaseViewModel
+    public partial class KfAddDayFinishViewModel : BaseViewModel
     {
         public KfDRoomModel model { get; set; }
         public String TextInfo { get; set; }
@@ -41,7 +36,7 @@ namespace BBA01.ViewModels.KfMode
 
             this.OnAddDepositCommand = new DelegateCommand((e) =>
             {
-                this.view.ShowLoading(this.view, async () =>
+                this.ShowLoading(async () =>
                 {
                     try
                     {
@@ -57,20 +52,14 @@ namespace BBA01.ViewModels.KfMode
                             {
                                 Dictionary<string, string> param = new Dictionary<string, string>
                                 {
-                                    { "RoomNo", item.RoomNo },
-                                    { "CheckInWay", "05" },
-                                    { "CheckOutWay", "05" }
+                                    { "roomNo", item.RoomNo },
+                                    { "card", item.Param },
+                                    { "disable", "1" }
                                 };
-                                int index = this.SourceCustInfo.IndexOf(this.SourceCustInfo.Single(p => p.RoomNo == item.RoomNo));
-                                this.bba01Service.RollbackUserInfo(param);
+                                int index = this.SourceCustInfo.IndexOf(item);
+                                this.bba01Service.UpdateRoomLock(param); //写卡失败: 停用该房卡
                                 this.SourceCustInfo.RemoveAt(index);
-                                Dictionary<string, string> param1 = new Dictionary<string, string>
-                                {
-                                    { "RoomNo", item.RoomNo }
-                                };
-                                this.bba01Service.SetEmptyCheckInRoom(param1);
-                                this.bba01Service.SetEmptyCheckOutRoom(param1);
-                                this.ShowErrMsg("PMSが失敗しました。");
+                                this.ShowErrMsg("写房卡失败: " + item.CustName);
                                 return;
                             }
                             else
@@ -79,39 +68,23 @@ namespace BBA01.ViewModels.KfMode
 
                                 dataList.Add(item);
                                 this.view.Hide();
-                                this.SetRoomCard(item.RoomNo, item.LeaveTime, item.FuncName == "登録" ? 1 : 2, sRfid);
+                                this.SetRoomCard(item.RoomNo, item.LeaveTime, item.FuncName == "制卡" ? 1 : 2, sRfid);
                             }
                         }
                         if (this.SourceCustInfo.Count > 0 && dataList.Count == this.SourceCustInfo.Count)
                         {
-                            //  リザベ予約対応の場合  2017-02-15
-                            if (this.view.PreArriveSaveRoom(this.model.RoomNo) == false)
-                            {
-                                // リザーブ情報を解除する
-                                PreArrivedCust[] datas = this.view.PreArrivedCustList.Where(p => p.roomno == this.model.RoomNo && p.postflag != 1).ToArray();
-                                foreach (PreArrivedCust item in datas)
-                                {
-                                    item.postflag = 2;
-                                    item.cfmflag = false;
-                                    this.view.BLL_StorePreArrivedCust(item);
-                                }
-                            }
-
-                            this.view.PreArrivedCustList.RefreshData();
-
-                            this.view.InsertOperate("303", "", "", "", "今日中");
+                            LogHelper.Instance.Log("续住房卡 " + this.model.RoomNo + ": " + dataList.Count);
 
                             await this.view.Dispatcher.Invoke(async () =>
                             {
                                 // メインUIで今日中メッセージ処理を実行
                                 foreach (KfAddDayFinishCustInfo item in dataList)
                                 {
-                                    this.view.MainPanel.ShowOrderMsgManual(item.RoomNo, "今日中", 9, "");
+                                    LogHelper.Instance.Log("房卡已写: " + item.RoomNo + " " + item.CustName);
                                 }
 
-                                MessageSender messageSender = new MessageSender();
-                                string content = "再可能時間　" + this.expectTime;
-                                messageSender.Send(content);
+                                string content = "续住至 " + this.expectTime;
+                                LogHelper.Instance.Log(this.model.RoomNo + " " + content);
 
                                 this.view.RefreshRoomList();
 
@@ -180,14 +153,12 @@ namespace BBA01.ViewModels.KfMode
             switch (type)
             {
                 case 1:
-                    this.view.RoomCardPanel.ShowRoomCardWithTime(roomId, endTime, "02");
-                    this.view.RfidPort = "";
+                    this.ShowRoomCard(roomId, endTime, rfid, true);
                     break;
                 case 2:
-                    this.view.RfidPort = "";
                     if (string.IsNullOrEmpty(rfid) == false)
                     {
-                        this.view.RoomCardPanel.ShowRfidCardWithTime(roomId, endTime, "02", rfid);
+                        this.ShowRoomCard(roomId, endTime, rfid, false);
                     }
                     break;
             }

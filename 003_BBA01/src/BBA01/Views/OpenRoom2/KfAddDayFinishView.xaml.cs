@@ -3,6 +3,7 @@ using System.Threading.Tasks;
 using System.Windows;
 using System.Windows.Input;
 using BBA01.Models;
+using BBA01.ViewModels.KfMode;
 using BN_Utils;
 
 namespace BBA01.Views.OpenRoom2
@@ -15,6 +16,9 @@ namespace BBA01.Views.OpenRoom2
         public KfAddDayFinishView(KfDRoomModel model, int type, int days, double money, string expectTime)
         {
             InitializeComponent();
+            var vm = new KfAddDayFinishViewModel(this, model, type, days, money, expectTime) { bba01Service = new BBA01.Services.BBA01Service() };
+            vm.LoadCustInfo();
+            DataContext = vm;
             Method.MainActivity.IsTool = true;
             labelRoomNo.Content = model.RoomNo;
             labelRoomTypeName.Content = model.OrdeTtypeName;
