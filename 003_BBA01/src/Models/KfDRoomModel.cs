@@ -13,6 +13,10 @@ namespace BBA01.Models
         public string RoomNo { get; set; }
         public string RoomTypeNo { get; set; }
         /// <summary>
+        /// 房价方案
+        /// </summary>
+        public string PlanNo { get; set; }
+        /// <summary>
         /// 房型名称
         /// </summary>
         public string OrdeTtypeName { get; set; }

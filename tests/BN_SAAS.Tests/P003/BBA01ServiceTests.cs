@@ -1,9 +1,11 @@
 using System;
 using System.Collections.Generic;
 using System.Linq;
+using BBA01.Dto;
 using BBA01.IServices;
 using BBA01.Models;
 using BBA01.Services;
+using BBA01.ViewModels.KfMode;
 using BN_Base.Comm;
 using Xunit;
 
@@ -228,16 +230,34 @@ namespace BN_SAAS.Tests.P003
         {
             using (var server = new TestServer())
             {
-                var ok = service.AddHouse("W01", 298, 2);
+                service.KfStayRoom(new Dictionary<string, object> { { "room_code", "W01" }, { "end_time", "2024-05-03 12:00:00" }, { "rate_price", 596.0 } });
                 server.Answer = path => TestServer.Envelope(null, "5001", "房间已预订");
-                var refused = service.AddHouse("W01", 298, 3);
+                var refused = Assert.ThrowsAny<System.Exception>(() => service.KfStayRoom(new Dictionary<string, object> { { "room_code", "W01" } }));
 
                 Assert.Equal("bba01/kfstayroom", server.Requests[0].Key);
-                Assert.Equal("W01", (string)server.Requests[0].Value["whseCode"]);
-                Assert.Equal(2, (int)server.Requests[0].Value["days"]);
-                Assert.Equal(0, ok.InfoCode);
-                Assert.Equal(1, refused.InfoCode);
-                Assert.Equal("房间已预订", refused.InfoMessage);
+                Assert.Equal("W01", (string)server.Requests[0].Value["room_code"]);
+                Assert.Equal(596.0, (double)server.Requests[0].Value["rate_price"]);
+                Assert.Equal("房间已预订", refused.Message);
+            }
+        }
+
+        [Fact]
+        public void ExtensionDaysArePricedFromThePlansDayPrices()
+        {
+            using (var server = new TestServer().Returns(new { priceList = new[] { new { defId = "D1", pricDay = "2024-05-02", price = 288.0 }, new { defId = "D2", pricDay = "2024-05-03", price = 318.0 }, new { defId = "D3", pricDay = "2024-06-01", price = 1.0 } } }))
+            {
+                KfPlanPriceRes res = service.KfGetPlanPriceList(new { planNo = "P1", roomUid = "U1" });
+                var plan = new KfPlanViewModel(new KfRoomPlanModel
+                {
+                    InDate = "2024-05-02",
+                    OutDate = "2024-05-03",
+                    DrPriceList = res.priceList.Select(d => new KfRoomPlanModel.DayPrice { defId = d.defId, priceDate = System.DateTime.Parse(d.pricDay), price = d.price }).ToList()
+                });
+
+                Assert.Equal("bba01/kfgetplanpricelist", server.Path);
+                Assert.Equal(2, Assert.Single(plan.SourceDatePlan).info.Count);
+                Assert.Equal(606.0, plan.ChgPrice);
+                Assert.Equal("2,3", (string)plan.chgPlanList.Single()["dateList"]);
             }
         }
 

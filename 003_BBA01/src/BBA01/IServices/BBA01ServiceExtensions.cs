@@ -118,31 +118,6 @@ namespace BBA01.IServices
         }
 
         /// <summary>
-        /// 续住结果: InfoCode 0 成功, 否则 InfoMessage 为错误
-        /// </summary>
-        public class StayResult
-        {
-            public int InfoCode { get; set; }
-            public string InfoMessage { get; set; }
-        }
-
-        /// <summary>
-        /// 续住 (KfStayRoom): 房单 whseCode 按 price 续 days 天
-        /// </summary>
-        public static StayResult AddHouse(this IBBA01Service service, string whseCode, double price, int days)
-        {
-            try
-            {
-                service.KfStayRoom(new { whseCode = whseCode, price = price, days = days });
-                return new StayResult { InfoCode = 0, InfoMessage = string.Empty };
-            }
-            catch (Exception ex)
-            {
-                return new StayResult { InfoCode = 1, InfoMessage = ex.Message };
-            }
-        }
-
-        /// <summary>
         /// 换房: 客户查询 (GetMemberList)
         /// </summary>
         public static List<KfMemberModel> KfGetMemberList_BBA01(this IBBA01Service service, string key)

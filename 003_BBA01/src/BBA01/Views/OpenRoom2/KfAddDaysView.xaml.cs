@@ -2,9 +2,8 @@ using System;
 using System.Windows;
 using System.Windows.Controls;
 using System.Windows.Input;
-using BBA01.IServices;
 using BBA01.Models;
-using BBA01.Services;
+using BBA01.ViewModels.KfMode;
 using BN_Utils;
 
 namespace BBA01.Views.OpenRoom2
@@ -16,6 +15,7 @@ namespace BBA01.Views.OpenRoom2
     public partial class KfAddDaysView : Window
     {
         private KfDRoomModel Petone;//房间信息缓存
+        private readonly KfAddDaysViewModel viewModel;
         private int _type;
         /// <summary>
         /// 续房类型
@@ -60,6 +60,7 @@ namespace BBA01.Views.OpenRoom2
         {
             InitializeComponent();
             Petone = model;
+            DataContext = viewModel = new KfAddDaysViewModel(this, model);
 
             HotelName.Text = MarqueTools.HotelName;
             labelRoomNo.Content = model.RoomNo;
@@ -108,7 +109,7 @@ namespace BBA01.Views.OpenRoom2
                 return;
             }
 
-            var result = new BBA01Service().AddHouse(Petone.WhseCode, Convert.ToDouble(mins), int.Parse(addDays));
+            var result = viewModel.AddHouse(Petone.WhseCode, Convert.ToDouble(mins), int.Parse(addDays));
             if (result.InfoCode == 0)
             {
                 _days = Convert.ToInt32(addDays);
@@ -123,6 +124,12 @@ namespace BBA01.Views.OpenRoom2
                 return;
             }
             Close();
+        }
+
+        //调价
+        private void BtnChgPrice(object e, RoutedEventArgs m)
+        {
+            viewModel.UpdateChgPriceList();
         }
 
         public void OnCloseWindow()

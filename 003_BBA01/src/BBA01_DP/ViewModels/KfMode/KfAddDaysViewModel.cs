@@ -5,11 +5,9 @@ using BBA01.Models;
 using BBA01.Views;
 using BBA01.Views.OpenRoom2;
 using MessageBoxDlg;
-using Newtonsoft.Json;
 using System;
 using System.Collections.Generic;
 using BBA01.IServices;
-using System.Net;
 using System.Windows;
 using System.Collections.ObjectModel;
 using System.Linq;
@@ -56,11 +54,11 @@ namespace BBA01.ViewModels.KfMode
             {
                 if (IsAheadChecked)//提前
                 {
-                    return model.checkout_time.AddDays(-1 * StayDays).ToString("yyyy/MM/dd");
+                    return CheckoutTime.AddDays(-1 * StayDays).ToString("yyyy/MM/dd");
                 }
                 else
                 {
-                    return model.checkout_time.AddDays(StayDays).ToString("yyyy/MM/dd");
+                    return CheckoutTime.AddDays(StayDays).ToString("yyyy/MM/dd");
                 }
             }
         }
@@ -277,14 +275,14 @@ namespace BBA01.ViewModels.KfMode
         {
             if (SourceRoomPlan.Count == 0)
             {
-                foreach (KfPlanViewModel items in model.room_plan_conf)
+                foreach (KfPlanViewModel items in RoomPlanConf())
                 {
-                    items.IsSelected = items.id == model.room_plan_id;
+                    items.IsSelected = items.PlanNo == model.PlanNo;
                     SourceRoomPlan.Add(items);
                 }
                 if (SourceRoomPlan.Count > 0)
                 {
-                    SelectRoomPlan = SourceRoomPlan.FirstOrDefault(o => o.id == model.room_plan_id);
+                    SelectRoomPlan = SourceRoomPlan.FirstOrDefault(o => o.PlanNo == model.PlanNo) ?? SourceRoomPlan[0];
                 }
             }
         }
@@ -334,19 +332,19 @@ namespace BBA01.ViewModels.KfMode
             try
             {
                 var par = new Dictionary<string, object>();
-                par["code"] = model.code;
-                string serUrl = string.Format(ServerUrl.AddDay, GlobalVars.apiClient.CompanyInfo.C005);
-                ServerResponse serverRsp = await GlobalVars.serverSender.SendPostJsonStr(par, serUrl, GlobalVars.apiClient);
-                if (serverRsp.retFlag && ParseBasic.CheckJsonMsgIsDataResult(serverRsp.msg))
+                par["roomUid"] = model.RoomUid;
+                par["roomId"] = model.RoomId;
+                KfDRoomModel serverRsp = await RoomDetail(par);
+                if (serverRsp != null)
                 {
-                    DataObj r = JsonConvert.DeserializeObject<DataObj>(serverRsp.msg);
-                    string eTime = r.data_result.return_value;
+                    KfDRoomModel r = serverRsp;
+                    string eTime = r.ExpectCheckoutTime ?? "false";
                     if (eTime != "false")
                     {
                         par = new Dictionary<string, object>();
                         if (IntervalDays == DateTime.MinValue)
                         {
-                            eTime = BaseUtils.GetDateBySetDate(DateTime.Parse(eTime), stayDays, out int monthBuf).ToString(ShareUtils.Instance.GetDayFormat());
+                            eTime = DateTime.Parse(eTime).AddDays(stayDays).ToString(DayFormat);
                         }
                         if (IsAheadChecked)
                         {
@@ -384,7 +382,7 @@ namespace BBA01.ViewModels.KfMode
                                 }
 
                             }
-                            if (!((DateTime)GetEndDate()).ToString("yyyy-MM-dd").Equals(((DateTime)model.checkout_time).ToString("yyyy-MM-dd")))
+                            if (!((DateTime)GetEndDate()).ToString("yyyy-MM-dd").Equals(((DateTime)CheckoutTime).ToString("yyyy-MM-dd")))
                             {
                                 MessageBoxDialog msgB = new MessageBoxDialog(message);
                                 msgB.ShowDialog();
@@ -396,31 +394,35 @@ namespace BBA01.ViewModels.KfMode
                             }
                         }
 
-                        par["room_code"] = model.code;
-                        par["is_air"] = model.is_air;
-                        par["start_time"] = ((DateTime)model.checkin_time).ToString("yyyy-MM-dd HH:mm:ss");
-                        par["plan_id"] = SelectRoomPlan?.id ?? 0;
-                        par["plan_name"] = SelectRoomPlan == null ? "" : SelectRoomPlan.conf_name;
+                        par["room_code"] = model.WhseCode;
+                        par["room_uid"] = model.RoomUid;
+                        par["start_time"] = ((DateTime)model.ArriDate).ToString("yyyy-MM-dd HH:mm:ss");
+                        par["plan_id"] = SelectRoomPlan?.PlanNo ?? "";
+                        par["plan_name"] = SelectRoomPlan == null ? "" : SelectRoomPlan.PlanName;
                         par["remark"] = Remark ?? "";
-                        par["room_type"] = model.room_type;
-                        par["end_time"] = ((DateTime)GetEndDate()).ToString(ShareUtils.Instance.GetDayFormat());
-                        double amount = calculatePrice(model.len, StayDays, model.roomRates);
+                        par["room_type"] = model.RoomTypeNo;
+                        par["end_time"] = ((DateTime)GetEndDate()).ToString(DayFormat);
+                        double amount = calculatePrice(StayDays);
                         par["rate_price"] = amount;
                         par["is_update_price"] = 1;
-                        serverRsp = await GlobalVars.serverSender.SendPostJsonStr(par, String.Format(ServerUrl.ChgCheckOutTime, GlobalVars.apiClient.CompanyInfo.C005), GlobalVars.apiClient);
-                        if (serverRsp.retFlag && serverRsp.code == HttpStatusCode.OK && ParseBasic.CheckJsonMsgIsDataResult(serverRsp.msg))//修改退房
+                        string serverMsg = await StayRoom(par);
+                        if (serverMsg == null)//修改退房
                         {
+                            view.ChargeType = 2;
+                            view.DayCount = stayDays;
+                            view.money = amount;
+                            view.expectTime = (string)par["end_time"];
                             view.DialogResult = true;
                         }
                         else
                         {
-                            MessageBoxDialog msgb = new MessageBoxDialog(serverRsp.msg);
+                            MessageBoxDialog msgb = new MessageBoxDialog(serverMsg);
                             msgb.ShowDialog();
                         }
                     }
                     else
                     {
-                        MessageBoxDialog msgb = new MessageBoxDialog(Lang.ErrorServer + ",\n\nerrorCode:" + r.data_result.errorCode + "\n\nerrorMsg:" + r.data_result.errorMsg);
+                        MessageBoxDialog msgb = new MessageBoxDialog(Lang.ErrorServer + ",\n\n房间" + r.RoomNo + "没有离店时间");
                         msgb.ShowDialog();
                     }
                 }
@@ -446,39 +448,23 @@ namespace BBA01.ViewModels.KfMode
             //调价控件加时间和房价
             List<KfPlanViewModel> dList = new List<KfPlanViewModel>();
 
-            foreach (var item in SelectRoomPlan.room_rate_conf)
+            foreach (var item in PlanPrices(SelectRoomPlan).SourceDatePlan)
             {
-                foreach (var item2 in item.item_rate_conf)
+                foreach (var item2 in item.info)
                 {
-                    if (!item2.newItem)
+                    if (!item2.IsChecked)
                     {
                         continue;
                     }
 
-                    int paySum = 0;
-
-                    if (model.pay_mode == 1)
-                    {
-                        paySum = StayDays * item2.every_rates;
-                    }
-                    else if (model.pay_mode == 2)
-                    {
-                        paySum = StayDays * item2.lease_mode_price;
-                    }
-                    else
-                    {
-                        return;
-                    }
+                    double paySum = item2.Price;
 
                     dList.Add(new KfPlanViewModel() {
                         IsSelected = true,
-                        conf_id = 0,
-                        start_time = model.checkout_time,
-                        end_time = (DateTime)GetEndDate(),
-                        pay_mode = model.pay_mode,
-                        conf_name = item2.item_name,
-                        plan_price = paySum,
-                        rateConf = item2
+                        PlanNo = item2.defId,
+                        PlanName = item2.Date,
+                        ChgPrice = paySum,
+                        ActPrice = item2.ActPrice
                     });
                 }
             }
@@ -488,12 +474,12 @@ namespace BBA01.ViewModels.KfMode
             if (win.ShowDialog() == true)
             {
                 SourceRoomPlan.Clear();
-                foreach (KfPlanViewModel items in model.room_plan_conf)
+                foreach (KfPlanViewModel items in RoomPlanConf())
                 {
-                    items.IsSelected = items.id == model.room_plan_id;
+                    items.IsSelected = items.PlanNo == model.PlanNo;
                     SourceRoomPlan.Add(items);
                 }
-                SourceRoomPlan.Add(new KfPlanViewModel() { conf_name = "方案调整", conf_id = 0, FirstItemName = "【方案调整】", Amount = win.viewModel.totalAmount, room_rate_conf = win.viewModel.SourceRoomPlan, IsSelected = true , IsChgPrice=true});
+                SourceRoomPlan.Add(new KfPlanViewModel() { PlanName = "方案调整", PlanNo = SelectRoomPlan?.PlanNo, FirstItemName = "【方案调整】", ChgPrice = win.viewModel.totalAmount, SourceDatePlan = win.viewModel.SourceRoomPlan, IsSelected = true , IsChgPrice=true});
                 SelectRoomPlan = SourceRoomPlan.FirstOrDefault(o => o.IsChgPrice);
                 view.btnTabControl.SelectedIndex = 0;
             }
@@ -506,39 +492,39 @@ namespace BBA01.ViewModels.KfMode
         public async void OnSubmitChgPrice(object obj)
         {
             var par = new Dictionary<string, object>();
-            par["code"] = model.code;
-            string serUrl = string.Format(ServerUrl.AddDay, GlobalVars.apiClient.CompanyInfo.C005);
-            ServerResponse serverRsp = await GlobalVars.serverSender.SendPostJsonStr(par, serUrl, GlobalVars.apiClient);
-            if (serverRsp.retFlag && ParseBasic.CheckJsonMsgIsDataResult(serverRsp.msg))
+            par["roomUid"] = model.RoomUid;
+            par["roomId"] = model.RoomId;
+            KfDRoomModel serverRsp = await RoomDetail(par);
+            if (serverRsp != null)
             {
-                DataObj r = JsonConvert.DeserializeObject<DataObj>(serverRsp.msg);
-                if (r.baseResult.baseResult == "true")
+                KfDRoomModel r = serverRsp;
+                if (SelectRoomPlan != null)
                 {
-                    string et = r.data_result.return_value;
+                    string et = r.ExpectCheckoutTime;
                     par = new Dictionary<string, object>();
 
-                    par["room_code"] = model.code;
-                    par["is_air"] = model.is_air;
-                    par["start_time"] = ((DateTime)model.checkin_time).ToString("yyyy-MM-dd HH:mm:ss");
-                    par["plan_id"] = SelectRoomPlan.id;
-                    par["plan_name"] = SelectRoomPlan.conf_name;
+                    par["room_code"] = model.WhseCode;
+                    par["room_uid"] = model.RoomUid;
+                    par["start_time"] = ((DateTime)model.ArriDate).ToString("yyyy-MM-dd HH:mm:ss");
+                    par["plan_id"] = SelectRoomPlan.PlanNo;
+                    par["plan_name"] = SelectRoomPlan.PlanName;
                     par["remark"] = Remark ?? "";
-                    par["room_type"] = model.room_type;
-                    par["end_time"] = ((DateTime)model.checkout_time).ToString("yyyy-MM-dd HH:mm:ss");
-                    par["rate_price"] = SelectRoomPlan.Amount;
+                    par["room_type"] = model.RoomTypeNo;
+                    par["end_time"] = ((DateTime)CheckoutTime).ToString("yyyy-MM-dd HH:mm:ss");
+                    par["rate_price"] = SelectRoomPlan.ChgPrice;
                     par["is_update_price"] = 0;
 
                     //调价
-                    par["ratePlace"] = SelectRoomPlan.conf_id.ToString();
-                    par["ratePlan"] = new { plan_name = SelectRoomPlan.conf_name, room_rate = SelectRoomPlan.room_rate_conf, plan_id = SelectRoomPlan.conf_id };
+                    par["ratePlace"] = SelectRoomPlan.PlanNo;
+                    par["ratePlan"] = new { plan_name = SelectRoomPlan.PlanName, room_rate = SelectRoomPlan.SourceDatePlan, plan_id = SelectRoomPlan.PlanNo };
 
-                    ServerResponse serverRsp2 = await GlobalVars.serverSender.SendPostJsonStr(par, String.Format(ServerUrl.ChgCheckOutTime,GlobalVars.apiClient.CompanyInfo.C005), GlobalVars.apiClient);
-                    if (serverRsp2.retFlag && serverRsp2.code == HttpStatusCode.OK && ParseBasic.CheckJsonMsgIsDataResult(serverRsp2.msg))
+                    string serverRsp2 = await EditPlanPrice(par);
+                    if (serverRsp2 == null)
                     {
                         view.DialogResult = true;
                         return;
                     }
-                    MessageBoxDialog msgb2 = new MessageBoxDialog(serverRsp2.msg);
+                    MessageBoxDialog msgb2 = new MessageBoxDialog(serverRsp2);
                     msgb2.ShowDialog();
                     return;
                 }
