@@ -167,7 +167,7 @@ namespace BBA01.ViewModels.KfMode
         {
 
             //KfRoomChgView.ShowChgRoom  换房PopUp窗口的方法
-            ShowChgRoom(model, RoomName);
+            if (!ShowChgRoom(model, RoomName)) return;
 
             SelectPlan = SourceRoomPlan.FirstOrDefault(); //清除点击状态
             foreach (KfRoomCardViewModel item in SourceRoomCards.ToList())

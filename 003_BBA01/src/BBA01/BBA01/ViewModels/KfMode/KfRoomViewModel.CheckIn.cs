@@ -58,7 +58,7 @@ namespace BBA01.ViewModels.KfMode
         {
             try
             {
-                bba01Service.UpdateRoomLock(new { roomId = model?.id, roomNo = RoomName, card = card.HandId, disable = 1 });
+                bba01Service.UpdateRoomLock(new { roomNo = card.HandNo, card = card.HandId, disable = 1 });
             }
             catch (Exception ex)
             {
@@ -70,16 +70,17 @@ namespace BBA01.ViewModels.KfMode
         /// <summary>
         /// 换房: 换为该房型的下一间空房
         /// </summary>
-        private void ShowChgRoom(KfRoomModel room, string name)
+        private bool ShowChgRoom(KfRoomModel room, string name)
         {
             LoadRooms();
             if (SourceRoomNum.Count < 2)
             {
                 vm?.MessageAlert("房型" + room?.typeName + "没有其他空房");
-                return;
+                return false;
             }
             int index = SourceRoomNum.IndexOf(SourceRoomNum.FirstOrDefault(r => r.RoomId == room?.id));
             SelectedRoomNum = SourceRoomNum[(index + 1) % SourceRoomNum.Count];
+            return true;
         }
 
         public string BuildingName { get; set; }
