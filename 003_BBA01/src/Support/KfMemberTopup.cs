@@ -38,7 +38,7 @@ namespace BBA01.ViewModels.KfMode
             catch (Exception ex)
             {
                 temp_pay_info.payError = true;
-                BN_Utils.Utils.MessageUtil.ShowErrorAsync(ex.Message, "充值失败");
+                BN_Utils.ShowHandyControl.Growl.Error("充值失败: " + ex.Message);
             }
         }
     }

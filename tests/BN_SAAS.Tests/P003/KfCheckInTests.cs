@@ -37,7 +37,7 @@ namespace BN_SAAS.Tests.P003
                 room.SelectedRoomType = new RoomTypeModel { id = "T1", name = "大床房" };
                 var detail = new List<dynamic> { new { RoomId = room.SelectedRoomNum.RoomId, RoomName = room.SelectedRoomNum.RoomName, RoomTypeName = "大床房", ComeInTime = "2024-05-01 12:00", OrderExptLeave = "2024-05-02 12:00", DepositAmount = 288.0 } };
 
-                KfReply<KfCheckInRes> result = service.KfComeInCheckIn(new { StaffId = "S1", RoomList = new[] { room } }, detail).Result;
+                KfReply<KfCheckInRes> result = service.KfComeInCheckIn(new { StaffId = "S1", RoomId = room.model.id }, detail).Result;
 
                 Assert.Equal(200, result.Status);
                 Assert.Equal("802", result.Data.RoomNo);
@@ -45,7 +45,8 @@ namespace BN_SAAS.Tests.P003
                 Assert.Equal(288.0, room.BaseDayPrice);
                 JToken body = server.Requests.Last(r => r.Key == "bba01/kfenterroom").Value;
                 Assert.Equal("r2", (string)body["rooms"][0]["RoomId"]);
-                Assert.Equal("P1", (string)body["order"]["RoomList"][0]["SelectPlan"]["PlanNo"]);
+                Assert.Equal("r2", (string)body["order"]["RoomId"]);
+                Assert.Equal("P1", room.SelectPlan.PlanNo);
             }
         }
 
