@@ -18,7 +18,7 @@ namespace BBA01.ViewModels.RoomDetial1
         }
 
         /// <summary>
-        /// 房间详情左侧的功能按钮 (面板): 备注、加时、换房、钟点/全天、拆卡拆房、补卡
+        /// 房间详情左侧的功能按钮 (面板): 备注、加时、换房、全天转钟点、钟点转全天、团体换房、制房卡、拆卡拆房、补卡
         /// </summary>
         public static List<Dictionary<string, string>> FuncButtons(string status)
         {
@@ -27,7 +27,10 @@ namespace BBA01.ViewModels.RoomDetial1
                 Button("Remark", "备注"),
                 Button("AddTime", "加时"),
                 Button("ChangeRoom", "换房"),
-                Button("RestToMass", "钟点/全天"),
+                Button("RestToMass", "全天转钟点"),
+                Button("MassToRest", "钟点转全天"),
+                Button("MassChangeRoom", "团体换房"),
+                Button("MakeCard", "制房卡"),
                 Button("BreakCard", "拆卡拆房"),
                 Button("AddNewCard", "补卡")
             };

@@ -1,4 +1,5 @@
 using System.Collections.Generic;
+using System.Threading.Tasks;
 using BBA01.Models;
 using BBA01.Views;
 using BN_WS.WS_08_Calendar;
@@ -30,7 +31,32 @@ namespace BBA01.ViewModels.RoomDetial1
         {
             public RoomClockInfo RoomInfoViewModel { get; set; }
             public bool EnableDisable { get; set; }
+            public bool IsBottomBorrow { get; set; }
+            public bool IsBottomLeave { get; set; }
+            public bool IsBottomOption { get; set; }
         }
+
+        /// <summary>
+        /// 面板操作进行中锁住窗口 (enable 为 true 时解锁)
+        /// </summary>
+        public class RoomTouchLock
+        {
+            private readonly RoomDetail1ViewModel vm;
+
+            public RoomTouchLock(RoomDetail1ViewModel vm)
+            {
+                this.vm = vm;
+            }
+
+            public Task LockCurrentTouchAsync(bool enable)
+            {
+                if (vm.view != null)
+                    vm.view.Dispatcher.Invoke(() => vm.view.IsEnabled = enable);
+                return Task.CompletedTask;
+            }
+        }
+
+        public RoomTouchLock lockCompatible => new RoomTouchLock(this);
 
         /// <summary>
         /// 离店请求 (打开离店面板时生成, 离店后清空)

@@ -206,6 +206,11 @@ namespace BBA01.ViewModels.RoomDetial1
                     case "AddTime": button.FuncView = new RestAddTimeView(this); break;
                     case "ChangeRoom": button.FuncView = new RestChangeRoomView(this); break;
                     case "RestToMass": button.FuncView = new RestChgMassView(this); break;
+                    case "MassChangeRoom": button.FuncView = new MassChangeRoomView(MassChangeRoomPanel()); break;
+                    case "MakeCard":
+                        BN_Utils.Services.RoomDetail1ViewModelService.Current = this;
+                        button.FuncView = new MakeCardView(new MakeCardViewModel(this));
+                        break;
                     case "BreakCard": button.FuncView = new RoomCardBreakView(this); break;
                     case "AddNewCard": button.FuncView = new AddNewCardView(this); break;
                 }

@@ -2,10 +2,7 @@ using System;
 using System.Collections.Generic;
 using System.Collections.ObjectModel;
 using System.Linq;
-using System.Windows.Controls;
 using BBA01.ViewModel.RoomDetial1;
-using BCA01;
-using BCA01.Controls;
 using BN_Base.Commands;
 using BN_Base.ViewModels;
 using Newtonsoft.Json;
@@ -15,7 +12,7 @@ namespace BBA01.ViewModels.RoomDetial1
     /// <summary>
     ///     TWM0202421 集中換房對應
     /// </summary>
-    public class MassChangeRoomViewModel : BaseViewModel
+    public partial class MassChangeRoomViewModel : BaseViewModel
     {
         #region Member
 
@@ -139,8 +136,8 @@ namespace BBA01.ViewModels.RoomDetial1
                 {
                     {"roomType", ""},
                     {"typeType", ""},
-                    {"checkInDate", DateTime.Parse(roomViewModel.StartDate)},
-                    {"checkOutDate", DateTime.Parse(roomViewModel.EndDate)},
+                    {"checkInDate", roomViewModel.StartDate},
+                    {"checkOutDate", roomViewModel.EndDate},
                     {"roomFlag", roomViewModel.flag},
                     {"roomNo", ""},
                     {"roomClean", ""},
@@ -214,8 +211,8 @@ namespace BBA01.ViewModels.RoomDetial1
                 {
                     {"roomType", ""},
                     {"typeType", ""},
-                    {"checkInDate", DateTime.Parse(roomViewModel.StartDate)},
-                    {"checkOutDate", DateTime.Parse(roomViewModel.EndDate)},
+                    {"checkInDate", roomViewModel.StartDate},
+                    {"checkOutDate", roomViewModel.EndDate},
                     {"roomFlag", roomViewModel.flag},
                     {"roomNo", roomNo},
                     {"roomClean", ""},

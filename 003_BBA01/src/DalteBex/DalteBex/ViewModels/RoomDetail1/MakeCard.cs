@@ -1,14 +1,10 @@
 using System;
-using BCA01.Resources;
-using BEA01;
 using BN_Base.Commands;
-using BN_Base.Utils;
 using BN_Base.ViewModels;
 using BN_Utils.Configs;
 using BN_Utils.Services;
 using BN_ViewModels;
 using BN_WS.WS_19_OPEN_LIST_CARD;
-using MaterialDesignThemes.Wpf;
 
 namespace BBA01.ViewModels.RoomDetial1
 {
