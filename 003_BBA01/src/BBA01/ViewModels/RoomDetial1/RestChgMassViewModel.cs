@@ -3,25 +3,18 @@ using System.Collections.Generic;
 using System.Collections.ObjectModel;
 using System.Linq;
 using System.Threading.Tasks;
-using System.Windows;
 using BBA01.Models.RoomDetail1;
 using BN_Base.Commands;
-using BN_Base.Constants;
-using BN_Base.Functions;
-using BN_Base.Models;
 using BN_Base.ViewModels;
 using MessageBoxDlg;
 using BN_Utils.Extensions;
-using DRAROTRA.Models;
-using BN_Utils.Utils.CheckIn;
 using BN_Utils.Utils.HandCard;
 using BN_Utils.Utils.StaffCard;
-using BCA01.Devices.Services;
 using Newtonsoft.Json;
 
 namespace BBA01.ViewModels.RoomDetial1
 {
-    public class RestChgMassViewModel : BaseViewModel, IHandCardExecute, IStaffCardExecute
+    public partial class RestChgMassViewModel : BaseViewModel, IHandCardExecute, IStaffCardExecute
     {
         private ObservableCollection<RestToMassViewModel> _SourceRestToMassHand;
 

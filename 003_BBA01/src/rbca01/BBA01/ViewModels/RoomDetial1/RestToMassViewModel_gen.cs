@@ -7,7 +7,7 @@ using System.Windows;
 using System.Runtime.CompilerServices;
 namespace BBA01.ViewModels.RoomDetial1
 {
-    public class RestToMassViewModel : BaseViewModel
+    public partial class RestToMassViewModel : BaseViewModel
     {
         #region Properties
 
