@@ -169,7 +169,7 @@ namespace BN_SAAS.Tests.P003
         {
             var codes = RoomTimeRule.FuncButtons("1").Select(b => b["FuncCode"]);
 
-            Assert.Equal(new[] { "Remark", "AddTime", "ChangeRoom", "RestToMass", "BreakCard", "AddNewCard" }, codes);
+            Assert.Equal(new[] { "Remark", "AddTime", "ChangeRoom", "RestToMass", "MassToRest", "MassChangeRoom", "MakeCard", "BreakCard", "AddNewCard" }, codes);
         }
     }
 }

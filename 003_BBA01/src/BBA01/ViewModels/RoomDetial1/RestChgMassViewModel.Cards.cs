@@ -331,7 +331,7 @@ namespace BBA01.ViewModels.RoomDetial1
 
     public partial class RestToMassViewModel
     {
-        public int HourDays { get; set; }
+        public int HourDays { get; set; } = RestChgMassViewModel.Common.SurchargeMaster.DefaultOpenHours;
         public bool Available { get; set; }
         public ulong RestToMassId { get; set; }
         public string BarCode { get; set; }

@@ -6,11 +6,8 @@ using System.Threading.Tasks;
 using BBA01.Models.RoomDetail1;
 using BN_Base.Commands;
 using BN_Base.ViewModels;
-using MessageBoxDlg;
-using BN_Utils.Extensions;
 using BN_Utils.Utils.HandCard;
 using BN_Utils.Utils.StaffCard;
-using Newtonsoft.Json;
 
 namespace BBA01.ViewModels.RoomDetial1
 {

@@ -84,7 +84,28 @@ namespace BBA01.ViewModels.RoomDetial1
         public UserControl CurrentFuncView
         {
             get { return SelectView as UserControl; }
-            set { SelectView = value; }
+            set
+            {
+                SelectView = value;
+                OnFuncViewSelected(value);
+            }
+        }
+
+        /// <summary>
+        /// 全天转钟点面板 (选中时建立, 读手牌与员工卡)
+        /// </summary>
+        public RestChgMassViewModel RestChgMass { get; private set; }
+
+        /// <summary>
+        /// 选中面板: 转换面板读卡, 离开时停止读卡
+        /// </summary>
+        private void OnFuncViewSelected(UserControl funcView)
+        {
+            RestChgMass?.StopReadingCardMode();
+            MassChgRest?.StopReadingCardMode();
+            RestChgMass = funcView is RestChgMassView ? new RestChgMassViewModel(this) : null;
+            if (funcView is Views.RoomDetial1.RESTMassChangeMain1)
+                MassChgRest?.SetReadCard();
         }
 
         /// <summary>
@@ -116,8 +137,6 @@ namespace BBA01.ViewModels.RoomDetial1
         public DelegateCommand OnCancelRoomCommand { get; set; }
         public DelegateCommand OnCancelTeamCommand { get; set; }
         public DelegateCommand OnSettleCommand { get; set; }
-        public DelegateCommand OnRestToMassCommand { get; set; }
-        public DelegateCommand OnMassToRestCommand { get; set; }
         public DelegateCommand OnChangePlanCommand { get; set; }
         public DelegateCommand OnAddCardCommand { get; set; }
         public DelegateCommand OnLeaveRoomCommand { get; set; }
@@ -139,8 +158,6 @@ namespace BBA01.ViewModels.RoomDetial1
             this.OnCancelRoomCommand = new DelegateCommand(o => CancelRoomFunc());
             this.OnCancelTeamCommand = new DelegateCommand(o => CancelTeam());
             this.OnSettleCommand = new DelegateCommand(o => OnClickSettle());
-            this.OnRestToMassCommand = new DelegateCommand(o => Act(() => bba01Service.RestToMassRoom(new { roomId = roomId })));
-            this.OnMassToRestCommand = new DelegateCommand(o => Act(() => bba01Service.MassToRestRoom(new { roomId = roomId })));
             this.OnChangePlanCommand = new DelegateCommand(o => ShowChangePlanPanel());
             this.OnAddCardCommand = new DelegateCommand(o => Act(() => bba01Service.RoomAddCard(new { roomId = roomId, cardNo = NewHandCard }) != null));
             this.OnLeaveRoomCommand = new DelegateCommand(o => ShowLeavePanel());
@@ -151,7 +168,11 @@ namespace BBA01.ViewModels.RoomDetial1
             InitRoomDetailUI(roomId);
             Task.Run(() => LoadPanelData());
             RestRoomMainView.tpePnl1.Shown += OnMainPanelShown;
-            view.Closed += (s, e) => RestRoomMainView.tpePnl1.Shown -= OnMainPanelShown;
+            view.Closed += (s, e) =>
+            {
+                RestRoomMainView.tpePnl1.Shown -= OnMainPanelShown;
+                OnFuncViewSelected(null);
+            };
         }
 
         /// <summary>
@@ -206,6 +227,7 @@ namespace BBA01.ViewModels.RoomDetial1
                     case "AddTime": button.FuncView = new RestAddTimeView(this); break;
                     case "ChangeRoom": button.FuncView = new RestChangeRoomView(this); break;
                     case "RestToMass": button.FuncView = new RestChgMassView(this); break;
+                    case "MassToRest": button.FuncView = MassChgRestPanel(); break;
                     case "MassChangeRoom": button.FuncView = new MassChangeRoomView(MassChangeRoomPanel()); break;
                     case "MakeCard":
                         BN_Utils.Services.RoomDetail1ViewModelService.Current = this;

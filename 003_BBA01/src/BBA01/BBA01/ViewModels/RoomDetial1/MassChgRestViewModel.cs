@@ -1,15 +1,12 @@
-using BBA01.Models;
 using BBA01.ViewModels.RoomDetial1;
 using BBA01.Views.RoomDetial1;
 using BN_Base.Commands;
 using BN_Base.ViewModels;
-using BN_Utils.Utils;
 using MessageBoxDlg;
 using System;
 using System.Collections.Generic;
 using System.Collections.ObjectModel;
 using System.Linq;
-using System.Windows.Controls;
 
 namespace BBA01.ViewModels.RoomDetial1
 {
@@ -54,7 +51,7 @@ namespace BBA01.ViewModels.RoomDetial1
             SourceRoomHandCard = new ObservableCollection<RoomHandCardViewModel>();
             SourceRoomPlan = new ObservableCollection<RoomPlanViewModel>();
             var list = from item in roomViewModel.pmsInfo.BM_BA01DObject
-                       where item.CI_YN == (object)true
+                       where true.Equals(item.CI_YN)
                        select item.ROOM_NO;
             foreach (var item in list)
             {
@@ -140,7 +137,7 @@ namespace BBA01.ViewModels.RoomDetial1
         {
             SourceRoomHandCard.Clear();
             var list = from item in roomViewModel.pmsInfo.BM_BA01DObject
-                       where item.CI_YN == (object)true
+                       where true.Equals(item.CI_YN)
                        select item.ROOM_NO;
             API.nisService.Instance.serviceGuestRegHandCard(string.Join(",", list)).ContinueWith((task) =>
             {
@@ -220,7 +217,7 @@ namespace BBA01.ViewModels.RoomDetial1
                 var Hand = new List<DRAROTRA.Models.HandCardDetailModel>();
                 foreach (var model in cards)
                 {
-                    Hand.Add(new DRAROTRA.Models.HandCardDetailModel { HANDCARD_ID = model.HandId });
+                    Hand.Add(new DRAROTRA.Models.HandCardDetailModel { cardno = model.HandId });
                 }
 
                 var data = await API.nisService.Instance.serviceEtcHandCardAdd(true, Hand);
