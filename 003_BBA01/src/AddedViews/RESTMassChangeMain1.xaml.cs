@@ -30,7 +30,16 @@ namespace BBA01.Views.RoomDetial1
         /// </summary>
         public static RoomPlanInfo GetRoomPlan(string roomNo)
         {
-            return new RoomPlanInfo { RoomNo = roomNo, Plans = new BBA01.Services.BBA01Service().GetRoomPlanList(new { roomNo = roomNo }) ?? new List<RoomPlanModel>() };
+            var info = new RoomPlanInfo { RoomNo = roomNo, Plans = new List<RoomPlanModel>() };
+            try
+            {
+                info.Plans = new BBA01.Services.BBA01Service().GetRoomPlanList(new { roomNo = roomNo }) ?? info.Plans;
+            }
+            catch (System.Exception ex)
+            {
+                BN_Utils.LogHelper.Instance.Error("取房间方案失败", ex);
+            }
+            return info;
         }
     }
 }

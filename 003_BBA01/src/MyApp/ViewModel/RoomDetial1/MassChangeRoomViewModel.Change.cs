@@ -169,8 +169,16 @@ namespace BBA01.ViewModels.RoomDetial1
         {
             SelectDataGrid.Clear();
             string groupKey = DetailModel?.group_key;
-            var rooms = string.IsNullOrEmpty(groupKey) ? new List<RoomModel>()
-                : (bba01Service.GetRoomList(new { groupKey = groupKey }) ?? new List<RoomModel>()).Where(r => r.group_key == groupKey).ToList();
+            var rooms = new List<RoomModel>();
+            try
+            {
+                if (!string.IsNullOrEmpty(groupKey))
+                    rooms = (bba01Service.GetRoomList(new { groupKey = groupKey }) ?? rooms).Where(r => r.group_key == groupKey).ToList();
+            }
+            catch (Exception ex)
+            {
+                BN_Utils.LogHelper.Instance.Error("取同团房间失败", ex);
+            }
             if (!rooms.Any(r => r.id == roomId))
                 SelectDataGrid.Add(new MassChangeRow { RoomId = roomId, RoomNo = DetailModel?.roomNo });
             foreach (var room in rooms)
