@@ -7,6 +7,7 @@ using MaterialDesignThemes.Wpf;
 using MessageBoxDlg;
 using BEA01.Common;
 using BEA01.Models.DepositPay;
+using BEA01.Views;
 using System.Dynamic;
 using System.Windows;
 using BCA01.Views;

@@ -140,49 +140,6 @@ namespace BEA01.Tools
 
 namespace BEA01.ViewModels.DepositPay
 {
-    public enum MessageDialogButtonsEnum
-    {
-        Info,
-        YesNo
-    }
-
-    /// <summary>
-    /// 提示窗口的内容
-    /// </summary>
-    public class WindowConfirmMessageVM
-    {
-        public WindowConfirmMessageVM(string title, string message, MessageDialogButtonsEnum buttons)
-        {
-            this.Title = title;
-            this.Message = message;
-            this.Buttons = buttons;
-        }
-
-        public string Title { get; }
-        public string Message { get; }
-        public MessageDialogButtonsEnum Buttons { get; }
-    }
-
-    /// <summary>
-    /// 提示窗口
-    /// </summary>
-    public class WindowConfirmMessageView : Window
-    {
-        public WindowConfirmMessageView(WindowConfirmMessageVM vm)
-        {
-            this.Title = vm.Title;
-            this.Width = 360;
-            this.SizeToContent = SizeToContent.Height;
-            this.WindowStartupLocation = WindowStartupLocation.CenterOwner;
-            var ok = new Button { Content = "确定", Margin = new Thickness(8), HorizontalAlignment = HorizontalAlignment.Right, IsDefault = true };
-            ok.Click += (s, e) => this.DialogResult = true;
-            var panel = new StackPanel();
-            panel.Children.Add(new TextBlock { Text = vm.Message, Margin = new Thickness(16), TextWrapping = TextWrapping.Wrap });
-            panel.Children.Add(ok);
-            this.Content = panel;
-        }
-    }
-
     /// <summary>
     /// 储值卡退款的输入: 卡号与金额
     /// </summary>
