@@ -27,14 +27,6 @@ namespace BEA01.Common
         }
 
         /// <summary>
-        /// JSON 文本转为 T
-        /// </summary>
-        public static T ToObject<T>(this string json)
-        {
-            return string.IsNullOrEmpty(json) ? default(T) : JsonConvert.DeserializeObject<T>(json);
-        }
-
-        /// <summary>
         /// 取键值的文本 (无此键时为空串)
         /// </summary>
         public static string TryGetString<TValue>(this IDictionary<string, TValue> dic, string key)

@@ -99,7 +99,7 @@ namespace Utility.DataProc.Base
     {
         public static T SerializeObject<T>(string json)
         {
-            return string.IsNullOrEmpty(json) ? default(T) : JsonConvert.DeserializeObject<T>(json);
+            return BEA01.Common.JSONHelper.DeserializeObject<T>(json);
         }
     }
 }
