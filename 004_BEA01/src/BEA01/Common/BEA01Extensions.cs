@@ -93,8 +93,7 @@ namespace BEA01.Common
         /// </summary>
         public static double ToDouble(this string str)
         {
-            double value;
-            return double.TryParse(str, out value) ? value : 0;
+            return Global.ObjectToDouble(str);
         }
 
         /// <summary>

@@ -2,6 +2,7 @@ using System;
 using System.Collections;
 using System.Collections.Generic;
 using System.Configuration;
+using System.Globalization;
 using System.Linq;
 using BN_Utils;
 
@@ -40,7 +41,7 @@ namespace BEA01.Common
 
         public static string ToMoney(double value)
         {
-            return value.ToString("0.00");
+            return Math.Round(value, 2).ToString("0.00", CultureInfo.InvariantCulture);
         }
 
         public static double ObjectToDouble(object value)

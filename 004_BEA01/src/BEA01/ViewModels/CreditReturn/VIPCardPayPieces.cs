@@ -58,8 +58,7 @@ namespace BEA01.ViewModels.CreditReturn
 
         public static double AsToDouble(this object value)
         {
-            double result;
-            return value != null && double.TryParse(value.ToString(), out result) ? result : 0;
+            return Common.Global.ObjectToDouble(value);
         }
 
         /// <summary>
@@ -67,7 +66,7 @@ namespace BEA01.ViewModels.CreditReturn
         /// </summary>
         public static string AsMoney(this double value)
         {
-            return Math.Round(value, 2).ToString("0.00", CultureInfo.InvariantCulture);
+            return Common.Global.ToMoney(value);
         }
     }
 
