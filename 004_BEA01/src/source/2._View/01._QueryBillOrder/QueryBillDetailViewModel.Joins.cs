@@ -43,7 +43,7 @@ namespace BEA01.ViewModels.QueryBillOrder
         public string BillNo => this.OrderInfo?.orderno;
         public string WorkNo => this.OrderInfo?.operatorCode;
 
-        private Dispatcher Dispatcher => Application.Current?.Dispatcher ?? Dispatcher.CurrentDispatcher;
+        private Dispatcher Dispatcher => BN_Utils.Utils.DispatcherHelper.UIDispatcher;
         private Window CurrentFrame => this.View;
         private Window Win => this.View;
         private DetailConvert ConvertHelper => new DetailConvert(this);

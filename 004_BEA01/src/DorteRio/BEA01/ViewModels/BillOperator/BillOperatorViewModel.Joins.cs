@@ -26,7 +26,7 @@ namespace BEA01.ViewModels.BillOperator
         /// <summary>
         /// 界面线程
         /// </summary>
-        public Dispatcher Dispatcher => Application.Current?.Dispatcher ?? Dispatcher.CurrentDispatcher;
+        public Dispatcher Dispatcher => BN_Utils.Utils.DispatcherHelper.UIDispatcher;
 
         /// <summary>
         /// 结算成功后 (结账窗口由房间结算打开时关闭它)

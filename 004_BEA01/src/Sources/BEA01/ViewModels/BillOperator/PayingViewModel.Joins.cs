@@ -1,4 +1,3 @@
-using System.Windows;
 using System.Windows.Threading;
 
 namespace BEA01.ViewModels.BillOperator
@@ -8,6 +7,6 @@ namespace BEA01.ViewModels.BillOperator
         /// <summary>
         /// 界面线程
         /// </summary>
-        public Dispatcher Dispatcher => Application.Current?.Dispatcher ?? Dispatcher.CurrentDispatcher;
+        public Dispatcher Dispatcher => BN_Utils.Utils.DispatcherHelper.UIDispatcher;
     }
 }
