@@ -187,8 +187,7 @@ namespace BEA01.ViewModels.BillOperator
         /// </summary>
         public PayViewModel AddPay(PayMethodModel m, double received, double unpaid, string cardId = null)
         {
-            var pay = new PayViewModel(this, BillMoney.Pay(m, received, unpaid, cardId));
-            this.operatorView.EventAggregator.GetEvent<PaymentChangedChangedEventHandler>().Publish(new PaymentChangedEventModel { IsAdd = true, PayModel = pay });
+            PayViewModel pay = this.AddPayModel(BillMoney.Pay(m, received, unpaid, cardId));
             if (received > unpaid)
             {
                 new GiveChangeView(BillMoney.Change(pay)) { Owner = Window.GetWindow(this.operatorView) }.ShowDialog();

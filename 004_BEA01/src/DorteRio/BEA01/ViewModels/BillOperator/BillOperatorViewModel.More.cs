@@ -88,9 +88,11 @@ namespace BEA01.ViewModels.BillOperator
         /// <summary>
         /// 加入一笔支付 (不找零)
         /// </summary>
-        public void AddPayModel(PayModel model)
+        public PayViewModel AddPayModel(PayModel model)
         {
-            this.operatorView.EventAggregator.GetEvent<PaymentChangedChangedEventHandler>().Publish(new PaymentChangedEventModel { IsAdd = true, PayModel = new PayViewModel(this, model) });
+            var pay = new PayViewModel(this, model);
+            this.operatorView.EventAggregator.GetEvent<PaymentChangedChangedEventHandler>().Publish(new PaymentChangedEventModel { IsAdd = true, PayModel = pay });
+            return pay;
         }
 
         /// <summary>
