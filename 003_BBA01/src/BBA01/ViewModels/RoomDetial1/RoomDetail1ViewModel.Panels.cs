@@ -131,14 +131,11 @@ namespace BBA01.ViewModels.RoomDetial1
             set { Remark = value; }
         }
 
-        public string NewHandCard { get; set; }
-
         public DelegateCommand ChangeRoomHourDiscCommand { get; set; }
         public DelegateCommand OnCancelRoomCommand { get; set; }
         public DelegateCommand OnCancelTeamCommand { get; set; }
         public DelegateCommand OnSettleCommand { get; set; }
         public DelegateCommand OnChangePlanCommand { get; set; }
-        public DelegateCommand OnAddCardCommand { get; set; }
         public DelegateCommand OnLeaveRoomCommand { get; set; }
         public DelegateCommand OnDndCommand { get; set; }
         public DelegateCommand OnMurCommand { get; set; }
@@ -159,7 +156,6 @@ namespace BBA01.ViewModels.RoomDetial1
             this.OnCancelTeamCommand = new DelegateCommand(o => CancelTeam());
             this.OnSettleCommand = new DelegateCommand(o => OnClickSettle());
             this.OnChangePlanCommand = new DelegateCommand(o => ShowChangePlanPanel());
-            this.OnAddCardCommand = new DelegateCommand(o => Act(() => bba01Service.RoomAddCard(new { roomId = roomId, cardNo = NewHandCard }) != null));
             this.OnLeaveRoomCommand = new DelegateCommand(o => ShowLeavePanel());
             this.OnDndCommand = new DelegateCommand(o => OnClickDnd());
             this.OnMurCommand = new DelegateCommand(o => OnClickMur());
@@ -255,30 +251,19 @@ namespace BBA01.ViewModels.RoomDetial1
             }
         }
 
-        private void Act(Func<bool> call)
+        private void Act(Action call)
         {
             try
             {
-                if (call())
-                {
-                    ShowErrMsg("操作成功");
-                    InitRoomDetailUI(roomId, false);
-                    SelectView = null;
-                }
+                call();
+                ShowErrMsg("操作成功");
+                InitRoomDetailUI(roomId, false);
+                SelectView = null;
             }
             catch (Exception ex)
             {
                 ShowErrMsg(ex.Message);
             }
-        }
-
-        private void Act(Action call)
-        {
-            Act(() =>
-            {
-                call();
-                return true;
-            });
         }
 
         /// <summary>
