@@ -256,9 +256,7 @@ namespace BBA01.ViewModels.RoomDetial1
             try
             {
                 call();
-                ShowErrMsg("操作成功");
-                InitRoomDetailUI(roomId, false);
-                SelectView = null;
+                LoadFrameTimeLeave();
             }
             catch (Exception ex)
             {
