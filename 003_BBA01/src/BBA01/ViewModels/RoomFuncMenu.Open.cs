@@ -96,7 +96,7 @@ namespace BBA01.ViewModels
                 case Detail:
                     return new RoomDetail1View(room.id);
                 case Consume:
-                    string card = (room.cardnos ?? "").Split(',').FirstOrDefault(c => c.Trim().Length > 0)?.Trim();
+                    string card = RoomBoardFilter.Split(room.cardnos).FirstOrDefault();
                     return card == null ? new RoomConsumeView(room.code, room.code) : new RoomConsumeView(card);
                 case Settle:
                     return new RoomSettleView(room.code, room.uid, 1);

@@ -276,9 +276,8 @@ namespace BBA01.ViewModels
             Dispatch(() =>
             {
                 allRooms = rooms.Select(r => new RoomInfoViewModel(this, r, waiting)).ToList();
-                AllStaffs = rooms.SelectMany(r => (r.staffnos ?? "").Split(','))
-                    .Where(s => s.Trim().Length > 0).Distinct()
-                    .Select(s => new BoardStaff { ID = s.Trim(), Name = s.Trim() }).ToList();
+                AllStaffs = rooms.SelectMany(r => RoomBoardFilter.Split(r.staffnos)).Distinct()
+                    .Select(s => new BoardStaff { ID = s, Name = s }).ToList();
                 this.InitRoomStatus();
                 foreach (var s in SourceRoomStatus)
                     s.IsChecked = CheckStatus == s.TypeStatus && s.TypeStatus != RoomBoardFilter.ALL_STATUS;

@@ -76,7 +76,10 @@ namespace BBA01.ViewModels
             return result;
         }
 
-        static IEnumerable<string> Split(string list)
+        /// <summary>
+        /// 逗号分隔的卡号 / 员工号 (去空白与空项)
+        /// </summary>
+        internal static IEnumerable<string> Split(string list)
         {
             return (list ?? "").Split(',').Select(s => s.Trim()).Where(s => s.Length > 0);
         }
