@@ -162,17 +162,16 @@ namespace BBA01.ViewModels
                 LogHelper.Instance.Error("房态加载失败", ex);
                 ShowErrMsg(ex.Message);
             }
-            this.StartReadingCardMode();
-            StaffCardHandler.SetReadMode(this);
+            this.ResumeReaders();
             Messenger.Register("MoveRoom", MoveRoom);
         }
 
         /// <summary>
-        /// 房间窗口关闭后: 读卡器交回房态界面
+        /// 界面加载、房间窗口关闭后: 读卡器交给房态界面
         /// </summary>
         public void ResumeReaders()
         {
-            ActDllHandler.SetReadMode(this);
+            this.StartReadingCardMode();
             StaffCardHandler.SetReadMode(this);
         }
 
