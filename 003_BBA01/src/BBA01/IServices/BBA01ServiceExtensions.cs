@@ -298,7 +298,7 @@ namespace BBA01.IServices
         /// </summary>
         public static System.Threading.Tasks.Task<List<RoomModel>> GetCurOpenRoomSource(this IBBA01Service service)
         {
-            return System.Threading.Tasks.Task.Run(() => service.GetRoomList(new { status = "", floor = "", type = "" }) ?? new List<RoomModel>());
+            return service.SelecGrounpByRoomType("");
         }
 
         /// <summary>
