@@ -7,6 +7,7 @@ using System.Windows;
 using BBA01.Models;
 using BN_Base.Commands;
 using BN_Utils;
+using BN_Utils.Log;
 using BN_Utils.Utils.HandCard;
 
 namespace BBA01.ViewModels.OpenRoom2
@@ -100,7 +101,7 @@ namespace BBA01.ViewModels.OpenRoom2
                 InitUIData(roomId);
                 var plans = bba01Service.GetRoomPlanListNew(new { roomId = roomId }) ?? new List<RoomPlanModel>();
                 var occTypes = bba01Service.GetRoomOccTypeList() ?? new List<RoomOccupyModel>();
-                Dispatch(() =>
+                AppInvoke.BnEventInvokeAuto(() =>
                 {
                     roomNo = roomNo ?? roomModel?.roomNo;
                     SourceRoomPlan = new ObservableCollection<RoomPlanViewModel>(plans.Select(p => new RoomPlanViewModel { model = p }));
@@ -117,7 +118,7 @@ namespace BBA01.ViewModels.OpenRoom2
             }
             catch (Exception ex)
             {
-                Dispatch(() => ShowErrMsg(ex.Message));
+                AppInvoke.BnEventInvokeAuto(() => ShowErrMsg(ex.Message));
             }
         }
 
@@ -129,7 +130,7 @@ namespace BBA01.ViewModels.OpenRoom2
             try
             {
                 var cards = await baa01Service.GetHandCardDetailByRoomId(new { roomId = roomId });
-                Dispatch(() => SourceRoomHandCard = new ObservableCollection<RCardViewModel>(
+                AppInvoke.BnEventInvokeAuto(() => SourceRoomHandCard = new ObservableCollection<RCardViewModel>(
                     (cards?.Order ?? new List<DRAROTRA.Models.RoomHandCard>()).Select(c => new RCardViewModel { HandCard = c.HandCardCode })));
             }
             catch (Exception ex)
@@ -207,7 +208,7 @@ namespace BBA01.ViewModels.OpenRoom2
             object card = null;
             if (parameters == null || !(parameters.TryGetValue("handCard", out card) || parameters.TryGetValue("raw", out card)))
                 return false;
-            Dispatch(() =>
+            AppInvoke.BnEventInvokeAuto(() =>
             {
                 if (CommonCode.BtnNm == "全天房")
                 {
@@ -221,15 +222,6 @@ namespace BBA01.ViewModels.OpenRoom2
                 }
             });
             return true;
-        }
-
-        private static void Dispatch(Action action)
-        {
-            var dispatcher = Application.Current?.Dispatcher;
-            if (dispatcher == null || dispatcher.CheckAccess())
-                action();
-            else
-                dispatcher.Invoke(action);
         }
     }
 }

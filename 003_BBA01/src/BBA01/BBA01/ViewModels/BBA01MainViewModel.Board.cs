@@ -4,13 +4,13 @@ using System.Collections.ObjectModel;
 using System.Configuration;
 using System.Linq;
 using System.Threading.Tasks;
-using System.Windows;
 using BBA01.IServices;
 using BBA01.Models;
 using BBA01.Services;
 using BBA01.Views;
 using BN_Base.Commands;
 using BN_Utils;
+using BN_Utils.Log;
 using BN_Utils.Utils;
 using BN_Utils.Utils.HandCard;
 using BN_Utils.Utils.StaffCard;
@@ -215,7 +215,7 @@ namespace BBA01.ViewModels
         /// </summary>
         private void MoveRoom(object roomNo)
         {
-            Dispatch(() =>
+            AppInvoke.BnEventInvokeAuto(() =>
             {
                 ClearFilter();
                 SearchRoom = roomNo?.ToString();
@@ -233,7 +233,7 @@ namespace BBA01.ViewModels
             var overTimes = bba01Service.GetRoomOverTime() ?? new List<RoomOverTimeModel>();
             var comeTypes = bba01Service.GetKfCustSrcList() ?? new List<KfComeTypeModel>();
             var features = bba01Service.KfGetFeatureList() ?? new List<KfFeatureModel>();
-            Dispatch(() =>
+            AppInvoke.BnEventInvokeAuto(() =>
             {
                 FloorTree = floors.Select(f => WithReload(new RoomFloorViewModel(this) { model = f }, v => v.OnSelectedFloorCommand, (v, c) => v.OnSelectedFloorCommand = c)).ToList();
                 SourceRoomType = new ObservableCollection<RoomTypeViewModel>(types.Select(t => WithReload(new RoomTypeViewModel(this) { model = t }, v => v.OnSelectedTypeCommand, (v, c) => v.OnSelectedTypeCommand = c)));
@@ -272,7 +272,7 @@ namespace BBA01.ViewModels
         {
             var rooms = bba01Service.GetRoomList(new { status = "", floor = "", type = "" }) ?? new List<RoomModel>();
             var waiting = RoomBoardFilter.WaitingByRoom(bba01Service.GetWaitingList());
-            Dispatch(() =>
+            AppInvoke.BnEventInvokeAuto(() =>
             {
                 allRooms = rooms.Select(r => new RoomInfoViewModel(this, r, waiting)).ToList();
                 AllStaffs = rooms.SelectMany(r => RoomBoardFilter.Split(r.staffnos)).Distinct()
@@ -352,7 +352,7 @@ namespace BBA01.ViewModels
             var p = parameters as Dictionary<string, object>;
             if (p != null && !(p.TryGetValue("handCard", out card) || p.TryGetValue("raw", out card)))
                 return;
-            Dispatch(() =>
+            AppInvoke.BnEventInvokeAuto(() =>
             {
                 SearchCardNo = (card ?? parameters)?.ToString();
                 Filter.CardNo = SearchCardNo;
@@ -365,7 +365,7 @@ namespace BBA01.ViewModels
         /// </summary>
         public bool CheckCommitProcess(string staffNo)
         {
-            Dispatch(() =>
+            AppInvoke.BnEventInvokeAuto(() =>
             {
                 Filter.StaffNo = staffNo;
                 ReloadRoomList();
@@ -383,7 +383,7 @@ namespace BBA01.ViewModels
                 try
                 {
                     var groups = bba01Service.GroupRoomList() ?? new List<GroupRoomModel>();
-                    Dispatch(() =>
+                    AppInvoke.BnEventInvokeAuto(() =>
                     {
                         SourceGroupRoom = new ObservableCollection<GroupRoomViewModel>(groups.Select(g => new GroupRoomViewModel(this, g)));
                         OnPropertyChanged(nameof(SourceGroupRoom));
@@ -470,15 +470,6 @@ namespace BBA01.ViewModels
         private string GetControlInfo(string key)
         {
             return ConfigurationManager.AppSettings[key];
-        }
-
-        private static void Dispatch(Action action)
-        {
-            var dispatcher = Application.Current?.Dispatcher;
-            if (dispatcher == null || dispatcher.CheckAccess())
-                action();
-            else
-                dispatcher.Invoke(action);
         }
     }
 }
