@@ -417,20 +417,9 @@ namespace BBA01.ViewModels
         /// </summary>
         private Task<bool> RequestGroupRoom()
         {
-            return Task.Run(() =>
-            {
-                try
-                {
-                    this.UpdateRoomType(StayType.Group);
-                    this.RefreshRooms();
-                    return true;
-                }
-                catch (Exception ex)
-                {
-                    ShowErrMsg(ex.Message);
-                    return false;
-                }
-            });
+            this.UpdateRoomType(StayType.Group);
+            this.RefreshRooms();
+            return Task.FromResult(true);
         }
 
         /// <summary>
