@@ -69,7 +69,7 @@ namespace BBA01
     {
         public static string dt(string time)
         {
-            return DateTime.TryParse(time, out DateTime t) ? t.ToString("MM-dd HH:mm") : time;
+            return CommonUtils.SvrFormat(time);
         }
     }
 
