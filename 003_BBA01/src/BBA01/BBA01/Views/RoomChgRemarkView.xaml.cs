@@ -2,7 +2,6 @@ using System.Windows;
 using System.Windows.Controls;
 using System.Windows.Input;
 using BN_Base.Utils;
-using BN_Base.Service;
 using BCA01.ViewModels;
 using BBA01.ViewModels;
 using BBA01.ViewModels.RoomDetial1;

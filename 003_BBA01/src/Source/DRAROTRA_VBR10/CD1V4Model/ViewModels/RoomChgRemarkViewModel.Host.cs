@@ -133,19 +133,3 @@ namespace BBA01.ViewModels
         }
     }
 }
-
-namespace BN_Base.Service
-{
-    /// <summary>
-    /// 主窗口
-    /// </summary>
-    public static class EventButler
-    {
-        public class MainWindowHost
-        {
-            public Window View => Application.Current?.MainWindow;
-        }
-
-        public static MainWindowHost MainWinViewModel { get; } = new MainWindowHost();
-    }
-}
