@@ -157,8 +157,8 @@ namespace BBA01.ViewModels
             Window window = CreateWindow(funcCode, room);
             if (window == null)
                 return false;
-            Window main = Application.Current?.MainWindow;
-            if (main != null && main != window && main.IsLoaded)
+            Window main = EventButler.MainWinViewModel.View;
+            if (main != null && main != window)
                 window.Owner = main;
             window.ShowDialog();
             return true;
