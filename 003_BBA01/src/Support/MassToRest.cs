@@ -95,7 +95,8 @@ namespace BBA01.ViewModels.RoomDetial1.API
         }
 
         /// <summary>
-        /// 新卡: 房间未转时按所选全天方案转全天 (MassToRestRoom), 已转时加卡 (RoomAddCard)
+        /// 新卡: 房间未转时按所选全天方案转全天 (MassToRestRoom), 已转时加卡 (RoomAddCard);
+        /// 不带手牌 (面板随后重取房间的手牌)
         /// </summary>
         public Task<NisResponse> serviceEtcHandCardAddNew(string cardNo)
         {
@@ -111,7 +112,7 @@ namespace BBA01.ViewModels.RoomDetial1.API
                     Room.bba01Service.MassToRestRoom(new { roomId = RoomId, planId = planId, cardNo = cardNo });
                     converted.Add(RoomId);
                 }
-                return Cards();
+                return new List<NisHandCard>();
             });
         }
 
