@@ -17,7 +17,7 @@ namespace BBA01.Views
             DataContext = viewModel;
             Loaded += (s, e) =>
             {
-                roomViewModel.OpenCardPanel();
+                roomViewModel.OpenCardPanel(viewModel);
                 ActDllHandler.SetReadMode(viewModel);
                 StaffCardHandler.SetReadMode(viewModel);
             };

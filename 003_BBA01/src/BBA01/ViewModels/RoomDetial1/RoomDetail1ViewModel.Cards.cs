@@ -27,6 +27,7 @@ namespace BBA01.ViewModels.RoomDetial1
         private DelegateCommand onCancelMode;
         private DelegateCommand onAddNyuryocard;
         private DelegateCommand onFindHandCard;
+        private AddNewCardViewModel cardPanel;
 
         /// <summary>
         /// 房间的手牌总览 (补卡面板的操作结果)
@@ -106,11 +107,11 @@ namespace BBA01.ViewModels.RoomDetial1
         }
 
         /// <summary>
-        /// 读到的手牌 (ModelHand) 加入房间
+        /// 读到的手牌 (ModelHand) 加入房间: 同补卡面板的刷卡补卡
         /// </summary>
         public DelegateCommand OnAddNyuryocard
         {
-            get { return onAddNyuryocard ?? (onAddNyuryocard = new DelegateCommand(o => AddNyuryoCard())); }
+            get { return onAddNyuryocard ?? (onAddNyuryocard = new DelegateCommand(o => cardPanel?.OnTouchAddCardCommand.Execute(null))); }
         }
 
         public DelegateCommand OnFindHandCard
@@ -121,8 +122,9 @@ namespace BBA01.ViewModels.RoomDetial1
         /// <summary>
         /// 打开补卡面板: 手牌操作作用于本房间
         /// </summary>
-        public void OpenCardPanel()
+        public void OpenCardPanel(AddNewCardViewModel panel)
         {
+            cardPanel = panel;
             HandCardApi.RoomId = roomId;
             HandCardApi.Service = bba01Service;
         }
@@ -132,16 +134,6 @@ namespace BBA01.ViewModels.RoomDetial1
             IsHandCardEditMode = on;
             BtnSelectedVisibility = on ? Visibility.Visible : Visibility.Hidden;
             BtnReadOnlyVisibility = on ? Visibility.Hidden : Visibility.Visible;
-        }
-
-        private async void AddNyuryoCard()
-        {
-            string result = await HandCardApi.AddHandCard(new OverAllCardModel { HandRfId = ModelHand, StaffRfId = NyuryoOverAll.StaffRfId });
-            if (result != null)
-            {
-                NyuryoOverAll = Newtonsoft.Json.JsonConvert.DeserializeObject<OverAllCardModel>(result);
-                GetHandCardLabel();
-            }
         }
 
         private void FindHandCard()
