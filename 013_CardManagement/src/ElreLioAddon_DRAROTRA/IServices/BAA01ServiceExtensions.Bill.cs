@@ -1,5 +1,4 @@
 using System;
-using System.Linq;
 using System.Threading.Tasks;
 using BN_Base.Comm;
 using DRAROTRA.Dto;
@@ -37,7 +36,7 @@ namespace DRAROTRA.IServices
         }
 
         /// <summary>
-        /// 卡的持卡人与账单 (GetCardConsumeInfo), 卡上的押金合计 (GetHardInfo 的 depositList); 查不到时为 null
+        /// 卡的持卡人与账单 (GetCardConsumeInfo), 卡上的押金合计 (GetHardInfo 的 HandPrice); 查不到时为 null
         /// </summary>
         public static WorkUserCardModel GetTourisCardInfo(this IBAA01Service service, string cardNo)
         {
@@ -53,7 +52,7 @@ namespace DRAROTRA.IServices
                     cardinfo = bill.cardinfo,
                     consumeList = bill.consumeList,
                     pkgInfo = bill.pkgInfo,
-                    DepositAmt = service.GetDepositPayDetail(cardNo).Sum(d => d.payAmount)
+                    DepositAmt = service.GetCardInfoByCardno(cardNo)?.HandPrice ?? 0
                 };
             }
             catch (BnException)
