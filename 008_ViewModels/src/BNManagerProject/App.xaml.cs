@@ -1,5 +1,4 @@
 using System.Configuration;
-using System.Runtime.CompilerServices;
 using System.Windows;
 using System.Windows.Threading;
 using BAA00.Views;
@@ -13,7 +12,7 @@ using BNManagerProject.Views;
 namespace BNManagerProject
 {
     /// <summary>
-    /// 程序: 读设置 → BnApplication → 登录 → 主界面
+    /// 程序: 读设置 → 读卡器 → 登录 → 主界面
     /// </summary>
     public partial class App : BN_Base.App
     {
@@ -22,8 +21,6 @@ namespace BNManagerProject
             base.OnStartup(e);
             this.DispatcherUnhandledException += OnDispatcherUnhandledException;
             LoadSettings();
-            // 错误处理与接口 (BnApplication 的静态构造)
-            RuntimeHelpers.RunClassConstructor(typeof(BnApplication).TypeHandle);
             // 读卡器 (手牌/员工卡/会员卡/身份证/门锁): 按设置选择驱动
             CardReaderFactory.InitCardReaders();
 
@@ -69,7 +66,7 @@ namespace BNManagerProject
         }
 
         /// <summary>
-        /// 未处理的异常: 记日志; 服务端的错误 (BnException) 交给 BnApplication 挂上的错误处理显示
+        /// 未处理的异常: 记日志; 服务端的错误 (BnException) 交给程序的错误处理 (AppInvoke.BnErrInvoke) 显示
         /// </summary>
         private void OnDispatcherUnhandledException(object sender, DispatcherUnhandledExceptionEventArgs e)
         {
