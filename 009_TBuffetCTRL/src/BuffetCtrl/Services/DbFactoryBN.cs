@@ -18,9 +18,25 @@ namespace T_BuffetCtrl.Services
         /// </summary>
         public static string DbFile { get; set; } = Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "TBuffet.db");
 
+        /// <summary>
+        /// 已建表的数据库文件
+        /// </summary>
+        private static string createdFile;
+
         public static BuffetDatabase CreateDatabase()
         {
-            return new BuffetDatabase(DbFile);
+            BuffetDatabase db = new BuffetDatabase(DbFile);
+            if (createdFile != DbFile)
+            {
+                //首次打开时建表
+                using (Stream stream = typeof(BuffetDatabase).Assembly.GetManifestResourceStream("TBuffet.sql"))
+                using (StreamReader reader = new StreamReader(stream))
+                {
+                    db.Execute(reader.ReadToEnd());
+                }
+                createdFile = DbFile;
+            }
+            return db;
         }
     }
 
@@ -35,12 +51,6 @@ namespace T_BuffetCtrl.Services
         {
             this.conn = new SqliteConnection("Data Source=" + file);
             this.conn.Open();
-            //首次打开时建表
-            using (Stream stream = typeof(BuffetDatabase).Assembly.GetManifestResourceStream("TBuffet.sql"))
-            using (StreamReader reader = new StreamReader(stream))
-            {
-                this.Execute(reader.ReadToEnd());
-            }
         }
 
         private SqliteCommand CreateCommand(string sql, object[] args)
