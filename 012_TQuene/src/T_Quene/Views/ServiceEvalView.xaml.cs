@@ -10,8 +10,12 @@ namespace T_Quene.Views {
 	public partial class ServiceEvalView : Window {
 		public ServiceEvalView(Dto.AssessListDto dto) {
 			this.InitializeComponent();
-			Container.Instance.Register<ITQueneService>(() => new TQueneService());
-			this.DataContext = new ServiceEvalViewModel(this, dto);
+			var service = new TQueneService();
+			Container.Instance.Register<ITQueneService>(() => service);
+			var vm = new ServiceEvalViewModel(this, dto);
+			// 未给出评价项目时为服务取得的 AllList
+			vm.EvalList = vm.EvalList ?? service.AllList;
+			this.DataContext = vm;
 		}
 
 		private void OnFirstButtonClick(object o, RoutedEventArgs s) {

@@ -1,7 +1,6 @@
 using System.Windows;
 using System.Windows.Controls;
 using BN_Base.Comm;
-using T_Quene.IServices;
 
 namespace T_Quene.Views {
 	/// <summary>
@@ -21,7 +20,7 @@ namespace T_Quene.Views {
         // 手牌的服务评价
         private void OnSecondButtonClick(object o, RoutedEventArgs s) {
 			try {
-				new ServiceEvalView(new Dto.AssessListDto { cardId = this.cardNo.Text, AssessAdmins = new TQueneService().GetAdminsList() }).ShowDialog();
+				new ServiceEvalView(new Dto.AssessListDto { cardId = this.cardNo.Text }).ShowDialog();
 			} catch (BnException ex) {
 				MessageBoxDlg.MessageBoxDlg.Show(ex.Message);
 			}
