@@ -103,9 +103,8 @@ namespace BN_SAAS.Tests.P014
                 {
                     Thread.Sleep(50);
                 }
-                vm.GetDealCount();
 
-                Assert.Equal("foodctrl/getcompletedlist", server.Requests[0].Key);
+                Assert.Equal("foodctrl/getcompletedlist", server.Path);
                 Assert.Equal(new[] { "8801 A,B,D", "8802 C" }, vm.SourceRoomDealList.Select(r => r.RoomNo + " " + string.Join(",", r.SourceOrderList.Select(o => o.model.itemName))));
                 Assert.Equal("12", vm.SourceRoomDealList[0].SourceOrderList[1].Num);
                 Assert.Equal("4", vm.TotalCount);

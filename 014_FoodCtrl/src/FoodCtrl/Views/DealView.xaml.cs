@@ -2,7 +2,6 @@ namespace FoodCtrl.Views
 {
     using System.Windows;
     using System.Windows.Controls;
-    using BN_Utils;
     using FoodCtrl.ViewModels.Deal;
 
 
@@ -37,16 +36,8 @@ namespace FoodCtrl.Views
         /// <param name="as">Event 인자, <see cref="RoutedEventArgs"/></param>
         void MyCtrlView_Loaded(object o, RoutedEventArgs @as)
         {
-            DealViewModel vm = this.DataContext as DealViewModel;
-            vm.UpdateDealList();
-            try
-            {
-                vm.GetDealCount();
-            }
-            catch (System.Exception ex)
-            {
-                LogHelper.Error("获取已送达数失败", ex);
-            }
+            //列表与已送达数 (TotalCount) 同一次取得
+            (this.DataContext as DealViewModel).UpdateDealList();
         }
 
         /// <summary>

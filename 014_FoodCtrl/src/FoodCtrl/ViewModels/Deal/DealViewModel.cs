@@ -124,6 +124,7 @@ namespace FoodCtrl.ViewModels.Deal
             Task.Run(async () =>
             {
                 var orderList = await foodCtrlService.GetOrdersByState(Models.OrderState.NewAdd);
+                TotalCount = orderList.Count.ToString();
 
                 foreach (var item in orderList)
                 {
