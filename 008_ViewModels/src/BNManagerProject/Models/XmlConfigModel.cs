@@ -1,5 +1,7 @@
 using System.Collections.Generic;
+using System.IO;
 using System.Linq;
+using System.Xml.Linq;
 using BNManagerProject.Models;
 
 namespace BNManagerProject
@@ -23,15 +25,21 @@ namespace BNManagerProject
 
         public List<GtyOrderingModel> GtyOrders { get; }
 
+        /// <summary>
+        /// 文件的根节点 (只读一次; 没有文件时为空节点)
+        /// </summary>
+        private readonly XElement root;
+
         private XmlConfigModel()
         {
-            FunCtrlList = Xml_Util.GetItems(FileName, "FunCtrlList/FunCtrl").Select(e => new FunctionControlModel
+            root = File.Exists(FileName) ? XDocument.Load(FileName).Root : new XElement("ShopInit");
+            FunCtrlList = Xml_Util.GetItems(root, "FunCtrlList/FunCtrl").Select(e => new FunctionControlModel
             {
                 ViewCode = (string)e.Attribute("ViewCode"),
                 ControlCode = (string)e.Attribute("ControlCode"),
                 IsUse = (bool?)e.Attribute("IsUse") ?? false
             }).ToList();
-            GtyOrders = Xml_Util.GetItems(FileName, "GtyOrders/GtyOrder").Select(e => new GtyOrderingModel
+            GtyOrders = Xml_Util.GetItems(root, "GtyOrders/GtyOrder").Select(e => new GtyOrderingModel
             {
                 Title = (string)e.Attribute("Title"),
                 ShowAddress = (string)e.Attribute("ShowAddress") ?? "",
@@ -43,7 +51,7 @@ namespace BNManagerProject
             }).ToList();
         }
 
-        private static string Value(string path) => Xml_Util.GetItemValue(FileName, path, "Key");
+        private static string Value(string path) => Xml_Util.GetItemValue(Instance.root, path, "Key");
 
         public class ShopViewConfig
         {

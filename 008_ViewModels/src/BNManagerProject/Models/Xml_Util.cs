@@ -15,17 +15,23 @@ namespace BNManagerProject
         /// </summary>
         public static string GetItemValue(string file, string path, string attribute)
         {
-            return GetItems(file, path).FirstOrDefault()?.Attribute(attribute)?.Value;
+            return File.Exists(file) ? GetItemValue(XDocument.Load(file).Root, path, attribute) : null;
         }
 
         /// <summary>
-        /// 路径 "A/B" (自根下) 的全部节点
+        /// 节点 root 下路径 "A/B" 的第一个节点的属性值; 没有节点或属性时为 null
         /// </summary>
-        public static IEnumerable<XElement> GetItems(string file, string path)
+        public static string GetItemValue(XElement root, string path, string attribute)
         {
-            if (!File.Exists(file))
-                return Enumerable.Empty<XElement>();
-            IEnumerable<XElement> items = new[] { XDocument.Load(file).Root };
+            return GetItems(root, path).FirstOrDefault()?.Attribute(attribute)?.Value;
+        }
+
+        /// <summary>
+        /// 节点 root 下路径 "A/B" 的全部节点
+        /// </summary>
+        public static IEnumerable<XElement> GetItems(XElement root, string path)
+        {
+            IEnumerable<XElement> items = new[] { root };
             foreach (string name in path.Split('/'))
                 items = items.Elements(name);
             return items.ToList();
