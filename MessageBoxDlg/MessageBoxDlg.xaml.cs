@@ -133,7 +133,8 @@ namespace MessageBoxDlg
             => (Application.Current?.Dispatcher ?? Dispatcher.CurrentDispatcher)
                 .InvokeAsync(() => Ask(msg, title, button, icon, defaultResult, owner)).Task;
 
-        internal static Window ActiveWindow()
+        /// <summary>The active window of the program (else its main window while shown); the owner of a box.</summary>
+        public static Window ActiveWindow()
         {
             Application app = Application.Current;
             if (app == null) return null;

@@ -74,7 +74,7 @@ namespace BN_Utils.Helpers
         public static void ShowChooseAlert(string msg, string okText, Action okAction, string cancelText, Action cancelAction)
         {
             var dlg = new MessageBoxDlg.MessageBoxDlg(msg) { Title = "提示", MessageOkBtnStr = okText, MessageCancelBtnStr = cancelText, MessageCancelBtnIsVisible = true };
-            dlg.Owner = ActiveWindow();
+            dlg.Owner = MessageBoxDlg.MessageBoxDlg.ActiveWindow();
             dlg.ShowDialog();
             (dlg.Result == MessageBoxResult.OK ? okAction : cancelAction)?.Invoke();
         }
@@ -84,7 +84,7 @@ namespace BN_Utils.Helpers
         /// </summary>
         public static KeyValuePair<bool, string> ShowInputKeyBoard(string text, string keyType, int maxLength, bool isNumber)
         {
-            var window = new Window { Title = keyType, Width = 360, SizeToContent = SizeToContent.Height, WindowStartupLocation = WindowStartupLocation.CenterOwner, ResizeMode = ResizeMode.NoResize, Owner = ActiveWindow() };
+            var window = new Window { Title = keyType, Width = 360, SizeToContent = SizeToContent.Height, WindowStartupLocation = WindowStartupLocation.CenterOwner, ResizeMode = ResizeMode.NoResize, Owner = MessageBoxDlg.MessageBoxDlg.ActiveWindow() };
             var panel = new StackPanel { Margin = new Thickness(16) };
             var password = new PasswordBox { MaxLength = maxLength, Password = text ?? string.Empty };
             var textBox = new TextBox { MaxLength = maxLength, Text = text ?? string.Empty };
@@ -106,7 +106,7 @@ namespace BN_Utils.Helpers
         private static void Alert(string title, string msg, string btnText, Action action, bool isModal)
         {
             var dlg = new MessageBoxDlg.MessageBoxDlg(msg) { Title = title, MessageOkBtnStr = btnText };
-            dlg.Owner = ActiveWindow();
+            dlg.Owner = MessageBoxDlg.MessageBoxDlg.ActiveWindow();
             if (isModal)
             {
                 dlg.ShowDialog();
@@ -117,23 +117,6 @@ namespace BN_Utils.Helpers
                 dlg.Closed += (s, e) => action?.Invoke();
                 dlg.Show();
             }
-        }
-
-        internal static Window ActiveWindow()
-        {
-            Application app = Application.Current;
-            if (app == null)
-            {
-                return null;
-            }
-            foreach (Window w in app.Windows)
-            {
-                if (w.IsActive)
-                {
-                    return w;
-                }
-            }
-            return app.MainWindow != null && app.MainWindow.IsVisible ? app.MainWindow : null;
         }
     }
 }

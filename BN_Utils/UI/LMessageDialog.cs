@@ -15,7 +15,7 @@ namespace BN_Utils.UI
         public void ShowMsg(string msg, int type, int closeMilliseconds)
         {
             var dlg = new MessageBoxDlg.MessageBoxDlg(msg) { Title = type == 1 ? "错误" : "提示" };
-            dlg.Owner = Helpers.UIHelper.ActiveWindow();
+            dlg.Owner = MessageBoxDlg.MessageBoxDlg.ActiveWindow();
             if (closeMilliseconds > 0)
             {
                 var timer = new DispatcherTimer { Interval = System.TimeSpan.FromMilliseconds(closeMilliseconds) };
