@@ -106,6 +106,13 @@ namespace MessageBoxDlg
 
         public static MessageBoxResult MessageBoxEx(string msg, string title, MessageBoxButton button) => Ask(msg, title, button);
 
+        /// <summary>OK box on the UI thread without blocking the caller (at once when there is no application); completes with the button pressed.</summary>
+        public static Task<MessageBoxResult> ShowAsync(string msg, string title)
+        {
+            Dispatcher ui = Application.Current?.Dispatcher;
+            return ui == null ? Task.FromResult(Ask(msg, title, MessageBoxButton.OK)) : ui.InvokeAsync(() => Ask(msg, title, MessageBoxButton.OK)).Task;
+        }
+
         internal static MessageBoxDlg Create(string msg, string title, MessageBoxButton button, PackIconKind icon = PackIconKind.Null)
         {
             var dlg = new MessageBoxDlg(msg) { Title = title ?? string.Empty };

@@ -1,4 +1,3 @@
-using System;
 using System.Windows;
 
 namespace BN_Utils.Manager
@@ -15,11 +14,7 @@ namespace BN_Utils.Manager
             /// </summary>
             public static void Msg(ShowMessageType type, string msg, bool wait, int showMs)
             {
-                var ui = Application.Current?.Dispatcher;
-                if (ui == null)
-                    MessageBoxDlg.MessageBoxDlg.Show(msg);
-                else
-                    ui.BeginInvoke(new Action(() => MessageBoxDlg.MessageBoxDlg.Show(msg)));
+                MessageBoxDlg.MessageBoxDlg.ShowAsync(msg, string.Empty);
             }
 
             /// <summary>

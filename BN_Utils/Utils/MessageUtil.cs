@@ -10,12 +10,7 @@ namespace BN_Utils.Utils
         /// </summary>
         public static Task<MessageBoxResult> ShowErrorAsync(string msg, string title)
         {
-            var dispatcher = Application.Current?.Dispatcher;
-            if (dispatcher == null)
-            {
-                return Task.FromResult(MessageBoxDlg.MessageBoxDlg.MessageBoxEx(msg, title, MessageBoxButton.OK));
-            }
-            return dispatcher.InvokeAsync(() => MessageBoxDlg.MessageBoxDlg.MessageBoxEx(msg, title, MessageBoxButton.OK)).Task;
+            return MessageBoxDlg.MessageBoxDlg.ShowAsync(msg, title);
         }
     }
 }

@@ -10,10 +10,7 @@ namespace Utility.Tool.Controls.Util
     {
         public static Task<MessageBoxResult> ShowErrorAsync(string msg)
         {
-            var dispatcher = Application.Current?.Dispatcher;
-            if (dispatcher == null)
-                return Task.FromResult(MessageBoxDlg.MessageBoxDlg.MessageBoxEx(msg, "错误", MessageBoxButton.OK));
-            return dispatcher.InvokeAsync(() => MessageBoxDlg.MessageBoxDlg.MessageBoxEx(msg, "错误", MessageBoxButton.OK)).Task;
+            return MessageBoxDlg.MessageBoxDlg.ShowAsync(msg, "错误");
         }
     }
 }
