@@ -2,7 +2,6 @@ using System;
 using System.Collections;
 using System.Collections.Generic;
 using System.ComponentModel;
-using BN_Base.Comm;
 using BN_Base.IServices;
 using System.Linq.Expressions;
 using System.Runtime.CompilerServices;
@@ -121,13 +120,8 @@ namespace BN_Base.ViewModels {
         /// 授权员验证 (IBNBaseService.LoginMod): "ok" 是否通过, "msg" 未通过的原因
         /// </summary>
         public static Dictionary<string, object> AuthOperation(string userName, string password) {
-            try {
-                var res = Ioc.Container.Instance.Resolve<IBNBaseService>().LoginMod(new { userName, password });
-                return new Dictionary<string, object> { { "ok", res != null }, { "msg", string.Empty } };
-            }
-            catch (BnException ex) {
-                return new Dictionary<string, object> { { "ok", false }, { "msg", ex.Message } };
-            }
+            var res = Ioc.Container.Instance.Resolve<IBNBaseService>().RightCodeNoLogText(new Dictionary<string, object> { { "userName", userName }, { "password", password } });
+            return new Dictionary<string, object> { { "ok", res["auth"] }, { "msg", res["ReturnValue"] ?? string.Empty } };
         }
 
     }
