@@ -2,7 +2,6 @@ using System;
 using System.Windows;
 using System.Windows.Controls;
 using BDA01.IServices;
-using BN_Base.Comm;
 
 namespace BDA01.Common
 {
@@ -78,18 +77,11 @@ namespace BDA01.Common
     public static class PubFunc
     {
         /// <summary>
-        /// 工号不是在册的钟工 (GetStaffInfoByStaffNoOrStaffUid 无此人)
+        /// 工号不是在册的钟工 (checkStaffYakushoku 无此人)
         /// </summary>
         public static bool StaffDefComn(string staffNo)
         {
-            try
-            {
-                return new IServices.BDA01Service.BDA01Service().GetStaffInfoByStaffNoOrStaffUid(new { staffNo })?.staffInfo == null;
-            }
-            catch (BnException)
-            {
-                return true;
-            }
+            return !new IServices.BDA01Service.BDA01Service().checkStaffYakushoku(staffNo, null).isSucceed;
         }
     }
 
