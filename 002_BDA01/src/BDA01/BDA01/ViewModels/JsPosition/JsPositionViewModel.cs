@@ -76,6 +76,8 @@ namespace BDA01.ViewModels.JsPosition
 
             //订阅
             MessageTransferService.Instance.Subscribe("JsPositionView", OnMessagePass);
+            //窗口关闭后退订 (否则每次打开都会让旧的视图模型再加载一次)
+            view.Closed += (o, s) => MessageTransferService.Instance.Unsubscribe("JsPositionView", OnMessagePass);
         }
 
         /// <summary>
