@@ -158,7 +158,10 @@ namespace BDA01.ViewModels.ShowMode2
             }
         }
 
-        private static void Reset<T>(ObservableCollection<T> target, IEnumerable<T> items)
+        /// <summary>
+        /// 换成新的内容 (列表绑定在界面上, 保留同一集合)
+        /// </summary>
+        internal static void Reset<T>(ObservableCollection<T> target, IEnumerable<T> items)
         {
             target.Clear();
             foreach (T item in items)

@@ -117,18 +117,9 @@ namespace BDA01.ViewModels.StaffOperator
             JSStaffDetail detail = bda01Service.GetStaffInfoByStaffNoOrStaffUid(new { staffNo = StaffNo });
             StaffInfo = detail?.staffInfo ?? new StaffDetailModel { staffNo = StaffNo };
             ServerItems = detail?.serverItem ?? new List<ServerItemModel>();
-            Reset(SourceServiceItem, (detail?.itemList ?? new List<OnServiceItemModel>()).Select(i => new ServiceItemViewModel(this) { model = i }));
-            Reset(SourceWaiting, (bda01Service.GetWaitingList() ?? new List<JSOnWaitingModel>()).Where(w => w.staffNo == StaffNo).Select(w => new JSOnWaitingViewModel(this, w)));
-            Reset(SourceTodayAmount, (bda01Service.GetStaffTodayServer(new { staffId = StaffInfo.id, staffNo = StaffNo })?.itemlist ?? new List<JSStaffTodayAmountModel>()).Select(m => new StaffTodayAmountViewModel { model = m }));
-        }
-
-        private static void Reset<T>(ObservableCollection<T> target, IEnumerable<T> items)
-        {
-            target.Clear();
-            foreach (T item in items)
-            {
-                target.Add(item);
-            }
+            ShowMode2ViewModel.Reset(SourceServiceItem, (detail?.itemList ?? new List<OnServiceItemModel>()).Select(i => new ServiceItemViewModel(this) { model = i }));
+            ShowMode2ViewModel.Reset(SourceWaiting, (bda01Service.GetWaitingList() ?? new List<JSOnWaitingModel>()).Where(w => w.staffNo == StaffNo).Select(w => new JSOnWaitingViewModel(this, w)));
+            ShowMode2ViewModel.Reset(SourceTodayAmount, (bda01Service.GetStaffTodayServer(new { staffId = StaffInfo.id, staffNo = StaffNo })?.itemlist ?? new List<JSStaffTodayAmountModel>()).Select(m => new StaffTodayAmountViewModel { model = m }));
         }
 
         /// <summary>
