@@ -7,17 +7,6 @@ namespace BBA01.ViewModels.KfMode
     public partial class KfSelectRoomViewModel
     {
         /// <summary>
-        /// 提示框
-        /// </summary>
-        private class MessageBoxDlg
-        {
-            public void ShowDialog(string title, string msg)
-            {
-                global::MessageBoxDlg.MessageBoxDlg.MessageBoxEx(msg, title, System.Windows.MessageBoxButton.OK);
-            }
-        }
-
-        /// <summary>
         /// 颜色名 => 画刷色值
         /// </summary>
         private static class ColorConverter

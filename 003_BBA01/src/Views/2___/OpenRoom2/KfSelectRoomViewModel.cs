@@ -8,6 +8,8 @@ using System.Collections.ObjectModel;
 
 namespace BBA01.ViewModels.KfMode
 {
+    using MessageBoxDlg = global::MessageBoxDlg.MessageBoxDlg;
+
     public partial class KfSelectRoomViewModel : BN_Base.ViewModels.BaseViewModel
     {
         private ObservableCollection<KfRoomStatusViewModel> souceRoomStatus;
