@@ -89,7 +89,7 @@ namespace BBA01.ViewModels.KfMode
         {
             this.model = model;
             this.RefreshCommand = new DelegateCommand(o => InitData());
-            this.OnLeaveRoomCommand = new DelegateCommand(o => Act(s => s.KfLeaveCustRoom(new { roomUid = model?.RoomUid }), null));
+            this.OnLeaveRoomCommand = new DelegateCommand(o => Act(s => s.KfLeaveCustRoom(new { roomUid = model?.RoomUid })));
             this.OnCreditCommand = new DelegateCommand(o => OnCredit());
             this.OnRefundDepositCommand = new DelegateCommand(o => OnRefundDeposit());
             this.OnAddPersonCommand = new DelegateCommand(o => OnAddPerson());
@@ -99,13 +99,8 @@ namespace BBA01.ViewModels.KfMode
         /// <summary>
         /// 客房操作, 成功后重取详情
         /// </summary>
-        private void Act(Action<IBBA01Service> call, string missing)
+        private void Act(Action<IBBA01Service> call)
         {
-            if (missing != null)
-            {
-                MessageBoxDlg.MessageBoxDlg.MessageBoxEx(missing, "提示", System.Windows.MessageBoxButton.OK);
-                return;
-            }
             try
             {
                 bba01Service = bba01Service ?? new BBA01Service();
