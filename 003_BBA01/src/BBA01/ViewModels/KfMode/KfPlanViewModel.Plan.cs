@@ -9,9 +9,15 @@ namespace BBA01.ViewModels.KfMode
         {
         }
 
-        public string PlanNo { get; set; }
+        private string planNo;
+        private string planName;
 
-        public string PlanName { get; set; }
+        /// <summary>
+        /// 方案编号与名称: 未另设时为房价方案的
+        /// </summary>
+        public string PlanNo { get { return planNo ?? planModel?.PlanNo; } set { planNo = value; } }
+
+        public string PlanName { get { return planName ?? planModel?.PlanName; } set { planName = value; } }
 
         /// <summary>
         /// 续住: 房间当前的方案, 调价后的方案及其名称

@@ -51,7 +51,7 @@ namespace BBA01.ViewModels.KfMode
         {
             bba01Service = bba01Service ?? new Services.BBA01Service();
             return (bba01Service.KfGetCustPlanList(new { roomTypeNo = model.RoomTypeNo, roomUid = model.RoomUid }) ?? new List<KfRoomPlanModel>())
-                .Select(p => new KfPlanViewModel(p) { PlanNo = p.PlanNo, PlanName = p.PlanName }).ToList();
+                .Select(p => new KfPlanViewModel(p)).ToList();
         }
 
         /// <summary>
@@ -72,7 +72,7 @@ namespace BBA01.ViewModels.KfMode
                 OutDateTime = (DateTime)GetEndDate(),
                 DrPriceList = (res?.priceList ?? new List<kfPlanPriceDetail>()).Select(d => new KfRoomPlanModel.DayPrice { defId = d.defId, priceDate = DateTime.Parse(d.pricDay), price = d.price }).ToList()
             };
-            return new KfPlanViewModel(planModel) { PlanNo = planModel.PlanNo, PlanName = planModel.PlanName };
+            return new KfPlanViewModel(planModel);
         }
 
         private Task<KfDRoomModel> RoomDetail(object req)

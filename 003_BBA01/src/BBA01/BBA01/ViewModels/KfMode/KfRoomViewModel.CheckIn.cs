@@ -25,7 +25,7 @@ namespace BBA01.ViewModels.KfMode
         private void InitRoomPlanList()
         {
             SourceRoomPlan = new ObservableCollection<KfPlanViewModel>(selectedRoomType == null ? new List<KfPlanViewModel>() : (bba01Service.KfGetCustPlanList(new { roomTypeNo = selectedRoomType.id }) ?? new List<KfRoomPlanModel>())
-                .Select(p => new KfPlanViewModel(p) { PlanNo = p.PlanNo, PlanName = p.PlanName }));
+                .Select(p => new KfPlanViewModel(p)));
             SelectPlan = SourceRoomPlan.FirstOrDefault();
         }
 
