@@ -123,6 +123,10 @@ namespace BBA01.ViewModels.KfMode
             {
                 selectedRoomType = value;
                 LoadRooms();
+                if (value != null)
+                {
+                    InitRoomPlanList();
+                }
                 OnPropertyChanged(nameof(SelectedRoomType));
             }
         }
@@ -210,7 +214,7 @@ namespace BBA01.ViewModels.KfMode
         public double MaxAmount { get; set; }
 
         /// <summary>
-        /// 该房型的空房 (GetEmptyRoomList) 与房价方案 (KfGetCustPlanList)
+        /// 该房型的空房 (GetEmptyRoomList)
         /// </summary>
         private void LoadRooms()
         {
@@ -228,8 +232,6 @@ namespace BBA01.ViewModels.KfMode
             SourceRoomNum = new ObservableCollection<KfRoomNumModel>(rooms);
             SelectedRoomNum = rooms.FirstOrDefault(r => r.RoomId == selectedRoomNum?.RoomId) ?? rooms.FirstOrDefault();
             OnPropertyChanged(nameof(SourceRoomNum));
-
-            InitRoomPlanList();
         }
     }
 }
