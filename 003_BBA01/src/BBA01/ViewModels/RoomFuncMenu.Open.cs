@@ -96,7 +96,7 @@ namespace BBA01.ViewModels
                 case Detail:
                     return new RoomDetail1View(room.id);
                 case Consume:
-                    string card = (room.cardnos ?? "").Split(',').FirstOrDefault(c => c.Trim().Length > 0)?.Trim();
+                    string card = RoomBoardFilter.Split(room.cardnos).FirstOrDefault();
                     return card == null ? new RoomConsumeView(room.code, room.code) : new RoomConsumeView(card);
                 case Settle:
                     return new RoomSettleView(room.code, room.uid, 1);
@@ -157,8 +157,8 @@ namespace BBA01.ViewModels
             Window window = CreateWindow(funcCode, room);
             if (window == null)
                 return false;
-            Window main = Application.Current?.MainWindow;
-            if (main != null && main != window && main.IsLoaded)
+            Window main = EventButler.MainWinViewModel.View;
+            if (main != null && main != window)
                 window.Owner = main;
             window.ShowDialog();
             return true;
