@@ -88,6 +88,21 @@ namespace BCA01.Views
         private void Btn_refund_Click(object sender, RoutedEventArgs e)
         {
             var line = (sender as FrameworkElement).DataContext as OrderItemViewModel;
+            // 同右键的认退 (MouseRightMenuViewModel "RefundNum"): 状态 7 的不能再退, 无认退权限时先授权
+            if (line.orderModel.ORD_CLS == 7)
+            {
+                BN_Base.Utils.Msg.MsgBox.ShowModelDialog("提示", "不能再退菜品，请联系售货员");
+                return;
+            }
+            if (this.Controller.HasAuthority("AUTH_REFUND") == 0)
+            {
+                bool authorized = false;
+                var auth = new AuthorityValidateView();
+                auth.EndCallBack += r => authorized = true;
+                this.ShowOwned(auth);
+                if (!authorized)
+                    return;
+            }
             var numView = new RefundNumView(line.CanRefundQty);
             var numViewModel = new RefundNumViewModel(numView) { MaxNum = line.CanRefundQty };
             numView.DataContext = numViewModel;
