@@ -41,6 +41,21 @@ namespace BN_SAAS.Tests.P004
         }
     
         [Fact]
+        public void VoidingABillVoidsItsQrCodeAndReportsARefusal()
+        {
+            using (var server = new TestServer().Returns(null))
+            {
+                Assert.True(service.TerminateBillOrderWithBarCodePayMode("P7"));
+                Assert.Equal("bea01/terminatebillorderwithbarcodepaymode", server.Path);
+                Assert.Equal("P7", (string)server.Body["orderNo"]);
+            }
+            using (var server = new TestServer { Answer = path => TestServer.Envelope(null, "1001", "二维码已过期") })
+            {
+                Assert.False(service.TerminateBillOrderWithBarCodePayMode("P7"));
+            }
+        }
+
+        [Fact]
         public void ChangedItemTakesThePriceTheStaffHasForIt()
         {
             var item = new OrderItemModel { orderId = "O1", itemId = "I1", Quantity = 2, price = 60 };

@@ -1203,13 +1203,14 @@ namespace BEA01.Iservices
         }
 
         /// <summary>
-        /// 作废后该单的二维码 (RePrintQrCode) 都已失效
+        /// 作废账单时一并作废其尚未失效的结算二维码; 服务端拒绝 (如二维码已过期) 时为 false
         /// </summary>
         public static bool TerminateBillOrderWithBarCodePayMode(this IBEA01Service service, string orderNo)
         {
             try
             {
-                return !(service.RePrintQrCode(new { orderNo }) ?? new List<QrCodeInfo>()).Any(c => DateTime.TryParse(c.expirationDate, out DateTime end) && end > DateTime.Now);
+                BN_Base.Net.NetUtil.httpRequest("bea01/terminatebillorderwithbarcodepaymode", BN_Base.Net.HttpType.Post, new { orderNo });
+                return true;
             }
             catch (BnException ex)
             {
