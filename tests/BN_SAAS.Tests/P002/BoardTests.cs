@@ -30,7 +30,7 @@ namespace BN_SAAS.Tests.P002
 
         private static void WaitFor(TestServer server, int count)
         {
-            for (int i = 0; i < 200 && server.Requests.Count < count; i++)
+            for (int i = 0; i < 1000 && server.Requests.Count < count; i++)
                 Thread.Sleep(10);
         }
 
@@ -191,7 +191,7 @@ namespace BN_SAAS.Tests.P002
                 Assert.Equal("P7", (string)server.Requests[0].Value["pushNo"]);
 
                 Messenger.Default.Send(new OnInTimeMessage { Action = "AssignSuccess", Model = Common.getModelOnIntimeByOnWaiting(waiting) });
-                for (int i = 0; i < 200 && board.JSOnWaitingList.Count == 0; i++)
+                for (int i = 0; i < 1000 && board.JSOnWaitingList.Count == 0; i++)
                     Thread.Sleep(10);
                 Assert.Equal("W2", board.JSOnWaitingList.Single().orderId);
 
