@@ -122,6 +122,7 @@ namespace BDA01.Views
         {
             this.oldItemId = item?.item_id;
             ((SelectItemViewModel)this.DataContext).IsChecked = true;
+            ((SelectItemViewModel)this.DataContext).IsVisCheck = "Visible";
             return System.Threading.Tasks.Task.FromResult(0);
         }
 
@@ -131,7 +132,6 @@ namespace BDA01.Views
         public void OnCloseWindow()
         {
             BN_Utils.LogHelper.WriteLog($"旧卡选择：DialogResult{DialogResult}");
-            DialogResult = null;
             Close();
         }
 
@@ -148,18 +148,8 @@ namespace BDA01.Views
         /// </summary>
         private void Window_PreviewKeyDown(object sender, KeyEventArgs e)
         {
-            if (e.Key == Key.Enter)
+            if (e.Key == Key.Enter || e.Key == Key.Escape)
             {
-                if (DialogResult != null && (bool)DialogResult)
-                    DialogResult = false;
-                else
-                    DialogResult = true;
-
-                Close();
-            }
-            if (e.Key == Key.Escape)
-            {
-                DialogResult = false;
                 Close();
             }
         }
