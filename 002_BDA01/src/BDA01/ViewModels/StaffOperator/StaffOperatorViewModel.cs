@@ -123,7 +123,7 @@ namespace BDA01.ViewModels.StaffOperator
         }
 
         /// <summary>
-        /// 按操作码执行, 之后重新加载
+        /// 按操作码执行, 服务器答复之后重新加载
         /// </summary>
         public void OnClickFunc(string code)
         {
@@ -134,8 +134,7 @@ namespace BDA01.ViewModels.StaffOperator
                     Staff = new JSStaffViewModel(null, new JSStaffInfoModel { id = StaffInfo?.id, staffNo = StaffNo, orderId = StaffInfo?.orderId, roomNo = StaffInfo?.roomNo, cardno = StaffInfo?.cardno });
                 }
                 Staff.bda01Service = bda01Service;
-                DoFunc(code);
-                Refresh();
+                DoFunc(code).ContinueWith(t => Util.ExecUI(Refresh));
             }
             catch (BnException ex)
             {
@@ -198,7 +197,7 @@ namespace BDA01.ViewModels.StaffOperator
             OnClickFunc("ChangeServer");
         }
 
-        private void DoFunc(string code)
+        private Task DoFunc(string code)
         {
             StaffDetailModel info = StaffInfo ?? new StaffDetailModel();
             // 修改窗口的所有者: 本钟工的操作窗口
@@ -211,7 +210,7 @@ namespace BDA01.ViewModels.StaffOperator
                     var room = new SelectRoomView();
                     if (startItem != null && (hand.ShowDialog() == true || hand.handSuccess) && room.ShowDialog() == true)
                     {
-                        Staff.StartServer(startItem, hand.NewCardNo.Text.Trim(), room.RoomNo);
+                        return Staff.StartServer(startItem, hand.NewCardNo.Text.Trim(), room.RoomNo);
                     }
                     break;
                 case "AddServer":
@@ -221,40 +220,39 @@ namespace BDA01.ViewModels.StaffOperator
                         Staff.AddServer(addItem, info.roomId, info.hardCardId, info.pushId, addNum);
                     }
                     break;
-                case "EndServer": Staff.EndServer(); break;
-                case "LeaveWork": Staff.LeaveWork(); break;
-                case "AfkWork": Staff.AfkWork(); break;
+                case "EndServer": return Staff.EndServer();
+                case "LeaveWork": return Staff.LeaveWork();
+                case "AfkWork": return Staff.AfkWork();
                 case "TempLeave": Staff.TempLeave(); break;
-                case "WorkOverTime": Staff.WorkOverTime(); break;
-                case "EndOverTime": Staff.EndOverTime(); break;
-                case "PunchRecord": Staff.PunchRecord(); break;
-                case "CancelPunch": Staff.CancelPunch(info.id); break;
+                case "WorkOverTime": return Staff.WorkOverTime();
+                case "EndOverTime": return Staff.EndOverTime();
+                case "PunchRecord": return Staff.PunchRecord();
+                case "CancelPunch": return Staff.CancelPunch(info.id);
                 case "PreSett": Staff.PreSett(); break;
                 case "ChargeBack": Staff.ChargeBack(SourceServiceItem.Select(i => i.model.orderId).ToList()); break;
-                case "SetOverStatus": Staff.SetOverStatus(info.id, info.purOverStatus == 1 ? 0 : 1); break;
+                case "SetOverStatus": return Staff.SetOverStatus(info.id, info.purOverStatus == 1 ? 0 : 1);
                 case "BackWork":
                     var types = (bda01Service.GetWorkTypeList()?.worktype ?? new List<JSStaffTypeModel>()).ToDictionary(t => t.id, t => t.name);
                     var staffType = new SelectStaffTypeView(types);
                     if (staffType.ShowDialog() == true)
                     {
-                        Staff.BackWork(staffType.StaffTypeId);
+                        return Staff.BackWork(staffType.StaffTypeId);
                     }
                     break;
                 case "ChgAssignType":
                     var serverType = new SelectServerTypeView(info.type) { Types = bda01Service.GetJsServiceItemTypeList()?.typeList };
                     if (serverType.ShowDialog() == true)
                     {
-                        Staff.ChgAssignType(serverType.typeCode);
+                        return Staff.ChgAssignType(serverType.typeCode);
                     }
                     break;
                 case "ChangeServer":
-                    Staff.ChangeServer(changeOrderId, changeItemId);
-                    break;
+                    return Staff.ChangeServer(changeOrderId, changeItemId);
                 case "ChgPushNo":
                     var push = new ChangeRoomView(info.pushNo, "修改钟号");
                     if (push.ShowDialog() == true)
                     {
-                        Staff.ChgPushNo(info.orderId, push.roomNo);
+                        return Staff.ChgPushNo(info.orderId, push.roomNo);
                     }
                     break;
                 case "ChangePosition": new ChangePositionView(StaffNo, TypeId) { Owner = owner }.ShowDialog(); break;
@@ -276,6 +274,7 @@ namespace BDA01.ViewModels.StaffOperator
                 case "ChangeAssignRoom": new ChangeAssignRoomView(info.id, info.orderId).ShowDialog(); break;
                 case "JsCanDo": new JsCanDoView(info.id).ShowDialog(); break;
             }
+            return Task.CompletedTask;
         }
     }
 }

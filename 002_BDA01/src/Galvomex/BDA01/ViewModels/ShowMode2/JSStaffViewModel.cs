@@ -4,6 +4,7 @@ using System.Threading.Tasks;
 using System.Windows;
 using BDA01.Common;
 using BDA01.Models;
+using BN_Base.Comm;
 using BN_Base.ViewModels;
 // 看板 (BDA01Model / BDA01ViewModel 为 ShowMode2ViewModel 的另一名称)
 using BDA01Model = BDA01.ViewModels.ShowMode2.ShowMode2ViewModel;
@@ -260,7 +261,7 @@ namespace BDA01.ViewModels.ShowMode2
         /// <param name="itemId">项目ID</param>
         /// <param name="cardNo">房间卡号</param>
         /// <param name="roomNo">房间号</param>
-        public void StartServer(string itemId, string cardNo, string roomNo)
+        public Task StartServer(string itemId, string cardNo, string roomNo)
         {
             this.ShowErrMsg("安排服务...");
             Task task = Task.Factory.StartNew((() =>
@@ -277,12 +278,13 @@ namespace BDA01.ViewModels.ShowMode2
                         });
                     }
                 }
-                catch
+                catch (BnException ex)
                 {
+                    Util.ShowMessage(ex.Message);
                 }
             }));
 
-            task.ContinueWith(x =>
+            return task.ContinueWith(x =>
             {
                 this.ShowErrMsg(string.Empty);
                 var bda01Model = this.viewModel.UserControlModel as BDA01Model;
@@ -318,7 +320,7 @@ namespace BDA01.ViewModels.ShowMode2
         /// <summary>
         /// 员工完成服务(等待状态静止一小段时间后调用该方法)
         /// </summary>
-        public void EndServer()
+        public Task EndServer()
         {
             this.ShowErrMsg("员工步骤1完成服务...");
             Task task = Task.Factory.StartNew((() =>
@@ -335,12 +337,13 @@ namespace BDA01.ViewModels.ShowMode2
                         });
                     }
                 }
-                catch
+                catch (BnException ex)
                 {
+                    Util.ShowMessage(ex.Message);
                 }
             }));
 
-            task.ContinueWith(x =>
+            return task.ContinueWith(x =>
             {
                 this.ShowErrMsg(string.Empty);
             });
@@ -349,7 +352,7 @@ namespace BDA01.ViewModels.ShowMode2
         /// <summary>
         /// 员工离岗
         /// </summary>
-        public void AfkWork()
+        public Task AfkWork()
         {
             this.ShowErrMsg("员工离岗...");
             Task task = Task.Factory.StartNew((() =>
@@ -366,12 +369,13 @@ namespace BDA01.ViewModels.ShowMode2
                         });
                     }
                 }
-                catch
+                catch (BnException ex)
                 {
+                    Util.ShowMessage(ex.Message);
                 }
             }));
 
-            task.ContinueWith(x =>
+            return task.ContinueWith(x =>
             {
                 this.ShowErrMsg(string.Empty);
             });
@@ -380,7 +384,7 @@ namespace BDA01.ViewModels.ShowMode2
         /// <summary>
         /// 员工请假
         /// </summary>
-        public void LeaveWork()
+        public Task LeaveWork()
         {
             this.ShowErrMsg("员工请假...");
             Task task = Task.Factory.StartNew((() =>
@@ -397,12 +401,13 @@ namespace BDA01.ViewModels.ShowMode2
                         });
                     }
                 }
-                catch
+                catch (BnException ex)
                 {
+                    Util.ShowMessage(ex.Message);
                 }
             }));
 
-            task.ContinueWith(x =>
+            return task.ContinueWith(x =>
             {
                 this.ShowErrMsg(string.Empty);
             });
@@ -411,7 +416,7 @@ namespace BDA01.ViewModels.ShowMode2
         /// <summary>
         /// 员工返单(指定单位)
         /// </summary>
-        public void BackWork(string roundType)
+        public Task BackWork(string roundType)
         {
             this.ShowErrMsg("员工返单...");
             Task task = Task.Factory.StartNew((() =>
@@ -428,12 +433,13 @@ namespace BDA01.ViewModels.ShowMode2
                         });
                     }
                 }
-                catch
+                catch (BnException ex)
                 {
+                    Util.ShowMessage(ex.Message);
                 }
             }));
 
-            task.ContinueWith(x =>
+            return task.ContinueWith(x =>
             {
                 this.ShowErrMsg(string.Empty);
             });
@@ -473,7 +479,7 @@ namespace BDA01.ViewModels.ShowMode2
         /// <summary>
         /// 员工加班
         /// </summary>
-        public void WorkOverTime()
+        public Task WorkOverTime()
         {
             this.ShowErrMsg("员工加班...");
             Task task = Task.Factory.StartNew((() =>
@@ -490,12 +496,13 @@ namespace BDA01.ViewModels.ShowMode2
                         });
                     }
                 }
-                catch
+                catch (BnException ex)
                 {
+                    Util.ShowMessage(ex.Message);
                 }
             }));
 
-            task.ContinueWith(x =>
+            return task.ContinueWith(x =>
             {
                 this.ShowErrMsg(string.Empty);
             });
@@ -504,7 +511,7 @@ namespace BDA01.ViewModels.ShowMode2
         /// <summary>
         /// 员工结束加班
         /// </summary>
-        public void EndOverTime()
+        public Task EndOverTime()
         {
             this.ShowErrMsg("员工结束加班...");
             Task task = Task.Factory.StartNew((() =>
@@ -521,12 +528,13 @@ namespace BDA01.ViewModels.ShowMode2
                         });
                     }
                 }
-                catch
+                catch (BnException ex)
                 {
+                    Util.ShowMessage(ex.Message);
                 }
             }));
 
-            task.ContinueWith(x =>
+            return task.ContinueWith(x =>
             {
                 this.ShowErrMsg(string.Empty);
             });
@@ -535,7 +543,7 @@ namespace BDA01.ViewModels.ShowMode2
         /// <summary>
         /// 员工打点
         /// </summary>
-        public void PunchRecord()
+        public Task PunchRecord()
         {
             this.ShowErrMsg("安排临时员工打点...");
             Task task = Task.Factory.StartNew((() =>
@@ -552,12 +560,13 @@ namespace BDA01.ViewModels.ShowMode2
                         });
                     }
                 }
-                catch
+                catch (BnException ex)
                 {
+                    Util.ShowMessage(ex.Message);
                 }
             }));
 
-            task.ContinueWith(x =>
+            return task.ContinueWith(x =>
             {
                 this.ShowErrMsg(string.Empty);
             });
@@ -631,7 +640,7 @@ namespace BDA01.ViewModels.ShowMode2
             }
         }
 
-        public void ChgAssignType(string newTypeId)
+        public Task ChgAssignType(string newTypeId)
         {
             MessageBoxResult result = MsgBox.Show(1, _ChoujiangLocalizationInstance.sConfirm,
                 _ChoujiangLocalizationInstance.sConfirmChangeAssignType, true, "");
@@ -654,16 +663,18 @@ namespace BDA01.ViewModels.ShowMode2
                             });
                         }
                     }
-                    catch
+                    catch (BnException ex)
                     {
+                        Util.ShowMessage(ex.Message);
                     }
                 }));
 
-                task.ContinueWith(x =>
+                return task.ContinueWith(x =>
                 {
                     this.ShowErrMsg(string.Empty);
                 });
             }
+            return Task.CompletedTask;
         }
 
         /// <summary>
@@ -671,7 +682,7 @@ namespace BDA01.ViewModels.ShowMode2
         /// </summary>
         /// <param name="orderId">订单ID</param>
         /// <param name="itemId">项目ID</param>
-        public void ChangeServer(string orderId, string itemId)
+        public Task ChangeServer(string orderId, string itemId)
         {
             this.ShowErrMsg("更换员工服务...");
             Task task = Task.Factory.StartNew((() =>
@@ -688,12 +699,13 @@ namespace BDA01.ViewModels.ShowMode2
                         });
                     }
                 }
-                catch
+                catch (BnException ex)
                 {
+                    Util.ShowMessage(ex.Message);
                 }
             }));
 
-            task.ContinueWith(x =>
+            return task.ContinueWith(x =>
             {
                 this.ShowErrMsg(string.Empty);
             });
@@ -704,7 +716,7 @@ namespace BDA01.ViewModels.ShowMode2
         /// </summary>
         /// <param name="orderId">订单ID</param>
         /// <param name="pushId">钟号</param>
-        public void ChgPushNo(string orderId, string pushId)
+        public Task ChgPushNo(string orderId, string pushId)
         {
             this.ShowErrMsg("修改钟号...");
             Task task = Task.Factory.StartNew((() =>
@@ -713,12 +725,13 @@ namespace BDA01.ViewModels.ShowMode2
                 {
                     this.model.ChgPushNo(orderId, pushId, this.bda01Service);
                 }
-                catch
+                catch (BnException ex)
                 {
+                    Util.ShowMessage(ex.Message);
                 }
             }));
 
-            task.ContinueWith(x =>
+            return task.ContinueWith(x =>
             {
                 this.ShowErrMsg(string.Empty);
             });
@@ -728,7 +741,7 @@ namespace BDA01.ViewModels.ShowMode2
         /// 取消员工打点
         /// </summary>
         /// <param name="staffId">员工ID</param>
-        public void CancelPunch(string staffId)
+        public Task CancelPunch(string staffId)
         {
             this.ShowErrMsg("取消员工打点...");
             Task task = Task.Factory.StartNew((() =>
@@ -745,12 +758,13 @@ namespace BDA01.ViewModels.ShowMode2
                         });
                     }
                 }
-                catch
+                catch (BnException ex)
                 {
+                    Util.ShowMessage(ex.Message);
                 }
             }));
 
-            task.ContinueWith(x =>
+            return task.ContinueWith(x =>
             {
                 this.ShowErrMsg(string.Empty);
             });
@@ -759,7 +773,7 @@ namespace BDA01.ViewModels.ShowMode2
         /// <summary>
         /// 员工标记爽约
         /// </summary>
-        public void SetOverStatus(string staffId,int status)
+        public Task SetOverStatus(string staffId,int status)
         {
             this.ShowErrMsg("设置爽约标记...");
             Task task = Task.Factory.StartNew((() =>
@@ -776,12 +790,13 @@ namespace BDA01.ViewModels.ShowMode2
                         });
                     }
                 }
-                catch
+                catch (BnException ex)
                 {
+                    Util.ShowMessage(ex.Message);
                 }
             }));
 
-            task.ContinueWith(x =>
+            return task.ContinueWith(x =>
             {
                 this.ShowErrMsg(string.Empty);
             });
