@@ -117,11 +117,12 @@ namespace BN_SAAS.Tests.P002
             {
                 server.Answer = path => TestServer.Envelope(path == "bda01/getstaffinfobystaffnoorstaffuid" ? new { staffInfo = new { id = "S1", staffNo = "018" } } : null);
                 Res<bool> found = await service.checkStaff("018");
-                Res<bool> updated = service.updateChangeStaff("018");
+                Res<bool> updated = service.updateChangeStaff("018", "领班");
 
                 Assert.True(found.isSucceed);
                 Assert.Equal("bda01/changeposition", server.Requests[1].Key);
                 Assert.Equal("018", (string)server.Requests[1].Value["staffNo"]);
+                Assert.Equal("领班", (string)server.Requests[1].Value["position"]);
                 Assert.True(updated.isSucceed);
 
                 server.Answer = path => TestServer.Envelope(null);

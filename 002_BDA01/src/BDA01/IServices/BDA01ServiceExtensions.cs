@@ -237,11 +237,11 @@ namespace BDA01.IServices
         }
 
         /// <summary>
-        /// 调整钟工的位置 (ChangePosition); 失败 ML0004
+        /// 调整钟工的位置 (ChangePosition): 输入的职位; 失败 ML0004
         /// </summary>
-        public static Res<bool> updateChangeStaff(this IBDA01Service service, string staffNo)
+        public static Res<bool> updateChangeStaff(this IBDA01Service service, string staffNo, string position)
         {
-            return Result(() => service.ChangePosition(new { staffNo }), "ML0004");
+            return Result(() => service.ChangePosition(new { staffNo, position }), "ML0004");
         }
 
         /// <summary>

@@ -173,7 +173,8 @@ namespace BDA01.ViewModels.StaffOperator
             Debug.Log.WriteLine(JsonConvert.SerializeObject(result));
             IsShow = String.Format("社員No. {0}：役職更新_2", staffId);
             // update change staff
-            Res<Boolean> resultRes = await Task.Run(() => this.bda01Service.updateChangeStaff(staffId));
+            String position = this.view.inputText.Text;
+            Res<Boolean> resultRes = await Task.Run(() => this.bda01Service.updateChangeStaff(staffId, position));
 
             if (resultRes.isSucceed == false)
             {
