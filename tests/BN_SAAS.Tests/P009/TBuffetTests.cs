@@ -55,6 +55,26 @@ namespace BN_SAAS.Tests.P009
         }
 
         [Fact]
+        public void A_card_in_use_eats_again_only_in_the_next_meal_period()
+        {
+            Execute("INSERT INTO MealCard (STAFFID, MEALTOTALNUM, MEALLASTNUM) VALUES ('S01', 10, 2)");
+            TBuffetViewModel vm = new TBuffetViewModel();
+            vm.ChangeMealPeriod(1);
+            new TBuffetService().Updata("S01", "1");
+
+            vm.ChangeMealPeriod(1);
+            using (var db = DbFactoryBN.CreateDatabase())
+            {
+                Assert.Equal("1", db.Single<CardBuffetViewModel>("WHERE STAFFID = @0", "S01").SITUATION);
+            }
+            vm.ChangeMealPeriod(2);
+            using (var db = DbFactoryBN.CreateDatabase())
+            {
+                Assert.Equal("0", db.Single<CardBuffetViewModel>("WHERE STAFFID = @0", "S01").SITUATION);
+            }
+        }
+
+        [Fact]
         public void A_card_without_meals_left_or_unknown_is_refused()
         {
             Execute("INSERT INTO MealCard (STAFFID, MEALTOTALNUM, MEALLASTNUM) VALUES ('S02', 1, 0)");

@@ -94,14 +94,6 @@ namespace T_BuffetCtrl.ViewModels
             this.OnClickButtonCommand = new DelegateCommand(this.OnClickButton, (object value) => MealId != "" && MealId != null && MealId != "-1" && MealId != "0");
             this.OnClickCardCommand = new DelegateCommand(this.OnClickCard);
             this.buffetService = new IServices.TBuffetService.TBuffetService();
-            try
-            {
-                StaffCardHandler.SetReadMode(this);
-            }
-            catch (Exception ex)
-            {
-                Logger.Info("开启自助餐身份证登录失败");
-            }
         }
 
         #endregion
@@ -233,6 +225,7 @@ namespace T_BuffetCtrl.ViewModels
         private async void OnTimerElapsed(object sender, ElapsedEventArgs e)
         {
             var meal = await Misc.IsMealAmPm(DateTime.Now); //判断目前处于哪个时间段
+            ChangeMealPeriod(meal.Item1);
             if (meal.Item1 == 0)
             {
                 BuffetInfo = Application.Current.TryFindResource("LunchAM").ToString()+ "  " + Application.Current.TryFindResource("LunchPM").ToString() + "\n" + Application.Current.TryFindResource("DinnerAM").ToString() + "  " + Application.Current.TryFindResource("DinnerPM").ToString();
@@ -303,6 +296,23 @@ namespace T_BuffetCtrl.ViewModels
                     ShowCloseTimeMessage();
                     StartTimer();
                 }
+            }
+        }
+
+        /// <summary>
+        /// 上次判断的用餐时段
+        /// </summary>
+        private int mealPeriod = -2;
+
+        /// <summary>
+        /// 进入下一个用餐时段: 正在使用的就餐卡复位, 可再次用餐
+        /// </summary>
+        public void ChangeMealPeriod(int period)
+        {
+            if (period != mealPeriod)
+            {
+                mealPeriod = period;
+                buffetService.Updata("0");
             }
         }
 

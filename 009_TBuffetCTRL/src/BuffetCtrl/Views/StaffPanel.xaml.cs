@@ -29,6 +29,7 @@ namespace T_BuffetCtrl.Views
             this.Loaded += delegate
             {
                 CurrentWindow = this;
+                StaffCardHandler.SetReadMode(this.vm);
                 this.vm.StartTimer(true);
             };
             this.Unloaded += delegate

@@ -20,5 +20,10 @@ namespace T_BuffetCtrl.IServices
         /// 更新就餐卡的使用状态, 卡不存在时返回 -1
         /// </summary>
         int Updata(string cardId, string situation);
+
+        /// <summary>
+        /// 更新全部就餐卡的使用状态
+        /// </summary>
+        int Updata(string situation);
     }
 }

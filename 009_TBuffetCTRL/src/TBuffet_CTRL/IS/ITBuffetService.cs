@@ -60,5 +60,16 @@ namespace T_BuffetCtrl.IServices.TBuffetService
                 return r > 0 ? r : -1;
             }
         }
+
+        /// <summary>
+        /// 更新全部就餐卡的使用状态 (本地数据库)
+        /// </summary>
+        public int Updata(string situation)
+        {
+            using (var db = DbFactoryBN.CreateDatabase())
+            {
+                return db.Execute("UPDATE MealCard SET SITUATION = @0", situation);
+            }
+        }
     }
 }
