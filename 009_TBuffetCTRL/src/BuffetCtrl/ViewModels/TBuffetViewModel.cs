@@ -108,7 +108,7 @@ namespace T_BuffetCtrl.ViewModels
             try
             {
                 var list = MealCardController.FindCardAll();
-                if (list.Count <= 3)
+                if (!list.Select(c => c.MealCardId).SequenceEqual(SourceMealCard.Select(c => c.MealCardId)))
                 {
                     SourceMealCard.Clear();
                     foreach (var i in list)
