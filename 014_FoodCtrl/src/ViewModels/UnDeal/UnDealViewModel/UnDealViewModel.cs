@@ -206,11 +206,6 @@ namespace FoodCtrl.ViewModels.UnDeal
         internal static UnDealViewModel instance;
 
         /// <summary>
-        /// 处理记录 (服务端)
-        /// </summary>
-        public Classes.FoodCtrlRepository Repository { get; set; }
-
-        /// <summary>
         /// 最近一次取得的未处理数据
         /// </summary>
         public Models.UnDealModel model { get; } = new Models.UnDealModel();
@@ -234,7 +229,6 @@ namespace FoodCtrl.ViewModels.UnDeal
             OnFinishAllCallCommand = new DelegateCommand(OnFinishAllCall);
             instance = this;
             foodCtrlService = new IServices.FoodCtrlService.FoodCtrlService();
-            Repository = new Classes.FoodCtrlRepository(foodCtrlService);
             DataVoiceList = new ConcurrentQueue<Dictionary<string, object>>();
         }
 

@@ -1,8 +1,10 @@
 using System;
 using System.Collections.Generic;
+using System.Threading.Tasks;
 using System.Windows;
 using System.Windows.Controls;
 using FoodCtrl.Classes;
+using FoodCtrl.IServices;
 using BN_Base.Commands;
 using BN_Base.ViewModels;
 using FoodCtrl.ViewModels;
@@ -63,30 +65,29 @@ namespace FoodCtrl.ViewModels.UnDeal
             if (obj == null)
                 return;
             this.model.Status = "Deal";
-            UnDealCallModel tempModel = null;
+            List<UnDealCallModel> checkList = new List<UnDealCallModel>();
             foreach (var rModel in this.viewModel.viewModel.SourceRoomCallList)
             {
                 foreach (var callModel in rModel.SourceCallList)
                 {
                     if (callModel.IsChecked)
                     {
-                        tempModel = callModel.model;
-                        break;
+                        checkList.Add(callModel.model);
                     }
                 }
-                if (tempModel != null)
-                {
-                    break;
-                }
             }
-            if (tempModel != null)
+            if (checkList.Count == 0)
             {
-                var connection = this.viewModel.viewModel.Repository.Custom.GetConnection();
-                connection.Open();
-                this.viewModel.viewModel.Repository.Custom.ExecuteWithOpeningConnection(connection, @"update [custom_CallToDoDispose_log] a 
-            set a.[Status] = @status,a.DealTime = @dealTime,a.DealAuthicationName = @dealAuthicationName,a.[DealAuthicationId] = @dealAuthicationId
-            where a.[CallToDoDisposeId] = @callToDoDisposeId", new string[] { "status", "dealTime", "dealAuthicationName", "dealAuthicationId", "callToDoDisposeId" }, "Deal", DateTime.Now, App.loginAuthentication.DisplayName, App.loginAuthentication.ID, tempModel.Id);
+                this.viewModel.viewModel.MessageQueue.Enqueue("请勾选要完成的呼叫");
+                return;
             }
+            UnDealCallModel tempModel = checkList[0];
+            List<Task<Dictionary<string, object>>> listTask = new List<Task<Dictionary<string, object>>>();
+            for (int i = 0; i < checkList.Count; i++)
+            {
+                listTask.Add(this.viewModel.viewModel.foodCtrlService.CompleteCall(checkList[i].Id, i < checkList.Count - 1 ? "0" : "1", false));
+            }
+            await Task.WhenAll(listTask);
             List<object> tempList = new List<object>();
             foreach (var rModel in this.viewModel.viewModel.SourceRoomCallList)
             {

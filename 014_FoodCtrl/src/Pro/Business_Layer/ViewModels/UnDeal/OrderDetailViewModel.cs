@@ -1,8 +1,10 @@
 using System;
 using System.Collections.Generic;
+using System.Threading.Tasks;
 using System.Windows;
 using System.Windows.Controls;
 using FoodCtrl.Classes;
+using FoodCtrl.IServices;
 using BN_Base.Commands;
 using BN_Base.ViewModels;
 using FoodCtrl.ViewModels;
@@ -67,30 +69,29 @@ namespace FoodCtrl.ViewModels.UnDeal
                 return;
             List<object> tempList = new List<object>();
             this.model.Status = "Deal";
-            UnDealOrderModel tempModel = null;
+            List<UnDealOrderModel> checkList = new List<UnDealOrderModel>();
             foreach (var rModel in this.viewModel.SourceRoomOrderList)
             {
                 foreach (var orderModel in rModel.OrderSourceOrderList)
                 {
                     if (orderModel.IsChecked)
                     {
-                        tempModel = orderModel;
-                        break;
+                        checkList.Add(orderModel);
                     }
                 }
-                if (tempModel != null)
-                {
-                    break;
-                }
             }
-            if (tempModel != null)
+            if (checkList.Count == 0)
             {
-                var connection = this.viewModel.viewModel.Repository.Custom.GetConnection();
-                connection.Open();
-                this.viewModel.viewModel.Repository.Custom.ExecuteWithOpeningConnection(connection, @"update [custom_orderDetailed_log] a
-		set a.[Status] = @status,a.DealTime = @dealTime,a.DealAuthicationName = @dealAuthicationName,a.[DealAuthicationId] = @dealAuthicationId
-		where a.custom_orderDetailedID = @custom_orderDetailedID", new string[] { "status", "dealTime", "dealAuthicationName", "dealAuthicationId", "custom_orderDetailedID" }, "Deal", DateTime.Now, App.loginAuthentication.DisplayName, App.loginAuthentication.ID, tempModel.Id);
+                this.viewModel.viewModel.MessageQueue.Enqueue("请勾选要完成的菜品");
+                return;
             }
+            UnDealOrderModel tempModel = checkList[0];
+            List<Task<Dictionary<string, object>>> listTask = new List<Task<Dictionary<string, object>>>();
+            for (int i = 0; i < checkList.Count; i++)
+            {
+                listTask.Add(this.viewModel.viewModel.foodCtrlService.CompleteOrder(checkList[i].Id, i < checkList.Count - 1 ? "0" : "1", false));
+            }
+            await Task.WhenAll(listTask);
             foreach (var rModel in this.viewModel.SourceRoomOrderList)
             {
                 for (int i = rModel.OrderSourceOrderList.Count - 1; i >= 0; i--)
