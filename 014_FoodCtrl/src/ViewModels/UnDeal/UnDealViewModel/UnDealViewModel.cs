@@ -406,11 +406,13 @@ namespace FoodCtrl.ViewModels.UnDeal
                         Application.Current.Dispatcher.BeginInvoke(new Action(() =>
                         {
                             UpdateUnDealOrderList();
+                            UpdateUnDealCallList();
                         }));
                     }
                     else
                     {
                         UpdateUnDealOrderList();
+                        UpdateUnDealCallList();
                     }
                 }
             }
