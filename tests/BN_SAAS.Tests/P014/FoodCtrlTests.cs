@@ -1,7 +1,6 @@
 using System;
 using System.Linq;
 using System.Runtime.Serialization;
-using System.Threading;
 using System.Threading.Tasks;
 using FoodCtrl.IServices;
 using FoodCtrl.ViewModels.Deal;
@@ -85,7 +84,7 @@ namespace BN_SAAS.Tests.P014
         }
 
         [Fact]
-        public void Delivered_orders_are_grouped_by_room()
+        public async Task Delivered_orders_are_grouped_by_room()
         {
             var list = new[]
             {
@@ -98,11 +97,7 @@ namespace BN_SAAS.Tests.P014
                 // the constructor connects to the push server; the list needs only the service
                 var vm = (DealViewModel)FormatterServices.GetUninitializedObject(typeof(DealViewModel));
                 vm.foodCtrlService = new Service();
-                vm.UpdateDealList();
-                for (int i = 0; i < 100 && (vm.SourceRoomDealList == null || vm.SourceRoomDealList.Count < 2); i++)
-                {
-                    Thread.Sleep(50);
-                }
+                await vm.UpdateDealList();
 
                 Assert.Equal("foodctrl/getcompletedlist", server.Path);
                 Assert.Equal(new[] { "8801 A,B,D", "8802 C" }, vm.SourceRoomDealList.Select(r => r.RoomNo + " " + string.Join(",", r.SourceOrderList.Select(o => o.model.itemName))));

@@ -119,63 +119,60 @@ namespace FoodCtrl.ViewModels.Deal
         /// <summary>
         /// 更新Deal页面List
         /// </summary>
-        public void UpdateDealList()
+        public async Task UpdateDealList()
         {
-            Task.Run(async () =>
+            var orderList = await foodCtrlService.GetOrdersByState(Models.OrderState.NewAdd);
+            TotalCount = orderList.Count.ToString();
+
+            foreach (var item in orderList)
             {
-                var orderList = await foodCtrlService.GetOrdersByState(Models.OrderState.NewAdd);
-                TotalCount = orderList.Count.ToString();
+                await foodCtrlService.FillOrderWithDetail(item);
+            }
 
-                foreach (var item in orderList)
+            //按房间号分组返回的组合集合Enumerable.Grouping<string, DealOrderModel>
+            var groupingList = orderList.GroupBy(o => o.RoomNo);
+
+            List<RoomDealOrderViewModel> roomDealList = new List<RoomDealOrderViewModel>();
+
+            //遍历每一组数据
+            foreach (var groupOrderList in groupingList)
+            {
+                //每个房间的订单
+                RoomDealOrderViewModel room = new RoomDealOrderViewModel();
+
+                room.SourceOrderList = new ObservableCollection<OrderDetailViewModel>();                    
+
+                //遍历一个房间的数据
+                foreach (var order in groupOrderList.ToList())
                 {
-                    await foodCtrlService.FillOrderWithDetail(item);
+                    var vm = new OrderDetailViewModel(order);
+
+                    room.RoomNo = groupOrderList.Key;
+
+                    room.ServeTime = order.ServeTime;
+
+                    room.SourceOrderList.Add(vm);
+
                 }
 
-                //按房间号分组返回的组合集合Enumerable.Grouping<string, DealOrderModel>
-                var groupingList = orderList.GroupBy(o => o.RoomNo);
-
-                List<RoomDealOrderViewModel> roomDealList = new List<RoomDealOrderViewModel>();
-
-                //遍历每一组数据
-                foreach (var groupOrderList in groupingList)
-                {
-                    //每个房间的订单
-                    RoomDealOrderViewModel room = new RoomDealOrderViewModel();
-
-                    room.SourceOrderList = new ObservableCollection<OrderDetailViewModel>();                    
-
-                    //遍历一个房间的数据
-                    foreach (var order in groupOrderList.ToList())
-                    {
-                        var vm = new OrderDetailViewModel(order);
-
-                        room.RoomNo = groupOrderList.Key;
-
-                        room.ServeTime = order.ServeTime;
-
-                        room.SourceOrderList.Add(vm);
-
-                    }
-
-                    roomDealList.Add(room);
-                }
+                roomDealList.Add(room);
+            }
 
 
-                if (_sourceRoomDealList == null)
-                {
-                    SourceRoomDealList = new ObservableCollection<RoomDealOrderViewModel>();
-                }
-                else
-                {
-                    _sourceRoomDealList.Clear();
-                }
+            if (_sourceRoomDealList == null)
+            {
+                SourceRoomDealList = new ObservableCollection<RoomDealOrderViewModel>();
+            }
+            else
+            {
+                _sourceRoomDealList.Clear();
+            }
 
-                //添加数据
-                foreach (var roomDeal in roomDealList)
-                {
-                    _sourceRoomDealList.Add(roomDeal);
-                }
-            });
+            //添加数据
+            foreach (var roomDeal in roomDealList)
+            {
+                _sourceRoomDealList.Add(roomDeal);
+            }
         }
 
         #region Mqtt Function

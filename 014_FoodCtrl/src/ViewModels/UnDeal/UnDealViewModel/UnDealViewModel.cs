@@ -335,7 +335,7 @@ namespace FoodCtrl.ViewModels.UnDeal
         /// 菜上齐功能
         /// </summary>
         /// <param name="orderList"></param>
-        public void DealServe(List<Object> orderList)
+        public async Task DealServe(List<Object> orderList)
         {
 
             //重新检索新的对象
@@ -347,6 +347,7 @@ namespace FoodCtrl.ViewModels.UnDeal
                 ObservableCollection<RoomOrderViewModel> orderList2 = (ObservableCollection<RoomOrderViewModel>)dic["data"];
                 if (orderList2 != null)
                 {
+                    List<Task<Dictionary<string, object>>> listTask = new List<Task<Dictionary<string, object>>>();
                     //巡查是否存在于最新的list
                     foreach (var item2 in orderList2)
                     {
@@ -357,12 +358,13 @@ namespace FoodCtrl.ViewModels.UnDeal
                                 if (item2.Id.Equals(item.Id))
                                 {
                                     string state = item2.IsAllReady ? "1" : "0";
-                                    this.foodCtrlService.CompleteOrder(item.Id, state, false);
+                                    listTask.Add(this.foodCtrlService.CompleteOrder(item.Id, state, false));
                                 }
                             }
                         }
                     }
-                    //刷新餐桌列表
+                    //送餐请求答复后刷新餐桌列表
+                    await Task.WhenAll(listTask);
                     UpdateUnDealOrderList();
                 }
             }
