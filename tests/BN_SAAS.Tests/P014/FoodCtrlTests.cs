@@ -107,6 +107,17 @@ namespace BN_SAAS.Tests.P014
         }
 
         [Fact]
+        public void The_hide_button_shows_the_delivered_panel_again()
+        {
+            var vm = (DealViewModel)FormatterServices.GetUninitializedObject(typeof(DealViewModel));
+            vm.Width = vm.DefaultWidth = 240;
+            vm.OnClickHiddingDealCommand.Execute(null);
+            Assert.Equal(0, vm.Width);
+            vm.OnClickHiddingDealCommand.Execute(null);
+            Assert.Equal(240, vm.Width);
+        }
+
+        [Fact]
         public void The_room_panel_lists_the_rooms()
         {
             using (var server = new TestServer().Returns(new[] { new { roomNo = "8801", orderNum = 2 } }))

@@ -97,7 +97,7 @@ namespace FoodCtrl.ViewModels.Deal
             {
                 if (_OnClickHiddingDealCommand == null)
                 {
-                    _OnClickHiddingDealCommand = new DelegateCommand(o => Width = 0);
+                    _OnClickHiddingDealCommand = new DelegateCommand(o => Width = Width == 0 ? DefaultWidth : 0);
                 }
                 return _OnClickHiddingDealCommand;
             }
