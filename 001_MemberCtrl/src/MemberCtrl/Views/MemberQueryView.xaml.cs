@@ -64,7 +64,7 @@ namespace MemberCtrl.Views
             e.Handled = true;
             MouseWheelEventArgs e2 = new MouseWheelEventArgs(e.MouseDevice, e.Timestamp, e.Delta);
             e2.RoutedEvent = UIElement.MouseWheelEvent;
-            (sender as ScrollViewer).RaiseEvent(e2);
+            this.scrollViewer.RaiseEvent(e2);
         }
         /// <summary>
         /// 关闭窗口

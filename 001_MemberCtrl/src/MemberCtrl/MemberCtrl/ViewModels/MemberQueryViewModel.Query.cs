@@ -65,6 +65,7 @@ namespace MemberCtrl.ViewModels
             {
                 _isEditing = false;
                 ExitEditMode();
+                GoToSecondStep();
                 return;
             }
             if (!_isEditing)
@@ -82,6 +83,7 @@ namespace MemberCtrl.ViewModels
                 _memberService.EditMemberCardInfo(info.model);
                 _isEditing = false;
                 view.BtnSubmit.IsEnabled = false;
+                GoToSecondStep();
                 ShowMsg("会员信息已保存");
             }
             catch (BnException ex)

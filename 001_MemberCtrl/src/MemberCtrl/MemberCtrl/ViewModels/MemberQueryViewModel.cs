@@ -405,7 +405,7 @@ namespace MemberCtrl.ViewModels
                 message.Content = StringResources.Instance.Main["msg_member_not_exec"];
                 this.ShowMessage(message);
 
-                SimulateSwitchSearchWay(null);
+                IsPhoneNo = false;
                 SubmitInputContent(null);
                 
             }
@@ -492,7 +492,7 @@ namespace MemberCtrl.ViewModels
             view.CgpInfo.Visibility = Visibility.Visible;
             view.KtvgpInfo.Visibility = Visibility.Collapsed;
             view.detailgp.Visibility = Visibility.Collapsed;
-            view.optiongp.Visibility = Visibility.Collapsed;
+            view.optiongp.Visibility = Visibility.Visible;
             if (cgVisibility != null)
             {
                 view.BtnLost.IsEnabled = false;
