@@ -495,7 +495,7 @@ namespace MemberCtrl.ViewModels
         }
 
 
-        private ObservableCollection<MemberYjStaffViewModel> _sourceYjStaff;
+        private ObservableCollection<MemberYjStaffViewModel> _sourceYjStaff = new ObservableCollection<MemberYjStaffViewModel>();
         /// <summary>
         /// 业绩员工数据源
         /// </summary>
