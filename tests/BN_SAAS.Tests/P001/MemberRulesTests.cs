@@ -72,6 +72,16 @@ namespace BN_SAAS.Tests.P001
         }
 
         [Fact]
+        public void AServerRuleIsAuthorisedUnlessItSaysNot()
+        {
+            using (new TestServer().Returns(new { rcgGiveGrades = new object[] { new { id = "G1" }, new { id = "G2", IsAuth = "0" } } }))
+            {
+                List<RcgGiveModel> rules = service.GetCardTypeInfo(new { typeId = "T1" }).rcgGiveGrades;
+                Assert.Equal(new[] { "1", "0" }, rules.Select(r => r.IsAuth));
+            }
+        }
+
+        [Fact]
         public void CustomAmountNeedsNoServerRule()
         {
             using (var server = new TestServer())

@@ -60,6 +60,7 @@ namespace MemberCtrl.ViewModels
                     MemberTypeModel model = d as MemberTypeModel;
                     bool bl = memberService.MemberTypeSelect(o, model,(t) =>
                     {
+                        SelectType = t as MemberTypeModel;
                         view.DialogResult=true; 
                     });
                 });

@@ -346,9 +346,9 @@ namespace MemberCtrl.Models
         public string IsSelfDefine { get; set; }
 
         /// <summary>
-        /// 是否需要授权 ("1")
+        /// 是否已授权 ("1"; 服务端未给出时为已授权)
         /// </summary>
-        public string IsAuth { get; set; }
+        public string IsAuth { get; set; } = "1";
 
         /// <summary>
         /// 是否登记人脸 ("1")
