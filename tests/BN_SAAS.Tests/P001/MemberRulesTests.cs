@@ -98,6 +98,8 @@ namespace BN_SAAS.Tests.P001
             Assert.Equal(1200m, total.FaceValue);
             Assert.Equal(1000m, total.Total);
             Assert.Equal(200, total.noPayAmount);
+            // a rule that gives nothing still takes a payment other than cash
+            Assert.Equal(100m, TotalInfoModel.FromRule(new RcgGiveModel { payAmt = 100 }).OffMoney);
         }
 
         [Fact]

@@ -4,8 +4,10 @@ using System.Linq;
 using BN_Base.Comm;
 using BN_Base.Commands;
 using BN_Utils;
+using MemberCtrl.APIRepository;
 using MemberCtrl.Dto;
 using MemberCtrl.Dto.Reprint;
+using MemberCtrl.IServices;
 using MemberCtrl.Models;
 using MemberCtrl.Models.Face;
 using BN_Base.Utils;
@@ -152,6 +154,27 @@ namespace MemberCtrl.ViewModels
         {
             LogHelper.Info("会员充值现金收款:" + info.Amount);
             UpdatePayInfo(info);
+        }
+
+        /// <summary>
+        /// 非现金的充值: 微信(3)/支付宝(4) 扫付款码 (QRCodePayView), 其它方式等待收款 (PayingView); 收款界面带上支付方式充值
+        /// </summary>
+        private ServiceResult<PayInfoRes> PayRecharge(Dictionary<string, object> req, PayInfoModel pay)
+        {
+            req[DaoApi.SCENE] = DaoApi.SCENE_RECHARGE;
+            int payType = pay.TypeNo.ToInt();
+            bool paid;
+            if (payType == 3 || payType == 4)
+            {
+                paid = new QRCodePayView(req, view?.rechargeSnackbar, payType == 4 ? GlobalsEnum_Payment.com_zfb : GlobalsEnum_Payment.com_wx) { Owner = view }.ShowDialog() == true;
+            }
+            else
+            {
+                var paying = new PayingView(req, view?.rechargeSnackbar, payType) { Owner = view };
+                paying.ShowDialog();
+                paid = paying.Result;
+            }
+            return new ServiceResult<PayInfoRes> { IsSuccess = paid, ErrorMsg = paid ? null : "支付未完成" };
         }
 
         /// <summary>

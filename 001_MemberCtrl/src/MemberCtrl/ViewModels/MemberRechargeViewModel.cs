@@ -518,7 +518,9 @@ namespace MemberCtrl.ViewModels
             argsTemp.Add("extra", "");
             argsTemp.Add("ruleInfo", JsonConvert.SerializeObject(SelectedRcgModel));
             argsTemp.Add("oper", "");
-            var res =  mySrv.Member_Recharge(argsTemp);
+            //非现金: 由收款界面带上支付方式充值
+            var payWay = payStrList.FirstOrDefault();
+            var res = payWay == null ? mySrv.Member_Recharge(argsTemp) : PayRecharge(argsTemp, payWay);
 
             if (res.IsSuccess)
             {

@@ -249,7 +249,7 @@ namespace MemberCtrl.Models
         [JsonIgnore] public decimal RealMoney { get; set; }
 
         /// <summary>
-        /// 赠送
+        /// 受赠金额: 卡所得 (充值 + 赠送)
         /// </summary>
         [JsonIgnore] public decimal OffMoney { get; set; }
 
@@ -277,18 +277,18 @@ namespace MemberCtrl.Models
             if (rule != null)
             {
                 total.RealMoney = (decimal)rule.payAmt;
-                total.OffMoney = (decimal)rule.giveAmt;
+                total.OffMoney = (decimal)(rule.payAmt + rule.giveAmt);
             }
             total.ToMIs();
             return total;
         }
 
         /// <summary>
-        /// 重算: 面值 = 实收 + 赠送; 账户总额、已付与未付
+        /// 重算: 面值 = 受赠金额; 账户总额、已付与未付
         /// </summary>
         public void ToMIs()
         {
-            FaceValue = RealMoney + OffMoney;
+            FaceValue = OffMoney;
             totalAmount = (double)FaceValue;
             payAmount = (double)RealMoney;
             noPayAmount = totalAmount - payAmount;

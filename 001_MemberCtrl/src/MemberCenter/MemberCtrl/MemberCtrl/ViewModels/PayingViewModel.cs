@@ -103,7 +103,7 @@ namespace MemberCtrl.ViewModels
 
 				App.curDialog.IsOpen = false;
 				TipViewModel.ShowTip(resp.Tip);
-				this.view.Close();
+				this.view.OnCloseAsTrue();
 			};
 
 			PayService.PollStatus(poll, CancelToken);
