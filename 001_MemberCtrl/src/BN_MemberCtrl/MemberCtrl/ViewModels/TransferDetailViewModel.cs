@@ -86,7 +86,7 @@ namespace MemberCtrl.ViewModels
                 BorderThickness = new Thickness(1),
                 WindowState = WindowState.Normal,
                 WindowStartupLocation = WindowStartupLocation.CenterOwner,
-                Owner = (Application.Current.MainWindow.Content as Grid).Children[1] as Window,
+                Owner = viewModel.view,
                 Title = "提示",
                 IsInMemory = true,
                 Width = 350,

@@ -99,6 +99,11 @@ namespace MemberCtrl.ViewModels
                     ShowErrMsg("转账金额不是数字");
                     return;    
                 }
+                if (string.IsNullOrEmpty(q.shiftMemberCardID) || transferAmt.ContainsKey(q.shiftMemberCardID))
+                {
+                    ShowErrMsg("请为每一行读取一张不同的转入会员卡");
+                    return;
+                }
                 transferAmt.Add(q.shiftMemberCardID,q.Amount);
             }
 
