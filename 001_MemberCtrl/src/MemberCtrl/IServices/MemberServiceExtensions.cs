@@ -357,14 +357,6 @@ namespace MemberCtrl.IServices
         }
 
         /// <summary>
-        /// 该卡的售卡小票 (GetSellRechgDetail)
-        /// </summary>
-        public static Task<ReprintModel> GetSellReprint(this IMemberService service, int cardNo)
-        {
-            return Task.Run(() => new ReprintModel { CardNo = cardNo.ToString(), Detail = service.GetSellRechgDetail(new { cardNo = cardNo.ToString() }) });
-        }
-
-        /// <summary>
         /// 该记录的退款详情 (GetSellRechgDetail)
         /// </summary>
         public static Task<string> GetRefundHistoryMoneyNew(this IMemberService service, string recordId)

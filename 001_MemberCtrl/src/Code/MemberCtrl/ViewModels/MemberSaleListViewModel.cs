@@ -279,7 +279,7 @@ namespace MemberCtrl.ViewModels
             {
                 CommonHelper.Instance.OpenLoading();
                 GetConsumeInfoResponse response = await _IMemberService.GetConsumeInfo(recordId);
-                ReprintModel model = await _IMemberService.GetSellReprint(Convert.ToInt32(response.CardNo));
+                ReprintModel model = new ReprintModel { CardNo = response.CardNo, Detail = response.Detail };
                 priReprintView priReprintView = new priReprintView(model);
                 priReprintView.Show();
             }
