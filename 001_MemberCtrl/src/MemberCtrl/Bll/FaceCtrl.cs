@@ -20,9 +20,22 @@ namespace MemberCtrl.Bll
         /// </summary>
         public const int FACE_OK = 1;
 
+        /// <summary>
+        /// 采集类型: 会员卡的人脸
+        /// </summary>
+        public const int COLLECT_CARD = 0;
+
         private readonly ConditionalWeakTable<Window, FaceRegisterModel> tasks = new ConditionalWeakTable<Window, FaceRegisterModel>();
 
         public IMemberService Service { get; set; } = new IServices.MemberService.MemberService();
+
+        /// <summary>
+        /// 为会员卡登记人脸 (FaceCollectView), 登记成功的人脸加入 faceList
+        /// </summary>
+        public void Register(Window owner, string cardNo, List<MCFaceInfoModel> faceList)
+        {
+            new FaceCollectView(cardNo, faceList, COLLECT_CARD) { Owner = owner }.ShowDialog();
+        }
 
         /// <summary>
         /// 开始登记: 为会员开一个登记任务, 采集设备开始拍照

@@ -526,6 +526,10 @@ namespace MemberCtrl.ViewModels
             {
                 this.IsEnable = false;
                 ECusMessageBox.Show("充值成功");
+                if (model.FaceFlag)
+                {
+                    Bll.App.mcApp.CtrlFaceCtrl.Register(view, CardNo, FaceList ??= new List<MCFaceInfoModel>());
+                }
                 if (view != null)
                 {
                     view.Result = DialogResult.OK;

@@ -713,6 +713,10 @@ namespace MemberCtrl.ViewModels
 
                 this.IsSendMessage = false;        // 发送短信 
                 OnPrintingAsync(cardUpdate, MemberInfo);
+                if (this.SelectedRcgModel.EnableFaceFlg == "1")
+                {
+                    Bll.App.mcApp.CtrlFaceCtrl.Register(view, this.CardInfo?.cardNo, this.FaceList ??= new List<MCFaceInfoModel>());
+                }
             }
             catch (Exception ex)
             {
