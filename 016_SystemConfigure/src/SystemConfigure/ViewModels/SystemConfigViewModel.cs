@@ -1,6 +1,7 @@
 using System;
 using System.Collections.Generic;
 using System.Collections.ObjectModel;
+using BN_Base.Comm;
 using BN_Base.Commands;
 using BN_Base.Utils;
 using BN_Base.ViewModels;
@@ -119,6 +120,13 @@ namespace SystemConfigure.ViewModels {
             catch (System.Reflection.TargetInvocationException ex) {
                 ShowErr(ex.InnerException?.Message ?? ex.Message);
             }
+        }
+
+        /// <summary>
+        /// 启动时读入设置页保存的设定: 小票打印机
+        /// </summary>
+        public static void LoadSettings() {
+            Common.TicketPrint = TicketPrintViewModel.GetReg(nameof(Common.TicketPrint)) as string;
         }
     }
 }

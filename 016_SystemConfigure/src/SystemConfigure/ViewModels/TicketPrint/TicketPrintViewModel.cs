@@ -2,6 +2,7 @@ using System.Collections.Generic;
 using System.Collections.ObjectModel;
 using System.Linq;
 using BN_Base;
+using BN_Base.Comm;
 using BN_Base.Commands;
 using BN_Base.IServices;
 using BN_Base.Net;
@@ -16,6 +17,7 @@ using SystemConfigure.Views.ShopParams;
 namespace SystemConfigure.ViewModels.TicketPrint {
     public class TicketPrintViewModel : BaseViewModel {
         private List<string> _printList;
+        private string _selectPrint;
         private ObservableCollection<TicketTypeViewModel> _ticket_type_models;
         private int _selm;
         private IBNBaseService _bnService;
@@ -31,7 +33,20 @@ namespace SystemConfigure.ViewModels.TicketPrint {
             }
         }
 
-        public string SelectPrint { get; set; }
+        /// <summary>
+        /// 小票打印机 (Common.TicketPrint), 选择后保存为设定
+        /// </summary>
+        public string SelectPrint {
+            get => _selectPrint;
+            set {
+                _selectPrint = value;
+                RaisePropertyChanged();
+                if (value != null && value != Common.TicketPrint) {
+                    Common.TicketPrint = value;
+                    SetReg(nameof(Common.TicketPrint), value);
+                }
+            }
+        }
 
         public ObservableCollection<TicketTypeViewModel> SourceTypes {
             get => _ticket_type_models;
@@ -77,9 +92,9 @@ namespace SystemConfigure.ViewModels.TicketPrint {
 
         public void getPrintList()
         {
-            List<string> pp=new List<string>();
-            pp.Add("EPSON TM-T20(0") ;
+            List<string> pp=new BN_WFO.BN_PrintService.BN_PrintHttpServiceWFO().Get本地打印机列表();
             PrintList = pp;
+            _selectPrint = Common.TicketPrint;
         }
 
 
@@ -126,10 +141,17 @@ namespace SystemConfigure.ViewModels.TicketPrint {
                 msg;
         }
 
-        public void SetReg(string key, object value, string subKey = "BN_SAAS") {
+        public static void SetReg(string key, object value, string subKey = "BN_SAAS") {
             var reg = Registry.LocalMachine.OpenSubKey(@"Software\" + subKey, true) ??
                       Registry.LocalMachine.CreateSubKey(@"Software\" + subKey);
             reg?.SetValue(key, value);
+        }
+
+        /// <summary>
+        /// SetReg 保存的设定; 没有时为 null
+        /// </summary>
+        public static object GetReg(string key, string subKey = "BN_SAAS") {
+            return Registry.LocalMachine.OpenSubKey(@"Software\" + subKey)?.GetValue(key);
         }
     }
 }
