@@ -6,6 +6,7 @@ using BN_Base.Commands;
 using BN_Base.Utils;
 using BN_Base.ViewModels;
 using SystemConfigure.Models;
+using SystemConfigure.ViewModels.StaffVoice;
 using SystemConfigure.ViewModels.TicketPrint;
 using SystemConfigure.Views;
 using SystemConfigure.Views.Account;
@@ -123,10 +124,11 @@ namespace SystemConfigure.ViewModels {
         }
 
         /// <summary>
-        /// 启动时读入设置页保存的设定: 小票打印机
+        /// 启动时读入设置页保存的设定: 小票打印机, 语音播报的文本与次数
         /// </summary>
         public static void LoadSettings() {
             Common.TicketPrint = TicketPrintViewModel.GetReg(nameof(Common.TicketPrint)) as string;
+            StaffVoiceViewModel.LoadVoiceSettings();
         }
     }
 }

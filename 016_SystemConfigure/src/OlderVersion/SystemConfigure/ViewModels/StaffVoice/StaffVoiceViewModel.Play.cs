@@ -3,6 +3,8 @@ using System.Linq;
 using System.Speech.Synthesis;
 using BBA01.Services;
 using BN_Base.Comm;
+using SysConfigInfoUtils.StaffVoice;
+using SystemConfigure.ViewModels.TicketPrint;
 
 namespace SystemConfigure.ViewModels.StaffVoice {
     /// <summary>
@@ -31,6 +33,65 @@ namespace SystemConfigure.ViewModels.StaffVoice {
             catch (Exception ex) {
                 BN_Utils.LogHelper.Error("没有可用的语音", ex);
             }
+        }
+
+        /// <summary>
+        /// 启动时读入保存的播报文本与次数 (014 的点单/呼叫播报读 Common)
+        /// </summary>
+        public static void LoadVoiceSettings() {
+            Common.STAFF_PLAY_TEXT = Convert.ToString(TicketPrintViewModel.GetReg(nameof(Common.STAFF_PLAY_TEXT)));
+            Common.STAFF_PLAY_COUNT = GetPlayCount(nameof(Common.STAFF_PLAY_COUNT));
+            Common.ORDER_PLAY_TEXT = Convert.ToString(TicketPrintViewModel.GetReg(nameof(Common.ORDER_PLAY_TEXT)));
+            Common.ORDER_PLAY_COUNT = GetPlayCount(nameof(Common.ORDER_PLAY_COUNT));
+            Common.CALL_PLAY_TEXT = Convert.ToString(TicketPrintViewModel.GetReg(nameof(Common.CALL_PLAY_TEXT)));
+            Common.CALL_PLAY_COUNT = GetPlayCount(nameof(Common.CALL_PLAY_COUNT));
+        }
+
+        private static uint GetPlayCount(string key) {
+            uint.TryParse(Convert.ToString(TicketPrintViewModel.GetReg(key)), out uint count);
+            return count;
+        }
+
+        /// <summary>
+        /// 页上的播报文本与次数改为设定并保存
+        /// </summary>
+        private void SaveVoiceSettings() {
+            Common.STAFF_PLAY_TEXT = this.PlayText ?? string.Empty;
+            Common.STAFF_PLAY_COUNT = this.PlayCount;
+            Common.ORDER_PLAY_TEXT = this.OrderPlayText ?? string.Empty;
+            Common.ORDER_PLAY_COUNT = this.OrderPlayCount;
+            Common.CALL_PLAY_TEXT = this.CallPlayText ?? string.Empty;
+            Common.CALL_PLAY_COUNT = this.CallPlayCount;
+            TicketPrintViewModel.SetReg(nameof(Common.STAFF_PLAY_TEXT), Common.STAFF_PLAY_TEXT);
+            TicketPrintViewModel.SetReg(nameof(Common.STAFF_PLAY_COUNT), Common.STAFF_PLAY_COUNT);
+            TicketPrintViewModel.SetReg(nameof(Common.ORDER_PLAY_TEXT), Common.ORDER_PLAY_TEXT);
+            TicketPrintViewModel.SetReg(nameof(Common.ORDER_PLAY_COUNT), Common.ORDER_PLAY_COUNT);
+            TicketPrintViewModel.SetReg(nameof(Common.CALL_PLAY_TEXT), Common.CALL_PLAY_TEXT);
+            TicketPrintViewModel.SetReg(nameof(Common.CALL_PLAY_COUNT), Common.CALL_PLAY_COUNT);
+        }
+
+        /// <summary>
+        /// 设定窗口: 确定且有改动时, 取回文本与次数 (apply) 并保存
+        /// </summary>
+        private void EditPlay(ShowSetWindow window, Action<string, uint> apply) {
+            string text = window.EditPlayText;
+            uint count = window.EditPlayCount;
+            if (window.ShowDialog() == true && (window.EditPlayText != text || window.EditPlayCount != count)) {
+                apply(window.EditPlayText, window.EditPlayCount);
+                this.SaveVoiceSettings();
+            }
+        }
+
+        private void EditStaffPlay(ShowSetWindow window) {
+            this.EditPlay(window, (text, count) => { this.PlayText = text; this.PlayCount = count; });
+        }
+
+        private void EditOrderPlay(ShowSetWindow window) {
+            this.EditPlay(window, (text, count) => { this.OrderPlayText = text; this.OrderPlayCount = count; });
+        }
+
+        private void EditCallPlay(ShowSetWindow window) {
+            this.EditPlay(window, (text, count) => { this.CallPlayText = text; this.CallPlayCount = count; });
         }
 
         /// <summary>

@@ -95,27 +95,31 @@ namespace SystemConfigure.ViewModels.StaffVoice {
 
 		#region 命令
 		private void OnTriggerStaffNoClick() {
+			this.EditStaffPlay(new StaffNoShowSetWindow {
+				EditPlayText = this.PlayText,
+				EditPlayCount = this.PlayCount
+			});
 		}
 
 		private void OnTriggerItemNameClick() {
-			new StaffNoShowSetWindow {
+			this.EditStaffPlay(new StaffNoShowSetWindow {
 				EditPlayText = this.PlayText,
 				EditPlayCount = this.PlayCount
-			}.ShowDialog();
+			});
 		}
 
 		private void OnTriggerRoomNoClick() {
-			new RoomNoShowSetWindow {
+			this.EditStaffPlay(new RoomNoShowSetWindow {
 				EditPlayText = this.PlayText,
 				EditPlayCount = this.PlayCount
-			}.ShowDialog();
+			});
 		}
 
 		private void OnTriggerServerTypeClick() {
-			new ServerShowSetWindow {
+			this.EditStaffPlay(new ServerShowSetWindow {
 				EditPlayText = this.PlayText,
 				EditPlayCount = this.PlayCount
-			}.ShowDialog();
+			});
 		}
 
 		private void OnTriggerItemTimeClick(object d) {
@@ -152,31 +156,31 @@ namespace SystemConfigure.ViewModels.StaffVoice {
 		}
 
 		private void OnTriggerOrderRoomNoClick(object d) {
-			new RoomNoShowSetWindow {
+			this.EditOrderPlay(new RoomNoShowSetWindow {
 				EditPlayText = this.OrderPlayText,
 				EditPlayCount = this.OrderPlayCount
-			}.ShowDialog();
+			});
 		}
 
 		private void OnTriggerOrderItemNameClick(object d) {
-			new ItemNameShowSetWindow {
+			this.EditOrderPlay(new ItemNameShowSetWindow {
 				EditPlayText = this.OrderPlayText,
 				EditPlayCount = this.OrderPlayCount
-			}.ShowDialog();
+			});
 		}
 
 		private void OnTriggerOrderItemCountClick(object d) {
-			new ItemCountShowSetWindow {
+			this.EditOrderPlay(new ItemCountShowSetWindow {
 				EditPlayText = this.OrderPlayText,
 				EditPlayCount = this.OrderPlayCount
-			}.ShowDialog();
+			});
 		}
 
 		private void OnTriggerOrderItemUnitClick(object d) {
-			new ItemUnitShowSetWindow {
+			this.EditOrderPlay(new ItemUnitShowSetWindow {
 				EditPlayText = this.OrderPlayText,
 				EditPlayCount = this.OrderPlayCount
-			}.ShowDialog();
+			});
 		}
 
 		private void OnTriggerClearOrderPlayTextClick(object d) {
@@ -201,24 +205,24 @@ namespace SystemConfigure.ViewModels.StaffVoice {
 		}
 
 		private void OnTriggerCallRoomNoClick(object d) {
-			new RoomNoShowSetWindow {
+			this.EditCallPlay(new RoomNoShowSetWindow {
 				EditPlayText = this.CallPlayText,
 				EditPlayCount = this.CallPlayCount
-			}.ShowDialog();
+			});
 		}
 
 		private void OnTriggerCallItemNameClick(object d) {
-			new CallItemNameShowSetWindow {
+			this.EditCallPlay(new CallItemNameShowSetWindow {
 				EditPlayText = this.CallPlayText,
 				EditPlayCount = this.CallPlayCount
-			}.ShowDialog();
+			});
 		}
 
 		private void OnTriggerCallItemCountClick(object d) {
-			new ItemCountShowSetWindow {
+			this.EditCallPlay(new ItemCountShowSetWindow {
 				EditPlayText = this.CallPlayText,
 				EditPlayCount = this.CallPlayCount
-			}.ShowDialog();
+			});
 		}
 
 		private void OnTriggerClearCallPlayTextClick(object d) {
