@@ -72,6 +72,16 @@ namespace BN_SAAS.Tests.P001
         }
 
         [Fact]
+        public void AServerRuleIsAuthorisedUnlessItSaysNot()
+        {
+            using (new TestServer().Returns(new { rcgGiveGrades = new object[] { new { id = "G1" }, new { id = "G2", IsAuth = "0" } } }))
+            {
+                List<RcgGiveModel> rules = service.GetCardTypeInfo(new { typeId = "T1" }).rcgGiveGrades;
+                Assert.Equal(new[] { "1", "0" }, rules.Select(r => r.IsAuth));
+            }
+        }
+
+        [Fact]
         public void CustomAmountNeedsNoServerRule()
         {
             using (var server = new TestServer())
@@ -88,6 +98,8 @@ namespace BN_SAAS.Tests.P001
             Assert.Equal(1200m, total.FaceValue);
             Assert.Equal(1000m, total.Total);
             Assert.Equal(200, total.noPayAmount);
+            // a rule that gives nothing still takes a payment other than cash
+            Assert.Equal(100m, TotalInfoModel.FromRule(new RcgGiveModel { payAmt = 100 }).OffMoney);
         }
 
         [Fact]

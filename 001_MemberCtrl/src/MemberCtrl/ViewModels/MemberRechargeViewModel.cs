@@ -518,12 +518,18 @@ namespace MemberCtrl.ViewModels
             argsTemp.Add("extra", "");
             argsTemp.Add("ruleInfo", JsonConvert.SerializeObject(SelectedRcgModel));
             argsTemp.Add("oper", "");
-            var res =  mySrv.Member_Recharge(argsTemp);
+            //非现金: 由收款界面带上支付方式充值
+            var payWay = payStrList.FirstOrDefault();
+            var res = payWay == null ? mySrv.Member_Recharge(argsTemp) : PayRecharge(argsTemp, payWay);
 
             if (res.IsSuccess)
             {
                 this.IsEnable = false;
                 ECusMessageBox.Show("充值成功");
+                if (model.FaceFlag)
+                {
+                    Bll.App.mcApp.CtrlFaceCtrl.Register(view, CardNo, FaceList ??= new List<MCFaceInfoModel>());
+                }
                 if (view != null)
                 {
                     view.Result = DialogResult.OK;

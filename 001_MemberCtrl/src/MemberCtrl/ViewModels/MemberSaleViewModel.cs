@@ -495,7 +495,7 @@ namespace MemberCtrl.ViewModels
         }
 
 
-        private ObservableCollection<MemberYjStaffViewModel> _sourceYjStaff;
+        private ObservableCollection<MemberYjStaffViewModel> _sourceYjStaff = new ObservableCollection<MemberYjStaffViewModel>();
         /// <summary>
         /// 业绩员工数据源
         /// </summary>
@@ -713,6 +713,10 @@ namespace MemberCtrl.ViewModels
 
                 this.IsSendMessage = false;        // 发送短信 
                 OnPrintingAsync(cardUpdate, MemberInfo);
+                if (this.SelectedRcgModel.EnableFaceFlg == "1")
+                {
+                    Bll.App.mcApp.CtrlFaceCtrl.Register(view, this.CardInfo?.cardNo, this.FaceList ??= new List<MCFaceInfoModel>());
+                }
             }
             catch (Exception ex)
             {

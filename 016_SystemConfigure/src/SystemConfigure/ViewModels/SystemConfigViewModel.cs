@@ -1,10 +1,12 @@
 using System;
 using System.Collections.Generic;
 using System.Collections.ObjectModel;
+using BN_Base.Comm;
 using BN_Base.Commands;
 using BN_Base.Utils;
 using BN_Base.ViewModels;
 using SystemConfigure.Models;
+using SystemConfigure.ViewModels.StaffVoice;
 using SystemConfigure.ViewModels.TicketPrint;
 using SystemConfigure.Views;
 using SystemConfigure.Views.Account;
@@ -119,6 +121,14 @@ namespace SystemConfigure.ViewModels {
             catch (System.Reflection.TargetInvocationException ex) {
                 ShowErr(ex.InnerException?.Message ?? ex.Message);
             }
+        }
+
+        /// <summary>
+        /// 启动时读入设置页保存的设定: 小票打印机, 语音播报的文本与次数
+        /// </summary>
+        public static void LoadSettings() {
+            Common.TicketPrint = TicketPrintViewModel.GetReg(nameof(Common.TicketPrint)) as string;
+            StaffVoiceViewModel.LoadVoiceSettings();
         }
     }
 }
