@@ -3,7 +3,7 @@ namespace BNManagerProject.ViewModel
 {
     public class ToolBarViewModel : BN_Base.ViewModels.BaseViewModel
     {
-        private object _content = "";
+        private object _content = null;
         private string _keyEnter = "";
         private string _param = "";
         private string _menuIcon = "";
@@ -115,6 +115,14 @@ namespace BNManagerProject.ViewModel
         public string BackgroundColor2 { get; set; }
         public string BorderColor { get; set; }
         public System.Windows.Visibility IsVisible { get => _isVisible; set { _isVisible = value; OnPropertyChanged(new PropertyChangedEventArgs("IsVisible")); } }
+        /// <summary>
+        /// 创建视图: 首次选中时创建 Content; IsDialog 时每次选中新建窗口, 以主界面的对话框打开
+        /// </summary>
+        public System.Func<object> View { get; set; }
+        /// <summary>
+        /// 视图是窗口 (对话框)
+        /// </summary>
+        public bool IsDialog { get; set; }
         /// <summary>
         /// 视图正在操作 (打印等) 时不刷新
         /// </summary>

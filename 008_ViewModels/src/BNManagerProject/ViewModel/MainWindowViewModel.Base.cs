@@ -1,5 +1,6 @@
 using System;
 using System.Configuration;
+using System.Linq;
 using System.Net.NetworkInformation;
 using System.Net.Sockets;
 using System.Threading.Tasks;
@@ -203,10 +204,25 @@ namespace BNManagerProject.ViewModel
         }
 
         /// <summary>
-        /// 切换菜单: 选中该项, 显示其视图; 未选中时收到过 mqtt 更新的, 此时刷新
+        /// 切换菜单: 选中该项, 显示其视图; 未选中时收到过 mqtt 更新的, 此时刷新.
+        /// 窗口的入口: 以主界面的对话框打开, 关闭后仍选中显示中的视图
         /// </summary>
         public void OnChaged(ToolBarViewModel item)
         {
+            if (item.IsDialog)
+            {
+                if (CreateView(item) is Window window)
+                {
+                    window.Owner = mainView;
+                    window.ShowDialog();
+                }
+                foreach (var so in SourceCollection)
+                {
+                    so.IsSelected = so.Content != null && so.Content == SelectViewContent;
+                }
+                SelectedView = SourceCollection.FirstOrDefault(so => so.IsSelected) ?? SelectedView;
+                return;
+            }
             foreach (var so in SourceCollection)
             {
                 so.IsSelected = so == item;

@@ -1,5 +1,6 @@
 using System;
 using System.Reflection;
+using System.Windows;
 using BN_Base.Comm;
 using BN_Utils;
 
@@ -26,6 +27,14 @@ namespace BNManagerProject.ViewModel
             AddPart("/tbuffet", "员工餐", () => new T_BuffetCtrl.Views.StaffPanel());
             AddPart("/takeout", "速点服务", () => new TakeOutCtrl.Views.TakeoutMainView());
             AddPart(Modules.Bnsystem, "系统设置", () => new SystemConfigure.Views.SystemConfigView());
+            AddWindow("/jsappoint", "精舍预约", () => new BN_Base.Views.JsAppointView());
+            AddWindow("/jsassign", "管家指派", () => new BN_Base.Views.JsAssignView(2));
+            AddWindow("/syncdisplay", "同步屏", () => new BN_Base.Views.SyncDisplayView());
+            AddWindow("/sellout", "估清", () => new BN_Base.Views.SellOutView());
+            AddWindow("/kfcredit", "挂账列表", () => new BN_Base.Views.KfCreditListView(null));
+            AddWindow("/kfcancel", "撤单列表", () => new BN_Base.Views.KfCancelList(null));
+            AddWindow("/lockeranddoor", "柜门状态", () => new BN_Base.Views.LockerAndDoorView());
+            AddWindow("/transferlist", "转账记录", () => new BN_Base.Views.TransferListView());
         }
 
         /// <summary>
@@ -57,6 +66,40 @@ namespace BNManagerProject.ViewModel
             catch (Exception ex)
             {
                 LogHelper.Instance.Error("加载[" + title + "]出错", ex);
+            }
+        }
+
+        /// <summary>
+        /// 加入窗口的入口: 选中时新建窗口, 以主界面的对话框打开; 设置中该键为 N 时不显示
+        /// </summary>
+        void AddWindow(string route, string title, Func<Window> window)
+        {
+            if (GetConfigValue(route, "Y") == "N")
+                return;
+            SourceCollection.Add(new ToolBarViewModel()
+            {
+                IsSelected = false,
+                Title = title,
+                Location = route,
+                IconCls = "\ue604",
+                View = window,
+                IsDialog = true
+            });
+        }
+
+        /// <summary>
+        /// 创建入口的视图; 出错时记日志, 返回 null
+        /// </summary>
+        object CreateView(ToolBarViewModel item)
+        {
+            try
+            {
+                return item.View();
+            }
+            catch (Exception ex)
+            {
+                LogHelper.Instance.Error("加载[" + item.Title + "]出错", ex);
+                return null;
             }
         }
     }
