@@ -1,3 +1,4 @@
+using System.Collections.Generic;
 using System.Linq;
 using System.Windows.Controls;
 using BN_Base.ViewModels.JsAssign;
@@ -26,6 +27,14 @@ namespace BN_Base.Views
             var row = new TextBlock { Text = vm.SelectItem.Name, Tag = vm.SelectItem };
             Grid.SetRow(row, grid.RowDefinitions.Count - 1);
             grid.Children.Add(row);
+        }
+
+        /// <summary>
+        /// 加的各行的服务项目 (随指派提交)
+        /// </summary>
+        public List<string> ItemIds()
+        {
+            return ((Grid)Plus_command.Parent).Children.OfType<TextBlock>().Select(t => ((ItemViewModel)t.Tag).Id).ToList();
         }
 
         /// <summary>

@@ -521,7 +521,8 @@ namespace BN_Base.ViewModels.JsAssign
 
                 IsEnableClick = false;//是否能点击
 
-                await Task.Run(() => { LoadStaffList(); });
+                List<string> itemIds = view.ItemIds();
+                await Task.Run(() => { LoadStaffList(itemIds); });
 
                 IsEnableClick = true;
             }
@@ -563,7 +564,7 @@ namespace BN_Base.ViewModels.JsAssign
         {
         }
 
-        private void LoadStaffList()
+        private void LoadStaffList(List<string> itemIds)
         {
             try
             {
@@ -572,6 +573,7 @@ namespace BN_Base.ViewModels.JsAssign
                     roomNo = RoomNo,
                     cardNo = CardNo,
                     itemId = SelectItem?.Id,
+                    itemIds,
                     staffNo_D = StaffNo_D,
                     staffNo_X = StaffNo_X,
                     staffNo_C = StaffNo_C,
