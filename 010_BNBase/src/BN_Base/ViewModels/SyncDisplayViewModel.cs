@@ -132,7 +132,7 @@ namespace BN_Base.ViewModels
                 {
                     this.view.Dispatcher.Invoke(() =>
                     {
-                        this.isShowPict = isShowPictTmp;
+                        this.IsShowPict = isShowPictTmp;
                     });
 
                 }
@@ -190,8 +190,8 @@ namespace BN_Base.ViewModels
         public void DisplayOrder(object value)
         {
 
-            String buletin = (String)value;
-            OrderViewModel advertInfo = JsonConvert.DeserializeObject<OrderViewModel>(buletin, new JsonSerializerSettings() { MissingMemberHandling = MissingMemberHandling.Ignore });
+            // 结账的帐单 (JSON) 或已显示过的帐单 (OrderViewModel)
+            OrderViewModel advertInfo = value as OrderViewModel ?? (value is String buletin ? JsonConvert.DeserializeObject<OrderViewModel>(buletin, new JsonSerializerSettings() { MissingMemberHandling = MissingMemberHandling.Ignore }) : null);
             int ybusiness = 0;
             if (advertInfo != null)
             {
