@@ -19,6 +19,7 @@ namespace BN_Base.ViewModels.SellOut
 	{
 		private ObservableCollection<ItemModel> sourceItems = new ObservableCollection<ItemModel>();
 		private ObservableCollection<ItemModel> sourcePluItems = new ObservableCollection<ItemModel>();
+		private List<ItemModel> pluItems = new List<ItemModel>();
 		private ObservableCollection<SellItemViewModel> sourceSellItems = new ObservableCollection<SellItemViewModel>();
 		private string inputPLU;
 		private SellOutView _view;
@@ -107,6 +108,7 @@ namespace BN_Base.ViewModels.SellOut
 					SourceSellItems.Add(new SellItemViewModel { model = o, vm = this });
 				});
 				SourceItems.Clear();
+				pluItems = SourcePlus;
 				SourcePluItems = new ObservableCollection<ItemModel>(SourcePlus);
 				RaisePropertyChanged(nameof(SourcePluItems));
 			});
@@ -141,7 +143,7 @@ namespace BN_Base.ViewModels.SellOut
 				//判断是不是客户筛选
 				List<ItemModel> onlyitems = null;
 
-				onlyitems = SourcePluItems.Where((w) => w.id == pluCode || (w.name ?? "").Contains(pluCode)).ToList();
+				onlyitems = pluItems.Where((w) => w.id == pluCode || (w.name ?? "").Contains(pluCode)).ToList();
 
 				if (onlyitems != null && onlyitems.Count > 0)
 				{
