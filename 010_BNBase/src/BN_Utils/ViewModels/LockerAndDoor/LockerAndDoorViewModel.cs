@@ -24,6 +24,9 @@ namespace BN_Base.ViewModels.LockerAndDoor
 		{
 			this.view = view;
 			this.bnBaseService = Ioc.Container.Instance.Resolve<IServices.IBNBaseService>();
+			// 列表在界面线程建立, 读到的柜门由界面线程加入
+			SourceUnTack = new ObservableCollection<LockerViewModel>();
+			SourceUnReturn = new ObservableCollection<LockerViewModel>();
 			Thread thd = new Thread(() =>
 			{
 				try
@@ -101,8 +104,6 @@ namespace BN_Base.ViewModels.LockerAndDoor
 
 		private void LoadLockers()
 		{
-			SourceUnTack = new ObservableCollection<LockerViewModel>();
-			SourceUnReturn = new ObservableCollection<LockerViewModel>();
 			List<LockerModel> unTacks = new List<LockerModel>();
 			List<LockerModel> unReturns = new List<LockerModel>();
 			var msg = this.bnBaseService.GetLockers(0);
