@@ -1,5 +1,6 @@
 using System.Collections.Generic;
 using System.Linq;
+using System.Threading.Tasks;
 using BN_Base.Comm;
 using BN_Base.Dto;
 using BN_Base.IServices;
@@ -168,6 +169,20 @@ namespace BN_SAAS.Tests.P010
             {
                 Assert.Equal("V02", service.KfGetCancelList(new { keyword = "V02" }).Single().roomNo);
                 Assert.Equal("bnbase/kfgetcancellist", server.Path);
+            }
+        }
+
+        [Fact]
+        public async Task TransferHistoryIsQueriedWithItsFilters()
+        {
+            using (var server = new TestServer().Returns(new[] { new { oldCardno = "A01", cardno = "A02", allAmt = 30.0 } }))
+            {
+                var list = await service.GetTransferList(new { startDate = "2024-05-01", endDate = "2024-05-02", operId = "8", inCardNo = "A02", outCardNo = "A01" });
+                Assert.Equal("bnbase/gettranslog", server.Path);
+                Assert.Equal("2024-05-01", (string)server.Body["startDate"]);
+                Assert.Equal("8", (string)server.Body["operId"]);
+                Assert.Equal("A01", (string)server.Body["outCardNo"]);
+                Assert.Equal("A02", list.Single().cardno);
             }
         }
 

@@ -66,11 +66,11 @@ namespace BN_Base.IServices
         }
 
         /// <summary>
-        /// 转账记录 (GetTransLog)
+        /// 转账记录 (GetTransLog): 按日期, 操作员, 转入/转出卡查询
         /// </summary>
-        public static Task<List<TransferHisModel>> GetTransferList(this IBNBaseService service)
+        public static Task<List<TransferHisModel>> GetTransferList(this IBNBaseService service, object req)
         {
-            return Task.Run(() => service.GetTransLog(null) ?? new List<TransferHisModel>());
+            return Task.Run(() => service.GetTransLog(req) ?? new List<TransferHisModel>());
         }
 
         /// <summary>

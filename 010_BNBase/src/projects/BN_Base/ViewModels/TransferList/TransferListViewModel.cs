@@ -68,6 +68,7 @@ namespace BN_Base.ViewModels.TransferList
             set
             {
                 this.operatorName = value;
+                RaisePropertyChanged(nameof(OperatorName));
             }
         }
 
@@ -160,7 +161,7 @@ namespace BN_Base.ViewModels.TransferList
         /// <param name="d"></param>
         private async void BtnClickSubmitMethod(object d)
         {
-            List<TransferHisModel> model = await bnService.GetTransferList();
+            List<TransferHisModel> model = await bnService.GetTransferList(new { startDate = StartDate, endDate = EndDate, operId = OperId, inCardNo = InCardNo, outCardNo = OutCardNo });
 
             SourceTest.Clear();
             foreach (TransferHisModel item in model)
