@@ -42,13 +42,10 @@ namespace BN_Base.ViewModel
         private void OnClickSubmit(object d)
         {
             this.StaffExecute(InputNo); //密碼 == RFID開始解析操作
-
-            this.Close();
         }
 
         public void StaffExecute(string rfid)
         {
-            view.DialogResult = false;
             view.Passwd = rfid;
             view.OnCloseAsTrue();
         }
