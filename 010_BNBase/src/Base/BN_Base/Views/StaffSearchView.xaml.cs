@@ -1,9 +1,7 @@
+using BN_Base.IServices;
 using BN_Base.Views;
 using BN_Base.ViewModel;
 using System;
-using System.Net.Http;
-using System.Net.Http.Headers;
-using System.Threading.Tasks;
 using System.Windows;
 using System.Windows.Controls;
 using System.Windows.Input;
@@ -52,47 +50,20 @@ namespace BN_Base.Views
 
                 try
                 {
-                    String token = Login.GetToken();
-                    var client = new System.Net.Http.HttpClient();
-                    Uri uri = new Uri(String.Format(HospitalApi.WebAPIUrl + "/api/StaffInfo/GetStaffInfoById?staff_id={0}", System.Web.HttpUtility.UrlEncode(staffId)));
-                    client.DefaultRequestHeaders.Authorization = new AuthenticationHeaderValue("Bearer", token);
-                    HttpResponseMessage response = client.GetAsync(uri).Result;
+                    // 按输入的工号查员工 (同工号框: GetStaffList)
+                    var query = Ioc.Container.Instance.Resolve<IBNBaseService>().GetStaffInfoByStaffNoFromSWCTempStaff(txtStaffNo.Text);
 
-                    if (response.IsSuccessStatusCode)
+                    if (query != null)
                     {
-                        using (HttpContent content = response.Content)
-                        {
-                            Task<string> result = content.ReadAsStringAsync();
-                            retMsg<StaffInfo> ret = Newtonsoft.Json.JsonConvert.DeserializeObject<retMsg<StaffInfo>>(result.Result);
+                        staffName = query.staffName;
+                        staffNo = query.staffNo;
+                        staffId = query.staffId;
 
-                            if (!ret.code.Equals("000"))
-                            {
-                                staffSearchSnackeBar.MessageQueue.Enqueue("人員資訊已異動，請稍後再登入或聯絡 MIS 人員");
-                                return;
-                            }
-
-                            var query = ret.data;
-
-                            if (query != null)
-                            {
-                                if (query.is_enabled == "0")
-                                {
-                                    staffSearchSnackeBar.MessageQueue.Enqueue("該人員已離職無法登入，請確認!!");
-                                    return;
-                                }
-
-                                query.nick_name = string.IsNullOrEmpty(query.nick_name) ? "" : query.nick_name.ToLower();
-
-                                staffName = query.nick_name;
-                                staffNo = query.staff_no;
-
-                                OnCloseFunc();
-                            }
-                            else
-                            {
-                                staffSearchSnackeBar.MessageQueue.Enqueue("病患資訊發生錯誤，請聯絡MIS");
-                            }
-                        }
+                        OnCloseFunc();
+                    }
+                    else
+                    {
+                        staffSearchSnackeBar.MessageQueue.Enqueue("没有工号为 " + txtStaffNo.Text + " 的员工");
                     }
                 }
                 catch (Exception ex)
@@ -106,8 +77,7 @@ namespace BN_Base.Views
         {
             staffName = "user" + staffNo;
             staffNo = string.Empty;
-            OnCloseFunc();
-            DialogResult = true;
+            DialogResult = false;
         }
 
         public void OnCloseFunc()
