@@ -65,17 +65,30 @@ namespace BN_Base.Views
 			bool ok = (bool)results["ok"];
 			if(ok)
 			{
-				FuncResult = true;
-				OnCloseFunc();
-				Window window = (Window)WindowsTools.GetWindowThroughType<BaseAdmin>(out _);
-
-				#region 窗体背景
-				ImageBrush maskBg = new ImageBrush(new BitmapImage(new Uri(@"/BN_Base;component/Assets/Image/dream.jpg", UriKind.Relative)));
-				((BaseAdmin)window).baseMainGrid.Background = maskBg;
-				#endregion
+				Authorized(username);
+			}
+			else
+			{
+				SnackbarTools.ShowTip((string)results["msg"], keyBoardSnackeBar);
 			}
 			#endregion
 
+		}
+
+		/// <summary>
+		/// 授权通过: 记下授权人, 关闭
+		/// </summary>
+		public void Authorized(string operatorNo)
+		{
+			App.AuthOperatorNo = operatorNo;
+			FuncResult = true;
+			OnCloseFunc();
+			Window window = (Window)WindowsTools.GetWindowThroughType<BaseAdmin>(out _);
+
+			#region 窗体背景
+			ImageBrush maskBg = new ImageBrush(new BitmapImage(new Uri(@"/BN_Base;component/Assets/Image/dream.jpg", UriKind.Relative)));
+			((BaseAdmin)window).baseMainGrid.Background = maskBg;
+			#endregion
 		}
 
 		private void BtnCancel_Click(object sender, RoutedEventArgs e)

@@ -103,10 +103,10 @@ namespace BN_SAAS.Tests.P010
             using (var server = new TestServer())
             {
                 server.Answer = path => TestServer.Envelope(null, "1002", "密码错误");
-                var res = service.RightCodeNoLogText(new Dictionary<string, object> { { "userName", "admin" }, { "password", "1" } });
+                var res = BN_Base.ViewModels.BaseViewModel.AuthOperation("admin", "1");
                 Assert.Equal("bnbase/loginmod", server.Path);
-                Assert.False((bool)res["auth"]);
-                Assert.Equal("密码错误", res["ReturnValue"]);
+                Assert.False((bool)res["ok"]);
+                Assert.Equal("密码错误", res["msg"]);
             }
         }
 

@@ -213,6 +213,17 @@ namespace BN_Base.ViewModels.FuchAuth
                         }));
                         return;
                     }
+                    // 员工有该功能的权限时授权
+                    exeParm.Add("rightCode", this.view.funcRightCode);
+                    var Result = this.bnService.RightCodeNoLogText(exeParm);
+                    if (Convert.ToBoolean(Result["auth"]))
+                    {
+                        this.view.Dispatcher.Invoke(() => this.view.Authorized(Entity.staffInfo?.staffNo ?? rfid));
+                    }
+                    else
+                    {
+                        ShowErrMsg(Result["ReturnValue"]?.ToString() ?? "授权错误。");
+                    }
 
                 }
                 catch (Exception ex)
