@@ -202,22 +202,22 @@ namespace BN_Base.ViewModels.HandDepositHis
 
         public DelegateCommand OnClickSubmitCommand { get; set; }
 
+        public DelegateCommand OnClickSearchCommand { get; set; }
+
         public DepositHisViewModel(HandDepositHisView view)
         {
             this.HostView = view;
             this.OnSelectOperatorCommand = new DelegateCommand(this.OnSelectOperator);
             this.OnClickSubmitCommand = new DelegateCommand(this.OnClickSubmit);
+            this.OnClickSearchCommand = new DelegateCommand(d => Task.Factory.StartNew(this.OnClickSearch));
             OnLoadedView();
         }
 
         private void OnLoadedView()
         {
             bnService = Ioc.Container.Instance.Resolve<IBNBaseService>();
-            Task.Factory.StartNew(() =>
-            {
-                StartDate = DateTime.Now.ToString("yyyy-MM-dd");
-                EndDate = DateTime.Now.ToString("yyyy-MM-dd");
-            });
+            StartDate = DateTime.Now.ToString("yyyy-MM-dd");
+            EndDate = DateTime.Now.ToString("yyyy-MM-dd");
             // 获取存款方式
             Task.Factory.StartNew(() =>
             {
@@ -349,6 +349,7 @@ namespace BN_Base.ViewModels.HandDepositHis
                     if (SourceDepositList.Select(x => x.depoDate).Distinct().Count() != 1)
                     {
                         ShowErrMsg("同一场次发生纠纷, 暂停撤销，请联系管理员处理！");
+                        return;
                     }
                 }
                 for (var index = 0; index < SourceDepositList.Count; index++)
@@ -435,6 +436,12 @@ namespace BN_Base.ViewModels.HandDepositHis
                 this.bnService.AddKfTransaction(new { gameId = 106, depoNo = depNo, type = 24, payment = 0, isCancel = 0, cardNo, machineNo });
             }).ContinueWith(t =>
             {
+                if (t.Exception != null)
+                {
+                    LogHelper.Error("更新余额表失败", t.Exception.InnerException);
+                    ShowErrMsg(t.Exception.InnerException.Message);
+                    return;
+                }
                 LogHelper.Info("开始更新余额表成功");
                 ShowErrMsg("修改状态成功");
             });
