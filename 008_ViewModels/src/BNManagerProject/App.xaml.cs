@@ -53,12 +53,15 @@ namespace BNManagerProject
                 Common.mqttPort = port;
             }
             Common.handCardType = settings["handCardType"];
+            Common.handCardTypeCom = settings["handCardTypeCom"];
             Common.StaffCardTypeCom = settings["StaffCardTypeCom"];
             Common.memberCardTypeCom = settings["memberCardTypeCom"];
             int.TryParse(settings["memberCardType"], out int memberCardType);
             Common.memberCardType = memberCardType;
             int.TryParse(settings["IDCARD_TYPE"], out int idCardType);
             Common.IDCARD_TYPE = idCardType;
+            int.TryParse(settings["rfLockType"], out int rfLockType);
+            Common.sysConfig.rfLockType = rfLockType;
             MqttNetApi.DefaultIP = Common.mqttUrl;
             MqttNetApi.DefaultPort = Common.mqttPort;
             MqttNetApi.DefaultUserName = Common.mqttUserName;
