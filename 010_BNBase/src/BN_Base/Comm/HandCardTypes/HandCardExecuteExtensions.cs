@@ -1,3 +1,5 @@
+using System;
+using System.Threading;
 using BN_Base.Model;
 using BN_Utils.Utils.HandCard;
 using Newtonsoft.Json;
@@ -16,6 +18,23 @@ namespace BN_Base.Comm.HandCardTypes
         {
             writeCardId = cardId;
             return dataExecute.Execute(new HandCard { rfid = cardId }.ToParameters()) ? 0 : 1;
+        }
+
+        /// <summary>
+        /// 读卡 (read: 读到的卡号, 无卡时为 null) 直到执行体处理了读到的卡, 或 isReading 为 false
+        /// </summary>
+        public static bool ReadUntilHandled(this IHandCardExecute dataExecute, Func<string> read, Func<bool> isReading)
+        {
+            while (isReading())
+            {
+                string cardId = read();
+                if (cardId != null && dataExecute.ReadAndWrite(cardId, out _) == 0)
+                {
+                    return true;
+                }
+                Thread.Sleep(300);
+            }
+            return false;
         }
 
         /// <summary>

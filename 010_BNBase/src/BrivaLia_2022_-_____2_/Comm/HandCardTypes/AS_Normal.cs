@@ -69,6 +69,11 @@ namespace BN_Base.Comm.HandCardTypes
         public bool ReadAndWriteCard(IHandCardExecute dataExecute, bool writable = true)
         {
             HandCardInfoModel handCardInfo = dataExecute != null ? dataExecute.ToHandCardModel() : null;
+            if (handCardInfo == null && dataExecute != null)
+            {
+                // 为画面读卡: 读到的卡交给画面 (同其它读卡器)
+                return dataExecute.ReadUntilHandled(() => this.eXbG9I1rBQ()?.RFID, () => this.ExitMode == 0);
+            }
             Task.Run(() =>
             {
                 if (handCardInfo != null)
@@ -258,7 +263,7 @@ namespace BN_Base.Comm.HandCardTypes
 
         public void Stop()
         {
-            
+            this.ExitMode = 1;
         }
 
         public void Exit()

@@ -38,6 +38,11 @@ namespace BN_Base.Comm.HandCardTypes
         /// </summary>
         private bool isNeedClear { get; set; }
 
+        /// <summary>
+        /// 画面在读卡 (Start 到 Stop)
+        /// </summary>
+        private bool IsReading { get; set; }
+
         private IBNBaseService _BnService;
 
         public IBNBaseService bnService
@@ -56,6 +61,11 @@ namespace BN_Base.Comm.HandCardTypes
 
         public bool ReadAndWriteCard(IHandCardExecute dataExecute, bool writable = true)
         {
+            if (dataExecute.ToHandCardModel() == null)
+            {
+                // 为画面读卡: 读到的卡交给画面 (同其它读卡器)
+                return dataExecute.ReadUntilHandled(() => this.ReadCardInfo("IO001")?.RFID, () => this.IsReading);
+            }
             Task.Run(() =>
             {
                 HandCardInfoModel handCardInfo = dataExecute.ToHandCardModel();
@@ -245,10 +255,12 @@ namespace BN_Base.Comm.HandCardTypes
 
         public void Start()
         {
+            this.IsReading = true;
         }
 
         public void Stop()
         {
+            this.IsReading = false;
             int clearResult = ClearCard(ConvertHelper.HexString2Bytes("FF FF FF FF"));
             this.HQwMcl8CDF(clearResult == 0 ? "二维码缓存清除成功" : "二维码缓存清除失败" + clearResult);
         }
