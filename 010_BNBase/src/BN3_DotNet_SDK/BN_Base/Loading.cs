@@ -1,6 +1,9 @@
 using System.Windows;
 using System.Windows.Controls;
 
+// Loading 的模板在 Themes/Generic.xaml
+[assembly: ThemeInfo(ResourceDictionaryLocation.None, ResourceDictionaryLocation.SourceAssembly)]
+
 namespace BN_Base.Views {
     // <summary>
     /// 图形元素GraphicsElement
