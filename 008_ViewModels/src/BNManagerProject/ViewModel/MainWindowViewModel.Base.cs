@@ -204,7 +204,7 @@ namespace BNManagerProject.ViewModel
         }
 
         /// <summary>
-        /// 切换菜单: 选中该项, 显示其视图; 未选中时收到过 mqtt 更新的, 此时刷新.
+        /// 切换菜单: 选中该项, 显示其视图 (首次选中时创建); 未选中时收到过 mqtt 更新的, 此时刷新.
         /// 窗口的入口: 以主界面的对话框打开, 关闭后仍选中显示中的视图
         /// </summary>
         public void OnChaged(ToolBarViewModel item)
@@ -222,6 +222,10 @@ namespace BNManagerProject.ViewModel
                 }
                 SelectedView = SourceCollection.FirstOrDefault(so => so.IsSelected) ?? SelectedView;
                 return;
+            }
+            if (item.Content == null && item.View != null)
+            {
+                item.Content = CreateView(item);
             }
             foreach (var so in SourceCollection)
             {

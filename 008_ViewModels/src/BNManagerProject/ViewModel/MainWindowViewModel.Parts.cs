@@ -46,33 +46,9 @@ namespace BNManagerProject.ViewModel
         }
 
         /// <summary>
-        /// 加入部分的入口: 键为路由 (无模块路由的部分用其名, 如 "/foodctrl")
+        /// 加入部分的入口: 键为路由 (无模块路由的部分用其名, 如 "/foodctrl"); 视图在首次选中时创建
         /// </summary>
-        void AddPart(string route, string title, Func<object> view)
-        {
-            if (GetConfigValue(route, "Y") == "N")
-                return;
-            try
-            {
-                SourceCollection.Add(new ToolBarViewModel()
-                {
-                    IsSelected = false,
-                    Title = title,
-                    Location = route,
-                    IconCls = "\ue604",
-                    Content = view()
-                });
-            }
-            catch (Exception ex)
-            {
-                LogHelper.Instance.Error("加载[" + title + "]出错", ex);
-            }
-        }
-
-        /// <summary>
-        /// 加入窗口的入口: 选中时新建窗口, 以主界面的对话框打开; 设置中该键为 N 时不显示
-        /// </summary>
-        void AddWindow(string route, string title, Func<Window> window)
+        void AddPart(string route, string title, Func<object> view, bool isDialog = false)
         {
             if (GetConfigValue(route, "Y") == "N")
                 return;
@@ -82,9 +58,17 @@ namespace BNManagerProject.ViewModel
                 Title = title,
                 Location = route,
                 IconCls = "\ue604",
-                View = window,
-                IsDialog = true
+                View = view,
+                IsDialog = isDialog
             });
+        }
+
+        /// <summary>
+        /// 加入窗口的入口: 选中时新建窗口, 以主界面的对话框打开; 设置中该键为 N 时不显示
+        /// </summary>
+        void AddWindow(string route, string title, Func<Window> window)
+        {
+            AddPart(route, title, window, true);
         }
 
         /// <summary>
