@@ -293,6 +293,7 @@ namespace BNManagerProject.ViewModel {
             #region 公告通知模块
             WPFBNManage.WifiHelper.WifiTool.AccessWifi();
             SourceNotice = new ObservableCollection<NoticeModel>();
+            SourceCollection = new ObservableCollection<ToolBarViewModel>();//菜单: 公告的处理要读
             DispatcherHelper.RunAsync(noticeinit);
             #endregion
 
@@ -316,7 +317,6 @@ namespace BNManagerProject.ViewModel {
             _storeName = IpCfgModel.Instance.ShopName;
             try
             {
-                SourceCollection = new ObservableCollection<ToolBarViewModel>();
                 InitPartToolBars();//各部分的入口
                 if (GetConfigValue("ren_qi_all_view") == "Y")
                 {
