@@ -2289,6 +2289,7 @@ namespace BNManagerProject.ViewModel {
                     verModelz.msgdetaile = verModel.msgdetaile;
                     verModelz.oldexe = verModel.oldexe;
                     verModelz.exefile = verModel.exefile;
+                    verModelz.exefilemd5 = verModel.exefilemd5;
                     DownloadUpdateFile2(verModelz);
                 }
             });
