@@ -35,6 +35,14 @@ namespace BN_SAAS.Tests.P011
         }
 
         [Fact]
+        public void Update_dialogs_download_is_the_package_the_updater_installs()
+        {
+            // BN_SAAS starts BnAutoUpdater "<appDir>" "<appDir>" from its own folder
+            string appDir = System.AppDomain.CurrentDomain.BaseDirectory.TrimEnd('\\', '/');
+            Assert.Equal(UpdateHelper.PackagePath(appDir), BNManagerProject.UpdateFilesManager.GetInstance().FilePathOf("BN_SAAS_2.0.zip"));
+        }
+
+        [Fact]
         public void Update_flag_is_written_as_1()
         {
             string subKey = "BN_SAAS_Tests";

@@ -57,7 +57,7 @@ namespace BNManagerProject
     }
 
     /// <summary>
-    /// 下载的更新文件 (程序目录下 temp\)
+    /// 下载的更新包: 程序目录下 temp\BN_SAAS.zip, 即 BnAutoUpdater 安装的包
     /// </summary>
     public class UpdateFilesManager
     {
@@ -67,9 +67,9 @@ namespace BNManagerProject
 
         public string FilePathOf(string fileName)
         {
-            string dir = Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "temp");
-            Directory.CreateDirectory(dir);
-            return Path.Combine(dir, Path.GetFileName(fileName));
+            string path = BnAutoUpdater.Comm.UpdateHelper.PackagePath(AppDomain.CurrentDomain.BaseDirectory);
+            Directory.CreateDirectory(Path.GetDirectoryName(path));
+            return path;
         }
 
         /// <summary>

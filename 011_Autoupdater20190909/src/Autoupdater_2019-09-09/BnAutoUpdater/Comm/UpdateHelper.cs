@@ -22,6 +22,14 @@ namespace BnAutoUpdater.Comm
         }
 
         /// <summary>
+        /// 要安装的更新包: 更新目录下 temp\BN_SAAS.zip (主程序的更新下载到这里)
+        /// </summary>
+        public static string PackagePath(string updateDir)
+        {
+            return Path.Combine(updateDir, "temp", "BN_SAAS.zip");
+        }
+
+        /// <summary>
         /// 解压
         /// </summary>
         /// <param name="zipFilePath">被解压文件路径</param>

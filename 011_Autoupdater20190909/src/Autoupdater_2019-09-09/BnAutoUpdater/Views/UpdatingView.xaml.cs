@@ -37,7 +37,7 @@ namespace BnAutoUpdater.Views
                     string temppath = Path.Combine(Common.updateDir, "temp");
 
                     //文件名
-                    string fileName = Path.Combine(temppath, "BN_SAAS.zip");
+                    string fileName = PackagePath(Common.updateDir);
                     Application.Current?.Dispatcher.Invoke(() => { this.label.Content = "正在解压文件..."; });
                     Thread.Sleep(1000);
                     UnZipFile(fileName, temppath);
