@@ -1,5 +1,6 @@
 using System;
 using System.Configuration;
+using System.Diagnostics;
 using System.IO;
 using System.Net.Security;
 using System.Threading.Tasks;
@@ -278,6 +279,9 @@ namespace BNManagerProject.ViewModel
 
         private void DownLoadBack(object d)
         {
+            // 安装: 程序目录下的 BnAutoUpdater.exe 把 temp\BN_SAAS.zip 装到程序目录, 本程序先退出
+            string appDir = AppDomain.CurrentDomain.BaseDirectory.TrimEnd('\\', '/');
+            Process.Start(Path.Combine(appDir, "BnAutoUpdater.exe"), "\"" + appDir + "\" \"" + appDir + "\"");
             Application.Current.Shutdown();
         }
 
