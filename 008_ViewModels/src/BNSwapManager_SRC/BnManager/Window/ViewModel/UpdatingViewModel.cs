@@ -233,13 +233,13 @@ namespace BNManagerProject.ViewModel
             this._verModel = verModel;
             this._view = view;
             this._currentVersion = ConfigurationManager.AppSettings.Get("CurrentVersion");
-            this._updateVersion = ConfigurationManager.AppSettings.Get("LastVersion");
+            this._updateVersion = verModel.version;
             this._isVisbutton = "False";
             this._isVisbtn1 = "True";
             this._isVisDownLoading = "False";
             this._isVisClose = "True";
             this._isFstFlg = flg;
-            this._updateDetail = "①.警告哦， 啊，咚咚咚哒\r\n②.警告哦， 啊，咚咚咚哒\r\n③.警告哦， 啊，咚咚咚哒\r\n";
+            this._updateDetail = verModel.msgdetaile;
         }
 
         private async void DownLoadAndUpdate(object d)
