@@ -1,4 +1,7 @@
+using BN_Base.Comm;
+using BN_Utils.Utils.StaffCard;
 using PrideTro.Model;
+using System.Configuration;
 using System.Windows;
 
 namespace PrideTro
@@ -23,6 +26,9 @@ namespace PrideTro
             base.OnStartup(e);
             quene_model = new QueneModel();
             quene_voice_Model = new QueneVoiceModel();
+            // 员工卡读卡器: 设置 StaffCardTypeCom 的串口 (空为不读卡)
+            Common.StaffCardTypeCom = ConfigurationManager.AppSettings["StaffCardTypeCom"];
+            StaffCardHandler.Reader = CardReaderFactory.CreateStaffCardService(Common.StaffCardTypeCom);
             new MainWindow().Show();
         }
     }

@@ -1,3 +1,4 @@
+using BN_Utils.Utils.StaffCard;
 using PrideTro.ViewModel;
 using System.Windows;
 
@@ -12,6 +13,9 @@ namespace PrideTro.Views
         {
             InitializeComponent();
             this.DataContext = new KeyPassViewModel(this);
+            // 员工卡: 显示时开始读卡, 关闭时停止
+            this.Loaded += delegate { StaffCardHandler.SetReadMode((KeyPassViewModel)this.DataContext); };
+            this.Closed += delegate { StaffCardHandler.StopReadMode(); };
         }
     }
 }
