@@ -1,5 +1,6 @@
 using System;
 using System.Configuration;
+using System.Diagnostics;
 using System.IO;
 using System.Net.Security;
 using System.Threading.Tasks;
@@ -232,13 +233,13 @@ namespace BNManagerProject.ViewModel
             this._verModel = verModel;
             this._view = view;
             this._currentVersion = ConfigurationManager.AppSettings.Get("CurrentVersion");
-            this._updateVersion = ConfigurationManager.AppSettings.Get("LastVersion");
+            this._updateVersion = verModel.version;
             this._isVisbutton = "False";
             this._isVisbtn1 = "True";
             this._isVisDownLoading = "False";
             this._isVisClose = "True";
             this._isFstFlg = flg;
-            this._updateDetail = "①.警告哦， 啊，咚咚咚哒\r\n②.警告哦， 啊，咚咚咚哒\r\n③.警告哦， 啊，咚咚咚哒\r\n";
+            this._updateDetail = verModel.msgdetaile;
         }
 
         private async void DownLoadAndUpdate(object d)
@@ -278,6 +279,9 @@ namespace BNManagerProject.ViewModel
 
         private void DownLoadBack(object d)
         {
+            // 安装: 程序目录下的 BnAutoUpdater.exe 把 temp\BN_SAAS.zip 装到程序目录, 本程序先退出
+            string appDir = AppDomain.CurrentDomain.BaseDirectory.TrimEnd('\\', '/');
+            Process.Start(Path.Combine(appDir, "BnAutoUpdater.exe"), "\"" + appDir + "\" \"" + appDir + "\"");
             Application.Current.Shutdown();
         }
 
