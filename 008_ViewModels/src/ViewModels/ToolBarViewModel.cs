@@ -124,6 +124,10 @@ namespace BNManagerProject.ViewModel
         /// </summary>
         public bool IsDialog { get; set; }
         /// <summary>
+        /// 窗口与主界面并存 (如顾客的同步屏), 不以对话框打开
+        /// </summary>
+        public bool IsModeless { get; set; }
+        /// <summary>
         /// 视图正在操作 (打印等) 时不刷新
         /// </summary>
         public bool IsOpreationing { get; set; }

@@ -214,7 +214,10 @@ namespace BNManagerProject.ViewModel
                 if (CreateView(item) is Window window)
                 {
                     window.Owner = mainView;
-                    window.ShowDialog();
+                    if (item.IsModeless)
+                        window.Show();
+                    else
+                        window.ShowDialog();
                 }
                 foreach (var so in SourceCollection)
                 {

@@ -29,7 +29,7 @@ namespace BNManagerProject.ViewModel
             AddPart(Modules.Bnsystem, "系统设置", () => new SystemConfigure.Views.SystemConfigView());
             AddWindow("/jsappoint", "精舍预约", () => new BN_Base.Views.JsAppointView());
             AddWindow("/jsassign", "管家指派", () => new BN_Base.Views.JsAssignView(2));
-            AddWindow("/syncdisplay", "同步屏", () => new BN_Base.Views.SyncDisplayView());
+            AddWindow("/syncdisplay", "同步屏", () => new BN_Base.Views.SyncDisplayView(), true);
             AddWindow("/sellout", "估清", () => new BN_Base.Views.SellOutView());
             AddWindow("/kfcredit", "挂账列表", () => new BN_Base.Views.KfCreditListView(null));
             AddWindow("/kfcancel", "撤单列表", () => new BN_Base.Views.KfCancelList(null));
@@ -48,7 +48,7 @@ namespace BNManagerProject.ViewModel
         /// <summary>
         /// 加入部分的入口: 键为路由 (无模块路由的部分用其名, 如 "/foodctrl"); 视图在首次选中时创建
         /// </summary>
-        void AddPart(string route, string title, Func<object> view, bool isDialog = false)
+        void AddPart(string route, string title, Func<object> view, bool isDialog = false, bool modeless = false)
         {
             if (GetConfigValue(route, "Y") == "N")
                 return;
@@ -59,16 +59,17 @@ namespace BNManagerProject.ViewModel
                 Location = route,
                 IconCls = "\ue604",
                 View = view,
-                IsDialog = isDialog
+                IsDialog = isDialog,
+                IsModeless = modeless
             });
         }
 
         /// <summary>
-        /// 加入窗口的入口: 选中时新建窗口, 以主界面的对话框打开; 设置中该键为 N 时不显示
+        /// 加入窗口的入口: 选中时新建窗口, 以主界面的对话框打开 (modeless 时与主界面并存); 设置中该键为 N 时不显示
         /// </summary>
-        void AddWindow(string route, string title, Func<Window> window)
+        void AddWindow(string route, string title, Func<Window> window, bool modeless = false)
         {
-            AddPart(route, title, window, true);
+            AddPart(route, title, window, true, modeless);
         }
 
         /// <summary>
