@@ -53,9 +53,9 @@ namespace BN_Utils.Services
         }
 
         /// <summary>
-        /// 每行一段, 打印到默认打印机 (在界面线程)
+        /// 每行一段, 打印到默认打印机或指定的打印机 printerName (在界面线程)
         /// </summary>
-        public static void Print(string title, IEnumerable<string> lines)
+        public static void Print(string title, IEnumerable<string> lines, string printerName = null)
         {
             var text = lines.ToList();
             Action print = () =>
@@ -67,7 +67,10 @@ namespace BN_Utils.Services
                     {
                         doc.Blocks.Add(new Paragraph(new Run(line)));
                     }
-                    new PrintDialog().PrintDocument(((IDocumentPaginatorSource)doc).DocumentPaginator, title);
+                    var dialog = new PrintDialog();
+                    if (!string.IsNullOrEmpty(printerName))
+                        dialog.PrintQueue = new PrintQueue(new LocalPrintServer(), printerName);
+                    dialog.PrintDocument(((IDocumentPaginatorSource)doc).DocumentPaginator, title);
                 }
                 catch (Exception ex)
                 {

@@ -66,6 +66,8 @@ namespace BNManagerProject
             MqttNetApi.DefaultPort = Common.mqttPort;
             MqttNetApi.DefaultUserName = Common.mqttUserName;
             MqttNetApi.DefaultPassword = Common.mqttPassword;
+            // 设置页保存的设定: 小票打印机, 语音播报
+            SystemConfigure.ViewModels.SystemConfigViewModel.LoadSettings();
         }
 
         /// <summary>

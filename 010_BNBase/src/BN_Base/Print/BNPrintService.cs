@@ -23,7 +23,7 @@ namespace BN_Base
         /// </summary>
         public void GetUnpaidTicketTest(string paperSize)
         {
-            BN_PrintService.Print("未结账单", new[] { "未结账单 (测试)", "纸宽: " + paperSize + "mm", TimeUtils.getCurrentTimeStr() });
+            BN_PrintService.Print("未结账单", new[] { "未结账单 (测试)", "纸宽: " + paperSize + "mm", TimeUtils.getCurrentTimeStr() }, Comm.Common.TicketPrint);
         }
     }
 }

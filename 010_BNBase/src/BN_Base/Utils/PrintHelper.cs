@@ -12,7 +12,7 @@ namespace BN_Base.Utils
         /// </summary>
         public static void TransferWantPrintContent(string id, int type)
         {
-            BN_PrintService.Print("小票测试", new[] { "小票测试", "小票种类: " + id, TimeUtils.getCurrentTimeStr() });
+            BN_PrintService.Print("小票测试", new[] { "小票测试", "小票种类: " + id, TimeUtils.getCurrentTimeStr() }, Comm.Common.TicketPrint);
         }
     }
 }
