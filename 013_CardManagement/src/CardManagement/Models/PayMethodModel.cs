@@ -120,7 +120,7 @@ namespace DRAROTRA.Models
         }
 
         /// <summary>
-        /// 支付金额上限
+        /// 支付金额上限 (0 为不限)
         /// </summary>
         public double payAmount { get; set; }
     }

@@ -1,3 +1,4 @@
+using System;
 using DRAROTRA.ViewModels.Deposit;
 using System.Windows;
 using System.Windows.Input;
@@ -15,6 +16,11 @@ namespace DRAROTRA.Views
         public DepositView(string cardNo = null)
         {
             InitializeComponent();
+            //押金页按名称查找的 MaterialDesign 样式
+            if (Application.Current.TryFindResource("MaterialDesignBody1TextBlock") == null)
+            {
+                Application.Current.Resources.MergedDictionaries.Add(new ResourceDictionary { Source = new Uri("pack://application:,,,/MaterialDesignThemes.Wpf;component/Themes/MaterialDesignTheme.Defaults.xaml") });
+            }
             this.DataContext = new DepositViewModel(this, cardNo);
 
             this.KeyDown += (e, o) =>

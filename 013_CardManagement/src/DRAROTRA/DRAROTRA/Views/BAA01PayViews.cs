@@ -89,7 +89,7 @@ namespace DRAROTRA.Views
                     inputPayAmountSnackeBar.MessageQueue.Enqueue("金额不能为0", "确定", () => { inputText.Focus(); });
                     return;
                 }
-                else if (amt >= _payAmount)
+                else if (_payAmount > 0 && amt >= _payAmount)
                 {
                     inputPayAmountSnackeBar.MessageQueue.Enqueue("金额须小于" + _payAmount.ToString(), "确定", () => { inputText.Focus(); });
                     return;

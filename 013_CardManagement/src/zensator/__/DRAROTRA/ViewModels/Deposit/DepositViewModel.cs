@@ -5,6 +5,7 @@ using BN_Base.Commands;
 using BN_Base.ViewModels;
 using MaterialDesignThemes.Wpf;
 using System;
+using System.Collections.Generic;
 using System.Collections.ObjectModel;
 using System.Windows;
 using System.Windows.Controls;
@@ -26,14 +27,14 @@ namespace DRAROTRA.ViewModels.Deposit
         private string remark;
         private double totalAmount;
         private HandCardDetailModel handModel;
-        public ObservableCollection<PaymethodViewModel> SourcePayMethod { get => sourcePayMethod; set => sourcePayMethod = value; }
-        public ObservableCollection<DepositPayDetail> SourceDepositPay { get => sourceDepositPay; set => sourceDepositPay = value; }
-        public string InputHandCard { get => inputHandCard; set => inputHandCard = value; }
-        public bool IsEnableClick { get => isEnableClick; set => isEnableClick = value; }
-        public string CardNo { get => cardNo; set => cardNo = value; }
-        public string Remark { get => remark; set => remark = value; }
-        public double TotalAmount { get => totalAmount; set => totalAmount = value; }
-        public HandCardDetailModel HandModel { get => handModel; set => handModel = value; }
+        public ObservableCollection<PaymethodViewModel> SourcePayMethod { get => sourcePayMethod; set => SetProperty(ref sourcePayMethod, value); }
+        public ObservableCollection<DepositPayDetail> SourceDepositPay { get => sourceDepositPay; set => SetProperty(ref sourceDepositPay, value); }
+        public string InputHandCard { get => inputHandCard; set => SetProperty(ref inputHandCard, value); }
+        public bool IsEnableClick { get => isEnableClick; set => SetProperty(ref isEnableClick, value); }
+        public string CardNo { get => cardNo; set => SetProperty(ref cardNo, value); }
+        public string Remark { get => remark; set => SetProperty(ref remark, value); }
+        public double TotalAmount { get => totalAmount; set => SetProperty(ref totalAmount, value); }
+        public HandCardDetailModel HandModel { get => handModel; set => SetProperty(ref handModel, value); }
         private IBAA01Service ser { get; set; }
         /// <summary>
         /// 设置监听回车命令
@@ -166,6 +167,9 @@ namespace DRAROTRA.ViewModels.Deposit
                         this.view.HandCard.IsEnabled = false;
                         //赋值 
                         this.HandModel = handmodel;
+                        //卡上的押金明细与合计
+                        this.SourceDepositPay = new ObservableCollection<DepositPayDetail>(handmodel.depositList ?? new List<DepositPayDetail>());
+                        this.TotalAmount = handmodel.HandPrice ?? 0;
                     }
                 }
                 else
@@ -238,7 +242,7 @@ namespace DRAROTRA.ViewModels.Deposit
                 //重新赋值 
                 this.HandModel = s;
                 //保存卡号
-                this.cardNo=this.HandModel.CardNo;
+                this.CardNo=this.HandModel.CardNo;
                 //刷卡的时候默认关联
                 this.IsEnableClick = false;
                 //--------获取押金列表---- -
