@@ -141,9 +141,11 @@ namespace BN_SAAS.Tests.P013
         {
             using (var server = new TestServer().Returns(new { flg = true }))
             {
-                Assert.True(await service.IssueCard("A018"));
+                Assert.True(await service.IssueCard("A018", "将资源卡A018换成B3", "2"));
                 Assert.Equal("baa01/batchhandcards", server.Path);
                 Assert.Equal("A018", (string)server.Body["cardinfo"][0]["id"]);
+                Assert.Equal("将资源卡A018换成B3", (string)server.Body["cardinfo"][0]["remark"]);
+                Assert.Equal("2", (string)server.Body["cardinfo"][0]["childnum"]);
             }
             using (var server = new TestServer())
             {

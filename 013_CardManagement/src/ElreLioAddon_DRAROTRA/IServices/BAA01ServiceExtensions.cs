@@ -125,11 +125,11 @@ namespace DRAROTRA.IServices
         }
 
         /// <summary>
-        /// 发卡 (BatchHandCards)
+        /// 发卡 (BatchHandCards), 可带备注与数量 (手牌备注)
         /// </summary>
-        public static Task<bool> IssueCard(this IBAA01Service service, string cardNo)
+        public static Task<bool> IssueCard(this IBAA01Service service, string cardNo, string remark = null, string num = null)
         {
-            return Task.Run(() => service.BatchHandCards(new BatchHardCardsReq { cardinfo = new List<CardInfo> { new CardInfo { id = cardNo } } }));
+            return Task.Run(() => service.BatchHandCards(new BatchHardCardsReq { cardinfo = new List<CardInfo> { new CardInfo { id = cardNo, remark = remark, childnum = num } } }));
         }
 
         /// <summary>

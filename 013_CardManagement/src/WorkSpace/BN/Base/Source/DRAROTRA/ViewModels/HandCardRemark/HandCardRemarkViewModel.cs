@@ -1,12 +1,15 @@
+using DRAROTRA.Dto.request;
 using DRAROTRA.IServices;
 using DRAROTRA.Models;
 using DRAROTRA.Views;
+using BN_Base.Comm;
 using BN_Base.Commands;
 using BN_Base.ViewModels;
 using BN_Utils.Utils.HandCard;
 using System.Collections.Generic;
 using System.Collections.ObjectModel;
 using System.Windows;
+using BAA01Service = DRAROTRA.IServices.BAA01Service.BAA01Service;
 
 namespace DRAROTRA.ViewModels.HandCardRemark
 {
@@ -25,12 +28,16 @@ namespace DRAROTRA.ViewModels.HandCardRemark
         /// <summary>
         /// 用于控制按钮是否可以点击
         /// </summary>
-        public bool IsEnableClick { get; set; } = true;
+        public bool IsEnableClick { get { return _isEnableClick; } set { _isEnableClick = value; RaisePropertyChanged(); } }
+
+        private bool _isEnableClick = true;
 
         /// <summary>
         /// 用于记录新手环
         /// </summary>
-        public string NewHandCard { get; set; }
+        public string NewHandCard { get { return _newHandCard; } set { _newHandCard = value; RaisePropertyChanged(); } }
+
+        private string _newHandCard;
 
         /// <summary>
         /// 手环描述
@@ -61,6 +68,11 @@ namespace DRAROTRA.ViewModels.HandCardRemark
         /// </summary>
         private HandCardRemarkView _view { get; set; }
 
+        /// <summary>
+        /// 资源卡卡号
+        /// </summary>
+        private string _cardNo;
+
         #endregion
 
         #region Initialize
@@ -71,10 +83,14 @@ namespace DRAROTRA.ViewModels.HandCardRemark
         public HandCardRemarkViewModel(HandCardRemarkView view, string cardNo)
         {
             _view = view;
+            _cardNo = cardNo;
+            _service = new BAA01Service();
 
             SourceHandList = new ObservableCollection<HandCardDetailModel>();
 
             HandCardDesc = $"将资源卡{cardNo}换成";
+
+            OnClickSubmitCommand = new DelegateCommand(OnClickSubmit);
 
             OnListenEnterCommand = new DelegateCommand(e =>
             {
@@ -115,6 +131,11 @@ namespace DRAROTRA.ViewModels.HandCardRemark
 
             _view.Name = string.Empty;
 
+            //读到的手环
+            object rfid;
+            parameters.TryGetValue("rfid", out rfid);
+            GetHandCardInfo(null, rfid?.ToString());
+
             return true;
         }
 
@@ -129,6 +150,23 @@ namespace DRAROTRA.ViewModels.HandCardRemark
         /// </returns>
         private bool GetHandCardInfo(string handNo, string rfid)
         {
+            HandCardDetailModel card;
+            try
+            {
+                card = _service.GetHardInfo(new GetHandCardInfoReq { cardno = handNo, cardUid = rfid });
+            }
+            catch (BnException ex)
+            {
+                ShowErrMsg(ex.Message);
+                return false;
+            }
+            if (card == null)
+            {
+                ShowErrMsg("无此手环");
+                return false;
+            }
+            NewHandCard = card.cardno;
+            SourceHandList.Add(card);
             return true;
         }
 
@@ -142,6 +180,32 @@ namespace DRAROTRA.ViewModels.HandCardRemark
         /// <param name="obj">参数</param>
         public async void OnClickSubmit(object obj)
         {
+            //未读卡时按输入的编号查
+            if (SourceHandList.Count == 0 && !string.IsNullOrEmpty(NewHandCard) && !GetHandCardInfo(NewHandCard, null))
+            {
+                return;
+            }
+
+            IsEnableClick = false;
+            try
+            {
+                //资源卡的备注 (换成的手环) 与数量
+                bool ok = await _service.IssueCard(_cardNo, string.IsNullOrEmpty(NewHandCard) ? null : HandCardDesc + NewHandCard, _view.txt_NUM.Text);
+                ShowErrMsg(ok ? "保存成功" : "保存失败");
+            }
+            catch (BnException ex)
+            {
+                ShowErrMsg(ex.Message);
+            }
+            IsEnableClick = true;
+        }
+
+        /// <summary>
+        /// 提示信息
+        /// </summary>
+        private void ShowErrMsg(string msg)
+        {
+            _view.handCardRemarkSnackeBar.MessageQueue?.Enqueue(msg);
         }
 
         /// <summary>
