@@ -1,10 +1,13 @@
+using DRAROTRA.Dto.request;
 using DRAROTRA.IServices;
 using DRAROTRA.Models;
 using DRAROTRA.Views;
+using BN_Base.Comm;
 using BN_Base.Commands;
 using BN_Base.ViewModels;
 using System.Collections.Generic;
 using BN_Utils.Utils.HandCard;
+using BAA01Service = DRAROTRA.IServices.BAA01Service.BAA01Service;
 
 namespace DRAROTRA.ViewModels.ChangeHandCard
 {
@@ -267,12 +270,19 @@ namespace DRAROTRA.ViewModels.ChangeHandCard
 
         public ChangeHandCardViewModel(ChangeHandCardView view)
         {
+            this.view = view;
+            Service = new BAA01Service();
             OnListenEnterCommand = new DelegateCommand(OnListenEnter);
+            ReloadNewCard();
             Execute(null);
         }
 
+        /// <summary>
+        /// 回车: 先旧腕带, 再新腕带
+        /// </summary>
         private async void OnListenEnter(object e)
         {
+            OperatorReadOrInput(string.IsNullOrEmpty(OldHandNo) ? InputOldHandCard : InputNewHandCard, null);
         }
 
         /// <summary>
@@ -283,6 +293,11 @@ namespace DRAROTRA.ViewModels.ChangeHandCard
         /// <returns></returns>
         public bool Execute(Dictionary<string, object> parameters)
         {
+            object rfid;
+            if (parameters != null && parameters.TryGetValue("rfid", out rfid) && rfid != null)
+            {
+                OperatorReadOrInput(null, rfid.ToString());
+            }
             return true;
         }
 
@@ -294,7 +309,20 @@ namespace DRAROTRA.ViewModels.ChangeHandCard
         /// <returns></returns>
         private HandCardDetailModel GetHandCardInfo(string handNo, string rfid)
         {
-            return null;
+            try
+            {
+                HandCardDetailModel card = Service.GetHardInfo(new GetHandCardInfoReq { cardno = handNo, cardUid = rfid });
+                if (card == null)
+                {
+                    ShowErrMsg("无此手环");
+                }
+                return card;
+            }
+            catch (BnException ex)
+            {
+                ShowErrMsg(ex.Message);
+                return null;
+            }
         }
 
         /// <summary>
@@ -304,7 +332,40 @@ namespace DRAROTRA.ViewModels.ChangeHandCard
         /// <param name="rfid"></param>
         private bool OperatorReadOrInput(string handNo, string rfid)
         {
+            HandCardDetailModel card = GetHandCardInfo(handNo, rfid);
+            if (card == null)
+            {
+                return false;
+            }
+            if (string.IsNullOrEmpty(OldHandNo))
+            {
+                //旧腕带
+                OldHandNo = card.cardno;
+                OldStatus = GlobalManager.HandCardStatus_company[card.status];
+                OldVisibility = "Visible";
+                IsEnableOldCard = false;
+                IsEnableNewCard = true;
+                return true;
+            }
+            //新腕带: 换牌 (ChangeHardCard)
+            NewHandNo = card.cardno;
+            int rtn = Service.ChangeTouristHandCard(OldHandNo, NewHandNo).Result;
+            if (rtn != (int)CommonEnums.ServerMessageEnum.Suc)
+            {
+                ShowErrMsg(rtn == (int)CommonEnums.ServerMessageEnum.NoStaus ? "手环已经被使用或者已被挂失！" : "换牌失败");
+                return false;
+            }
+            ShowNewCardStatus(NewHandNo);
+            IsEnableNewCard = false;
             return true;
+        }
+
+        /// <summary>
+        /// 提示信息
+        /// </summary>
+        private void ShowErrMsg(string msg)
+        {
+            view?.changeHandCardSnackeBar.MessageQueue?.Enqueue(msg);
         }
 
         private bool CheckCards()
