@@ -1,5 +1,10 @@
 using System;
+using System.Collections.Generic;
 using System.Windows;
+using BN_Base.Comm;
+using DRAROTRA.IServices;
+using DRAROTRA.Models;
+using BAA01Service = DRAROTRA.IServices.BAA01Service.BAA01Service;
 
 namespace DRAROTRA.Views
 {
@@ -28,6 +33,26 @@ namespace DRAROTRA.Views
         {
             _callback = callback;
             this.Closed += delegate { _callback?.Invoke(payRes); };
+            this.Loaded += delegate { Pay(); };
+        }
+
+        /// <summary>
+        /// 以扫到的付款码收取卡的金额 (SaveHardOrderDeposit), 显示结果后关闭
+        /// </summary>
+        private void Pay()
+        {
+            var req = (Dictionary<string, object>)_req;
+            try
+            {
+                payRes = new BAA01Service().CreateDepositPay(req["cardNo"]?.ToString(), req["amount"]?.ToString(), new PayMethodModel { name = "扫码支付" }, req["payCode"]?.ToString());
+                MessageBoxDlg.MessageBoxDlg.Show("支付成功");
+                OnCloseAsTrue();
+            }
+            catch (BnException ex)
+            {
+                MessageBoxDlg.MessageBoxDlg.Show(ex.Message);
+                OnCloseAsFalse();
+            }
         }
         /// <summary>
         /// 关闭窗口前操作

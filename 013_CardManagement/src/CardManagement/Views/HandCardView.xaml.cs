@@ -92,7 +92,7 @@ namespace DRAROTRA.Views
                 case "TpView": view = this._tpView = new TpView(); break;
                 case "CancelAsReadingView": view = new CancelAsReadingView(cardId); break;
                 case "OperatorView": view = new OperatorView(cardNo); break;
-                case "QRCodePayView": view = new QRCodePayView(new Dictionary<string, object> { { "cardNo", cardNo } }); break;
+                case "QRCodePayView": view = new QRCodePayView(new Dictionary<string, object> { { "cardNo", cardNo }, { "amount", model?.TotalAmount ?? 0 } }); break;
                 case "HandDepositHisView": view = new BN_Base.Views.HandDepositHisView(); break;
                 default: return;
             }

@@ -159,13 +159,13 @@ namespace DRAROTRA.IServices
         }
 
         /// <summary>
-        /// 保存押金付款 (SaveHardOrderDeposit)
+        /// 保存押金付款 (SaveHardOrderDeposit); 扫码支付时带付款码
         /// </summary>
-        public static string CreateDepositPay(this IBAA01Service service, string cardNo, string amount, PayMethodModel payMethod)
+        public static string CreateDepositPay(this IBAA01Service service, string cardNo, string amount, PayMethodModel payMethod, string payCode = null)
         {
             double payAmount;
             double.TryParse(amount, out payAmount);
-            return service.SaveHardOrderDeposit(new DepositPayDetail { hardCardNo = cardNo, payAmount = payAmount, pmName = payMethod?.name });
+            return service.SaveHardOrderDeposit(new DepositPayDetail { hardCardNo = cardNo, payAmount = payAmount, pmName = payMethod?.name, onlinePayId = payCode });
         }
         /// <summary>
         /// 快速录入: 卡号的手牌ID (GetHardInfo); 无此手牌时 Data 为 null

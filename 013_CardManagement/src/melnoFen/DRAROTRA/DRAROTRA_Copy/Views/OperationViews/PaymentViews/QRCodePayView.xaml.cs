@@ -40,6 +40,7 @@ namespace DRAROTRA.Views
         private void barScanerHook(ScanerCodes e)
         {
             payCode = barHook.codes;
+            req["payCode"] = payCode;
             PayingView payingView = new PayingView(req, (x) =>
             {
                 payRes = x;
