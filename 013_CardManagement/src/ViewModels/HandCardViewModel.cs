@@ -256,6 +256,27 @@ namespace DRAROTRA.ViewModels
 
         private string m_SchHandCardType = "";//查询的手卡类型
 
+        private string m_SchCardNo;//扫描查询的卡号
+
+        /// <summary>
+        /// 手牌一览的页码
+        /// </summary>
+        public int HandCardViewPage
+        {
+            get { return __GlobalData.HandCardViewPage; }
+            set { __GlobalData.HandCardViewPage = value; DoPropertyChanged("HandCardViewPage"); }
+        }
+
+        /// <summary>
+        /// 上一页
+        /// </summary>
+        public DelegateCommand PrevPageCommand { get; set; }
+
+        /// <summary>
+        /// 下一页
+        /// </summary>
+        public DelegateCommand NextPageCommand { get; set; }
+
         /// <summary>
         /// 手卡状态筛选
         /// </summary>
@@ -309,6 +330,20 @@ namespace DRAROTRA.ViewModels
                 UpdateCardInfo1(m_SchHandCardType);
             }));
             OnClickFuncButtonCommand = new DelegateCommand(o => OnFuncButtonClickFunc(o as FuncViewModel));
+            PrintCommand = new DelegateCommand(OnClickPrint);
+            PrevPageCommand = new DelegateCommand(o =>
+            {
+                if (HandCardViewPage > 1)
+                {
+                    HandCardViewPage--;
+                    SearchCommand.Execute(null);
+                }
+            });
+            NextPageCommand = new DelegateCommand(o =>
+            {
+                HandCardViewPage++;
+                SearchCommand.Execute(null);
+            });
             SourceFuncs = new ObservableCollection<FuncViewModel>(FuncViewModel.HandCardFuncs());
         }
 
@@ -336,7 +371,9 @@ namespace DRAROTRA.ViewModels
 
                     if (strCardInfo.Length == 19 || strCardInfo.Length == 18)
                     {
-                        UpdateCardInfo(strCardInfo);
+                        m_SchCardNo = strCardInfo;
+                        HandCardViewPage = 1;
+                        UpdateCardInfo(m_SchHandCardType);
                         InputCardNo = "";
                     }
                 });
@@ -374,7 +411,7 @@ namespace DRAROTRA.ViewModels
         /// <param name="obj"></param>
         public void OnClickPrint(object obj)
         {
-
+            BN_Utils.Services.BN_PrintService.Print("手牌一览", (SourceHandCard ?? new ObservableCollection<HandCardDetailViewModel>()).Select(h => h.handCardDetailModel.CardId + "  " + h.HandCardInTime + "  " + h.HandCardBillMoney));
         }
 
         /// <summary>
@@ -415,6 +452,8 @@ namespace DRAROTRA.ViewModels
 
                 GetTodaySum();//今日统计数据
 
+                string schCardNo = m_SchCardNo;//扫描的卡号只查一次
+                m_SchCardNo = null;
                 var t1 = __IServices.PageAsync<HandCardModel>(new PageInfo
                 {
                     Size = 10,
@@ -429,7 +468,7 @@ namespace DRAROTRA.ViewModels
                     },
                     OrderBy = "CCode1",
                     IsAsc = false,
-                    SearchKey = null,
+                    SearchKey = schCardNo,
                     Size2 = 1000,
                     PageIndex2 = 1,
                     StatusList = schHandCardFilter?.CardStatusList
@@ -458,11 +497,16 @@ namespace DRAROTRA.ViewModels
                             v1.Add(m1);
                         }
                         v1.ForEach(this.SourceHandCard.Add);
+
+                        if (!string.IsNullOrEmpty(schCardNo))
+                        {
+                            OnHandCardNoChecked(schCardNo);//选中扫描的卡
+                        }
                     });
 
                     if (t1.PageInfo.List.Count <= 0 && __GlobalData.HandCardViewPage > 1)
                     {
-                        __GlobalData.HandCardViewPage = 1;
+                        HandCardViewPage = 1;
                     }
                 }
             }
@@ -493,11 +537,17 @@ namespace DRAROTRA.ViewModels
                 var v1 = new List<HandCardStatusViewModel>();
                 var v2 = new List<HandCardTypeViewModel>();
 
+                if (schHandCardFilter == null)//初始为全部状态
+                {
+                    schHandCardFilter = new HandCardFilterModel { CardStatusList = BaseDictionaryViewModel.GetTableByCode("D15").List.Select(d => d.DDCode).ToList() };
+                }
+
                 foreach (var model in t1.PageInfo.List.ToList())
                 {
                     var m1 = new HandCardStatusViewModel(this);
                     m1.HandCardType = model.HandCardType;
                     m1.CardCount = model.CardCount;
+                    m1.IsChecked = schHandCardFilter.CardStatusList.Contains(model.HandCardType);
 
                     foreach (var model1 in BaseDictionaryViewModel.GetTableByCode("D15")?.List)
                     {

@@ -118,9 +118,12 @@ namespace DRAROTRA.Models
         public string CardColor { get; set; }
 
         /// <summary>
-        /// 状态名称
+        /// 状态名称（字典 D15）
         /// </summary>
-        public string CStatusSel { get; set; }
+        public string CStatusSel
+        {
+            get { return GlobalManager.HandCardStatus_company[_status]; }
+        }
 
         /// <summary>
         /// 是否接近13小时

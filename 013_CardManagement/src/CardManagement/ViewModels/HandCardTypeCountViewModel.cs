@@ -45,30 +45,36 @@ namespace DRAROTRA.ViewModels
     /// </summary>
     public string CardTypeName { get { return _model.name; } set { _model.name = value; } }
 
+    private string _workCardCount = "(0卡(0人))";
+    private string _freeCardCount = "(0)";
+    private string _shouldArrivedCount = "(0)";
+    private string _waitCount = "(0)";
+    private string _nearCount = "(0)";
+
     /// <summary>
     /// 工作中的卡数(人数)
     /// </summary>
-    public string WorkCardCount { get; set; } = "(0卡(0人))";
+    public string WorkCardCount { get { return _workCardCount; } set { _workCardCount = value; OnPropertyChanged(); } }
 
     /// <summary>
     /// 空闲
     /// </summary>
-    public string FreeCardCount { get; set; } = "(0)";
+    public string FreeCardCount { get { return _freeCardCount; } set { _freeCardCount = value; OnPropertyChanged(); } }
 
     /// <summary>
     /// 派遣
     /// </summary>
-    public string ShouldArrivedCount { get; set; } = "(0)";
+    public string ShouldArrivedCount { get { return _shouldArrivedCount; } set { _shouldArrivedCount = value; OnPropertyChanged(); } }
 
     /// <summary>
     /// 待命
     /// </summary>
-    public string WaitCount { get; set; } = "(0)";
+    public string WaitCount { get { return _waitCount; } set { _waitCount = value; OnPropertyChanged(); } }
 
     /// <summary>
     /// 接近13小时
     /// </summary>
-    public string NearCount { get; set; } = "(0)";
+    public string NearCount { get { return _nearCount; } set { _nearCount = value; OnPropertyChanged(); } }
 
     /// <summary>
     /// 생성자

@@ -79,26 +79,33 @@ namespace DRAROTRA.Views
             string cardNo = model?.cardno ?? this.ViewModel.InputCardNo ?? "";
             string cardId = model?.id.ToString() ?? "";
             Window view;
-            switch (funcCode)
+            try
             {
-                case "DepositView": view = new DepositView(cardNo); break;
-                case "ManualOpenView": view = this._manualOpenView = new ManualOpenView(); break;
-                case "QuickInsertView": view = new QuickInsertView(cardNo); break;
-                case "QueryCardBillView": view = new QueryCardBillView(cardNo); break;
-                case "SpecialCardTypeView": view = new SpecialCardTypeView(cardNo); break;
-                case "SpecialRemarkView": view = new SpecialRemarkView(cardNo, cardId); break;
-                case "HandCardRemarkView": view = new HandCardRemarkView(cardNo); break;
-                case "ChangeHandCardView": view = new ChangeHandCardView(); break;
-                case "TpView": view = this._tpView = new TpView(); break;
-                case "CancelAsReadingView": view = new CancelAsReadingView(cardId); break;
-                case "OperatorView": view = new OperatorView(cardNo); break;
-                case "QRCodePayView": view = new QRCodePayView(new Dictionary<string, object> { { "cardNo", cardNo }, { "amount", model?.TotalAmount ?? 0 } }); break;
-                case "HandDepositHisView": view = new BN_Base.Views.HandDepositHisView(); break;
-                default: return;
+                switch (funcCode)
+                {
+                    case "DepositView": view = new DepositView(cardNo); break;
+                    case "ManualOpenView": view = this._manualOpenView = new ManualOpenView(); break;
+                    case "QuickInsertView": view = new QuickInsertView(cardNo); break;
+                    case "QueryCardBillView": view = new QueryCardBillView(cardNo); break;
+                    case "SpecialCardTypeView": view = new SpecialCardTypeView(cardNo); break;
+                    case "SpecialRemarkView": view = new SpecialRemarkView(cardNo, cardId); break;
+                    case "HandCardRemarkView": view = new HandCardRemarkView(cardNo); break;
+                    case "ChangeHandCardView": view = new ChangeHandCardView(); break;
+                    case "TpView": view = this._tpView = new TpView(); break;
+                    case "CancelAsReadingView": view = new CancelAsReadingView(cardId); break;
+                    case "OperatorView": view = new OperatorView(cardNo); break;
+                    case "QRCodePayView": view = new QRCodePayView(new Dictionary<string, object> { { "cardNo", cardNo }, { "amount", model?.TotalAmount ?? 0 } }); break;
+                    case "HandDepositHisView": view = new BN_Base.Views.HandDepositHisView(); break;
+                    default: return;
+                }
+                view.Owner = Window.GetWindow(this);
+                view.ShowDialog();
             }
-            view.Owner = Window.GetWindow(this);
-            view.ShowDialog();
-            __GlobalData.MainTabSelectedIndex = 0;
+            finally
+            {
+                //功能界面关闭 (或打开失败) 后回到手牌一览
+                __GlobalData.MainTabSelectedIndex = 0;
+            }
             this.ViewModel.SearchCommand.Execute(null);
         }
 
