@@ -96,6 +96,7 @@ namespace DRAROTRA.Views
                     case "OperatorView": view = new OperatorView(cardNo); break;
                     case "QRCodePayView": view = new QRCodePayView(new Dictionary<string, object> { { "cardNo", cardNo }, { "amount", model?.TotalAmount ?? 0 } }); break;
                     case "HandDepositHisView": view = new BN_Base.Views.HandDepositHisView(); break;
+                    case "NotificationView": view = this.stepView = new BN_Base.Views.NotificationView(); break;
                     default: return;
                 }
                 view.Owner = Window.GetWindow(this);

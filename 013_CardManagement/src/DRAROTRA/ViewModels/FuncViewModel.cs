@@ -38,7 +38,8 @@ namespace DRAROTRA.ViewModels
                 new FuncViewModel { FuncName = "取消读卡", FuncCode = "CancelAsReadingView" },
                 new FuncViewModel { FuncName = "手牌操作", FuncCode = "OperatorView" },
                 new FuncViewModel { FuncName = "扫码支付", FuncCode = "QRCodePayView" },
-                new FuncViewModel { FuncName = "押金记录", FuncCode = "HandDepositHisView" }
+                new FuncViewModel { FuncName = "押金记录", FuncCode = "HandDepositHisView" },
+                new FuncViewModel { FuncName = "通知", FuncCode = "NotificationView" }
             };
         }
 
