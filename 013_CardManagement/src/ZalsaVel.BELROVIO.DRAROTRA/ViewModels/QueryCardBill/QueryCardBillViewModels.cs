@@ -175,7 +175,11 @@ namespace DRAROTRA.ViewModels.QueryCardBill
                             Type = CommonEnums.SourceType.Tourist
                         }
                     });
-                    TotalMoney += CardMode.DepositAmt;
+                    // 没有绑定手环时, 卡本身的押金在下面的手环行计入
+                    if (card.ParentNo != null || card.ChildNo != null)
+                    {
+                        TotalMoney += CardMode.DepositAmt;
+                    }
                 }
             }
 
