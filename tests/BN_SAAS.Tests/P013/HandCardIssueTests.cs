@@ -42,16 +42,16 @@ namespace BN_SAAS.Tests.P013
         }
 
         [Fact]
-        public async Task SpecialCardTypeIsTheTypeOfTheScannedCard()
+        public async Task SpecialCardTypeIssuesTheScannedCardWithTheChosenType()
         {
             using (var server = new TestServer().Returns(new { id = "7", cardno = "A018", type = 3 }))
             {
-                var result = await service.ChangeSpecialCardTypeAsync(new SpecialCardTypeModel_Request { method_type = "get_giftCardNo", card_no = "A018" });
+                var result = await service.ChangeSpecialCardTypeAsync(new SpecialCardTypeModel_Request { method_type = "get_giftCardNo", card_no = "A018", special_type = "S2" });
 
                 Assert.Equal("baa01/gethardinfo", server.Path);
                 Assert.Equal("A018", (string)server.Body["cardno"]);
                 Assert.True(result.result_code);
-                Assert.Equal("3", result.special_type);
+                Assert.Equal("S2", result.special_type);
             }
         }
 

@@ -232,7 +232,7 @@ namespace DRAROTRA.IServices
 
         /// <summary>
         /// 特殊卡的操作 (按 method_type): change_SpecialCardRemark => SetLimitRemark;
-        /// get_giftCardNo => 卡号的手牌 (GetHardInfo), special_type 为其卡种, 无此手牌时 error_name 为 "not maintain"
+        /// get_giftCardNo => 卡号的手牌 (GetHardInfo), special_type 为选中的特殊卡种, 无此手牌时 error_name 为 "not maintain"
         /// </summary>
         public static Task<SpecialCardTypeModel_Response> ChangeSpecialCardTypeAsync(this IBAA01Service service, SpecialCardTypeModel_Request req)
         {
@@ -245,7 +245,7 @@ namespace DRAROTRA.IServices
                         HandCardDetailModel card = service.GetCardInfoByCardno(req.card_no);
                         return card == null
                             ? new SpecialCardTypeModel_Response { error_name = "not maintain" }
-                            : new SpecialCardTypeModel_Response { result_code = true, special_type = card.type.ToString() };
+                            : new SpecialCardTypeModel_Response { result_code = true, special_type = req.special_type };
                     }
                     catch (BnException ex)
                     {

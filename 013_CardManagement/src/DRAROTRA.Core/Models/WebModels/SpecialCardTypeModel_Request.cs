@@ -1,13 +1,14 @@
 namespace DRAROTRA.Models.WebModels
 {
     /// <summary>
-    /// 特殊卡的操作: method_type 操作, card_no 卡号, remark 备注
+    /// 特殊卡的操作: method_type 操作, card_no 卡号, remark 备注, special_type 选中的特殊卡种
     /// </summary>
     public class SpecialCardTypeModel_Request
     {
         public string method_type { get; set; }
         public string card_no { get; set; }
         public string remark { get; set; }
+        public string special_type { get; set; }
     }
 
     /// <summary>

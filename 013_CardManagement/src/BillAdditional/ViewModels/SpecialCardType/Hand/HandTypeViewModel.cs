@@ -63,7 +63,7 @@ namespace DRAROTRA.ViewModels.SpecialCardType
         public int AdultCount
         {
             get { return adultCount; }
-            set { adultCount = value; }
+            set { adultCount = value; RaisePropertyChanged(); }
         }
 
         private DelegateCommand onClickPlusCommand;
@@ -205,6 +205,7 @@ namespace DRAROTRA.ViewModels.SpecialCardType
                 return;
             }
             model.card_no = cardNo;
+            model.special_type = this.model.id;
             if (string.IsNullOrEmpty(App.speScreen1.EnteredCount))
             {
                 if (App.speScreen1.IsAdultMode)
