@@ -27,6 +27,10 @@ namespace DRAROTRA.Views
             this.Closed += delegate { ActDllHandler.StopReadMode(); };
             this.Loaded += (e, o) =>
             {
+                if (string.IsNullOrEmpty(this.CardId))
+                {
+                    return;
+                }
                 switch (this.ReadType)
                 {
                     case "READ_ONLY":
@@ -77,10 +81,10 @@ namespace DRAROTRA.Views
         {
             foreach (var item in parameters)
             {
-                if (item.Key == "ReadType")
+                if (item.Key == "CardUid")
                 {
-                    this.ReadType = item.Value.ToString();
-                    this.SetReadMode(item.Value.ToString());
+                    this.CardUid = item.Value?.ToString();
+                    this.SetReadMode(this.ReadType);
                 }
             }
             return true;
