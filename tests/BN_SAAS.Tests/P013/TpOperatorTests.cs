@@ -40,11 +40,12 @@ namespace BN_SAAS.Tests.P013
         {
             using (var server = new TestServer().Returns(new { flg = "0", errList = new[] { new { msg = "已结账", cardno = "A018" } } }))
             {
-                OperatorData result = await service.ChangeHandCardStatus(new List<string> { "A018" }, 4);
+                OperatorData result = await service.ChangeHandCardStatus(new List<string> { "A018" }, 4, "S7");
 
                 Assert.Equal("baa01/sethandcardstatus", server.Path);
                 Assert.Equal("A018", (string)server.Body["cardList"][0]);
                 Assert.Equal(4, (int)server.Body["status"]);
+                Assert.Equal("S7", (string)server.Body["staffId"]);
                 Assert.Equal(0, result.Status);
                 Assert.Equal("A018：已结账", result.ErrMessage);
             }

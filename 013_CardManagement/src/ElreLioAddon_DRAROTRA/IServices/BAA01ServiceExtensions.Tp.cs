@@ -51,15 +51,15 @@ namespace DRAROTRA.IServices
         }
 
         /// <summary>
-        /// 批量设置手牌状态 (SetHandCardStatus)
+        /// 批量设置手牌状态 (SetHandCardStatus); 超时时带审核人
         /// </summary>
-        public static Task<OperatorData> ChangeHandCardStatus(this IBAA01Service service, List<string> cardList, int status)
+        public static Task<OperatorData> ChangeHandCardStatus(this IBAA01Service service, List<string> cardList, int status, string staffId = null)
         {
             return Task.Run(() =>
             {
                 try
                 {
-                    return service.SetHandCardStatus(new { cardList, status }) ?? new OperatorData();
+                    return service.SetHandCardStatus(new { cardList, status, staffId }) ?? new OperatorData();
                 }
                 catch (BnException ex)
                 {

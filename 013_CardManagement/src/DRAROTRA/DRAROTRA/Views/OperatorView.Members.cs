@@ -10,11 +10,11 @@ namespace DRAROTRA.Views
         public bool Flag { get; set; }
 
         /// <summary>
-        /// 手牌编号: 32 位十六进制
+        /// 手牌编号: 18/19 位数字
         /// </summary>
         public bool ValidateCardNo(string cardNo)
         {
-            return Regex.IsMatch(cardNo ?? "", "^[0-9A-Fa-f]{32}$");
+            return Regex.IsMatch(cardNo ?? "", "^[0-9]{18,19}$");
         }
 
         /// <summary>

@@ -195,18 +195,31 @@ namespace DRAROTRA.ViewModels.HandOperator
     /// <summary>
     /// 手牌车变化手牌状态
     /// </summary>
-    public async void ChangeStatus(string cardId, int type)
+    public async void ChangeStatus(string cardId, int type, string staffId = null)
     {
       try
       {
         await Task.Run(() =>
         {
           //调用后台接口
-          var result = viewModel.ChangeHandCardStatus(new List<string> { cardId }, type);
+          var result = viewModel.ChangeHandCardStatus(new List<string> { cardId }, type, staffId);
           if (result.Status != 1)
           {
             MessageBox.Show("调用BAA01后台出错:" + result.ErrMessage);
             return;
+          }
+
+          //重新读取这一行的手牌状态
+          var card = viewModel.GetHandDetail(cardId, "");
+          if (card != null)
+          {
+            Application.Current.Dispatcher.Invoke(() =>
+            {
+              _model.status = card.status;
+              model = _model;
+              RaisePropertyChanged("BackgroundColor");
+              InitOperatorBututon();
+            });
           }
         });
       }

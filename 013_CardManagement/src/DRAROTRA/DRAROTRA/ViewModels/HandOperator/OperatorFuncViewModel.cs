@@ -120,8 +120,8 @@ namespace DRAROTRA.ViewModels.HandOperator
 
               if (dlg.ShowDialog() == true)
               {
-                //手牌变化手牌状态
-                viewModel.ChangeStatus(this.viewModel.model.CardNo, 4);
+                //手牌变化手牌状态 (审核人)
+                viewModel.ChangeStatus(this.viewModel.model.CardNo, 4, dlg.staffId);
               }
             }
           }

@@ -189,17 +189,6 @@ namespace DRAROTRA.ViewModels.HandOperator
                 ShowErrMsg("请输入手牌编号");
                 return;
             }
-            if (NewHandCard.Length < 32)
-            {
-                // 取出不足32位时，前面补0
-                NewHandCard = NewHandCard.PadLeft(32, '0');
-            }
-            // 判断长度是否小于32位
-            if (NewHandCard.Length < 32)
-            {
-                ShowErrMsg("手牌编号须为32位");
-                return;
-            }
             if (this._view != null && !this._view.Flag )
             {
                 if (!this._view.ValidateCardNo(NewHandCard))
@@ -310,11 +299,12 @@ namespace DRAROTRA.ViewModels.HandOperator
         /// </summary>
         /// <param name="cardList">集装箱号</param>
         /// <param name="status">状态</param>
+        /// <param name="staffId">审核人</param>
         /// <returns>操作结果</returns>
-        public OperatorData ChangeHandCardStatus(List<string> cardList,int status)
+        public OperatorData ChangeHandCardStatus(List<string> cardList,int status, string staffId = null)
         {
             // 修改完之后在进行下载处理
-            var result = _baa01Service.ChangeHandCardStatus(cardList, status).Result;
+            var result = _baa01Service.ChangeHandCardStatus(cardList, status, staffId).Result;
             if (result.Status != 1)
             {
                 // 发送错误信息至view
