@@ -1,11 +1,7 @@
-using DRAROTRA.Models;
 using BN_Base.Commands;
 using BN_Base.Model.ChgTpItem;
-using BN_Base.Utils;
-using System.Collections.Generic;
 using System.Collections.ObjectModel;
 using System.Linq;
-using System.Windows;
 
 namespace DRAROTRA.ViewModels.TP
 {
@@ -132,55 +128,6 @@ namespace DRAROTRA.ViewModels.TP
         #endregion CommandMethod
 
         #region PrivateMethod
-
-        private void OnContListMessage(object e)
-        {
-            List<TpDetailModel> details = new List<TpDetailModel>();
-            switch ((MsgType)e)
-            {
-                case MsgType.StaffSearch:
-                    BN_Base.Views.StaffSearchView staffSearchView = new BN_Base.Views.StaffSearchView(
-                        (searchResult) =>
-                        {
-                            if (!string.IsNullOrWhiteSpace(searchResult))
-                            {
-                                MessageBox.Show($"当前工号来源 : {searchResult}");
-                            }
-                            else
-                            {
-                                MessageBox.Show("请输入充值工号");
-                            }
-                        }
-                    );
-
-                    staffSearchView.Owner = Application.Current.MainWindow;
-                    staffSearchView.InitForm(Application.Current.MainWindow.ActualWidth, Application.Current.MainWindow.ActualHeight);
-                    if (staffSearchView.ShowDialog() == true)
-                    {
-                        if (staffSearchView.GetResult() == "refresh")
-                        {
-                            AsyncUtil.ExecuteAsync(async () =>
-                            {
-                                await viewModel.LoadTp(viewModel.GetDataIndex());
-                            },
-                            (error) =>
-                            {
-                            });
-
-                        }
-                    }
-                    break;
-                case MsgType.TpSearch:
-
-                    details.ForEach(item =>
-                    {
-                        viewModel.AddDetailItem(item);
-                    });
-
-                    viewModel.ShowDetailMsg("充值记录");
-                    break;
-            }
-        }
 
         private void Card_1_MouseUpEvent()
         {

@@ -1,4 +1,3 @@
-using System;
 using DRAROTRA.Models;
 using BN_Base.ViewModels;
 using BN_Base.Commands;
@@ -101,52 +100,6 @@ namespace DRAROTRA.ViewModels.ManualOpen
                 this.AdultCount = 1;
                 this.ChildCount = 0;
             }
-        }
-
-        /// <summary>
-        /// 手环关联组
-        /// </summary>
-        /// <param name="obj"></param>
-        private async void HandGrouping(object obj)
-        {
-            if (this.Detail == null)
-            {
-                new BN_Utils.MessageBoxShow(owner: this.vmMain.view.GetParentWindow()).ShowError("手环不存在，请重试。");
-                return;
-            }
-
-            this.vmMain.IsEnableClick = false;
-            var grp = await this.vmMain.ManualOpen_BLL.DoCreaterGroup(this.vmMain.view, this);
-            if (grp != null && grp.IsSuccess)
-            {
-                this.vmMain.RealyAmt = grp.RealyAmt;
-                this.vmMain.ShouldAmt = grp.ShouldAmt;
-                this.vmMain.RealyNum = grp.RealyNum;
-                this.vmMain.ShouldNum = grp.ShouldNum;
-                this.Clear();
-            }
-            else if (grp != null && !grp.IsSuccess)
-            {
-                BN_Utils.MessageBoxShow.Show(
-                    form: this.vmMain.view.GetParentWindow(),
-                    params_msg: grp.Remark, params_caption: AppStatus.GetVersion(),
-                    button: System.Windows.MessageBoxButton.OK,
-                    icon: BN_Utils.MessageBoxShow.MessageBoxIcon.Error,
-                    defaultResult: BN_Utils.MessageBoxShow.MessageBoxResult.Yes);
-            }
-
-            this.vmMain.IsEnableClick = true;
-        }
-
-        /// <summary>
-        /// 清空
-        /// </summary>
-        private void Clear()
-        {
-            this.AdultCount = 0;
-            this.ChildCount = 0;
-            this.Detail = null;
-            this.vmMain.IsClickColor = "Cyan";
         }
     }
 }

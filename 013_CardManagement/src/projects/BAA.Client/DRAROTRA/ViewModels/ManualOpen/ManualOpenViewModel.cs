@@ -160,27 +160,6 @@ namespace DRAROTRA.ViewModels.ManualOpen
         /// </summary>
         public bool IsTessCardDialogShowed { get; set; }
 
-        /// <summary>
-        /// 建组 (手环连同大人、小孩数)
-        /// </summary>
-        public ManualOpenBll ManualOpen_BLL { get; private set; }
-
-        /// <summary>
-        /// 实收、应收金额, 实到、应到人数 (建组结果)
-        /// </summary>
-        public double RealyAmt { get; set; }
-
-        public double ShouldAmt { get; set; }
-
-        public int RealyNum { get; set; }
-
-        public int ShouldNum { get; set; }
-
-        /// <summary>
-        /// 手环颜色
-        /// </summary>
-        public string IsClickColor { get; set; }
-
         #endregion 属性
 
         #region 命令
@@ -236,7 +215,6 @@ namespace DRAROTRA.ViewModels.ManualOpen
             this.view = view; // 保存对视图的引用
             SourceHandList = _sourceHandList;//重新赋值
             Baa01Service = new BAA01Service();
-            ManualOpen_BLL = new ManualOpenBll(Baa01Service);
             //监听表单回车事件
             OnListenEnterCommand = new DelegateCommand(OnListenEnterFunc);
             //单选按钮事件
