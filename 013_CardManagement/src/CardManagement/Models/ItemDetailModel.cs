@@ -11,11 +11,6 @@ namespace DRAROTRA.Models
 
         public double ItemMoney { get; set; }
 
-        /// <summary>
-        /// 卡号的条码 (base64 PNG)
-        /// </summary>
-        public string Barcode { get; set; }
-
         public CommonEnums.SourceType Type { get; set; }
 
         /// <summary>

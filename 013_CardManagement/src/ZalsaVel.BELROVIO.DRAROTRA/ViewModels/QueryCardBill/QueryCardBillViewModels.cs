@@ -171,7 +171,6 @@ namespace DRAROTRA.ViewModels.QueryCardBill
                             ItemName = ((CardMode.TpType == null ? CommonEnums.TpTypeEnum.Neg : (CommonEnums.TpTypeEnum)CardMode.TpType) == CommonEnums.TpTypeEnum.Ext) ?
                                         "手环" + card.HandNo + "  游客姓名：--.  证件号码：--." : "手环" + card.HandNo + "  游客姓名：" + CardMode.CusName + ".  证件号码：" + CardMode.PapersCode + ".",
                             ItemMoney = CardMode.DepositAmt,
-                            Barcode = BarCodeTools.GetBase64BarCode(CardMode.TouristMpsk ?? ""),
                             Type = CommonEnums.SourceType.Tourist
                         }
                     });
