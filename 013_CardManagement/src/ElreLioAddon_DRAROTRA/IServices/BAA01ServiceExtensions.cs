@@ -125,11 +125,11 @@ namespace DRAROTRA.IServices
         }
 
         /// <summary>
-        /// 发卡 (BatchHandCards)
+        /// 发卡 (BatchHandCards), 可带备注与数量 (手牌备注)
         /// </summary>
-        public static Task<bool> IssueCard(this IBAA01Service service, string cardNo)
+        public static Task<bool> IssueCard(this IBAA01Service service, string cardNo, string remark = null, string num = null)
         {
-            return Task.Run(() => service.BatchHandCards(new BatchHardCardsReq { cardinfo = new List<CardInfo> { new CardInfo { id = cardNo } } }));
+            return Task.Run(() => service.BatchHandCards(new BatchHardCardsReq { cardinfo = new List<CardInfo> { new CardInfo { id = cardNo, remark = remark, childnum = num } } }));
         }
 
         /// <summary>
@@ -159,13 +159,13 @@ namespace DRAROTRA.IServices
         }
 
         /// <summary>
-        /// 保存押金付款 (SaveHardOrderDeposit)
+        /// 保存押金付款 (SaveHardOrderDeposit); 扫码支付时带付款码
         /// </summary>
-        public static string CreateDepositPay(this IBAA01Service service, string cardNo, string amount, PayMethodModel payMethod)
+        public static string CreateDepositPay(this IBAA01Service service, string cardNo, string amount, PayMethodModel payMethod, string payCode = null)
         {
             double payAmount;
             double.TryParse(amount, out payAmount);
-            return service.SaveHardOrderDeposit(new DepositPayDetail { hardCardNo = cardNo, payAmount = payAmount, pmName = payMethod?.name });
+            return service.SaveHardOrderDeposit(new DepositPayDetail { hardCardNo = cardNo, payAmount = payAmount, pmName = payMethod?.name, onlinePayId = payCode });
         }
         /// <summary>
         /// 快速录入: 卡号的手牌ID (GetHardInfo); 无此手牌时 Data 为 null
@@ -232,7 +232,7 @@ namespace DRAROTRA.IServices
 
         /// <summary>
         /// 特殊卡的操作 (按 method_type): change_SpecialCardRemark => SetLimitRemark;
-        /// get_giftCardNo => 卡号的手牌 (GetHardInfo), special_type 为其卡种, 无此手牌时 error_name 为 "not maintain"
+        /// get_giftCardNo => 卡号的手牌 (GetHardInfo), special_type 为选中的特殊卡种, 无此手牌时 error_name 为 "not maintain"
         /// </summary>
         public static Task<SpecialCardTypeModel_Response> ChangeSpecialCardTypeAsync(this IBAA01Service service, SpecialCardTypeModel_Request req)
         {
@@ -245,7 +245,7 @@ namespace DRAROTRA.IServices
                         HandCardDetailModel card = service.GetCardInfoByCardno(req.card_no);
                         return card == null
                             ? new SpecialCardTypeModel_Response { error_name = "not maintain" }
-                            : new SpecialCardTypeModel_Response { result_code = true, special_type = card.type.ToString() };
+                            : new SpecialCardTypeModel_Response { result_code = true, special_type = req.special_type };
                     }
                     catch (BnException ex)
                     {
