@@ -4,6 +4,7 @@ using BN_Base.ViewModels;
 using BN_Base.Dto;
 using BAA00.Services;
 using System;
+using System.Collections.Generic;
 using System.Threading.Tasks;
 using System.Windows;
 using BAA00.Views;
@@ -186,6 +187,9 @@ namespace Login2
 								// 登录, 保留会话 (令牌在 NetUtil, 登录员在 Common.userInfo), 进入主界面
 								AuthLoginRes res = await Task.Factory.StartNew(() => new BAA00Service().Login(username_input, password_input));
 								Common.userInfo = res.userInfo;
+								// 登录者角色的权限 (功能码): 有权限的功能不再要授权人
+								Common.HashAuthRole = new Dictionary<string, bool>();
+								res.roleAuthList?.ForEach(a => Common.HashAuthRole[a.funcVal] = true);
 								BN_Utils.DeviceHelper.User = res.userInfo == null ? null : new BN_Utils.DeviceUser { Id = res.userInfo.staffId, Code = res.userInfo.code, Name = res.userInfo.name, Role = new BN_Utils.DeviceRole { Type = res.userInfo.workerTypes } };
 								this.ParentWindow.DialogResult = true;
 							}
