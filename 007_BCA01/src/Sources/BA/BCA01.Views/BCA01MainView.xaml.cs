@@ -60,14 +60,15 @@ namespace BCA01.Views
             if (isFirst)
             {
                 this.GetHandCardFocus();
-                this.keyListen.EndScaner();
-                this.keyListen.BeginScaner();
                 this.keyListen.OnScaned += new BarScannerHook.ScanedHandle(KeyListen_OnScaned);
                 this.isFirst = false;
-                (((dynamic)this.DataContext).vm as BCA01MainViewModel).StartReading();
-                this.ChooseArea();
             }
-
+            // 每次显示 (含切回本页) 都重新挂上扫码枪与读卡器
+            this.keyListen.EndScaner();
+            this.keyListen.BeginScaner();
+            (((dynamic)this.DataContext).vm as BCA01MainViewModel).StartReading();
+            // 营业区域对话框要等界面内的 DialogHost 也载入之后
+            this.Dispatcher.BeginInvoke(new Action(this.ChooseArea));
         }
         public void GetHandCardFocus()
         {
@@ -94,7 +95,8 @@ namespace BCA01.Views
 
         private void Window_Unloaded(object sender, RoutedEventArgs e)
         {
-            this.keyListen = null;
+            this.keyListen.EndScaner();
+            (((dynamic)this.DataContext).vm as BCA01MainViewModel).StopReading();
         }
         void KeyListen_OnScaned(BarScannerHook.ScanerCodes value)
         {
