@@ -137,7 +137,7 @@ namespace BCA01.ViewModels
         /// <summary>
         /// 刷卡/鍵盤輸入的卡號 - 工作卡號
         /// </summary>
-        public string InputCardNo { get; set; }
+        public string InputCardNo { get; set; } = string.Empty;
 
         /// <summary>
         /// 刷卡/鍵盤輸入的房號
@@ -302,6 +302,7 @@ namespace BCA01.ViewModels
 
             this.snackbar = snackbar;
             this.InputRoomNo = roomNo;
+            this.roomModel.RoomNo = roomNo;
             this.bca01Service = new BCA01Service();
             this.closeWindow = closeWindow;
 
@@ -610,6 +611,7 @@ namespace BCA01.ViewModels
 
                 // 顯示卡號
                 this.InputCardNo = roomStatus.data.cardInfo[0].CardNo;
+                this.TakeInputCard();
             });
         }
 
@@ -658,6 +660,7 @@ namespace BCA01.ViewModels
                 var cardNo = roomStatus.data.cardInfo[0].CardNo;
 
                 this.InputCardNo = cardNo;
+                this.TakeInputCard();
             });
         }
 
@@ -1457,6 +1460,7 @@ namespace BCA01.ViewModels
                     if (!parameters.ContainsKey(TypeEnum.PolymerizationResult.RoomNo.ToString()))
                     {
                         this.InputCardNo = (string)parameters[TypeEnum.PolymerizationResult.CardNo.ToString()];
+                        this.TakeInputCard();
                         this.CardData.CardUid = (string)parameters[TypeEnum.PolymerizationResult.CardUid.ToString()];
 
                         // 有刷手牌卡
@@ -1491,6 +1495,7 @@ namespace BCA01.ViewModels
                     {
                         // 手動輸入，直接輸入工作卡號碼
                         this.InputCardNo = (string)parameters[TypeEnum.PolymerizationResult.CardNo.ToString()];
+                        this.TakeInputCard();
                         this.CardData.CardUid = "0";
 
                         if (this.handCardModel.HtmlContent != null)
@@ -2026,6 +2031,15 @@ namespace BCA01.ViewModels
         }
 
         #endregion
+
+        /// <summary>
+        /// 认到的卡 (InputCardNo) 即本次的手牌卡: 确认与认退单都以它为准
+        /// </summary>
+        private void TakeInputCard()
+        {
+            this.CardNo = this.InputCardNo;
+            this.handCardModel.HtmlContent = this.InputCardNo;
+        }
 
         /// <summary>
         /// 开始认刷手牌与员工卡: 读卡器读到的卡交给本界面
