@@ -5,7 +5,7 @@ namespace ConsumeDialogs {
 	internal class ConsumeDialogController {
 		private TConsumeView1 selectedView;
 		public ConsumeDialogController(ConsumeDlgView o, string s) {
-			this.SelectedView = new TConsumeView1(null, o.OnCloseFunc);
+			this.SelectedView = new TConsumeView1(null, o.OnCloseFunc, null, s);
 		}
 		// 当前视图
 		public TConsumeView1 SelectedView {

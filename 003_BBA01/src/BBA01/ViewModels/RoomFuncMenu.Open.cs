@@ -97,7 +97,7 @@ namespace BBA01.ViewModels
                     return new RoomDetail1View(room.id);
                 case Consume:
                     string card = RoomBoardFilter.Split(room.cardnos).FirstOrDefault();
-                    return card == null ? new RoomConsumeView(room.code, room.code) : new RoomConsumeView(card);
+                    return new RoomConsumeView(card, card == null ? room.code : null, room.code);
                 case Settle:
                     return new RoomSettleView(room.code, room.uid, 1);
                 case Calling:

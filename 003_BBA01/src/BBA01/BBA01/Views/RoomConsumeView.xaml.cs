@@ -13,7 +13,7 @@ namespace BBA01.Views
     {
         //. 构造函数 
         public RoomConsumeView( string cardNo, string kfRoomNo = null
-            )
+            , string roomNo = null )
         {
             InitializeComponent();
 
@@ -24,11 +24,11 @@ namespace BBA01.Views
             DataContext = viewModel;
             if ( kfRoomNo == null )
             {
-                viewModel.InitRoomInfo( cardNo, this );
+                viewModel.InitRoomInfo( cardNo, null, roomNo, this );
             }
             else
             {
-                viewModel.InitRoomInfo( cardNo, kfRoomNo, this );
+                viewModel.InitRoomInfo( cardNo, kfRoomNo, roomNo, this );
             }
         }
 

@@ -35,13 +35,13 @@ namespace BCA01.Views
                 this._barCode=value; }
         }
 
-        public BCA01MainView(string roomNo = null, Action closeWindow = null, string kfRoomNo = null)
+        public BCA01MainView(string roomNo = null, Action closeWindow = null, string kfRoomNo = null, string cardNo = null)
         { 
             
             this.DataContext = new
 
                               {
-                                  vm = new BCA01MainViewModel(null, roomNo, closeWindow, this, kfRoomNo)
+                                  vm = new BCA01MainViewModel(null, roomNo, closeWindow, this, kfRoomNo, cardNo)
                               };
             this.InitializeComponent();
             (((dynamic)this.DataContext).vm as BCA01MainViewModel).snackbar = this.mainSnackbar;

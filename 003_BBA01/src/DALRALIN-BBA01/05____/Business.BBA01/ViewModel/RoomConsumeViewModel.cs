@@ -18,7 +18,7 @@ namespace BBA01.ViewModels
             set { _view = value; }
         }
         public RoomConsumeViewModel(RoomConsumeView view, string cardNo, string kfRoomNo) {
-            this.SelectedView = new BCA01MainView(cardNo, view.OnCloseFunc, kfRoomNo);
+            this.SelectedView = new BCA01MainView(null, view.OnCloseFunc, kfRoomNo, cardNo);
         }
 
         public RoomConsumeViewModel()
@@ -26,19 +26,11 @@ namespace BBA01.ViewModels
         }
 
         /// <summary>
-        /// 按卡号打开消费界面
+        /// 打开房间 (roomNo) 的消费界面: 手牌 cardNo, 客房 kfRoomNo
         /// </summary>
-        public void InitRoomInfo(string cardNo, RoomConsumeView view)
+        public void InitRoomInfo(string cardNo, string kfRoomNo, string roomNo, RoomConsumeView view)
         {
-            this.InitRoomInfo(cardNo, null, view);
-        }
-
-        /// <summary>
-        /// 按卡号 (客房: 房号) 打开消费界面
-        /// </summary>
-        public void InitRoomInfo(string cardNo, string kfRoomNo, RoomConsumeView view)
-        {
-            this.SelectedView = new BCA01MainView(cardNo, view.OnCloseFunc, kfRoomNo);
+            this.SelectedView = new BCA01MainView(roomNo, view.OnCloseFunc, kfRoomNo, cardNo);
             OnPropertyChanged(nameof(SelectedView));
         }
     }

@@ -284,7 +284,7 @@ namespace BCA01.ViewModels
         public int mode { get; set; } = 0;
 
 
-        public BCA01MainViewModel(Snackbar snackbar, string roomNo = null, Action closeWindow = null, object view = null, string kfRoomNo = null)
+        public BCA01MainViewModel(Snackbar snackbar, string roomNo = null, Action closeWindow = null, object view = null, string kfRoomNo = null, string cardNo = null)
         {
             // 初始化model
             this.handCardModel = new HandCardModel();
@@ -329,6 +329,14 @@ namespace BCA01.ViewModels
                 this.IsCardMode = false;
                 this.ModeIcon = "KeyboardSettings";
                 this.ModeText = "手動輸入";
+                this.Remark = kfRoomNo;
+            }
+
+            // 带进来的手牌
+            if (cardNo != null)
+            {
+                this.InputCardNo = cardNo;
+                this.TakeInputCard();
             }
         }
 
