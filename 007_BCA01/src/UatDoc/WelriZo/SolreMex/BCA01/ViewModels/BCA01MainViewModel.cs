@@ -147,7 +147,7 @@ namespace BCA01.ViewModels
         /// <summary>
         /// 商品碼輸入
         /// </summary>
-        public string InputPLU { get; set; }
+        public string InputPLU { get; set; } = string.Empty;
 
         /// <summary>
         /// 是否顯示主區塊
@@ -680,21 +680,13 @@ namespace BCA01.ViewModels
         {
             var orderObj = (OrderViewModel)obj;
             string barCode = (orderObj.InputArea == "PLU") ? orderObj.InputPLU : orderObj.InputSearch;
-            var itemId = orderObj.SelectMenu;
-            this.SelectNewItem = this.SourceNewItems.Where(a => a.ItemCode == itemId).FirstOrDefault();
-            var logMsg = "已選擇的新單商品 - " + this.SelectNewItem.ItemCode;
-            Serilogclass.WriteLog(logMsg, "BCA01_已選擇的新單商品");
 
-            if (this.InputArea == "SearchNo")
-            {
-                // 如果是貨號的話，服務器查完就搜尋商品碼
-                this.SearchByBarCode(barCode);
-            }
+            // 商品碼與貨號都由服務器查詢商品, 查到的商品加入新單
+            this.SearchByBarCode(barCode);
 
             this.InputArea = "PLU";
             this.InputSearch = string.Empty;
-
-            this.OnSelectItem(obj);
+            this.InputPLU = string.Empty;
         }
 
         /// <summary>
@@ -703,7 +695,7 @@ namespace BCA01.ViewModels
         /// <param name="barCode"></param>
         public void SearchByBarCode(string barCode)
         {
-            if (barCode == "")
+            if (this.IsEmpty(barCode))
             {
                 this.ShowErrMsg("條碼輸入錯誤，請確認是否輸入正確的條碼");
                 return;
@@ -901,9 +893,9 @@ namespace BCA01.ViewModels
                         Serilogclass.WriteLog(logItemMsg, "BCA01_加入商品明細");
                     });
 
-                    this.SelectNewItem.ItemCode = this.SourceItemDetail[0].ItemId;
-
-                    this.AddNewOrder(new ItemDetailViewModel() { ItemId = this.SelectNewItem.ItemCode });
+                    // 查到的商品以一份加入新單
+                    this.Data[0].Qty = 1;
+                    this.AddNewOrder(this.Data[0]);
                 }
             }
             else
@@ -942,7 +934,7 @@ namespace BCA01.ViewModels
                 else
                 {
                     this.TotalAmount -= (oldOrder.SalePrice * oldOrder.Qty);
-                    oldOrder = newOrder;
+                    oldOrder.Qty = newOrder.Qty;
                     this.TotalAmount += (oldOrder.SalePrice * itemDetail.Qty);
                 }
             }
@@ -1182,6 +1174,10 @@ namespace BCA01.ViewModels
             this.StatusColor = Brushes.White;
             this.handCardModel.ErrMsg = "";
 
+            // 下一位客人: 新單、舊單列表都回到尚未加入
+            this.IsShowNewOrderItem = "0";
+            this.IsShowOldOrderItem = "2";
+
             // 如果還沒加入新商品，還有重新清除
             if (this.IsShowNewOrderItem == "0" || this.IsShowNewOrderItem == "2")
             {
@@ -1194,6 +1190,7 @@ namespace BCA01.ViewModels
             {
                 // 清空選單
                 this.SourceOldItems.Clear();
+                this.SelectOldItem = null;
                 this.NewTotalAmount = 0;
                 this.TotalAmount = 0;
 
@@ -1253,7 +1250,7 @@ namespace BCA01.ViewModels
                     var commonService = new CommonService();
 
                     // 房號
-                    if (this.handCardModel.HtmlContent != "" && roomNo == "")
+                    if (this.handCardModel.HtmlContent != "" && this.IsEmpty(roomNo))
                     {
                         var roomStatus = commonService.GetRoomStatus(this.cardNo);
                         if (roomStatus.message != "")
@@ -1357,7 +1354,7 @@ namespace BCA01.ViewModels
                         this.AddLog("建立訂單");
 
                         this.ShowLoading(-1);
-                        var response = commonService.OrderInsert(this.SelAreaId, this.SelAreaName, "BCA01", mode: "RF", pNo: this.InputRoomNo, cardNo: this.InputCardNo, cardUid: this.CardData.CardUid);
+                        var response = commonService.OrderInsert(this.SelAreaId, this.SelAreaName, "BCA01", mode: "RF", pNo: roomNo, cardNo: this.InputCardNo, cardUid: this.CardData.CardUid);
                         this.HideLoading();
 
                         orderId = response.data;
