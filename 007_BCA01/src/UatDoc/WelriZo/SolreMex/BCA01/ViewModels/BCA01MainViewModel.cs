@@ -1836,7 +1836,11 @@ namespace BCA01.ViewModels
         /// <param name="obj"></param>
         private void OnTurnPage(object obj)
         {
-            var logMsg = "是否要加載更多 - 待加入";
+            // 選中分類的商品再顯示 20 筆
+            var more = this.listItemDetailModel.Skip(this.LoadMoreFlag * 20).Take(20).ToList();
+            more.ForEach(m => this.SourceItemDetail.Add(new ItemDetailViewModel(this, m) { PluNo = m.id }));
+            this.LoadMoreFlag += more.Count > 0 ? 1 : 0;
+            var logMsg = "是否要加載更多 - " + more.Count;
             Serilogclass.WriteLog(logMsg, "BCA01_是否要加載更多");
         }
 
@@ -1947,12 +1951,13 @@ namespace BCA01.ViewModels
             BindingOperations.EnableCollectionSynchronization(this.SourceItemDetail, this.SourceItemDetail);
             // 旧单的每一笔: 右键功能 (改价, 上移, 下移) 回到本界面
             this.SourceOldItems.CollectionChanged += (s, e) => (e.NewItems ?? new List<OrderItemViewModel>()).OfType<OrderItemViewModel>().ToList().ForEach(l => l.mainViewModel = this);
-            // 商品分类: 选中时由分类取商品 (listItemDetailModel), 列入商品列表
+            // 商品分类: 选中时由分类取商品 (listItemDetailModel), 先列出 20 笔 (更多: OnTurnPage)
             this.SourceItemType.CollectionChanged += (s, e) => (e.NewItems ?? new List<ItemTypeViewModel>()).OfType<ItemTypeViewModel>().ToList().ForEach(t => t.viewModel = this);
             this.listItemDetailModel.CollectionChanged += (s, e) =>
             {
                 this.SourceItemDetail.Clear();
-                this.listItemDetailModel.ToList().ForEach(m => this.SourceItemDetail.Add(new ItemDetailViewModel(this, m) { PluNo = m.id }));
+                this.LoadMoreFlag = 0;
+                this.OnTurnPage(null);
             };
         }
 
