@@ -51,7 +51,7 @@ namespace BN_SAAS.Tests.P007
         [Fact]
         public void RefundableItemsOfARoom()
         {
-            var row = new { item_id = "P1", itemname = "啤酒", num = 3, price = 20, id = "O1", ItemNo = "I1", CanRefundQty = 2, RefundQty = 1 };
+            var row = new { item_id = "P1", itemname = "啤酒", num = 3, price = 20, id = "O1", ItemNo = "I1", CanRefundQty = 2, RefundQty = 1, CardNO = "W0001", RoomNo = "A101" };
             using (var server = new TestServer().Returns(new { orderList = new[] { row } }))
             {
                 var res = service.GetRefundStatus("A101", "BCA01");
@@ -65,6 +65,8 @@ namespace BN_SAAS.Tests.P007
                 Assert.Equal(20, line.SalePrice);
                 Assert.Equal(2, line.CanRefundQty);
                 Assert.Equal(1, line.RefundQty);
+                Assert.Equal("W0001", line.CardNO);
+                Assert.Equal("A101", line.RoomNo);
             }
         }
 

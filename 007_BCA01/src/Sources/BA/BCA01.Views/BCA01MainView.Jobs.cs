@@ -132,8 +132,10 @@ namespace BCA01.Views
             model.ItemId = line.ItemId;
             model.AreaId = line.AreaId;
             model.Price = line.Price;
+            // 只有确定 (OnClickSubmitCommand) 才算退单
+            model.IsShowProgress = false;
             this.ShowOwned(view);
-            if (model.ChargeBackNum > 0)
+            if (model.IsShowProgress && model.ChargeBackNum > 0)
             {
                 line.RefundQty = model.ChargeBackNum;
                 this.Controller.SelectOldItem = line;

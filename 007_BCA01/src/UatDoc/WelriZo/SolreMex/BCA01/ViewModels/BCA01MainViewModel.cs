@@ -418,20 +418,20 @@ namespace BCA01.ViewModels
 
             if (this.handCardModel.HtmlContent != "" && this.InputCardNo == this.cardNo)
             {
-                await Task.Run(() =>
+                var loaded = await Task.Run(() =>
                 {
                     /// 認退單檢查
                     var GetRefundStatus = this.bca01Service.GetRefundStatus(roomNo, "BCA01");
                     if (GetRefundStatus.message != string.Empty)
                     {
                         this.ShowErrMsg("發生錯誤: " + GetRefundStatus.message);
-                        return;
+                        return false;
                     }
 
                     if (GetRefundStatus.data.Count() <= 0)
                     {
                         this.ShowErrMsg("房間沒有記錄");
-                        return;
+                        return false;
                     }
 
                     //先塞一筆空白的商品分類到第一筆
@@ -446,7 +446,7 @@ namespace BCA01.ViewModels
                     if (res.message != string.Empty)
                     {
                         this.ShowErrMsg("發生錯誤: " + res.message);
-                        return;
+                        return false;
                     };
 
                     // 塞入下拉式選單
@@ -478,6 +478,7 @@ namespace BCA01.ViewModels
                         {
                             itemByNo = new ItemDetailViewModel()
                             {
+                                ItemId = itemGroup.ItemPriceid,
                                 ItemNo = itemGroup.ItemNo,
                                 ItemName = itemGroup.ItemName,
                                 ItemTypeName = itemGroup.ItemTypeName,
@@ -493,7 +494,8 @@ namespace BCA01.ViewModels
                             logMsg = "加入至已訂商品品項1 - " + itemByNo.ItemNo;
                             Serilogclass.WriteLog(logMsg, "BCA01_已訂商品品項1加入");
                         }
-                        else
+
+                        // 每一筆應答都列入該商品的已訂商品品項
                         {
                             var orderItem = itemByNo.OrderItems.FirstOrDefault(oi => oi.ItemId == itemGroup.ItemPriceid);
                             if (orderItem == null)
@@ -545,7 +547,8 @@ namespace BCA01.ViewModels
                         }
                     }
 
-                    this.Data.ForEach((ai) => { this.SourceOldItems.Add(new OrderItemViewModel() { PluNo = ai.PluNo, ItemId = ai.ItemId, ItemName = ai.ItemName, Price = ai.SalePrice, SelListVal = 0, TypeId = ai.TypeId }); });
+                    // 每一筆帶上應答中該商品的訂單號、可認退數量、卡號與房號
+                    this.Data.ForEach((ai) => { this.SourceOldItems.Add(new OrderItemViewModel() { orderModel = GetRefundStatus.data.First(r => r.ItemNo == ai.ItemNo), PluNo = ai.PluNo, ItemId = ai.ItemId, ItemName = ai.ItemName, Price = ai.SalePrice, RefundQty = 0, SelListVal = 0, TypeId = ai.TypeId }); });
                     this.Data.ForEach((ai) => { this.SourceItemDetail.Add(new ItemDetailViewModel() { PluNo = ai.PluNo, ItemId = ai.ItemId, ItemName = ai.ItemName, SalePrice = ai.SalePrice, TypeId = ai.TypeId }); });
 
                     logMsg = "是否顯示新單商品列表 - " + this.IsShowNewOrderItem;
@@ -572,8 +575,14 @@ namespace BCA01.ViewModels
                     logMsg = "是否顯示新單按鈕 - " + this.IsShowSaveButton;
                     Serilogclass.WriteLog(logMsg, "BCA01_是否顯示新單按鈕");
 
-                    this.UpdateOrderInfo(this.InputCardNo, "0", roomNo);
+                    return true;
                 });
+
+                // 在界面線程上把卡號記到舊單
+                if (loaded)
+                {
+                    this.UpdateOrderInfo(this.InputCardNo, "0", roomNo);
+                }
             }
             else
             {
@@ -993,7 +1002,7 @@ namespace BCA01.ViewModels
             if (!isOpen)
             {
                 var billIfram = orderDetail.ItemId;
-                var item = Data.Where(e => e.OrderItems.Where(a => a.OrderId == billIfram).Count() > 0).FirstOrDefault();
+                var item = Data.Where(e => e.OrderItems.Where(a => a.ItemId == billIfram).Count() > 0).FirstOrDefault();
                 if (item != null)
                 {
                     var newOrder = new ItemViewModel() { ItemCode = item.ItemNo, ItemName = item.ItemName, SalePrice = item.SalePrice, Qty = orderDetail.RefundQty };
@@ -1075,7 +1084,7 @@ namespace BCA01.ViewModels
                 param.Clear();
                 param.Add(new SqlParameter("cardNo", cardNo));
                 param.Add(new SqlParameter("cardUid", cardUid));
-                param.Add(new SqlParameter("orderId1", this.SelectOldItem.OrderId));
+                param.Add(new SqlParameter("orderId1", (this.SelectOldItem ?? this.SourceOldItems.FirstOrDefault())?.OrderId));
                 param.Add(new SqlParameter("pNo", roomNo));
                 param.Add(new SqlParameter("seqNo", 0));
                 param.Add(new SqlParameter("transDate", DateTime.Now.ToString("yyyyMMdd")));
@@ -1296,6 +1305,7 @@ namespace BCA01.ViewModels
                     {
                         roomNo = this.SelectOldItem.RoomNo;
                         workNo = this.SelectOldItem.CardNO;
+                        orderId = this.SelectOldItem.OrderId;
 
                         //變更訂單
                         this.AddLog("變更訂單");
@@ -1376,10 +1386,10 @@ namespace BCA01.ViewModels
                         this.NextStep("resetCard|" + this.handCardModel.HtmlContent, 100);
                     }
 
-                    // 納入訂單
+                    // 納入訂單 (變更舊單時已納入)
                     foreach (var item in this.SourceNewItems)
                     {
-                        if (item.Qty > 0)
+                        if (item.Qty > 0 && this.SelectOldItem == null)
                         {
                             this.AddLog("納入訂單");
 
