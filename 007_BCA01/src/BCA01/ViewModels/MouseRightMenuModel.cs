@@ -142,6 +142,7 @@ namespace BCA01.ViewModels
                                 calculateType = 3
                             });
                             viewModel.orderModel.setOrderItemPQ();
+                            viewModel.OnPropertyChanged("Price");
                             viewModel.mainViewModel.CalculateTotal();
                         };
                         priceView.RequestCallBack += async () =>

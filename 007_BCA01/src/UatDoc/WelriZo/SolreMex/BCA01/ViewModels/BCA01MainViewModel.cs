@@ -1216,28 +1216,34 @@ namespace BCA01.ViewModels
         {
             return new BatchUpdateOrderModel()
             {
-                aryUpd = new List<BatchUpdateOrderModel.OrderTemp>
-                    {
+                // 選中的舊單, 與每一筆改過價的舊單 (新單價與授權人)
+                aryUpd = new[] { this.SelectOldItem }.Union(this.PriceChangedItems).Select(o =>
                         new BatchUpdateOrderModel.OrderTemp
                         {
                             TransDate = DateTime.Now.ToString("yyyyMMdd"),
                             TransTime = DateTime.Now.ToString("HHmmss"),
                             ReMark = "1",
-                            OrderId = this.SelectOldItem.OrderId,
-                            Price = this.SelectOldItem.Price,
-                            StaffCode = this.SelectOldItem.orderModel.staffCode
-                        }
-                    }
+                            OrderId = o.OrderId,
+                            Price = o.Price,
+                            StaffCode = o.orderModel.staffCode
+                        }).ToList()
             };
         }
+
+        /// <summary>
+        /// 改過價的舊單 (計價方式 3)
+        /// </summary>
+        private List<OrderItemViewModel> PriceChangedItems => this.SourceOldItems.Where(o => o.orderModel.calculateTypeList.Any(c => c.calculateType == 3)).ToList();
 
         /// <summary>
         /// 送出資料，判斷資料由IsShowOldOrderItem判斷欄位是否要加上舊單的明細
         /// </summary>
         public async void OnSubmitFunc(object obj)
         {
-            if (this.InputCardNo != "" && this.InputCardNo == this.cardNo && this.SourceNewItems.Count > 0)
+            if (this.InputCardNo != "" && this.InputCardNo == this.cardNo && (this.SourceNewItems.Count > 0 || this.PriceChangedItems.Count > 0))
             {
+                // 只改了舊單的價格時, 變更的是改過價的舊單
+                this.SelectOldItem = this.SelectOldItem ?? this.PriceChangedItems.FirstOrDefault();
                 this.IsBtnEnabled = false;
                 await Task.Run(() =>
                 {
