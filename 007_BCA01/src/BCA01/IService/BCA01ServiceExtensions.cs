@@ -9,6 +9,7 @@ using BCA01.MessageModel.app;
 using BCA01.Models;
 using BCA01.ViewModels;
 using BN_Base.Comm;
+using BN_Utils.Services;
 using Newtonsoft.Json;
 using Newtonsoft.Json.Linq;
 using ProtoItem;
@@ -159,7 +160,17 @@ namespace BCA01.IService
         /// </summary>
         public static List<ReprintModel> PrintBySumAccount(this IBCA01Service service, Dictionary<string, object> req)
         {
-            return service.GetRePrintOrderList(req);
+            return service.PrintRePrintOrderList("汇总单 " + req["BillNo"], req);
+        }
+
+        /// <summary>
+        /// 单据 (GetRePrintOrderList) 的每一笔打印到默认打印机
+        /// </summary>
+        public static List<ReprintModel> PrintRePrintOrderList(this IBCA01Service service, string title, object req)
+        {
+            var rows = service.GetRePrintOrderList(req) ?? new List<ReprintModel>();
+            BN_PrintService.Print(title, new[] { title }.Concat(rows.Select(r => r.createtime + "  " + r.areaName + "  " + r.cardno + "  " + r.itemName + " x " + r.num + "  " + r.total.ToString("0.00"))));
+            return rows;
         }
 
         /// <summary>

@@ -220,6 +220,10 @@ namespace BCA01.ViewModels
         /// <param name="o"></param>
         private async void OnClickSubmit(object o)
         {
+            // 查询的时段与是否只看本区域
+            PrintDataDic["StartTime"] = StartTime;
+            PrintDataDic["EndTime"] = EndTime;
+            PrintDataDic["SelectLocal"] = SelectLocal;
             await BN_Base.Utils.AsyncActionHelper.DoAsyncAction(clientService.GetBillSumList(PrintDataDic),
                 r => {
                     SourceSumArea = new ObservableCollection<SumOrderAreaViewModel>(from a in r group a by a.m_area_name into g

@@ -89,10 +89,10 @@ namespace BCA01.Views
         /// <param name="e">送信イベント</param>
         private void TimePicker_KeyDown(object d, KeyEventArgs e)
         {
-            // エンターキーを押したとき
+            // エンターキーを押したとき: その期間で照会する
             if (e.Key == Key.Enter)
             {
-                this.Btn_close_Click(d, e);
+                (this.DataContext as ViewModels.SumAccountViewModel)?.OnClickSubmitCommand.Execute(null);
             }
         }
     } // SumAccountView

@@ -1136,7 +1136,7 @@ namespace BCA01.ViewModels
                 await Task.Run(() =>
                 {
                     this.AddLog("重印工作卡");
-                    var res = this.bca01Service.Call(s => s.GetRePrintOrderList(new { orderId }));
+                    var res = this.bca01Service.Call(s => s.PrintRePrintOrderList("补打 " + orderId, new { orderId }));
                     if (res.message != string.Empty)
                     {
                         this.ShowErrMsg("發生錯誤: " + res.message);
