@@ -49,6 +49,17 @@ namespace BN_SAAS.Tests.P007
         }
 
         [Fact]
+        public void MasterCardIsKnownByTheHandCardsType()
+        {
+            using (var server = new TestServer().Returns(new { cardInfo = new { cardno = "60012345", type = "Master" } }))
+            {
+                Assert.Equal("Master", service.GetCardAuthority("60012345"));
+                Assert.Equal("bca01/getcardorderinfo", server.Path);
+                Assert.Equal("60012345", (string)server.Body["cardNo"]);
+            }
+        }
+
+        [Fact]
         public void RefundableItemsOfARoom()
         {
             var row = new { item_id = "P1", itemname = "啤酒", num = 3, price = 20, id = "O1", ItemNo = "I1", CanRefundQty = 2, RefundQty = 1, CardNO = "W0001", RoomNo = "A101" };

@@ -54,6 +54,14 @@ namespace BCA01.IService
         }
 
         /// <summary>
+        /// 手牌的身份 (GetCardOrderInfo 应答中手牌的类型, 母手牌为 "Master"); 查询不到时为 null
+        /// </summary>
+        public static string GetCardAuthority(this IBCA01Service service, string cardNo)
+        {
+            return service.Call(s => s.GetCardOrderInfo(new { cardNo })?.cardInfo?.type).data;
+        }
+
+        /// <summary>
         /// 房间可认退的已订商品 (GetCardOrderInfo)
         /// </summary>
         public static ServiceResult<List<OrderItemModel>> GetRefundStatus(this IBCA01Service service, string roomNo, string empNo)

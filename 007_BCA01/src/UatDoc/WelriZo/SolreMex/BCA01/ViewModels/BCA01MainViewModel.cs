@@ -1464,6 +1464,8 @@ namespace BCA01.ViewModels
             {
                 if (parameters.ContainsKey(TypeEnum.PolymerizationResult.CardNo.ToString()))
                 {
+                    // 读卡器不带卡的身份时, 以服务端该手牌的类型为准 (母手牌: Master)
+                    parameters[TypeEnum.PolymerizationResult.Authority.ToString()] = parameters[TypeEnum.PolymerizationResult.Authority.ToString()] ?? this.bca01Service.GetCardAuthority((string)parameters[TypeEnum.PolymerizationResult.CardNo.ToString()]);
                     if (parameters[TypeEnum.PolymerizationResult.Authority.ToString()] != null && (string)parameters[TypeEnum.PolymerizationResult.Authority.ToString()] == "Master")
                     {
                         if (this.IsShowNewOrderItem == "0" && this.IsShowOldOrderItem == "2")
