@@ -1,10 +1,8 @@
 using System.Collections.Generic;
-using System.Data;
 using System.Threading.Tasks;
 using BCA01.Comm;
 using BCA01.IService;
 using BCA01.IService.BCA01Service;
-using BCA01.MessageModel.app;
 using BCA01.Models;
 using BCA01.ViewModels;
 using Newtonsoft.Json;
@@ -212,30 +210,6 @@ namespace BN_SAAS.Tests.P007
                 Assert.Equal("B1", rec.BillNo);
                 Assert.Equal(2, rec.BillPrintNum);
             }
-        }
-
-        [Fact]
-        public void ServiceTypeStaffComeAsTheRequestsDataSet()
-        {
-            var block = new MessageBlock { Functions = new List<FunctionData> { new FunctionData { FunctionName = "Send.Business.SystemCode.GetStaffNo", Parameters = new Dictionary<string, string> { { "@Business_Type", "01" } } } } };
-            using (var server = new TestServer().Returns(new { stafflist = new[] { new { staffNo = "8001", staffName = "王" } } }))
-            {
-                var reply = JsonConvert.DeserializeObject<MessageBlock>(service.BCA01Run(block));
-                Assert.Equal("bca01/getstafflist", server.Path);
-                Assert.Equal("01", (string)server.Body["@Business_Type"]);
-                Assert.False(reply.HasError);
-                var ds = JsonConvert.DeserializeObject<DataSet>(reply.OutputParameters["@O_Info"].ToString());
-                Assert.Equal("8001", ds.Tables[0].Rows[0]["STAFF_NO"]);
-                Assert.Equal(0, ds.Tables[1].Rows.Count);
-                Assert.Equal(1, ds.Tables[2].Rows.Count);
-            }
-        }
-
-        [Fact]
-        public void ServiceTypeFunctionTheServerLacksIsAnError()
-        {
-            var block = new MessageBlock { Functions = new List<FunctionData> { new FunctionData { FunctionName = "Send.Business.SystemCode.InsertQuptonTrven" } } };
-            Assert.Contains("InsertQuptonTrven", JsonConvert.DeserializeObject<MessageBlock>(service.BCA01Run(block)).ErrorMessage);
         }
 
         [Fact]

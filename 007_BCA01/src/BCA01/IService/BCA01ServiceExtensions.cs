@@ -1,11 +1,9 @@
 using System;
 using System.Collections.Generic;
-using System.Data;
 using System.Linq;
 using System.Threading.Tasks;
 using BCA01.Comm;
 using BCA01.Dto;
-using BCA01.MessageModel.app;
 using BCA01.Models;
 using BCA01.ViewModels;
 using BN_Base.Comm;
@@ -195,41 +193,6 @@ namespace BCA01.IService
         public static List<SelModel> GetSels(this IBCA01Service service, long tagNum, string itemId)
         {
             return service.GetTagList(new { tagId = tagNum, itemId })?.tagList?.FirstOrDefault(t => t.id == tagNum)?.sels ?? new List<SelModel>();
-        }
-    
-        /// <summary>
-        /// 执行请求中的功能 (各功能由同用途的已声明成员完成), 应答为 MessageBlock 的 JSON:
-        /// "GetStaffNo" (GetStaffList) 的输出 "@O_Info" 为 DataSet: 员工 (STAFF_NO, STAFF_NAME), 推送编号, 可选的员工
-        /// </summary>
-        public static string BCA01Run(this IBCA01Service service, MessageBlock block)
-        {
-            var reply = new MessageBlock { TransNo = block.TransNo };
-            foreach (var function in block.Functions ?? new List<FunctionData>())
-            {
-                var name = function.FunctionName?.Substring(function.FunctionName.LastIndexOf('.') + 1);
-                if (name != "GetStaffNo")
-                {
-                    reply.ErrorMessage = "服务端没有此功能: " + name;
-                    break;
-                }
-                var res = service.Call(s => s.GetStaffList(function.Parameters));
-                if (res.message != string.Empty)
-                {
-                    reply.ErrorMessage = res.message;
-                    break;
-                }
-                var ds = new DataSet();
-                var staffs = ds.Tables.Add("STAFF");
-                staffs.Columns.Add("STAFF_NO");
-                staffs.Columns.Add("STAFF_NAME");
-                (res.data?.stafflist ?? new List<BN_Base.Model.StaffSearchModel>()).ForEach(m => staffs.Rows.Add(m.staffNo, m.staffName));
-                ds.Tables.Add("PUSH").Columns.Add("PUSH_NO");
-                var choose = staffs.Copy();
-                choose.TableName = "STAFF_CHOOSE";
-                ds.Tables.Add(choose);
-                reply.OutputParameters["@O_Info"] = JsonConvert.SerializeObject(ds);
-            }
-            return JsonConvert.SerializeObject(reply);
         }
     
         /// <summary>

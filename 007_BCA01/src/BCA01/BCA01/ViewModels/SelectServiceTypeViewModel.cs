@@ -1,15 +1,13 @@
 using System;
 using System.Collections.Generic;
 using System.Collections.ObjectModel;
-using System.Data;
 using System.Linq;
-using BCA01.Helpers;
+using System.Threading.Tasks;
 using BCA01.IService;
-using BCA01.MessageModel.app;
-using BCA01.Model;
+using BN_Base.Comm;
 using BN_Base.Commands;
+using BN_Base.Model;
 using BN_Base.ViewModels;
-using Newtonsoft.Json;
 using BCA01APIService = BCA01.IService.BCA01Service.BCA01Service;
 
 namespace BCA01.ViewModels
@@ -17,7 +15,7 @@ namespace BCA01.ViewModels
     /// <summary>
     /// 回饋檢舉選擇班線畫面ViewModel
     /// </summary>
-    public partial class SelectServiceTypeViewModel : BaseViewModel
+    public class SelectServiceTypeViewModel : BaseViewModel
     {
         #region ========P R O P E R T Y========■
         #region -----    工作狀態List     -----□
@@ -278,7 +276,6 @@ namespace BCA01.ViewModels
         {
             vm = this;                                     //統一存取ViewModel
             api = new BCA01APIService();                   //實體Server
-            FunctionAssembly = "Send.Business.SystemCode"; //功能程式Class包裹
 
 
             this.view = view;
@@ -293,162 +290,51 @@ namespace BCA01.ViewModels
             //這裡包含Command要用
             view.ViewModel = this;
 
-            view.Loaded += (s, e) =>
+            view.Loaded += async (s, e) =>
             {
-                #region 先用預設值
-                List<StaffViewModel> tempList;
-                tempList = new List<StaffViewModel>()
+                #region 員工 (GetStaffList)
+                var res = await Task.Run(() => api.Call(a => a.GetStaffList(new Dictionary<string, string>()
+                    {
+                        {"@I_User_NO", Common.userInfo?.code },
+                        {"@Business_Type", "01" },
+                    })));
+                if (res.message != string.Empty)
                 {
-                    new StaffViewModel()
-                    {
-                        StaffNo ="10308",
-                        StaffName = "使用者1",
-                        IsChecked = true,
-                    },
-                    new StaffViewModel()
-                    {
-                        StaffNo ="10309",
-                        StaffName = "使用者22",
-                        IsChecked = false,
-                    },
-                    new StaffViewModel()
-                    {
-                        StaffNo ="10310",
-                        StaffName = "使用者33",
-                        IsChecked = false,
-                    },
-                    new StaffViewModel()
-                    {
-                        StaffNo ="10311",
-                        StaffName = "使用者44",
-                        IsChecked = false,
-                    },
-                    new StaffViewModel()
-                    {
-                        StaffNo ="10312",
-                        StaffName = "使用者5555",
-                        IsChecked = false,
-                    }
-                };
-                
-                if (tempList.Any())
-                {
-                    tempList.First().IsChecked = true;
-                    for (int i = 0; i < tempList.Count(); i++)
-                        tempList[i].view = this.view;
-                    foreach (var a in tempList)
-                    {
-                        SourceStaff.Add(a);
-                    }
+                    MessageBoxDlg.MessageBoxDlg.Show(res.message);
+                    return;
                 }
-                #endregion
 
-                #region 再更新新的
-                var tempMessageBlock = new MessageBlock
+                IsVisPushNo = "Collapsed";
+                IsShowPushNo = false;
+                IsVisStaffNo = "Collapsed";
+                IsShowStaffNo = false;
+                IsVisServiceType = "Collapsed";
+                IsShowServiceType = false;
+
+                var staffs = res.data?.stafflist ?? new List<StaffSearchModel>();
+                if (staffs.Count == 0)//未找到帳號
                 {
-                    TransNo = Guid.NewGuid().ToString("N"),
-                    Token = UserData.BCA01APIToken,
-                    ComputerCode = SourceData.ComputerCode,
-                    DriverID = "1234",
-                    UserID = "0000",
-                    Parameters = new Dictionary<string, object>(),
-                    Functions = new List<FunctionData>()
-                        {
-                            new FunctionData()
-                            {
-                                FunctionAssembly = FunctionAssembly,
-                                FunctionName = "Send.Business.SystemCode.GetStaffNo",
-                                Parameters = new Dictionary<string, string>()
-                                    {
-                                        {"@I_User_NO", UserData.LogInUserID },
-                                        {"@Business_Type", "01" },
-                                    }
-                            },
-                        }
-                };
-
-                try
-                {
-                    Loading(tempMessageBlock, api.BCA01Run, js =>
-                    {
-                        MessageBlock sHeader = JsonConvert.DeserializeObject<MessageBlock>(js);
-                        if (sHeader.HasError)
-                        {
-                            ControlMessage.ShowExceptionMessage(sHeader, function: FunctionAssembly);
-                            return;
-                        }
-
-                        var q = sHeader.OutputParameters["@O_Info"];
-                        DataSet ds = JsonControl.GetObject<DataSet>(q.ToString());
-
-                        BNUtils.Log("記錄檔.txt", "測試", JsonConvert.SerializeObject(sHeader.OutputParameters));
-
-                        IsVisPushNo = "Collapsed";
-                        IsShowPushNo = false;
-                        IsVisStaffNo = "Collapsed";
-                        IsShowStaffNo = false;
-                        IsVisServiceType = "Collapsed";
-                        IsShowServiceType = false;
-
-                        if (ds.Tables[0].Rows.Count == 0)//未找到帳號
-                        {
-                            ControlMessage.AlertInfo("查無此工號請建立工號!");
-                            return;
-                        }
-                        else //找到帳號
-                        {
-                            int idx = 0;
-                            foreach (DataRow r1 in ds.Tables[0].Rows)
-                            {
-                                StaffViewModel staffViewModel = new StaffViewModel()
-                                {
-                                    StaffNo    = r1["STAFF_NO"].ToString(),
-                                    StaffName  = r1["STAFF_NAME"].ToString(),
-                                    IsChecked  = false,
-                                };
-
-                                bool check = false;
-                                foreach (var staff in tempList) {
-                                    if (staff.StaffNo == staffViewModel.StaffNo) { 
-                                        check = true;
-                                        break;
-                                    }                                    
-                                }
-                                if (check) continue;
-
-                                if (idx++ == 0) staffViewModel.IsChecked = true;
-
-                                staffViewModel.view = this.view;
-                                this.SourceStaff.Add(staffViewModel);
-                            }
-
-                            if (ds.Tables[1].Rows.Count == 0)
-                            {
-                                IsVisPushNo = "Collapsed";
-                                IsShowPushNo = false;
-                            }
-                            else
-                            {
-                                IsVisPushNo = "Visible";
-                                IsShowPushNo = true;
-                            }
-
-                            if (ds.Tables[2].Rows.Count == 0)
-                            {
-                                IsVisStaffNo = "Collapsed";
-                                IsShowStaffNo = false;
-                            }
-                            else
-                            {
-                                IsVisStaffNo = "Visible";
-                                IsShowStaffNo = true;
-                            }
-                        }
-                    }, () => { }, functionTimeout: true);
+                    MessageBoxDlg.MessageBoxDlg.Show("查無此工號請建立工號!");
+                    return;
                 }
-                catch (Exception ex)
+                else //找到帳號
                 {
-                    BNUtils.Log("記錄檔.txt", "EEError", "Error_LINE:１４２  " + "Error：" + JsonConvert.SerializeObject(ex));
+                    int idx = 0;
+                    foreach (var r1 in staffs)
+                    {
+                        StaffViewModel staffViewModel = new StaffViewModel(r1)
+                        {
+                            IsChecked  = false,
+                        };
+
+                        if (idx++ == 0) staffViewModel.IsChecked = true;
+
+                        staffViewModel.view = this.view;
+                        this.SourceStaff.Add(staffViewModel);
+                    }
+
+                    IsVisStaffNo = "Visible";
+                    IsShowStaffNo = true;
                 }
                 #endregion
             };
@@ -467,314 +353,12 @@ namespace BCA01.ViewModels
         private void OnSelectStaffNo(string d) { }
 
         /// <summary>
-        /// 送出
+        /// 送出: 選定的服務類型、員工與推播編號由畫面帶回
         /// </summary>
         /// <param name="obj"></param>
         public void OnClickSubmitFunc(object obj)
         {
-            BNUtils.Log("記錄檔.txt", "EEError", "event: " + (string)obj);
-
-            if ((string)obj == "檢舉")
-            {
-                var workStatus = SourceWorkStatus.FirstOrDefault(t => t.IsChecked == true);
-                if (workStatus == null)
-                {
-                    BNUtils.ShowMsgBox("請選擇工作狀態");
-                    return;
-                }
-
-                var staff = this.SourceStaff.FirstOrDefault(t => t.IsChecked);
-                if ((staff == null  && IsVisStaffNo == "Visible") || (IsVisStaffNo == "Visible" && String.IsNullOrEmpty(staff.StaffNo)))
-                {
-                    ControlMessage.AlertInfo("請輸入或選擇編號", () =>
-                        {                            
-                            if (IsVisServiceType == "Visible")
-                            {
-                              this.IsShowServiceType = true;
-                              this.IsShowStaffNo = false;
-                            }
-                            else { return; }
-                        }
-                    );
-                    return;
-                }
-
-                var service = this.SourceServiceType.FirstOrDefault(t => t.IsChecked);
-                if ((service == null && IsVisServiceType == "Visible") || (IsVisServiceType == "Visible" && String.IsNullOrEmpty(service.Code)))
-                {
-                    ControlMessage.AlertInfo("請選擇班線", () => this.IsShowServiceType = false);
-                    return;
-                }
-
-                var tempMessageBlock = new MessageBlock
-                {
-                    TransNo = Guid.NewGuid().ToString("N"),
-                    Token = UserData.BCA01APIToken,
-                    ComputerCode = SourceData.ComputerCode,
-                    DriverID = "5001",
-                    UserID = "0000",
-                    Parameters = new Dictionary<string, object>(),
-                    Functions = new List<FunctionData>()
-                    {
-                        new FunctionData()
-                        {
-                            FunctionAssembly = FunctionAssembly,
-                            FunctionName = "Send.Business.SystemCode.InsertQuptonTrven",
-                            Parameters = new Dictionary<string, string>()
-                            {
-                                {"@I_Machine_No",   SourceData.ComputerCode    },
-                                {"@I_Work_State",   workStatus.WorkStatusCode  },
-                                {"@I_DriverID",     UserData.LogInUserID       },
-                                {"@I_User_NO",      staff.StaffNo              },
-                                {"@I_Train_NO",     DefaultData.LogInTrainNo   },
-                                {"@I_Type_ID",      service?.Code ?? ""        },
-                            }
-                        },
-                    }
-                };
-                try
-                {
-                    Loading(tempMessageBlock, api.BCA01Run, js =>
-                    {
-                        MessageBlock sHeader = JsonConvert.DeserializeObject<MessageBlock>(js);
-                        if (sHeader.HasError)
-                        {
-                            ControlMessage.ShowExceptionMessage(sHeader, function: FunctionAssembly);
-                            return;
-                        }
-                        ControlMessage.AlertInfo("送出成功");
-                        ControllerMain.SetFocusOwner();
-                    }, () => { }, functionTimeout: true);
-                }
-                catch (Exception ex)
-                {
-                    BNUtils.Log("記錄檔.txt", "EEError", "Error_LINE:８９  " + "Error：" + JsonConvert.SerializeObject(ex));
-                }
-            }
-            else if ((string)obj == "回饋")
-            {
-                var workStatus = SourceWorkStatus.FirstOrDefault(t => t.IsChecked == true);
-                if (workStatus == null)
-                {
-                    BNUtils.ShowMsgBox("請選擇工作狀態");
-                    return;
-                }
-
-                var staff = this.SourceStaff.FirstOrDefault(t => t.IsChecked);
-                if ((staff == null && IsVisStaffNo == "Visible") || (IsVisStaffNo == "Visible" && String.IsNullOrEmpty(staff.StaffNo)))
-                {
-                    ControlMessage.AlertInfo("請輸入或選擇編號", () =>
-                    {
-                            if (IsVisServiceType == "Visible")
-                            {
-                                this.IsShowServiceType = true;
-                                this.IsShowStaffNo = false;
-                            }
-                            else { return; }
-                    }
-                    );
-                    return;
-                }
-
-                var service = this.SourceServiceType.FirstOrDefault(t => t.IsChecked);
-                if ((service == null && IsVisServiceType == "Visible") || (IsVisServiceType == "Visible" && String.IsNullOrEmpty(service.Code)))
-                {
-                    ControlMessage.AlertInfo("請選擇班線", () => this.IsShowServiceType = false);
-                    return;
-                }
-
-                var tempMessageBlock = new MessageBlock
-                {
-                    TransNo = Guid.NewGuid().ToString("N"),
-                    Token = UserData.BCA01APIToken,
-                    ComputerCode = SourceData.ComputerCode,
-                    DriverID = "5001",
-                    UserID = "0000",
-                    Parameters = new Dictionary<string, object>(),
-                    Functions = new List<FunctionData>()
-                    {
-                        new FunctionData()
-                        {
-                            FunctionAssembly = FunctionAssembly,
-                            FunctionName = "Send.Business.SystemCode.InsertQuptonTrven",
-                            Parameters = new Dictionary<string, string>()
-                            {
-                                {"@I_Machine_No",   SourceData.ComputerCode    },
-                                {"@I_Work_State",   workStatus.WorkStatusCode  },
-                                {"@I_DriverID",     UserData.LogInUserID       },
-                                {"@I_User_NO",      staff.StaffNo              },
-                                {"@I_Train_NO",     DefaultData.LogInTrainNo   },
-                                {"@I_Type_ID",      service?.Code ?? ""        },
-                            }
-                        },
-                    }
-                };
-                try
-                {
-                    Loading(tempMessageBlock, api.BCA01Run, js =>
-                    {
-                        MessageBlock sHeader = JsonConvert.DeserializeObject<MessageBlock>(js);
-                        if (sHeader.HasError)
-                        {
-                            ControlMessage.ShowExceptionMessage(sHeader, function: FunctionAssembly);
-                            return;
-                        }
-                        ControlMessage.AlertInfo("送出成功");
-                        ControllerMain.SetFocusOwner();
-                    }, () => { }, functionTimeout: true);
-                }
-                catch (Exception ex)
-                {
-                    BNUtils.Log("記錄檔.txt", "EEError", "Error_LINE:８９  " + "Error：" + JsonConvert.SerializeObject(ex));
-                }
-            }
-            else if ((string)obj == "推播")
-            {
-                var workStatus = SourceWorkStatus.FirstOrDefault(t => t.IsChecked == true);
-                if (workStatus == null)
-                {
-                    BNUtils.ShowMsgBox("請選擇工作狀態");
-                    return;
-                }
-
-                var push = PushNo;
-                if ((IsVisPushNo == "Visible") && (String.IsNullOrEmpty(push)))
-                {
-                    ControlMessage.AlertInfo("請輸入編號", () =>
-                    {                                                    
-                            if (IsVisServiceType == "Visible")
-                            {
-                                this.IsShowServiceType = true;
-                                this.IsShowPushNo = false;
-                            }
-                            else { return; }
-                    }
-                    );
-                    return;
-                }
-
-                var service = this.SourceServiceType.FirstOrDefault(t => t.IsChecked);
-                if ((service == null && IsVisServiceType == "Visible") || (IsVisServiceType == "Visible" && String.IsNullOrEmpty(service.Code)))
-                {
-                    ControlMessage.AlertInfo("請選擇班線", () =>
-                    {                        
-                           if (IsVisPushNo == "Visible")
-                           {
-                              this.IsShowPushNo = true;
-                              this.IsShowServiceType = false;
-                           }
-                           else { return; }
-                    }
-                    );
-                    return;
-                }
-
-                var tempMessageBlock = new MessageBlock
-                {
-                    TransNo = Guid.NewGuid().ToString("N"),
-                    Token = UserData.BCA01APIToken,
-                    ComputerCode = SourceData.ComputerCode,
-                    DriverID = "5001",
-                    UserID = "0000",
-                    Parameters = new Dictionary<string, object>(),
-                    Functions = new List<FunctionData>()
-                    {
-                        new FunctionData()
-                        {
-                            FunctionAssembly = FunctionAssembly,
-                            FunctionName = "Send.Business.SystemCode.InsertQuptonTrven",
-                            Parameters = new Dictionary<string, string>()
-                            {
-                                {"@I_Machine_No",   SourceData.ComputerCode    },
-                                {"@I_Work_State",   workStatus.WorkStatusCode  },
-                                {"@I_DriverID",     UserData.LogInUserID       },
-                                {"@I_User_NO",      push                       },
-                                {"@I_Train_NO",     DefaultData.LogInTrainNo   },
-                                {"@I_Type_ID",      service?.Code ?? ""        },
-                            }
-                        },
-                    }
-                };
-                try
-                {
-                    Loading(tempMessageBlock, api.BCA01Run, js =>
-                    {
-                        MessageBlock sHeader = JsonConvert.DeserializeObject<MessageBlock>(js);
-                        if (sHeader.HasError)
-                        {
-                            ControlMessage.ShowExceptionMessage(sHeader, function: FunctionAssembly);
-                            return;
-                        }
-                        ControlMessage.AlertInfo("送出成功");
-                        ControllerMain.SetFocusOwner();
-                    }, () => { }, functionTimeout: true);
-                }
-                catch (Exception ex)
-                {
-                    BNUtils.Log("記錄檔.txt", "EEError", "Error_LINE:８９  " + "Error：" + JsonConvert.SerializeObject(ex));
-                }
-            }
-            else if ((string)obj == "更新")
-            {
-                var workStatus = SourceWorkStatus.FirstOrDefault(t => t.IsChecked == true);
-                if (workStatus == null)
-                {
-                    BNUtils.ShowMsgBox("請選擇工作狀態");
-                    return;
-                }
-
-                var boarding = SourceServiceType.FirstOrDefault(t => t.IsChecked);
-                if (boarding == null)
-                {
-                    BNUtils.ShowMsgBox("請選擇上客點");
-                    return;
-                }
-
-                var tempMessageBlock = new MessageBlock
-                {
-                    TransNo = Guid.NewGuid().ToString("N"),
-                    Token = UserData.BCA01APIToken,
-                    ComputerCode = SourceData.ComputerCode,
-                    DriverID = "5001",
-                    UserID = "0000",
-                    Parameters = new Dictionary<string, object>(),
-                    Functions = new List<FunctionData>()
-                    {
-                        new FunctionData()
-                        {
-                            FunctionAssembly = FunctionAssembly,
-                            FunctionName = "Send.Business.SystemCode.UpdateGetOnStationTrven",
-                            Parameters = new Dictionary<string, string>()
-                            {
-                                {"@I_Machine_No",   SourceData.ComputerCode    },
-                                {"@I_Work_State",   workStatus.WorkStatusName  },
-                                {"@I_DriverID",     UserData.LogInUserID       },
-                                {"@I_User_NO",      "10123"                    },
-                                {"@I_Train_NO",     DefaultData.LogInTrainNo   },
-                                {"@I_Type_ID",      boarding.Code              },
-                            }
-                        },
-                    }
-                };
-                try
-                {
-                    Loading(tempMessageBlock, api.BCA01Run, js =>
-                    {
-                        MessageBlock sHeader = JsonConvert.DeserializeObject<MessageBlock>(js);
-                        if (sHeader.HasError)
-                        {
-                            ControlMessage.ShowExceptionMessage(sHeader, function: FunctionAssembly);
-                            return;
-                        }
-                        ControlMessage.AlertInfo("送出成功");
-                        ControllerMain.SetFocusOwner();
-                    }, () => { }, functionTimeout: true);
-                }
-                catch (Exception ex)
-                {
-                    BNUtils.Log("記錄檔.txt", "EEError", "Error_LINE:１９５  " + "Error：" + JsonConvert.SerializeObject(ex));
-                }
-            }
+            this.view.OnCloseWindow();
         }
         #endregion
 
