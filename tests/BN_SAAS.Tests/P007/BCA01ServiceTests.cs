@@ -5,8 +5,6 @@ using BCA01.IService;
 using BCA01.IService.BCA01Service;
 using BCA01.Models;
 using BCA01.ViewModels;
-using Newtonsoft.Json;
-using ProtoItem;
 using Xunit;
 
 namespace BN_SAAS.Tests.P007
@@ -95,23 +93,13 @@ namespace BN_SAAS.Tests.P007
         }
 
         [Fact]
-        public void TypeOrderIsReadFromTheTypes()
-        {
-            using (var server = new TestServer().Returns(new { typeList = new[] { new { id = "T1", Seq = 2 }, new { id = "T2", Seq = 1 } } }))
-            {
-                var res = service.GetPro("[dbo].[Sp_getMasSeq]", "TYPE", "");
-                Assert.Equal("TYPE", (string)server.Body["type"]);
-                Assert.Equal("T1:2;T2:1", Assert.Single(res.data)["seqList"]);
-            }
-        }
-
-        [Fact]
         public void ItemsOfATypeOrBarcode()
         {
             using (var server = new TestServer().Returns(new { itemList = new[] { new { id = "P1", name = "啤酒", price = 20, typeId = "T1" } } }))
             {
                 var res = service.GetItemList("AREA1", "T1", "", "6901234");
                 Assert.Equal("bca01/getitemlist", server.Path);
+                Assert.Equal("AREA1", (string)server.Body["areaId"]);
                 Assert.Equal("T1", (string)server.Body["typeId"]);
                 Assert.Equal("6901234", (string)server.Body["barCode"]);
                 var item = Assert.Single(res.data);
@@ -209,20 +197,6 @@ namespace BN_SAAS.Tests.P007
                 Assert.Equal("bca01/getreprintorderlist", server.Path);
                 Assert.Equal("B1", rec.BillNo);
                 Assert.Equal(2, rec.BillPrintNum);
-            }
-        }
-
-        [Fact]
-        public void ItemsOfATypeByName()
-        {
-            using (var server = new TestServer().Returns(new { itemList = new[] { new { id = "P1", name = "啤酒", price = 20, typeId = "T1" } } }))
-            {
-                var json = StaticDataPool.APIAgent.GetAttachAPI().GetJSON("ListItemInfoByType", null, "{\"classID\":\"T1\"}");
-                Assert.Equal("bca01/getitemlist", server.Path);
-                Assert.Equal("T1", (string)server.Body["typeId"]);
-                var products = JsonConvert.DeserializeObject<List<ListProductInfo>>(JsonConvert.DeserializeObject<ResponseObj>(json).content);
-                Assert.Equal("P1", Assert.Single(products).productID);
-                Assert.Equal("N", products[0].banner);
             }
         }
 

@@ -8,9 +8,6 @@ using BCA01.Models;
 using BCA01.ViewModels;
 using BN_Base.Comm;
 using BN_Utils.Services;
-using Newtonsoft.Json;
-using Newtonsoft.Json.Linq;
-using ProtoItem;
 using static BN_Base.Services.ApiResponseOutput;
 
 namespace BCA01.IService
@@ -73,19 +70,6 @@ namespace BCA01.IService
         public static ServiceResult<List<ItemTypeModel>> GetItemType(this IBCA01Service service, string areaId)
         {
             return service.Call(s => s.GetItemTypeList(new { areaId })?.typeList ?? new List<ItemTypeModel>());
-        }
-
-        /// <summary>
-        /// 商品分类的排列 ("seqList": "分类:顺序;…") (GetItemTypeList)
-        /// </summary>
-        public static ServiceResult<List<Dictionary<string, object>>> GetPro(this IBCA01Service service, string proc, string type, string value)
-        {
-            return service.Call(s =>
-            {
-                var types = s.GetItemTypeList(new { proc, type, value })?.typeList ?? new List<ItemTypeModel>();
-                var seqList = string.Join(";", types.Select(t => t.id + ":" + t.Seq));
-                return new List<Dictionary<string, object>> { new Dictionary<string, object> { { "seqList", seqList } } };
-            });
         }
 
         /// <summary>
@@ -193,21 +177,6 @@ namespace BCA01.IService
         public static List<SelModel> GetSels(this IBCA01Service service, long tagNum, string itemId)
         {
             return service.GetTagList(new { tagId = tagNum, itemId })?.tagList?.FirstOrDefault(t => t.id == tagNum)?.sels ?? new List<SelModel>();
-        }
-    
-        /// <summary>
-        /// 按名称调用, JSON 进出: "ListItemInfoByType" ({classID}) 为该分类的商品 (GetItemList), 应答 {content: 商品列表的 JSON}
-        /// </summary>
-        public static string GetJSON(this IBCA01Service service, string name, string password, string json)
-        {
-            if (name != "ListItemInfoByType")
-            {
-                throw new BnException("服务端没有此功能: " + name);
-            }
-            var req = JObject.Parse(json);
-            var items = service.GetItemList(new { typeId = (string)req["classID"], userName = (string)req["userName"], eqpID = (string)req["eqpID"] })?.itemList ?? new List<ItemModel>();
-            var products = items.Select(m => new ListProductInfo { productID = m.id, name = m.name, price = m.price, photos = m.pic_path, classID = m.typeId, banner = "N", unit = m.unit });
-            return JsonConvert.SerializeObject(new ResponseObj { content = JsonConvert.SerializeObject(products) });
         }
     }
 }

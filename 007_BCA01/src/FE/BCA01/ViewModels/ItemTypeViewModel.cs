@@ -2,8 +2,6 @@ using BCA01.Models;
 using BN_Base.ViewModels;
 using BCA01.Comm;
 using BCA01.IService;
-using Newtonsoft.Json;
-using ProtoItem;
 using System;
 using System.Collections.Generic;
 using BN_Base.Commands;
@@ -61,18 +59,18 @@ namespace BCA01.ViewModels
             if(viewModel is BCA01MainViewModel)
             {
                 var bcaViewModel = ((BCA01MainViewModel)viewModel);
-                var strRequestJSON = JsonConvert.SerializeObject(new { classID = itemTypeModel.classID, userName = bcaViewModel.LoginUserModel.UserName, eqpID = StaticDataPool.MyEQPID }, Formatting.Indented);
-                var strJsonResultData = StaticDataPool.APIAgent.GetAttachAPI().GetJSON("ListItemInfoByType", StaticDataPool.EQPPassword, strRequestJSON);
-                var strJsonProductInfo = ((ResponseObj)JsonConvert.DeserializeObject(strJsonResultData, typeof(ResponseObj))).content;
-                var tmpListProducts = (List<ListProductInfo>)JsonConvert.DeserializeObject(strJsonProductInfo, typeof(List<ListProductInfo>));
+                // 选中营业区域的该分类商品 (GetItemList)
+                var res = StaticDataPool.APIAgent.GetAttachAPI().Call(s => s.GetItemList(new { areaId = bcaViewModel.SelAreaId, typeId = itemTypeModel.classID }));
+                if (res.message != string.Empty)
+                {
+                    bcaViewModel.ShowErrMsg("發生錯誤: " + res.message);
+                    return;
+                }
 
                 bcaViewModel.listItemDetailModel.Clear();
-                foreach (var item in tmpListProducts)
+                foreach (var item in res.data?.itemList ?? new List<ItemModel>())
                 {
-                    if (item.banner == "N")
-                    {
-                        bcaViewModel.listItemDetailModel.Add(new ItemModel() { ProductID = item.productID, ProductName = item.name, ProductPrice = Convert.ToInt32(item.price), ProductImg = item.photos, Classid = item.classID, Banner = item.banner, Unit = item.unit, Num = Convert.ToInt32(item.num), DescriptionHTML = item.descriptionHTML, Disable = item.disable, Sales = Convert.ToInt32(item.sales), ClassNames = item.classNames, ClassID = item.classID });
-                    }
+                    bcaViewModel.listItemDetailModel.Add(item);
                 }
             }
         }

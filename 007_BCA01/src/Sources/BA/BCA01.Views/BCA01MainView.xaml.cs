@@ -129,7 +129,6 @@ namespace BCA01.Views
             if (controller.closeWindow != null)
                 controller.closeWindow();
 
-            MainWindow.Instance.doWorkTask();
             if (this.keyListen != null)
                 this.keyListen.EndScaner();
         }

@@ -32,32 +32,5 @@ namespace BCA01.Models
 
         [JsonIgnore]
         public double ProductPrice { get => this.price; set => this.price = value; }
-
-        [JsonIgnore]
-        public string ProductID { get => this.id; set => this.id = value; }
-
-        [JsonIgnore]
-        public string ClassID { get => this.typeId; set => this.typeId = value; }
-
-        [JsonIgnore]
-        public string Classid { get => this.typeId; set => this.typeId = value; }
-
-        [JsonIgnore]
-        public string Banner { get; set; }
-
-        [JsonIgnore]
-        public int Num { get; set; }
-
-        [JsonIgnore]
-        public string DescriptionHTML { get; set; }
-
-        [JsonIgnore]
-        public string Disable { get; set; }
-
-        [JsonIgnore]
-        public int Sales { get; set; }
-
-        [JsonIgnore]
-        public string ClassNames { get; set; }
     }
 }

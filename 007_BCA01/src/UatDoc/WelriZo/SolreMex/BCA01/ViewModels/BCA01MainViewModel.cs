@@ -760,56 +760,6 @@ namespace BCA01.ViewModels
                     logMsg = "加入至商品分類 - " + i.ItemName;
                     Serilogclass.WriteLog(logMsg, "BCA01_加入商品分類");
                 });
-
-                //抓取調度類型
-                this.ShowLoading(-1);
-                var commonService = new CommonService();
-                var typeSeq = commonService.GetPro("[dbo].[Sp_getMasSeq]", "TYPE", "");
-                this.HideLoading();
-
-                if (typeSeq.message != "")
-                {
-                    this.ShowErrMsg("發生錯誤: " + typeSeq.message);
-                    return;
-                }
-
-                foreach (dynamic ds in typeSeq.data)
-                {
-                    foreach (var pro in ds)
-                    {
-                        if (pro.Key == "seqList")
-                        {
-                            string newValue = pro.Value;
-                            string[] newValues = newValue.Split(';');
-                            foreach (string data in newValues)
-                            {
-                                if (data != "")
-                                {
-                                    var typeId = data.Split(':');
-
-                                    var dataFilter = Data.Where(a => a.ItemId == typeId[0]).ToList();
-
-                                    if (dataFilter.Count() > 0)
-                                    {
-                                        Data.Where(a => a.ItemId == typeId[0]).FirstOrDefault().Seq = Convert.ToInt32(typeId[1]);
-                                    }
-                                    else
-                                    {
-                                        Data.Add(new ItemTypeViewModel()
-                                        {
-                                            ItemId = typeId[0],
-                                            ItemName = typeId[0],
-                                            Seq = Convert.ToInt32(typeId[1]),
-                                        });
-                                    }
-
-                                    logMsg = "修改商品分類 - Seq:" + typeId[1] + ", typeId:" + typeId[0];
-                                    Serilogclass.WriteLog(logMsg, "BCA01_修改商品分類");
-                                }
-                            };
-                        }
-                    }
-                }
             });
 
             var filterData = Data.OrderBy(a => a.Seq);
@@ -1715,11 +1665,6 @@ namespace BCA01.ViewModels
                 }
             }
 
-            if (((ButtonArgs)obj).CheckEventArgs())
-            {
-                ((ButtonArgs)obj).Send(this); //執行外部其他程式的點擊事件
-            }
-
             this.InitUI();
         }
         #endregion
@@ -1983,11 +1928,6 @@ namespace BCA01.ViewModels
         /// 选中分类的商品
         /// </summary>
         public ObservableCollection<ItemModel> listItemDetailModel { get; } = new ObservableCollection<ItemModel>();
-
-        /// <summary>
-        /// 登录者
-        /// </summary>
-        public dynamic LoginUserModel => new { UserName = Common.userInfo?.code };
 
         #region 旧单的右键功能
 
