@@ -1,14 +1,10 @@
 using System.Collections.Generic;
-using System.Data;
 using System.Threading.Tasks;
 using BCA01.Comm;
 using BCA01.IService;
 using BCA01.IService.BCA01Service;
-using BCA01.MessageModel.app;
 using BCA01.Models;
 using BCA01.ViewModels;
-using Newtonsoft.Json;
-using ProtoItem;
 using Xunit;
 
 namespace BN_SAAS.Tests.P007
@@ -49,9 +45,20 @@ namespace BN_SAAS.Tests.P007
         }
 
         [Fact]
+        public void MasterCardIsKnownByTheHandCardsType()
+        {
+            using (var server = new TestServer().Returns(new { cardInfo = new { cardno = "60012345", type = "Master" } }))
+            {
+                Assert.Equal("Master", service.GetCardAuthority("60012345"));
+                Assert.Equal("bca01/getcardorderinfo", server.Path);
+                Assert.Equal("60012345", (string)server.Body["cardNo"]);
+            }
+        }
+
+        [Fact]
         public void RefundableItemsOfARoom()
         {
-            var row = new { item_id = "P1", itemname = "啤酒", num = 3, price = 20, id = "O1", ItemNo = "I1", CanRefundQty = 2, RefundQty = 1 };
+            var row = new { item_id = "P1", itemname = "啤酒", num = 3, price = 20, id = "O1", ItemNo = "I1", CanRefundQty = 2, RefundQty = 1, CardNO = "W0001", RoomNo = "A101" };
             using (var server = new TestServer().Returns(new { orderList = new[] { row } }))
             {
                 var res = service.GetRefundStatus("A101", "BCA01");
@@ -65,6 +72,8 @@ namespace BN_SAAS.Tests.P007
                 Assert.Equal(20, line.SalePrice);
                 Assert.Equal(2, line.CanRefundQty);
                 Assert.Equal(1, line.RefundQty);
+                Assert.Equal("W0001", line.CardNO);
+                Assert.Equal("A101", line.RoomNo);
             }
         }
 
@@ -84,23 +93,13 @@ namespace BN_SAAS.Tests.P007
         }
 
         [Fact]
-        public void TypeOrderIsReadFromTheTypes()
-        {
-            using (var server = new TestServer().Returns(new { typeList = new[] { new { id = "T1", Seq = 2 }, new { id = "T2", Seq = 1 } } }))
-            {
-                var res = service.GetPro("[dbo].[Sp_getMasSeq]", "TYPE", "");
-                Assert.Equal("TYPE", (string)server.Body["type"]);
-                Assert.Equal("T1:2;T2:1", Assert.Single(res.data)["seqList"]);
-            }
-        }
-
-        [Fact]
         public void ItemsOfATypeOrBarcode()
         {
             using (var server = new TestServer().Returns(new { itemList = new[] { new { id = "P1", name = "啤酒", price = 20, typeId = "T1" } } }))
             {
                 var res = service.GetItemList("AREA1", "T1", "", "6901234");
                 Assert.Equal("bca01/getitemlist", server.Path);
+                Assert.Equal("AREA1", (string)server.Body["areaId"]);
                 Assert.Equal("T1", (string)server.Body["typeId"]);
                 Assert.Equal("6901234", (string)server.Body["barCode"]);
                 var item = Assert.Single(res.data);
@@ -198,44 +197,6 @@ namespace BN_SAAS.Tests.P007
                 Assert.Equal("bca01/getreprintorderlist", server.Path);
                 Assert.Equal("B1", rec.BillNo);
                 Assert.Equal(2, rec.BillPrintNum);
-            }
-        }
-
-        [Fact]
-        public void ServiceTypeStaffComeAsTheRequestsDataSet()
-        {
-            var block = new MessageBlock { Functions = new List<FunctionData> { new FunctionData { FunctionName = "Send.Business.SystemCode.GetStaffNo", Parameters = new Dictionary<string, string> { { "@Business_Type", "01" } } } } };
-            using (var server = new TestServer().Returns(new { stafflist = new[] { new { staffNo = "8001", staffName = "王" } } }))
-            {
-                var reply = JsonConvert.DeserializeObject<MessageBlock>(service.BCA01Run(block));
-                Assert.Equal("bca01/getstafflist", server.Path);
-                Assert.Equal("01", (string)server.Body["@Business_Type"]);
-                Assert.False(reply.HasError);
-                var ds = JsonConvert.DeserializeObject<DataSet>(reply.OutputParameters["@O_Info"].ToString());
-                Assert.Equal("8001", ds.Tables[0].Rows[0]["STAFF_NO"]);
-                Assert.Equal(0, ds.Tables[1].Rows.Count);
-                Assert.Equal(1, ds.Tables[2].Rows.Count);
-            }
-        }
-
-        [Fact]
-        public void ServiceTypeFunctionTheServerLacksIsAnError()
-        {
-            var block = new MessageBlock { Functions = new List<FunctionData> { new FunctionData { FunctionName = "Send.Business.SystemCode.InsertQuptonTrven" } } };
-            Assert.Contains("InsertQuptonTrven", JsonConvert.DeserializeObject<MessageBlock>(service.BCA01Run(block)).ErrorMessage);
-        }
-
-        [Fact]
-        public void ItemsOfATypeByName()
-        {
-            using (var server = new TestServer().Returns(new { itemList = new[] { new { id = "P1", name = "啤酒", price = 20, typeId = "T1" } } }))
-            {
-                var json = StaticDataPool.APIAgent.GetAttachAPI().GetJSON("ListItemInfoByType", null, "{\"classID\":\"T1\"}");
-                Assert.Equal("bca01/getitemlist", server.Path);
-                Assert.Equal("T1", (string)server.Body["typeId"]);
-                var products = JsonConvert.DeserializeObject<List<ListProductInfo>>(JsonConvert.DeserializeObject<ResponseObj>(json).content);
-                Assert.Equal("P1", Assert.Single(products).productID);
-                Assert.Equal("N", products[0].banner);
             }
         }
 

@@ -1,17 +1,13 @@
 using System;
 using System.Collections.Generic;
-using System.Data;
 using System.Linq;
 using System.Threading.Tasks;
 using BCA01.Comm;
 using BCA01.Dto;
-using BCA01.MessageModel.app;
 using BCA01.Models;
 using BCA01.ViewModels;
 using BN_Base.Comm;
-using Newtonsoft.Json;
-using Newtonsoft.Json.Linq;
-using ProtoItem;
+using BN_Utils.Services;
 using static BN_Base.Services.ApiResponseOutput;
 
 namespace BCA01.IService
@@ -53,6 +49,14 @@ namespace BCA01.IService
         }
 
         /// <summary>
+        /// 手牌的身份 (GetCardOrderInfo 应答中手牌的类型, 母手牌为 "Master"); 查询不到时为 null
+        /// </summary>
+        public static string GetCardAuthority(this IBCA01Service service, string cardNo)
+        {
+            return service.Call(s => s.GetCardOrderInfo(new { cardNo })?.cardInfo?.type).data;
+        }
+
+        /// <summary>
         /// 房间可认退的已订商品 (GetCardOrderInfo)
         /// </summary>
         public static ServiceResult<List<OrderItemModel>> GetRefundStatus(this IBCA01Service service, string roomNo, string empNo)
@@ -66,19 +70,6 @@ namespace BCA01.IService
         public static ServiceResult<List<ItemTypeModel>> GetItemType(this IBCA01Service service, string areaId)
         {
             return service.Call(s => s.GetItemTypeList(new { areaId })?.typeList ?? new List<ItemTypeModel>());
-        }
-
-        /// <summary>
-        /// 商品分类的排列 ("seqList": "分类:顺序;…") (GetItemTypeList)
-        /// </summary>
-        public static ServiceResult<List<Dictionary<string, object>>> GetPro(this IBCA01Service service, string proc, string type, string value)
-        {
-            return service.Call(s =>
-            {
-                var types = s.GetItemTypeList(new { proc, type, value })?.typeList ?? new List<ItemTypeModel>();
-                var seqList = string.Join(";", types.Select(t => t.id + ":" + t.Seq));
-                return new List<Dictionary<string, object>> { new Dictionary<string, object> { { "seqList", seqList } } };
-            });
         }
 
         /// <summary>
@@ -159,7 +150,17 @@ namespace BCA01.IService
         /// </summary>
         public static List<ReprintModel> PrintBySumAccount(this IBCA01Service service, Dictionary<string, object> req)
         {
-            return service.GetRePrintOrderList(req);
+            return service.PrintRePrintOrderList("汇总单 " + req["BillNo"], req);
+        }
+
+        /// <summary>
+        /// 单据 (GetRePrintOrderList) 的每一笔打印到默认打印机
+        /// </summary>
+        public static List<ReprintModel> PrintRePrintOrderList(this IBCA01Service service, string title, object req)
+        {
+            var rows = service.GetRePrintOrderList(req) ?? new List<ReprintModel>();
+            BN_PrintService.Print(title, new[] { title }.Concat(rows.Select(r => r.createtime + "  " + r.areaName + "  " + r.cardno + "  " + r.itemName + " x " + r.num + "  " + r.total.ToString("0.00"))));
+            return rows;
         }
 
         /// <summary>
@@ -176,56 +177,6 @@ namespace BCA01.IService
         public static List<SelModel> GetSels(this IBCA01Service service, long tagNum, string itemId)
         {
             return service.GetTagList(new { tagId = tagNum, itemId })?.tagList?.FirstOrDefault(t => t.id == tagNum)?.sels ?? new List<SelModel>();
-        }
-    
-        /// <summary>
-        /// 执行请求中的功能 (各功能由同用途的已声明成员完成), 应答为 MessageBlock 的 JSON:
-        /// "GetStaffNo" (GetStaffList) 的输出 "@O_Info" 为 DataSet: 员工 (STAFF_NO, STAFF_NAME), 推送编号, 可选的员工
-        /// </summary>
-        public static string BCA01Run(this IBCA01Service service, MessageBlock block)
-        {
-            var reply = new MessageBlock { TransNo = block.TransNo };
-            foreach (var function in block.Functions ?? new List<FunctionData>())
-            {
-                var name = function.FunctionName?.Substring(function.FunctionName.LastIndexOf('.') + 1);
-                if (name != "GetStaffNo")
-                {
-                    reply.ErrorMessage = "服务端没有此功能: " + name;
-                    break;
-                }
-                var res = service.Call(s => s.GetStaffList(function.Parameters));
-                if (res.message != string.Empty)
-                {
-                    reply.ErrorMessage = res.message;
-                    break;
-                }
-                var ds = new DataSet();
-                var staffs = ds.Tables.Add("STAFF");
-                staffs.Columns.Add("STAFF_NO");
-                staffs.Columns.Add("STAFF_NAME");
-                (res.data?.stafflist ?? new List<BN_Base.Model.StaffSearchModel>()).ForEach(m => staffs.Rows.Add(m.staffNo, m.staffName));
-                ds.Tables.Add("PUSH").Columns.Add("PUSH_NO");
-                var choose = staffs.Copy();
-                choose.TableName = "STAFF_CHOOSE";
-                ds.Tables.Add(choose);
-                reply.OutputParameters["@O_Info"] = JsonConvert.SerializeObject(ds);
-            }
-            return JsonConvert.SerializeObject(reply);
-        }
-    
-        /// <summary>
-        /// 按名称调用, JSON 进出: "ListItemInfoByType" ({classID}) 为该分类的商品 (GetItemList), 应答 {content: 商品列表的 JSON}
-        /// </summary>
-        public static string GetJSON(this IBCA01Service service, string name, string password, string json)
-        {
-            if (name != "ListItemInfoByType")
-            {
-                throw new BnException("服务端没有此功能: " + name);
-            }
-            var req = JObject.Parse(json);
-            var items = service.GetItemList(new { typeId = (string)req["classID"], userName = (string)req["userName"], eqpID = (string)req["eqpID"] })?.itemList ?? new List<ItemModel>();
-            var products = items.Select(m => new ListProductInfo { productID = m.id, name = m.name, price = m.price, photos = m.pic_path, classID = m.typeId, banner = "N", unit = m.unit });
-            return JsonConvert.SerializeObject(new ResponseObj { content = JsonConvert.SerializeObject(products) });
         }
     }
 }

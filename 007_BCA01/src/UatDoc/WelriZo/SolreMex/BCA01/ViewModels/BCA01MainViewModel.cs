@@ -137,7 +137,7 @@ namespace BCA01.ViewModels
         /// <summary>
         /// 刷卡/鍵盤輸入的卡號 - 工作卡號
         /// </summary>
-        public string InputCardNo { get; set; }
+        public string InputCardNo { get; set; } = string.Empty;
 
         /// <summary>
         /// 刷卡/鍵盤輸入的房號
@@ -147,7 +147,7 @@ namespace BCA01.ViewModels
         /// <summary>
         /// 商品碼輸入
         /// </summary>
-        public string InputPLU { get; set; }
+        public string InputPLU { get; set; } = string.Empty;
 
         /// <summary>
         /// 是否顯示主區塊
@@ -284,7 +284,7 @@ namespace BCA01.ViewModels
         public int mode { get; set; } = 0;
 
 
-        public BCA01MainViewModel(Snackbar snackbar, string roomNo = null, Action closeWindow = null, object view = null, string kfRoomNo = null)
+        public BCA01MainViewModel(Snackbar snackbar, string roomNo = null, Action closeWindow = null, object view = null, string kfRoomNo = null, string cardNo = null)
         {
             // 初始化model
             this.handCardModel = new HandCardModel();
@@ -302,6 +302,7 @@ namespace BCA01.ViewModels
 
             this.snackbar = snackbar;
             this.InputRoomNo = roomNo;
+            this.roomModel.RoomNo = roomNo;
             this.bca01Service = new BCA01Service();
             this.closeWindow = closeWindow;
 
@@ -328,6 +329,14 @@ namespace BCA01.ViewModels
                 this.IsCardMode = false;
                 this.ModeIcon = "KeyboardSettings";
                 this.ModeText = "手動輸入";
+                this.Remark = kfRoomNo;
+            }
+
+            // 带进来的手牌
+            if (cardNo != null)
+            {
+                this.InputCardNo = cardNo;
+                this.TakeInputCard();
             }
         }
 
@@ -409,20 +418,20 @@ namespace BCA01.ViewModels
 
             if (this.handCardModel.HtmlContent != "" && this.InputCardNo == this.cardNo)
             {
-                await Task.Run(() =>
+                var loaded = await Task.Run(() =>
                 {
                     /// 認退單檢查
                     var GetRefundStatus = this.bca01Service.GetRefundStatus(roomNo, "BCA01");
                     if (GetRefundStatus.message != string.Empty)
                     {
                         this.ShowErrMsg("發生錯誤: " + GetRefundStatus.message);
-                        return;
+                        return false;
                     }
 
                     if (GetRefundStatus.data.Count() <= 0)
                     {
                         this.ShowErrMsg("房間沒有記錄");
-                        return;
+                        return false;
                     }
 
                     //先塞一筆空白的商品分類到第一筆
@@ -437,7 +446,7 @@ namespace BCA01.ViewModels
                     if (res.message != string.Empty)
                     {
                         this.ShowErrMsg("發生錯誤: " + res.message);
-                        return;
+                        return false;
                     };
 
                     // 塞入下拉式選單
@@ -469,6 +478,7 @@ namespace BCA01.ViewModels
                         {
                             itemByNo = new ItemDetailViewModel()
                             {
+                                ItemId = itemGroup.ItemPriceid,
                                 ItemNo = itemGroup.ItemNo,
                                 ItemName = itemGroup.ItemName,
                                 ItemTypeName = itemGroup.ItemTypeName,
@@ -484,7 +494,8 @@ namespace BCA01.ViewModels
                             logMsg = "加入至已訂商品品項1 - " + itemByNo.ItemNo;
                             Serilogclass.WriteLog(logMsg, "BCA01_已訂商品品項1加入");
                         }
-                        else
+
+                        // 每一筆應答都列入該商品的已訂商品品項
                         {
                             var orderItem = itemByNo.OrderItems.FirstOrDefault(oi => oi.ItemId == itemGroup.ItemPriceid);
                             if (orderItem == null)
@@ -536,7 +547,8 @@ namespace BCA01.ViewModels
                         }
                     }
 
-                    this.Data.ForEach((ai) => { this.SourceOldItems.Add(new OrderItemViewModel() { PluNo = ai.PluNo, ItemId = ai.ItemId, ItemName = ai.ItemName, Price = ai.SalePrice, SelListVal = 0, TypeId = ai.TypeId }); });
+                    // 每一筆帶上應答中該商品的訂單號、可認退數量、卡號與房號
+                    this.Data.ForEach((ai) => { this.SourceOldItems.Add(new OrderItemViewModel() { orderModel = GetRefundStatus.data.First(r => r.ItemNo == ai.ItemNo), PluNo = ai.PluNo, ItemId = ai.ItemId, ItemName = ai.ItemName, Price = ai.SalePrice, RefundQty = 0, SelListVal = 0, TypeId = ai.TypeId }); });
                     this.Data.ForEach((ai) => { this.SourceItemDetail.Add(new ItemDetailViewModel() { PluNo = ai.PluNo, ItemId = ai.ItemId, ItemName = ai.ItemName, SalePrice = ai.SalePrice, TypeId = ai.TypeId }); });
 
                     logMsg = "是否顯示新單商品列表 - " + this.IsShowNewOrderItem;
@@ -563,8 +575,14 @@ namespace BCA01.ViewModels
                     logMsg = "是否顯示新單按鈕 - " + this.IsShowSaveButton;
                     Serilogclass.WriteLog(logMsg, "BCA01_是否顯示新單按鈕");
 
-                    this.UpdateOrderInfo(this.InputCardNo, "0", roomNo);
+                    return true;
                 });
+
+                // 在界面線程上把卡號記到舊單
+                if (loaded)
+                {
+                    this.UpdateOrderInfo(this.InputCardNo, "0", roomNo);
+                }
             }
             else
             {
@@ -610,6 +628,7 @@ namespace BCA01.ViewModels
 
                 // 顯示卡號
                 this.InputCardNo = roomStatus.data.cardInfo[0].CardNo;
+                this.TakeInputCard();
             });
         }
 
@@ -658,6 +677,7 @@ namespace BCA01.ViewModels
                 var cardNo = roomStatus.data.cardInfo[0].CardNo;
 
                 this.InputCardNo = cardNo;
+                this.TakeInputCard();
             });
         }
 
@@ -669,21 +689,13 @@ namespace BCA01.ViewModels
         {
             var orderObj = (OrderViewModel)obj;
             string barCode = (orderObj.InputArea == "PLU") ? orderObj.InputPLU : orderObj.InputSearch;
-            var itemId = orderObj.SelectMenu;
-            this.SelectNewItem = this.SourceNewItems.Where(a => a.ItemCode == itemId).FirstOrDefault();
-            var logMsg = "已選擇的新單商品 - " + this.SelectNewItem.ItemCode;
-            Serilogclass.WriteLog(logMsg, "BCA01_已選擇的新單商品");
 
-            if (this.InputArea == "SearchNo")
-            {
-                // 如果是貨號的話，服務器查完就搜尋商品碼
-                this.SearchByBarCode(barCode);
-            }
+            // 商品碼與貨號都由服務器查詢商品, 查到的商品加入新單
+            this.SearchByBarCode(barCode);
 
             this.InputArea = "PLU";
             this.InputSearch = string.Empty;
-
-            this.OnSelectItem(obj);
+            this.InputPLU = string.Empty;
         }
 
         /// <summary>
@@ -692,7 +704,7 @@ namespace BCA01.ViewModels
         /// <param name="barCode"></param>
         public void SearchByBarCode(string barCode)
         {
-            if (barCode == "")
+            if (this.IsEmpty(barCode))
             {
                 this.ShowErrMsg("條碼輸入錯誤，請確認是否輸入正確的條碼");
                 return;
@@ -748,56 +760,6 @@ namespace BCA01.ViewModels
                     logMsg = "加入至商品分類 - " + i.ItemName;
                     Serilogclass.WriteLog(logMsg, "BCA01_加入商品分類");
                 });
-
-                //抓取調度類型
-                this.ShowLoading(-1);
-                var commonService = new CommonService();
-                var typeSeq = commonService.GetPro("[dbo].[Sp_getMasSeq]", "TYPE", "");
-                this.HideLoading();
-
-                if (typeSeq.message != "")
-                {
-                    this.ShowErrMsg("發生錯誤: " + typeSeq.message);
-                    return;
-                }
-
-                foreach (dynamic ds in typeSeq.data)
-                {
-                    foreach (var pro in ds)
-                    {
-                        if (pro.Key == "seqList")
-                        {
-                            string newValue = pro.Value;
-                            string[] newValues = newValue.Split(';');
-                            foreach (string data in newValues)
-                            {
-                                if (data != "")
-                                {
-                                    var typeId = data.Split(':');
-
-                                    var dataFilter = Data.Where(a => a.ItemId == typeId[0]).ToList();
-
-                                    if (dataFilter.Count() > 0)
-                                    {
-                                        Data.Where(a => a.ItemId == typeId[0]).FirstOrDefault().Seq = Convert.ToInt32(typeId[1]);
-                                    }
-                                    else
-                                    {
-                                        Data.Add(new ItemTypeViewModel()
-                                        {
-                                            ItemId = typeId[0],
-                                            ItemName = typeId[0],
-                                            Seq = Convert.ToInt32(typeId[1]),
-                                        });
-                                    }
-
-                                    logMsg = "修改商品分類 - Seq:" + typeId[1] + ", typeId:" + typeId[0];
-                                    Serilogclass.WriteLog(logMsg, "BCA01_修改商品分類");
-                                }
-                            };
-                        }
-                    }
-                }
             });
 
             var filterData = Data.OrderBy(a => a.Seq);
@@ -890,9 +852,9 @@ namespace BCA01.ViewModels
                         Serilogclass.WriteLog(logItemMsg, "BCA01_加入商品明細");
                     });
 
-                    this.SelectNewItem.ItemCode = this.SourceItemDetail[0].ItemId;
-
-                    this.AddNewOrder(new ItemDetailViewModel() { ItemId = this.SelectNewItem.ItemCode });
+                    // 查到的商品以一份加入新單
+                    this.Data[0].Qty = 1;
+                    this.AddNewOrder(this.Data[0]);
                 }
             }
             else
@@ -931,7 +893,7 @@ namespace BCA01.ViewModels
                 else
                 {
                     this.TotalAmount -= (oldOrder.SalePrice * oldOrder.Qty);
-                    oldOrder = newOrder;
+                    oldOrder.Qty = newOrder.Qty;
                     this.TotalAmount += (oldOrder.SalePrice * itemDetail.Qty);
                 }
             }
@@ -990,7 +952,7 @@ namespace BCA01.ViewModels
             if (!isOpen)
             {
                 var billIfram = orderDetail.ItemId;
-                var item = Data.Where(e => e.OrderItems.Where(a => a.OrderId == billIfram).Count() > 0).FirstOrDefault();
+                var item = Data.Where(e => e.OrderItems.Where(a => a.ItemId == billIfram).Count() > 0).FirstOrDefault();
                 if (item != null)
                 {
                     var newOrder = new ItemViewModel() { ItemCode = item.ItemNo, ItemName = item.ItemName, SalePrice = item.SalePrice, Qty = orderDetail.RefundQty };
@@ -1072,7 +1034,7 @@ namespace BCA01.ViewModels
                 param.Clear();
                 param.Add(new SqlParameter("cardNo", cardNo));
                 param.Add(new SqlParameter("cardUid", cardUid));
-                param.Add(new SqlParameter("orderId1", this.SelectOldItem.OrderId));
+                param.Add(new SqlParameter("orderId1", (this.SelectOldItem ?? this.SourceOldItems.FirstOrDefault())?.OrderId));
                 param.Add(new SqlParameter("pNo", roomNo));
                 param.Add(new SqlParameter("seqNo", 0));
                 param.Add(new SqlParameter("transDate", DateTime.Now.ToString("yyyyMMdd")));
@@ -1124,7 +1086,7 @@ namespace BCA01.ViewModels
                 await Task.Run(() =>
                 {
                     this.AddLog("重印工作卡");
-                    var res = this.bca01Service.Call(s => s.GetRePrintOrderList(new { orderId }));
+                    var res = this.bca01Service.Call(s => s.PrintRePrintOrderList("补打 " + orderId, new { orderId }));
                     if (res.message != string.Empty)
                     {
                         this.ShowErrMsg("發生錯誤: " + res.message);
@@ -1171,6 +1133,10 @@ namespace BCA01.ViewModels
             this.StatusColor = Brushes.White;
             this.handCardModel.ErrMsg = "";
 
+            // 下一位客人: 新單、舊單列表都回到尚未加入
+            this.IsShowNewOrderItem = "0";
+            this.IsShowOldOrderItem = "2";
+
             // 如果還沒加入新商品，還有重新清除
             if (this.IsShowNewOrderItem == "0" || this.IsShowNewOrderItem == "2")
             {
@@ -1183,6 +1149,7 @@ namespace BCA01.ViewModels
             {
                 // 清空選單
                 this.SourceOldItems.Clear();
+                this.SelectOldItem = null;
                 this.NewTotalAmount = 0;
                 this.TotalAmount = 0;
 
@@ -1199,28 +1166,34 @@ namespace BCA01.ViewModels
         {
             return new BatchUpdateOrderModel()
             {
-                aryUpd = new List<BatchUpdateOrderModel.OrderTemp>
-                    {
+                // 選中的舊單, 與每一筆改過價的舊單 (新單價與授權人)
+                aryUpd = new[] { this.SelectOldItem }.Union(this.PriceChangedItems).Select(o =>
                         new BatchUpdateOrderModel.OrderTemp
                         {
                             TransDate = DateTime.Now.ToString("yyyyMMdd"),
                             TransTime = DateTime.Now.ToString("HHmmss"),
                             ReMark = "1",
-                            OrderId = this.SelectOldItem.OrderId,
-                            Price = this.SelectOldItem.Price,
-                            StaffCode = this.SelectOldItem.orderModel.staffCode
-                        }
-                    }
+                            OrderId = o.OrderId,
+                            Price = o.Price,
+                            StaffCode = o.orderModel.staffCode
+                        }).ToList()
             };
         }
+
+        /// <summary>
+        /// 改過價的舊單 (計價方式 3)
+        /// </summary>
+        private List<OrderItemViewModel> PriceChangedItems => this.SourceOldItems.Where(o => o.orderModel.calculateTypeList.Any(c => c.calculateType == 3)).ToList();
 
         /// <summary>
         /// 送出資料，判斷資料由IsShowOldOrderItem判斷欄位是否要加上舊單的明細
         /// </summary>
         public async void OnSubmitFunc(object obj)
         {
-            if (this.InputCardNo != "" && this.InputCardNo == this.cardNo && this.SourceNewItems.Count > 0)
+            if (this.InputCardNo != "" && this.InputCardNo == this.cardNo && (this.SourceNewItems.Count > 0 || this.PriceChangedItems.Count > 0))
             {
+                // 只改了舊單的價格時, 變更的是改過價的舊單
+                this.SelectOldItem = this.SelectOldItem ?? this.PriceChangedItems.FirstOrDefault();
                 this.IsBtnEnabled = false;
                 await Task.Run(() =>
                 {
@@ -1242,7 +1215,7 @@ namespace BCA01.ViewModels
                     var commonService = new CommonService();
 
                     // 房號
-                    if (this.handCardModel.HtmlContent != "" && roomNo == "")
+                    if (this.handCardModel.HtmlContent != "" && this.IsEmpty(roomNo))
                     {
                         var roomStatus = commonService.GetRoomStatus(this.cardNo);
                         if (roomStatus.message != "")
@@ -1288,6 +1261,7 @@ namespace BCA01.ViewModels
                     {
                         roomNo = this.SelectOldItem.RoomNo;
                         workNo = this.SelectOldItem.CardNO;
+                        orderId = this.SelectOldItem.OrderId;
 
                         //變更訂單
                         this.AddLog("變更訂單");
@@ -1346,7 +1320,7 @@ namespace BCA01.ViewModels
                         this.AddLog("建立訂單");
 
                         this.ShowLoading(-1);
-                        var response = commonService.OrderInsert(this.SelAreaId, this.SelAreaName, "BCA01", mode: "RF", pNo: this.InputRoomNo, cardNo: this.InputCardNo, cardUid: this.CardData.CardUid);
+                        var response = commonService.OrderInsert(this.SelAreaId, this.SelAreaName, "BCA01", mode: "RF", pNo: roomNo, cardNo: this.InputCardNo, cardUid: this.CardData.CardUid);
                         this.HideLoading();
 
                         orderId = response.data;
@@ -1368,10 +1342,10 @@ namespace BCA01.ViewModels
                         this.NextStep("resetCard|" + this.handCardModel.HtmlContent, 100);
                     }
 
-                    // 納入訂單
+                    // 納入訂單 (變更舊單時已納入)
                     foreach (var item in this.SourceNewItems)
                     {
-                        if (item.Qty > 0)
+                        if (item.Qty > 0 && this.SelectOldItem == null)
                         {
                             this.AddLog("納入訂單");
 
@@ -1440,6 +1414,8 @@ namespace BCA01.ViewModels
             {
                 if (parameters.ContainsKey(TypeEnum.PolymerizationResult.CardNo.ToString()))
                 {
+                    // 读卡器不带卡的身份时, 以服务端该手牌的类型为准 (母手牌: Master)
+                    parameters[TypeEnum.PolymerizationResult.Authority.ToString()] = parameters[TypeEnum.PolymerizationResult.Authority.ToString()] ?? this.bca01Service.GetCardAuthority((string)parameters[TypeEnum.PolymerizationResult.CardNo.ToString()]);
                     if (parameters[TypeEnum.PolymerizationResult.Authority.ToString()] != null && (string)parameters[TypeEnum.PolymerizationResult.Authority.ToString()] == "Master")
                     {
                         if (this.IsShowNewOrderItem == "0" && this.IsShowOldOrderItem == "2")
@@ -1457,6 +1433,7 @@ namespace BCA01.ViewModels
                     if (!parameters.ContainsKey(TypeEnum.PolymerizationResult.RoomNo.ToString()))
                     {
                         this.InputCardNo = (string)parameters[TypeEnum.PolymerizationResult.CardNo.ToString()];
+                        this.TakeInputCard();
                         this.CardData.CardUid = (string)parameters[TypeEnum.PolymerizationResult.CardUid.ToString()];
 
                         // 有刷手牌卡
@@ -1491,6 +1468,7 @@ namespace BCA01.ViewModels
                     {
                         // 手動輸入，直接輸入工作卡號碼
                         this.InputCardNo = (string)parameters[TypeEnum.PolymerizationResult.CardNo.ToString()];
+                        this.TakeInputCard();
                         this.CardData.CardUid = "0";
 
                         if (this.handCardModel.HtmlContent != null)
@@ -1687,11 +1665,6 @@ namespace BCA01.ViewModels
                 }
             }
 
-            if (((ButtonArgs)obj).CheckEventArgs())
-            {
-                ((ButtonArgs)obj).Send(this); //執行外部其他程式的點擊事件
-            }
-
             this.InitUI();
         }
         #endregion
@@ -1826,7 +1799,11 @@ namespace BCA01.ViewModels
         /// <param name="obj"></param>
         private void OnTurnPage(object obj)
         {
-            var logMsg = "是否要加載更多 - 待加入";
+            // 選中分類的商品再顯示 20 筆
+            var more = this.listItemDetailModel.Skip(this.LoadMoreFlag * 20).Take(20).ToList();
+            more.ForEach(m => this.SourceItemDetail.Add(new ItemDetailViewModel(this, m) { PluNo = m.id }));
+            this.LoadMoreFlag += more.Count > 0 ? 1 : 0;
+            var logMsg = "是否要加載更多 - " + more.Count;
             Serilogclass.WriteLog(logMsg, "BCA01_是否要加載更多");
         }
 
@@ -1937,12 +1914,13 @@ namespace BCA01.ViewModels
             BindingOperations.EnableCollectionSynchronization(this.SourceItemDetail, this.SourceItemDetail);
             // 旧单的每一笔: 右键功能 (改价, 上移, 下移) 回到本界面
             this.SourceOldItems.CollectionChanged += (s, e) => (e.NewItems ?? new List<OrderItemViewModel>()).OfType<OrderItemViewModel>().ToList().ForEach(l => l.mainViewModel = this);
-            // 商品分类: 选中时由分类取商品 (listItemDetailModel), 列入商品列表
+            // 商品分类: 选中时由分类取商品 (listItemDetailModel), 先列出 20 笔 (更多: OnTurnPage)
             this.SourceItemType.CollectionChanged += (s, e) => (e.NewItems ?? new List<ItemTypeViewModel>()).OfType<ItemTypeViewModel>().ToList().ForEach(t => t.viewModel = this);
             this.listItemDetailModel.CollectionChanged += (s, e) =>
             {
                 this.SourceItemDetail.Clear();
-                this.listItemDetailModel.ToList().ForEach(m => this.SourceItemDetail.Add(new ItemDetailViewModel(this, m) { PluNo = m.id }));
+                this.LoadMoreFlag = 0;
+                this.OnTurnPage(null);
             };
         }
 
@@ -1950,11 +1928,6 @@ namespace BCA01.ViewModels
         /// 选中分类的商品
         /// </summary>
         public ObservableCollection<ItemModel> listItemDetailModel { get; } = new ObservableCollection<ItemModel>();
-
-        /// <summary>
-        /// 登录者
-        /// </summary>
-        public dynamic LoginUserModel => new { UserName = Common.userInfo?.code };
 
         #region 旧单的右键功能
 
@@ -2026,6 +1999,15 @@ namespace BCA01.ViewModels
         }
 
         #endregion
+
+        /// <summary>
+        /// 认到的卡 (InputCardNo) 即本次的手牌卡: 确认与认退单都以它为准
+        /// </summary>
+        private void TakeInputCard()
+        {
+            this.CardNo = this.InputCardNo;
+            this.handCardModel.HtmlContent = this.InputCardNo;
+        }
 
         /// <summary>
         /// 开始认刷手牌与员工卡: 读卡器读到的卡交给本界面
