@@ -137,12 +137,12 @@ namespace BN_SAAS.Tests.P003
         {
             using (var server = new TestServer())
             {
-                server.Answer = path => TestServer.Envelope(path == "bba01/getemptyroomlist"
-                    ? (object)new[] { new { id = "r8", value = "808" }, new { id = "r9", value = "809" } }
-                    : new[] { new { id = "p1", name = "钟点" } });
+                server.Answer = path => TestServer.Envelope(new[] { new { id = "p1", name = "钟点" } });
 
-                var plans = BBA01.Service.RoomService.Instance.GetRoomPlan("r1", System.DateTime.Today, System.DateTime.Today).ResultData.Plans;
-                Assert.Equal(new[] { "r8", "r9" }, plans.Select(p => p.RoomId));
+                var plans = BBA01.Service.RoomService.Instance.GetRoomPlan("r9", System.DateTime.Today, System.DateTime.Today).ResultData.Plans;
+                Assert.Equal("bba01/getroomplanlist", server.Path);
+                Assert.Equal("r9", (string)server.Body["roomId"]);
+                Assert.Equal("r9", Assert.Single(plans).RoomId);
 
                 server.Requests.Clear();
                 server.Answer = path => TestServer.Envelope(true);

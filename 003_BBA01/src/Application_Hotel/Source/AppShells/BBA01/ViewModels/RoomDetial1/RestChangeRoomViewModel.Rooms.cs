@@ -57,11 +57,9 @@ namespace BBA01.ViewModels.RoomDetial1
         /// </summary>
         public string RoomId => roomId;
         public string StayId => roomId;
-        public string ResultNo => roomId;
         public DateTime EndDate => DateTime.Today;
         public List<AreaDate> SelectAreaDateRoom => new List<AreaDate> { new AreaDate { Date = DateTime.Today } };
         public PanelHost RestChangeRoomView => new PanelHost(this);
-        public Views.RoomDetail1View RoomDetail1View => view;
 
         /// <summary>
         /// 换房后重取房间详情
@@ -70,32 +68,6 @@ namespace BBA01.ViewModels.RoomDetial1
         {
             InitRoomDetailUI(roomId, isFirst);
         }
-    }
-}
-
-namespace BBA01.Views
-{
-    public partial class RoomDetail1View
-    {
-        /// <summary>
-        /// 房间的手牌
-        /// </summary>
-        public class RoomTouchCards
-        {
-            private readonly RoomDetail1View view;
-
-            public RoomTouchCards(RoomDetail1View view)
-            {
-                this.view = view;
-            }
-
-            public void InitTouchCard(string stayId, string roomId)
-            {
-                (view.DataContext as ViewModels.RoomDetial1.RoomDetail1ViewModel)?.InitRoomDetailUI(roomId, false);
-            }
-        }
-
-        public RoomTouchCards TouchCard => new RoomTouchCards(this);
     }
 }
 
@@ -185,6 +157,7 @@ namespace BN_Base.Commons
         {
             { "EX6009", new Message { Text = "该房间未清洁，不能换入", Level = 2 } },
             { "EX6017", new Message { Text = "该房间不可入住", Level = 2 } },
+            { "EX6018", new Message { Text = "请先选择要换入的房间与方案", Level = 2 } },
             { "QE0340", new Message { Text = "确定换到该{0}吗？", Level = 1 } }
         };
 
@@ -338,18 +311,14 @@ namespace BBA01.Service
         }
 
         /// <summary>
-        /// 各空房可用的方案
+        /// 选中空房的方案
         /// </summary>
-        public ServiceResult<PlansData> GetRoomPlan(string resultNo, DateTime fromMonth, DateTime toMonth)
+        public ServiceResult<PlansData> GetRoomPlan(string roomId, DateTime fromMonth, DateTime toMonth)
         {
-            return Call(() =>
+            return Call(() => new PlansData
             {
-                var plans = service.GetRoomPlanList(new { roomId = resultNo }) ?? new List<RoomPlanModel>();
-                var rooms = service.GetEmptyRoomList(new { roomNo = "" }) ?? new List<RoomEmptyModel>();
-                return new PlansData
-                {
-                    Plans = rooms.SelectMany(r => plans.Select(p => new BBA01.ViewModels.RoomPlanViewModel { model = p, RoomId = r.id })).ToList()
-                };
+                Plans = (service.GetRoomPlanList(new { roomId = roomId }) ?? new List<RoomPlanModel>())
+                    .Select(p => new BBA01.ViewModels.RoomPlanViewModel { model = p, RoomId = roomId }).ToList()
             });
         }
 
@@ -365,37 +334,6 @@ namespace BBA01.Service
                 planId = parameters["RoomTypeId"],
                 clean = "3".Equals(parameters["CleaningMovingClass"])
             })));
-        }
-    }
-}
-
-namespace BBA01.OpenViews.RoomDetail
-{
-    /// <summary>
-    /// 补手牌 (RoomAddCard): 住单与补上的手牌
-    /// </summary>
-    public class TouchCardAddViewModel : BN_Base.ViewModels.BaseViewModel
-    {
-        public string StayId { get; set; }
-        public string CardNo { get; set; }
-        public BBA01.Dto.RoomAddCard ResultData { get; set; }
-
-        public BN_Base.Commands.DelegateCommand OnAddCardCommand { get; }
-
-        public TouchCardAddViewModel()
-        {
-            OnAddCardCommand = new BN_Base.Commands.DelegateCommand(o =>
-            {
-                try
-                {
-                    ResultData = new BBA01.Services.BBA01Service().RoomAddCard(new { roomId = StayId, cardNo = CardNo });
-                    (o as Window)?.Close();
-                }
-                catch (Exception ex)
-                {
-                    MessageBoxDlg.MessageBoxDlg.MessageBoxEx(ex.Message, "补手牌", MessageBoxButton.OK);
-                }
-            });
         }
     }
 }

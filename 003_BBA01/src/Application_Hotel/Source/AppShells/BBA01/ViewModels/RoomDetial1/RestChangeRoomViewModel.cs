@@ -11,9 +11,7 @@ using MessageBoxDemo;
 using BN_Base.Controls;
 using BBA01.ViewModel.RoomDetial1;
 using System.Windows.Controls;
-using BBA01.OpenViews.RoomDetail;
 using BN_Utils;
-using System.Windows;
 
 namespace BBA01.ViewModels.RoomDetial1
 {
@@ -117,6 +115,9 @@ namespace BBA01.ViewModels.RoomDetial1
                     return;
                 SelectEmptyRoom_ = value;
                 RaisePropertyChanged();
+                // 選択した部屋のプランを取得する
+                if (value != null)
+                    GetRoomPlan(value.RoomId);
             }
         }
 
@@ -308,19 +309,14 @@ namespace BBA01.ViewModels.RoomDetial1
 
                     MessageCommon.Instance.SuccessUpdate("部屋移動");
                 }
-                // タッチカードを追加場合
+                // 部屋プランが未選択の場合、保存しない
                 else if (SourceEmptyRoom.Count > 0 && (SourceRoomPlan == null || SourceRoomPlan.Count == 0))
                 {
-                    var touchCardViewModel = new TouchCardAddViewModel() { StayId = roomViewModel.StayId };
-                    var touchCardView = new TouchCardAddView(touchCardViewModel) { Owner = Window.GetWindow(roomViewModel.RestChangeRoomView) };
-                    touchCardView.ShowDialog();
-                    if (touchCardViewModel.ResultData == null)
-                    {
-                        return;
-                    }
-
-                    // タッチカードの一覧を再取得
-                    roomViewModel.RoomDetail1View.TouchCard.InitTouchCard(roomViewModel.StayId, roomViewModel.RoomId);
+                    var message = MessageCommon.Instance.GetMessage("EX6018");
+                    MessageBox.ShowDialog(message,
+                        MessageBoxButtonJP.OK,
+                        ((MessageErrorJP)message.Level).ToString(), null, "ErrorWindow");
+                    return;
                 }
 
                 roomViewModel.InitData(false, roomViewModel.RoomId, roomViewModel.StayId, true);
@@ -381,7 +377,7 @@ namespace BBA01.ViewModels.RoomDetial1
             // 部屋プランを取得１
             var fromMonth = new DateTime(roomViewModel.SelectAreaDateRoom[0].Date.Year, roomViewModel.SelectAreaDateRoom[0].Date.Month, 1);
             var toMonth = new DateTime(roomViewModel.SelectAreaDateRoom[roomViewModel.SelectAreaDateRoom.Count - 1].Date.Year, roomViewModel.SelectAreaDateRoom[roomViewModel.SelectAreaDateRoom.Count - 1].Date.Month, 1);
-            var planResult = RoomService.Instance.GetRoomPlan(roomViewModel.ResultNo, fromMonth, toMonth);
+            var planResult = RoomService.Instance.GetRoomPlan(roomId, fromMonth, toMonth);
             var message = MessageCommon.Instance.GetMessage(planResult, new string[] { "部屋", "部屋プラン取得" });
             if (message != null)
             {
@@ -402,7 +398,7 @@ namespace BBA01.ViewModels.RoomDetial1
             }
 
             // 部屋プラン取得２
-            var endPlanResult = RoomService.Instance.GetRoomPlan(roomViewModel.ResultNo, new DateTime(roomViewModel.EndDate.Year, roomViewModel.EndDate.Month, 1), new DateTime(roomViewModel.EndDate.AddDays(1).Year, roomViewModel.EndDate.AddDays(1).Month, 1));
+            var endPlanResult = RoomService.Instance.GetRoomPlan(roomId, new DateTime(roomViewModel.EndDate.Year, roomViewModel.EndDate.Month, 1), new DateTime(roomViewModel.EndDate.AddDays(1).Year, roomViewModel.EndDate.AddDays(1).Month, 1));
             var endMessage = MessageCommon.Instance.GetMessage(endPlanResult, new string[] { "部屋", "部屋プラン取得" });
             if (endMessage != null)
             {
@@ -443,7 +439,7 @@ namespace BBA01.ViewModels.RoomDetial1
                 foreach (var item1 in plans)
                 {
                     var isValidity = item1.IsValidity;
-                    if (isValidity == true)
+                    if (isValidity == true && item1.RoomPlanId == item.RoomPlanId)
                     {
                         availablePlans.Add(item1);
                         found = 1;
