@@ -219,32 +219,39 @@ namespace BBA01.ViewModels.RoomDetial1
         }
 
         /// <summary>
-        /// 把列出的手牌按各自钟点数转为钟点 (RestToMassRoom)
+        /// 把列出的手牌按各自钟点数转为钟点 (转为钟点按钮)
         /// </summary>
         private async Task WriteHandCard()
         {
-            var cards = (SourceRestToMassHand ?? new ObservableCollection<RestToMassViewModel>()).Where(c => !string.IsNullOrEmpty(c.BarCode)).ToList();
-            if (cards.Count == 0)
+            IsEnableClick = false;
+            string error = await Task.Run(() => PostRestToMass());
+            IsEnableClick = true;
+            if (error != null)
             {
-                MessageBoxDlgView.Show("请先刷本房间的手牌");
+                MessageBoxDlgView.Show(error);
                 return;
             }
-            IsEnableClick = false;
+            StopReadingCardMode();
+            roomViewModel.LoadFrameTimeLeave();
+        }
+
+        /// <summary>
+        /// 列出的手牌按各自钟点数提交 (RestToMassRoom), 记为已转钟点; 返回错误信息, 成功为 null
+        /// </summary>
+        private string PostRestToMass()
+        {
+            var cards = (SourceRestToMassHand ?? new ObservableCollection<RestToMassViewModel>()).Where(c => !string.IsNullOrEmpty(c.BarCode)).ToList();
+            if (cards.Count == 0)
+                return "请先刷本房间的手牌";
             try
             {
-                string roomId = roomViewModel.DetailModel?.id;
-                await Task.Run(() => roomViewModel.bba01Service.RestToMassRoom(new { roomId = roomId, cards = cards.Select(c => new { cardNo = c.BarCode, hours = c.HourDays }).ToList() }));
+                roomViewModel.bba01Service.RestToMassRoom(new { roomId = roomViewModel.DetailModel?.id, cards = cards.Select(c => new { cardNo = c.BarCode, hours = c.HourDays }).ToList() });
                 Common.RestToMassHandCards.SourceRestToMassHand = cards;
-                StopReadingCardMode();
-                roomViewModel.LoadFrameTimeLeave();
+                return null;
             }
             catch (Exception ex)
             {
-                MessageBoxDlgView.Show(ex.Message);
-            }
-            finally
-            {
-                IsEnableClick = true;
+                return ex.Message;
             }
         }
 
@@ -295,7 +302,7 @@ namespace BBA01.ViewModels.RoomDetial1
     public partial class RoomDetail1ViewModel
     {
         /// <summary>
-        /// 房间的开台时间与第一张 / 最后一张手牌
+        /// 房间的开台时间与最后一张手牌
         /// </summary>
         public class RoomCardInfo
         {
@@ -306,7 +313,7 @@ namespace BBA01.ViewModels.RoomDetial1
         public RoomCardInfo Room => new RoomCardInfo
         {
             CheckinDatetime = DateTime.TryParse(DetailModel?.startTime, out DateTime start) ? start : DateTime.MinValue,
-            BarCode = DetailModel?.cardlist?.FirstOrDefault()?.cardno
+            BarCode = DetailModel?.cardlist?.LastOrDefault()?.cardno
         };
 
         public RoomCardInfo RoomProgress => new RoomCardInfo
@@ -316,7 +323,7 @@ namespace BBA01.ViewModels.RoomDetial1
         };
 
         /// <summary>
-        /// 全天房 (2) 从第一张手牌起
+        /// 全天房 (2) 从最后一张手牌起往前
         /// </summary>
         public int TabSectionId => 2;
 
@@ -331,7 +338,19 @@ namespace BBA01.ViewModels.RoomDetial1
 
     public partial class RestToMassViewModel
     {
-        public int HourDays { get; set; } = RestChgMassViewModel.Common.SurchargeMaster.DefaultOpenHours;
+        private int _HourDays = RestChgMassViewModel.Common.SurchargeMaster.DefaultOpenHours;
+        public int HourDays
+        {
+            get { return _HourDays; }
+            set
+            {
+                if (_HourDays != value)
+                {
+                    _HourDays = value;
+                    NotifyPropertyChanged("HourDays");
+                }
+            }
+        }
         public bool Available { get; set; }
         public ulong RestToMassId { get; set; }
         public string BarCode { get; set; }

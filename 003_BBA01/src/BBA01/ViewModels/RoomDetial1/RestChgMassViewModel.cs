@@ -338,7 +338,7 @@ namespace BBA01.ViewModels.RoomDetial1
         /// <param name="rfid"></param>
         public void StaffExecute(string rfid)
         {
-            if (Common.RestToMassHandCards.SourceRestToMassHand == null)
+            if (SourceRestToMassHand == null)
             {
                 InitRestToMassCards();
             }
@@ -364,6 +364,14 @@ namespace BBA01.ViewModels.RoomDetial1
                 }
                 else
                 {
+                    // 列出的手牌转为钟点
+                    string error = PostRestToMass();
+                    if (error != null)
+                    {
+                        MessageBoxDlgView.Show(error);
+                        return;
+                    }
+
                     string restToMassBarcode;
                     if (roomViewModel.TabSectionId == 2)
                     {
@@ -407,7 +415,7 @@ namespace BBA01.ViewModels.RoomDetial1
                         rfidLists.Add(model.GuestRfid);
                         last = false;
                         model = null;
-                        var barcode = ReadMasterPreRest(restToMassBarcode);
+                        var barcode = restToMassBarcode = ReadMasterPreRest(restToMassBarcode);
                         if (barcode != null)
                         {
                             model = ReadHandCardValues(barcode);

@@ -94,7 +94,13 @@ namespace BBA01.ViewModels.RoomDetial1
         /// <summary>
         /// 全天转钟点面板 (选中时建立, 读手牌与员工卡)
         /// </summary>
-        public RestChgMassViewModel RestChgMass { get; private set; }
+        public RestChgMassViewModel RestChgMass
+        {
+            get { return restChgMass; }
+            private set { restChgMass = value; OnPropertyChanged(); }
+        }
+
+        private RestChgMassViewModel restChgMass;
 
         /// <summary>
         /// 选中面板: 转换面板读卡, 离开时停止读卡
