@@ -271,11 +271,12 @@ namespace BBA01.ViewModels.RoomDetial1
         }
 
         /// <summary>
-        /// 加时: 按加时说明的时长提交
+        /// 加时: 提交这次加的时长 (说明中是累计加长的时长, 减去已加的)
         /// </summary>
         private void AddTime(string remark)
         {
-            Act(() => bba01Service.RestAddTime(new { roomId = roomId, minutes = RoomTimeRule.AddedMinutes(remark), remark = remark }));
+            int minutes = RoomTimeRule.AddedMinutes(remark) - int.Parse(Model.RoomDetailM.FstTypeHours);
+            Act(() => bba01Service.RestAddTime(new { roomId = roomId, minutes = minutes, remark = remark }));
         }
 
         /// <summary>

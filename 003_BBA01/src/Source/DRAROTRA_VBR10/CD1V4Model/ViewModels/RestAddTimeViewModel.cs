@@ -12,9 +12,10 @@ namespace BBA01.ViewModels
         /// </summary>
         public int DefaultOpenHours
         {
-            get;
-            set;
+            get { return defaultOpenHours; }
+            set { defaultOpenHours = value; OnPropertyChanged(); }
         }
+        private int defaultOpenHours;
 
         /// <summary>
         ///  OnClickButtonCommand
