@@ -366,7 +366,7 @@ namespace BBA01.ViewModels.RoomDetial1
             {
                 if (ResultEnumValue.yes.Equals(MessageBoxHelper.ShowDialog(m2)))
                 {
-                    OnQueryRoomCons(null);
+                    InitRoomDetailUI(roomId, false);
                     view.OnCloseFunc();
                 }
             }
@@ -414,7 +414,7 @@ namespace BBA01.ViewModels.RoomDetial1
             {
                 if (ResultEnumValue.yes.Equals(MessageBoxHelper.ShowDialog(m2)))
                 {
-                    OnQueryRoomCons(null);
+                    InitRoomDetailUI(roomId, false);
                 }
             }
             else
@@ -449,7 +449,7 @@ namespace BBA01.ViewModels.RoomDetial1
             {
                 if (ResultEnumValue.yes.Equals(MessageBoxHelper.ShowDialog(m2)))
                 {
-                    OnQueryRoomCons(null);
+                    InitRoomDetailUI(roomId, false);
                 }
             }
             else
