@@ -35,8 +35,12 @@ namespace BBA01.Models
         public string ID { get => id; set => id = value; }
         [JsonIgnore]
         public string CallingId { get => contId; set => contId = value; }
+        /// <summary>
+        /// 界面显示的呼叫说明 (默认为呼叫内容 cont, 改写后 cont 仍为原文)
+        /// </summary>
         [JsonIgnore]
-        public string CallStatusDesc { get => cont; set => cont = value; }
+        public string CallStatusDesc { get => callStatusDesc ?? cont; set => callStatusDesc = value; }
+        private string callStatusDesc;
         public string RoomNo { get; set; }
         public string CallingStatus { get; set; }
         public int IntStatus { get; set; }

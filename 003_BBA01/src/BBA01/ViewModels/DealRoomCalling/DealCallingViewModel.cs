@@ -103,6 +103,7 @@ namespace BBA01.ViewModels.DealRoomCalling
                     model.RoomNo = item.RoomNo;
                     model.ID = item.ID;
                     model.CallStatusDesc = item.CallStatusDesc;
+                    model.cont = item.cont;
                     model.CallingStatus = item.CallingStatus;
                     model.IntStatus = item.IntStatus;
                     model.CallResponseTime = item.CallResponseTime;
@@ -187,7 +188,7 @@ namespace BBA01.ViewModels.DealRoomCalling
         {
             foreach (CallingViewModel calling in this.SourceCallingItem.ToList())
             {
-                if (calling.model.CallStatusDesc.Contains("房务员"))
+                if (calling.model.cont.Contains("房务员"))
                 {
                     this.DealCallingService(calling.model.ID);
                     System.Threading.Thread.Sleep(300); //为了避免客户端电脑启用防火墙的时候有些影响,需要等待一小会
