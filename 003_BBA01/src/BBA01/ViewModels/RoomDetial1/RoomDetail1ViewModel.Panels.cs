@@ -271,6 +271,22 @@ namespace BBA01.ViewModels.RoomDetial1
         }
 
         /// <summary>
+        /// 房间通知 (免打扰 / 清理): RoomCallWarning; 返回通知的结果
+        /// </summary>
+        private string SendNotice(string cont)
+        {
+            try
+            {
+                bba01Service.RoomCallWarning(new { roomIds = new List<string> { roomId }, flg = 1, cont = cont });
+                return "已通知: " + cont;
+            }
+            catch (Exception ex)
+            {
+                return ex.Message;
+            }
+        }
+
+        /// <summary>
         /// 加时: 提交这次加的时长 (说明中是累计加长的时长, 减去已加的)
         /// </summary>
         private void AddTime(string remark)

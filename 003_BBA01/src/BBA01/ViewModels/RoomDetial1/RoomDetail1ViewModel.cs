@@ -481,7 +481,7 @@ namespace BBA01.ViewModels.RoomDetial1
         /// </summary>
         private void OnClickDnd()
         {
-            Window window = new NoticeView();
+            Window window = new NoticeView(SendNotice("免打扰"));
             window.ShowDialog();
         }
 
@@ -490,7 +490,7 @@ namespace BBA01.ViewModels.RoomDetial1
         /// </summary>
         private void OnClickMur()
         {
-            Window window = new NoticeView();
+            Window window = new NoticeView(SendNotice("清理"));
             window.ShowDialog();
         }
 
