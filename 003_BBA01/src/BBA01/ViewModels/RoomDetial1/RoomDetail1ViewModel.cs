@@ -286,12 +286,8 @@ namespace BBA01.ViewModels.RoomDetial1
                                 { ItemClassCodeEnum.GetName(), o }
                         };
                         string model0 = JsonConvert.SerializeObject(param);
-                        RespJson resp = baa01Service.GetFaceDataInfo(model0);
-                        if (!BusiCodeEnum.Success.Equals(resp.code))
-                        {
-                            ShowErrMsg(resp.message);
-                            return;
-                        }
+                        //牌面信息: 服务端拒绝时抛出 (下面 catch 提示)
+                        baa01Service.GetFaceDataInfo(model0);
                         foreach (Dictionary<object, object> map18 in map["cardList"] as List<Dictionary<object, object>> ?? JsonConvert.DeserializeObject<List<Dictionary<object, object>>>(JsonConvert.SerializeObject(map["cardList"])))
                         {
                             RoomCardDetailViewModel cardDetial = new();
