@@ -70,6 +70,25 @@ namespace BBA01.ViewModels.OpenRoom2
             set { _restErrorVisible = value; OnPropertyChanged(); }
         }
 
+        /// <summary>
+        /// 钥匙模式: 发卡器上房卡的资料 (卡号, 房号, 住客号, 入住时间 yyMMddHHmm), 回车时交给 OnListenEnterCommand; 键不分大小写
+        /// </summary>
+        public Dictionary<string, object> KeyCard { get; } = new Dictionary<string, object>(StringComparer.OrdinalIgnoreCase)
+        {
+            { "cardno", "" }, { "RoomNo", "" }, { "GuestNo", "" }, { "ArriveDate", "" }
+        };
+
+        public string KeyCardNo
+        {
+            get { return KeyCard["cardno"] as string; }
+            set { KeyCard["cardno"] = value; OnPropertyChanged(); OnPropertyChanged(nameof(KeyCardType)); }
+        }
+
+        /// <summary>
+        /// 触控模式: 发卡器识别的房卡类型 (交给 OnTouchAddCardCommand)
+        /// </summary>
+        public int KeyCardType => BN_Base.Common.GlobalPMSFunc.GetKeyCardType(KeyCardNo);
+
         public DelegateCommand OnOpenMassCommand { get; set; }
         public DelegateCommand OnOpenRestCommand { get; set; }
         public DelegateCommand OnOccupyCommand { get; set; }

@@ -450,7 +450,7 @@ namespace BBA01.ViewModels.OpenRoom2
                 var result = MessageDialog.displayOkCancelMessage("", "清潔車卡 CLICK", "", "", 50, 220, 400, 450);
             }
 
-            var windowViewModel = window.DataContext as OpenRoom2ViewModel;
+            var windowViewModel = window.main.DataContext as OpenRoom2ViewModel;
             if(windowViewModel.roomModel != null) 
             {
                 windowViewModel.InitUIData(windowViewModel.roomModel.id);
