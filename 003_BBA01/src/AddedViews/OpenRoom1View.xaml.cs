@@ -1,5 +1,6 @@
 using System.Windows;
 using BBA01.ViewModels.OpenRoom1;
+using BN_Utils.Utils.HandCard;
 
 namespace BBA01.Views
 {
@@ -12,8 +13,15 @@ namespace BBA01.Views
         {
             InitializeComponent();
             var viewModel = new OpenRoom1ViewModel(this);
-            DataContext = viewModel;
             viewModel.InitUIData(roomId);
+            DataContext = viewModel;
+            //打开时读手牌, 关闭时停止
+            Loaded += (s, e) => ActDllHandler.SetReadMode(viewModel);
+            Closed += (s, e) =>
+            {
+                if (ActDllHandler.Execute == viewModel)
+                    ActDllHandler.StopReadMode();
+            };
         }
 
         private void OnCleanRoom(object sender, RoutedEventArgs e)

@@ -75,7 +75,7 @@ namespace BBA01.ViewModels.OpenRoom1
         }
 
         private string _newHandCard = "";
-        public string NewHandCard { get => _newHandCard; set => _newHandCard = value; }
+        public string NewHandCard { get => _newHandCard; set { _newHandCard = value; OnPropertyChanged(); } }
 
         /// <summary>
         /// 默认开房小时数-后台配置
@@ -359,6 +359,8 @@ namespace BBA01.ViewModels.OpenRoom1
 
             //2、房间号
             view.room_room_no.Text = roomDetailModel.RoomInfo.RoomNo;
+            //房间的方案
+            UpdateRoomPlanList();
             //3、渲染当前楼层的房态操作列表
             UpDateUI_SourceRoomPlanUIUI();
 
@@ -368,8 +370,8 @@ namespace BBA01.ViewModels.OpenRoom1
             //更细房间开房的时长组合框
             UpdateUI_RoomOpenDataItemUI();
 
-            //渲染当前楼层的占用操作列表
-            UpDateUI_RoomOccConstDataUI();
+            //渲染当前房间的占用操作列表
+            UpdateRoomOccTypeList();
 
             //渲染当前楼层的手卡列表
             UpdateRoomHandCardList();
@@ -474,6 +476,12 @@ namespace BBA01.ViewModels.OpenRoom1
 
         public bool Execute(Dictionary<string, object> parameters)
         {
+            //读卡器读到的手牌: 开房的新手牌
+            if (!parameters.ContainsKey("model"))
+            {
+                SaveNewCade(parameters["handCard"] as string);
+                return true;
+            }
             DRAROTRA.Models.HandCardDetailModel model = ((HandCardDetailModel)parameters["model"]);
             if(model.HandCardCode == _roomDetailModel.RoomHand )
             {
