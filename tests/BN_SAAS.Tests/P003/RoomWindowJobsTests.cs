@@ -110,19 +110,8 @@ namespace BN_SAAS.Tests.P003
             }
         }
         [Fact]
-        public void FeePlanPanelOffersTheRentalPlansAndChangesThePlan()
+        public void FeePlanPanelChangesThePlan()
         {
-            using (var server = new TestServer().Returns(new[]
-            {
-                new { id = "p1", name = "A方案", RoomType = "出租", RoomPlan = "A" },
-                new { id = "p2", name = "自用A", RoomType = "出租", RoomPlan = "AF" },
-                new { id = "p3", name = "B2方案", RoomType = "出租", RoomPlan = "B2" }
-            }))
-            {
-                var panel = new ChangeRoomPlanViewModel(null);
-                Assert.Equal("bba01/getroomplanlist", server.Path);
-                Assert.Equal(new[] { "p1", "p3" }, panel.SourceRoomPlan.Select(p => p.Current.RoomInfo.RoomId));
-            }
             using (var server = new TestServer())
             {
                 var result = BBA01.BLL.CorrespondenceReleationBLL.UpdateCorrespondenceRelationByRoomId("r1", new System.Collections.Generic.Dictionary<string, object> { { "nextRoomId", "p3" }, { "nextRoomName", "B2方案" } });

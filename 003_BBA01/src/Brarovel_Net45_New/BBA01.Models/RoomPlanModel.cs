@@ -21,11 +21,6 @@ namespace BBA01.Models
         /// 费用
         /// </summary>
         public double min_fee { get; set; }
-        /// <summary>
-        /// 房间用途 (出租 / 自用) 与方案代码 (A、A1、…)
-        /// </summary>
-        public string RoomType { get; set; }
-        public string RoomPlan { get; set; }
 
     }
 }

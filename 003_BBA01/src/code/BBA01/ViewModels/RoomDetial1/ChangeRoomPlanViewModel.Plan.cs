@@ -120,21 +120,17 @@ namespace BBA01.ViewModels
 
         public EnumMode Mode { get; }
 
-        public PlanTarget Current => new PlanTarget { RoomInfo = new PlanTarget.TargetInfo { RoomId = model?.id, RoomName = model?.name, ShortName = model?.name, RoomPlan = model?.RoomPlan } };
+        public PlanTarget Current => new PlanTarget { RoomInfo = new PlanTarget.TargetInfo { RoomId = model?.id, RoomName = model?.name, ShortName = model?.name, RoomPlan = model?.name } };
+
+        /// <summary>
+        /// 方案的日价
+        /// </summary>
+        public double DayPrice => model.day_price;
     }
 }
 
 namespace BBA01.Models.Enum
 {
-    /// <summary>
-    /// 房费方案代码 (出租: A、A1、A2、B、B2、C、C2、D、D2、GF、GF1; 自用: 带 F)
-    /// </summary>
-    public enum RoomPlan
-    {
-        A, A1, A2, B, B2, C, C2, D, D2, GF, GF1,
-        AF, A1F, A2F, BF, B2F, CF, C2F, DF, D2F
-    }
-
     public enum EnumMode
     {
         Save,
@@ -167,13 +163,13 @@ namespace BBA01.BLL
     }
 
     /// <summary>
-    /// 房费方案 (GetRoomPlanList)
+    /// 房间 (其房型) 的房费方案 (GetRoomPlanList)
     /// </summary>
     public static class RoomPlanBLL
     {
-        public static BllResult GetRoomPlanList()
+        public static BllResult GetRoomPlanList(string roomId)
         {
-            return BllResult.Of(() => new Services.BBA01Service().GetRoomPlanList(new { }) ?? new List<RoomPlanModel>());
+            return BllResult.Of(() => new Services.BBA01Service().GetRoomPlanList(new { roomId = roomId }) ?? new List<RoomPlanModel>());
         }
     }
 

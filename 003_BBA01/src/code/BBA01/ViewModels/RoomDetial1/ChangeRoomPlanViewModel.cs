@@ -141,60 +141,18 @@ namespace BBA01.ViewModels.RoomDetial1
         {
             this.SourceRoomPlan = new ObservableCollection<RoomPlanViewModel>();
 
-            var results = RoomPlanBLL.GetRoomPlanList();
+            var results = RoomPlanBLL.GetRoomPlanList(this.roomViewModel.RoomId);
             if (results.Success == true)
             {
                 var roomPlans = results.Data as List<Models.RoomPlanModel>;
                 if (roomPlans != null && roomPlans.Count > 0)
                 {
-                    var roomType = roomPlans.First().RoomType;
-                    var roomPlanValueList = Enum.GetValues(typeof(RoomPlan));
-                    foreach (int optionValue in roomPlanValueList)
+                    // 本房间房型的方案
+                    foreach (var item in roomPlans)
                     {
-                        if (roomType.StartsWith("出租"))
-                        {
-                            if (optionValue != (int)RoomPlan.A2 &&
-                                optionValue != (int)RoomPlan.D2 &&
-                                optionValue != (int)RoomPlan.B2 &&
-                                optionValue != (int)RoomPlan.C2 &&
-                                optionValue != (int)RoomPlan.A1 &&
-                                optionValue != (int)RoomPlan.A &&
-                                optionValue != (int)RoomPlan.B &&
-                                optionValue != (int)RoomPlan.C &&
-                                optionValue != (int)RoomPlan.GF1 &&
-                                optionValue != (int)RoomPlan.GF &&
-                                optionValue != (int)RoomPlan.D)
-                            {
-                                continue;
-                            }
-                        }
-                        else if (roomType.StartsWith("自用"))
-                        {
-                            if (optionValue != (int)RoomPlan.A2F &&
-                                optionValue != (int)RoomPlan.D2F &&
-                                optionValue != (int)RoomPlan.B2F &&
-                                optionValue != (int)RoomPlan.C2F &&
-                                optionValue != (int)RoomPlan.A1F &&
-                                optionValue != (int)RoomPlan.AF &&
-                                optionValue != (int)RoomPlan.BF &&
-                                optionValue != (int)RoomPlan.CF &&
-                                optionValue != (int)RoomPlan.DF)
-                            {
-                                continue;
-                            }
-                        }
+                        var itemViewModel = new RoomPlanViewModel(item, EnumMode.Save);
 
-                        foreach (var item in roomPlans)
-                        {
-                            string targetOption = item.RoomPlan;
-                            if (targetOption == ((RoomPlan)Enum.ToObject(typeof(RoomPlan), optionValue)).ToString())
-                            {
-                                var itemViewModel = new RoomPlanViewModel(item, EnumMode.Save);
-
-                                this.SourceRoomPlan.Add(itemViewModel);
-                                break;
-                            }
-                        }
+                        this.SourceRoomPlan.Add(itemViewModel);
                     }
                 }
             }
