@@ -81,10 +81,10 @@ namespace BN_SAAS.Tests.P003
             }
             using (var server = new TestServer())
             {
-                string error = BBA01.RouterClientSocket.Instance.WriteClece("{\"resideName\":\"李四\",\"IdCardNo\":\"320102199001011234\",\"ROOMNO\":\"803\"}");
+                string error = BBA01.RouterClientSocket.Instance.WriteClece("{\"Name\":\"李四\",\"idenId\":\"320102199001011234\",\"roomNo\":\"803\"}");
                 Assert.Equal(string.Empty, error);
                 Assert.Equal("bba01/kfaddenterinfo", server.Path);
-                Assert.Equal("803", (string)server.Body["ROOMNO"]);
+                Assert.Equal("803", (string)server.Body["roomNo"]);
 
                 server.Answer = path => TestServer.Envelope(null, "5001", "证件号有误");
                 Assert.False(service.ParamResult(BBA01.RouterClientSocket.Instance.WriteClece("{}")).Success);

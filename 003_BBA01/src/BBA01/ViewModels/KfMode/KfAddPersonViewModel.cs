@@ -8,6 +8,7 @@ using Newtonsoft.Json;
 using System;
 using System.Collections.Generic;
 using System.Collections.ObjectModel;
+using System.Linq;
 using System.Windows.Controls;
 using System.Windows.Threading;
 
@@ -67,7 +68,7 @@ namespace BBA01.ViewModels.KfMode
         public KfAreaModel SelectProvince
         {
             get { return SelectProvince_; }
-            set { SelectProvince_ = value; }
+            set { SelectProvince_ = value; if (value != null) this.getCityData(); }
         }
         /// <summary>
         /// 市
@@ -76,7 +77,7 @@ namespace BBA01.ViewModels.KfMode
         public KfAreaModel SelectCity
         {
             get { return SelectCity_; }
-            set { SelectCity_ = value; }
+            set { SelectCity_ = value; if (value != null) this.getDistrctData(); }
         }
         /// <summary>
         /// 区
@@ -379,7 +380,7 @@ namespace BBA01.ViewModels.KfMode
             {
                 this.SourceProvince.Add(model);
             }
-            this.SelectProvince = this.SourceProvince[0];
+            this.SelectProvince = this.SourceProvince.FirstOrDefault();
         }
         //省切换市数据加载
         private void getCityData()
@@ -393,7 +394,7 @@ namespace BBA01.ViewModels.KfMode
             {
                 this.SourceCity.Add(model);
             }
-            this.SelectCity = this.SourceCity[0];
+            this.SelectCity = this.SourceCity.FirstOrDefault();
         }
         //市切换区数据加载
         private void getDistrctData()
@@ -407,7 +408,7 @@ namespace BBA01.ViewModels.KfMode
             {
                 this.SourceDistrict.Add(model);
             }
-            this.SelectDistrict= this.SourceDistrict[0];
+            this.SelectDistrict= this.SourceDistrict.FirstOrDefault();
         }
         /// <summary>
         /// 弹出警示信息窗口
@@ -524,40 +525,23 @@ namespace BBA01.ViewModels.KfMode
                 reDto = this.bba01Service.GetKfOverTimeProcess();
                 reDto = this.bba01Service.GetDSMidComProcess();
             }, 1, 1000);
-            dicResult.Add("OpType", "7777");
-            dicResult.Add("PageSize", this.Address);
-            dicResult.Add("PageNum", this.Phone);
-            //登记模式是0实名卡,1是身份证
-            if (IsEmpty(this.CardNo?.Trim()))
-            {
-                dicResult.Add("RegisterMode", "1");
-            }
-            else
-            {
-                dicResult.Add("RegisterMode", "0");
-            }
-            dicResult.Add("resideNation", this.SelectNation.nationno);
-            dicResult.Add("resideType", this.SelectIdType.CODEID);
-            dicResult.Add("resideStat", "1");
-            dicResult.Add("resideGend", this.SelectSex);
-            dicResult.Add("IdenId", this.IdenId);
-            dicResult.Add("resideCont", this.SelectCountry.countryid);
-            dicResult.Add("resideName", this.IdCardName);
-            dicResult.Add("CardNo", this.CardNo);
-            dicResult.Add("IdCardNo", this.IdCardNo);
-            dicResult.Add("resideBird", this.BirthDay);
-            dicResult.Add("ROOMNO", this.roomModel == null ? "A0101" : this.roomModel.RoomNo);
-            dicResult.Add("BEDNO", this.roomModel == null ? "1" : this.roomModel.DepositNo);
-            dicResult.Add("InUnitFlag", this.roomModel == null ? "0" : "1");
-            dicResult.Add("DepositNo", this.EntryId);
-            dicResult.Add("orgCode", ApplicationVars.getCurOrganNo());
-            dicResult.Add("orgName", ApplicationVars.getCurOrganInfo().organname);
-            dicResult.Add("orgProvince", this.SelectProvince.areacode);
-            dicResult.Add("orgCity", this.SelectCity.areacode);
-            dicResult.Add("orgDistrict", this.SelectDistrict.areacode);
-            dicResult.Add("ORGCITYNAME", this.SelectProvince.areaname + "-" + this.SelectCity.areaname);
-            dicResult.Add("ORGDISTRICTNAME", this.SelectDistrict.areaname);
-            dicResult.Add("PHONE", this.Phone);
+            //住客: 房间, 入住记录, 证件与联系信息
+            dicResult.Add("roomUid", this.roomModel == null ? null : this.roomModel.RoomUid);
+            dicResult.Add("roomNo", this.roomModel == null ? null : this.roomModel.RoomNo);
+            dicResult.Add("entryId", this.EntryId);
+            dicResult.Add("Name", this.IdCardName);
+            dicResult.Add("Sex", this.SelectSex);
+            dicResult.Add("birthday", this.BirthDay);
+            dicResult.Add("cardType", this.SelectIdType.CODEID);
+            dicResult.Add("idenId", this.IdCardNo);
+            dicResult.Add("cardno", this.CardNo);
+            dicResult.Add("nation", this.SelectCountry?.countryid);
+            dicResult.Add("ethnic", this.SelectNation.nationno);
+            dicResult.Add("province", this.SelectProvince?.areacode);
+            dicResult.Add("City", this.SelectCity?.areacode);
+            dicResult.Add("district", this.SelectDistrict?.areacode);
+            dicResult.Add("address", this.Address);
+            dicResult.Add("phone", this.Phone);
             string strResult = RouterClientSocket.Instance.WriteClece(JsonConvert.SerializeObject(dicResult));
             TimerProcess.Instance.TimerProcessRemove();
             //中间件错误信息获取

@@ -27,8 +27,8 @@ namespace BBA01.Views.OpenRoom2
 
         private void BtnPersonAdd(object e, RoutedEventArgs m)
         {
-            DialogResult = true;
-            Close();
+            //提交登记, 成功后关闭
+            (DataContext as BBA01.ViewModels.KfMode.KfAddPersonViewModel).OnSubmitCommand.Execute(null);
         }
 
         public void OnCloseWindow()

@@ -4,8 +4,8 @@ using System.Collections.ObjectModel;
 using System.Linq;
 using BBA01.Models;
 
-// 开房入住的界面随属性的改变而更新 (只织这两个类)
-[assembly: PropertyChanged.FilterType(@"^BBA01\.ViewModels\.KfMode\.Kf(Room)?ViewModel$")]
+// 开房入住与住客登记的界面随属性的改变而更新 (只织这三个类)
+[assembly: PropertyChanged.FilterType(@"^BBA01\.ViewModels\.KfMode\.Kf(Room|AddPerson)?ViewModel$")]
 
 namespace BBA01.ViewModels.KfMode
 {
