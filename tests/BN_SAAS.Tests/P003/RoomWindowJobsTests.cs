@@ -146,14 +146,23 @@ namespace BN_SAAS.Tests.P003
             }
         }
         [Fact]
-        public void OnlyAGuestOfACounterStayWithUnleftItemsCanLeaveEarly()
+        public void AGuestNotYetLeftChecksTheCardsOpenBillAndLeavesEarly()
         {
-            var guest = new KfEnterInfo { CustId = "c1", RoomUid = "u1", CounterRole = "1", IsHaveNoLeave = "Y" };
-            guest.StayInfo.StayType = "MSE01.STAYTYPE.NORMAL";
+            var guest = new KfEnterInfo { id = "c1", cardId = "k1", cardno = "A01" };
             Assert.Equal("Visible", new BBA01.ViewModels.KfMode.KfDPersonViewModel(null, guest).IsVisLeaveBtn);
-            guest.IsHaveNoLeave = "N";
+            guest.leaveTime = "2024-05-02 12:00";
             Assert.Equal("Hidden", new BBA01.ViewModels.KfMode.KfDPersonViewModel(null, guest).IsVisLeaveBtn);
 
+            using (var server = new TestServer().Returns(new { orderinfo = new[] { new { itemName = "啤酒", num = 2, price = 15, discAmount = 5 } } }))
+            {
+                var unsettled = new KfHouseList();
+                Assert.Null(unsettled.Load(guest));
+                Assert.Equal("bea01/getorderlistbycardnooruid", server.Path);
+                Assert.Equal("A01", (string)server.Body["cardno"]);
+                var item = Assert.Single(unsettled.NoLeaveRansV2);
+                Assert.Equal("啤酒", item.ItemName);
+                Assert.Equal(25, item.Amount);
+            }
             using (var server = new TestServer())
             {
                 var leave = new BBA01.ViewModels.KfMode.KfDetailViewModel.LeaveService();

@@ -2,20 +2,6 @@ namespace BBA01.Models
 {
     public class KfEnterInfo
     {
-        /// <summary>
-        /// 住客: 客户号, 房间, 是否客单 ("1"), 有未离店 ("Y"), 入住类型
-        /// </summary>
-        public string CustId { get; set; }
-        public string RoomUid { get; set; }
-        public string CounterRole { get; set; }
-        public string IsHaveNoLeave { get; set; }
-        public KfStayInfo StayInfo { get; set; } = new KfStayInfo();
-
-        public class KfStayInfo
-        {
-            public string StayType { get; set; }
-        }
-
         private string _id;
         private string _cardId;
         private string _cardno;

@@ -32,7 +32,7 @@ namespace BBA01.ViewModels.KfMode
             else
             {
                 foreach (KfEnterInfo enter in this.model.EnterList ?? new List<KfEnterInfo>())
-                    list.Add(new KfAddDayFinishCustInfo(this) { RoomNo = this.model.RoomNo, CustName = enter.CustId, Param = enter.cardno });
+                    list.Add(new KfAddDayFinishCustInfo(this) { RoomNo = this.model.RoomNo, CustName = enter.name, Param = enter.cardno });
             }
             foreach (var item in list)
             {

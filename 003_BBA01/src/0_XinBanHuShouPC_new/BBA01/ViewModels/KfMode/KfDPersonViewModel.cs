@@ -33,11 +33,11 @@ namespace BBA01.ViewModels.KfMode
         }
 
         /// <summary>
-        /// 离店按钮是否可见：仅客单、有未离店记录且为正常入住时可见
+        /// 离店按钮是否可见：住客尚未离店时可见
         /// </summary>
         public string IsVisLeaveBtn
         {
-            get { return (model.CounterRole == "1" && model.IsHaveNoLeave == "Y" && model.StayInfo.StayType == "MSE01.STAYTYPE.NORMAL") ? "Visible" : "Hidden"; }
+            get { return string.IsNullOrEmpty(model.leaveTime) ? "Visible" : "Hidden"; }
         }
         
         /// <summary>
@@ -73,8 +73,8 @@ namespace BBA01.ViewModels.KfMode
         {
             var info = new BAeInfo()
             {
-                customId = model.CustId,
-                roomUid = model.RoomUid
+                customId = model.id,
+                roomUid = vm.model.RoomUid
             };
 
             var dlg = new Views.KfDPersonInfoChgView();
@@ -111,6 +111,12 @@ namespace BBA01.ViewModels.KfMode
             }
 
             var dlg = new Views.NoLeaveView();
+            string error = vm.AllHouseList.Load(model);
+            if (error != null)
+            {
+                MsgBox.ShowOK(error);
+                return;
+            }
             dlg.nsCommodityList.Init(vm.AllHouseList.NoLeaveRansV2);
             dlg.Owner = Window.GetWindow(vm.ParentDetail.UC);
             dlg.ShowDialog();
@@ -121,11 +127,12 @@ namespace BBA01.ViewModels.KfMode
 
                 BeforeLeaveRoom();
 
-                var vmReq = new ResetNoLeaveDetailViewModel(model.CustId, vmDialog.ListCabinetSale, vmDialog.TotalExtended);
+                var vmReq = new ResetNoLeaveDetailViewModel(model.id, vmDialog.ListCabinetSale, vmDialog.TotalExtended);
 
                 var reqObj = new DBLiInfo()
                     {
-                        HouseId = model.RoomUid,
+                        HouseId = vm.model.RoomUid,
+                        CustomId = model.id,
                         ClosePeople = vmReq.closePeople,
                         CheckOutAcount = vmReq.dMinCharge,
                         RealConsume = vmReq.dMinCharge,

@@ -1,4 +1,5 @@
 using System;
+using System.Linq;
 using BBA01.Models;
 
 namespace BBA01.ViewModels.KfMode
@@ -66,6 +67,24 @@ namespace BBA01.Models
     public class KfHouseList
     {
         public System.Collections.Generic.List<KfNoLeaveItem> NoLeaveRansV2 { get; set; } = new System.Collections.Generic.List<KfNoLeaveItem>();
+
+        /// <summary>
+        /// 取住客手牌未结的账单 (结账的 GetOrderListByCardNoOrUid); 返回错误信息, 成功为 null
+        /// </summary>
+        public string Load(KfEnterInfo guest)
+        {
+            try
+            {
+                var bill = BEA01.Iservices.BEA01ServiceExtensions.GetOrderList(new BEA01.Iservices.BEA01Service.BEA01Service(), guest.cardId, guest.cardno, null);
+                NoLeaveRansV2 = bill?.orderinfo?.Select(o => new KfNoLeaveItem { ItemName = o.itemName, Num = (int)o.Quantity, Amount = o.RealAmount }).ToList()
+                    ?? new System.Collections.Generic.List<KfNoLeaveItem>();
+                return null;
+            }
+            catch (Exception ex)
+            {
+                return ex.Message;
+            }
+        }
     }
 
     public class KfNoLeaveItem
@@ -79,11 +98,12 @@ namespace BBA01.Models
 namespace BBA01
 {
     /// <summary>
-    /// 住客离店请求: 房单, 结账人, 账款, 商品与续住明细
+    /// 住客离店请求: 房单, 住客, 结账人, 账款, 商品与续住明细
     /// </summary>
     public class DBLiInfo
     {
         public string HouseId { get; set; }
+        public string CustomId { get; set; }
         public string ClosePeople { get; set; }
         public double CheckOutAcount { get; set; }
         public double RealConsume { get; set; }
