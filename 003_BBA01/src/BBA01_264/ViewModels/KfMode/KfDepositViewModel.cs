@@ -51,6 +51,7 @@ namespace BBA01.ViewModels.KfMode
                 Application.Current.Dispatcher.Invoke(new Action(() =>
                 {
                     this.SourcePayMethod = new ObservableCollection<PaymethodViewModel>(list);
+                    OnPropertyChanged(nameof(SourcePayMethod));
                 }));
             });
         }
