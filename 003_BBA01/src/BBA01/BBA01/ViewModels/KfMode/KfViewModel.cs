@@ -1166,7 +1166,6 @@ namespace BBA01.ViewModels.KfMode
 
                     Common.Config.EnterContinue = true;
                     IsPrint = true;
-                    ShowPrintInfo(PrintData, result.Data.RoomNo);
                     OnClose();
 
                 }
@@ -1222,14 +1221,10 @@ namespace BBA01.ViewModels.KfMode
             // 若退单则保持出现界面
             if (IsPrint == true && clickTime <= 1)
             {
-                view.Hide();
                 Common.Config.KfCheckInIsShow = false;
                 Common.Config.IsCheckedMultRoom = true;
                 Config.IsCheckInSuccess = true;
-                if (ShowPrintInfo(this.PrintData, this.RoomInfo.RoomNo))
-                {
-                    Application.Current.Shutdown();
-                }
+                ShowPrintInfo(this.PrintData, this.RoomInfo.RoomNo);
             }
         }
 
