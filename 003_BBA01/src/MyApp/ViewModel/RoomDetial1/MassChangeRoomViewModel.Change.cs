@@ -139,7 +139,15 @@ namespace BBA01.ViewModels.RoomDetial1
         {
             public string RoomId { get; set; }
             public string RoomNo { get; set; }
-            public string VacancyNo { get; set; }
+            /// <summary>
+            /// 选定换入的空房 (界面随之显示)
+            /// </summary>
+            public string VacancyNo
+            {
+                get { return vacancyNo; }
+                set { vacancyNo = value; OnPropertyChanged(); }
+            }
+            private string vacancyNo;
         }
 
         /// <summary>
