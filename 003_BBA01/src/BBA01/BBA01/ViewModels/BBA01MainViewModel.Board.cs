@@ -186,6 +186,7 @@ namespace BBA01.ViewModels
             this.StopMqtt();
             this.OnUnloadView();
             CommonEvents.PartialViewRefreshed -= OnPartialViewRefreshed;
+            WornNoticeList.ToList().ForEach(w => w.Close());
             Messenger.Unregister("MoveRoom", MoveRoom);
         }
 
@@ -272,6 +273,7 @@ namespace BBA01.ViewModels
         {
             var rooms = bba01Service.GetRoomList(new { status = "", floor = "", type = "" }) ?? new List<RoomModel>();
             var waiting = RoomBoardFilter.WaitingByRoom(bba01Service.GetWaitingList());
+            ShowWornNotices();
             AppInvoke.BnEventInvokeAuto(() =>
             {
                 allRooms = rooms.Select(r => new RoomInfoViewModel(this, r, waiting)).ToList();
@@ -284,6 +286,38 @@ namespace BBA01.ViewModels
                 ReloadRoomList();
             });
             this.UpdateData();
+        }
+
+        /// <summary>
+        /// 已提示过的客房提醒
+        /// </summary>
+        private readonly HashSet<string> shownWorns = new HashSet<string>();
+
+        /// <summary>
+        /// 客房提醒 (KfGetWornsList): 新的提醒各以提示窗口 (KfWornNoticeView) 显示在房态上, 界面卸载时关闭
+        /// </summary>
+        private void ShowWornNotices()
+        {
+            List<KfWornModel> worns;
+            try
+            {
+                worns = bba01Service.KfGetWornsList() ?? new List<KfWornModel>();
+            }
+            catch (Exception ex)
+            {
+                LogHelper.Instance.Error("客房提醒加载失败", ex);
+                return;
+            }
+            AppInvoke.BnEventInvokeAuto(() =>
+            {
+                foreach (KfWornModel worn in worns.Where(w => shownWorns.Add(w.Id ?? w.Code)))
+                {
+                    var notice = new Views.OpenRoom2.KfWornNoticeView(worn.Code + " " + worn.Cont) { Owner = view != null ? System.Windows.Window.GetWindow(view) : null };
+                    notice.Closed += (s, e) => WornNoticeList.Remove(notice);
+                    WornNoticeList.Add(notice);
+                    notice.Show();
+                }
+            });
         }
 
         /// <summary>
