@@ -54,6 +54,7 @@ namespace BBA01.ViewModels
                 list.Add(new KeyValuePair<string, string>(Consume, "消费"));
                 list.Add(new KeyValuePair<string, string>(Settle, "结账"));
                 list.Add(new KeyValuePair<string, string>(Orders, "房间订单"));
+                list.Add(new KeyValuePair<string, string>(Remark, "备注"));
             }
             if (room != null && room.callCount > 0)
             {
@@ -99,9 +100,11 @@ namespace BBA01.ViewModels
                     string card = RoomBoardFilter.Split(room.cardnos).FirstOrDefault();
                     return card == null ? new RoomConsumeView(room.code, room.code) : new RoomConsumeView(card);
                 case Settle:
-                    return new RoomSettleView(room.code, room.uid, 1);
+                    return SettleWindow(room);
                 case Calling:
                     return new DealCallingView(room.code, room.id);
+                case Remark:
+                    return new RoomChgRemarkView(room.id);
                 case Orders:
                     return new QueryRoomOrderView(room.id, room.uid);
                 case KfCheckIn:
@@ -147,6 +150,20 @@ namespace BBA01.ViewModels
                     return chgRoom;
             }
             return null;
+        }
+
+        /// <summary>
+        /// 结账: 房间有多张手牌时先选要结的手牌 (SelectSettleCardView), 不选则不结
+        /// </summary>
+        private static Window SettleWindow(RoomModel room)
+        {
+            List<string> cards = RoomBoardFilter.Split(room.cardnos).ToList();
+            if (cards.Count <= 1)
+                return new RoomSettleView(room.code, room.uid, 1);
+            var select = new BN_Base.Views.SelectSettleCardView(room.code, cards) { Owner = EventButler.MainWinViewModel.View };
+            if (select.ShowDialog() != true)
+                return null;
+            return new RoomSettleView(room.code, room.uid, 1, select.SelectCard);
         }
 
         /// <summary>

@@ -13,7 +13,7 @@ namespace BBA01.Views
     public partial class RoomSettleView : Window
     {
         //. コンストラク
-        public RoomSettleView( string roomNo, string roomUid = null, int mode = 0 )
+        public RoomSettleView( string roomNo, string roomUid = null, int mode = 0, string cardNo = null )
         {
             InitializeComponent();
 
@@ -22,7 +22,7 @@ namespace BBA01.Views
 
             RoomSettleViewModel viewModel = new RoomSettleViewModel();
             DataContext = viewModel;
-            viewModel.InitRoomInfo( this, roomNo, roomUid, mode );
+            viewModel.InitRoomInfo( this, roomNo, roomUid, mode, cardNo );
         }
 
         //. 事件処理関数：

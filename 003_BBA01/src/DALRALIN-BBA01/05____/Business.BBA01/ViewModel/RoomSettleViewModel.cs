@@ -38,11 +38,13 @@ namespace BBA01.ViewModels
         }
 
         /// <summary>
-        /// 打开房间的结算界面
+        /// 打开房间的结算界面; cardNo: 选定结算的手牌 (结算时提交该手牌)
         /// </summary>
-        public void InitRoomInfo(RoomSettleView view, string roomNo, string roomUid = null, int mode = 0)
+        public void InitRoomInfo(RoomSettleView view, string roomNo, string roomUid = null, int mode = 0, string cardNo = null)
         {
             this.SelectedView = new BillOperatorView(roomNo, view.OnCloseFunc, roomUid, mode);
+            if (cardNo != null)
+                this.SelectedView.viewModel.NewHandCard = cardNo;
             OnPropertyChanged(nameof(SelectedView));
         }
     }

@@ -112,6 +112,11 @@ namespace BBA01.ViewModels
                     ClinentLogs.WriteLogFile("\r\n　" + ex.ToString());
                 }
             }, (e) => true);
+
+            //房间详情: 房号与原备注
+            this.RoomDetail = this.bba01Service.GetRoomDetailModelByRoomId(roomId);
+            this.RoomNo = this.RoomDetail.roomNo;
+            this.Remark = this.RoomDetail.remark;
         }
 
         /// <summary>
@@ -140,6 +145,9 @@ namespace BBA01.ViewModels
         /// </summary>
         private void recovery()
         {
+            //本程序的房态在窗口关闭后重新读取
+            if (this.AppGlobalInfo.CMD01ViewModel == null)
+                return;
             var RoomModel = this.AppGlobalInfo.CMD01ViewModel.selectRoomModel;
             //获得界面原始标签信息
             var childItem1 = (AppGlobalInfo.CMD01ViewModel.View.RoomGrpList.Items[0] as ListViewItem).Content as StackPanel;
