@@ -9,6 +9,7 @@ using BBA01.Models;
 using BBA01.Services;
 using BBA01.Views;
 using BN_Base.Commands;
+using BN_Base.Messaging;
 using BN_Utils;
 using BN_Utils.Log;
 using BN_Utils.Utils;
@@ -163,7 +164,7 @@ namespace BBA01.ViewModels
                 ShowErrMsg(ex.Message);
             }
             this.ResumeReaders();
-            Messenger.Register("MoveRoom", MoveRoom);
+            Messenger.Default.Register<KeyValuePair<string, object>>(this, m => { if (m.Key == "MoveRoom") MoveRoom(m.Value); });
         }
 
         /// <summary>
@@ -187,7 +188,7 @@ namespace BBA01.ViewModels
             this.OnUnloadView();
             CommonEvents.PartialViewRefreshed -= OnPartialViewRefreshed;
             WornNoticeList.ToList().ForEach(w => w.Close());
-            Messenger.Unregister("MoveRoom", MoveRoom);
+            Messenger.Default.Unregister(this);
         }
 
         private void OnPartialViewRefreshed(int updateFunc)

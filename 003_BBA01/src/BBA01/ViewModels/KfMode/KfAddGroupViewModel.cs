@@ -1,4 +1,5 @@
 using BN_Base.Commands;
+using BN_Base.Messaging;
 using BN_Base.ViewModels;
 using Newtonsoft.Json;
 using System.Collections.Generic;
@@ -30,7 +31,7 @@ namespace BBA01.ViewModels.KfMode
             this.IsCheckedStay = true;
             this.IsVisStay = "Visible";
             this.IsVisGroup = "Collapsed";
-            Messenger.Register("GetRoomData", OnRoomSelected);
+            Messenger.Default.Register<KeyValuePair<string, object>>(this, m => { if (m.Key == "GetRoomData") OnRoomSelected(m.Value); });
             view.Closed += (s, e) => PreProcessBeforeClosing();
             GetRoomList();
         }
@@ -89,7 +90,7 @@ namespace BBA01.ViewModels.KfMode
         }
         private void PreProcessBeforeClosing()
         {
-            Messenger.Unregister("GetRoomData", OnRoomSelected);
+            Messenger.Default.Unregister(this);
         }
     }
 }

@@ -1,4 +1,6 @@
+using System.Collections.Generic;
 using BBA01.Models;
+using BN_Base.Messaging;
 
 namespace BBA01.ViewModels.KfMode
 {
@@ -40,8 +42,8 @@ namespace BBA01.ViewModels.KfMode
             {
                 if (CommVariable.string_KfModel == "check")
                 {
-                    Messenger.Send(model.roomNo, "PlusGroupKey");
-                    Messenger.Send(true, "SendIncludeBtn");
+                    Messenger.Default.Send(new KeyValuePair<string, object>("PlusGroupKey", model.roomNo));
+                    Messenger.Default.Send(new KeyValuePair<string, object>("SendIncludeBtn", true));
                     return true;
                 }
                 return false;
@@ -49,7 +51,7 @@ namespace BBA01.ViewModels.KfMode
             set { _IsChecked = value;
                 if (value)
                 {
-                    Messenger.Send(model.roomNo, "GetRoomData");
+                    Messenger.Default.Send(new KeyValuePair<string, object>("GetRoomData", model.roomNo));
                 }
                     OnPropertyChanged("IsChecked");
             }

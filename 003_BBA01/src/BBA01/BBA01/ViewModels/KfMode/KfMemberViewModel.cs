@@ -2,6 +2,7 @@ using System;
 using System.Collections.Generic;
 using System.Collections.ObjectModel;
 using BN_Base.Commands;
+using BN_Base.Messaging;
 using BBA01.Models;
 using System.Threading;
 using BBA01.Views.OpenRoom2;
@@ -68,11 +69,11 @@ namespace BBA01.ViewModels.KfMode
             {
                 //移動狀態欄
                 String roomNo = e;
-                Messenger.Send(roomNo, "MoveRoom");
+                Messenger.Default.Send(new KeyValuePair<string, object>("MoveRoom", roomNo));
                 #region Send到控制器
                 view.Dispatcher.Invoke(() =>
                 {
-                    Messenger.Send("1", "FromKfMember");
+                    Messenger.Default.Send(new KeyValuePair<string, object>("FromKfMember", "1"));
                 });
                 #endregion
                 view.Dispatcher.Invoke(() =>
@@ -88,12 +89,12 @@ namespace BBA01.ViewModels.KfMode
             Thread thrd = new Thread(() =>
             {
                 String roomNo = SelectItem.roomNo;
-                Messenger.Send(roomNo, "MoveRoom");
+                Messenger.Default.Send(new KeyValuePair<string, object>("MoveRoom", roomNo));
 
                 #region Send到控制器
                 view.Dispatcher.Invoke(() =>
                 {
-                    Messenger.Send("1", "FromKfMember");
+                    Messenger.Default.Send(new KeyValuePair<string, object>("FromKfMember", "1"));
                 });
                 #endregion
                 view.Dispatcher.Invoke(() =>

@@ -199,8 +199,13 @@ namespace BBA01
 
         static ViewModelMediatorNames()
         {
-            Messenger.Register(ShowSnackbarMessage, m => BN_Base.Comm.Common.bba01SnackBar?.Enqueue(m?.ToString()));
-            Messenger.Register(ShowMessageBox, m => MessageBoxDlg.MessageBoxDlg.MessageBoxEx(m?.ToString(), "提示", MessageBoxButton.OK));
+            BN_Base.Messaging.Messenger.Default.Register<KeyValuePair<string, object>>(typeof(ViewModelMediatorNames), m =>
+            {
+                if (m.Key == ShowSnackbarMessage)
+                    BN_Base.Comm.Common.bba01SnackBar?.Enqueue(m.Value?.ToString());
+                else if (m.Key == ShowMessageBox)
+                    MessageBoxDlg.MessageBoxDlg.MessageBoxEx(m.Value?.ToString(), "提示", MessageBoxButton.OK);
+            });
         }
     }
 }

@@ -11,6 +11,7 @@ namespace BBA01.ViewModels.RoomDetial1
     using BBA01.Models.Enum;
 
     using BN_Base.Commands;
+    using BN_Base.Messaging;
     using BN_Base.ViewModels;
 
     #endregion using
@@ -104,8 +105,7 @@ namespace BBA01.ViewModels.RoomDetial1
                     var results = CorrespondenceReleationBLL.UpdateCorrespondenceRelationByRoomId(this.roomViewModel.Current.CorrespondenceRelation.InitialModel.RelationId, parameters);
                     if (results.Success == true)
                     {
-                        Messenger.Default.Send(string.Format("修改当前房间为={0}成功！", this.SelectNewRoomPlan.Current.RoomInfo.ShortName),
-                                               ViewModelMediatorNames.ShowSnackbarMessage);
+                        Messenger.Default.Send(new KeyValuePair<string, object>(ViewModelMediatorNames.ShowSnackbarMessage, string.Format("修改当前房间为={0}成功！", this.SelectNewRoomPlan.Current.RoomInfo.ShortName)));
 
 
                         this.roomViewModel.CurrentRoomPlan = this.SelectNewRoomPlan.Current.RoomInfo.ShortName + "方";
@@ -117,16 +117,16 @@ namespace BBA01.ViewModels.RoomDetial1
                     }
                     else if (results.Success == false)
                     {
-                        Messenger.Default.Send(string.Format("修改当前房间方案失败,请重试！"), ViewModelMediatorNames.ShowMessageBox);
+                        Messenger.Default.Send(new KeyValuePair<string, object>(ViewModelMediatorNames.ShowMessageBox, string.Format("修改当前房间方案失败,请重试！")));
                     }
                     else
                     {
-                        Messenger.Default.Send(string.Format("修改当前房间方案过程发生异常,请重试！"), ViewModelMediatorNames.ShowMessageBox);
+                        Messenger.Default.Send(new KeyValuePair<string, object>(ViewModelMediatorNames.ShowMessageBox, string.Format("修改当前房间方案过程发生异常,请重试！")));
                     }
                 }
                 else
                 {
-                    Messenger.Default.Send(string.Format("没有选择 当前方案的对比方案,请先选择！"), ViewModelMediatorNames.ShowMessageBox);
+                    Messenger.Default.Send(new KeyValuePair<string, object>(ViewModelMediatorNames.ShowMessageBox, string.Format("没有选择 当前方案的对比方案,请先选择！")));
                 }
 
                 this.IsEnableClick = true;
