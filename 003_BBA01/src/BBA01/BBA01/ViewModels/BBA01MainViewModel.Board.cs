@@ -34,26 +34,17 @@ namespace BBA01.ViewModels
         }
 
         /// <summary>
-        /// 分页
+        /// 分页: 房态只有一页, 显示符合筛选的全部房间
         /// </summary>
         public class BoardPager
         {
             private readonly BBA01MainViewModel vm;
             public BoardPager(BBA01MainViewModel vm) { this.vm = vm; }
-            public int PageIndex { get; private set; } = 1;
-            /// <summary>
-            /// 每页房间数, 0 为全部
-            /// </summary>
-            public int PageSize { get; set; }
-            public int PageCount { get; private set; } = 1;
+            public int PageIndex { get; } = 1;
 
             public void GotoPage(int pageIndex)
             {
-                var rooms = vm.FilteredRooms;
-                PageCount = PageSize <= 0 ? 1 : Math.Max(1, (rooms.Count + PageSize - 1) / PageSize);
-                PageIndex = Math.Min(Math.Max(1, pageIndex), PageCount);
-                var page = PageSize <= 0 ? rooms : rooms.Skip((PageIndex - 1) * PageSize).Take(PageSize).ToList();
-                vm.SourceRoomInfo = new ObservableCollection<RoomInfoViewModel>(page);
+                vm.SourceRoomInfo = new ObservableCollection<RoomInfoViewModel>(vm.FilteredRooms);
                 vm.OnPropertyChanged(nameof(vm.SourceRoomInfo));
             }
         }
