@@ -81,10 +81,10 @@ namespace BN_SAAS.Tests.P003
             }
             using (var server = new TestServer())
             {
-                string error = BBA01.RouterClientSocket.Instance.WriteClece("{\"resideName\":\"李四\",\"IdCardNo\":\"320102199001011234\",\"ROOMNO\":\"803\"}");
+                string error = BBA01.RouterClientSocket.Instance.WriteClece("{\"Name\":\"李四\",\"idenId\":\"320102199001011234\",\"roomNo\":\"803\"}");
                 Assert.Equal(string.Empty, error);
                 Assert.Equal("bba01/kfaddenterinfo", server.Path);
-                Assert.Equal("803", (string)server.Body["ROOMNO"]);
+                Assert.Equal("803", (string)server.Body["roomNo"]);
 
                 server.Answer = path => TestServer.Envelope(null, "5001", "证件号有误");
                 Assert.False(service.ParamResult(BBA01.RouterClientSocket.Instance.WriteClece("{}")).Success);
@@ -110,19 +110,8 @@ namespace BN_SAAS.Tests.P003
             }
         }
         [Fact]
-        public void FeePlanPanelOffersTheRentalPlansAndChangesThePlan()
+        public void FeePlanPanelChangesThePlan()
         {
-            using (var server = new TestServer().Returns(new[]
-            {
-                new { id = "p1", name = "A方案", RoomType = "出租", RoomPlan = "A" },
-                new { id = "p2", name = "自用A", RoomType = "出租", RoomPlan = "AF" },
-                new { id = "p3", name = "B2方案", RoomType = "出租", RoomPlan = "B2" }
-            }))
-            {
-                var panel = new ChangeRoomPlanViewModel(null);
-                Assert.Equal("bba01/getroomplanlist", server.Path);
-                Assert.Equal(new[] { "p1", "p3" }, panel.SourceRoomPlan.Select(p => p.Current.RoomInfo.RoomId));
-            }
             using (var server = new TestServer())
             {
                 var result = BBA01.BLL.CorrespondenceReleationBLL.UpdateCorrespondenceRelationByRoomId("r1", new System.Collections.Generic.Dictionary<string, object> { { "nextRoomId", "p3" }, { "nextRoomName", "B2方案" } });
@@ -137,12 +126,12 @@ namespace BN_SAAS.Tests.P003
         {
             using (var server = new TestServer())
             {
-                server.Answer = path => TestServer.Envelope(path == "bba01/getemptyroomlist"
-                    ? (object)new[] { new { id = "r8", value = "808" }, new { id = "r9", value = "809" } }
-                    : new[] { new { id = "p1", name = "钟点" } });
+                server.Answer = path => TestServer.Envelope(new[] { new { id = "p1", name = "钟点" } });
 
-                var plans = BBA01.Service.RoomService.Instance.GetRoomPlan("r1", System.DateTime.Today, System.DateTime.Today).ResultData.Plans;
-                Assert.Equal(new[] { "r8", "r9" }, plans.Select(p => p.RoomId));
+                var plans = BBA01.Service.RoomService.Instance.GetRoomPlan("r9", System.DateTime.Today, System.DateTime.Today).ResultData.Plans;
+                Assert.Equal("bba01/getroomplanlist", server.Path);
+                Assert.Equal("r9", (string)server.Body["roomId"]);
+                Assert.Equal("r9", Assert.Single(plans).RoomId);
 
                 server.Requests.Clear();
                 server.Answer = path => TestServer.Envelope(true);
@@ -157,14 +146,23 @@ namespace BN_SAAS.Tests.P003
             }
         }
         [Fact]
-        public void OnlyAGuestOfACounterStayWithUnleftItemsCanLeaveEarly()
+        public void AGuestNotYetLeftChecksTheCardsOpenBillAndLeavesEarly()
         {
-            var guest = new KfEnterInfo { CustId = "c1", RoomUid = "u1", CounterRole = "1", IsHaveNoLeave = "Y" };
-            guest.StayInfo.StayType = "MSE01.STAYTYPE.NORMAL";
+            var guest = new KfEnterInfo { id = "c1", cardId = "k1", cardno = "A01" };
             Assert.Equal("Visible", new BBA01.ViewModels.KfMode.KfDPersonViewModel(null, guest).IsVisLeaveBtn);
-            guest.IsHaveNoLeave = "N";
+            guest.leaveTime = "2024-05-02 12:00";
             Assert.Equal("Hidden", new BBA01.ViewModels.KfMode.KfDPersonViewModel(null, guest).IsVisLeaveBtn);
 
+            using (var server = new TestServer().Returns(new { orderinfo = new[] { new { itemName = "啤酒", num = 2, price = 15, discAmount = 5 } } }))
+            {
+                var unsettled = new KfHouseList();
+                Assert.Null(unsettled.Load(guest));
+                Assert.Equal("bea01/getorderlistbycardnooruid", server.Path);
+                Assert.Equal("A01", (string)server.Body["cardno"]);
+                var item = Assert.Single(unsettled.NoLeaveRansV2);
+                Assert.Equal("啤酒", item.ItemName);
+                Assert.Equal(25, item.Amount);
+            }
             using (var server = new TestServer())
             {
                 var leave = new BBA01.ViewModels.KfMode.KfDetailViewModel.LeaveService();

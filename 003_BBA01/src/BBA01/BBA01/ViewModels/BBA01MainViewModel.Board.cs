@@ -9,6 +9,7 @@ using BBA01.Models;
 using BBA01.Services;
 using BBA01.Views;
 using BN_Base.Commands;
+using BN_Base.Messaging;
 using BN_Utils;
 using BN_Utils.Log;
 using BN_Utils.Utils;
@@ -33,26 +34,17 @@ namespace BBA01.ViewModels
         }
 
         /// <summary>
-        /// 分页
+        /// 分页: 房态只有一页, 显示符合筛选的全部房间
         /// </summary>
         public class BoardPager
         {
             private readonly BBA01MainViewModel vm;
             public BoardPager(BBA01MainViewModel vm) { this.vm = vm; }
-            public int PageIndex { get; private set; } = 1;
-            /// <summary>
-            /// 每页房间数, 0 为全部
-            /// </summary>
-            public int PageSize { get; set; }
-            public int PageCount { get; private set; } = 1;
+            public int PageIndex { get; } = 1;
 
             public void GotoPage(int pageIndex)
             {
-                var rooms = vm.FilteredRooms;
-                PageCount = PageSize <= 0 ? 1 : Math.Max(1, (rooms.Count + PageSize - 1) / PageSize);
-                PageIndex = Math.Min(Math.Max(1, pageIndex), PageCount);
-                var page = PageSize <= 0 ? rooms : rooms.Skip((PageIndex - 1) * PageSize).Take(PageSize).ToList();
-                vm.SourceRoomInfo = new ObservableCollection<RoomInfoViewModel>(page);
+                vm.SourceRoomInfo = new ObservableCollection<RoomInfoViewModel>(vm.FilteredRooms);
                 vm.OnPropertyChanged(nameof(vm.SourceRoomInfo));
             }
         }
@@ -163,7 +155,7 @@ namespace BBA01.ViewModels
                 ShowErrMsg(ex.Message);
             }
             this.ResumeReaders();
-            Messenger.Register("MoveRoom", MoveRoom);
+            Messenger.Default.Register<KeyValuePair<string, object>>(this, m => { if (m.Key == "MoveRoom") MoveRoom(m.Value); });
         }
 
         /// <summary>
@@ -186,7 +178,8 @@ namespace BBA01.ViewModels
             this.StopMqtt();
             this.OnUnloadView();
             CommonEvents.PartialViewRefreshed -= OnPartialViewRefreshed;
-            Messenger.Unregister("MoveRoom", MoveRoom);
+            WornNoticeList.ToList().ForEach(w => w.Close());
+            Messenger.Default.Unregister(this);
         }
 
         private void OnPartialViewRefreshed(int updateFunc)
@@ -272,6 +265,7 @@ namespace BBA01.ViewModels
         {
             var rooms = bba01Service.GetRoomList(new { status = "", floor = "", type = "" }) ?? new List<RoomModel>();
             var waiting = RoomBoardFilter.WaitingByRoom(bba01Service.GetWaitingList());
+            ShowWornNotices();
             AppInvoke.BnEventInvokeAuto(() =>
             {
                 allRooms = rooms.Select(r => new RoomInfoViewModel(this, r, waiting)).ToList();
@@ -284,6 +278,38 @@ namespace BBA01.ViewModels
                 ReloadRoomList();
             });
             this.UpdateData();
+        }
+
+        /// <summary>
+        /// 已提示过的客房提醒
+        /// </summary>
+        private readonly HashSet<string> shownWorns = new HashSet<string>();
+
+        /// <summary>
+        /// 客房提醒 (KfGetWornsList): 新的提醒各以提示窗口 (KfWornNoticeView) 显示在房态上, 界面卸载时关闭
+        /// </summary>
+        private void ShowWornNotices()
+        {
+            List<KfWornModel> worns;
+            try
+            {
+                worns = bba01Service.KfGetWornsList() ?? new List<KfWornModel>();
+            }
+            catch (Exception ex)
+            {
+                LogHelper.Instance.Error("客房提醒加载失败", ex);
+                return;
+            }
+            AppInvoke.BnEventInvokeAuto(() =>
+            {
+                foreach (KfWornModel worn in worns.Where(w => shownWorns.Add(w.Id ?? w.Code)))
+                {
+                    var notice = new Views.OpenRoom2.KfWornNoticeView(worn.Code + " " + worn.Cont) { Owner = view != null ? System.Windows.Window.GetWindow(view) : null };
+                    notice.Closed += (s, e) => WornNoticeList.Remove(notice);
+                    WornNoticeList.Add(notice);
+                    notice.Show();
+                }
+            });
         }
 
         /// <summary>

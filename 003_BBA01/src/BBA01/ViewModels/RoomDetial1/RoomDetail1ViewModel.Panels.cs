@@ -94,7 +94,13 @@ namespace BBA01.ViewModels.RoomDetial1
         /// <summary>
         /// 全天转钟点面板 (选中时建立, 读手牌与员工卡)
         /// </summary>
-        public RestChgMassViewModel RestChgMass { get; private set; }
+        public RestChgMassViewModel RestChgMass
+        {
+            get { return restChgMass; }
+            private set { restChgMass = value; OnPropertyChanged(); }
+        }
+
+        private RestChgMassViewModel restChgMass;
 
         /// <summary>
         /// 选中面板: 转换面板读卡, 离开时停止读卡
@@ -265,11 +271,28 @@ namespace BBA01.ViewModels.RoomDetial1
         }
 
         /// <summary>
-        /// 加时: 按加时说明的时长提交
+        /// 房间通知 (免打扰 / 清理): RoomCallWarning; 返回通知的结果
+        /// </summary>
+        private string SendNotice(string cont)
+        {
+            try
+            {
+                bba01Service.RoomCallWarning(new { roomIds = new List<string> { roomId }, flg = 1, cont = cont });
+                return "已通知: " + cont;
+            }
+            catch (Exception ex)
+            {
+                return ex.Message;
+            }
+        }
+
+        /// <summary>
+        /// 加时: 提交这次加的时长 (说明中是累计加长的时长, 减去已加的)
         /// </summary>
         private void AddTime(string remark)
         {
-            Act(() => bba01Service.RestAddTime(new { roomId = roomId, minutes = RoomTimeRule.AddedMinutes(remark), remark = remark }));
+            int minutes = RoomTimeRule.AddedMinutes(remark) - int.Parse(Model.RoomDetailM.FstTypeHours);
+            Act(() => bba01Service.RestAddTime(new { roomId = roomId, minutes = minutes, remark = remark }));
         }
 
         /// <summary>

@@ -286,12 +286,8 @@ namespace BBA01.ViewModels.RoomDetial1
                                 { ItemClassCodeEnum.GetName(), o }
                         };
                         string model0 = JsonConvert.SerializeObject(param);
-                        RespJson resp = baa01Service.GetFaceDataInfo(model0);
-                        if (!BusiCodeEnum.Success.Equals(resp.code))
-                        {
-                            ShowErrMsg(resp.message);
-                            return;
-                        }
+                        //牌面信息: 服务端拒绝时抛出 (下面 catch 提示)
+                        baa01Service.GetFaceDataInfo(model0);
                         foreach (Dictionary<object, object> map18 in map["cardList"] as List<Dictionary<object, object>> ?? JsonConvert.DeserializeObject<List<Dictionary<object, object>>>(JsonConvert.SerializeObject(map["cardList"])))
                         {
                             RoomCardDetailViewModel cardDetial = new();
@@ -366,7 +362,7 @@ namespace BBA01.ViewModels.RoomDetial1
             {
                 if (ResultEnumValue.yes.Equals(MessageBoxHelper.ShowDialog(m2)))
                 {
-                    OnQueryRoomCons(null);
+                    InitRoomDetailUI(roomId, false);
                     view.OnCloseFunc();
                 }
             }
@@ -414,7 +410,7 @@ namespace BBA01.ViewModels.RoomDetial1
             {
                 if (ResultEnumValue.yes.Equals(MessageBoxHelper.ShowDialog(m2)))
                 {
-                    OnQueryRoomCons(null);
+                    InitRoomDetailUI(roomId, false);
                 }
             }
             else
@@ -449,7 +445,7 @@ namespace BBA01.ViewModels.RoomDetial1
             {
                 if (ResultEnumValue.yes.Equals(MessageBoxHelper.ShowDialog(m2)))
                 {
-                    OnQueryRoomCons(null);
+                    InitRoomDetailUI(roomId, false);
                 }
             }
             else
@@ -481,7 +477,7 @@ namespace BBA01.ViewModels.RoomDetial1
         /// </summary>
         private void OnClickDnd()
         {
-            Window window = new NoticeView();
+            Window window = new NoticeView(SendNotice("免打扰"));
             window.ShowDialog();
         }
 
@@ -490,7 +486,7 @@ namespace BBA01.ViewModels.RoomDetial1
         /// </summary>
         private void OnClickMur()
         {
-            Window window = new NoticeView();
+            Window window = new NoticeView(SendNotice("清理"));
             window.ShowDialog();
         }
 
