@@ -2,6 +2,8 @@ using BN_Base.Comm;
 using BN_Base.Commands;
 using BN_Base.ViewModels;
 using BN_Base.Dto;
+using BN_Base.IServices;
+using BN_Base.Model;
 using BAA00.Services;
 using System;
 using System.Collections.Generic;
@@ -187,6 +189,9 @@ namespace Login2
 								// 登录, 保留会话 (令牌在 NetUtil, 登录员在 Common.userInfo), 进入主界面
 								AuthLoginRes res = await Task.Factory.StartNew(() => new BAA00Service().Login(username_input, password_input));
 								Common.userInfo = res.userInfo;
+								Common.storeId = res.userInfo?.storeId;
+								// 登录员的工作区 (消费/外卖按工作区选项目)
+								Common.workAreaList = await Task.Factory.StartNew(() => BN_Base.Ioc.Container.Instance.Resolve<IBNBaseService>().GetWorkAreaList(new { staffId = res.userInfo?.staffId })) ?? new List<WorkAreaModel>();
 								// 登录者角色的权限 (功能码): 有权限的功能不再要授权人
 								Common.HashAuthRole = new Dictionary<string, bool>();
 								res.roleAuthList?.ForEach(a => Common.HashAuthRole[a.funcVal] = true);

@@ -76,5 +76,6 @@ namespace BN_Base.IServices
         void RemoveValuation(object req);
         SellItemModel GetItemValuation(object req);
         void SetValuation(object req);
+        List<WorkAreaModel> GetWorkAreaList(object req);
     }
 }

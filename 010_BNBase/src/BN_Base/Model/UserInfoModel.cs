@@ -7,6 +7,7 @@ namespace BN_Base.Model
 		private string code_impl;//       string                      员工工牌号
 		private int sex_impl;//       int                           性别
 		private string workerTypes_impl;//		 string					工种多选
+		private string storeId_impl;//       string                      门店ID
 		public string staffId
 		{
 			get => staffId_impl;
@@ -31,6 +32,11 @@ namespace BN_Base.Model
 		{
 			get => workerTypes_impl;
 			set => workerTypes_impl = value;
+		}
+		public string storeId
+		{
+			get => storeId_impl;
+			set => storeId_impl = value;
 		}
 	}
 }

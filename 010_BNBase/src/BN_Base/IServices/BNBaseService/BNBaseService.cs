@@ -431,5 +431,14 @@ namespace BN_Base.IServices.BNBaseService
             return NetUtil.httpRequest<SellItemModel>("bnbase/getitemvaluation", HttpType.Post, req);
         }
 
+        /// <summary>
+        /// 登录员的工作区 (消费/外卖按工作区选项目)
+        /// </summary>
+        [MethodImpl(MethodImplOptions.NoInlining)]
+        public List<WorkAreaModel> GetWorkAreaList(dynamic req)
+        {
+            return NetUtil.httpRequest<List<WorkAreaModel>>("bnbase/getworkarealist", HttpType.Post, req);
+        }
+
     }
 }
