@@ -38,10 +38,10 @@ namespace BN_SAAS.Tests.P004
         [Fact]
         public void SettleRequestCarriesOnlyTheFieldsAPaymentHas()
         {
-            var pay = new PayViewModel(null, new PayModel { payType = "09", payName = "会员卡", payAmount = 80, cardId = "M8" });
+            var pay = new PayViewModel(null, new PayModel { payType = "05", payName = "押金", payAmount = 80, hardOrderDepositId = "D8" });
             Dictionary<string, string> req = pay.ReqData;
             Assert.Equal("80", req["payAmount"]);
-            Assert.Equal("M8", req["cardId"]);
+            Assert.Equal("D8", req["hardOrderDepositId"]);
             Assert.False(req.ContainsKey("coupId"));
             Assert.Equal(80, pay.Balance);
         }

@@ -138,6 +138,12 @@ namespace BEA01.ViewModels.CreditPay
 
         public async void OnClickSubmitFunc(object obj)
         {
+            if (SelectCredit == null)
+            {
+                ShowErrMsg("查無此代號");
+                return;
+            }
+
             // 加入提示訊息
             var result = await MessageBoxDlg.MessageBoxDlg.ShowMsg("提示", "確定是否要用此購物金付款?");
             if ((bool)result == false)
@@ -181,11 +187,11 @@ namespace BEA01.ViewModels.CreditPay
             if (RealMoney == 0)
             {
                 var paymethod = (PayMethodModel)(payModel);
-                paymethod.PayAmount = TotalMoney;
+                paymethod.PayAmount = UnpaidMoney;
                 //跳轉到顯示發票
                 var res = ((BillOperatorViewModel)parentViewModel).SourceCredit.Where(w => w.model.CreditCode == Convert.ToString(SelectCredit.CreditCode)).FirstOrDefault();
                 res.CurrAmount = curr_amount;
-                ((BillOperatorViewModel)parentViewModel).PayMethodList.Add(paymethod);
+                ((BillOperatorViewModel)parentViewModel).PayMethodList.Add(paymethod).payModel.custId = SelectCredit.CreditCode;
 
                 ((BillOperatorViewModel)parentViewModel).ShowViewContent = DataModel.ShowViewType.ShowInvoice;
 
@@ -201,7 +207,7 @@ namespace BEA01.ViewModels.CreditPay
                     paymethod.PayAmount = TotalMoney - RealMoney;
                     var res = ((BillOperatorViewModel)parentViewModel).SourceCredit.Where(w => w.model.CreditCode == Convert.ToString(SelectCredit.CreditCode)).FirstOrDefault();
                     res.CurrAmount = curr_amount;
-                    ((BillOperatorViewModel)parentViewModel).PayMethodList.Add(paymethod);
+                    ((BillOperatorViewModel)parentViewModel).PayMethodList.Add(paymethod).payModel.custId = SelectCredit.CreditCode;
 
 
                     // 修改狀態為選擇付款模式 清除購物金

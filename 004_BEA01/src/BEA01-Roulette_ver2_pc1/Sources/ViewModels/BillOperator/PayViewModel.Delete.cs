@@ -48,7 +48,7 @@ namespace BEA01.ViewModels.BillOperator
         };
 
         /// <summary>
-        /// 结算请求中的这笔支付 (PayInfo 的字段)
+        /// 结算请求中的这笔支付 (PayInfo 的字段, 及押金支付的押金 hardOrderDepositId、挂账的购物金代号 custId)
         /// </summary>
         public Dictionary<string, string> ReqData
         {
@@ -70,7 +70,9 @@ namespace BEA01.ViewModels.BillOperator
                     { "cardId", m.cardId },
                     { "cardType", m.cardType },
                     { "AvailableBalance", m.AvailableBalance },
-                    { "NoMemberCardPay", m.NoMemberCardPay }
+                    { "NoMemberCardPay", m.NoMemberCardPay },
+                    { "hardOrderDepositId", m.hardOrderDepositId },
+                    { "custId", m.custId }
                 };
                 foreach (var key in new List<string>(req.Keys))
                 {

@@ -190,6 +190,7 @@ namespace BEA01.ViewModels.BillOperator
             PayViewModel pay = this.AddPayModel(BillMoney.Pay(m, received, unpaid, cardId));
             if (received > unpaid)
             {
+                this.TotalMoney = Math.Round(this.TotalMoney + BillMoney.Change(pay), 2);
                 new GiveChangeView(BillMoney.Change(pay)) { Owner = Window.GetWindow(this.operatorView) }.ShowDialog();
             }
             return pay;
@@ -216,12 +217,12 @@ namespace BEA01.ViewModels.BillOperator
                 this.ShowErrMsg(ex.Message);
                 return;
             }
-            this.TotalMoney = this.TotalInfo?.totalAmount ?? 0;
             this.DiscMoney = (this.TotalInfo?.discAmount ?? 0) + (this.SourceDisc?.Sum(d => d.DiscAmt) ?? 0);
             this.RealMoney = 0;
             this.UnpaidMoney = this.UnpaidAmount;
             this.PaidMoney = this.SourcePay?.Sum(p => p.Total) ?? 0;
             var view = new CreditPayView(m, new Dictionary<string, object>(), this) { Owner = Window.GetWindow(this.operatorView) };
+            ((CreditPay.CreditPayViewModel)view.DataContext).TotalMoney = this.TotalInfo?.totalAmount ?? 0;//挂账窗口显示的消费 (TotalMoney 本身为找零)
             view.ShowDialog();
         }
 
@@ -360,7 +361,7 @@ namespace BEA01.ViewModels.BillOperator
     }
 
     /// <summary>
-    /// 挂账付出的支付方式: 每加入一个即加入一笔支付
+    /// 挂账付出的支付方式: 每加入一个即加入一笔支付 (返回该支付)
     /// </summary>
     public class PayMethodList
     {
@@ -371,9 +372,9 @@ namespace BEA01.ViewModels.BillOperator
             this.owner = owner;
         }
 
-        public void Add(PayMethodModel method)
+        public PayViewModel Add(PayMethodModel method)
         {
-            this.owner.AddPay(method, method.PayAmount, method.PayAmount);
+            return this.owner.AddPay(method, method.PayAmount, method.PayAmount);
         }
     }
 

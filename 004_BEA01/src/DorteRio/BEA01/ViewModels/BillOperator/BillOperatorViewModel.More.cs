@@ -96,7 +96,7 @@ namespace BEA01.ViewModels.BillOperator
         }
 
         /// <summary>
-        /// 纸质优惠券: 选中的券各为一笔支付 (券面额 × 张数, 不多于未付)
+        /// 纸质优惠券: 选中的券各为一笔支付 (券面额 × 张数, 不多于未付; 券不找零)
         /// </summary>
         public void OpenCoupons()
         {
@@ -108,13 +108,13 @@ namespace BEA01.ViewModels.BillOperator
             }
             foreach (CouponDetailViewModel c in (view.payRes as List<CouponDetailViewModel>) ?? new List<CouponDetailViewModel>())
             {
-                double total = double.TryParse(c.couponModel.amount, out double price) ? price * c.CouponNum : 0;
-                this.AddPayModel(new PayModel { payType = m.payType, payName = c.couponModel.coupName, typeName = m.type, coupId = c.couponModel.coupId, num = c.CouponNum.ToString(), amount = total.ToString(), payAmount = Math.Min(total, this.UnpaidAmount) });
+                double total = Math.Min(double.TryParse(c.couponModel.amount, out double price) ? price * c.CouponNum : 0, this.UnpaidAmount);
+                this.AddPayModel(new PayModel { payType = m.payType, payName = c.couponModel.coupName, typeName = m.type, coupId = c.couponModel.coupId, num = c.CouponNum.ToString(), amount = total.ToString(), payAmount = total });
             }
         }
 
         /// <summary>
-        /// 电子券 (扫码核对): 选中的券各为一笔支付
+        /// 电子券 (扫码核对): 选中的券各为一笔支付 (不多于未付; 券不找零)
         /// </summary>
         public void OpenECoupons()
         {
@@ -126,7 +126,8 @@ namespace BEA01.ViewModels.BillOperator
             }
             foreach (ECouponDetailViewModel c in (view.payRes as List<ECouponDetailViewModel>) ?? new List<ECouponDetailViewModel>())
             {
-                this.AddPayModel(new PayModel { payType = m.payType, payName = c.modle.name, typeName = m.type, coupId = c.modle.barCode, num = "1", amount = c.modle.amt.ToString(), payAmount = Math.Min(c.modle.amt, this.UnpaidAmount) });
+                double total = Math.Min(c.modle.amt, this.UnpaidAmount);
+                this.AddPayModel(new PayModel { payType = m.payType, payName = c.modle.name, typeName = m.type, coupId = c.modle.barCode, num = "1", amount = total.ToString(), payAmount = total });
             }
         }
 
@@ -150,7 +151,7 @@ namespace BEA01.ViewModels.BillOperator
         }
 
         /// <summary>
-        /// 押金支付: 选中的押金为一笔支付
+        /// 押金支付: 选中的押金为一笔支付 (不多于未付, 余下的仍为押金)
         /// </summary>
         public void OpenDepositPay()
         {
@@ -158,7 +159,8 @@ namespace BEA01.ViewModels.BillOperator
             var view = new DepositPayView(this.SourceHandBill.Select(h => h.CardId).ToList(), this.SourceHandBill.Select(h => h.RoomUidShow).Where(u => u != null).ToList());
             if (this.ShowOwned(view) == true && view.payRes is DepositModel d)
             {
-                this.AddPayModel(new PayModel { payType = m.payType, payName = d.pmName ?? m.name, typeName = m.type, hardOrderDepositId = d.id, amount = d.payAmount.ToString(), payAmount = Math.Min(d.payAmount, this.UnpaidAmount) });
+                double total = Math.Min(d.payAmount, this.UnpaidAmount);
+                this.AddPayModel(new PayModel { payType = m.payType, payName = d.pmName ?? m.name, typeName = m.type, hardOrderDepositId = d.id, amount = total.ToString(), payAmount = total });
             }
         }
 

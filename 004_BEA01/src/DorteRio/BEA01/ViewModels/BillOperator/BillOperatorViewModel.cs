@@ -473,6 +473,7 @@ namespace BEA01.ViewModels.BillOperator
             if (vipList.Count > 0)
             {
                 req["incomeData"] = SourcePay.Where(pay2 => pay2.CardId == null).Select(p => p.ReqData).ToList();
+                req["membercard"] = vipList.Select(p => new MemberPay { cardno = p.CardId, amount = p.Total }).ToList();
             }
             #endregion
 
@@ -516,7 +517,7 @@ namespace BEA01.ViewModels.BillOperator
                }
 
                var models = SourcePay;
-               double balance = models.Sum(p => p.Balance) - models.Sum(p => p.Total);
+               double balance = Math.Round(models.Sum(p => p.Balance) - models.Sum(p => p.Total), 2);
                if ((balance != 0) && (Math.Abs(balance) != TotalMoney))
                {
                    ShowErrMsg("钱箱输入有误!");
@@ -558,22 +559,24 @@ namespace BEA01.ViewModels.BillOperator
 
                        if (result)
                        {
-                           object model;
+                           SettleAccountRes model;
                            if (res.ContainsKey("data"))
-                               model = (res["data"].ToJson()).ToObject(SourceHandBill[0].GetType());
+                               model = (res["data"] as Newtonsoft.Json.Linq.JObject)?.ToObject<SettleAccountRes>();//应答不是对象时没有账单
                            else
-                               model = res.ToJson().ToObject(SourceHandBill[0].GetType());
-                           dynamic tempModel = model;
+                               model = res.ToJson().ToObject(typeof(SettleAccountRes)) as SettleAccountRes;
+                           var bill = SourceHandBill[0];
 
-                           var cardNo = tempModel.CardNoShow;
-                           var paidList = SourceHandBill[0].OrderList.Select(item => item.OrderItem).ToList();
+                           var cardNo = model?.orderInfos?.Select(item => item.cardNo).FirstOrDefault() ?? bill.CardNoShow;
+                           var paidList = bill.OrderList.Select(item => item.OrderItem).ToList();
 
-                           Task.Run(() => this.UpdateBillList(SourceHandBill[0].CardNoShow, new Dictionary<string, object> { { "handCard", new string[] { cardNo } } }, this.SourceHandBill[0].RoomNoShow)).
+                           Task.Run(() => this.UpdateBillList(bill.CardNoShow, new Dictionary<string, object> { { "handCard", new string[] { cardNo } } }, bill.RoomNoShow)).
                                ContinueWith(ntook =>
                                {
                                    ntook.Wait();
                                    Dispatcher.Invoke(() =>
                                    {
+                                       // 已结: 清空界面, 不能再结一次
+                                       CleanUIData();
                                        if (this.CloseWindow != null)
                                            this.CloseWindow();
                                    });
@@ -634,6 +637,7 @@ namespace BEA01.ViewModels.BillOperator
 
                 // 使用我们自己派发的消息
 
+                TotalMoney = Math.Round(TotalMoney - BillMoney.Change(payModel), 2);//找零
                 if (payModel.PmName.TryGetString("pmCode").StartsWith("07"))
                 {
                     SourceHandBill[0].UnpaidMoney = SourceHandBill[0].UnpaidMoney + payModel.Total;//挂账；未付金额
@@ -851,6 +855,8 @@ namespace BEA01.ViewModels.BillOperator
                 var newList = new ObservableCollection<HandCardBillDetaiViewModel>();
                 tempBillOrderList.ForEach(temp => { newList.Add(temp); });
                 this.SourceHandBill = newList;
+                if (this.SourcePayMethod != null && this.SourcePayMethod.Count == 0)
+                    this.LoadPayMethods();//清空后重新读取支付方式
 
                 SourceHandBill[0].SourceOrderList =
                     new List<List<ItemDetailViewModel>>(
