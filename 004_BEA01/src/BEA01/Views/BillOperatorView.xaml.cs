@@ -47,6 +47,11 @@ namespace BEA01.Views
                 {
                     this.viewModel.SetReadingMode();
                 }
+                else
+                {
+                    // 房间结账 (页签或房间结算): 输入房号
+                    this.viewModel.IsEnableReadCard = true;
+                }
                 ActDllHandler.SetReadMode(this.viewModel);
                 InstructionHelper.Instruction += this.OnInstruction;
             };

@@ -100,7 +100,8 @@ namespace BEA01.ViewModels.BillOperator
             this.OnClickPrePrintCommand = new DelegateCommand(OnClickPrePrint);
             this.OnClickAllDiscCommand = new DelegateCommand(OnClickAllDisc);
             //初始化，点击更换手牌按钮或者关闭组牌房号选择旁边时使用
-            this.OnChangeCardAndRoomCommand = new DelegateCommand(delegate { this.IsCardOrRoom = !this.IsCardOrRoom; });
+            //手牌/房号按钮以参数 True/False 选定各自的方式
+            this.OnChangeCardAndRoomCommand = new DelegateCommand(p => { this.IsCardOrRoom = p == null ? !this.IsCardOrRoom : bool.Parse(p.ToString()); });
         }
 
         public BillOperatorViewModel()
@@ -696,7 +697,7 @@ namespace BEA01.ViewModels.BillOperator
         {
             // 读到手牌: 按读到的卡查询账单
             object rfid;
-            if (!IsEnableReadCard || !parameters.TryGetValue("rfid", out rfid) || rfid == null)
+            if (!IsEnableReadCard || !IsCardOrRoom || !parameters.TryGetValue("rfid", out rfid) || rfid == null)
                 return false;
             Dispatcher.Invoke(() =>
             {
