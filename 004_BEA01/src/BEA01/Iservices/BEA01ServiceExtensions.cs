@@ -276,14 +276,6 @@ namespace BEA01.Iservices
         }
 
         /// <summary>
-        /// 项目并入另一账单 (记入日志)
-        /// </summary>
-        public static void EventOrderRemoveStaff(this IBEA01Service service, IEnumerable<OrderItemModel> items)
-        {
-            LogHelper.Info("结账: 并单项目 " + string.Join(",", items.Select(o => o.orderId)));
-        }
-
-        /// <summary>
         /// 转房 (TransferRoomAct): 账单转到所选房间
         /// </summary>
         public static bool RoomFilp(this IBEA01Service service, List<DealRoomModel> rooms, out OnBillUpdateFlagDto toRoomInfo)

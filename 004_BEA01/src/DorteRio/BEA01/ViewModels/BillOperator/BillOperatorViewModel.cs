@@ -339,6 +339,7 @@ namespace BEA01.ViewModels.BillOperator
                    return;
                }
 
+               var bill = SourceHandBill[0];//清空前记下转出的账单
                CleanUIData();
                List<Models.DealStaffAndRoom.DealRoomModel> dealRoomList;
                var res = operatorView.AddCtrlToPanelWaitResult(new DealStaffAndRoomView(), 1, out dealRoomList);
@@ -352,9 +353,9 @@ namespace BEA01.ViewModels.BillOperator
                {
                    var formParam = new Dictionary<string, object>
                    {
-                       { "sourceOrderId", SourceHandBill[0].OrderId },
-                       { "toCardNo", SourceHandBill[0].CardNoShow },
-                       { "toCardId",SourceHandBill[0].CardId },
+                       { "sourceOrderId", bill.OrderId },
+                       { "toCardNo", bill.CardNoShow },
+                       { "toCardId",bill.CardId },
                        { "toRomUid",dealRoomList[0].RoomUid },
                        { "toRomNo",dealRoomList[0].RoomNo },
                        { "toFloorNo",dealRoomList[0].FloorNo }
@@ -959,12 +960,23 @@ namespace BEA01.ViewModels.BillOperator
                     return;
                 }
 
+                var bill = SourceHandBill[0];
+                try
+                {
+                    //第二张手牌的项目并入第一张 (TransferAct)
+                    bea01Service.TransferItems(bill.CardId, SourceHandBill[1].OrderList.Select(item => item.OrderItem).ToList());
+                }
+                catch (BN_Base.Comm.BnException ex)
+                {
+                    ShowErrMsg(ex.Message);
+                    return;
+                }
                 SourceHandBill[0].OrderForSettleList.Clear();
 
                 SourceHandBill[0].OrderList.AddRange(SourceHandBill[1].OrderList);
-                bea01Service.EventOrderRemoveStaff(SourceHandBill[1].OrderList.Select(item => item.OrderItem));
                 CleanUIData();
-                UpdateUIData(TotalInfo);
+                UpdateBillItemDetail(bill.CardNoShow, bill.CardId, bill.RoomUidShow);
+                SnackMessageSetting.MessageSetting("转账房成功!");
                 return;
             }
             Task.Run(() => this.UpdateBillList(SourceHandBill[0].CardNoShow, new Dictionary<string, object>(), this.SourceHandBill[0].RoomNoShow)).ContinueWith(flag =>
@@ -1000,7 +1012,7 @@ namespace BEA01.ViewModels.BillOperator
 
                                   OnBillUpdateFlagDto toRoomInfo;
                                   #region 转房
-                                  bea01Service.RoomFilp(new List<Models.DealStaffAndRoom.DealRoomModel>()
+                                  var flipped = bea01Service.RoomFilp(new List<Models.DealStaffAndRoom.DealRoomModel>()
                                 {
                                     new Models.DealStaffAndRoom.DealRoomModel()
                                     {
@@ -1015,9 +1027,14 @@ namespace BEA01.ViewModels.BillOperator
                                     }
                                 }, out toRoomInfo);
                                   #endregion
+                                  if (!flipped)
+                                  {
+                                      SnackMessageSetting.MessageSetting("转房出错,请与服务中心联系", Color.Red);
+                                      return;
+                                  }
 
                                   #region 更新转出客房的房间信息
-                                  bea01Service.CreateOrder(new List<string>() { dealRoomList[0].SourceCardId }, out toRoomInfo);
+                                  bea01Service.CreateOrder(new List<string>() { SourceHandBill[0].CardId }, out toRoomInfo);
 
                                   SourceHandBill.Clear();
                                   UpdateBillItemDetail(toRoomInfo.cardNo, toRoomInfo.cardId,
@@ -1025,8 +1042,8 @@ namespace BEA01.ViewModels.BillOperator
 
                                   #endregion
 
+                                  SnackMessageSetting.MessageSetting("转账房成功!");
                               }
-                              SnackMessageSetting.MessageSetting("转账房成功!");
                           });
                        }));
 
