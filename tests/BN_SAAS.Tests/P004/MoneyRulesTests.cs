@@ -36,6 +36,16 @@ namespace BN_SAAS.Tests.P004
         }
 
         [Fact]
+        public void GroupedBillsAddTheirTotals()
+        {
+            TotalInfoModel total = BillMoney.Sum(null, new TotalInfoModel { totalAmount = 200, discAmount = 20, payAmount = 50, noPayAmount = 130 });
+            total = BillMoney.Sum(total, new TotalInfoModel { totalAmount = 80, noPayAmount = 80 });
+            Assert.Equal(280, total.totalAmount);
+            Assert.Equal(20, total.discAmount);
+            Assert.Equal(210, total.noPayAmount);
+        }
+
+        [Fact]
         public void SettleRequestCarriesOnlyTheFieldsAPaymentHas()
         {
             var pay = new PayViewModel(null, new PayModel { payType = "05", payName = "押金", payAmount = 80, hardOrderDepositId = "D8" });

@@ -35,6 +35,21 @@ namespace BEA01.ViewModels.BillOperator
         }
 
         /// <summary>
+        /// 两张账单的合计相加 (并入同组的账单时)
+        /// </summary>
+        public static TotalInfoModel Sum(TotalInfoModel a, TotalInfoModel b)
+        {
+            a = a ?? new TotalInfoModel();
+            return new TotalInfoModel
+            {
+                totalAmount = a.totalAmount + b.totalAmount,
+                discAmount = a.discAmount + b.discAmount,
+                payAmount = a.payAmount + b.payAmount,
+                noPayAmount = a.noPayAmount + b.noPayAmount
+            };
+        }
+
+        /// <summary>
         /// 找零: 收款多于支付金额的部分
         /// </summary>
         public static double Change(PayViewModel pay)

@@ -46,7 +46,7 @@ namespace BEA01.ViewModels.GroupKfRoom
                         {
                             continue;
                         }
-                        this.owner.Dispatcher.Invoke(() => this.owner.SourceHandBill.Add(new HandCardBillDetaiViewModel(this.owner, info)));
+                        this.owner.Dispatcher.Invoke(() => this.owner.AddBill(info));
                         this.OpenedRooms.Add(roomNo);
                     }
                     onOk();

@@ -2,6 +2,8 @@ using System;
 using System.Collections.Generic;
 using System.Linq;
 using System.Windows;
+using BEA01.Dto;
+using BEA01.Iservices;
 using BEA01.Models.BillOperatorModel;
 using BEA01.Models.ServiceEval;
 using BEA01.ViewModels.Coupons;
@@ -165,15 +167,37 @@ namespace BEA01.ViewModels.BillOperator
         }
 
         /// <summary>
-        /// 同组的手牌 (GetGroupRoomCard)
+        /// 同组的手牌 (GetGroupRoomCard): 选中的手牌的账单 (GetOrderListByCardNoOrUid) 并入结账
         /// </summary>
         public void OpenGroupCards(string cardNo)
         {
             List<Models.GroupCards.RoomModel> roomList;
             if (this.GetGroupCards(cardNo, "", "", out roomList) && roomList != null && roomList.Count > 0)
             {
-                this.ShowOwned(new GroupCardView(roomList));
+                var view = new GroupCardView(roomList);
+                if (this.ShowOwned(view) != true)
+                {
+                    return;
+                }
+                try
+                {
+                    view.cardInfoList.Where(c => !this.SourceHandBill.Any(h => h.CardId == c.cardId))
+                        .Select(c => this.GetOrderList(c.cardId, c.cardNo, c.cardUid)).Where(info => info != null).ToList().ForEach(this.AddBill);
+                }
+                catch (BnException ex)
+                {
+                    this.ShowErrMsg(ex.Message);
+                }
             }
+        }
+
+        /// <summary>
+        /// 并入一张账单 (组卡、组房): 加入账单列表, 合计加上它的合计
+        /// </summary>
+        public void AddBill(OrderInfo info)
+        {
+            this.SourceHandBill.Add(new HandCardBillDetaiViewModel(this, info));
+            this.TotalInfo = BillMoney.Sum(this.TotalInfo, BEA01ServiceExtensions.ToTotalInfo(info));
         }
 
         /// <summary>
