@@ -75,6 +75,26 @@ namespace BEA01.ViewModels.BillOperator
                     ChangeItem.BIllModel.Inst = new ChangeItem.BIllModel { 订单商品 = bill.UpdateItemModelList, 下单时间 = bill.BeginTime.ToString("yyyy-MM-dd HH:mm:ss"), CardId = bill.CardId };
                     this.ShowOwned(new ChangeItemView(this.CurrentClickSelectItemVM.OrderItem));
                     break;
+                case "更换员工":
+                    if (this.CurrentClickSelectItemVM == null)
+                    {
+                        this.ShowErrMsg("请先选择项目");
+                        return;
+                    }
+                    this.ChangeItemStaff(bill, this.CurrentClickSelectItemVM.OrderItem);
+                    break;
+            }
+        }
+
+        /// <summary>
+        /// 更换单项的员工 (成就人): 员工查询中选定的员工 (ChgTpStaff), 成功后重新读取账单
+        /// </summary>
+        public void ChangeItemStaff(HandCardBillDetaiViewModel bill, OrderItemModel item)
+        {
+            var dialog = new BN_Base.Views.StaffSearchView("更换员工");
+            if (this.ShowOwned(dialog) == true && this.ChgTpStaff(bill.CardId, dialog.staffNo, item.orderId))
+            {
+                this.SelectDiscFunc();
             }
         }
 
