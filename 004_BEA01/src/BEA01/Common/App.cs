@@ -52,7 +52,7 @@ namespace BEA01
         {
             MessageBoxResult result = MessageBoxResult.None;
             App.Invoke(() => result = MessageBoxDlg.MessageBoxDlg.MessageBoxEx(msg, "提示",
-                buttons == MessageBoxButtonType.YesNo ? MessageBoxButton.YesNo : buttons == MessageBoxButtonType.OK ? MessageBoxButton.OK : MessageBoxButton.OKCancel));
+                buttons == MessageBoxButtonType.YesNo ? MessageBoxButton.YesNo : buttons == MessageBoxButtonType.OKCancel ? MessageBoxButton.OKCancel : MessageBoxButton.OK));
             switch (result)
             {
                 case MessageBoxResult.OK:
@@ -62,7 +62,7 @@ namespace BEA01
                 case MessageBoxResult.No:
                     return MessageBoxRes.No;
                 default:
-                    return MessageBoxRes.Cancel;
+                    return buttons == MessageBoxButtonType.No ? MessageBoxRes.No : MessageBoxRes.Cancel;
             }
         }
     }

@@ -320,6 +320,8 @@ namespace BEA01.ViewModels.ECoupons
                                 if (motionData.data.amount > 0)
                                 {
                                     flag = true;
+                                    //选中该券
+                                    this.SelectedECouponCode(this.InputTicketCode, 0);
                                 }
                                 else
                                 {

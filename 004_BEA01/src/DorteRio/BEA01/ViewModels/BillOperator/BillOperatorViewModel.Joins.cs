@@ -152,7 +152,7 @@ namespace BEA01.ViewModels.BillOperator
         }
 
         /// <summary>
-        /// 会员卡内的优惠券: 选用后合计金额作为优惠加入
+        /// 会员卡内的优惠券: 选用的券各为一条优惠 (券号 id, 张数, 面额 × 张数)
         /// </summary>
         public void OpenVIPCardCoupons(string cardNo)
         {
@@ -172,8 +172,11 @@ namespace BEA01.ViewModels.BillOperator
                 var used = Common.Session.Get<ImpGoodsPayDiscountResult>("VIPCouponInfo");
                 if (used != null)
                 {
-                    double total = (double)used.Data["TotalMoney"].ToDecimal();
-                    this.SourceDisc.Add(new DiscViewModel(new DiscModel { discType = 2, discName = "会员卡券", postion = 1, amount = total, discAmt = total, discAmount = total }));
+                    foreach (VIPCardPay.MemberCoupon c in ((IEnumerable<VIPCardPay.MemberCoupon>)used.Data["List"]).Where(c => c.UseCount > 0))
+                    {
+                        double total = (double)(c.model.FMoney * c.UseCount);
+                        this.SourceDisc.Add(new DiscViewModel(new DiscModel { discType = 2, discName = "会员卡券", postion = 1, id = c.model.FCouponID, discNum = c.UseCount, amount = total, discAmt = total, discAmount = total }));
+                    }
                 }
             }
             catch (BnException ex)
