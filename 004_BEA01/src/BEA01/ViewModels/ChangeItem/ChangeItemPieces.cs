@@ -77,17 +77,6 @@ namespace BEA01.ViewModels.ChangeItem
         public T Data { get; set; }
     }
 
-    public static class BEA01Comm
-    {
-        /// <summary>
-        /// 员工号补足四位
-        /// </summary>
-        public static string GetStaffNoFillNo(int staffNo)
-        {
-            return staffNo.ToString().PadLeft(4, '0');
-        }
-    }
-
     public static class CBEA01SaveData
     {
         /// <summary>

@@ -163,7 +163,7 @@ namespace BEA01.ViewModels.ChangeItem
                 jsServerParameters.Add("masterNumber", OrderId);
                 jsServerParameters.Add("foodNum", ItemModel.订单条码);
                 jsServerParameters.Add("foodPLU", SelectItem.ItemId);
-                jsServerParameters.Add("staffID", BEA01Comm.GetStaffNoFillNo(Convert.ToInt32(Global.staffModel.员工ID)));
+                jsServerParameters.Add("staffID", ItemModel.staffNo);//该项目的员工 (按员工取新价格)
                 jsServerParameters.Add("storeNum", Global.restaurantId);
 
                 //推到JS服务器
