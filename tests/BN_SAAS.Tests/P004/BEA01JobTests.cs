@@ -318,9 +318,9 @@ namespace BN_SAAS.Tests.P004
             }
             using (var server = new TestServer())
             {
-                service.ExceptPayTransactionInfo(new ExcpetPayTransactionReqDto { transactionOperation = "refund", ZaikanNo = "Z1" });
+                service.ExceptPayTransactionInfo(new ExcpetPayTransactionReqDto { transactionOperation = "refund", id = "P1" });
                 Assert.Equal("bea01/refundonlinepayment", server.Path);
-                Assert.Equal("Z1", (string)server.Body["ZaikanNo"]);
+                Assert.Equal("P1", (string)server.Body["id"]);
                 server.Answer = path => TestServer.Envelope(null, "7001", "已退款");
                 var refused = service.ExceptPayTransactionInfo(new ExcpetPayTransactionReqDto { transactionOperation = "refund" });
                 Assert.Equal("1", refused.StatuCode);

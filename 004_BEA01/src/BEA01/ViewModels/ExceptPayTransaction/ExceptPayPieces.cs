@@ -7,10 +7,11 @@ using BN_Utils.Helpers;
 namespace BEA01.ViewModels.ExceptPayTransaction
 {
     /// <summary>
-    /// 线上支付异常的查询与处理: 查询时只填条件, 处理时填操作 (transactionOperation)
+    /// 线上支付异常的查询与处理: 查询时只填条件, 处理时填操作 (transactionOperation) 与该记录的 id
     /// </summary>
     public class ExcpetPayTransactionReqDto
     {
+        public string id { get; set; }
         public string PayStatusType { get; set; }
         public string Amount { get; set; }
         public string PayType { get; set; }

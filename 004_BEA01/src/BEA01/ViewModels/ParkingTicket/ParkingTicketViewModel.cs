@@ -121,7 +121,7 @@ namespace BEA01.ViewModels.ParkingTicket
                 }
                 catch (Exception ex)
                 {
-                    throw ex;
+                    this.view.Dispatcher.Invoke(() => this.ShowErrMsg(ex.Message));
                 }
                 finally
                 {

@@ -8,6 +8,11 @@ namespace BEA01.ViewModels.ExceptPayTransaction
    public partial class ExceptPayTransactionViewModel
    {
       /// <summary>
+      /// 选中的线上支付记录 (处理的对象)
+      /// </summary>
+      public OnlinePayViewModel SelectedOnlinePay { get; set; }
+
+      /// <summary>
       /// 线上支付异常的记录 (GetOnlinePaymentList)
       /// </summary>
       public void LoadOnlinePayments()

@@ -187,6 +187,7 @@ namespace BEA01.ViewModels.ExceptPayTransaction
                reqdto.Amount = PayAmount;
                reqdto.PayType = SelectedPayType.val;
                reqdto.transactionOperation = SelectedOpType.val;
+               reqdto.id = SelectedOnlinePay?.model.id; // 处理选中的记录
                reqdto.ZaikanNo = ""; // 暂时入值为空
                reqdto.UserNo = "";   // 暂时入值为空
                reqdto.WinID = "";    // 暂时入值为空

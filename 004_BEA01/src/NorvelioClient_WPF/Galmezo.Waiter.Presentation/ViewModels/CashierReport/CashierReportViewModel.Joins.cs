@@ -23,7 +23,7 @@ namespace BEA01.ViewModels.CashierReport
     {
         public static string PrintCashierReport(string startDate, string endDate, string payCount, string cardCount)
         {
-            return string.Format("收银报表\n{0} 至 {1}\n支付笔数: {2}\n会员卡笔数: {3}\n", startDate, endDate, payCount, cardCount);
+            return string.Format("收银报表\n{0} 至 {1}\n交易总笔数: {2}\n交易总金额: {3}\n", startDate, endDate, payCount, cardCount);
         }
     }
 

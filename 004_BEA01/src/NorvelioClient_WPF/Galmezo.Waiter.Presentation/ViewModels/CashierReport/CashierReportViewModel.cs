@@ -136,6 +136,10 @@ namespace BEA01.ViewModels.CashierReport
                     });
                 }
                 SourcePayInfo = new ObservableCollection<PayInfoRecordViewModel>(tempPayInfoRecordlist);
+                //交易总笔数与总金额 (打印用)
+                PayTotalModel payTotal = messageModel.payTotalRecords?.FirstOrDefault();
+                PayCount = payTotal?.payInfoCount.ToString();
+                CardCount = payTotal?.payInfoTotalAmount;
             }
            
         }   
