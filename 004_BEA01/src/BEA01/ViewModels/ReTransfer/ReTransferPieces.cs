@@ -14,6 +14,7 @@ namespace BEA01.ViewModels.ReTransfer
         public static class ReTransferApply
         {
             public const string OrderId = "orderId";
+            public const string ItemList = "itemlist";
             public const string OrderType = "orderType";
             public const string ReTransferReasonContent = "reason";
         }

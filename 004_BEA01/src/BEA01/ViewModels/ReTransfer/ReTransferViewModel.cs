@@ -216,9 +216,12 @@ namespace BEA01.ViewModels.ReTransfer
                 {
                     return;
                 }
+                //勾选的手牌中勾选的项目
+                var items = this.SourceHandBill.Where(b => b.IsCardChecked && b.SourceBillItem != null).SelectMany(b => b.SourceBillItem).Where(i => i.ItemChecked).Select(i => i.model).ToList();
                 var tmpData = new Dictionary<string, object>()
                 {
-                    { Function01.ReTransferApply.OrderId, this.SourceHandBill.FirstOrDefault(b => b.IsCardChecked)?.HandId },
+                    { Function01.ReTransferApply.OrderId, items.Select(i => i.orderId).FirstOrDefault() },
+                    { Function01.ReTransferApply.ItemList, items },
                     { Function01.ReTransferApply.OrderType,  GloConst.ClientConfig.OrderType},
                     { Function01.ReTransferApply.ReTransferReasonContent,  null},
                 };
