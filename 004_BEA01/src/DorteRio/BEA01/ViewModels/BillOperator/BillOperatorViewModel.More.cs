@@ -12,6 +12,7 @@ using BEA01.Views;
 using BEA01.Views.CreditReturn;
 using BN_Base.Comm;
 using BN_Base.Commands;
+using BN_Utils.Utils.HandCard;
 using DepositModel = BEA01.Models.DepositPay.DepositModel;
 
 namespace BEA01.ViewModels.BillOperator
@@ -60,8 +61,8 @@ namespace BEA01.ViewModels.BillOperator
                     }
                     this.ShowOwned(new SingleItemDiscView(this.CurrentClickSelectItemVM, this.CurrentClickSelectItemVM.OrderItem));
                     break;
-                case "清卡": this.ShowOwned(new ClearCardView(bill.CardId)); break;
-                case "重写手牌": this.ShowOwned(new RewriteHandCardView(new Dictionary<string, string> { { bill.CardNoShow, bill.CardId } })); break;
+                case "清卡": this.ShowOwned(new ClearCardView(bill.CardId)); ActDllHandler.SetReadMode(this); break;
+                case "重写手牌": this.ShowOwned(new RewriteHandCardView(new Dictionary<string, string> { { bill.CardNoShow, bill.CardId } })); ActDllHandler.SetReadMode(this); break;
                 case "停车票": this.ShowOwned(new ParkingTicketView(item?.orderId, item?.orderId)); break;
                 case "评价": this.OpenServiceEval(bill.CardNoShow); break;
                 case "确认开单": this.ShowOwned(new ConfirmingOrderView(this, 0)); break;

@@ -47,7 +47,7 @@ namespace BEA01.ViewModels.RewriteHandCard
             {
                 view.Dispatcher.Invoke(new Action(() =>
                 {
-                   
+                    SnackbarTools.ShowTip("已读到手牌 " + parameters["rfid"], view.rewriteHandCardSnackeBar);
                 }));
             }
             catch (Exception e)
