@@ -273,6 +273,7 @@ namespace BEA01.ViewModels.BillOperator
             IsShowDiscProgress = false;
             IsShowPayInfo = false;
             IsShowDeposit = "Hidden";
+            TotalDiscount = TotalInfo == null ? 0 : TotalInfo.discAmount;//账单的优惠
             #region 正常打印
             List<System.Collections.Generic.Dictionary<string, string>> orderList = new List<System.Collections.Generic.Dictionary<string, string>>();
             SourceHandBill[0].OrderList.ForEach(model =>
