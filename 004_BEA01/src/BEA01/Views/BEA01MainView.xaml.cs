@@ -15,34 +15,3 @@ namespace BEA01.Views
         }
     }
 }
-
-namespace BEA01
-{
-    /// <summary>
-    /// 结账主界面的提示服务
-    /// </summary>
-    public class MessageBoxService
-    {
-    }
-
-    /// <summary>
-    /// 结账主界面的列表服务
-    /// </summary>
-    public class ListViewService
-    {
-    }
-
-    /// <summary>
-    /// 结账主界面的右键菜单服务
-    /// </summary>
-    public class RightMouseService
-    {
-    }
-
-    /// <summary>
-    /// 结账主界面的工具栏服务
-    /// </summary>
-    public class ToolBarService
-    {
-    }
-}

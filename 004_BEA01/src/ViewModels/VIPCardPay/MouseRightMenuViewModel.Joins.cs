@@ -39,12 +39,6 @@ namespace BEA01.Services
     public static class ServicesFactory
     {
         public static DockService DockService { get; } = new DockService();
-
-        // 结账主界面 (BEA01MainViewModel) 设定的服务
-        public static MessageBoxService MessageBoxService { get; set; }
-        public static ListViewService ListViewService { get; set; }
-        public static RightMouseService RightMouseService { get; set; }
-        public static ToolBarService ToolBarService { get; set; }
     }
 
     public class DockService

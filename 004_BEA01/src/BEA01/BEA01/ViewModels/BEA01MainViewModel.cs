@@ -86,10 +86,6 @@ namespace BEA01.ViewModels
         /// </summary>
         public BEA01MainViewModel()
         {
-            Services.ServicesFactory.MessageBoxService = new MessageBoxService();
-            Services.ServicesFactory.ListViewService = new ListViewService();
-            Services.ServicesFactory.RightMouseService = new RightMouseService();
-            Services.ServicesFactory.ToolBarService = new ToolBarService();
             SourceFuncs = new ObservableCollection<FuncButtonViewModel>();
             OnClickAddCommand = new DelegateCommand();
             OnClickAddCommand.ExecuteAction = new Action<object>(OnClickAdd);
