@@ -36,12 +36,22 @@ namespace BN_SAAS.Tests.P004
         }
 
         [Fact]
+        public void GroupedBillsAddTheirTotals()
+        {
+            TotalInfoModel total = BillMoney.Sum(null, new TotalInfoModel { totalAmount = 200, discAmount = 20, payAmount = 50, noPayAmount = 130 });
+            total = BillMoney.Sum(total, new TotalInfoModel { totalAmount = 80, noPayAmount = 80 });
+            Assert.Equal(280, total.totalAmount);
+            Assert.Equal(20, total.discAmount);
+            Assert.Equal(210, total.noPayAmount);
+        }
+
+        [Fact]
         public void SettleRequestCarriesOnlyTheFieldsAPaymentHas()
         {
-            var pay = new PayViewModel(null, new PayModel { payType = "09", payName = "会员卡", payAmount = 80, cardId = "M8" });
+            var pay = new PayViewModel(null, new PayModel { payType = "05", payName = "押金", payAmount = 80, hardOrderDepositId = "D8" });
             Dictionary<string, string> req = pay.ReqData;
             Assert.Equal("80", req["payAmount"]);
-            Assert.Equal("M8", req["cardId"]);
+            Assert.Equal("D8", req["hardOrderDepositId"]);
             Assert.False(req.ContainsKey("coupId"));
             Assert.Equal(80, pay.Balance);
         }

@@ -152,7 +152,7 @@ namespace BEA01.ViewModels.BillOperator
         }
 
         /// <summary>
-        /// 会员卡内的优惠券: 选用后合计金额作为优惠加入
+        /// 会员卡内的优惠券: 选用的券各为一条优惠 (券号 id, 张数, 面额 × 张数)
         /// </summary>
         public void OpenVIPCardCoupons(string cardNo)
         {
@@ -172,8 +172,11 @@ namespace BEA01.ViewModels.BillOperator
                 var used = Common.Session.Get<ImpGoodsPayDiscountResult>("VIPCouponInfo");
                 if (used != null)
                 {
-                    double total = (double)used.Data["TotalMoney"].ToDecimal();
-                    this.SourceDisc.Add(new DiscViewModel(new DiscModel { discType = 2, discName = "会员卡券", postion = 1, amount = total, discAmt = total, discAmount = total }));
+                    foreach (VIPCardPay.MemberCoupon c in ((IEnumerable<VIPCardPay.MemberCoupon>)used.Data["List"]).Where(c => c.UseCount > 0))
+                    {
+                        double total = (double)(c.model.FMoney * c.UseCount);
+                        this.SourceDisc.Add(new DiscViewModel(new DiscModel { discType = 2, discName = "会员卡券", postion = 1, id = c.model.FCouponID, discNum = c.UseCount, amount = total, discAmt = total, discAmount = total }));
+                    }
                 }
             }
             catch (BnException ex)
@@ -190,6 +193,7 @@ namespace BEA01.ViewModels.BillOperator
             PayViewModel pay = this.AddPayModel(BillMoney.Pay(m, received, unpaid, cardId));
             if (received > unpaid)
             {
+                this.TotalMoney = Math.Round(this.TotalMoney + BillMoney.Change(pay), 2);
                 new GiveChangeView(BillMoney.Change(pay)) { Owner = Window.GetWindow(this.operatorView) }.ShowDialog();
             }
             return pay;
@@ -216,12 +220,12 @@ namespace BEA01.ViewModels.BillOperator
                 this.ShowErrMsg(ex.Message);
                 return;
             }
-            this.TotalMoney = this.TotalInfo?.totalAmount ?? 0;
             this.DiscMoney = (this.TotalInfo?.discAmount ?? 0) + (this.SourceDisc?.Sum(d => d.DiscAmt) ?? 0);
             this.RealMoney = 0;
             this.UnpaidMoney = this.UnpaidAmount;
             this.PaidMoney = this.SourcePay?.Sum(p => p.Total) ?? 0;
             var view = new CreditPayView(m, new Dictionary<string, object>(), this) { Owner = Window.GetWindow(this.operatorView) };
+            ((CreditPay.CreditPayViewModel)view.DataContext).TotalMoney = this.TotalInfo?.totalAmount ?? 0;//挂账窗口显示的消费 (TotalMoney 本身为找零)
             view.ShowDialog();
         }
 
@@ -360,7 +364,7 @@ namespace BEA01.ViewModels.BillOperator
     }
 
     /// <summary>
-    /// 挂账付出的支付方式: 每加入一个即加入一笔支付
+    /// 挂账付出的支付方式: 每加入一个即加入一笔支付 (返回该支付)
     /// </summary>
     public class PayMethodList
     {
@@ -371,9 +375,9 @@ namespace BEA01.ViewModels.BillOperator
             this.owner = owner;
         }
 
-        public void Add(PayMethodModel method)
+        public PayViewModel Add(PayMethodModel method)
         {
-            this.owner.AddPay(method, method.PayAmount, method.PayAmount);
+            return this.owner.AddPay(method, method.PayAmount, method.PayAmount);
         }
     }
 

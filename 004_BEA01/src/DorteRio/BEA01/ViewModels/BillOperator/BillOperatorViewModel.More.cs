@@ -2,6 +2,8 @@ using System;
 using System.Collections.Generic;
 using System.Linq;
 using System.Windows;
+using BEA01.Dto;
+using BEA01.Iservices;
 using BEA01.Models.BillOperatorModel;
 using BEA01.Models.ServiceEval;
 using BEA01.ViewModels.Coupons;
@@ -10,6 +12,7 @@ using BEA01.Views;
 using BEA01.Views.CreditReturn;
 using BN_Base.Comm;
 using BN_Base.Commands;
+using BN_Utils.Utils.HandCard;
 using DepositModel = BEA01.Models.DepositPay.DepositModel;
 
 namespace BEA01.ViewModels.BillOperator
@@ -58,8 +61,8 @@ namespace BEA01.ViewModels.BillOperator
                     }
                     this.ShowOwned(new SingleItemDiscView(this.CurrentClickSelectItemVM, this.CurrentClickSelectItemVM.OrderItem));
                     break;
-                case "清卡": this.ShowOwned(new ClearCardView(bill.CardId)); break;
-                case "重写手牌": this.ShowOwned(new RewriteHandCardView(new Dictionary<string, string> { { bill.CardNoShow, bill.CardId } })); break;
+                case "清卡": this.ShowOwned(new ClearCardView(bill.CardId)); ActDllHandler.SetReadMode(this); break;
+                case "重写手牌": this.ShowOwned(new RewriteHandCardView(new Dictionary<string, string> { { bill.CardNoShow, bill.CardId } })); ActDllHandler.SetReadMode(this); break;
                 case "停车票": this.ShowOwned(new ParkingTicketView(item?.orderId, item?.orderId)); break;
                 case "评价": this.OpenServiceEval(bill.CardNoShow); break;
                 case "确认开单": this.ShowOwned(new ConfirmingOrderView(this, 0)); break;
@@ -73,6 +76,26 @@ namespace BEA01.ViewModels.BillOperator
                     ChangeItem.BIllModel.Inst = new ChangeItem.BIllModel { 订单商品 = bill.UpdateItemModelList, 下单时间 = bill.BeginTime.ToString("yyyy-MM-dd HH:mm:ss"), CardId = bill.CardId };
                     this.ShowOwned(new ChangeItemView(this.CurrentClickSelectItemVM.OrderItem));
                     break;
+                case "更换员工":
+                    if (this.CurrentClickSelectItemVM == null)
+                    {
+                        this.ShowErrMsg("请先选择项目");
+                        return;
+                    }
+                    this.ChangeItemStaff(bill, this.CurrentClickSelectItemVM.OrderItem);
+                    break;
+            }
+        }
+
+        /// <summary>
+        /// 更换单项的员工 (成就人): 员工查询中选定的员工 (ChgTpStaff), 成功后重新读取账单
+        /// </summary>
+        public void ChangeItemStaff(HandCardBillDetaiViewModel bill, OrderItemModel item)
+        {
+            var dialog = new BN_Base.Views.StaffSearchView("更换员工");
+            if (this.ShowOwned(dialog) == true && this.ChgTpStaff(bill.CardId, dialog.staffNo, item.orderId))
+            {
+                this.SelectDiscFunc();
             }
         }
 
@@ -96,7 +119,7 @@ namespace BEA01.ViewModels.BillOperator
         }
 
         /// <summary>
-        /// 纸质优惠券: 选中的券各为一笔支付 (券面额 × 张数, 不多于未付)
+        /// 纸质优惠券: 选中的券各为一笔支付 (券面额 × 张数, 不多于未付; 券不找零)
         /// </summary>
         public void OpenCoupons()
         {
@@ -108,13 +131,13 @@ namespace BEA01.ViewModels.BillOperator
             }
             foreach (CouponDetailViewModel c in (view.payRes as List<CouponDetailViewModel>) ?? new List<CouponDetailViewModel>())
             {
-                double total = double.TryParse(c.couponModel.amount, out double price) ? price * c.CouponNum : 0;
-                this.AddPayModel(new PayModel { payType = m.payType, payName = c.couponModel.coupName, typeName = m.type, coupId = c.couponModel.coupId, num = c.CouponNum.ToString(), amount = total.ToString(), payAmount = Math.Min(total, this.UnpaidAmount) });
+                double total = Math.Min(double.TryParse(c.couponModel.amount, out double price) ? price * c.CouponNum : 0, this.UnpaidAmount);
+                this.AddPayModel(new PayModel { payType = m.payType, payName = c.couponModel.coupName, typeName = m.type, coupId = c.couponModel.coupId, num = c.CouponNum.ToString(), amount = total.ToString(), payAmount = total });
             }
         }
 
         /// <summary>
-        /// 电子券 (扫码核对): 选中的券各为一笔支付
+        /// 电子券 (扫码核对): 选中的券各为一笔支付 (不多于未付; 券不找零)
         /// </summary>
         public void OpenECoupons()
         {
@@ -126,7 +149,8 @@ namespace BEA01.ViewModels.BillOperator
             }
             foreach (ECouponDetailViewModel c in (view.payRes as List<ECouponDetailViewModel>) ?? new List<ECouponDetailViewModel>())
             {
-                this.AddPayModel(new PayModel { payType = m.payType, payName = c.modle.name, typeName = m.type, coupId = c.modle.barCode, num = "1", amount = c.modle.amt.ToString(), payAmount = Math.Min(c.modle.amt, this.UnpaidAmount) });
+                double total = Math.Min(c.modle.amt, this.UnpaidAmount);
+                this.AddPayModel(new PayModel { payType = m.payType, payName = c.modle.name, typeName = m.type, coupId = c.modle.barCode, num = "1", amount = total.ToString(), payAmount = total });
             }
         }
 
@@ -150,7 +174,7 @@ namespace BEA01.ViewModels.BillOperator
         }
 
         /// <summary>
-        /// 押金支付: 选中的押金为一笔支付
+        /// 押金支付: 选中的押金为一笔支付 (不多于未付, 余下的仍为押金)
         /// </summary>
         public void OpenDepositPay()
         {
@@ -158,20 +182,43 @@ namespace BEA01.ViewModels.BillOperator
             var view = new DepositPayView(this.SourceHandBill.Select(h => h.CardId).ToList(), this.SourceHandBill.Select(h => h.RoomUidShow).Where(u => u != null).ToList());
             if (this.ShowOwned(view) == true && view.payRes is DepositModel d)
             {
-                this.AddPayModel(new PayModel { payType = m.payType, payName = d.pmName ?? m.name, typeName = m.type, hardOrderDepositId = d.id, amount = d.payAmount.ToString(), payAmount = Math.Min(d.payAmount, this.UnpaidAmount) });
+                double total = Math.Min(d.payAmount, this.UnpaidAmount);
+                this.AddPayModel(new PayModel { payType = m.payType, payName = d.pmName ?? m.name, typeName = m.type, hardOrderDepositId = d.id, amount = total.ToString(), payAmount = total });
             }
         }
 
         /// <summary>
-        /// 同组的手牌 (GetGroupRoomCard)
+        /// 同组的手牌 (GetGroupRoomCard): 选中的手牌的账单 (GetOrderListByCardNoOrUid) 并入结账
         /// </summary>
         public void OpenGroupCards(string cardNo)
         {
             List<Models.GroupCards.RoomModel> roomList;
             if (this.GetGroupCards(cardNo, "", "", out roomList) && roomList != null && roomList.Count > 0)
             {
-                this.ShowOwned(new GroupCardView(roomList));
+                var view = new GroupCardView(roomList);
+                if (this.ShowOwned(view) != true)
+                {
+                    return;
+                }
+                try
+                {
+                    view.cardInfoList.Where(c => !this.SourceHandBill.Any(h => h.CardId == c.cardId))
+                        .Select(c => this.GetOrderList(c.cardId, c.cardNo, c.cardUid)).Where(info => info != null).ToList().ForEach(this.AddBill);
+                }
+                catch (BnException ex)
+                {
+                    this.ShowErrMsg(ex.Message);
+                }
             }
+        }
+
+        /// <summary>
+        /// 并入一张账单 (组卡、组房): 加入账单列表, 合计加上它的合计
+        /// </summary>
+        public void AddBill(OrderInfo info)
+        {
+            this.SourceHandBill.Add(new HandCardBillDetaiViewModel(this, info));
+            this.TotalInfo = BillMoney.Sum(this.TotalInfo, BEA01ServiceExtensions.ToTotalInfo(info));
         }
 
         /// <summary>

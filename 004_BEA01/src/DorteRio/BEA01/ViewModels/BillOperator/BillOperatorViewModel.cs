@@ -100,7 +100,8 @@ namespace BEA01.ViewModels.BillOperator
             this.OnClickPrePrintCommand = new DelegateCommand(OnClickPrePrint);
             this.OnClickAllDiscCommand = new DelegateCommand(OnClickAllDisc);
             //初始化，点击更换手牌按钮或者关闭组牌房号选择旁边时使用
-            this.OnChangeCardAndRoomCommand = new DelegateCommand(delegate { this.IsCardOrRoom = !this.IsCardOrRoom; });
+            //手牌/房号按钮以参数 True/False 选定各自的方式
+            this.OnChangeCardAndRoomCommand = new DelegateCommand(p => { this.IsCardOrRoom = p == null ? !this.IsCardOrRoom : bool.Parse(p.ToString()); });
         }
 
         public BillOperatorViewModel()
@@ -272,6 +273,7 @@ namespace BEA01.ViewModels.BillOperator
             IsShowDiscProgress = false;
             IsShowPayInfo = false;
             IsShowDeposit = "Hidden";
+            TotalDiscount = TotalInfo == null ? 0 : TotalInfo.discAmount;//账单的优惠
             #region 正常打印
             List<System.Collections.Generic.Dictionary<string, string>> orderList = new List<System.Collections.Generic.Dictionary<string, string>>();
             SourceHandBill[0].OrderList.ForEach(model =>
@@ -338,6 +340,7 @@ namespace BEA01.ViewModels.BillOperator
                    return;
                }
 
+               var bill = SourceHandBill[0];//清空前记下转出的账单
                CleanUIData();
                List<Models.DealStaffAndRoom.DealRoomModel> dealRoomList;
                var res = operatorView.AddCtrlToPanelWaitResult(new DealStaffAndRoomView(), 1, out dealRoomList);
@@ -351,9 +354,9 @@ namespace BEA01.ViewModels.BillOperator
                {
                    var formParam = new Dictionary<string, object>
                    {
-                       { "sourceOrderId", SourceHandBill[0].OrderId },
-                       { "toCardNo", SourceHandBill[0].CardNoShow },
-                       { "toCardId",SourceHandBill[0].CardId },
+                       { "sourceOrderId", bill.OrderId },
+                       { "toCardNo", bill.CardNoShow },
+                       { "toCardId",bill.CardId },
                        { "toRomUid",dealRoomList[0].RoomUid },
                        { "toRomNo",dealRoomList[0].RoomNo },
                        { "toFloorNo",dealRoomList[0].FloorNo }
@@ -473,6 +476,7 @@ namespace BEA01.ViewModels.BillOperator
             if (vipList.Count > 0)
             {
                 req["incomeData"] = SourcePay.Where(pay2 => pay2.CardId == null).Select(p => p.ReqData).ToList();
+                req["membercard"] = vipList.Select(p => new MemberPay { cardno = p.CardId, amount = p.Total }).ToList();
             }
             #endregion
 
@@ -516,7 +520,7 @@ namespace BEA01.ViewModels.BillOperator
                }
 
                var models = SourcePay;
-               double balance = models.Sum(p => p.Balance) - models.Sum(p => p.Total);
+               double balance = Math.Round(models.Sum(p => p.Balance) - models.Sum(p => p.Total), 2);
                if ((balance != 0) && (Math.Abs(balance) != TotalMoney))
                {
                    ShowErrMsg("钱箱输入有误!");
@@ -558,22 +562,24 @@ namespace BEA01.ViewModels.BillOperator
 
                        if (result)
                        {
-                           object model;
+                           SettleAccountRes model;
                            if (res.ContainsKey("data"))
-                               model = (res["data"].ToJson()).ToObject(SourceHandBill[0].GetType());
+                               model = (res["data"] as Newtonsoft.Json.Linq.JObject)?.ToObject<SettleAccountRes>();//应答不是对象时没有账单
                            else
-                               model = res.ToJson().ToObject(SourceHandBill[0].GetType());
-                           dynamic tempModel = model;
+                               model = res.ToJson().ToObject(typeof(SettleAccountRes)) as SettleAccountRes;
+                           var bill = SourceHandBill[0];
 
-                           var cardNo = tempModel.CardNoShow;
-                           var paidList = SourceHandBill[0].OrderList.Select(item => item.OrderItem).ToList();
+                           var cardNo = model?.orderInfos?.Select(item => item.cardNo).FirstOrDefault() ?? bill.CardNoShow;
+                           var paidList = bill.OrderList.Select(item => item.OrderItem).ToList();
 
-                           Task.Run(() => this.UpdateBillList(SourceHandBill[0].CardNoShow, new Dictionary<string, object> { { "handCard", new string[] { cardNo } } }, this.SourceHandBill[0].RoomNoShow)).
+                           Task.Run(() => this.UpdateBillList(bill.CardNoShow, new Dictionary<string, object> { { "handCard", new string[] { cardNo } } }, bill.RoomNoShow)).
                                ContinueWith(ntook =>
                                {
                                    ntook.Wait();
                                    Dispatcher.Invoke(() =>
                                    {
+                                       // 已结: 清空界面, 不能再结一次
+                                       CleanUIData();
                                        if (this.CloseWindow != null)
                                            this.CloseWindow();
                                    });
@@ -634,6 +640,7 @@ namespace BEA01.ViewModels.BillOperator
 
                 // 使用我们自己派发的消息
 
+                TotalMoney = Math.Round(TotalMoney - BillMoney.Change(payModel), 2);//找零
                 if (payModel.PmName.TryGetString("pmCode").StartsWith("07"))
                 {
                     SourceHandBill[0].UnpaidMoney = SourceHandBill[0].UnpaidMoney + payModel.Total;//挂账；未付金额
@@ -692,7 +699,7 @@ namespace BEA01.ViewModels.BillOperator
         {
             // 读到手牌: 按读到的卡查询账单
             object rfid;
-            if (!IsEnableReadCard || !parameters.TryGetValue("rfid", out rfid) || rfid == null)
+            if (!IsEnableReadCard || !IsCardOrRoom || !parameters.TryGetValue("rfid", out rfid) || rfid == null)
                 return false;
             Dispatcher.Invoke(() =>
             {
@@ -851,6 +858,8 @@ namespace BEA01.ViewModels.BillOperator
                 var newList = new ObservableCollection<HandCardBillDetaiViewModel>();
                 tempBillOrderList.ForEach(temp => { newList.Add(temp); });
                 this.SourceHandBill = newList;
+                if (this.SourcePayMethod != null && this.SourcePayMethod.Count == 0)
+                    this.LoadPayMethods();//清空后重新读取支付方式
 
                 SourceHandBill[0].SourceOrderList =
                     new List<List<ItemDetailViewModel>>(
@@ -952,12 +961,23 @@ namespace BEA01.ViewModels.BillOperator
                     return;
                 }
 
+                var bill = SourceHandBill[0];
+                try
+                {
+                    //第二张手牌的项目并入第一张 (TransferAct)
+                    bea01Service.TransferItems(bill.CardId, SourceHandBill[1].OrderList.Select(item => item.OrderItem).ToList());
+                }
+                catch (BN_Base.Comm.BnException ex)
+                {
+                    ShowErrMsg(ex.Message);
+                    return;
+                }
                 SourceHandBill[0].OrderForSettleList.Clear();
 
                 SourceHandBill[0].OrderList.AddRange(SourceHandBill[1].OrderList);
-                bea01Service.EventOrderRemoveStaff(SourceHandBill[1].OrderList.Select(item => item.OrderItem));
                 CleanUIData();
-                UpdateUIData(TotalInfo);
+                UpdateBillItemDetail(bill.CardNoShow, bill.CardId, bill.RoomUidShow);
+                SnackMessageSetting.MessageSetting("转账房成功!");
                 return;
             }
             Task.Run(() => this.UpdateBillList(SourceHandBill[0].CardNoShow, new Dictionary<string, object>(), this.SourceHandBill[0].RoomNoShow)).ContinueWith(flag =>
@@ -993,7 +1013,7 @@ namespace BEA01.ViewModels.BillOperator
 
                                   OnBillUpdateFlagDto toRoomInfo;
                                   #region 转房
-                                  bea01Service.RoomFilp(new List<Models.DealStaffAndRoom.DealRoomModel>()
+                                  var flipped = bea01Service.RoomFilp(new List<Models.DealStaffAndRoom.DealRoomModel>()
                                 {
                                     new Models.DealStaffAndRoom.DealRoomModel()
                                     {
@@ -1008,9 +1028,14 @@ namespace BEA01.ViewModels.BillOperator
                                     }
                                 }, out toRoomInfo);
                                   #endregion
+                                  if (!flipped)
+                                  {
+                                      SnackMessageSetting.MessageSetting("转房出错,请与服务中心联系", Color.Red);
+                                      return;
+                                  }
 
                                   #region 更新转出客房的房间信息
-                                  bea01Service.CreateOrder(new List<string>() { dealRoomList[0].SourceCardId }, out toRoomInfo);
+                                  bea01Service.CreateOrder(new List<string>() { SourceHandBill[0].CardId }, out toRoomInfo);
 
                                   SourceHandBill.Clear();
                                   UpdateBillItemDetail(toRoomInfo.cardNo, toRoomInfo.cardId,
@@ -1018,8 +1043,8 @@ namespace BEA01.ViewModels.BillOperator
 
                                   #endregion
 
+                                  SnackMessageSetting.MessageSetting("转账房成功!");
                               }
-                              SnackMessageSetting.MessageSetting("转账房成功!");
                           });
                        }));
 
