@@ -35,6 +35,7 @@ namespace BNManagerProject.ViewModel
             AddWindow("/kfcancel", "撤单列表", () => new BN_Base.Views.KfCancelList(null));
             AddWindow("/lockeranddoor", "柜门状态", () => new BN_Base.Views.LockerAndDoorView());
             AddWindow("/transferlist", "转账记录", () => new BN_Base.Views.TransferListView());
+            AddWindow("/todaysum", "今日汇总", () => new BN_Base.Views.TodaySumView());
         }
 
         /// <summary>
