@@ -622,6 +622,8 @@ namespace BEA01.ViewModels.DealStaffAndRoom
             {
                 // 关闭模态状态
                 Application.Current.MainWindow.IsEnabled = true;
+                IsShowProgress = false;
+                ProgressDialog = null;
 
                 string jsonString = e.Result as string;
 
