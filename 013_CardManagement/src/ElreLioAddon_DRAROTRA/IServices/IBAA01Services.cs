@@ -128,7 +128,7 @@ namespace DRAROTRA.IServices
         /// </summary>
         string GetBusinessDate();
 
-        RespJson GetFaceDataInfo(string req);
+        RespJson GetFaceDataInfo(object req);
 
         Task<RoomHandCardList> GetHandCardDetailByRoomId(object req);
 

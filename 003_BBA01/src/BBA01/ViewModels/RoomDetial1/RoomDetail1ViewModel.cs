@@ -285,9 +285,8 @@ namespace BBA01.ViewModels.RoomDetial1
                                 { ParamKeyEnum.RoomStatus.ToString(), DetailModel.status },
                                 { ItemClassCodeEnum.GetName(), o }
                         };
-                        string model0 = JsonConvert.SerializeObject(param);
                         //牌面信息: 服务端拒绝时抛出 (下面 catch 提示)
-                        baa01Service.GetFaceDataInfo(model0);
+                        baa01Service.GetFaceDataInfo(param);
                         foreach (Dictionary<object, object> map18 in map["cardList"] as List<Dictionary<object, object>> ?? JsonConvert.DeserializeObject<List<Dictionary<object, object>>>(JsonConvert.SerializeObject(map["cardList"])))
                         {
                             RoomCardDetailViewModel cardDetial = new();

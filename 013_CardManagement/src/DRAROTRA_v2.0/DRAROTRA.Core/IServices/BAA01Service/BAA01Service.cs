@@ -278,7 +278,7 @@ namespace DRAROTRA.IServices.BAA01Service
         /// <summary>
         /// 牌面信息
         /// </summary>
-        public RespJson GetFaceDataInfo(String req)
+        public RespJson GetFaceDataInfo(Object req)
         {
             return NetUtil.httpRequest<RespJson>("baa01/getfacedatainfo", HttpType.Post, req);
         }
