@@ -1,4 +1,3 @@
-using System;
 using DRAROTRA.ViewModels.Deposit;
 using System.Windows;
 using System.Windows.Input;
@@ -16,11 +15,6 @@ namespace DRAROTRA.Views
         public DepositView(string cardNo = null)
         {
             InitializeComponent();
-            //押金页按名称查找的 MaterialDesign 样式
-            if (Application.Current.TryFindResource("MaterialDesignBody1TextBlock") == null)
-            {
-                Application.Current.Resources.MergedDictionaries.Add(new ResourceDictionary { Source = new Uri("pack://application:,,,/MaterialDesignThemes.Wpf;component/Themes/MaterialDesignTheme.Defaults.xaml") });
-            }
             this.DataContext = new DepositViewModel(this, cardNo);
 
             this.KeyDown += (e, o) =>
