@@ -911,7 +911,9 @@ namespace DRAROTRA.ViewModels
                 if (TrimJSONString.MyTrim(ac, "\r").Length == 18)
                 {
                     __GlobalData.GlobalCabinetBoardNo = cabinetBoardNo;
-                    UpdateCardInfo(ac);
+                    m_SchCardNo = TrimJSONString.MyTrim(ac, "\r");
+                    HandCardViewPage = 1;
+                    UpdateCardInfo(m_SchHandCardType);
 
                     return;
                 }
