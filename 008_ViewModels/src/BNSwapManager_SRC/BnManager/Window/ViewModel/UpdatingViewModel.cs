@@ -398,7 +398,7 @@ namespace BNManagerProject.ViewModel
                      }, async delegate (Uri uri)
                       {
                           
-                          var inStream = await UpdateFilesManager.GetInstance().GetUpdateFileStream2(fileName, uri);
+                          using var inStream = await UpdateFilesManager.GetInstance().GetUpdateFileStream2(fileName, uri);
                           DispatcherHelper.CallOnUIThread(async delegate
                           {
                               this.SaveAppSetting("CurrentVersion", this._verModel.CurrentVersion);
