@@ -327,6 +327,7 @@ namespace DRAROTRA.ViewModels
             SchHandCommand = new AsyncCommand(o => Task.Run(() =>
             {
                 m_SchHandCardType = (o as HandCardTypeViewModel)?.HandCardStatus ?? "";
+                HandCardViewPage = 1;
                 UpdateCardInfo1(m_SchHandCardType);
             }));
             OnClickFuncButtonCommand = new DelegateCommand(o => OnFuncButtonClickFunc(o as FuncViewModel));
@@ -507,6 +508,7 @@ namespace DRAROTRA.ViewModels
                     if (t1.PageInfo.List.Count <= 0 && __GlobalData.HandCardViewPage > 1)
                     {
                         HandCardViewPage = 1;
+                        UpdateCardInfo1(cardType);//加载第1页
                     }
                 }
             }
