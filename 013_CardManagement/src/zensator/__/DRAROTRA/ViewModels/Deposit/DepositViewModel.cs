@@ -206,7 +206,7 @@ namespace DRAROTRA.ViewModels.Deposit
                         {
                             //补发卡
                             var modelhand=this.ser.IssueCard(this.cardNo);
-                            if (modelhand != null)
+                            if (modelhand.Result)
                             {
                                 this.ShowErrMsg("补发卡成功", true);
                             }
