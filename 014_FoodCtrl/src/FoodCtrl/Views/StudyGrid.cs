@@ -10,7 +10,7 @@ namespace FoodCtrl.Views
         public object study_DataContext
         {
             get { return this.DataContext; }
-            set { this.DataContext = value; }
+            set { this.SetCurrentValue(DataContextProperty, value); }
         }
     }
 }
