@@ -357,6 +357,7 @@ namespace T_BuffetCtrl.ViewModels
 
                 try
                 {
+                    ChangeMealPeriod((await Misc.IsMealAmPm(DateTime.Now)).Item1); //刷卡时判断用餐时段 (计时器可能已停止): 进入新的时段时正在使用的卡复位
                     using (var db = DbFactoryBN.CreateDatabase())
                     {
                         var controlstaff = db.Single<CardBuffetViewModel>("WHERE STAFFID = @0", MealId);
