@@ -75,6 +75,8 @@ namespace BBA01.ViewModels.RoomDetial1
             {
                 _DetailModel = value;
                 OnPropertyChanged();
+                //表头 (房号、状态、方案、时间…) 取自 _DetailModel
+                StateChanged();
             }
         }
 
@@ -287,15 +289,16 @@ namespace BBA01.ViewModels.RoomDetial1
                         };
                         //牌面信息: 服务端拒绝时抛出 (下面 catch 提示)
                         baa01Service.GetFaceDataInfo(param);
-                        foreach (Dictionary<object, object> map18 in map["cardList"] as List<Dictionary<object, object>> ?? JsonConvert.DeserializeObject<List<Dictionary<object, object>>>(JsonConvert.SerializeObject(map["cardList"])))
-                        {
-                            RoomCardDetailViewModel cardDetial = new();
-                            cardDetial.Desc = map18[SummaryViewConstant.DESC] as string;
-                            cardDetial.CardFaceInfo = map18[SummaryViewConstant.CARDFACE] as CardFace;
-                            cardDetial.CardBackInfo = map18[SummaryViewConstant.CARDBACK] as CardFace;
+                    }
+                    //重取时也列出房间的手牌
+                    foreach (Dictionary<object, object> map18 in map["cardList"] as List<Dictionary<object, object>> ?? JsonConvert.DeserializeObject<List<Dictionary<object, object>>>(JsonConvert.SerializeObject(map["cardList"])))
+                    {
+                        RoomCardDetailViewModel cardDetial = new();
+                        cardDetial.Desc = map18[SummaryViewConstant.DESC] as string;
+                        cardDetial.CardFaceInfo = map18[SummaryViewConstant.CARDFACE] as CardFace;
+                        cardDetial.CardBackInfo = map18[SummaryViewConstant.CARDBACK] as CardFace;
 
-                            SourceRoomCard.Add(cardDetial);
-                        }
+                        SourceRoomCard.Add(cardDetial);
                     }
                 }
                 else
