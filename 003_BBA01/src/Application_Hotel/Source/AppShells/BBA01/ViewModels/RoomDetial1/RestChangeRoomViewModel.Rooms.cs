@@ -189,7 +189,7 @@ namespace BN_Base.Controls
     public static class CollectionInjections
     {
         /// <summary>
-        /// 按同名属性 / 字段逐项填入
+        /// 按同名属性 / 字段逐项填入 (来源的属性与公开字段)
         /// </summary>
         public static void InjectFrom<T>(this ICollection<T> list, IEnumerable source) where T : new()
         {
@@ -205,6 +205,12 @@ namespace BN_Base.Controls
                     FieldInfo tf = typeof(T).GetField(p.Name);
                     if (tf != null && (value == null || tf.FieldType.IsInstanceOfType(value)))
                         tf.SetValue(target, value);
+                }
+                foreach (FieldInfo f in item.GetType().GetFields())
+                {
+                    FieldInfo tf = typeof(T).GetField(f.Name);
+                    if (tf != null && tf.FieldType.IsAssignableFrom(f.FieldType))
+                        tf.SetValue(target, f.GetValue(item));
                 }
                 list.Add(target);
             }
