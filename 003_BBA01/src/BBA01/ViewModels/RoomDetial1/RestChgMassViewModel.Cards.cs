@@ -20,13 +20,24 @@ namespace BBA01.ViewModels.RoomDetial1
     public partial class RestChgMassViewModel
     {
         /// <summary>
-        /// 已转钟点的手牌 (面板再次打开时恢复); 默认钟点数 (设置 DefaultOpenHours, 无则 1)
+        /// 已转钟点的手牌 (按房间, 本房间面板再次打开时恢复); 默认钟点数 (设置 DefaultOpenHours, 无则 1)
         /// </summary>
         public static class Common
         {
             public static class RestToMassHandCards
             {
-                public static List<RestToMassViewModel> SourceRestToMassHand { get; set; }
+                private static readonly Dictionary<string, List<RestToMassViewModel>> rooms = new Dictionary<string, List<RestToMassViewModel>>();
+
+                /// <summary>
+                /// 打开面板的房间
+                /// </summary>
+                public static string RoomId { get; set; }
+
+                public static List<RestToMassViewModel> SourceRestToMassHand
+                {
+                    get { return rooms.TryGetValue(RoomId ?? "", out List<RestToMassViewModel> cards) ? cards : null; }
+                    set { rooms[RoomId ?? ""] = value; }
+                }
             }
 
             public static class SurchargeMaster

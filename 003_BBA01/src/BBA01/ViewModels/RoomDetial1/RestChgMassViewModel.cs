@@ -127,6 +127,7 @@ namespace BBA01.ViewModels.RoomDetial1
 
         public RestChgMassViewModel(RoomDetail1ViewModel roomViewModel)
         {
+            Common.RestToMassHandCards.RoomId = roomViewModel.RoomId;
             if (Common.RestToMassHandCards.SourceRestToMassHand == null)
             {
                 SetReadCard();
