@@ -1052,9 +1052,10 @@ namespace BBA01.ViewModels.KfMode
                     int row = this.bba01Service.SingleAssignChange_BBA01(list.FirstOrDefault());
                     this.Dispatcher(() =>
                     {
+                        //先通知换房成功, 关闭窗口时打开者据此制作房卡
+                        XCall.Global.GlobalNoticeAppendMessage("BBA01_KfChangeRoomNotice", "换房成功!");
                         view.Close();
                         view = null;
-                        XCall.Global.GlobalNoticeAppendMessage("BBA01_KfChangeRoomNotice", "换房成功!");
                     });
                 }
                 catch (Exception ex)
