@@ -135,7 +135,7 @@ namespace BBA01.ViewModels
                         };
                         return addDays;
                     }
-                    var chgRoom = new KfChgRoomView(detail);
+                    var chgRoom = new KfChgRoomView(detail) { DetailId = detail.RoomUid };
                     //换房成功后为住客制作房卡
                     bool changed = false;
                     Action<string> onNotice = key => changed |= key == "BBA01_KfChangeRoomNotice";
