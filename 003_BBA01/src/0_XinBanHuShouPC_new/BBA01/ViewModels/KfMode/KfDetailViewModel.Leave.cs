@@ -199,7 +199,16 @@ namespace BBA01.ViewModels.KfMode
 
         private BAeInfo info;
 
-        public KfCustInfoModel CustInfo { get; set; }
+        private KfCustInfoModel custInfo;
+
+        /// <summary>
+        /// 住客信息 (窗口先建, 取到后通知表单)
+        /// </summary>
+        public KfCustInfoModel CustInfo
+        {
+            get { return custInfo; }
+            set { custInfo = value; OnPropertyChanged(); }
+        }
 
         public BN_Base.Commands.DelegateCommand OnSaveCommand { get; }
 
