@@ -1,6 +1,7 @@
 using BCA01.Views;
 using BN_Base.Commands;
 using BN_Base.ViewModels;
+using BN_Base.Views;
 using System;
 
 namespace BCA01.ViewModels
@@ -70,9 +71,10 @@ namespace BCA01.ViewModels
                         var result = viewModel.mainViewModel.HasAuthority("AUTH_REFUND");
                         if (result == 0)
                         {
-                            AuthorityValidateView view = new AuthorityValidateView();
+                            FuncAuthView view = new FuncAuthView("确定授权？");
                             view.Owner = viewModel.mainViewModel.mainView;
-                            view.EndCallBack += (r) =>
+                            view.ShowDialog();
+                            if (view.FuncResult is bool ok && ok)
                             {
                                 RefundNumView numview = new RefundNumView();
                                 numview.DataContext = new RefundNumViewModel(numview);
@@ -87,8 +89,7 @@ namespace BCA01.ViewModels
                                 };
                                 numview.ShowDialog();
                                 view.Close();
-                            };
-                            view.ShowDialog();
+                            }
                         }
                         else
                         {

@@ -6,6 +6,7 @@ using BCA01.IService;
 using BCA01.Models;
 using BCA01.ViewModels;
 using BN_Base.Model;
+using BN_Base.Views;
 using MaterialDesignThemes.Wpf;
 
 namespace BCA01.Views
@@ -68,18 +69,25 @@ namespace BCA01.Views
             }
         }
 
-        /// <summary>
-        /// 输入数量后把商品加入新单
-        /// </summary>
         private void Btn_item_Click(object sender, RoutedEventArgs e)
         {
-            var item = (sender as FrameworkElement).DataContext as ItemDetailViewModel;
-            var input = this.ShowOwned(new InputPriceView(item.ItemName, item.ItemImg));
-            if (input.Num > 0)
+            this.AddItem((sender as FrameworkElement).DataContext as ItemDetailViewModel);
+        }
+
+        /// <summary>
+        /// 输入数量后把商品加入新单 (点商品, 或商品码的选取)
+        /// </summary>
+        public void AddItem(ItemDetailViewModel item)
+        {
+            this.Dispatcher.Invoke(() =>
             {
-                item.Qty = input.Num;
-                this.Controller.AddNewOrder(item);
-            }
+                var input = this.ShowOwned(new InputPriceView(item.ItemName, item.ItemImg));
+                if (input.Num > 0)
+                {
+                    item.Qty = input.Num;
+                    this.Controller.AddNewOrder(item);
+                }
+            });
         }
 
         /// <summary>
@@ -96,21 +104,20 @@ namespace BCA01.Views
             }
             if (this.Controller.HasAuthority("AUTH_REFUND") == 0)
             {
-                bool authorized = false;
-                var auth = new AuthorityValidateView();
-                auth.EndCallBack += r => authorized = true;
-                this.ShowOwned(auth);
-                if (!authorized)
+                var auth = this.ShowOwned(new FuncAuthView("确定授权？"));
+                if (!(auth.FuncResult is bool authorized && authorized))
                     return;
             }
             var numView = new RefundNumView(line.CanRefundQty);
             var numViewModel = new RefundNumViewModel(numView) { MaxNum = line.CanRefundQty };
             numView.DataContext = numViewModel;
-            numView.EndCallBack = o => numView.refundNum = o != null && bool.Parse(o.ToString()) ? numViewModel.ReFundNum : 0;
+            // 只有确定 (EndCallBack true) 才算认退: 返回或标题栏的关闭都不算
+            double refundNum = 0;
+            numView.EndCallBack = o => refundNum = o != null && bool.Parse(o.ToString()) ? numViewModel.ReFundNum : 0;
             this.ShowOwned(numView);
-            if (numView.refundNum > 0 && numView.refundNum <= line.CanRefundQty)
+            if (refundNum > 0 && refundNum <= line.CanRefundQty)
             {
-                line.RefundQty = numView.refundNum;
+                line.RefundQty = refundNum;
                 this.Controller.SelectOldItem = line;
                 this.Controller.RefundOrder(line);
             }

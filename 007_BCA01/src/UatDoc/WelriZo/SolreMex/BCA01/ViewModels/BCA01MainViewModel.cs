@@ -547,8 +547,8 @@ namespace BCA01.ViewModels
                         }
                     }
 
-                    // 每一筆帶上應答中該商品的訂單號、可認退數量、卡號與房號
-                    this.Data.ForEach((ai) => { this.SourceOldItems.Add(new OrderItemViewModel() { orderModel = GetRefundStatus.data.First(r => r.ItemNo == ai.ItemNo), PluNo = ai.PluNo, ItemId = ai.ItemId, ItemName = ai.ItemName, Price = ai.SalePrice, RefundQty = 0, SelListVal = 0, TypeId = ai.TypeId }); });
+                    // 每一筆帶上應答中該商品的訂單號、可認退數量 (該商品各筆應答的 RefundQty 之和)、卡號與房號
+                    this.Data.ForEach((ai) => { this.SourceOldItems.Add(new OrderItemViewModel() { orderModel = GetRefundStatus.data.First(r => r.ItemNo == ai.ItemNo), CanRefundQty = GetRefundStatus.data.Where(r => r.ItemNo == ai.ItemNo && r.ItemPriceid == ai.ItemId).Sum(r => r.RefundQty), PluNo = ai.PluNo, ItemId = ai.ItemId, ItemName = ai.ItemName, Price = ai.SalePrice, RefundQty = 0, SelListVal = 0, TypeId = ai.TypeId }); });
                     this.Data.ForEach((ai) => { this.SourceItemDetail.Add(new ItemDetailViewModel() { PluNo = ai.PluNo, ItemId = ai.ItemId, ItemName = ai.ItemName, SalePrice = ai.SalePrice, TypeId = ai.TypeId }); });
 
                     logMsg = "是否顯示新單商品列表 - " + this.IsShowNewOrderItem;
@@ -1232,7 +1232,7 @@ namespace BCA01.ViewModels
 
                         roomNo = roomStatus.data.roomNo;
 
-                        if (this.InputCardNo != roomStatus.data.cardInfo[0].CardNo && this.InputRoomNo != "")
+                        if (this.InputCardNo != roomStatus.data.cardInfo[0].CardNo && this.IsEmpty(this.InputRoomNo) == false)
                         {
                             this.ShowErrMsg("入住資料卡號與輸入卡號不相同，請重新確認");
 
@@ -1703,8 +1703,12 @@ namespace BCA01.ViewModels
 
                     if (this.InputArea == "PLU")
                     {
-                        // 如果是商品碼的話，直接塞到新單商品里面
-                        this.AddNewOrder(new ItemDetailViewModel() { ItemId = this.SelectNewItem.ItemCode });
+                        // 如果是商品碼的話，直接塞到新單商品里面 (同點選商品: 輸入數量後加入)
+                        var item = this.SourceItemDetail.FirstOrDefault(e => e.ItemId == this.SelectNewItem.ItemCode);
+                        if (item != null)
+                        {
+                            ((dynamic)this.view).AddItem(item);
+                        }
                     }
                 });
             }
@@ -1966,7 +1970,7 @@ namespace BCA01.ViewModels
                 this.CustAuthInfo = new AuthInfoModel { ValidUser = { EMP_NO = Common.userInfo?.code } };
                 return true;
             }
-            var auth = new AuthorityValidateView("确定改价？") { Owner = this.mainView };
+            var auth = new FuncAuthView("确定改价？") { Owner = this.mainView };
             auth.ShowDialog();
             if (auth.FuncResult is bool ok && ok)
             {
