@@ -5,6 +5,7 @@ using BEA01.Iservices;
 using BEA01.Models.BillOperatorModel;
 using BEA01.Models.DealStaffAndRoom;
 using BEA01.Models.GroupCards;
+using BEA01.ViewModels.BillOperator;
 using BEA01.ViewModels.ExceptPayTransaction;
 using BN_Base.Models;
 using Newtonsoft.Json.Linq;
@@ -39,8 +40,10 @@ namespace BN_SAAS.Tests.P004
                 TotalInfoModel total = BEA01ServiceExtensions.ToTotalInfo(info);
                 Assert.Equal(200, total.totalAmount);
                 Assert.Equal(20, total.discAmount);
-                Assert.Equal(50, total.payAmount);
-                Assert.Equal(130, total.noPayAmount);
+                Assert.Equal(180, total.noPayAmount);
+                // 押金支付 (OpenDepositPay): the bill's deposit, at most what is unpaid, is a payment carrying its id; it counts once
+                var deposit = new PayViewModel(null, new PayModel { payType = "05", payAmount = System.Math.Min(50, BillMoney.Unpaid(total, null, null)), hardOrderDepositId = "D1" });
+                Assert.Equal(130, BillMoney.Unpaid(total, null, new List<PayViewModel> { deposit }));
             }
         }
 

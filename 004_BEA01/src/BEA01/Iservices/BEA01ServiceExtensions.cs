@@ -213,15 +213,14 @@ namespace BEA01.Iservices
         }
 
         /// <summary>
-        /// 账单的合计: 消费、优惠、押金 (已付)、未付
+        /// 账单的合计: 消费、优惠、未付 (押金不在其中: 押金支付时才作为一笔支付 hardOrderDepositId 付出)
         /// </summary>
         public static TotalInfoModel ToTotalInfo(OrderInfo info)
         {
             var items = info.orderinfo ?? new List<OrderItemModel>();
             double total = items.Sum(o => o.amount);
             double disc = items.Sum(o => o.discAmount);
-            double paid = (info.depositInfos ?? new List<Models.DepositPay.DepositModel>()).Sum(d => d.payAmount);
-            return new TotalInfoModel { totalAmount = total, discAmount = disc, payAmount = paid, noPayAmount = total - disc - paid };
+            return new TotalInfoModel { totalAmount = total, discAmount = disc, noPayAmount = total - disc };
         }
 
         /// <summary>
