@@ -102,6 +102,24 @@ namespace BN_SAAS.Tests.P004
         }
 
         [Fact]
+        public void OneBillMergeMovesItToTheChosenRoomAsTransferDoes()
+        {
+            var room = new DealRoomModel { SourceOrderId = "O1", SourceCardNoShow = "S001", SourceCardId = "C1", SourceRoomUid = "R1", RoomNo = "A102", FloorNo = "1", SourceRoomCode = "R2" };
+            using (var server = new TestServer())
+            {
+                Assert.True(service.RoomFilp(new List<DealRoomModel> { room }, out OnBillUpdateFlagDto to));
+                Assert.Equal("bea01/transferroomact", server.Path);
+                Assert.Equal("O1", (string)server.Body["sourceOrderId"]);
+                Assert.Equal("S001", (string)server.Body["toCardNo"]);
+                Assert.Equal("C1", (string)server.Body["toCardId"]);
+                Assert.Equal("R2", (string)server.Body["toRomUid"]);
+                Assert.Equal("A102", (string)server.Body["toRomNo"]);
+                Assert.Equal("1", (string)server.Body["toFloorNo"]);
+                Assert.Equal("R2", to.roomUid);
+            }
+        }
+
+        [Fact]
         public void AchievementStaffIsChanged()
         {
             using (var server = new TestServer())

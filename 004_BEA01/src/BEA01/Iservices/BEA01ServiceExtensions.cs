@@ -280,17 +280,16 @@ namespace BEA01.Iservices
         public static bool RoomFilp(this IBEA01Service service, List<DealRoomModel> rooms, out OnBillUpdateFlagDto toRoomInfo)
         {
             DealRoomModel room = rooms[0];
-            toRoomInfo = new OnBillUpdateFlagDto { cardNo = room.SourceCardNoShow, cardId = room.SourceCardId, roomUid = room.SourceRoomCode };
-            try
+            //与转房同一表单: 转出的单与手牌, 转入房间 (SourceRoomCode 为其 uid)
+            return service.UpdateBillList(room.SourceCardNoShow, out toRoomInfo, new Dictionary<string, object>
             {
-                service.TransferRoomAct(rooms);
-                return true;
-            }
-            catch (BnException ex)
-            {
-                LogHelper.Error("转房", ex);
-                return false;
-            }
+                { "sourceOrderId", room.SourceOrderId },
+                { "toCardNo", room.SourceCardNoShow },
+                { "toCardId", room.SourceCardId },
+                { "toRomUid", room.SourceRoomCode },
+                { "toRomNo", room.RoomNo },
+                { "toFloorNo", room.FloorNo }
+            });
         }
 
         /// <summary>

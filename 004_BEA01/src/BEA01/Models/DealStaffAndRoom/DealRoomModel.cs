@@ -26,7 +26,8 @@ namespace BEA01.Models.DealStaffAndRoom
         public string RoomUid { get => this.roomId; set => this.roomId = value; }
         public string FloorNo { get; set; }
 
-        // 转房请求: 转出的手牌与房间
+        // 转房请求: 转出的单、手牌与房间
+        public string SourceOrderId { get; set; }
         public string SourceCardNo { get; set; }
         public string SourceCardId { get; set; }
         public string SourceCardNoShow { get; set; }

@@ -1017,6 +1017,7 @@ namespace BEA01.ViewModels.BillOperator
                                 {
                                     new Models.DealStaffAndRoom.DealRoomModel()
                                     {
+                                        SourceOrderId = SourceHandBill[0].OrderId,
                                         SourceCardNo = SourceHandBill[0].CardNo,
                                         SourceCardId = SourceHandBill[0].CardId,
                                         SourceCardNoShow = SourceHandBill[0].CardNoShow,
@@ -1024,6 +1025,7 @@ namespace BEA01.ViewModels.BillOperator
                                         SourceRoomUid = SourceHandBill[0].RoomUidShow,
                                         CheckboxId = "Item062",
                                         RoomNo = dealRoomList[0].RoomNo,
+                                        FloorNo = dealRoomList[0].FloorNo,
                                         SourceRoomCode = dealRoomList[0].RoomUid
                                     }
                                 }, out toRoomInfo);
