@@ -63,7 +63,7 @@ namespace BEA01.ViewModels.GroupKfRoom
             View.GetParentPanel().view.Content = new Wait();
             //调用接口
             PanelGroup.group.OpenRooms(
-                SourceRoomNo.Where(it => it.IsRoomNoChecked).Select(it => it.RoomNo).ToList(),
+                SourceRoomNo.Where(it => it.IsRoomNoChecked).Select(it => it.model.RoomUid).ToList(),
                 ()=> {
                     View.Dispatcher.Invoke(() =>
                     {

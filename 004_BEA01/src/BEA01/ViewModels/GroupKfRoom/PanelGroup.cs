@@ -31,23 +31,23 @@ namespace BEA01.ViewModels.GroupKfRoom
         public List<string> OpenedRooms { get; } = new List<string>();
 
         /// <summary>
-        /// 读取各房间的账单并入结账: 全部成功 onOk, 否则 onErr(原因)
+        /// 读取各房间 (房间 uid) 的账单并入结账: 全部成功 onOk, 否则 onErr(原因)
         /// </summary>
-        public void OpenRooms(List<string> roomNos, Action onOk, Action<string> onErr)
+        public void OpenRooms(List<string> roomUids, Action onOk, Action<string> onErr)
         {
             Task.Run(() =>
             {
                 try
                 {
-                    foreach (string roomNo in roomNos)
+                    foreach (string roomUid in roomUids)
                     {
-                        OrderInfo info = this.owner.bea01Service.GetOrderListByRoom(new { roomNo });
+                        OrderInfo info = this.owner.bea01Service.GetOrderListByRoom(new { roomUid });
                         if (info == null)
                         {
                             continue;
                         }
                         this.owner.Dispatcher.Invoke(() => this.owner.AddBill(info));
-                        this.OpenedRooms.Add(roomNo);
+                        this.OpenedRooms.Add(info.roominfo?.code ?? roomUid);
                     }
                     onOk();
                 }
