@@ -93,7 +93,7 @@ namespace BEA01.ViewModels.BillOperator
         public void ChangeItemStaff(HandCardBillDetaiViewModel bill, OrderItemModel item)
         {
             var dialog = new BN_Base.Views.StaffSearchView("更换员工");
-            if (this.ShowOwned(dialog) == true && this.ChgTpStaff(bill.CardId, dialog.staffNo, item.orderId))
+            if (this.ShowOwned(dialog) == true && this.ChgTpStaff(bill.CardId, dialog.staffId, item.orderId))
             {
                 this.SelectDiscFunc();
             }
