@@ -229,19 +229,19 @@ namespace BEA01.ViewModels.ECoupons
                 {
                     if (!c.modle.barCode.Equals(d))
                         return;
-                    foreach (PropertyInfo propertyInfo in (c as object).GetType().GetProperties())
+                    foreach (PropertyInfo propertyInfo in (c.modle as object).GetType().GetProperties())
                     {
-                        data.Add(propertyInfo.Name, propertyInfo.GetValue(c, null));
+                        data.Add(propertyInfo.Name, propertyInfo.GetValue(c.modle, null));
                     }
                     list.ForEach(cc =>
                     {
                         if (c.modle.barCode.Equals(cc.modle.barCode))
                         {
-                            foreach (PropertyInfo propertyInfo in (cc as object).GetType().GetProperties())
+                            foreach (PropertyInfo propertyInfo in (cc.modle as object).GetType().GetProperties())
                             {
-                                if ((propertyInfo.Name.Equals("amt")) && propertyInfo.GetValue(cc, null) != null
+                                if ((propertyInfo.Name.Equals("amt")) && propertyInfo.GetValue(cc.modle, null) != null
                                 )
-                                    data[propertyInfo.Name] = propertyInfo.GetValue(cc, null);
+                                    data[propertyInfo.Name] = propertyInfo.GetValue(cc.modle, null);
                             }
                         }
                     });
