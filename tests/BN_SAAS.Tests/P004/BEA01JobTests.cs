@@ -5,6 +5,7 @@ using BEA01.Iservices;
 using BEA01.Models.BillOperatorModel;
 using BEA01.Models.DealStaffAndRoom;
 using BEA01.Models.GroupCards;
+using BEA01.ViewModels.BillOperator;
 using BEA01.ViewModels.ExceptPayTransaction;
 using BN_Base.Models;
 using Newtonsoft.Json.Linq;
@@ -39,8 +40,10 @@ namespace BN_SAAS.Tests.P004
                 TotalInfoModel total = BEA01ServiceExtensions.ToTotalInfo(info);
                 Assert.Equal(200, total.totalAmount);
                 Assert.Equal(20, total.discAmount);
-                Assert.Equal(50, total.payAmount);
-                Assert.Equal(130, total.noPayAmount);
+                Assert.Equal(180, total.noPayAmount);
+                // 押金支付 (OpenDepositPay): the bill's deposit, at most what is unpaid, is a payment carrying its id; it counts once
+                var deposit = new PayViewModel(null, new PayModel { payType = "05", payAmount = System.Math.Min(50, BillMoney.Unpaid(total, null, null)), hardOrderDepositId = "D1" });
+                Assert.Equal(130, BillMoney.Unpaid(total, null, new List<PayViewModel> { deposit }));
             }
         }
 
@@ -94,6 +97,24 @@ namespace BN_SAAS.Tests.P004
                 Assert.Equal("bea01/transferroomact", server.Path);
                 Assert.Equal("O1", (string)server.Body["sourceOrderId"]);
                 Assert.Equal("S002", to.cardNo);
+                Assert.Equal("R2", to.roomUid);
+            }
+        }
+
+        [Fact]
+        public void OneBillMergeMovesItToTheChosenRoomAsTransferDoes()
+        {
+            var room = new DealRoomModel { SourceOrderId = "O1", SourceCardNoShow = "S001", SourceCardId = "C1", SourceRoomUid = "R1", RoomNo = "A102", FloorNo = "1", SourceRoomCode = "R2" };
+            using (var server = new TestServer())
+            {
+                Assert.True(service.RoomFilp(new List<DealRoomModel> { room }, out OnBillUpdateFlagDto to));
+                Assert.Equal("bea01/transferroomact", server.Path);
+                Assert.Equal("O1", (string)server.Body["sourceOrderId"]);
+                Assert.Equal("S001", (string)server.Body["toCardNo"]);
+                Assert.Equal("C1", (string)server.Body["toCardId"]);
+                Assert.Equal("R2", (string)server.Body["toRomUid"]);
+                Assert.Equal("A102", (string)server.Body["toRomNo"]);
+                Assert.Equal("1", (string)server.Body["toFloorNo"]);
                 Assert.Equal("R2", to.roomUid);
             }
         }

@@ -213,15 +213,14 @@ namespace BEA01.Iservices
         }
 
         /// <summary>
-        /// 账单的合计: 消费、优惠、押金 (已付)、未付
+        /// 账单的合计: 消费、优惠、未付 (押金不在其中: 押金支付时才作为一笔支付 hardOrderDepositId 付出)
         /// </summary>
         public static TotalInfoModel ToTotalInfo(OrderInfo info)
         {
             var items = info.orderinfo ?? new List<OrderItemModel>();
             double total = items.Sum(o => o.amount);
             double disc = items.Sum(o => o.discAmount);
-            double paid = (info.depositInfos ?? new List<Models.DepositPay.DepositModel>()).Sum(d => d.payAmount);
-            return new TotalInfoModel { totalAmount = total, discAmount = disc, payAmount = paid, noPayAmount = total - disc - paid };
+            return new TotalInfoModel { totalAmount = total, discAmount = disc, noPayAmount = total - disc };
         }
 
         /// <summary>
@@ -281,17 +280,16 @@ namespace BEA01.Iservices
         public static bool RoomFilp(this IBEA01Service service, List<DealRoomModel> rooms, out OnBillUpdateFlagDto toRoomInfo)
         {
             DealRoomModel room = rooms[0];
-            toRoomInfo = new OnBillUpdateFlagDto { cardNo = room.SourceCardNoShow, cardId = room.SourceCardId, roomUid = room.SourceRoomCode };
-            try
+            //与转房同一表单: 转出的单与手牌, 转入房间 (SourceRoomCode 为其 uid)
+            return service.UpdateBillList(room.SourceCardNoShow, out toRoomInfo, new Dictionary<string, object>
             {
-                service.TransferRoomAct(rooms);
-                return true;
-            }
-            catch (BnException ex)
-            {
-                LogHelper.Error("转房", ex);
-                return false;
-            }
+                { "sourceOrderId", room.SourceOrderId },
+                { "toCardNo", room.SourceCardNoShow },
+                { "toCardId", room.SourceCardId },
+                { "toRomUid", room.SourceRoomCode },
+                { "toRomNo", room.RoomNo },
+                { "toFloorNo", room.FloorNo }
+            });
         }
 
         /// <summary>
