@@ -129,6 +129,7 @@ namespace BN_Base.ViewModels.LockerAndDoor
 						return;
 					unTacks.Add(new LockerModel()
 					{
+						LockerCode = o.cardno ?? o.id,
 						BinState = o.BinState,
 						GuiImage = o.GUIImage,
 						Name = "POST-" + (o.SDLAddress + 17),
@@ -174,6 +175,7 @@ namespace BN_Base.ViewModels.LockerAndDoor
 						return;
 					unReturns.Add(new LockerModel()
 					{
+						LockerCode = o.cardno ?? o.id,
 						BinState = o.BinState,
 						GuiImage = "Resources/Images/Sell/configedit.png",
 						Name = "Pipelin-" + (o.SDLAddress - 3),
