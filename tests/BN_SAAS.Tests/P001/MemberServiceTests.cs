@@ -175,7 +175,7 @@ namespace BN_SAAS.Tests.P001
                 var req = new Dictionary<string, object> { { DaoApi.SCENE, DaoApi.SCENE_RECHARGE }, { "code", "134567890123456789" } };
                 DaoApi.Pay(service, req, GlobalsEnum_Payment.com_wx);
                 Assert.Equal("cashier/sellrechgcard", server.Path);
-                Assert.Equal(GlobalsEnum_Payment.com_wx, (int)server.Body["payType"]);
+                Assert.Equal(3, (int)server.Body["payType"]);
                 Assert.Equal("134567890123456789", (string)server.Body["code"]);
             }
         }

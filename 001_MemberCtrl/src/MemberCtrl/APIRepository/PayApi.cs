@@ -13,8 +13,8 @@ namespace MemberCtrl.APIRepository
     /// </summary>
     public static class GlobalsEnum_Payment
     {
-        public const int com_wx = 1;
-        public const int com_zfb = 5;
+        public const int com_wx = 3;
+        public const int com_zfb = 4;
     }
 
     /// <summary>

@@ -439,13 +439,14 @@ namespace MemberCtrl.IServices
         }
 
         /// <summary>
-        /// 售卡 (SaleCard; 已有该会员的卡时为充值 RechargeCard), 返回售卡后的会员和卡 (GetMemberInfo)
+        /// 售卡 (SaleCard; 已有该会员的卡时为充值 RechargeCard), 返回售卡后的会员和卡 (GetMemberInfo);
+        /// 已由收款界面售卡时 (paid 为其结果) 只读回会员和卡
         /// </summary>
-        public static Task<MemberInfoModel> MemberUpdate(this IMemberService service, CardUpdateRequest req)
+        public static Task<MemberInfoModel> MemberUpdate(this IMemberService service, CardUpdateRequest req, PayInfoRes paid = null)
         {
             return Task.Run(() =>
             {
-                PayInfoRes pay = req.First?.Card == null ? service.SaleCard(req) : service.RechargeCard(req);
+                PayInfoRes pay = paid ?? (req.First?.Card == null ? service.SaleCard(req) : service.RechargeCard(req));
                 string cardNo = req.First?.Card?.cardNo ?? req.First?.cardNo;
                 MemberQueryRes res = service.GetMemberInfo(new { cardNo });
                 MemberInfoModel info = res?.memberInfo?.FirstOrDefault() ?? req.First ?? new MemberInfoModel();

@@ -6,11 +6,13 @@ using System.Windows;
 using System.Windows.Controls;
 using BN_Base.Comm;
 using BN_Base.Commands;
+using BN_Base.Utils;
 using BN_Utils;
 using MemberCtrl.APIRepository;
 using MemberCtrl.Dto;
 using MemberCtrl.Dto.Reprint;
 using MemberCtrl.Models;
+using MemberCtrl.Utils;
 using MemberCtrl.Views;
 using MemberCtrl.Views.Pop;
 using Newtonsoft.Json;
@@ -62,16 +64,8 @@ namespace MemberCtrl.ViewModels
             });
             OnQRPayCommand = new DelegateCommand(o =>
             {
-                if (this.SelectMemberType == null || this.SelectedRcgModel == null)
-                {
-                    ShowHandyControl.Growl.Warning("请选择会员卡类型和充值模型");
-                    return;
-                }
-                var qrPay = new QRCodePayView(SaleRequest(), view?.saleSnackbar, PayWay == CASH_ZFB ? GlobalsEnum_Payment.com_zfb : GlobalsEnum_Payment.com_wx) { Owner = view };
-                if (qrPay.ShowDialog() == true)
-                {
-                    TipViewModel.ShowTip("售卡成功");
-                }
+                bool zfb = PayWay == CASH_ZFB;
+                AsyncFunc(new PayInfoModel { TypeName = zfb ? CASH_ZFB : CASH_WX, TypeNo = (zfb ? GlobalsEnum_Payment.com_zfb : GlobalsEnum_Payment.com_wx).ToString() });
             });
             PropertyChanged += (s, e) =>
             {
@@ -92,7 +86,7 @@ namespace MemberCtrl.ViewModels
         /// </summary>
         public void SendPrintMes()
         {
-            double unpaid = (double)(TotalInfo?.Total ?? 0) - (SourcePayInfo?.Where(p => p.TypeName != CASH).Sum(p => p.Amont) ?? 0);
+            double unpaid = Unpaid(CASH);
             var input = new InputPayAmountView(new PayMethodModel { name = CASH, _amount = unpaid }, unpaid) { Owner = oWindow ?? view };
             if (input.ShowDialog() != true)
             {
@@ -109,12 +103,15 @@ namespace MemberCtrl.ViewModels
         {
             var way = SourcePayMethod?.FirstOrDefault(p => p.PayName == PayWay);
             oWindow?.Close();
-            if (this.SelectMemberType == null || this.SelectedRcgModel == null)
-            {
-                ShowHandyControl.Growl.Warning("请选择会员卡类型和充值模型");
-                return;
-            }
-            new PayingView(SaleRequest(), view?.saleSnackbar, way?.PayMethod ?? 0) { Owner = view }.ShowDialog();
+            AsyncFunc(new PayInfoModel { TypeName = PayWay, TypeNo = (way?.PayMethod ?? 0).ToString() });
+        }
+
+        /// <summary>
+        /// 应付总额减去其它支付方式的金额
+        /// </summary>
+        private double Unpaid(string name)
+        {
+            return (double)(TotalInfo?.Total ?? 0) - (SourcePayInfo?.Where(p => p.TypeName != name).Sum(p => p.Amont) ?? 0);
         }
 
         private void AddPay(string name, string type, double amount)
@@ -133,22 +130,42 @@ namespace MemberCtrl.ViewModels
         }
 
         /// <summary>
-        /// 扫码/刷卡收款用的售卡请求
+        /// 非现金的售卡: 支付概览中有非现金的一项时, 微信(3)/支付宝(4) 扫付款码 (QRCodePayView), 其它方式等待收款 (PayingView),
+        /// 收款界面带上支付方式发出售卡请求, paid 为其结果; 只有现金时 paid 为 null. 未收款时该项移出支付概览, 返回 false
         /// </summary>
-        private Dictionary<string, object> SaleRequest()
+        private bool PaySale(CardUpdateRequest cardUpdate, out PayInfoRes paid)
         {
-            Dictionary<string, object> req = JObject.FromObject(new CardUpdateRequest
+            paid = null;
+            PayInfoModel pay = cardUpdate.Pay.FirstOrDefault(p => p.TypeNo != GlobalData.CASH_TYPE);
+            if (pay == null)
             {
-                Pare = SelectMemberType,
-                Rcg = SelectedRcgModel,
-                Info = TotalInfo,
-                Pay = SourcePayInfo?.ToList() ?? new List<PayInfoModel>(),
-                First = MemberInfo ?? NewMemberInfo(),
-                UserId = StaffId,
-                Password = Password
-            }).ToObject<Dictionary<string, object>>();
+                return true;
+            }
+            int payType = pay.TypeNo.ToInt();
+            Dictionary<string, object> req = JObject.FromObject(cardUpdate).ToObject<Dictionary<string, object>>();
             req[DaoApi.SCENE] = DaoApi.SCENE_SALE;
-            return req;
+            if (payType == GlobalsEnum_Payment.com_wx || payType == GlobalsEnum_Payment.com_zfb)
+            {
+                var qrPay = new QRCodePayView(req, view?.saleSnackbar, payType) { Owner = view };
+                if (qrPay.ShowDialog() == true)
+                {
+                    paid = qrPay.payRes as PayInfoRes ?? new PayInfoRes();
+                }
+            }
+            else
+            {
+                var paying = new PayingView(req, view?.saleSnackbar, payType) { Owner = view };
+                paying.ShowDialog();
+                if (paying.Result)
+                {
+                    paid = new PayInfoRes();
+                }
+            }
+            if (paid == null)
+            {
+                SourcePayInfo.Remove(pay);
+            }
+            return paid != null;
         }
 
         /// <summary>

@@ -655,6 +655,10 @@ namespace MemberCtrl.ViewModels
                 if (this.MemberInfo != null)
                     this.SelectMemberType.AllowModify = this.MemberInfo.Card.AllowModify;
 
+                // 扫码/刷卡收款: 未付的金额记入该支付方式
+                if (d is PayInfoModel scan)
+                    AddPay(scan.TypeName, scan.TypeNo, Unpaid(scan.TypeName));
+
                 var pay = 0m;
 
                 pay = this.SourcePayInfo.Sum(r => r.Money);
@@ -699,7 +703,11 @@ namespace MemberCtrl.ViewModels
                 var perArrayData = this.SourceYjStaff.ToList().Where(x => x.SelectYj == true).Select(x => { return x.Staffcode; }).ToList();
                 cardUpdate.StaffPerformance = string.Format("{0},{1}", this.StaffId, string.Join(",", perArrayData));
 
-                var queryMemberData = await IMemberService.MemberUpdate(cardUpdate);
+                // 非现金: 由收款界面 (扫码/刷卡) 带上支付方式售卡, 未收款时不售卡
+                if (!PaySale(cardUpdate, out PayInfoRes paid))
+                    return;
+
+                var queryMemberData = await IMemberService.MemberUpdate(cardUpdate, paid);
 
 
                 this.MemberInfo = queryMemberData;
