@@ -1,4 +1,5 @@
 using System.Windows.Controls;
+using System.Windows.Data;
 using SystemConfigure.ViewModels.StaffVoice;
 
 namespace SystemConfigure.Views {
@@ -9,6 +10,13 @@ namespace SystemConfigure.Views {
         public StaffVoiceView() {
             InitializeComponent();
             DataContext = new StaffVoiceViewModel();
+        }
+
+        /// <summary>
+        /// 页上改了播报文本或次数: 改为设定并保存
+        /// </summary>
+        private void OnPlaySourceUpdated(object sender, DataTransferEventArgs e) {
+            ((StaffVoiceViewModel)DataContext).SaveVoiceSettings();
         }
     }
 }

@@ -55,7 +55,7 @@ namespace SystemConfigure.ViewModels.StaffVoice {
         /// <summary>
         /// 页上的播报文本与次数改为设定并保存
         /// </summary>
-        private void SaveVoiceSettings() {
+        public void SaveVoiceSettings() {
             Common.STAFF_PLAY_TEXT = this.PlayText ?? string.Empty;
             Common.STAFF_PLAY_COUNT = this.PlayCount;
             Common.ORDER_PLAY_TEXT = this.OrderPlayText ?? string.Empty;

@@ -125,6 +125,7 @@ namespace SystemConfigure.ViewModels.StaffVoice {
 		private void OnTriggerItemTimeClick(object d) {
 			if(DevicesHelper.JudgeAndDisplayKeyboardWindow() && AppSession.KeyBoardInput != null) {
 				this.PlayText = AppSession.KeyBoardInput.InputText;
+				this.SaveVoiceSettings();
 			}
 		}
 
@@ -186,6 +187,7 @@ namespace SystemConfigure.ViewModels.StaffVoice {
 		private void OnTriggerClearOrderPlayTextClick(object d) {
 			if(DevicesHelper.JudgeAndDisplayKeyboardWindow() && AppSession.KeyBoardInput != null) {
 				this.OrderPlayText = AppSession.KeyBoardInput.InputText;
+				this.SaveVoiceSettings();
 			}
 		}
 
@@ -228,6 +230,7 @@ namespace SystemConfigure.ViewModels.StaffVoice {
 		private void OnTriggerClearCallPlayTextClick(object d) {
 			if(DevicesHelper.JudgeAndDisplayKeyboardWindow() && AppSession.KeyBoardInput != null) {
 				this.CallPlayText = AppSession.KeyBoardInput.InputText;
+				this.SaveVoiceSettings();
 			}
 		}
 
