@@ -131,7 +131,7 @@ namespace MemberCtrl.ViewModels
 
         /// <summary>
         /// 非现金的售卡: 支付概览中有非现金的一项时, 微信(3)/支付宝(4) 扫付款码 (QRCodePayView), 其它方式等待收款 (PayingView),
-        /// 收款界面带上支付方式发出售卡请求, paid 为其结果; 只有现金时 paid 为 null. 未收款时该项移出支付概览, 返回 false
+        /// 收款界面带上支付方式发出售卡请求 (已有该会员的卡时为充值, 同现金), paid 为其结果; 只有现金时 paid 为 null. 未收款时该项移出支付概览, 返回 false
         /// </summary>
         private bool PaySale(CardUpdateRequest cardUpdate, out PayInfoRes paid)
         {
@@ -143,7 +143,7 @@ namespace MemberCtrl.ViewModels
             }
             int payType = pay.TypeNo.ToInt();
             Dictionary<string, object> req = JObject.FromObject(cardUpdate).ToObject<Dictionary<string, object>>();
-            req[DaoApi.SCENE] = DaoApi.SCENE_SALE;
+            req[DaoApi.SCENE] = cardUpdate.First?.Card == null ? DaoApi.SCENE_SALE : DaoApi.SCENE_RECHARGE;
             if (payType == GlobalsEnum_Payment.com_wx || payType == GlobalsEnum_Payment.com_zfb)
             {
                 var qrPay = new QRCodePayView(req, view?.saleSnackbar, payType) { Owner = view };
