@@ -211,7 +211,7 @@ namespace MemberCtrl.ViewModels
             }
             else
             {
-                if (double.Parse(StrGiveAmt) == 0)
+                if (double.TryParse(StrGiveAmt, out double giveValue) && giveValue == 0)
                 {
                     await viewModel.WriteLogInfo(nameof(MemberTransferViewModel.OnBtnConfirmMemberTransfer),
                     $"单次转入金额-{RealAmt}--单次赠送金额-{StrGiveAmt}--",
