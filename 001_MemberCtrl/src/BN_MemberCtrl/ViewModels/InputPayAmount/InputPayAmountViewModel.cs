@@ -75,7 +75,13 @@ namespace MemberCtrl.ViewModels.InputPayAmount
                             this.ShowErrMsg("請输入金額！");
                             return;
                         }
-                        if (double.Parse(this.InputMoney) <= 0)
+                        double amount;
+                        if (!double.TryParse(this.InputMoney, out amount))
+                        {
+                            this.ShowErrMsg("請输入金額！");
+                            return;
+                        }
+                        if (amount <= 0)
                         {
                             this.ShowErrMsg("请输入大於0的金額！");
                             return;
