@@ -316,6 +316,12 @@ namespace MemberCtrl.ViewModels
                 MemberCardOriginExcute.SetMemberCardExecuteDelegate(this);
                 MemberCardOriginExcute.Excute();
             }
+            else
+            {
+                MemberCardOriginExcute.Dispose();
+                message.IsShowProgress = "Hidden";
+                this.ShowMessage(message);
+            }
         }
 
         #endregion
@@ -447,8 +453,7 @@ namespace MemberCtrl.ViewModels
                         if (!string.IsNullOrWhiteSpace(messageInfo.Content))
                         {
                             ShowMessage(messageInfo);
-                            card.IsSelected = false;
-                            SourceAuth.Add(card);
+                            d.IsSelected = false;
                             SourceAuth.Remove(d);
                             break;
                         }
