@@ -177,7 +177,7 @@ namespace MemberCtrl.ViewModels.face
 
 		private void StopRegister(string faceId)
 		{
-			SelectFace.Pic = faceId;
+			if (SelectFace != null) SelectFace.Pic = faceId;
 			IsVisCollectGif = "Collapsed";
 			IsVisPic = "Visible";
 			IsVisCollectBtn = "Visible";
@@ -254,11 +254,12 @@ namespace MemberCtrl.ViewModels.face
 			ClearSelect();
 			int count = SourceFace.Count;
 			int num = count + 1;
-			SourceFace.Add(new FaceInfoViewModel(this)
+			SelectFace = new FaceInfoViewModel(this)
 			{
 				BackColor = (Application.Current.Resources["SecondaryAccentBrush"].ToString() ?? ""),
 				FaceImgId = ("FACES_" + MemberCtrl.Services.MemberService.memberId + "_" + num)
-			});
+			};
+			SourceFace.Add(SelectFace);
 		}
 
 		public void ShowErrMsg(string msg)
