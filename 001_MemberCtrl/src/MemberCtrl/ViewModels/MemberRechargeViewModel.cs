@@ -441,7 +441,7 @@ namespace MemberCtrl.ViewModels
             var payStrList = SourcePayInfo.Where(x => x.Amont > 0 && x.TypeName != "现金");
 
             //现金
-            if (SourcePayInfo[0].Amont > 0)
+            if (SourcePayInfo[0].Amont > 0 && SourcePayInfo[0].TypeName == "现金")
             {
                 PayInfoRes payInfo = new PayInfoRes();
                 payInfo.Amount = SourcePayInfo[0].Amont;
