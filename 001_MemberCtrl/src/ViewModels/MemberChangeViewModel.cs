@@ -184,12 +184,14 @@ namespace MemberCtrl.ViewModels
                     if (!result.success)
                     {
                         ShowErrMsg(result.msg);
+                        return;
                     }
                     else
                     {
                         if (result.value == null)
                         {
                             ShowErrMsg("返回的结果为空");
+                            return;
                         }
                         else
                         {
