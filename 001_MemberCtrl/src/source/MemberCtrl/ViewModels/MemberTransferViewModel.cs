@@ -229,7 +229,7 @@ namespace MemberCtrl.ViewModels
                     transfer.TransferGiveMoney = transfer.IsZero ? "0.00" : transfer.Amount;
                     if (UtilCls.IsNumeric(transfer.Amount))
                     {
-                        LeftAmount = Balance - Convert.ToDouble(transfer.Amount);
+                        LeftAmount = Balance - TransferAmount;
                         transfer.RemainingAmount = $"{CardDetailModel.Number}剩余金额:{LeftAmount.ToString("F2")}元";
                         RealTransferAmount(transfer.Amount);
                     }
