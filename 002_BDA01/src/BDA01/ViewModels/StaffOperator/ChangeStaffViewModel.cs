@@ -88,6 +88,7 @@ namespace BDA01.ViewModels.StaffOperator {
             });
 
             _staffModel = _iBDA01Service.GetStaffDetailInfo(staffNo, typeId).Result;
+            RefreshData(null);
 
             this.StaffNo = staffNo ?? "";
             this.IsDType = false;
