@@ -69,7 +69,7 @@ namespace BDA01.ViewModels.StaffOperator
                     {
                         view.Hide();
                         view.handSuccess = true;
-                        view.handResult = this.CardNo;
+                        view.handResult = obj.ToString();
                     }
                 }
 
