@@ -319,7 +319,7 @@ namespace BDA01.ViewModels.StaffOperator
                                 oldlist.Add(item2);
                             }
                         }
-                        else
+                        oldlist.Add(item);
                         {
                             if (this.serverType == 1)
                             {
