@@ -160,6 +160,7 @@ namespace BDA01.ViewModels.StaffOperator
 
                     this.view.roomNo_Warning_Text.IsEnabled = true;
                     this.view.txt_RoomNo.IsEnabled = true;
+                    this.RoomNo = string.Empty;
                     this.view.txt_RoomNo.Text = string.Empty;
                     this.view.txt_RoomNo.Focus();
                 }
