@@ -32,7 +32,7 @@ namespace BDA01.Views
         {
             if (this.ListViewTop.Items.Count == 1)
             {
-                this.ListViewTop.RaiseEvent(new MouseWheelEventArgs(Mouse.PrimaryDevice, DateTime.Now.Millisecond, -s.Delta) { RoutedEvent = UIElement.MouseWheelEvent });
+                this.ListViewTop.RaiseEvent(new MouseWheelEventArgs(Mouse.PrimaryDevice, DateTime.Now.Millisecond, s.Delta) { RoutedEvent = UIElement.MouseWheelEvent });
             }
             else
             {
