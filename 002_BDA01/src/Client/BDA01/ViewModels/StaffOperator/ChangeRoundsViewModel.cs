@@ -173,34 +173,36 @@ namespace BDA01.ViewModels.StaffOperator
                 Task.Delay(300).Wait();
             }
 
-            await Task.Run(() =>
+            try
             {
-                System.Windows.Application.Current.Dispatcher.Invoke(new Action(() =>
+                ChangeRoundsEntity entity = new ChangeRoundsEntity()
                 {
-                    ChangeRoundsEntity entity = new ChangeRoundsEntity()
-                    {
-                        RunId = Rounds,
-                        StaffId = this.staffId
-                    };
+                    RunId = Rounds,
+                    StaffId = this.staffId
+                };
 
-                    string resultStr = this.bda01Service.ChangeRounds(entity.ToJson(),
-                                                                      EntityHelper.GetUserProfile().SessionId);
-                    Dictionary<string, Object> resultObj = JsonConvert.DeserializeObject<Dictionary<string, Object>>(resultStr);
-                    string resultState = resultObj[@"rState"].ToString();
+                string sessionId = EntityHelper.GetUserProfile().SessionId;
+                string resultStr = await Task.Run(() => this.bda01Service.ChangeRounds(entity.ToJson(),
+                                                                                       sessionId));
+                Dictionary<string, Object> resultObj = JsonConvert.DeserializeObject<Dictionary<string, Object>>(resultStr);
+                string resultState = resultObj[@"rState"].ToString();
 
-                    string titleStr = string.Empty;
-                    if (resultState == "1")
-                    {
-                        titleStr = "新的轮数编码" + resultObj[@"KeyCode"].ToString();
-                    }
-                    else
-                    {
-                        titleStr = "修改轮数失败";
-                    }
+                string titleStr = string.Empty;
+                if (resultState == "1")
+                {
+                    titleStr = "新的轮数编码" + resultObj[@"KeyCode"].ToString();
+                }
+                else
+                {
+                    titleStr = "修改轮数失败";
+                }
 
-                    OnSubmitButtonClicked(this.view, resultState, titleStr, true);
-                }));
-            });
+                OnSubmitButtonClicked(this.view, resultState, titleStr, true);
+            }
+            catch (Exception)
+            {
+                OnSubmitButtonClicked(this.view, "0", "修改轮数失败", false);
+            }
         }
 
         /// <summary>
