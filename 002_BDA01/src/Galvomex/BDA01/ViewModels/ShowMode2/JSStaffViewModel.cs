@@ -465,8 +465,9 @@ namespace BDA01.ViewModels.ShowMode2
                         });
                     }
                 }
-                catch
+                catch (Exception ex)
                 {
+                    Util.ShowMessage(ex.Message);
                 }
             }));
 
@@ -601,8 +602,9 @@ namespace BDA01.ViewModels.ShowMode2
                     {
                         this.model.ChangeLeftTime(type, times, this.bda01Service);
                     }
-                    catch
+                    catch (Exception ex)
                     {
+                        Util.ShowMessage(ex.Message);
                     }
                 }));
 
@@ -628,8 +630,9 @@ namespace BDA01.ViewModels.ShowMode2
                     {
                         this.model.ChangeRoom(newRoomNo, this.bda01Service);
                     }
-                    catch
+                    catch (Exception ex)
                     {
+                        Util.ShowMessage(ex.Message);
                     }
                 }));
 
