@@ -216,14 +216,14 @@ namespace BDA01.ViewModels.ShowMode2
 
 
 
-                    //然后把当前widget的排序id变小
+                    //然后确认当前widget的排序id为最后
                     var lastitem = _viewModel.JSOnWaitingList[thisJsonIndex + 1];
 
-                    var post2 = $"jOnId={_model.ID}&jOnIndex={lastitem.JsonIndex - 1}";
+                    var post2 = $"jOnId={_model.ID}&jOnIndex={lastJsonID + 1}";
 
                     await BllHelper.DoBusiness(true, "Do.ashx?action=UpdateJsOnIndex", post2);
 
-                    _model.JsonIndex = lastitem.JsonIndex -1;
+                    _model.JsonIndex = lastJsonID + 1;
 
                 }
 
@@ -286,14 +286,14 @@ namespace BDA01.ViewModels.ShowMode2
                     theLast.JsonIndex = firstjsonID - 1;
 
 
-                    //然后把当前widget的排序id变大
+                    //然后确认当前widget的排序id为最前
                     var lastitem = _viewModel.JSOnWaitingList[thisJsonIndex - 1];
 
-                    var post2 = $"jOnId={_model.ID}&jOnIndex={ lastitem.JsonIndex +1 }";
+                    var post2 = $"jOnId={_model.ID}&jOnIndex={ firstjsonID - 1 }";
 
                     await BllHelper.DoBusiness(true, "Do.ashx?action=UpdateJsOnIndex", post2);
 
-                    _model.JsonIndex = lastitem.JsonIndex + 1;
+                    _model.JsonIndex = firstjsonID - 1;
 
 
                 }
