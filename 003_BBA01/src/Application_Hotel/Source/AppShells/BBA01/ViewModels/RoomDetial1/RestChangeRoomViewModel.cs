@@ -270,7 +270,7 @@ namespace BBA01.ViewModels.RoomDetial1
             if((e as Button).Tag.ToString() == "OK")
             {
                 // 選択した部屋プランをクリック場合
-                if (SourceEmptyRoom.Count > 0 && SourceRoomPlan != null && SourceRoomPlan.Count > 0)
+                if (SourceEmptyRoom != null && SourceEmptyRoom.Count > 0 && SourceRoomPlan != null && SourceRoomPlan.Count > 0)
                 {
                     // 空室以外の場合、保存しない
                     if (SelectEmptyRoomPlan.ChangeRoomStatus.Classification != ChangeRoomStatus.Setting.Empty)
@@ -310,7 +310,7 @@ namespace BBA01.ViewModels.RoomDetial1
                     MessageCommon.Instance.SuccessUpdate("部屋移動");
                 }
                 // 部屋プランが未選択の場合、保存しない
-                else if (SourceEmptyRoom.Count > 0 && (SourceRoomPlan == null || SourceRoomPlan.Count == 0))
+                else if (SourceEmptyRoom != null && SourceEmptyRoom.Count > 0 && (SourceRoomPlan == null || SourceRoomPlan.Count == 0))
                 {
                     var message = MessageCommon.Instance.GetMessage("EX6018");
                     MessageBox.ShowDialog(message,
