@@ -77,7 +77,7 @@ namespace BBA01.Models
         private void OnSelectedGroupRoom(object e)
         {
             GroupRoomViewModel item = e as GroupRoomViewModel;
-            item.IsChecked = true;
+            item.IsChecked = !item.IsChecked;
             MergeRoomViewModel mergeViewModel = item.viewModel as MergeRoomViewModel;
             if (item.IsChecked)
             {
