@@ -30,7 +30,6 @@ namespace BBA01.Models.OpenRoom1
             this.OnSelectOccTypeCommand = new DelegateCommand(onSelectedOccType, (o) => true);
         }
         private void onSelectedOccType(object e) {
-            new AppModel().ShowMessageBox("“单选”多选");
             foreach (RoomOccupyViewModel vm in viewModel.Collection_Occ) {
                 if(vm != this) {
                     vm.IsChecked = false;
