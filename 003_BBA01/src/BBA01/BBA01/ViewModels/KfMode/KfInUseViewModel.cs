@@ -9,6 +9,7 @@ namespace BBA01.ViewModels.KfMode
 
         private KfInUseModel _Model;
         private bool _IsChecked;
+        private bool _CheckModeApplied;
 
         public KfInUseModel model
         {
@@ -40,13 +41,14 @@ namespace BBA01.ViewModels.KfMode
         {
             get
             {
-                if (CommVariable.string_KfModel == "check")
+                if (!_CheckModeApplied && CommVariable.string_KfModel == "check")
                 {
+                    _CheckModeApplied = true;
+                    _IsChecked = true;
                     Messenger.Default.Send(new KeyValuePair<string, object>("PlusGroupKey", model.roomNo));
                     Messenger.Default.Send(new KeyValuePair<string, object>("SendIncludeBtn", true));
-                    return true;
                 }
-                return false;
+                return _IsChecked;
             }
             set { _IsChecked = value;
                 if (value)
