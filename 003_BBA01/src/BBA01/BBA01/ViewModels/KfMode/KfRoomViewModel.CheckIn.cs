@@ -63,6 +63,8 @@ namespace BBA01.ViewModels.KfMode
             catch (Exception ex)
             {
                 BN_Utils.LogHelper.Instance.Error("停用房卡失败", ex);
+                BN_Utils.ShowHandyControl.Growl.Warning("停用房卡失败");
+                return;
             }
             SourceRoomCards.Remove(card);
         }
