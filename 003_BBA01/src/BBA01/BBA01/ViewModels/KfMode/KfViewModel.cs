@@ -1122,7 +1122,7 @@ namespace BBA01.ViewModels.KfMode
                     NumType = SelectComeType.ComeTypeCode,
                     RentType = (IsShowDay == "Visible" ? "day" : "hour"),
                     // 所属会员
-                    VipNo = (IsMemberDetail == "Visible") ? SelectMember.MemberNo : (IsCreditDetail == "Visible" ? SelectCredit.AgencyType : (IsAgencyDetail == "Visible" ? SelectAgency.AgencyType : "null")),
+                    VipNo = (IsMemberDetail == "Visible") ? SelectMember.MemberNo : (IsCreditDetail == "Visible" ? SelectCredit.AgencyId : (IsAgencyDetail == "Visible" ? SelectAgency.AgencyId : "null")),
                     // 输入卡号
                     isBlackVip = IsMemberDetail == "Visible" ? InputMemberNo : (IsCreditDetail == "Visible" ? SelectCredit.AgencyNo : (IsAgencyDetail == "Visible" ? SelectAgency.AgencyType : "null")),
                     // 白/黑名单
