@@ -7,6 +7,8 @@ using System;
 using System.Collections.Generic;
 using System.Collections.ObjectModel;
 using System.Linq;
+using System.Threading;
+using System.Threading.Tasks;
 
 namespace BBA01.ViewModels.RoomDetial1
 {
@@ -38,6 +40,7 @@ namespace BBA01.ViewModels.RoomDetial1
 
         bool isReadCard = false;
         string rfid;
+        private readonly TaskScheduler uiScheduler = SynchronizationContext.Current != null ? TaskScheduler.FromCurrentSynchronizationContext() : null;
 
         #region 커맨드
         public DelegateCommand OnListenEnterCommand { get; set; }
@@ -135,7 +138,6 @@ namespace BBA01.ViewModels.RoomDetial1
 
         public void InitRoomCards()
         {
-            SourceRoomHandCard.Clear();
             var list = from item in roomViewModel.pmsInfo.BM_BA01DObject
                        where true.Equals(item.CI_YN)
                        select item.ROOM_NO;
@@ -143,6 +145,7 @@ namespace BBA01.ViewModels.RoomDetial1
             {
                 if (task.Result.RESPONSE.CODE == "1")
                 {
+                    SourceRoomHandCard.Clear();
                     var temp = from item in task.Result.RESPONSE.DataBody.HAND_CARD_LIST
                                orderby item.R_NO
                                select item;
@@ -155,7 +158,7 @@ namespace BBA01.ViewModels.RoomDetial1
                         SourceRoomHandCard.Add(item);
                     }
                 }
-            });
+            }, uiScheduler ?? TaskScheduler.Current);
         }
 
         /// <summary>
@@ -174,8 +177,11 @@ namespace BBA01.ViewModels.RoomDetial1
         #region INTERFACE
         public bool Execute(Dictionary<string, object> parameters)
         {
-            API.nisService.Instance.serviceEtcHandCardAddNew((string)parameters["rfid"]);
-            InitRoomCards();
+            API.nisService.Instance.serviceEtcHandCardAddNew((string)parameters["rfid"]).ContinueWith((task) =>
+            {
+                if (task.Status == TaskStatus.RanToCompletion && task.Result.RESPONSE.CODE == "1")
+                    InitRoomCards();
+            });
             return true;
         }
 
