@@ -170,7 +170,10 @@ namespace BBA01.ViewModels.DealRoomCalling
                 if (message.Contains("房间CallingInfo成功更新"))
                 {
                     this.ShowMessageBox(message: "处理响应成功");
-                    GetCallingDetail(RoomId);
+                    Application.Current.Dispatcher.Invoke(new Action(delegate
+                    {
+                        GetCallingDetail(RoomId);
+                    }));
                 }
                 if (message == "FALSE")
                 {
