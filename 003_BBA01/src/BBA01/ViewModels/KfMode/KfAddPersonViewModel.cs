@@ -283,7 +283,11 @@ namespace BBA01.ViewModels.KfMode
                 if (!IsEmpty(custInfo.IdCardNo))
                 {
                     var type = custInfo.IdCardNo.Substring(custInfo.IdCardNo.Length - (custInfo.IdCardNo.Length == 18 ? 2 : 1), 1);
-                    int dGender = Convert.ToInt32(type);
+                    int dGender;
+                    if (!int.TryParse(type, out dGender))
+                    {
+                        dGender = (IsEmpty(custInfo.IdCode) || custInfo.IdCode.Substring(0, 1) != "1") ? 1 : 0;
+                    }
                     //计算性别
                     if (dGender % 2 == 1)
                     {
