@@ -90,7 +90,7 @@ namespace BBA01.ViewModels.KfMode
             {
                 foreach (var item in SourceCustInfo)
                 {
-                    if (item.Param.Length <= 6)
+                    if ((item.Param ?? string.Empty).Length <= 6)
                     {
                         a.Add(item);
                     }
