@@ -111,7 +111,7 @@ namespace BBA01.ViewModels.OpenRoom2
         {
             HouseManager.Instance.InitRoom(new Action(() =>
             {
-                var stayList = OneHouseInfoManger.Instance.OneHouseInfo.HouseList.FindAll(a => a.HouseStatus.StatusRemark == "离店" || a.HouseStatus.StatusRemark == "走预期").ToList();
+                var stayList = OneHouseInfoManger.Instance.OneHouseInfo.HouseList.FindAll(a => SystemProfileManager.TestCode && (a.HouseStatus.StatusRemark == "离店" || a.HouseStatus.StatusRemark == "走预期")).ToList();
                 foreach (var item in stayList)
                 {
                     var houseOne = new Dto.HouseOne();
@@ -242,6 +242,7 @@ namespace BBA01.ViewModels.OpenRoom2
                         , new Action<RequestMsg>((rfidInfo) =>
                         {
                             var model = JsonHelper.JsonTo<HandCardDetail>(rfidInfo.Content);
+                            if (model == null) return;
 
                             if (model != null)
                             {
@@ -265,8 +266,9 @@ namespace BBA01.ViewModels.OpenRoom2
                                                 modelPlan.HouseInfoList[0].HouseState = HouseState.Checked;
                                         }
                                     }
+                                    break;
                                 }
-                                else
+                                else if (modelPlan == SourceRoomPlan.Last())
                                     StateBarText = "证件不符,请刷正确证件";
                             }
 
@@ -322,7 +324,10 @@ namespace BBA01.ViewModels.OpenRoom2
             {
                 var guest = model.HouseInfoList.Find(a => a.HouseState == HouseState.Null && a.HandCardDetail[0].CertificateNomber == payInfo.IDCardNo);
                 if (guest != null)
+                {
                     StateBarText = "该证件号已办理,可以点击‘写卡开房’";
+                    break;
+                }
                 else
                     StateBarText = "证件不符,请核对证件号";
             }
