@@ -161,6 +161,10 @@ namespace BBA01.ViewModels.RoomDetial1
                 HandRfId = (model.HandId.Length != 10) ? RfidFormatter.Normalize(RfidFormatter.Trim(RfidPadding.Pad(model.HandId, 10))) : model.HandId,
                 StaffRfId = this.roomViewModel.NyuryoOverAll.StaffRfId
             });
+            if (apiResult5 == null)
+            {
+                return;
+            }
             this.roomViewModel.NyuryoOverAll = Newtonsoft.Json.JsonConvert.DeserializeObject<OverAllCardModel>(apiResult5);
             this.SourceRoomCard.Clear();
             if (this.roomViewModel.NyuryoOverAll.CardDetailDatas != null)
