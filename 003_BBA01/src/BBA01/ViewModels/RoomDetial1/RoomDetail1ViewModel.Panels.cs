@@ -127,7 +127,7 @@ namespace BBA01.ViewModels.RoomDetial1
                 isOpenSetRemark = value;
                 OnPropertyChanged();
                 if (!value)
-                    SelectView = null;
+                    CurrentFuncView = null;
             }
         }
 
@@ -182,7 +182,7 @@ namespace BBA01.ViewModels.RoomDetial1
         /// </summary>
         private void OnMainPanelShown(RestRoomMainView.PanelSlot slot)
         {
-            SelectView = null;
+            CurrentFuncView = null;
         }
 
         /// <summary>
