@@ -295,8 +295,8 @@ namespace BBA01.ViewModels.RoomDetial1
                     {
                         RoomCardDetailViewModel cardDetial = new();
                         cardDetial.Desc = map18[SummaryViewConstant.DESC] as string;
-                        cardDetial.CardFaceInfo = map18[SummaryViewConstant.CARDFACE] as CardFace;
-                        cardDetial.CardBackInfo = map18[SummaryViewConstant.CARDBACK] as CardFace;
+                        cardDetial.CardFaceInfo = JsonConvert.DeserializeObject<CardFace>(JsonConvert.SerializeObject(map18[SummaryViewConstant.CARDFACE]));
+                        cardDetial.CardBackInfo = JsonConvert.DeserializeObject<CardFace>(JsonConvert.SerializeObject(map18[SummaryViewConstant.CARDBACK]));
 
                         SourceRoomCard.Add(cardDetial);
                     }
