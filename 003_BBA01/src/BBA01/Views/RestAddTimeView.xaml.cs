@@ -20,6 +20,10 @@ namespace BBA01.Views
         // 返回(点击Enter和Escape时)
         private void OnReturnKeyDown(dynamic e, KeyEventArgs m)
         {
+            if (m.Key != Key.Enter && m.Key != Key.Escape)
+            {
+                return;
+            }
             RestRoomMainView.tpePnl1.Visibility = Visibility.Visible;
             RestRoomMainView.tpePnl2.Visibility = Visibility.Hidden;
             RestRoomMainView.tpePnl3.Visibility = Visibility.Hidden;
