@@ -283,6 +283,7 @@ namespace BBA01.ViewModels
         /// </summary>
         public BBA01MainViewModel(Snackbar snackbar, Action<bool> funcMethod = null, int codeMode = 0, int mqttClientId = 2)
         {
+            this.mqttClientId = mqttClientId;
             PreProcesss();
 
             // 部屋を初期化
