@@ -232,9 +232,9 @@ namespace BBA01.ViewModel.RoomDetial1
             set
             {
                 isNeedChange = value;
-                var row = value ? rows?.FirstOrDefault(r => string.IsNullOrEmpty(r.VacancyNo)) : null;
+                var row = value ? rows?.FirstOrDefault(r => string.IsNullOrEmpty(r.VacancyNo)) : rows?.FirstOrDefault(r => r.VacancyNo == RoomNo);
                 if (row != null)
-                    row.VacancyNo = RoomNo;
+                    row.VacancyNo = value ? RoomNo : null;
                 OnPropertyChanged();
             }
         }
