@@ -128,7 +128,7 @@ namespace BBA01.ViewModels.KfMode
                 return;
             }
 
-            if (IsCheckedCard == false && remark.Contains("退押金") && IsCheckedBack == false)
+            if (IsCheckedCard == false && !remark.Contains("退押金") && IsCheckedBack == false)
             {
                 ShowMsgBox("备注需要填写退押金!");
                 return;
