@@ -136,7 +136,7 @@ namespace BBA01.ViewModels.RoomDetial1
             }
 
             this.BackColor = "#80cbc4";
-            this.ForeColor = "#00332611";
+            this.ForeColor = "#FF332611";
 
             this.vm.CurrentFuncView = this.FuncView as System.Windows.Controls.UserControl;
         }
