@@ -38,6 +38,11 @@ namespace BBA01.ViewModels.QueryRoomOrder
         /// </summary>
         private QueryRoomOrderView m_view;
 
+        /// <summary>
+        /// 关闭确认是否已挂接
+        /// </summary>
+        private bool m_bClosingHooked = false;
+
         #endregion 变量
 
         #region  属性
@@ -131,6 +136,8 @@ namespace BBA01.ViewModels.QueryRoomOrder
 
         private void ShowPatientName()
         {
+            if (m_bClosingHooked) return;
+            m_bClosingHooked = true;
 
 
             this.view.Closing += delegate (object sender, System.ComponentModel.CancelEventArgs e)
