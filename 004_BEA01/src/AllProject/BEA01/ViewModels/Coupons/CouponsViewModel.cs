@@ -138,15 +138,21 @@ namespace BEA01.ViewModels.Coupons
         }
         public void UpdateSelectedCoupons()
         {
-            this.HashSelectedCoupons.Clear();
             this.SourceSelectedCoupons.Clear();
             foreach (var couponDetail in this.SourceCoupons)
             {
                 if (couponDetail.CouponNum > 0)
                 {
                     this.HashSelectedCoupons[couponDetail.couponModel.paymethodId] = couponDetail;
-                    this.SourceSelectedCoupons.Add(couponDetail);
                 }
+                else
+                {
+                    this.HashSelectedCoupons.Remove(couponDetail.couponModel.paymethodId);
+                }
+            }
+            foreach (var couponDetail in this.HashSelectedCoupons.Values)
+            {
+                this.SourceSelectedCoupons.Add(couponDetail);
             }
         }
         public void OnPluChangedFunc(object obj)
@@ -172,12 +178,21 @@ namespace BEA01.ViewModels.Coupons
 
                 App.Current.Dispatcher.Invoke(delegate ()
                 {
+                    UpdateSelectedCoupons();
                     SourceCoupons.Clear();
                     if (objs.Count > 0)
                     {
                         for (int i = 0; i < objs.Count; i++)
                         {
-                            SourceCoupons.Add(objs[i]);
+                            CouponDetailViewModel selected;
+                            if (HashSelectedCoupons.TryGetValue(objs[i].couponModel.paymethodId, out selected))
+                            {
+                                SourceCoupons.Add(selected);
+                            }
+                            else
+                            {
+                                SourceCoupons.Add(objs[i]);
+                            }
                         }
                     }
                     ;
