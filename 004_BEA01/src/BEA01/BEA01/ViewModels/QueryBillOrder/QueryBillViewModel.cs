@@ -475,6 +475,11 @@ namespace BEA01.ViewModels.QueryBillOrder
                             {
                                 model = new JzRefundModel();
                                 var itemss = itemOnLine.Where(m => onLine.taxNo == m.TaxNo).ToList();
+                                if (itemss.Count == 0)
+                                {
+                                    model = null;
+                                    continue;
+                                }
                                 var item = itemss[itemss.Count - 1];
                                 model.jzRefund = onLine.isJzRefund;
                                 model.logId = onLine.logId;
@@ -594,6 +599,7 @@ namespace BEA01.ViewModels.QueryBillOrder
                         forList.Add(itemModel);
                     }
                     removeCode.Add("BG");
+                    modelOrderItem = new List<OrderItemModel>();
                     foreach (var item in forList)
                     {
                         var code = item.code;
