@@ -95,7 +95,7 @@ namespace BEA01.Models.QueryBillOrder
         /// <summary>
         /// 明细的流水号 (无时为单号)
         /// </summary>
-        [JsonIgnore] public string taxNo { get => this.taxNoValue ?? this.orderId; set => this.taxNoValue = value; }
+        [JsonProperty] public string taxNo { get => this.taxNoValue ?? this.orderId; set => this.taxNoValue = value; }
         private string taxNoValue;
 
         public string taxMark { get; set; }
