@@ -201,7 +201,7 @@ namespace BEA01.ViewModels.CreditPay
             //付款金額有餘額則繼續讓客戶付款
             else
             {
-                if (await MessageBoxDlg.MessageBoxDlg.ShowMsg("提示", "剩餘款項未付,請重新輸入付款方式") is bool result2 && result2 == true)
+                await MessageBoxDlg.MessageBoxDlg.ShowMsg("提示", "剩餘款項未付,請重新輸入付款方式");
                 {
                     var paymethod = (PayMethodModel)(payModel);
                     paymethod.PayAmount = TotalMoney - RealMoney;
