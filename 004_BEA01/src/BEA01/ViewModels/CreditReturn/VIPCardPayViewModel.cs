@@ -424,9 +424,18 @@ namespace BEA01.ViewModels.CreditReturn
             {
                 this.SourceVipCard = new ObservableCollection<VIPCardViewModel>(from o in vipCardlist where o.monthaccapresent == "0" && o.monthamt == "0" && o.monthcapamt == "0" orderby o.isMain descending select o);
                 VIPCardViewModel carderrmsg = vipCardlist.Where(s => s.isMain == "1").FirstOrDefault();
-                VIPCardViewModel tempsource = this.SourceVipCard[0];
-                this.SourceVipCard[0] = this.SourceVipCard[this.SourceVipCard.IndexOf(carderrmsg)];
-                this.SourceVipCard[this.SourceVipCard.IndexOf(carderrmsg)] = tempsource;
+                if (this.SourceVipCard.Count == 0)
+                {
+                    ShowErrMsg("会员卡信息不存在");
+                    return;
+                }
+                int mainIndex = this.SourceVipCard.IndexOf(carderrmsg);
+                if (mainIndex >= 0)
+                {
+                    VIPCardViewModel tempsource = this.SourceVipCard[0];
+                    this.SourceVipCard[0] = this.SourceVipCard[mainIndex];
+                    this.SourceVipCard[mainIndex] = tempsource;
+                }
                 this.VipInfo = this.SourceVipCard[0];
                 if (this.VipInfo.memberFlag == "0" && this.VipInfo.holdBillBatchFlag == "0")
                 {
@@ -535,7 +544,7 @@ namespace BEA01.ViewModels.CreditReturn
                         {
                             if (this.VipInfo.PositionName != "投资客" && this.VipInfo.PositionName != "导购")
                             {
-                                string vipItemCodechk = this.VipInfo.vipItemWhiteLists[0].SupplierCode;
+                                string vipItemCodechk = this.VipInfo.vipItemWhiteLists.Select(w => w.SupplierCode).FirstOrDefault();
 
                                 if (receivingGoodsProjectBaseObject.Select(s => s["supplierCode"].ToString()).ToList().Contains(vipItemCodechk) == true)
                                 {
@@ -658,7 +667,6 @@ namespace BEA01.ViewModels.CreditReturn
                         shop[0]["sellTotalMoney"] = 0;
                         shop[0]["sellTotalQuantity"] = 0;
                         shop[0]["accountFlag"] = "20";
-                        this.req["shopDetail"] = shop;
                     }
 
                 }
@@ -712,7 +720,6 @@ namespace BEA01.ViewModels.CreditReturn
                         shop[0]["sellTotalMoney"] = 0;
                         shop[0]["sellTotalQuantity"] = 0;
                         shop[0]["accountFlag"] = "20";
-                        this.req["shopDetail"] = shop;
                     }
 
 
@@ -955,7 +962,7 @@ namespace BEA01.ViewModels.CreditReturn
         {
             VIPAuthenticationEntity vipAuthenticationEntity = Global._ObjSqlLinker.LinqSelect<VIPAuthenticationEntity>().Where(s => s.qrID.Equals(this.VipInfo.qrID)).FirstOrDefault<VIPAuthenticationEntity>();
             MoneyHelper money = new MoneyHelper();
-            double dmoney = (money.DoubleMoney(this.view.vipMessage.Text) > 0.0) ? money.DoubleMoney(this.view.vipMessage.Text) : 0.0;
+            double dmoney = (money.DoubleMoney(this.InputPayMoney) > 0.0) ? money.DoubleMoney(this.InputPayMoney) : 0.0;
             double dobject = Global.ObjectToDouble(this.vipInfo.cardBalance);
             if (vipAuthenticationEntity == null)
             {
