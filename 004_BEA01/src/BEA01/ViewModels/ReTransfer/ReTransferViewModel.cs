@@ -235,6 +235,7 @@ namespace BEA01.ViewModels.ReTransfer
             }
             catch (Exception ex)
             {
+                this.ShowErrMsg("保存退签申请失败！" + ex.Message);
                 return;
             }
         }
