@@ -842,7 +842,7 @@ namespace BEA01.ViewModels.Transfer
                                     PLATFORM_TYPE = this.CardModel.PLATFORM_TYPE,
                                     ROOM_UID = string.IsNullOrEmpty(this.CardModel.ROOM_UID) ? "" : this.CardModel.ROOM_UID
                                 };
-                                if (!(this.CardModel.CARD_ID_LIST.Contains("'" + this.InputHandCard + "'")))
+                                if (!((this.CardModel.CARD_ID_LIST ?? "").Contains("'" + this.InputHandCard + "'")))
                                 {
                                     if (this.CanOccupation())
                                     {
@@ -1161,7 +1161,7 @@ namespace BEA01.ViewModels.Transfer
                                                     {
                                                         ROOM_UID = room["ROOM_UID"].ToString()
                                                     };
-                                                    this.CardModel = model1;
+                                                    this.CardModel.ROOM_UID = model1.ROOM_UID;
                                                     this.CardModel = this.CardModel;
 
 
@@ -1338,7 +1338,7 @@ namespace BEA01.ViewModels.Transfer
                                                                 {
                                                                     var lastitem = item1.ItemList[0];
                                                                     item1.ItemList.Add(lastitem);
-                                                                    var lastitem1 = item1.ItemList[2];
+                                                                    var lastitem1 = item1.ItemList[Math.Min(2, item1.ItemList.Count - 1)];
                                                                     item1.ItemList.Add(lastitem1);
                                                                 }
                                                             }
