@@ -104,7 +104,7 @@ namespace BEA01.ViewModels.DealStaffAndRoom
 
                     // 以下為刷新資料使用
                     // 取得設定旗子
-                    string rForSpotString = dataRslt[0].IS_REVERSE_FOR_SPOT;
+                    string rForSpotString = dataRslt.Count > 0 ? dataRslt[0].IS_REVERSE_FOR_SPOT : null;
                     // 取得卡片編號列表
                     List<string> cNoList = (from x in dataRslt select x.CARD_NO).ToList();
                     foreach (var rmItem in model.CardList.ToList())
