@@ -233,11 +233,14 @@ namespace BEA01.ViewModels.VIPCardPay
                 });
                 this.Request<object>(ce4135cc23ac23bb01f7f94a1fa7493b.ae798340212f7fde19b6e23d47b5b2f4.ccf43afcccf1255345b303ebccf34f2f, delegate (ResponseResult<object> phoneResult)
                 {
-                    if (phoneResult.Value != null)
+                    if (cardResult.Value != null || phoneResult.Value != null)
                     {
                         List<VIPCardViewModel> cardList = new List<VIPCardViewModel>();
+                        List<object> items = new List<object>();
+                        if (cardResult.Value is List<object> cardItems) items.AddRange(cardItems);
+                        if (phoneResult.Value is List<object> phoneItems) items.AddRange(phoneItems);
 {
-                            foreach (object item in phoneResult.Value as List<object>)
+                            foreach (object item in items)
                             {
                                 vipInfo = (VIPCardViewModel)item;
                                     switch (this.vipInfo.HYKState)        //根据会员卡状态，判断可选的支付方式
@@ -281,7 +284,7 @@ namespace BEA01.ViewModels.VIPCardPay
                 {
                     this.Log?.Error(ex.Message + "\r\n" + ex.StackTrace);
                     ShowErrMsg(ex.Message);
-                }, parameterName: new string[4] { "phoneNumber", "drgType", "anor", "needCheckMachine" }, parameters: new object[4] { null, 2, phone, false });
+                }, parameterName: new string[4] { "phoneNumber", "drgType", "anor", "needCheckMachine" }, parameters: new object[4] { phone, 2, null, false });
             }, delegate (Exception e)
             {
                 this.Log?.Error(e.Message + "\r\n" + e.StackTrace);
