@@ -95,7 +95,10 @@ namespace BEA01.ViewModels.DepositPay
                 //没有仅提供了储值卡号没有提供手机号卡的，但是有流程有权限执行的退款
                 if (result != null && result["code"] == "30002")
                 {
-
+                    InputCardNo inputCardNo = new InputCardNo();
+                    inputCardNo.viewModel.control.CrdNoTxt.Text = this.model.cardNo;//储值卡页面入口
+                    mDialogOwnerVM.Add("control", inputCardNo.viewModel.control);
+                    mDialogOwnerVM.Add("title", "会员卡退款");
                 }
                 else if (result != null && result["code"] != "0")
                 {
@@ -110,7 +113,7 @@ namespace BEA01.ViewModels.DepositPay
                     w.ShowDialog();
                     return;
                 }
-                if (result != null && result["code"] == "0")
+                else if (result != null && result["code"] == "0")
                 {
                     InputCardNo inputCardNo = new InputCardNo();
                     inputCardNo.viewModel.control.CrdNoTxt.Text = this.model.cardNo;//储值卡页面入口
