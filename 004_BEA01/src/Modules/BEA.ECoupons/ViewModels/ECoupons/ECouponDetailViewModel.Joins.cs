@@ -19,6 +19,7 @@ namespace BEA01.ViewModels.ECoupons
             this.couponModel.amount = this.modle.amt.ToString();
             this.couponModel.paymethodId = this.modle.paymethodId;
             this.couponModel.CouponNum = 1;
+            this._couponEnableNum = this.couponModel.CouponNum;
         }
 
         /// <summary>

@@ -23,7 +23,9 @@ namespace BEA01.ViewModels.ECoupons
 
         public string CouponAmount => "- " + _couponModel.CouponAmount;
 
-        public int CoupnEnableNum => (int) _couponModel.CouponNum;
+        private int _couponEnableNum;
+
+        public int CoupnEnableNum => _couponEnableNum;
 
         public int CouponNum
         {
@@ -95,6 +97,7 @@ namespace BEA01.ViewModels.ECoupons
             this.OnTextChangedCommand = new DelegateCommand(this.OnTextChangedFunc, (d) => true);
             this.viewModel = viewModel;
             this.couponModel = couponModel;
+            this._couponEnableNum = (int) couponModel.CouponNum;
         }
 
         #endregion
@@ -126,7 +129,7 @@ namespace BEA01.ViewModels.ECoupons
             if ((this.CouponNum) >= 1)
             {
                 this.CouponNum--;
-                this.couponModel.CouponNum = 0;
+                this.couponModel.CouponNum = this.CouponNum;
                 this.ClickEvent();
             }
         }
