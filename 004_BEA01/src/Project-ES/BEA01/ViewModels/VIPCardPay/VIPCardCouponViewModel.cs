@@ -17,7 +17,7 @@ namespace BEA01.ViewModels.VIPCardPay
     {
         #region 字段
         private ObservableCollection<MemberCoupon> _sourceMemberCoupon;
-        private bool _isOnWorking = true;
+        private bool _isOnWorking = false;
         private VIPCardCouponView _view;
         private Dictionary<string, object> _req;
         private IBEA01Service _bea01Service;
@@ -44,13 +44,13 @@ namespace BEA01.ViewModels.VIPCardPay
             this.view = view;
             this.req = req;
             this.bea01Service = new BEA01.Iservices.BEA01Service.BEA01Service();
-            this.IsOnWorking = true;
+            this.IsOnWorking = false;
             OnSubmitCommand = new DelegateCommand(OnSubmit, (object o) => true);
         }
 
         public async void OnSubmit(object obj)
         {
-            if (!IsOnWorking) return;
+            if (IsOnWorking) return;
             IsOnWorking = true;
 
             var dict = new Dictionary<string, object>(req);
