@@ -69,7 +69,7 @@ namespace BEA01.ViewModels.BillOperator
         {
             cancellationTokenSource = new CancellationTokenSource();
             token = cancellationTokenSource.Token;
-            if(MessageBox.Show("确认要放弃此次回收") == MessageBoxResult.Yes)
+            if(MessageBox.Show("确认要放弃此次回收", "", MessageBoxButton.YesNo) == MessageBoxResult.Yes)
             {
                 if (cancellationTokenSource != null)
                     cancellationTokenSource.Cancel();
