@@ -44,27 +44,31 @@ namespace BEA01.Views {
         }
 
 
+        private static string TextOrZero(string text) {
+            return string.IsNullOrEmpty(text) ? "0" : text;
+        }
+
         public void OnCloseAsTrue() {
-            if (zkjeRadio.IsChecked == true && Convert.ToInt32(zkjeText.Text) > 0) {
+            if (zkjeRadio.IsChecked == true && Convert.ToInt32(TextOrZero(zkjeText.Text)) > 0) {
                 var NewRes = res as BE200101_Response;
                 NewRes._CUSTOMER_DISCOUNT_AMTc = Convert.ToString(NewRes._CUSTOMER_DISCOUNT_AMTc == null ? Convert.ToInt32(zkjeText.Text) * 10000 : Convert.ToInt32(NewRes._CUSTOMER_DISCOUNT_AMTc) + (Convert.ToInt32(zkjeText.Text) * 10000));
-            } else if (zklRadio.IsChecked == true && Convert.ToDouble(zklText.Text) > 0 && Convert.ToDouble(zklText.Text) <= 9.5) {
+            } else if (zklRadio.IsChecked == true && Convert.ToDouble(TextOrZero(zklText.Text)) > 0 && Convert.ToDouble(zklText.Text) <= 9.5) {
                 var NewRes = res as BE200101_Response;
                 NewRes._CUSTOMER_DISCOUNT_RATEc = Convert.ToString(Convert.ToDouble(zklText.Text) * 10);
-            } else if (ssjeRadio.IsChecked == true && Convert.ToInt32(ssjeText.Text) > 0) {
+            } else if (ssjeRadio.IsChecked == true && Convert.ToInt32(TextOrZero(ssjeText.Text)) > 0) {
                 var NewRes = res as BE200101_Response;
                 NewRes._CUSTOMER_SALEON_TOTAL_AMTc = Convert.ToInt32(ssjeText.Text) * 10000;
             } else {
-                if (zkjeRadio.IsChecked == true && Convert.ToInt32(zkjeText.Text) <= 0) {
+                if (zkjeRadio.IsChecked == true && Convert.ToInt32(TextOrZero(zkjeText.Text)) <= 0) {
                     //請輸入折讓金額。
                     TP_Msg_Window.MessageSpecialize("請輸入折讓金額。", 2, 0.8, false).ShowDialog();
-                } else if (zklRadio.IsChecked == true && Convert.ToDouble(zklText.Text) <= 0) {
+                } else if (zklRadio.IsChecked == true && Convert.ToDouble(TextOrZero(zklText.Text)) <= 0) {
                     //請輸入折扣比例。
                     TP_Msg_Window.MessageSpecialize("請輸入折扣比例。", 2, 0.8, false).ShowDialog();
-                } else if (zklRadio.IsChecked == true && Convert.ToDouble(zklText.Text) > 9.5) {
+                } else if (zklRadio.IsChecked == true && Convert.ToDouble(TextOrZero(zklText.Text)) > 9.5) {
                     //請輸入含試車 1.0以上至9.5以下。
                     TP_Msg_Window.MessageSpecialize("請輸入含試車\r\n1.0以上至9.5以下。", 2, 0.8, false).ShowDialog();
-                } else if (ssjeRadio.IsChecked == true && Convert.ToInt32(ssjeText.Text) <= 0) {
+                } else if (ssjeRadio.IsChecked == true && Convert.ToInt32(TextOrZero(ssjeText.Text)) <= 0) {
                     //請輸入優惠金額。
                     TP_Msg_Window.MessageSpecialize("請輸入優惠金額。", 2, 0.8, false).ShowDialog();
                 } else {
@@ -231,7 +235,6 @@ namespace BEA01.Views {
             if (zkjeRadio.IsChecked == true && Convert.ToInt32(zkjeText.Text) > 0) {
                 var NewRes = res as BE200101_Response;
                 NewRes._EXT1c = isDiscSingleItem;
-                NewRes._CUSTOMER_DISCOUNT_AMTc = Convert.ToString(NewRes._CUSTOMER_DISCOUNT_AMTc == null ? Convert.ToInt32(zkjeText.Text) * 10000 : Convert.ToInt32(NewRes._CUSTOMER_DISCOUNT_AMTc) + (Convert.ToInt32(zkjeText.Text) * 10000));
                 OnCloseAsTrue();
             //商業條件優惠-折扣比例
             } else if (zklRadio.IsChecked == true && Convert.ToDouble(zklText.Text) > 0 && Convert.ToDouble(zklText.Text) <= 9.5) {
