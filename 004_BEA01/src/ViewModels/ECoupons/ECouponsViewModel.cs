@@ -133,6 +133,7 @@ namespace BEA01.ViewModels.ECoupons
             this.bea01Service = new BEA01Service();
             List<ECouponDetailViewModel> eCoupons = new List<ECouponDetailViewModel>();
             HashSelectedECoupons = new Dictionary<string, ECouponDetailViewModel>();
+            this._sourceECoupons = new ObservableCollection<ECouponDetailViewModel>();
             if (req != null)
             {
                 //请求用电子券接口
@@ -300,6 +301,7 @@ namespace BEA01.ViewModels.ECoupons
                 {
                     if (c.modle.barCode.Equals(this.InputTicketCode))
                     {
+                        flag = true;
                         if (!this.HashSelectedECoupons.ContainsKey(this.InputTicketCode))
                         {
                             var req = new Dictionary<string, object> {
