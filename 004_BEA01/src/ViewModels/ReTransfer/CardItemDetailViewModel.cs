@@ -148,8 +148,14 @@ namespace BEA01.ViewModels.ReTransfer
 
                 if (!ItemChecked)
                 {
+                    if (!string.IsNullOrEmpty(viewModel.selectedOrderNo) && viewModel.selectedOrderNo != this.orderItemModel.OrderId)
+                    {
+                        ToastHelper.Toast("订单号不一致");
+                        return;
+                    }
+
                     bool IsChecked = false;
-                    double amount = viewModel.sumReceiveDishAmount += ItemAmount;
+                    double amount = viewModel.sumReceiveDishAmount + ItemAmount;
 
                     if (ItemAmount < 0)
                     {
@@ -178,6 +184,8 @@ namespace BEA01.ViewModels.ReTransfer
                             IsChecked = true;
                         }
                     }
+
+                    viewModel.sumReceiveDishAmount = amount;
 
                     viewModel.sumReceiveAmount = PrintHelper.Round(viewModel.sumReceiveAmount + ItemRealAmount, 2);
 
