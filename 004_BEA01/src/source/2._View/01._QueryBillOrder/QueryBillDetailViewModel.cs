@@ -509,7 +509,9 @@ namespace BEA01.ViewModels.QueryBillOrder
                                 var ret = bea01Service.TerminateBillOrderWithBarCodePayMode(OrderInfo.OutParkingId.Trim());
                                 if (!ret)
                                 {
-                                    ShowErrMsg("订单作废失败，订单绑定的结算二维码已过期");
+                                    cancelOrderDg.Close();
+                                    ShowErrMsg("订单已作废，但订单绑定的结算二维码作废失败");
+                                    this.Win.Close();
                                     return;
                                 }
                             }
