@@ -109,6 +109,11 @@ namespace BCA01.ViewModels
                 catch (Exception ex)
                 {
                     logger.Error("TasteViewModel Init error " + ex.StackTrace);
+                    Application.Current.Dispatcher.Invoke((Action)(() =>
+                    {
+                        if (view_ != null)
+                            view_.EndLoading();
+                    }));
                 }
                 #endregion
             }).ContinueWith((pre) =>
@@ -131,6 +136,8 @@ namespace BCA01.ViewModels
 
         private void Summary(Object d = null)
         {
+            Application.Current.Dispatcher.Invoke((Action)(() =>
+            {
             foreach (var t in sourceTasteType_)
             {
                 foreach (var t1 in t.SourceSel)
@@ -147,6 +154,7 @@ namespace BCA01.ViewModels
                     }
                 }
             }
+            }));
 
             String summaryNote = "";
 
