@@ -169,7 +169,7 @@ namespace BCA01.Views
         private void Btn_remark_Click(object sender, RoutedEventArgs e)
         {
             var line = (sender as FrameworkElement).DataContext as ItemViewModel;
-            line.Remark = this.ShowOwned(new RemarkView()).Remark;
+            line.Remark = this.ShowOwned(new RemarkView { Remark = line.Remark }).Remark;
         }
 
         /// <summary>
