@@ -263,7 +263,8 @@ namespace BCA01.ViewModels
             List<ItemViewModel> selectList = null;
             if (viewModel.OperType == 2)
             {
-                selectList = itemModel.GetType().GetProperty("selectDishModel").GetValue(itemModel) as List<ItemViewModel>;
+                var selectDish = itemModel.GetType().GetProperty("selectDishModel").GetValue(itemModel) as ItemViewModel;
+                selectList = selectDish != null ? new List<ItemViewModel> { selectDish } : null;
             }
             else
             {
