@@ -79,7 +79,11 @@ namespace BCA01.ViewModels
                 case "0":
                     if (ReFundNum == 0)
                     {
-                        ReFundNum = Convert.ToDouble(d);
+                        var first = Convert.ToDouble(d);
+                        if (first <= MaxNum)
+                        {
+                            ReFundNum = first;
+                        }
                     }
                     else
                     {
