@@ -38,7 +38,7 @@ namespace BNManagerProject
             long total = res.Content.Headers.ContentLength ?? -1;
             CancellationToken token = DownloadManager.GetInstance().Token;
             using (var stream = await res.Content.ReadAsStreamAsync())
-            using (var file = new FileStream(path, FileMode.Create))
+            using (var file = new FileStream(path + ".part", FileMode.Create))
             {
                 var buffer = new byte[64 * 1024];
                 long current = 0;
@@ -50,7 +50,11 @@ namespace BNManagerProject
                     current += count;
                     progress?.Invoke(current, total, current, 0, null);
                 }
+                if (total >= 0 && current != total)
+                    throw new IOException("更新文件下载不完整: " + current + "/" + total);
             }
+            File.Delete(path);
+            File.Move(path + ".part", path);
             if (completed != null)
                 await completed(new Uri(path));
         }
