@@ -376,7 +376,7 @@ namespace BNManagerProject.ViewModel
 
         private void SaveAppSetting(string key, object value, string exeName = "BN_SAAS")
         {
-            string str = Directory.GetCurrentDirectory() + "\\" + exeName + ".exe.Config";
+            string str = Path.Combine(AppDomain.CurrentDomain.BaseDirectory, exeName + ".exe.Config");
             ExeConfigurationFileMap exeConfigurationFileMap = new ExeConfigurationFileMap();
             exeConfigurationFileMap.ExeConfigFilename = str;
             Configuration configuration = ConfigurationManager.OpenMappedExeConfiguration(exeConfigurationFileMap, ConfigurationUserLevel.None);
@@ -431,13 +431,10 @@ namespace BNManagerProject.ViewModel
                 {
                     await DispatcherHelper.CallOnUIThread(async delegate
                     {
-                        if (!this._isFstFlg)
-                        {
-                            this._isVisbutton = "True";
-                            this._isVisbtn1 = "True";
-                            this._isVisDownLoading = "False";
-                            this.ShowErrMsg(ex.Message);
-                        }
+                        this._isVisbutton = "True";
+                        this._isVisbtn1 = "True";
+                        this._isVisDownLoading = "False";
+                        this.ShowErrMsg(ex.Message);
                         this.OnPropertyChanged(string.Empty);
                         return true;
                     });
