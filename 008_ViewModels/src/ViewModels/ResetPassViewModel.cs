@@ -41,7 +41,7 @@ namespace BNManagerProject.ViewModel
             {
                 Exception ex = new Exception("输入确认密码错误");
                 ShowErrMsg(ex.Message);
-                throw ex;
+                return;
             }
 
             if (this.NewPasswd.Length != 8 || this.ConfirmPasswd.Length != 8)
