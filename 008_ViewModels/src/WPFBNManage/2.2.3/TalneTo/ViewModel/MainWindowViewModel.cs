@@ -1404,12 +1404,12 @@ namespace BNManagerProject.ViewModel {
                     if (list_fun_controls_MarketingHallAllView.Where(d => d.ControlCode == "c039e029" && d.IsUse).FirstOrDefault() != null)
                     {
                         SinTrad(false);
-                        this.SourceCollection.Where(story => story.Title == "星河大厅简单模式").FirstOrDefault().IsSelected = true;
+                        (this.SourceCollection.Where(story => story.Title == "星河大厅简单模式").FirstOrDefault() ?? new ToolBarViewModel()).IsSelected = true;
                     }
                     else
                     {
                         SinTrad(true);
-                        this.SourceCollection.Where(story => story.Title == "星河大厅").FirstOrDefault().IsSelected = true;
+                        (this.SourceCollection.Where(story => story.Title == "星河大厅").FirstOrDefault() ?? new ToolBarViewModel()).IsSelected = true;
                     }
                 }
                 else
@@ -1447,12 +1447,11 @@ namespace BNManagerProject.ViewModel {
                 }
                 LogHelper.Instance.Info(string.Format("消息模块界面发送 {0}", "消息模块界面发送"));
 
-                InitMqtt();
-
                 #region mqtt通信
                 try
                 {
                     MqttPayLoad = new ConcurrentDictionary<string, string>();//负载初始化
+                    InitMqtt();
                     mqttNetClient = new MqttNetApi(this);
                     var task1 = new Task(() =>
                     {
