@@ -92,7 +92,7 @@ namespace T_BuffetCtrl.Services
                         PropertyInfo p = typeof(T).GetProperty(reader.GetName(i), BindingFlags.Public | BindingFlags.Instance | BindingFlags.IgnoreCase);
                         if (p != null && p.CanWrite && !reader.IsDBNull(i))
                         {
-                            p.SetValue(item, Convert.ChangeType(reader.GetValue(i), p.PropertyType));
+                            p.SetValue(item, Convert.ChangeType(reader.GetValue(i), Nullable.GetUnderlyingType(p.PropertyType) ?? p.PropertyType));
                         }
                     }
                     list.Add(item);
