@@ -71,7 +71,8 @@ namespace BN_Base.Comm.MemberCardTypes
                     {
                         st = rf_beep(icdev, 10);
                         st = rf_card(icdev, 0x35, asc);
-                        st = hex_a(asc, asc, 4);
+                        if (st == 0)
+                            st = hex_a(asc, asc, 4);
                         if (st == 0)
                         {
                             for (short i = 0; i < 7; i++)
@@ -82,6 +83,8 @@ namespace BN_Base.Comm.MemberCardTypes
                                     asc[i] -= 6;
                             len = 7;
                             devname = item;
+                            rf_exit(icdev);
+                            icdev = IntPtr.Zero;
                             break;
                         }
                         else {
