@@ -55,6 +55,7 @@ namespace BN_Base.Comm.MemberCardTypes
         {
             byte[] snr = new byte[30];
             int status, crlf;
+            bool found = false;
             byte[] str = new byte[30] { 0x4E, 0x41, 0x50, 0x3A, 0x20, 0x52, 0x65, 0x71, 0x75, 0x65, 0x73, 0x74, 0x69, 0x6E,
                 0x67, 0x20, 0x43, 0x61, 0x72, 0x64, 0x20, 0x2E, 0x2E, 0x2E, 0x00, 0x00, 0x00, 0x00, 0x00, 0x00 };
 
@@ -87,6 +88,7 @@ namespace BN_Base.Comm.MemberCardTypes
                         };
                         action();
                         _deviceStart = true;
+                        found = true;
                     }
                 }
             }
@@ -95,7 +97,7 @@ namespace BN_Base.Comm.MemberCardTypes
                 _deviceLock = false;
                 ShowErrMsg("寻卡失败");
             }
-            return true;
+            return found;
         }
 
         public void ShowErrMsg(string msg)
