@@ -208,7 +208,7 @@ namespace BN_Base.ViewModels.JsAppoint
                 AssignStaffNo = AppointDetail.RealnameCreateNo;
 
                 var model = SourceAppointStaff.FirstOrDefault(p => p.StaffJobId == AppointDetail.RealnameCreateId);
-                model.IsChecked = true;
+                if (model != null) model.IsChecked = true;
                 IsAllInChecked = false;
 
             }
@@ -218,7 +218,7 @@ namespace BN_Base.ViewModels.JsAppoint
                 AssignStaffNo = AppointDetail.RealnameCreateStaffNo;
 
                 var model = SourceAppointStaff.FirstOrDefault(p => p.StaffId == AppointDetail.RealnameCreateStaffId);
-                model.IsChecked = true;
+                if (model != null) model.IsChecked = true;
                 IsAllInChecked = false;
             }
             else
