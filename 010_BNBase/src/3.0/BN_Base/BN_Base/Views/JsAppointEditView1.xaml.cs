@@ -106,7 +106,9 @@ namespace BN_Base.Views
                 if (!s.Text.Equals(""))
                 {
                     Console.WriteLine("预约人数=" + s.Text);
-                    int num = int.Parse(s.Text);
+                    int num;
+                    if (!int.TryParse(s.Text, out num))
+                        return;
                     if (num > 0)
                     {
                         var textWoman = this.textWoman;
