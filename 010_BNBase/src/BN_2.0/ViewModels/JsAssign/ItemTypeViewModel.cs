@@ -112,7 +112,10 @@ namespace BN_Base.ViewModels.JsAssign
                     ((JsAssignViewModel)viewModel).GetJsServiceItemList(item.Id);
                 }
                 else
+                {
                     item.BackColor = GrayColor;
+                    item.ForeColor = null;
+                }
             }
         }
 
