@@ -53,6 +53,10 @@ namespace BN_Base.Views
 				SnackbarTools.ShowTip("其他数量不能为空..." , jsAppointSnackeBar);
 				return;
 			}
+			if (!int.TryParse(textWoman.Text, out _) || !int.TryParse(textMan.Text, out _) || !int.TryParse(textOther.Text, out _)) {
+				SnackbarTools.ShowTip("人数格式不正确..." , jsAppointSnackeBar);
+				return;
+			}
 
 			var jsAppointInfo = new
 			{
@@ -123,9 +127,13 @@ namespace BN_Base.Views
 				SnackbarTools.ShowTip("人数未录入..." , jsAppointSnackeBar);
 				return;
 			}
-			int womanNum = string.IsNullOrEmpty(textWoman.Text) ? 0 : Convert.ToInt32(textWoman.Text);
-			int manNum = string.IsNullOrEmpty(textMan.Text) ? 0 : Convert.ToInt32(textMan.Text);
-			int otherNum = string.IsNullOrEmpty(textOther.Text) ? 0 : Convert.ToInt32(textOther.Text);
+			int womanNum = 0, manNum = 0, otherNum = 0;
+			if ((!string.IsNullOrEmpty(textWoman.Text) && !int.TryParse(textWoman.Text, out womanNum))
+			   || (!string.IsNullOrEmpty(textMan.Text) && !int.TryParse(textMan.Text, out manNum))
+			   || (!string.IsNullOrEmpty(textOther.Text) && !int.TryParse(textOther.Text, out otherNum))) {
+				SnackbarTools.ShowTip("人数格式不正确..." , jsAppointSnackeBar);
+				return;
+			}
 			int addNum = womanNum + manNum + otherNum;
 			MessageBox.Show($"共{addNum}人");
 		}
