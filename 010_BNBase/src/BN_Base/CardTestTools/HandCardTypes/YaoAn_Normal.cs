@@ -135,7 +135,9 @@ namespace BN_Base.Comm.HandCardTypes
                     if (err == 65)
                     {
                         //读卡成功,退出循环,获取卡号
-                        string cardid = Encoding.Default.GetString(Serial);
+                        var s1 = "";
+                        for (var i = 0; i < Serial.Length; i++) s1 += Serial[i].ToString("X2");
+                        string cardid = s1;
                         var res = 0;
                         string writeCardid = null;
                         if (dataExecute != null)
