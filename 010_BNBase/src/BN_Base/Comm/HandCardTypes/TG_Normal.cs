@@ -83,10 +83,7 @@ namespace BN_Base.Comm.HandCardTypes
                                 continue;
                             }
 
-                            if (writable != true)
-                            {
-                                success = true;
-                            }
+                            success = true;
                             break;
                         }
                     }
