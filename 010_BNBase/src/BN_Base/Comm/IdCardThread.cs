@@ -31,9 +31,8 @@ namespace BN_Base.Comm
         {
             var key = Task.Factory.StartNew(() => this.idCardService.isComOpen);
             key.Wait();
-            if (key.Result)
+            if (key.Result && idCardService.ReadIdCard(ref req))
             {
-                idCardService.ReadIdCard(ref req);
                 return true;
             }
             else
