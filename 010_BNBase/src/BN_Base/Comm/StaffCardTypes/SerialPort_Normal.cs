@@ -1,3 +1,4 @@
+using System;
 using System.IO.Ports;
 using System.Text;
 using BN_Utils.Utils.StaffCard;
@@ -12,6 +13,7 @@ namespace BN_Base.Comm.StaffCardTypes
         SerialPort sport = null;
         private bool IsStart { get; set; }
         private string LastCardHex { get; set; }
+        private DateTime LastCardTime { get; set; }
         private BN_Utils.Utils.StaffCard.IStaffCardExecute DataExecute { get; set; }
 
         StringBuilder strBuilderHex;
@@ -36,6 +38,7 @@ namespace BN_Base.Comm.StaffCardTypes
             sport.DataReceived += serialPort1_DataReceived;
             sport.Open();
             sport.DiscardInBuffer();
+            strBuilderHex = new StringBuilder();
             IsStart = true;
         }
 
@@ -69,24 +72,27 @@ namespace BN_Base.Comm.StaffCardTypes
 
             int count = sport.Read(buffer, 0, length);
 
-            strBuilderHex = ToHexString(buffer, 0, count);
+            if (strBuilderHex == null) strBuilderHex = new StringBuilder();
+            strBuilderHex.Append(ToHexString(buffer, 0, count));
 
-            if (strBuilderHex.Length != 24)
+            while (strBuilderHex.Length >= 24)
             {
-                return;
+                var frame = strBuilderHex.ToString(0, 24);
+                strBuilderHex.Remove(0, 24);
+
+                // 根据 卡号长度 18位  > 当一张卡接触不久 (大约 3/100 秒) 便会传两次相同的信息
+                if (LastCardHex == frame && (DateTime.Now - LastCardTime).TotalSeconds < 1)
+                {
+                    continue;
+                }
+                LastCardHex = frame;
+                LastCardTime = DateTime.Now;
+
+                var id = LastCardHex.Substring(12, 10);
+
+                var dataExecute = this.DataExecute;
+                dataExecute.DeliverMessage(id);
             }
-
-            // 根据 卡号长度 18位  > 当一张卡接触不久 (大约 3/100 秒) 便会传两次相同的信息
-            if (LastCardHex == strBuilderHex.ToString())
-            {
-                return;
-            }
-            LastCardHex = strBuilderHex.ToString();
-
-            var id = LastCardHex.Substring(12, 10);
-
-            var dataExecute = this.DataExecute;
-            dataExecute.DeliverMessage(id);
         }
 
         public void ShowErrMsg(string msg)
