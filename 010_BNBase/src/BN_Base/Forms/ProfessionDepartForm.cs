@@ -2,6 +2,7 @@ using System.Collections.Generic;
 using System.Linq;
 using System.Windows;
 using System.Windows.Controls;
+using System.Windows.Data;
 using BN_Base.Comm;
 using BN_Base.Model;
 
@@ -45,7 +46,13 @@ namespace BN_Base.Forms
         public void ShowEditNo()
         {
             this.list.DisplayMemberPath = null;
-            this.list.ItemsSource = Common.workAreaList.Select(a => new WorkAreaModel { areaId = a.areaId, areaName = a.areaId + " " + a.areaName, id = a.id }).ToList();
+            var text = new FrameworkElementFactory(typeof(TextBlock));
+            var binding = new MultiBinding { StringFormat = "{0} {1}" };
+            binding.Bindings.Add(new Binding("areaId"));
+            binding.Bindings.Add(new Binding("areaName"));
+            text.SetBinding(TextBlock.TextProperty, binding);
+            this.list.ItemTemplate = new DataTemplate { VisualTree = text };
+            this.list.ItemsSource = Common.workAreaList;
         }
     }
 }
