@@ -116,6 +116,8 @@ namespace BN_Base.ViewModels.JsAppoint
                 orgId = vm.OrgId,
                 date = Date
             }));
+            if (!IsChecked)
+                return;
             vm.AppointWeekDateData.Clear();
             foreach (var data in datas ?? new List<Model.JsAppoint.JsAppointModel>())
             {
