@@ -118,7 +118,8 @@ namespace BN_Base.ViewModels.JsAppoint
             int glow = 0;
             if (Loc > 0)
             {
-                for (var k = 0; k < Group; k++)
+                var allRooms = new ObservableCollection<JsRoomApp>();
+                for (var k = 0; k < Loc + (Group > 0 ? 1 : 0); k++)
                 {
                     var RoomListModel = d.AsQueryable().Take(4).ToList();
                     this._sourceRoomInfo = new ObservableCollection<JsRoomApp>();
@@ -126,11 +127,13 @@ namespace BN_Base.ViewModels.JsAppoint
                     {
                         JsRoomApp room = new JsRoomApp(_viewModel, itemR);
                         this._sourceRoomInfo.Add(room);
+                        allRooms.Add(room);
                     }
                     _viewModel.SourceRoomList[k] = this.SourceRoomInfo;
-                    d.RemoveRange(0, 4);
+                    d.RemoveRange(0, RoomListModel.Count);
                     glow++;
                 }
+                this._sourceRoomInfo = allRooms;
             }
             else
             {
