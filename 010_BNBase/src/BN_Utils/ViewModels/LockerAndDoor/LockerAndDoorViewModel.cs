@@ -141,7 +141,7 @@ namespace BN_Base.ViewModels.LockerAndDoor
 			var msg1 = this.bnBaseService.GetLockers(1);
 			if (msg == null || msg.Items.Count() <= 0)
 			{
-				unTacks = new List<LockerModel>()
+				List<LockerModel> sampleUnTacks = new List<LockerModel>()
 			{
 				 new LockerModel{ LockerCode="0001",IsReturnBin=true,BinState=1},new LockerModel{ LockerCode="0002",SDLStatus=5,IsReturnBin=true,BinState=2},new LockerModel{ LockerCode="0003",SDLStatus=5,IsReturnBin=true,BinState=3},
 				 new LockerModel{ LockerCode="0004",SDLStatus=5,IsReturnBin=true,BinState=4},new LockerModel{ LockerCode="0005",SDLStatus=5,IsReturnBin=true,BinState=5},new LockerModel{ LockerCode="0006",SDLStatus=5, IsReturnBin=true,BinState=6},
@@ -186,7 +186,7 @@ namespace BN_Base.ViewModels.LockerAndDoor
 			}
 			if (msg1 == null || msg1.Items.Count() <= 0)
 			{
-				unReturns = new List<LockerModel>()
+				List<LockerModel> sampleUnReturns = new List<LockerModel>()
 			{
 				 new LockerModel{ LockerCode="0001",SDLStatus=5,IsReturnBin=false,BinState=31 },new LockerModel{ LockerCode="0002",IsReturnBin=false,BinState=32},new LockerModel{ LockerCode="0003",IsReturnBin=false,BinState=33},
 				 new LockerModel{ LockerCode="0004",IsReturnBin=false,BinState=34},new LockerModel{ LockerCode="0005",IsReturnBin=false,BinState=35},new LockerModel{ LockerCode="0006",IsReturnBin=false, BinState=36},
