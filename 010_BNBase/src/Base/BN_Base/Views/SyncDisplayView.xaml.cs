@@ -16,7 +16,8 @@ namespace BN_Base.Views
 
         private void Window_MouseDown(object sender, RoutedEventArgs e)
         {
-            this.DragMove();
+            if (Mouse.LeftButton == MouseButtonState.Pressed)
+                this.DragMove();
         }
 
         // 設置顳示之帳單資料
