@@ -56,9 +56,9 @@ namespace BN_Base.Comm.HandCardTypes
                     else
                         serialPort.Open(); //打开串口
                 }
-                catch
+                catch (Exception ex)
                 {
-
+                    ShowErrMsg($"串口{replaceConfig.comPort}打开失败:{ex.Message}");
                 }
             }
         }
