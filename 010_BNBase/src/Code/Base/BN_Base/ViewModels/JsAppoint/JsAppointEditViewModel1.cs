@@ -821,13 +821,19 @@ namespace BN_Base.ViewModels.JsAppoint
                 return;
             }
 
+            if (SelectedAppointType == null)
+            {
+                ShowErrMsg(applicationResource);
+                return;
+            }
+
             if (SelectedAppointType.Code != "8" && (WomanCount == 0 && ManCount == 0 && OtherCount == 0) && StaffId == "0")
             {
                 ShowErrMsg(Application.Current.TryFindResource(ResourceToken.PlsChoosePersonScheduling) as string);
                 return;
             }
 
-            if (SelectedAppointType.Code == "1" && ((WomanCount == 0 && ManCount == 0 && OtherCount == 0) || string.IsNullOrWhiteSpace(this.Phone)) && ItemId == "0")
+            if (SelectedAppointType.Code == "1" && ((WomanCount == 0 && ManCount == 0 && OtherCount == 0) || string.IsNullOrWhiteSpace(this.Phone)) && (string.IsNullOrEmpty(ItemId) || ItemId == "0"))
             {
                 ShowErrMsg(Application.Current.TryFindResource(ResourceToken.ChoosePropsMsg) as string);
                 return;
