@@ -310,7 +310,16 @@ namespace BN_Base.ViewModels.JsAppoint
 
             await System.Threading.Tasks.Task.Delay(1000);
 
-            List<AppointViewModel> listSortAppoint = new List<AppointViewModel>(await System.Threading.Tasks.Task.Run(() => this.LoadReserveList()));
+            List<AppointViewModel> listSortAppoint;
+            try
+            {
+                listSortAppoint = new List<AppointViewModel>(await System.Threading.Tasks.Task.Run(() => this.LoadReserveList()));
+            }
+            catch (BN_Base.Comm.BnException ex)
+            {
+                ShowErrMsg(ex.Message);
+                return;
+            }
             // 将列表按照预约日期进行排序
             listSortAppoint.Sort((dx, dy) => { return dx.Begintime.CompareTo(dy.Begintime); });
             foreach (var item in listSortAppoint)
