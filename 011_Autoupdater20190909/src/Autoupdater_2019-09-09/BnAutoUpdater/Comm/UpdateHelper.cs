@@ -75,7 +75,8 @@ namespace BnAutoUpdater.Comm
                 string[] dirs = Directory.GetDirectories(sourceDirName);
                 foreach (string dir in dirs)
                 {
-                    CopyDirectory(dir, destDirName + Path.GetFileName(dir));
+                    if (!CopyDirectory(dir, destDirName + Path.GetFileName(dir)))
+                        return false;
                 }
                 return true;
             }
