@@ -330,6 +330,7 @@ namespace DRAROTRA.ViewModels.TP
         {
             SourceHandCard.Clear();
             SourceTp.Clear();
+            TotalCount = 0;
 
             //套票列表
             List<TpDetailModel> response = baa01Service.GetPkgTktsList(null);
