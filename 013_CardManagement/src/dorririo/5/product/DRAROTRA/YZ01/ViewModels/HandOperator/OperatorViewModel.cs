@@ -196,6 +196,7 @@ namespace DRAROTRA.ViewModels.HandOperator
                     ShowErrMsg(string.Format("手牌编号不正确：{0}", NewHandCard));
 
                     NewHandCard = "";
+                    return;
                 }
                 this._view.BaseValidateCardNo(NewHandCard);
                 
