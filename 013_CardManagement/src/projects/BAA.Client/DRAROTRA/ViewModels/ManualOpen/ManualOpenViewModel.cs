@@ -313,6 +313,7 @@ namespace DRAROTRA.ViewModels.ManualOpen
                 switch (obj.ToString())
                 {
                     case "HandCard":
+                        if (string.IsNullOrEmpty(NewHandCard)) return;
                         NewHandCard = NewHandCard.Trim(); //保证数据的完整性
                         if (NewHandCard.Length > 32)
                         {
