@@ -112,6 +112,7 @@ namespace DRAROTRA.ViewModels.Deposit
                                    }
                                    else
                                    {
+                                       this.view.HandCard.IsEnabled = true;
                                        MessageBox.Show("发卡失败,查询是否发卡，重新刷卡");
                                    }
                                    DialogHost.Close("RootDialog");
