@@ -102,7 +102,7 @@ namespace SystemConfigure.ViewModels.StaffVoice {
 		}
 
 		private void OnTriggerItemNameClick() {
-			this.EditStaffPlay(new StaffNoShowSetWindow {
+			this.EditStaffPlay(new ItemNameShowSetWindow {
 				EditPlayText = this.PlayText,
 				EditPlayCount = this.PlayCount
 			});
