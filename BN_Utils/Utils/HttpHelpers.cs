@@ -26,7 +26,10 @@ namespace BN_Utils.Utils
             }
             catch (WebException ex) when (ex.Response is HttpWebResponse response)
             {
-                return (int)response.StatusCode;
+                using (response)
+                {
+                    return (int)response.StatusCode;
+                }
             }
             catch (Exception)
             {
