@@ -84,7 +84,7 @@ namespace BN_Utils.Utils.MemberCard
         /// </summary>
         public static Task PostCardActionOpen()
         {
-            return Task.Run(() => Excute());
+            return Task.FromResult(Excute());
         }
 
         private class ReadOnce : IMemberCardExecute
