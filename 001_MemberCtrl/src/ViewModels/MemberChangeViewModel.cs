@@ -115,6 +115,7 @@ namespace MemberCtrl.ViewModels
                 if (!result.success)
                 {
                     ShowErrMsg(result.msg);
+                    return;
                 }
                 else
                 {
