@@ -116,6 +116,30 @@ namespace BN_SAAS.Tests.P002
         }
 
         [Fact]
+        public void QueueMoveAtEitherEndWrapsAround()
+        {
+            ShowMode2ViewModel board = BoardWithQueue(1, 2, 3);
+            using (var server = new TestServer())
+            {
+                new JSOnWaitingViewModel(board, board.JSOnWaitingList[0]).OnUpOrderCommand.Execute(null);
+                WaitFor(server, 2);
+
+                Assert.Equal(new[] { "W0", "W0" }, server.Requests.Select(r => (string)r.Value["orderId"]));
+                Assert.Equal(new[] { 4, 4 }, server.Requests.Select(r => (int)r.Value["index"]));
+            }
+
+            board = BoardWithQueue(1, 2, 3);
+            using (var server = new TestServer())
+            {
+                new JSOnWaitingViewModel(board, board.JSOnWaitingList[2]).OnDownOrderCommand.Execute(null);
+                WaitFor(server, 2);
+
+                Assert.Equal(new[] { "W2", "W2" }, server.Requests.Select(r => (string)r.Value["orderId"]));
+                Assert.Equal(new[] { 0, 0 }, server.Requests.Select(r => (int)r.Value["index"]));
+            }
+        }
+
+        [Fact]
         public void QueueDownAndPriority()
         {
             ShowMode2ViewModel board = BoardWithQueue(1, 2, 3);
