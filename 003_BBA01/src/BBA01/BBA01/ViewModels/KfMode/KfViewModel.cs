@@ -1124,7 +1124,7 @@ namespace BBA01.ViewModels.KfMode
                     // 所属会员
                     VipNo = (IsMemberDetail == "Visible") ? SelectMember.MemberNo : (IsCreditDetail == "Visible" ? SelectCredit.AgencyId : (IsAgencyDetail == "Visible" ? SelectAgency.AgencyId : "null")),
                     // 输入卡号
-                    isBlackVip = IsMemberDetail == "Visible" ? InputMemberNo : (IsCreditDetail == "Visible" ? SelectCredit.AgencyNo : (IsAgencyDetail == "Visible" ? SelectAgency.AgencyType : "null")),
+                    isBlackVip = IsMemberDetail == "Visible" ? InputMemberNo : (IsCreditDetail == "Visible" ? SelectCredit.AgencyNo : (IsAgencyDetail == "Visible" ? SelectAgency.AgencyId : "null")),
                     // 白/黑名单
                     blackStyle = "null",
 
