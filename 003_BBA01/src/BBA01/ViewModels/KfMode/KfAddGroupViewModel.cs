@@ -64,6 +64,7 @@ namespace BBA01.ViewModels.KfMode
         }
         private async void OnSubmit(object e)
         {
+            selectedRooms.RemoveAll(no => SourceRoom.Any(r => r.model.roomNo == no && !r.IsChecked));
             if (selectedRooms.Count == 0)
             {
                 ShowErrMsg("请选择房间");
