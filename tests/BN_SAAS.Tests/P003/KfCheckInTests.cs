@@ -116,5 +116,16 @@ namespace BN_SAAS.Tests.P003
                 Assert.Equal("D9", result.Data.OrderId);
             }
         }
+
+        [Fact]
+        public void InUseRoomRowKeepsItsTick()
+        {
+            var row = new KfInUseViewModel(new KfInUseModel { roomNo = "801" });
+
+            row.IsChecked = true;
+            Assert.True(row.IsChecked);
+            row.IsChecked = false;
+            Assert.False(row.IsChecked);
+        }
     }
 }
