@@ -92,7 +92,7 @@ namespace BBA01.ViewModels.RoomDetial1
         {
             ShowErrMsg("操作成功");
             InitRoomDetailUI(roomId, false);
-            SelectView = null;
+            CurrentFuncView = null;
         }
     }
 }
