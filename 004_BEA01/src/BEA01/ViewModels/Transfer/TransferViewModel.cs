@@ -1134,7 +1134,7 @@ namespace BEA01.ViewModels.Transfer
                                 PLATFORM_TYPE = this.CardModel.PLATFORM_TYPE,
                                 ROOM_UID = string.IsNullOrEmpty(this.CardModel.ROOM_UID) ? "" : this.CardModel.ROOM_UID
                             };
-                            if (!(this.CardModel.CARD_ID_LIST.Contains("'" + id + "'")))
+                            if (!((this.CardModel.CARD_ID_LIST ?? "").Contains("'" + id + "'")))
                             {
                                 if (this.CanOccupation())
                                 {
