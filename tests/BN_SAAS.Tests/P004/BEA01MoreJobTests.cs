@@ -124,6 +124,23 @@ namespace BN_SAAS.Tests.P004
         }
 
         [Fact]
+        public void BillDetailItemsKeepTheirOwnSerialNumber()
+        {
+            var detail = new
+            {
+                orderInfo = new { orderno = "N1", status = 1 },
+                detailList = new[] { new { orderId = "N1", taxNo = "T1", itemName = "足浴", amount = 98.0 }, new { orderId = "N1", taxNo = (string)null, itemName = "茶", amount = 10.0 } }
+            };
+            using (var server = new TestServer().Returns(detail))
+            {
+                var items = service.GetBigRowAmtData("N1", "N1").Result.data.BigItemData;
+                Assert.Equal("bea01/getorderdetail", server.Path);
+                Assert.Equal("T1", items[0].taxNo);
+                Assert.Equal("N1", items[1].taxNo);
+            }
+        }
+
+        [Fact]
         public void BillDetailIsReadReprintedVoidedAndItsOnlinePayRefunded()
         {
             var detail = new
