@@ -290,6 +290,20 @@ namespace BN_SAAS.Tests.P004
         }
 
         [Fact]
+        public void ECouponTakenOffCanBeChosenAgain()
+        {
+            var coupon = new BEA01.ViewModels.ECoupons.ECouponDetailViewModel(null, new Dictionary<string, object> { { "barCode", "8800" }, { "name", "代金券" }, { "amt", 30.0 } });
+            coupon.OnClickPlusCommand.Execute(null);
+            Assert.Equal(1, coupon.CouponNum);
+            coupon.OnClickPlusCommand.Execute(null);
+            Assert.Equal(1, coupon.CouponNum);
+            coupon.OnClickSubCommand.Execute(null);
+            Assert.Equal(0, coupon.CouponNum);
+            coupon.OnClickPlusCommand.Execute(null);
+            Assert.Equal(1, coupon.CouponNum);
+        }
+
+        [Fact]
         public void ScannedCodeIsPaidOnline()
         {
             using (var server = new TestServer().Returns("T2024"))
