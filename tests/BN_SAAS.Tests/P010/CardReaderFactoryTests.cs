@@ -70,6 +70,17 @@ namespace BN_SAAS.Tests.P010
             public bool Execute(Dictionary<string, object> parameters) { Card = (string)parameters["rfid"]; Read.Set(); return true; }
         }
 
+        private class ScreenThread : SynchronizationContext
+        {
+            public int Posts;
+
+            public override void Post(SendOrPostCallback d, object state)
+            {
+                Interlocked.Increment(ref Posts);
+                base.Post(d, state);
+            }
+        }
+
         [Fact]
         public void SettingChoosesTheDriver()
         {
@@ -118,6 +129,29 @@ namespace BN_SAAS.Tests.P010
             ActDllHandler.StopReadMode();
             Assert.True(hand.Stopped);
             ActDllHandler.Reader = null;
+        }
+
+        [Fact]
+        public void MemberCardReadResumedAfterACardActionIsHandedToTheScreensThread()
+        {
+            var screen = new Screen();
+            var screenThread = new ScreenThread();
+            var before = SynchronizationContext.Current;
+            MemberCardHandler.Reader = new MemberReader();
+            MemberCardOriginExcute.SetMemberCardExecuteDelegate(screen);
+            SynchronizationContext.SetSynchronizationContext(screenThread);
+            try
+            {
+                MemberCardOriginExcute.PostCardActionOpen().Wait();
+            }
+            finally
+            {
+                SynchronizationContext.SetSynchronizationContext(before);
+            }
+            Assert.True(screen.Read.Wait(5000));
+            Assert.Equal("8801", screen.Card);
+            Assert.Equal(1, screenThread.Posts);
+            MemberCardHandler.Reader = null;
         }
     }
 }
