@@ -168,6 +168,10 @@ namespace DRAROTRA.ViewModels.TP
         /// <param name="obj"></param>
         public async void OnListenEnter(object obj)
         {
+            if (IsEmpty(obj as string))
+            {
+                return;
+            }
             TipLoadingCommand command = new TipLoadingCommand((arg) =>
             {
                 string newHandCard = obj as string;
