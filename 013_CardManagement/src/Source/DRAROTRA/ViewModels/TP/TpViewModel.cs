@@ -168,6 +168,10 @@ namespace DRAROTRA.ViewModels.TP
         /// <param name="obj"></param>
         public async void OnListenEnter(object obj)
         {
+            if (IsEmpty(obj as string))
+            {
+                return;
+            }
             TipLoadingCommand command = new TipLoadingCommand((arg) =>
             {
                 string newHandCard = obj as string;
@@ -330,6 +334,7 @@ namespace DRAROTRA.ViewModels.TP
         {
             SourceHandCard.Clear();
             SourceTp.Clear();
+            TotalCount = 0;
 
             //套票列表
             List<TpDetailModel> response = baa01Service.GetPkgTktsList(null);
