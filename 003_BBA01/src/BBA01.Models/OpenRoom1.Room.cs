@@ -44,17 +44,6 @@ namespace BBA01.Models.OpenRoom1
             MessageBoxDlg.MessageBoxDlg.MessageBoxEx(msg, "错误", MessageBoxButton.OK);
         }
     }
-
-    /// <summary>
-    /// 提示框
-    /// </summary>
-    public class AppModel
-    {
-        public void ShowMessageBox(string msg)
-        {
-            MessageBoxDlg.MessageBoxDlg.MessageBoxEx(msg, "提示", MessageBoxButton.OK);
-        }
-    }
 }
 
 namespace BBA01.ViewModels.OpenRoom1
