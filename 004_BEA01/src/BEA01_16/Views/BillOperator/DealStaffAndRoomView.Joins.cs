@@ -12,7 +12,7 @@ namespace BEA01.Views
         /// <summary>
         /// 离场处理的提示文字
         /// </summary>
-        private static readonly Uri StringsUri = new Uri("pack://application:,,,/BEA01;component/Resources/DealStaffAndRoomStrings.xaml");
+        private static readonly Uri StringsUri = new Uri("pack://application:,,,/BEA01;component/src/BEA01/Resources/DealStaffAndRoomStrings.xaml");
 
         /// <summary>
         /// 从服务端读取在钟的技师与房间 (转房时选择房间)
