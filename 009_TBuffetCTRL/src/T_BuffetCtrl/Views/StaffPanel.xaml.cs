@@ -23,7 +23,7 @@ namespace T_BuffetCtrl.Views
             InitializeComponent();
             if (Application.Current.TryFindResource("CloseTime") == null)
             {
-                Application.Current.Resources.MergedDictionaries.Add(new ResourceDictionary { Source = new Uri("/T_BuffetCtrl;component/src/BuffetCtrl/Views/BuffetStrings.xaml", UriKind.Relative) });
+                Application.Current.Resources.MergedDictionaries.Add(new ResourceDictionary { Source = new Uri("/T_BuffetCtrl;component/src/T_BuffetCtrl/Views/BuffetStrings.xaml", UriKind.Relative) });
             }
             this.DataContext = this.vm = new TBuffetViewModel();
             this.Loaded += delegate
