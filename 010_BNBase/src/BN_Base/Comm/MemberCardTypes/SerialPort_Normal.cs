@@ -32,6 +32,10 @@ namespace BN_Base.Comm.MemberCardTypes
         /// 会员卡
         /// </summary>
         private string _cardNo;
+        /// <summary>
+        /// 已收到、未成一张卡的数据
+        /// </summary>
+        private string _received = string.Empty;
 
         /// <summary>
         /// 软件开启
@@ -78,7 +82,14 @@ namespace BN_Base.Comm.MemberCardTypes
         /// <param name="e"></param>
         private void DataReciverd(object d, SerialDataReceivedEventArgs e)
         {
-            string cardNo = myCom.ReadExisting().Trim();
+            _received += myCom.ReadExisting();
+            // 卡号分几次到达: 收到 20 位数字或换行才是一张完整的卡
+            if (!IsEmpty(_received) && !_received.EndsWith("\n") && !_received.EndsWith("\r"))
+            {
+                return;
+            }
+            string cardNo = _received.Trim();
+            _received = string.Empty;
             bool success = false;
             if (IsEmpty(cardNo)|| DataFormat(ref cardNo))
             {
