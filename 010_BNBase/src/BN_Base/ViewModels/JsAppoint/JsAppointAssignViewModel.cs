@@ -86,6 +86,7 @@ namespace BN_Base.ViewModels.JsAppoint
             this.AssignView = v;
             bnbaseService = ServiceLocator.Current.GetService<IBNBaseService>("BNBaseService");
             OrderId = orderId;
+            AppointDetail = bnbaseService.GetAppointOrderDetail(new { orderId }) ?? new AppointOrderDetailRes();
 
             // 取得包廂資料
             #region 取得房間列表
