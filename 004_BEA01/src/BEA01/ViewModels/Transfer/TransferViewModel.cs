@@ -1437,7 +1437,7 @@ namespace BEA01.ViewModels.Transfer
                             string s1 = "true";
                             string s2 = "WalletDeposit".ToString();
                             string s0 = "{\"input-filter\":{\"attribute-list\":[{\"attribute-name\":\"" + s2.Substring(0, 1).ToLower() + s2.Substring(1) + "\",\"attribute-value\":" + s1 + "}]}}";
-                            JArray cardIdlist = JArray.Parse(s0);
+                            JArray cardIdlist = new JArray(row);
                             this.CardModel = this.CardModel;
                             if (e["retData"]["HANDCARD_ITEM"]["CARD_TYPE"].ToString() == "2")
                             {
