@@ -87,7 +87,8 @@ namespace BEA01.Views {
                 LogIO.Write(key, msg);
                 MessageBox.Show(msg);
                 return;
-            } else if (zklRadio.IsChecked == true
+            } else if ((zklRadio.IsChecked == true
+                    && string.IsNullOrEmpty(zklText.Text))
                 || (ssjeRadio.IsChecked == true
                     && string.IsNullOrEmpty(ssjeText.Text))
             ) {
@@ -96,7 +97,7 @@ namespace BEA01.Views {
                 LogIO.Write(key, msg);
                 MessageBox.Show(msg);
                 return;
-            } else {
+            } else if (zkjeRadio.IsChecked != true && zklRadio.IsChecked != true && ssjeRadio.IsChecked != true) {
                 key = "未輸入";
                 msg = ShareViewModel.getInstance().dicResource[key];
                 data = "折讓資料";
@@ -105,6 +106,12 @@ namespace BEA01.Views {
                 MessageBox.Show(msg);
                 return;
             }
+
+            //以輸入的折讓送出 (同確定)
+            foreach (TextBox txt in new[] { zkjeText, zklText, ssjeText }) {
+                txt.GetBindingExpression(TextBox.TextProperty)?.UpdateSource();
+            }
+            (DataContext as BEA01.ViewModels.SingleItemDisc.SingleItemDiscViewModel)?.OnClickSubmitCommand.Execute(null);
         }
 
         public void OnCloseAsFalse() {
