@@ -88,7 +88,8 @@ namespace BEA01.ViewModels.ServiceEval
                         var sb = value.LoadServeSchema(model);
                         foreach (var s in sb)
                         {
-                            var sm = new AssessOrder { asses_type = value.AssessType };
+                            var sm = s;
+                            sm.asses_type = value.AssessType;
                             SourceOrder.Add(new ServiceOrderViewModel(this, sm, value.SourceAssess));
                         }
                     }
