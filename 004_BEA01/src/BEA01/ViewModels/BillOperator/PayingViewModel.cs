@@ -83,9 +83,13 @@ namespace BEA01.ViewModels.BillOperator
 
             BnExceptionCatch.Catch<BnException>(null, Dispatcher, () =>
             {
+                if (token.IsCancellationRequested)
+                    return;
                 dynamic submitResult = bea01Service.IFTradeRequest((object)req);
                 Dispatcher.Invoke(() =>
                 {
+                    if (token.IsCancellationRequested)
+                        return;
                     view.payRes = submitResult;
                     view.OnCloseAsTrue();
                 });
