@@ -83,6 +83,17 @@ namespace BN_SAAS.Tests.P001
         }
 
         [Fact]
+        public void CardFeeIsTheServersAnswer()
+        {
+            using (var server = new TestServer().Returns(new { cardFee = 20.0 }))
+            {
+                var fee = (Newtonsoft.Json.Linq.JObject)service.GetCardFee(new { memberCardId = "C1", oldCardId = "OLD1" });
+                Assert.Equal("mc/getcardfee", server.Path);
+                Assert.Equal(20.0, (double)fee["cardFee"]);
+            }
+        }
+
+        [Fact]
         public async Task TransferSendsEachTargetThenReloadsTheSourceCard()
         {
             using (var server = new TestServer().Returns(new { cardinfo = new { card_no = "800001", amount = 50.0, real_amt = 40.0, give_amt = 10.0 } }))

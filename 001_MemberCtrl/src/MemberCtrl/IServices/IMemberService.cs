@@ -76,7 +76,7 @@ namespace MemberCtrl.IServices
         /// <summary>
         /// 换卡的卡费
         /// </summary>
-        void GetCardFee(object req);
+        object GetCardFee(object req);
 
         /// <summary>
         /// 收取换卡的卡费

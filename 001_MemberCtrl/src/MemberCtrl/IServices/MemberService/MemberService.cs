@@ -112,9 +112,9 @@ namespace MemberCtrl.IServices.MemberService
         /// <summary>
         /// 换卡的卡费
         /// </summary>
-        public void GetCardFee(Object req)
+        public Object GetCardFee(Object req)
         {
-            NetUtil.httpRequest("mc/getcardfee", HttpType.Post, req);
+            return NetUtil.httpRequest("mc/getcardfee", HttpType.Post, req);
         }
 
         /// <summary>
