@@ -94,6 +94,17 @@ namespace BN_SAAS.Tests.P001
         }
 
         [Fact]
+        public void CustomizeAmountIsTheServersAnswer()
+        {
+            using (var server = new TestServer().Returns(new { amount = 188.0 }))
+            {
+                var amount = (Newtonsoft.Json.Linq.JObject)service.GetCustomizeAmount();
+                Assert.Equal("mc/getcustomizeamount", server.Path);
+                Assert.Equal(188.0, (double)amount["amount"]);
+            }
+        }
+
+        [Fact]
         public async Task TransferSendsEachTargetThenReloadsTheSourceCard()
         {
             using (var server = new TestServer().Returns(new { cardinfo = new { card_no = "800001", amount = 50.0, real_amt = 40.0, give_amt = 10.0 } }))

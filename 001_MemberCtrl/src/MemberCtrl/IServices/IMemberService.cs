@@ -121,7 +121,7 @@ namespace MemberCtrl.IServices
         /// <summary>
         /// 获取充值金额
         /// </summary>
-        void GetCustomizeAmount();
+        object GetCustomizeAmount();
 
         /// <summary>
         /// 获取卡类型列表

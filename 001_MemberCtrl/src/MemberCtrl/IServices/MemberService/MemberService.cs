@@ -195,9 +195,9 @@ namespace MemberCtrl.IServices.MemberService
         /// <summary>
         /// 获取个性化金额
         /// </summary>
-        public void GetCustomizeAmount()
+        public Object GetCustomizeAmount()
         {
-            NetUtil.httpRequest("mc/getcustomizeamount", HttpType.Post, null);
+            return NetUtil.httpRequest("mc/getcustomizeamount", HttpType.Post, null);
         }
 
         /// <summary>
