@@ -105,6 +105,17 @@ namespace BN_SAAS.Tests.P001
         }
 
         [Fact]
+        public void CardTypeSelectListIsTheServersAnswer()
+        {
+            using (var server = new TestServer().Returns(new[] { new { typeId = "T1", typeName = "金卡" }, new { typeId = "T2", typeName = "银卡" } }))
+            {
+                var types = (Newtonsoft.Json.Linq.JArray)service.GetCardTypeSelList();
+                Assert.Equal("mc/getcardtypesellist", server.Path);
+                Assert.Equal(new[] { "金卡", "银卡" }, types.Select(t => (string)t["typeName"]));
+            }
+        }
+
+        [Fact]
         public async Task TransferSendsEachTargetThenReloadsTheSourceCard()
         {
             using (var server = new TestServer().Returns(new { cardinfo = new { card_no = "800001", amount = 50.0, real_amt = 40.0, give_amt = 10.0 } }))

@@ -126,7 +126,7 @@ namespace MemberCtrl.IServices
         /// <summary>
         /// 获取卡类型列表
         /// </summary>
-        void GetCardTypeSelList();
+        object GetCardTypeSelList();
 
         /// <summary>
         /// 打开注册摄像头

@@ -203,9 +203,9 @@ namespace MemberCtrl.IServices.MemberService
         /// <summary>
         /// 获取卡类型列表
         /// </summary>
-        public void GetCardTypeSelList()
+        public Object GetCardTypeSelList()
         {
-            NetUtil.httpRequest("mc/getcardtypesellist", HttpType.Post, null);
+            return NetUtil.httpRequest("mc/getcardtypesellist", HttpType.Post, null);
         }
 
         /// <summary>
