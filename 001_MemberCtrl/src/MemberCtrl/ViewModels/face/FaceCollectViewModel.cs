@@ -147,6 +147,7 @@ namespace MemberCtrl.ViewModels.face
 		public FaceCollectViewModel(FaceCollectView view)
 		{
 			this.view = view;
+			memberService = new MemberService();
 			LoadSourceFace();
 			this.OnRegisterCommand = new DelegateCommand(StartRegister);
 			this.OnStopRegisterCommand = new DelegateCommand((object p) => StopRegister(p as string));
