@@ -940,12 +940,12 @@ namespace MemberCtrl.ViewModels
             HandleTypeInfo result = null;
 
 
-            var type = IIFHelper.RC<int>(cardUid.Substring(0, 1), x => { return x.Equals("@"); }) ? 0 : 1;
-            result = IMemberService.QueryMemberByCard(cardUid, type);
-
             try
             {
                 {
+                    var type = IIFHelper.RC<int>(cardUid.Substring(0, 1), x => { return x.Equals("@"); }) ? 0 : 1;
+                    result = IMemberService.QueryMemberByCard(cardUid, type);
+
                     var MemberInfoSave = result?.MemberInfo;
 
                     if (null == MemberInfoSave)
