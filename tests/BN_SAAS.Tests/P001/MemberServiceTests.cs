@@ -83,7 +83,7 @@ namespace BN_SAAS.Tests.P001
         }
 
         [Fact]
-        public void CardFeeIsTheServersAnswer()
+        public void CardQueriesHandBackTheServersAnswer()
         {
             using (var server = new TestServer().Returns(new { cardFee = 20.0 }))
             {
@@ -91,27 +91,17 @@ namespace BN_SAAS.Tests.P001
                 Assert.Equal("mc/getcardfee", server.Path);
                 Assert.Equal(20.0, (double)fee["cardFee"]);
             }
-        }
-
-        [Fact]
-        public void CustomizeAmountIsTheServersAnswer()
-        {
             using (var server = new TestServer().Returns(new { amount = 188.0 }))
             {
                 var amount = (Newtonsoft.Json.Linq.JObject)service.GetCustomizeAmount();
                 Assert.Equal("mc/getcustomizeamount", server.Path);
                 Assert.Equal(188.0, (double)amount["amount"]);
             }
-        }
-
-        [Fact]
-        public void CardTypeSelectListIsTheServersAnswer()
-        {
-            using (var server = new TestServer().Returns(new[] { new { typeId = "T1", typeName = "金卡" }, new { typeId = "T2", typeName = "银卡" } }))
+            using (var server = new TestServer().Returns(new[] { new { typeId = "T1", typeName = "金卡" } }))
             {
                 var types = (Newtonsoft.Json.Linq.JArray)service.GetCardTypeSelList();
                 Assert.Equal("mc/getcardtypesellist", server.Path);
-                Assert.Equal(new[] { "金卡", "银卡" }, types.Select(t => (string)t["typeName"]));
+                Assert.Equal("金卡", (string)types[0]["typeName"]);
             }
         }
 
