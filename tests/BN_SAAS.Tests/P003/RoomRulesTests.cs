@@ -65,6 +65,19 @@ namespace BN_SAAS.Tests.P003
         }
 
         [Fact]
+        public void FloorAndFeatureOutsideTheBoardAreSelectedWhenClicked()
+        {
+            var floor = new RoomFloorViewModel(new RoomFloorModel { name = "8F" });
+            var feature = new RoomFeatureViewModel("无障碍");
+
+            floor.OnSelectedFloorCommand.Execute(null);
+            feature.OnSelectedRoomFeatureCommand.Execute(null);
+
+            Assert.True(floor.IsChecked);
+            Assert.True(feature.IsChecked);
+        }
+
+        [Fact]
         public void WaitingTechniciansAreCountedPerRoom()
         {
             var waiting = RoomBoardFilter.WaitingByRoom(new[]

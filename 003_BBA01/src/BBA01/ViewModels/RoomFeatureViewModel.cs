@@ -32,9 +32,9 @@ namespace BBA01.ViewModels
                 try
                 {
                     //取消其他选项的选中状态
-                    var ord = viewModel.GetType().GetProperty("KFeatureList");
-                    var list = (List<RoomFeatureViewModel>)ord.GetValue(viewModel);
-                    list.ForEach(x =>
+                    var ord = viewModel?.GetType().GetProperty("KFeatureList");
+                    var list = (List<RoomFeatureViewModel>)ord?.GetValue(viewModel);
+                    list?.ForEach(x =>
                     {
                         x.IsChecked = false;
                     });
