@@ -198,6 +198,13 @@ namespace BBA01.ViewModels.KfMode
         {
             try
             {
+                var roomType = "";
+                foreach (var item in SourceCheckedRoom)
+                {
+                    if (string.IsNullOrWhiteSpace(roomType)) roomType = item.MyRoomType.MyRoomModelList[0].roomType;
+                }
+                var roomModels = await bba01Service.SelecGrounpByRoomType(roomType);
+                SourceRoom = ConverRoomModelToView(roomModels);
                 foreach (var item in sourceRoom)
                 {
                     item.MyStatusModelList.Clear();
@@ -217,13 +224,6 @@ namespace BBA01.ViewModels.KfMode
                         }
                     }
                 }
-                var roomType = "";
-                foreach (var item in SourceCheckedRoom)
-                {
-                    if (string.IsNullOrWhiteSpace(roomType)) roomType = item.MyRoomType.MyRoomModelList[0].roomType;
-                }
-                var roomModels = await bba01Service.SelecGrounpByRoomType(roomType);
-                SourceRoom = ConverRoomModelToView(roomModels);
             }
             catch (Exception ex)
             {
