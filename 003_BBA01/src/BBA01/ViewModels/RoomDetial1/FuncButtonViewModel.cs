@@ -64,6 +64,7 @@ namespace BBA01.ViewModels.RoomDetial1
             set
             {
                 this._backColor = value;
+                this.OnPropertyChanged();
             }
         }
 
@@ -82,6 +83,7 @@ namespace BBA01.ViewModels.RoomDetial1
             set
             {
                 this._foreColor = value;
+                this.OnPropertyChanged();
             }
         }
 
