@@ -77,6 +77,32 @@ namespace BN_SAAS.Tests.P003
             Assert.True(feature.IsChecked);
         }
 
+        private class TypeBoard
+        {
+            public List<RoomTypeViewModel> SourceRoomType { get; } = new List<RoomTypeViewModel>();
+        }
+
+        [Fact]
+        public void ClickedRoomTypeTellsTheScreenWhichTypeIsChecked()
+        {
+            var board = new TypeBoard();
+            var big = new RoomTypeViewModel(board) { model = new RoomTypeModel { name = "大床房" } };
+            var twin = new RoomTypeViewModel(board) { model = new RoomTypeModel { name = "双床房" } };
+            board.SourceRoomType.Add(big);
+            board.SourceRoomType.Add(twin);
+            big.OnSelectedTypeCommand.Execute(null);
+            var changed = new List<string>();
+            big.PropertyChanged += (s, e) => changed.Add("大床房 " + e.PropertyName);
+            twin.PropertyChanged += (s, e) => changed.Add("双床房 " + e.PropertyName);
+
+            twin.OnSelectedTypeCommand.Execute(null);
+
+            Assert.False(big.IsChecked);
+            Assert.True(twin.IsChecked);
+            Assert.Contains("大床房 IsChecked", changed);
+            Assert.Contains("双床房 IsChecked", changed);
+        }
+
         [Fact]
         public void WaitingTechniciansAreCountedPerRoom()
         {

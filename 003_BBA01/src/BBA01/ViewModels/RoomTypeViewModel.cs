@@ -70,6 +70,7 @@ namespace BBA01.ViewModels
             set
             {
                 this._IsChecked = value;
+                this.OnPropertyChanged();
             }
         }
 
