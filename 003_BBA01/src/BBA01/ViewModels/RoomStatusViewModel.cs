@@ -7,7 +7,8 @@ namespace BBA01.ViewModels
     {
         public string TypeName { get; set; }
         public string TypeStatus { get; set; }
-        public bool IsChecked { get; set; }
+        public bool IsChecked { get { return isChecked; } set { isChecked = value; OnPropertyChanged(); } }
+        private bool isChecked;
         public string BackColor { get; set; }
         public string ForeColor { get; set; }
         public DelegateCommand OnClickRoomStatusCommand { get; set; }
