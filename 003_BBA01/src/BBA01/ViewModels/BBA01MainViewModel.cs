@@ -424,14 +424,14 @@ namespace BBA01.ViewModels
                 Parallel.ForEach(this.SourceRoomInfo, item =>
                 {
                     // 現在の表示か、表示条件が一致するか
-                    if (item.Visible == false && this.SourceRoomStatus.Any(n => n.IsSelected == true && n.STATUS.Contains(item.STATUS)))
+                    if (this.SourceRoomStatus.Any(n => n.IsSelected == true && n.STATUS.Contains(item.STATUS)))
                     {
                         item.Visible = true;
 
                     }
                     // 他の条件
                     //（OverTimeレベル==="緑"で表示する）
-                    else if (item.Visible == false && this.SourceRoomOverTime.Any(n => n.IsSelected == true && n.STATUS.Contains(item.OVERTIME_STATUS)))
+                    else if (this.SourceRoomOverTime.Any(n => n.IsSelected == true && n.STATUS.Contains(item.OVERTIME_STATUS)))
                     {
                         item.Visible = true;
                     }
