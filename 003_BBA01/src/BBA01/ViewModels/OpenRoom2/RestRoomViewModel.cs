@@ -254,16 +254,18 @@ namespace BBA01.ViewModels.OpenRoom2
                                 var guest = modelPlan.HouseInfoList.FirstOrDefault(a => (a.HouseState == HouseState.Null || a.HouseState == HouseState.TimeOut) && (a.HandCardDetail[0].CertificateNomber == model.CertificateNomber || modelPlan.HouseInfoList[0].HandCardDetail[0].CertificateNomber == model.CertificateNomber));
                                 if (guest != null)
                                 {
+                                    // 证件是本房客人的写本房, 否则 (首间客人的证件) 写首间
+                                    var room = guest.HandCardDetail[0].CertificateNomber == model.CertificateNomber ? guest : modelPlan.HouseInfoList[0];
                                     {
-                                        if (modelPlan.HouseInfoList[0].RFIDList.Exists(a => a.RFID == Convert.ToString(parameters[ViewConst.RegisterReadCardParameter])))
+                                        if (room.RFIDList.Exists(a => a.RFID == Convert.ToString(parameters[ViewConst.RegisterReadCardParameter])))
                                         {
-                                            modelPlan.HouseInfoList[0].HandCardDetail = new List<HandCardDetail>() { model };
-                                            var cardInfo = OneHouseInfoManger.Instance.GetCardInfo("67", modelPlan.HouseInfoList[0].HouseInfo, false);
+                                            room.HandCardDetail = new List<HandCardDetail>() { model };
+                                            var cardInfo = OneHouseInfoManger.Instance.GetCardInfo("67", room.HouseInfo, false);
                                             var cardid = System.Convert.ToInt16(Convert.ToInt32(cardInfo.ActionNo) + 1);
-                                            OneHouseInfoManger.Instance.SaveCardInfo(cardInfo.ActionId + 1, modelPlan.HouseInfoList[0].HouseNo, cardid.ToString(), cardid, 0, cardid.ToString());
+                                            OneHouseInfoManger.Instance.SaveCardInfo(cardInfo.ActionId + 1, room.HouseNo, cardid.ToString(), cardid, 0, cardid.ToString());
 
-                                            if (!(modelPlan.HouseInfoList[0].HouseState == HouseState.TimeOut))
-                                                modelPlan.HouseInfoList[0].HouseState = HouseState.Checked;
+                                            if (!(room.HouseState == HouseState.TimeOut))
+                                                room.HouseState = HouseState.Checked;
                                         }
                                     }
                                     break;
