@@ -1021,6 +1021,37 @@ namespace BBA01.ViewModels.KfMode
                     return;
                 }
 
+                // 当前预抵数不为0，重置状态
+                if (baa01Service.GetComeOutTicketByNo(false, this.SourceOpenRoom.FirstOrDefault().BookRoomNo) == false)
+                {
+                    IsSaveOk = true;
+                    this.view.BeginStoryboard("fadeOutAllBusinessSd", HandoffBehavior.SnapshotAndReplace, true);
+                    return;
+                }
+                // 担保费查询在数量查询之前，不然会检查会员年卡之类不减数量且先扣取担保费
+                else
+                {
+                    var reslt = await bba01Service.KfGuaranteeAmt(new { GuaranteeValue = SelectGuarantee.SetCode, GuaranteeComeTime = this.SelectedDate, GuaranteeComeNum = this.SourceOpenRoom.Sum(d => d.Num), ComeTime = this.SelectedDate, RicheTime = this.EndTime, GuaranteeTimeHour = this.IsShowDay == "Visible" ? 0 : 1, GuaranteeNum = (this.IsShowDay == "Visible" ? this.StayDays : 0), StaffId = Config.StaffCode, StaffPass = Config.PassWord });
+                    if (reslt.Status == 200)
+                    {
+                        // 退订订金	
+                        ClearOrderDeposit(new List<string>() { reslt.Data.OrderId.ToString() });
+                        // 重置状态
+                        IsSaveOk = true;
+                        this.view.rectHandlerCard.Visibility = Visibility.Visible;
+                        return;
+                    }
+                    // 并提示担保费太高，不能入住。
+                    else if (reslt.Status != 201)
+                    {
+                        MessageAlert(reslt.Msg);
+                        // 重置状态
+                        IsSaveOk = true;
+                        this.view.rectHandlerCard.Visibility = Visibility.Visible;
+                        return;
+                    }
+                }
+
                 this.view.BeginStoryboard("openRoomAllBusinessSd", HandoffBehavior.SnapshotAndReplace, true);
                 // 服务端传参字典
                 var orderDetailParams = new System.Collections.Generic.List<dynamic>();
