@@ -83,6 +83,29 @@ namespace BN_SAAS.Tests.P001
         }
 
         [Fact]
+        public void CardQueriesHandBackTheServersAnswer()
+        {
+            using (var server = new TestServer().Returns(new { cardFee = 20.0 }))
+            {
+                var fee = (Newtonsoft.Json.Linq.JObject)service.GetCardFee(new { memberCardId = "C1", oldCardId = "OLD1" });
+                Assert.Equal("mc/getcardfee", server.Path);
+                Assert.Equal(20.0, (double)fee["cardFee"]);
+            }
+            using (var server = new TestServer().Returns(new { amount = 188.0 }))
+            {
+                var amount = (Newtonsoft.Json.Linq.JObject)service.GetCustomizeAmount();
+                Assert.Equal("mc/getcustomizeamount", server.Path);
+                Assert.Equal(188.0, (double)amount["amount"]);
+            }
+            using (var server = new TestServer().Returns(new[] { new { typeId = "T1", typeName = "金卡" } }))
+            {
+                var types = (Newtonsoft.Json.Linq.JArray)service.GetCardTypeSelList();
+                Assert.Equal("mc/getcardtypesellist", server.Path);
+                Assert.Equal("金卡", (string)types[0]["typeName"]);
+            }
+        }
+
+        [Fact]
         public async Task TransferSendsEachTargetThenReloadsTheSourceCard()
         {
             using (var server = new TestServer().Returns(new { cardinfo = new { card_no = "800001", amount = 50.0, real_amt = 40.0, give_amt = 10.0 } }))

@@ -76,7 +76,7 @@ namespace MemberCtrl.IServices
         /// <summary>
         /// 换卡的卡费
         /// </summary>
-        void GetCardFee(object req);
+        object GetCardFee(object req);
 
         /// <summary>
         /// 收取换卡的卡费
@@ -121,12 +121,12 @@ namespace MemberCtrl.IServices
         /// <summary>
         /// 获取充值金额
         /// </summary>
-        void GetCustomizeAmount();
+        object GetCustomizeAmount();
 
         /// <summary>
         /// 获取卡类型列表
         /// </summary>
-        void GetCardTypeSelList();
+        object GetCardTypeSelList();
 
         /// <summary>
         /// 打开注册摄像头

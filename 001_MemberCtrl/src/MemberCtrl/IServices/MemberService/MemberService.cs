@@ -112,9 +112,9 @@ namespace MemberCtrl.IServices.MemberService
         /// <summary>
         /// 换卡的卡费
         /// </summary>
-        public void GetCardFee(Object req)
+        public Object GetCardFee(Object req)
         {
-            NetUtil.httpRequest("mc/getcardfee", HttpType.Post, req);
+            return NetUtil.httpRequest("mc/getcardfee", HttpType.Post, req);
         }
 
         /// <summary>
@@ -195,17 +195,17 @@ namespace MemberCtrl.IServices.MemberService
         /// <summary>
         /// 获取个性化金额
         /// </summary>
-        public void GetCustomizeAmount()
+        public Object GetCustomizeAmount()
         {
-            NetUtil.httpRequest("mc/getcustomizeamount", HttpType.Post, null);
+            return NetUtil.httpRequest("mc/getcustomizeamount", HttpType.Post, null);
         }
 
         /// <summary>
         /// 获取卡类型列表
         /// </summary>
-        public void GetCardTypeSelList()
+        public Object GetCardTypeSelList()
         {
-            NetUtil.httpRequest("mc/getcardtypesellist", HttpType.Post, null);
+            return NetUtil.httpRequest("mc/getcardtypesellist", HttpType.Post, null);
         }
 
         /// <summary>
