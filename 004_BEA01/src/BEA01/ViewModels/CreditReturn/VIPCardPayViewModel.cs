@@ -695,7 +695,7 @@ namespace BEA01.ViewModels.CreditReturn
                             { "receivingTotalMoney", 0 },
                             { "sellTotalMoney", 0 },
                             { "sellTotalQuantity", 0 },
-                            { "accountFlag", "l0" }
+                            { "accountFlag", "20" }
                         });
                     }
                     else
