@@ -128,6 +128,11 @@ namespace BEA01.ViewModels.ReTransfer
         {
             foreach (var item in SourceBillItem)
             {
+                if (item.IsChecked == IsCardChecked)
+                {
+                    continue;
+                }
+                item.IsChecked = IsCardChecked;
                 var mos = RetransferBLLEA.ChangeRegTemporaryOrderToModel(item.model);
                 var rlst = await RetransferBLLEA.AddOrDelReTransferSettedList(mos);
             }
