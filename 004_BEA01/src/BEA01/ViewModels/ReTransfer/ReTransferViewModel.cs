@@ -199,6 +199,14 @@ namespace BEA01.ViewModels.ReTransfer
                     return;
                 }
 
+                //项目勾选时计入所属手牌
+                foreach (var bill in handBills)
+                {
+                    foreach (var item in bill.SourceBillItem)
+                    {
+                        item.viewModel = bill;
+                    }
+                }
                 this.SourceHandBill = new ObservableCollection<CardBillDetaiViewModel>(handBills);
             }
         }
