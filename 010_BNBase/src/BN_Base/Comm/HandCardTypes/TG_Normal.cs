@@ -207,10 +207,7 @@ namespace BN_Base.Comm.HandCardTypes
                         {
                             continue;
                         }
-                        if (!writable)
-                        {
-                            success = true;
-                        }
+                        success = true;
                         break;
                     }
                     if (writable && TG_Normal.SetReaderVoice(5, 1))
