@@ -1,4 +1,5 @@
 using BDA01.IServices;
+using BDA01Service = BDA01.IServices.BDA01Service.BDA01Service;
 using System;
 using System.Collections.Generic;
 using System.Media;
